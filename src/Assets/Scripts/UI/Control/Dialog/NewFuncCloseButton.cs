@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class NewFuncCloseButton : MonoBehaviour
+    {
+	
+        void OnClick()
+        {
+            NewFuncTipDialog.instance.CloseButton();
+        }
+    }
+}

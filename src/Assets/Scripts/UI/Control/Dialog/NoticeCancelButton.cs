@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class NoticeCancelButton : MonoBehaviour
+    {
+
+        void OnClick()
+        {
+            UIInfo.NoticeNOAction.Invoke();
+        }
+
+    }
+}

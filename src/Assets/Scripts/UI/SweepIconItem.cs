@@ -1,0 +1,7 @@
+using UnityEngine;
+
+namespace UI
+{
+	public class SweepIconItem : MonoBehaviour {
+	}
+}

@@ -1,0 +1,11 @@
+using GameClient;
+using UnityEngine;
+
+namespace UI
+{
+public class HeroIconData
+{
+    public int HeroNum;
+    public bool isOwned;
+}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using Game;
+
+namespace Game
+{
+    public class SkillCongLinJingLingAgility : SkillBaseAssist
+    {
+        [HeavyDutyInspector.Comment("这个脚本控制丛林精灵的第一技能，改变攻击特效")]
+        public SkillBase specilAttackSkill;
+        private SkillBase originAttackSkill;
+        public SkillArg pct;
+        public SkillArg maxDamage;
+
+        void Awake()
+        {
+            skillBase.doSkillSpawned += OnSkillSpawned;
+            skillBase.doSkillDespawn += OnSkillDespawn;
+        }
+
+        void OnSkillSpawned()
+        {
+            CharacterAttack characterAttack = skillBase.skillInfo.user.characterAttack;
+
+            originAttackSkill = characterAttack.AttackSlots[0].skillObject;
+            foreach (var item in characterAttack.AttackSlots)
+            {
+                item.skillObject = specilAttackSkill;
+                item.args = new float?[3] { 0, pct.Value(skillBase), maxDamage.Value(skillBase) };
+            }
+        }
+
+        void OnSkillDespawn()
+        {
+            CharacterAttack characterAttack = skillBase.skillInfo.user.characterAttack;
+            foreach (var item in characterAttack.AttackSlots)
+            {
+                item.skillObject = originAttackSkill;
+            }
+        }
+    }
+}

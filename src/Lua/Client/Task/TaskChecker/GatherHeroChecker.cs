@@ -1,0 +1,32 @@
+using XLua;
+using XPlugin.Data.Json;
+
+namespace GameClient
+{
+	public class GatherHeroChecker:TaskChecker
+	{
+		private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+		public GatherHeroChecker()
+		{
+			if (_c__Hitfix0_ctor != null){ _c__Hitfix0_ctor(this);return; }
+		}
+		
+		private static __Gen_Hotfix_Delegate547 __Hitfix0_get_EventEnums;
+		protected override global::GameClient.EventEnum[] EventEnums
+		{
+			get{ 
+				if (__Hitfix0_get_EventEnums != null){ return(global::GameClient.EventEnum[])__Hitfix0_get_EventEnums.Invoke(this);}
+				return new EventEnum[]{ EventEnum.Hero_GetNewHero };
+			}
+		}
+		
+		private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TaskProgress;
+		public override int TaskProgress
+		{
+			get{ 
+			if (__Hitfix0_get_TaskProgress != null){ return (int)__Hitfix0_get_TaskProgress.Invoke(this);}
+				return Client.Me.MyHerosCount;
+			}
+		}
+	}
+}

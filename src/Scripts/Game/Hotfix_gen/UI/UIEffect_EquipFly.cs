@@ -1,0 +1,81 @@
+using UnityEngine;
+using XLua;
+namespace UI
+{
+    public class UIEffect_EquipFly: UnityEngine.MonoBehaviour
+    {
+        public TweenTransform twePos;
+        public GameObject goEffect;
+        public bool isPlaying;
+
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        public UIEffect_EquipFly()
+        {
+            if (_c__Hitfix0_ctor != null)
+            {
+                _c__Hitfix0_ctor(this);
+            }
+            
+        }
+        
+        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        void OnDisable(){
+            if (__Hitfix0_OnDisable != null)
+            {
+                __Hitfix0_OnDisable(this);
+                return;
+            }
+            OnFinish();
+        }
+        /// <summary>
+    /// 设置起点/终点
+    /// </summary>
+    /// <param name="posParent">起点</param>
+    /// <param name="target">终点</param>
+        static XLua.__Gen_Hotfix_Delegate18 __Hitfix0_SetData;
+        public void SetData(Transform posParent,Transform target){
+            if (__Hitfix0_SetData != null)
+            {
+                __Hitfix0_SetData(this,posParent,target);
+                return;
+            }
+            twePos.from=posParent;
+            twePos.to=target;
+        }
+        
+        /// <summary>
+    /// 播放
+    /// </summary>
+        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Play;
+        public void Play(){
+            if (__Hitfix0_Play != null)
+            {
+                __Hitfix0_Play(this);
+                return;
+            }
+            isPlaying=true;
+            twePos.ResetToBeginning();
+            twePos.PlayForward();
+            goEffect.SetActive(true);
+        }
+        
+        /// <summary>
+    /// 播放完成
+    /// </summary>
+        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnFinish;
+        public void OnFinish(){
+            if (__Hitfix0_OnFinish != null)
+            {
+                __Hitfix0_OnFinish(this);
+                return;
+            }
+            
+            if(isPlaying)
+            {
+                isPlaying=false;
+                goEffect.SetActive(false);
+                twePos.ResetToBeginning();
+            }            
+        }
+    }
+}

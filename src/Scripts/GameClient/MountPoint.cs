@@ -1,0 +1,17 @@
+using System;
+using XPlugin.IO;
+using XPlugin.Utils;
+using UnityEngine;
+
+namespace Game
+{
+	/// <summary>
+	/// 挂载点
+	/// </summary>
+	[Serializable]
+	public class MountPoint
+	{
+		public MountPointType type;
+		public Transform point;
+	}
+}

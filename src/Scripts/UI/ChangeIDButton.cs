@@ -1,0 +1,14 @@
+using GameClient;
+using UnityEngine;
+using XLua;
+
+namespace UI
+{
+    public class ChangeIDButton : MonoBehaviour
+    {
+        private void OnClick()
+        {
+            LoginManager.Ins.ChangeUser();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace UI
+{
+    /// <summary>
+    /// VIP特效
+    /// </summary>
+    public class UIEffect_Vip : MonoBehaviour
+    {
+        public ParticleSystem par;
+
+        float initSize = 1f;
+        void Start()
+        {
+            initSize = par.startSize;
+            OnEnable();
+        }
+
+        void OnEnable()
+        {
+            CommonPlayerIcon player = GetComponentInParent<CommonPlayerIcon>();
+            if (player != null)
+            {
+                par.startSize = player.transform.localScale.x * initSize;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using XLua;
+
+namespace UI
+{
+    public class LoginRetryButton : MonoBehaviour
+    {
+        private void OnClick()
+        {
+            LoadRootController.instance.SetRetryTip(false, string.Empty);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace UI
+{
+    public class PVPRoomLeaveButton : UnityEngine.MonoBehaviour
+    {
+        void OnClick()
+        {
+            UIInfo.ShowMeleeInfo.LeaveRoom();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using GameClient;
+
+namespace UI
+{
+    public class PVPStartGameButton : UnityEngine.MonoBehaviour
+    {
+        void OnClick()
+        {
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+namespace Game
+{
+    public class SkillAutoDespawnAfterAffect : SkillAutoDespawn
+    {
+        //接收到击中事件后才开始计时销毁
+
+        [SerializeField]
+        SkillAffectIndex _reciveAffectIndex;
+
+        bool _startTimer = false;
+
+        private void Awake()
+        {
+            skillBase.doSkillAffectDic[_reciveAffectIndex] += (character) =>
+            {
+                _startTimer = true;
+            };
+        }
+
+        private void Update()
+        {
+            if (_startTimer)
+            {
+                timer += Time.deltaTime;
+                if (timer >= time)
+                {
+                    _startTimer = false;
+                    DoDespawn();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using GCGame;
+using UnityEngine;
+
+namespace UI
+{
+	public class FeedbackButton : MonoBehaviour
+	{
+		private void OnEnable()
+		{
+			gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+namespace Game
+{
+    /// <summary>
+    /// 基础伤害
+    /// </summary>
+    [AddComponentMenu ("sgl/Skill/Damage Simple(伤害)")]
+    public class SkillDamageSimple : SkillBaseAssist
+    {
+        public SkillAffectIndex affectIndex;
+        public int damageSeparate = 1;
+        public SkillArg damagePower;
+
+        public SkillDamageSimple ()
+        {
+
+        }
+        void Awake ()
+        {
+            skillBase.doSkillAffectDic[affectIndex] += HandledoSkillAffect;
+        }
+        void HandledoSkillAffect (CharacterCom character)
+        {
+            DamageObjectOnce (character);
+        }
+        /// <summary>
+        /// 进入碰撞区域时作用一次
+        /// </summary>
+        public virtual void DamageObjectOnce (CharacterCom character)
+        {
+            float affectValue = 0;
+            if (skillBase.skillInfo.DirectDamagePercentage)
+            {
+                affectValue = skillBase.skillInfo.user.characterAttack.DirectDamagePercentage * character.characterHealth.HPMax;
+            }
+            else
+            {
+                if (skillBase.skillInfo.isMagicDamage)
+                {
+                    affectValue = GameFormula.CalcDamage (skillBase.skillInfo.user, skillBase.skillInfo.magicEarning,
+                        damagePower.Value (skillBase),
+                        character, skillBase.skillInfo.isMagicDamage);
+                }
+                else
+                {
+                    affectValue = GameFormula.CalcDamage (skillBase.skillInfo.user, skillBase.skillInfo.physicsEarning,
+                        damagePower.Value (skillBase),
+                        character, skillBase.skillInfo.isMagicDamage);
+                }
+                affectValue /= damageSeparate; 
+            }
+
+            character.characterHealth.Damage (affectValue, 
+                skillBase.skillInfo.isMagicDamage,
+                false,
+                skillBase.skillInfo.user.characterHealth);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Game;
+using Msg.ClientMessage;
+
+namespace UI
+{
+    public class ChangeTeamButton : MonoBehaviour
+    {
+        private void OnClick()
+        {
+            UIInfo.FightClass = FightPrepareClass.Adventure;
+            MenuRootController.instance.ShowMenu(MenuType.FightPrepare);
+        }
+    }
+
+}

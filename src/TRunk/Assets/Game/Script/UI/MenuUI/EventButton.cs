@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace UI
+{
+    public class EventButton : MonoBehaviour
+    {
+        public UISprite sprIcon;
+        Color grayColor = new Color(0.2f, 0.2f, 0.2f);
+
+
+        void OnEnable()
+        {
+            SetButtonEnable(false);
+        }
+
+        void SetButtonEnable(bool _enable)
+        {
+            if (_enable)
+            {
+                sprIcon.color = Color.white;
+            }
+            else
+            {
+                sprIcon.color = grayColor;
+            }
+        }
+
+
+        void OnClick()
+        {
+            DialogRootController.instance.ShowTipDialog("该功能尚未开启");
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using UnityEngine;
+
+namespace Game
+{
+    public class SkillBuffMagicArmor_Halo : SkillBuffHaloBase
+    {
+        public bool add;
+
+        public SkillArg pct;
+
+        public SkillArg value;
+
+        [CheckResourceAttr("")]
+        public string buffEffect;
+
+        private void Awake()
+        {
+            skillBase.doSkillSpawned += skillBase_doSkillSpawned;
+            skillBase.doSkillDespawn += OnSkillDespawn;
+        }
+
+        private void OnSkillDespawn()
+        {
+            OnHaloDespawn();
+            foreach (var keyValuePair in alreadyAffectBuff)
+            {
+                keyValuePair.Key.buffChangeMagicDefense.StopManual(keyValuePair.Value);
+            }
+        }
+
+        private void skillBase_doSkillSpawned()
+        {
+            OnHaloSpawned();
+        }
+
+        public override void Affect(CharacterCom c)
+        {
+            float originValue = c.characterHealth.originMagicArmor;
+            float changeValue = pct.Value(skillBase) / 100f * originValue;
+            changeValue += value.Value(skillBase);
+            if (!add)
+            {
+                changeValue = -changeValue;
+            }
+
+            BuffOverlayInfo overlayInfo = c.characterBuff.buffChangeMagicDefense.StartManual(changeValue, buffEffect);
+
+            alreadyAffectBuff.Add(c.characterBuff, overlayInfo);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MainFontAtlas : MonoBehaviour
+{
+	void Start ()
+    {
+		
+	}
+
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace UI
+{
+	public class SellOKButton : MonoBehaviour
+	{
+		void OnClick ()
+		{
+			SellDialog.instance.SellButton ();
+		}
+
+	}
+}

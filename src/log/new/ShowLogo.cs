@@ -1,0 +1,16 @@
+namespace UI
+{
+    using GameClient;
+    using UnityEngine;
+
+    public class ShowLogo : MonoBehaviour
+    {
+        private void Start()
+        {
+        }
+
+        private void OnDisable()
+        {
+        }
+    }
+}
