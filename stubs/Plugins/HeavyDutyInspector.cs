@@ -1,0 +1,4 @@
+// Stand-in for the HeavyDutyInspector editor plug-in: inspector attributes only.
+namespace HeavyDutyInspector
+{
+}
