@@ -1,0 +1,9 @@
+using System;
+
+namespace GameClient
+{
+    public partial class EventMgr
+    {
+        public Action<HeroData, ItemInfo> OnGetNewHero;
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+
+namespace GameClient
+{
+    /// <summary>
+    /// 红点标记：自身或任一子标记有提示时即有提示，变化时通知OnChange并向上传递
+    /// </summary>
+    public class NotifyMark
+    {
+        public event Action<bool> OnChange;
+
+        protected bool selfNotify;
+        protected bool isNotify;
+        protected NotifyMark parent;
+        protected List<NotifyMark> children = new List<NotifyMark>();
+
+        public bool IsNotify
+        {
+            get { return isNotify; }
+        }
+
+        public void SetParentNotify(NotifyMark parentMark)
+        {
+            if (parent == parentMark)
+                return;
+            if (parent != null)
+            {
+                parent.children.Remove(this);
+                parent.Refresh();
+            }
+            parent = parentMark;
+            if (parent != null)
+            {
+                parent.children.Add(this);
+                parent.Refresh();
+            }
+        }
+
+        public void ChangeNotify(bool notify)
+        {
+            selfNotify = notify;
+            Refresh();
+        }
+
+        public void Reset()
+        {
+            selfNotify = false;
+            Refresh();
+        }
+
+        protected void Refresh()
+        {
+            bool notify = selfNotify;
+            foreach (var child in children)
+            {
+                notify |= child.isNotify;
+            }
+            if (notify == isNotify)
+                return;
+            isNotify = notify;
+            if (OnChange != null)
+                OnChange(isNotify);
+            if (parent != null)
+                parent.Refresh();
+        }
+    }
+}
