@@ -1,0 +1,102 @@
+// Stand-in for the Unity engine: AnimationCurve and Keyframe (hermite evaluation).
+using System;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time;
+        public float value;
+        public float inTangent;
+        public float outTangent;
+
+        public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
+        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        public Keyframe[] m_Keys;
+        public WrapMode preWrapMode = WrapMode.Clamp;
+        public WrapMode postWrapMode = WrapMode.Clamp;
+
+        public AnimationCurve() { m_Keys = new Keyframe[0]; }
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            m_Keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
+            Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
+        }
+
+        public Keyframe[] keys
+        {
+            get { return (Keyframe[])m_Keys.Clone(); }
+            set { m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone(); Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time)); }
+        }
+
+        public int length { get { return m_Keys.Length; } }
+
+        public Keyframe this[int index] { get { return m_Keys[index]; } }
+
+        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
+
+        public int AddKey(Keyframe key)
+        {
+            Keyframe[] k = new Keyframe[m_Keys.Length + 1];
+            m_Keys.CopyTo(k, 0);
+            k[m_Keys.Length] = key;
+            keys = k;
+            return Array.IndexOf(m_Keys, key);
+        }
+
+        public float Evaluate(float time)
+        {
+            int n = m_Keys.Length;
+            if (n == 0) return 0f;
+            if (n == 1) return m_Keys[0].value;
+            float start = m_Keys[0].time, end = m_Keys[n - 1].time, len = end - start;
+            if (time > end && len > 0f)
+            {
+                if (postWrapMode == WrapMode.Loop) time = start + Mathf.Repeat(time - start, len);
+                else if (postWrapMode == WrapMode.PingPong) time = start + Mathf.PingPong(time - start, len);
+            }
+            else if (time < start && len > 0f)
+            {
+                if (preWrapMode == WrapMode.Loop) time = start + Mathf.Repeat(time - start, len);
+                else if (preWrapMode == WrapMode.PingPong) time = start + Mathf.PingPong(time - start, len);
+            }
+            if (time <= start) return m_Keys[0].value;
+            if (time >= end) return m_Keys[n - 1].value;
+            int i = 0;
+            while (i < n - 2 && time > m_Keys[i + 1].time) i++;
+            Keyframe k0 = m_Keys[i], k1 = m_Keys[i + 1];
+            float dt = k1.time - k0.time;
+            if (dt <= 0f) return k1.value;
+            float t = (time - k0.time) / dt;
+            float m0 = k0.outTangent * dt, m1 = k1.inTangent * dt;
+            if (float.IsInfinity(m0) || float.IsInfinity(m1)) return k0.value;
+            float t2 = t * t, t3 = t2 * t;
+            return (2f * t3 - 3f * t2 + 1f) * k0.value + (t3 - 2f * t2 + t) * m0 + (-2f * t3 + 3f * t2) * k1.value + (t3 - t2) * m1;
+        }
+
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            float tangent = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
+        }
+
+        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
+        }
+
+        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
+        {
+            return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
+        }
+    }
+}
