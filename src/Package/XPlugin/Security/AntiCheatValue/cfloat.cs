@@ -34,6 +34,11 @@ namespace XPlugin.Security.AntiCheatValue
             }
         }
 
+        public float ToFloat()
+        {
+            return Value;
+        }
+
         public static cfloat Encode(float value)
         {
             return new cfloat(value);
