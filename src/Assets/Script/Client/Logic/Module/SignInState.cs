@@ -1,0 +1,14 @@
+namespace GameClient
+{
+    /// <summary>
+    /// 签到状态
+    /// </summary>
+    public enum SignInState
+    {
+        CanSign,
+        CanVipSignIn,
+        AlreadySignIn,
+        NeedVIP,
+        NotToday,
+    }
+}

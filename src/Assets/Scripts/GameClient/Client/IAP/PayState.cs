@@ -1,0 +1,13 @@
+namespace GameClient
+{
+    /// <summary>
+    /// 支付状态
+    /// </summary>
+    public enum PayState
+    {
+        CanPay,
+        IsPaying,
+        NotAvaliable,
+        NotEnabled,
+    }
+}

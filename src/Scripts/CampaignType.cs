@@ -1,0 +1,35 @@
+namespace GameClient
+{
+    /// <summary>
+    /// 章节类型（ChapterType 列、任务参数中的整数值）
+    /// </summary>
+    public enum CampaignType
+    {
+        Normal = 1,    // 普通
+        Elite = 2,     // 精英
+        Team = 3,      // 公会副本
+    }
+
+    /// <summary>
+    /// 公会副本的准备状态
+    /// </summary>
+    public enum CampaignPrepareState
+    {
+        None,
+        NotOpen,
+        InPrepare,
+        InPlay,
+        OK,
+    }
+
+    /// <summary>
+    /// 章节通关状态
+    /// </summary>
+    public enum ChapterClearState
+    {
+        NotClear,
+        Clear,
+        ThreeStar,
+        Perfect,
+    }
+}

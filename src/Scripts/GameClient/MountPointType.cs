@@ -1,0 +1,11 @@
+namespace Game
+{
+    /// <summary>
+    /// 角色挂载点
+    /// </summary>
+    public enum MountPointType
+    {
+        Body,
+        Head,
+    }
+}
