@@ -13,16 +13,16 @@ namespace GameClient
     }
 
     /// <summary>
-    /// 道具获取途径
+    /// 道具的特殊获取途径（Item 表 GetWay 列的整数值，0 为无）
     /// </summary>
     public enum ItemGetWay
     {
-        ArenaShop,
-        MeleeShop,
-        GuildShop,
-        ActivityShop,
-        CrackShop,
-        Altar,
+        ArenaShop = 1,      // 竞技场商店
+        MeleeShop = 2,      // 实时角斗场商店
+        Altar = 3,          // 祭坛召唤
+        GuildShop = 4,      // 公会商店
+        ActivityShop = 5,   // 升阶商店
+        CrackShop = 6,      // 破解商城
     }
 
     /// <summary>
