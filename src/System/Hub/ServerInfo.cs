@@ -3,17 +3,6 @@ using XPlugin.Data.Json;
 namespace GameClient
 {
     /// <summary>
-    /// 服务器状态
-    /// </summary>
-    public enum ServerState
-    {
-        NewServer = 1,
-        Smooth = 2,
-        Full = 3,
-        Repairing = 4,
-    }
-
-    /// <summary>
     /// 游戏服务器信息（服务器列表中的一项）
     /// </summary>
     public class ServerInfo
