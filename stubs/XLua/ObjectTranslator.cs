@@ -271,7 +271,9 @@ namespace XLua
             switch (lt)
             {
                 case LuaTypes.LUA_TNUMBER:
-                    return IsNumeric(type) || type.IsEnum;
+                    if (LuaAPI.lua_isinteger(L, index))
+                        return IsNumeric(type) || type.IsEnum;
+                    return IsNumeric(type) && (Type.GetTypeCode(type) >= TypeCode.Single || LuaAPI.lua_tonumber(L, index) % 1 == 0);
                 case LuaTypes.LUA_TSTRING:
                     return type == typeof(string) || type == typeof(byte[]);
                 case LuaTypes.LUA_TBOOLEAN:

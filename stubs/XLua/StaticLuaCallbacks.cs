@@ -205,10 +205,10 @@ namespace XLua
             return p.ParameterType.IsByRef && p.IsOut;
         }
 
-        // Whether the Lua arguments start..top fit the parameters.
-        bool Matches(IntPtr L, int start, int top, ParameterInfo[] ps)
+        // How well the Lua arguments start..top fit the parameters: -1 when they do not, lower is closer.
+        int Matches(IntPtr L, int start, int top, ParameterInfo[] ps)
         {
-            int arg = start;
+            int arg = start, score = 0;
             for (int i = 0; i < ps.Length; i++)
             {
                 ParameterInfo p = ps[i];
@@ -220,21 +220,44 @@ namespace XLua
                     for (; arg <= top; arg++)
                     {
                         if (!Assignable(L, arg, pt.GetElementType()))
-                            return false;
+                            return -1;
+                        score += Distance(L, arg, pt.GetElementType()) + 1;
                     }
-                    return true;
+                    return score;
                 }
                 if (arg > top)
                 {
                     if (p.IsOptional)
                         continue;
-                    return false;
+                    return -1;
                 }
                 if (!Assignable(L, arg, pt))
-                    return false;
+                    return -1;
+                score += Distance(L, arg, pt);
                 arg++;
             }
-            return arg > top;
+            return arg > top ? score : -1;
+        }
+
+        // How far type is from the natural CLR type of the (assignable) Lua value at idx.
+        int Distance(IntPtr L, int idx, Type type)
+        {
+            if (type == typeof(object))
+                return 8;
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (LuaAPI.lua_type(L, idx) == LuaTypes.LUA_TNUMBER)
+            {
+                TypeCode code = Type.GetTypeCode(type);
+                if (LuaAPI.lua_isinteger(L, idx))
+                    return code == TypeCode.Int32 ? 0 : code == TypeCode.Int64 ? 1 : code == TypeCode.Double ? 2 : code == TypeCode.Single ? 3 : 4;
+                return code == TypeCode.Double ? 0 : code == TypeCode.Single ? 1 : 4;
+            }
+            if (LuaAPI.lua_type(L, idx) == LuaTypes.LUA_TUSERDATA)
+            {
+                object o = GetUserDataObject(L, idx);
+                return o.GetType() == type ? 0 : 1;
+            }
+            return 0;
         }
 
         object[] GetArgs(IntPtr L, int start, int top, ParameterInfo[] ps)
@@ -273,11 +296,20 @@ namespace XLua
         int Invoke(IntPtr L, MethodBase[] methods, object target, int start, string what)
         {
             int top = LuaAPI.lua_gettop(L);
-            foreach (MethodBase m in methods)
+            MethodBase m = null;
+            int best = int.MaxValue;
+            foreach (MethodBase candidate in methods)
+            {
+                int score = Matches(L, start, top, candidate.GetParameters());
+                if (score >= 0 && score < best)
+                {
+                    best = score;
+                    m = candidate;
+                }
+            }
+            if (m != null)
             {
                 ParameterInfo[] ps = m.GetParameters();
-                if (!Matches(L, start, top, ps))
-                    continue;
                 object[] args = GetArgs(L, start, top, ps);
                 object ret = m is ConstructorInfo ? ((ConstructorInfo)m).Invoke(args) : m.Invoke(target, args);
                 int n = 0;
