@@ -649,7 +649,7 @@ namespace XLua
         {
             return Guard(L, (l, tr) =>
             {
-                Console.WriteLine(LuaAPI.lua_tostring(l, 1));
+                UnityEngine.Debug.Log(LuaAPI.lua_tostring(l, 1));
                 return 0;
             });
         }

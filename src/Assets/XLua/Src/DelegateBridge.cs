@@ -1,4 +1,3 @@
-using AOT;
 using LuaAPI = XLua.LuaDLL.Lua;
 
 #pragma warning disable 414
