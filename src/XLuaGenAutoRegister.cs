@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 using XLua;
-using XLua.Cast;
 using LuaAPI = XLua.LuaDLL.Lua;
 
 namespace XLua
