@@ -195,9 +195,29 @@ namespace XLua
             return true;
         }
 
+        static readonly Dictionary<ParameterInfo, bool> paramsFlags = new Dictionary<ParameterInfo, bool>();
+        static readonly Dictionary<MethodBase, ParameterInfo[]> parameters = new Dictionary<MethodBase, ParameterInfo[]>();
+
         static bool IsParams(ParameterInfo p)
         {
-            return p.ParameterType.IsArray && p.IsDefined(typeof(ParamArrayAttribute), false);
+            lock (paramsFlags)
+            {
+                bool flag;
+                if (!paramsFlags.TryGetValue(p, out flag))
+                    paramsFlags[p] = flag = p.ParameterType.IsArray && p.IsDefined(typeof(ParamArrayAttribute), false);
+                return flag;
+            }
+        }
+
+        static ParameterInfo[] Parameters(MethodBase m)
+        {
+            lock (parameters)
+            {
+                ParameterInfo[] ps;
+                if (!parameters.TryGetValue(m, out ps))
+                    parameters[m] = ps = m.GetParameters();
+                return ps;
+            }
         }
 
         static bool IsOutOnly(ParameterInfo p)
@@ -300,7 +320,7 @@ namespace XLua
             int best = int.MaxValue;
             foreach (MethodBase candidate in methods)
             {
-                int score = Matches(L, start, top, candidate.GetParameters());
+                int score = Matches(L, start, top, Parameters(candidate));
                 if (score >= 0 && score < best)
                 {
                     best = score;
@@ -309,7 +329,7 @@ namespace XLua
             }
             if (m != null)
             {
-                ParameterInfo[] ps = m.GetParameters();
+                ParameterInfo[] ps = Parameters(m);
                 object[] args = GetArgs(L, start, top, ps);
                 object ret = m is ConstructorInfo ? ((ConstructorInfo)m).Invoke(args) : m.Invoke(target, args);
                 int n = 0;
