@@ -51,7 +51,7 @@ end";
             this.coroutinesCount = (LuaFunction)this.env.DoString(CoroutineCounter, "LuaApp")[0];
         }
 
-        public LuaEnv Env
+        private LuaEnv Env
         {
             get
             {
