@@ -596,6 +596,8 @@ namespace XLua
                     LuaAPI.lua_pushnil(l);
                     while (LuaAPI.lua_next(l, 2) != 0)
                     {
+                        if (LuaAPI.lua_type(l, -2) != LuaTypes.LUA_TSTRING)
+                            throw new LuaException("xlua.hotfix takes method names as keys");
                         tr.HotfixOne(l, type, LuaAPI.lua_tostring(l, -2), LuaAPI.lua_gettop(l));
                         LuaAPI.lua_pop(l, 1);
                     }
