@@ -15,6 +15,9 @@ namespace UnityEngine
         internal override string GetName() { return m_GameObject == null ? base.GetName() : m_GameObject.name; }
         internal override void SetName(string value) { if (m_GameObject == null) base.SetName(value); else m_GameObject.name = value; }
 
+        /// <summary>Engine components that start or stop with their object (play on awake).</summary>
+        internal virtual void OnActiveChanged(bool active) { }
+
         public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
         public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 

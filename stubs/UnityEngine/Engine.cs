@@ -20,8 +20,6 @@ namespace UnityEngine
         static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Action> s_FrameStartActions = new List<Action>();
-        internal static event Action s_OnUpdate;       // engine components that move every frame
-        internal static event Action s_OnFixedUpdate;  // physics step
         static float s_FixedAccumulator;
         static bool s_QuitRequested;
 
@@ -60,14 +58,14 @@ namespace UnityEngine
                 Time.s_InFixed = true;
                 CallAll("FixedUpdate");
                 Time.s_InFixed = false;
-                if (s_OnFixedUpdate != null) Guard(s_OnFixedUpdate);
+                Guard(Physics.Step);
                 RunCoroutines(Coroutine.Wait.Fixed);
             }
             if (steps == 10) s_FixedAccumulator = 0f;
 
             RunPendingStarts();
             CallAll("Update");
-            if (s_OnUpdate != null) Guard(s_OnUpdate);
+            Guard(AI.NavMeshAgent.UpdateAgents);
             RunInvokes();
             RunCoroutines(Coroutine.Wait.Frame);
             RunPendingStarts();
@@ -94,6 +92,8 @@ namespace UnityEngine
             s_TemplateMode = 0;
             s_Suspend = 0;
             Time.ResetTime();
+            Physics.ResetPhysics();
+            AI.NavMeshAgent.ResetAgents();
             Input.ResetInput();
             SceneManager.ResetScenes();
             PlayerPrefs.ResetMemory();
@@ -202,6 +202,7 @@ namespace UnityEngine
                 {
                     if (go.m_Notified != active) break;
                     if (c is MonoBehaviour mb && !mb.m_Destroyed) RefreshBehaviour(mb);
+                    else if (!c.m_Destroyed) c.OnActiveChanged(active);
                 }
             }
             foreach (Transform child in go.m_Transform.m_Children.ToArray())

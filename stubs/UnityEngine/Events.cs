@@ -9,16 +9,40 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
     public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
+    /// <summary>A call set in a view: a method of an object, by name.</summary>
+    [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string methodName;
+    }
+
     [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized] internal readonly List<Delegate> m_Listeners = new List<Delegate>();
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
         public void RemoveAllListeners() { m_Listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
+        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 
         internal void Raise(params object[] args)
         {
+            foreach (PersistentCall call in m_PersistentCalls.ToArray())
+            {
+                if (call.target == null || string.IsNullOrEmpty(call.methodName)) continue;
+                System.Reflection.MethodInfo m = call.target.GetType().GetMethod(call.methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                object[] a = null;
+                if (m == null && args.Length > 0)
+                {
+                    Type[] types = Array.ConvertAll(args, x => x == null ? typeof(object) : x.GetType());
+                    m = call.target.GetType().GetMethod(call.methodName, types);
+                    a = args;
+                }
+                if (m == null) { Debug.LogError("UnityEvent: no method " + call.methodName + " on " + call.target.name); continue; }
+                try { m.Invoke(call.target, a); }
+                catch (System.Reflection.TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            }
             foreach (Delegate d in m_Listeners.ToArray())
             {
                 try { d.DynamicInvoke(args); }

@@ -129,14 +129,18 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth)
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
+
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             m_Width = width;
             m_Height = height;
             this.depth = depth;
+            this.format = format;
         }
 
         public int depth { get; set; }
+        public RenderTextureFormat format { get; set; }
         public static RenderTexture active { get; set; }
         public bool Create() { return true; }
         public void Release() { }
