@@ -1,0 +1,115 @@
+// Stand-in for the game's servers: account, update check, notices and server list over HTTP.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+
+namespace GameServer
+{
+    public static class AccountServer
+    {
+        public static void Map(WebApplication app, ServerState state)
+        {
+            MapForm(app, "/login", state, form =>
+            {
+                var account = state.FindAccount("username", form["username"]);
+                if (account == null || !string.Equals(account["password"]?.ToString(), form["password"], StringComparison.OrdinalIgnoreCase))
+                    return Fail("用户名或密码错误");
+                return LoginResult(state, account);
+            });
+            MapForm(app, "/register", state, form =>
+            {
+                string username = form["username"];
+                if (string.IsNullOrEmpty(username) || string.IsNullOrEmpty(form["password"]))
+                    return Fail("用户名和密码不能为空");
+                if (state.FindAccount("username", username) != null)
+                    return Fail("用户名已存在");
+                return LoginResult(state, state.AddAccount(username, ServerState.MD5(form["password"]), null));
+            });
+            MapForm(app, "/quicklogin", state, form =>
+            {
+                string username = form["username"];
+                if (string.IsNullOrEmpty(username))
+                    return LoginResult(state, state.AddAccount(null, ServerState.MD5(Guid.NewGuid().ToString()), null));
+                var account = state.FindAccount("username", username);
+                if (account == null || !string.Equals(account["password"]?.ToString(), form["password"], StringComparison.OrdinalIgnoreCase))
+                    return Fail("用户名或密码错误");
+                return LoginResult(state, account);
+            });
+            MapForm(app, "/sdklogin", state, form =>
+            {
+                string openid = form["args"];
+                if (string.IsNullOrEmpty(openid))
+                    return Fail("登陆失败");
+                var account = state.FindAccount("openid", openid)
+                    ?? state.AddAccount(null, ServerState.MD5(Guid.NewGuid().ToString()), openid);
+                return LoginResult(state, account);
+            });
+            MapForm(app, "/device", state, form => new JsonObject { ["errCode"] = 1 });
+            MapForm(app, "/update", state, form => new JsonObject { ["Type"] = "None", ["IsInReview"] = false });
+            MapForm(app, "/notice", state, form =>
+            {
+                var known = new Dictionary<int, int>();
+                foreach (var idVersion in JsonNode.Parse(string.IsNullOrEmpty(form["data"]) ? "[]" : form["data"].ToString()).AsArray())
+                    known[(int)idVersion[0]] = (int)idVersion[1];
+                var result = new JsonObject();
+                foreach (var notice in state.Notices)
+                {
+                    int id = (int)notice["id"];
+                    int version;
+                    if (!known.TryGetValue(id, out version) || version != (int)notice["version"])
+                        result[id.ToString()] = notice.DeepClone();
+                    known.Remove(id);
+                }
+                foreach (var id in known.Keys)
+                    result[id.ToString()] = null;
+                return new JsonObject { ["code"] = 0, ["result"] = result };
+            });
+            app.MapMethods("/serverlist", new[] { "GET", "POST" }, (RequestDelegate)(ctx =>
+            {
+                JsonArray list;
+                lock (state.Sync)
+                {
+                    list = state.Servers.DeepClone().AsArray();
+                }
+                foreach (var server in list)
+                    server["Url"] = "ws://" + ctx.Request.Host + "/ws";
+                return Write(ctx, list);
+            }));
+        }
+
+        private static void MapForm(WebApplication app, string path, ServerState state, Func<IFormCollection, JsonNode> handler)
+        {
+            app.MapPost(path, (RequestDelegate)(async ctx =>
+            {
+                IFormCollection form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : FormCollection.Empty;
+                JsonNode reply;
+                lock (state.Sync)
+                {
+                    reply = handler(form);
+                }
+                await Write(ctx, reply);
+            }));
+        }
+
+        private static Task Write(HttpContext ctx, JsonNode json)
+        {
+            ctx.Response.ContentType = "application/json; charset=utf-8";
+            return ctx.Response.WriteAsync(json.ToJsonString(ServerState.JsonOptions));
+        }
+
+        private static JsonObject Fail(string message)
+        {
+            return new JsonObject { ["errCode"] = 0, ["errMessage"] = message };
+        }
+
+        private static JsonObject LoginResult(ServerState state, JsonObject account)
+        {
+            var result = account.DeepClone().AsObject();
+            result["token"] = state.IssueToken((int)account["user_id"]);
+            return new JsonObject { ["errCode"] = 1, ["result"] = result };
+        }
+    }
+}
