@@ -46,7 +46,7 @@ namespace GameServer
                 }
                 await session.Socket.CloseAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None);
             }
-            catch (WebSocketException)
+            catch (Exception e) when (e is WebSocketException || e is IOException || e is OperationCanceledException)
             {
             }
             finally
@@ -83,6 +83,16 @@ namespace GameServer
                 reply["Msg"] = e.Message;
             }
             return reply;
+        }
+
+        /// <summary>Drops every connection (on stop).</summary>
+        public void CloseAll()
+        {
+            lock (sessions)
+            {
+                foreach (var session in sessions)
+                    session.Socket.Abort();
+            }
         }
 
         public void Push(int userID, string name, JsonArray args)

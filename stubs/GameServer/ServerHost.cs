@@ -61,6 +61,7 @@ namespace GameServer
 
         public void Stop()
         {
+            game.CloseAll();
             app.StopAsync().Wait();
             ((IDisposable)app).Dispose();
         }
