@@ -26,13 +26,13 @@ namespace GameServer
                     return Fail("用户名和密码不能为空");
                 if (state.FindAccount("username", username) != null)
                     return Fail("用户名已存在");
-                return LoginResult(state, state.AddAccount(username, ServerState.MD5(form["password"]), null));
+                return LoginResult(state, state.AddAccount(username, ServerState.MD5(form["password"]), null, Int(form["cid"]), Int(form["ptype"])));
             });
             MapForm(app, "/quicklogin", state, form =>
             {
                 string username = form["username"];
                 if (string.IsNullOrEmpty(username))
-                    return LoginResult(state, state.AddAccount(null, ServerState.MD5(Guid.NewGuid().ToString()), null));
+                    return LoginResult(state, state.AddAccount(null, ServerState.MD5(Guid.NewGuid().ToString()), null, Int(form["cid"]), Int(form["ptype"])));
                 var account = state.FindAccount("username", username);
                 if (account == null || !string.Equals(account["password"]?.ToString(), form["password"], StringComparison.OrdinalIgnoreCase))
                     return Fail("用户名或密码错误");
@@ -44,11 +44,13 @@ namespace GameServer
                 if (string.IsNullOrEmpty(openid))
                     return Fail("登陆失败");
                 var account = state.FindAccount("openid", openid)
-                    ?? state.AddAccount(null, ServerState.MD5(Guid.NewGuid().ToString()), openid);
+                    ?? state.AddAccount(null, ServerState.MD5(Guid.NewGuid().ToString()), openid, Int(form["cid"]), Int(form["ptype"]));
                 return LoginResult(state, account);
             });
             MapForm(app, "/device", state, form => new JsonObject { ["errCode"] = 1 });
             MapForm(app, "/update", state, form => new JsonObject { ["Type"] = "None", ["IsInReview"] = false });
+            // form: access, cid, v, server; answer {"Config": {key: value}, "FuncConfig": {func: bool}}
+            MapForm(app, "/funcconfig", state, form => state.Root["FuncConfig"].DeepClone());
             MapForm(app, "/notice", state, form =>
             {
                 var known = new Dictionary<int, int>();
@@ -92,6 +94,13 @@ namespace GameServer
                 }
                 await Write(ctx, reply);
             }));
+        }
+
+        private static int Int(string value)
+        {
+            int result;
+            int.TryParse(value, out result);
+            return result;
         }
 
         private static Task Write(HttpContext ctx, JsonNode json)

@@ -45,7 +45,7 @@ namespace GameServer
             return null;
         }
 
-        public JsonObject AddAccount(string username, string passwordMD5, string openid)
+        public JsonObject AddAccount(string username, string passwordMD5, string openid, int channel, int ptype)
         {
             int userID = 10001;
             foreach (var node in Accounts)
@@ -57,8 +57,8 @@ namespace GameServer
                 ["password"] = passwordMD5,
                 ["account"] = 0,
                 ["openid"] = openid ?? string.Empty,
-                ["channel"] = 0,
-                ["ptype"] = 0,
+                ["channel"] = channel,
+                ["ptype"] = ptype,
                 ["is_test"] = false,
                 ["is_gm"] = false,
             };
