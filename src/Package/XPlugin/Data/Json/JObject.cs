@@ -22,11 +22,6 @@ namespace XPlugin.Data.Json
             get { return keys.Count; }
         }
 
-        public ICollection<string> Keys
-        {
-            get { return keys.AsReadOnly(); }
-        }
-
         public override JToken this[string key]
         {
             get

@@ -135,20 +135,6 @@ namespace XPlugin.Data.Json
             return null;
         }
 
-        public long? GetLong()
-        {
-            if (Type == JType.Number || (Type == JType.String && IsNumberText()))
-                return AsLong();
-            return null;
-        }
-
-        public float? GetFloat()
-        {
-            if (Type == JType.Number || (Type == JType.String && IsNumberText()))
-                return AsFloat();
-            return null;
-        }
-
         public bool? GetBool()
         {
             if (Type == JType.Bool)
@@ -184,7 +170,7 @@ namespace XPlugin.Data.Json
             return (float)OptDouble(def);
         }
 
-        public double OptDouble(double def = 0)
+        private double OptDouble(double def = 0)
         {
             if (Type == JType.Number || (Type == JType.String && IsNumberText()))
                 return AsDouble();
