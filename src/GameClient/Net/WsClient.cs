@@ -160,8 +160,7 @@ namespace GameClient
                         connected = true;
                         connecting = false;
                         failTimes = 0;
-                        // TODO: Client 与 EventMgr 写好后启用
-                        // Client.EventMgr.SendEvent(EventEnum.System_WsClientConnected);
+                        Client.EventMgr.SendEvent(EventEnum.System_WsClientConnected);
                         break;
                     case IncomingKind.Message:
                         OnMessage(item.Text);

@@ -20,6 +20,8 @@ namespace GameClient
         public List<ServerInfo> ServerList = new List<ServerInfo>();
         public ServerInfo NowServer;
 
+        protected WsClient wsClient;
+
         /// <summary>
         /// 上次登陆的服务器
         /// </summary>
@@ -110,6 +112,23 @@ namespace GameClient
         {
             PlayerPrefs.SetString(LastServerKey, NowServer.UUID);
             PlayerPrefs.Save();
+            ConnectGameServer();
+        }
+
+        /// <summary>
+        /// 连接所选的游戏服务器，并转发连接的等待/错误/提示事件
+        /// </summary>
+        protected void ConnectGameServer()
+        {
+            if (wsClient != WsClient.Ins)
+            {
+                wsClient = WsClient.Ins;
+                wsClient.OnShowWaiting += ShowWaiting;
+                wsClient.OnCloseWaiting += CloseWaiting;
+                wsClient.OnShowTip += ShowTip;
+                wsClient.OnShowError += (msg, ok, okAction, no, noAction) => ShowError(msg, ok, okAction, no, noAction);
+            }
+            wsClient.Connect(GameServerUrl);
         }
 
         /// <summary>
@@ -135,6 +154,8 @@ namespace GameClient
 
         public void Reset()
         {
+            if (wsClient != null)
+                wsClient.Close();
             NowServer = null;
             ServerList.Clear();
         }
