@@ -5,20 +5,14 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
 
     public sealed class AnimationClip : Object
     {
         float m_Length;
-        float m_FrameRate = 30f;
-        WrapMode m_WrapMode;
 
         public AnimationClip() { }
 
         public float length { get { return m_Length; } set { m_Length = value; } }
-        public float frameRate { get { return m_FrameRate; } set { m_FrameRate = value; } }
-        public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-        public bool isLooping { get { return m_WrapMode == WrapMode.Loop; } }
     }
 
     public class RuntimeAnimatorController : Object
@@ -80,25 +74,17 @@ namespace UnityEngine
         internal string m_Name;
         internal float m_Length;
         internal float m_NormalizedTime;
-        internal bool m_Loop;
 
         public bool IsName(string name) { return m_Name == name || m_Name != null && m_Name.EndsWith("." + name, StringComparison.Ordinal); }
-        public int shortNameHash { get { return Animator.StringToHash(m_Name ?? ""); } }
-        public int fullPathHash { get { return Animator.StringToHash("Base Layer." + (m_Name ?? "")); } }
-        public int nameHash { get { return fullPathHash; } }
         public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
-        public bool loop { get { return m_Loop; } }
-        public float speed { get { return 1f; } }
     }
 
     public class Animator : Behaviour
     {
         RuntimeAnimatorController m_Controller;
         float m_Speed = 1f;
-        bool m_ApplyRootMotion;
         AnimatorUpdateMode m_UpdateMode;
-        AnimatorCullingMode m_CullingMode;
         [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
         [NonSerialized] string m_State;
         [NonSerialized] float m_StateTime;
@@ -106,20 +92,7 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; } }
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
-        public bool applyRootMotion { get { return m_ApplyRootMotion; } set { m_ApplyRootMotion = value; } }
         public AnimatorUpdateMode updateMode { get { return m_UpdateMode; } set { m_UpdateMode = value; } }
-        public AnimatorCullingMode cullingMode { get { return m_CullingMode; } set { m_CullingMode = value; } }
-        public bool isInitialized { get { return m_Controller != null; } }
-
-        public static int StringToHash(string name)
-        {
-            unchecked
-            {
-                uint h = 2166136261u;
-                foreach (char c in name) h = (h ^ c) * 16777619u;
-                return (int)h;
-            }
-        }
 
         T Get<T>(string name, T def)
         {
@@ -168,14 +141,11 @@ namespace UnityEngine
             info.m_Name = m_State;
             AnimationClip clip = FindClip(m_State);
             info.m_Length = clip == null ? 0f : clip.length;
-            info.m_Loop = clip != null && clip.isLooping;
             float elapsed = (Time.time - m_StateStart) * m_Speed;
             info.m_NormalizedTime = info.m_Length > 0f ? m_StateTime + elapsed / info.m_Length : (m_State == null ? 0f : 1f);
             return info;
         }
 
-        public bool IsInTransition(int layerIndex) { return false; }
-        public void Rebind() { m_State = null; m_Params.Clear(); }
         public void Update(float deltaTime) { m_StateStart -= deltaTime * (m_Speed == 0f ? 0f : 1f / m_Speed); }
     }
 }

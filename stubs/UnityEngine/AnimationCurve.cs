@@ -42,17 +42,6 @@ namespace UnityEngine
 
         public Keyframe this[int index] { get { return m_Keys[index]; } }
 
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            Keyframe[] k = new Keyframe[m_Keys.Length + 1];
-            m_Keys.CopyTo(k, 0);
-            k[m_Keys.Length] = key;
-            keys = k;
-            return Array.IndexOf(m_Keys, key);
-        }
-
         public float Evaluate(float time)
         {
             int n = m_Keys.Length;
@@ -81,22 +70,6 @@ namespace UnityEngine
             if (float.IsInfinity(m0) || float.IsInfinity(m1)) return k0.value;
             float t2 = t * t, t3 = t2 * t;
             return (2f * t3 - 3f * t2 + 1f) * k0.value + (t3 - 2f * t2 + t) * m0 + (-2f * t3 + 3f * t2) * k1.value + (t3 - t2) * m1;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value), new Keyframe(timeEnd, value));
         }
     }
 }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8,
         Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
     }
 
@@ -17,7 +17,6 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
 
         static bool s_InLog;
 
@@ -28,7 +27,6 @@ namespace UnityEngine
             try
             {
                 logMessageReceived?.Invoke(condition, stack, type);
-                logMessageReceivedThreaded?.Invoke(condition, stack, type);
             }
             catch (Exception e) { Console.WriteLine("[Exception] in log handler: " + e.Message); }
             finally { s_InLog = false; }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, RGB565 = 4, ARGB4444 = 5, Default = 7, RGB = 27 }
 
     public struct Ray
@@ -29,8 +27,6 @@ namespace UnityEngine
         float m_Depth;
         int m_CullingMask = -1;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-        Color m_BackgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
         RenderTexture m_TargetTexture;
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
@@ -41,11 +37,7 @@ namespace UnityEngine
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
-        public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
-        public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
         public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
-        public bool allowHDR { get; set; }
-        public bool useOcclusionCulling { get; set; } = true;
 
         public Rect pixelRect
         {
@@ -76,12 +68,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public static Camera current { get { return main; } }
-
-        public static Camera[] allCameras { get { return All().ToArray(); } }
-
-        public static int allCamerasCount { get { return All().Count; } }
 
         static List<Camera> All()
         {
@@ -164,13 +150,6 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public sealed class Resolution
-    {
-        public int width { get; set; }
-        public int height { get; set; }
-        public int refreshRate { get; set; }
-    }
-
     public static class Screen
     {
         static int s_Width = 1280, s_Height = 720;
@@ -178,19 +157,13 @@ namespace UnityEngine
         public static int width { get { return s_Width; } }
         public static int height { get { return s_Height; } }
         public static float dpi { get { return 96f; } }
-        public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool autorotateToPortrait { get; set; }
-        public static bool autorotateToPortraitUpsideDown { get; set; }
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             s_Width = Math.Max(1, width);
             s_Height = Math.Max(1, height);
-            fullScreen = fullscreen;
         }
     }
 
@@ -216,12 +189,7 @@ namespace UnityEngine
         }
 
         public static string deviceModel { get { return "Linux PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
-        public static int processorCount { get { return Environment.ProcessorCount; } }
-        public static string graphicsDeviceName { get { return "None"; } }
-        public static int graphicsMemorySize { get { return 0; } }
         public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
     }
 }

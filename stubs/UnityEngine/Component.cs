@@ -82,8 +82,6 @@ namespace UnityEngine
         [NonSerialized] internal bool m_EnabledCalled;
         [NonSerialized] internal bool m_StartQueued;
 
-        public bool useGUILayout { get; set; } = true;
-
         public static void print(object message) { Debug.Log(message); }
 
         // ---- coroutines ----
@@ -105,8 +103,6 @@ namespace UnityEngine
             }
             return Engine.StartCoroutine(this, e, methodName);
         }
-
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.m_Root == routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }

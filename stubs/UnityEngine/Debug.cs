@@ -8,13 +8,11 @@ namespace UnityEngine
     public interface ILogger
     {
         bool logEnabled { get; set; }
-        LogType filterLogType { get; set; }
     }
 
     public class Logger : ILogger
     {
         public bool logEnabled { get; set; } = true;
-        public LogType filterLogType { get; set; } = LogType.Log;
     }
 
     public static class Debug
@@ -23,7 +21,6 @@ namespace UnityEngine
         static readonly object s_Lock = new object();
 
         public static ILogger unityLogger { get { return s_Logger; } }
-        public static ILogger logger { get { return s_Logger; } }
         public static bool isDebugBuild { get { return true; } }
 
         static void Write(LogType type, object message, string stack)
@@ -63,6 +60,5 @@ namespace UnityEngine
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void Break() { }
     }
 }

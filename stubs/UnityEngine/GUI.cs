@@ -3,8 +3,6 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
     public sealed class GUILayoutOption { }
 
     [System.Serializable]
@@ -12,9 +10,6 @@ namespace UnityEngine
     {
         public TextAnchor alignment;
         public int fontSize;
-        public FontStyle fontStyle;
-        public bool wordWrap;
-        public bool richText = true;
 
         public GUIStyle() { }
 
@@ -22,17 +17,12 @@ namespace UnityEngine
         {
             alignment = other.alignment;
             fontSize = other.fontSize;
-            fontStyle = other.fontStyle;
-            wordWrap = other.wordWrap;
-            richText = other.richText;
         }
     }
 
     public sealed class GUISkin : ScriptableObject
     {
         public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle { alignment = TextAnchor.MiddleCenter };
-        public GUIStyle box { get; set; } = new GUIStyle();
     }
 
     public static class GUI
@@ -45,14 +35,8 @@ namespace UnityEngine
             set { s_Skin = value; }
         }
 
-        public static Color color { get; set; } = Color.white;
-        public static int depth { get; set; }
 
-        public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
-
-        /// <summary>No one presses an immediate-mode button.</summary>
-        public static bool Button(Rect position, string text) { return false; }
     }
 
     public static class GUILayout
@@ -68,7 +52,6 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color { get; set; } = Color.white;
         public static void DrawCube(Vector3 center, Vector3 size) { }
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
         public static void DrawWireSphere(Vector3 center, float radius) { }

@@ -11,7 +11,6 @@ namespace UnityEngine.AI
         internal Vector3[] m_Corners = new Vector3[0];
         public Vector3[] corners { get { return (Vector3[])m_Corners.Clone(); } }
         public NavMeshPathStatus status { get; internal set; } = NavMeshPathStatus.PathInvalid;
-        public void ClearCorners() { m_Corners = new Vector3[0]; status = NavMeshPathStatus.PathInvalid; }
     }
 
     public struct NavMeshHit
@@ -47,9 +46,9 @@ namespace UnityEngine.AI
     {
         static readonly List<NavMeshAgent> s_Agents = new List<NavMeshAgent>();
 
-        float m_Speed = 3.5f, m_AngularSpeed = 120f, m_Acceleration = 8f, m_StoppingDistance, m_Radius = 0.5f, m_Height = 2f;
+        float m_Speed = 3.5f, m_AngularSpeed = 120f, m_StoppingDistance;
         int m_AreaMask = NavMesh.AllAreas;
-        bool m_UpdatePosition = true, m_UpdateRotation = true, m_AutoBraking = true;
+        bool m_UpdatePosition = true, m_UpdateRotation = true;
         [NonSerialized] Vector3[] m_Path = new Vector3[0];
         [NonSerialized] int m_Corner;
         [NonSerialized] bool m_IsStopped;
@@ -59,25 +58,15 @@ namespace UnityEngine.AI
 
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
         public float angularSpeed { get { return m_AngularSpeed; } set { m_AngularSpeed = value; } }
-        public float acceleration { get { return m_Acceleration; } set { m_Acceleration = value; } }
         public float stoppingDistance { get { return m_StoppingDistance; } set { m_StoppingDistance = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
-        public float height { get { return m_Height; } set { m_Height = value; } }
         public int areaMask { get { return m_AreaMask; } set { m_AreaMask = value; } }
         public bool updatePosition { get { return m_UpdatePosition; } set { m_UpdatePosition = value; } }
         public bool updateRotation { get { return m_UpdateRotation; } set { m_UpdateRotation = value; } }
-        public bool autoBraking { get { return m_AutoBraking; } set { m_AutoBraking = value; } }
-        public int avoidancePriority { get; set; } = 50;
-        public ObstacleAvoidanceType obstacleAvoidanceType { get; set; } = ObstacleAvoidanceType.HighQualityObstacleAvoidance;
 
         public bool isOnNavMesh { get { return enabled && gameObject.activeInHierarchy; } }
         public bool pathPending { get { return false; } }
         public bool hasPath { get { return m_Path.Length > 0; } }
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public Vector3 desiredVelocity { get { return m_Velocity; } }
-        public Vector3 nextPosition { get { return transform.position; } set { transform.position = value; } }
-        public Vector3 steeringTarget { get { return hasPath ? m_Path[Math.Min(m_Corner, m_Path.Length - 1)] : transform.position; } }
-        public NavMeshPathStatus pathStatus { get { return hasPath ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid; } }
 
         public Vector3 destination
         {
@@ -97,7 +86,7 @@ namespace UnityEngine.AI
             {
                 NavMeshPath p = new NavMeshPath();
                 p.m_Corners = (Vector3[])m_Path.Clone();
-                p.status = pathStatus;
+                p.status = hasPath ? NavMeshPathStatus.PathComplete : NavMeshPathStatus.PathInvalid;
                 return p;
             }
             set { SetPath(value); }
@@ -205,6 +194,4 @@ namespace UnityEngine.AI
 
         internal static void ResetAgents() { s_Agents.Clear(); }
     }
-
-    public enum ObstacleAvoidanceType { NoObstacleAvoidance = 0, LowQualityObstacleAvoidance = 1, MedQualityObstacleAvoidance = 2, GoodQualityObstacleAvoidance = 3, HighQualityObstacleAvoidance = 4 }
 }

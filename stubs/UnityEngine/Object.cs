@@ -106,9 +106,6 @@ namespace UnityEngine
             Engine.DestroyNow(obj);
         }
 
-        public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject;

@@ -8,19 +8,17 @@ namespace UnityEngine
         public struct Particle
         {
             public Vector3 position { get; set; }
-            public Vector3 velocity { get; set; }
             public Color32 color { get; set; }
-            public float startSize { get; set; }
-            public float remainingLifetime { get; set; }
         }
 
         bool m_PlayOnAwake = true;
         bool m_Loop = true;
         int m_MaxParticles = 1000;
         float m_Duration = 5f;
-        float m_PlaybackSpeed = 1f;
-        float m_StartSize = 1f, m_StartSpeed = 5f, m_StartLifetime = 5f, m_StartDelay;
+        float m_StartSize = 1f, m_StartSpeed = 5f, m_StartLifetime = 5f;
         Color m_StartColor = Color.white;
+        bool m_EnableEmission = true;
+        float m_EmissionRate = 10f;
         [NonSerialized] bool m_Playing, m_Paused;
         [NonSerialized] float m_Time;
 
@@ -28,19 +26,18 @@ namespace UnityEngine
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public int maxParticles { get { return m_MaxParticles; } set { m_MaxParticles = Math.Max(0, value); } }
         public float duration { get { return m_Duration; } set { m_Duration = value; } }
-        public float playbackSpeed { get { return m_PlaybackSpeed; } set { m_PlaybackSpeed = value; } }
         public float startSize { get { return m_StartSize; } set { m_StartSize = value; } }
         public float startSpeed { get { return m_StartSpeed; } set { m_StartSpeed = value; } }
         public float startLifetime { get { return m_StartLifetime; } set { m_StartLifetime = value; } }
-        public float startDelay { get { return m_StartDelay; } set { m_StartDelay = value; } }
         public Color startColor { get { return m_StartColor; } set { m_StartColor = value; } }
         public float time { get { return m_Time; } set { m_Time = value; } }
+        public bool enableEmission { get { return m_EnableEmission; } set { m_EnableEmission = value; } }
+        public float emissionRate { get { return m_EmissionRate; } set { m_EmissionRate = value; } }
         public int particleCount { get { return 0; } }
 
         public bool isPlaying { get { return m_Playing && !m_Paused; } }
         public bool isPaused { get { return m_Paused; } }
         public bool isStopped { get { return !m_Playing && !m_Paused; } }
-        public bool isEmitting { get { return isPlaying; } }
 
         ParticleSystem[] Family(bool withChildren)
         {
@@ -55,9 +52,6 @@ namespace UnityEngine
         public void Pause(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) if (p.m_Playing) p.m_Paused = true; }
         public void Clear() { }
         public void Clear(bool withChildren) { }
-        public bool IsAlive() { return isPlaying; }
-        public bool IsAlive(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) if (p.isPlaying) return true; return false; }
-        public void Emit(int count) { }
 
         public void Simulate(float t) { Simulate(t, true, true); }
         public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }

@@ -18,23 +18,6 @@ namespace UnityEngine
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
-
-        static readonly string[] s_Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < s_Names.Length ? s_Names[layer] : ""; }
-
-        public static int NameToLayer(string layerName) { return Array.IndexOf(s_Names, layerName); }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) mask |= 1 << l;
-            }
-            return mask;
-        }
     }
 
     public struct Bounds
@@ -83,7 +66,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Rigidbody rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
     }
 
     public class Collider : Component
@@ -180,29 +162,6 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        Vector3 m_Center = Vector3.zero;
-        float m_Radius = 0.5f;
-
-        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-        public float radius { get { return m_Radius; } set { m_Radius = value; } }
-
-        Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
-        float WorldRadius { get { return m_Radius * MaxAbs(transform.lossyScale); } }
-
-        public override Bounds bounds { get { float r = WorldRadius; return new Bounds(WorldCenter, new Vector3(r, r, r) * 2f); } }
-
-        internal override float RayDistance(Ray ray) { return RaySphere(ray, WorldCenter, WorldRadius); }
-
-        public override Vector3 ClosestPoint(Vector3 p)
-        {
-            Vector3 c = WorldCenter, d = p - c;
-            float r = WorldRadius;
-            return d.magnitude <= r ? p : c + d.normalized * r;
-        }
-    }
-
     public class CapsuleCollider : Collider
     {
         Vector3 m_Center = Vector3.zero;
@@ -215,20 +174,16 @@ namespace UnityEngine
         public float height { get { return m_Height; } set { m_Height = value; } }
         public int direction { get { return m_Direction; } set { m_Direction = value; } }
 
-        internal virtual Vector3 LocalCenter { get { return m_Center; } }
-        internal virtual float LocalRadius { get { return m_Radius; } }
-        internal virtual float LocalHeight { get { return m_Height; } }
-        internal virtual int Axis { get { return m_Direction; } }
-
         internal void Segment(out Vector3 a, out Vector3 b, out float r)
         {
             Vector3 s = transform.lossyScale;
-            Vector3 axis = Axis == 0 ? Vector3.right : Axis == 2 ? Vector3.forward : Vector3.up;
-            float axisScale = Math.Abs(s[Axis]);
-            float other = Axis == 0 ? Math.Max(Math.Abs(s.y), Math.Abs(s.z)) : Axis == 1 ? Math.Max(Math.Abs(s.x), Math.Abs(s.z)) : Math.Max(Math.Abs(s.x), Math.Abs(s.y));
-            r = LocalRadius * other;
-            float half = Math.Max(0f, LocalHeight * axisScale * 0.5f - r);
-            Vector3 c = transform.TransformPoint(LocalCenter);
+            int k = Mathf.Clamp(m_Direction, 0, 2);
+            Vector3 axis = k == 0 ? Vector3.right : k == 2 ? Vector3.forward : Vector3.up;
+            float axisScale = Math.Abs(s[k]);
+            float other = k == 0 ? Math.Max(Math.Abs(s.y), Math.Abs(s.z)) : k == 1 ? Math.Max(Math.Abs(s.x), Math.Abs(s.z)) : Math.Max(Math.Abs(s.x), Math.Abs(s.y));
+            r = m_Radius * other;
+            float half = Math.Max(0f, m_Height * axisScale * 0.5f - r);
+            Vector3 c = transform.TransformPoint(m_Center);
             Vector3 dir = transform.rotation * axis;
             a = c - dir * half;
             b = c + dir * half;
@@ -274,47 +229,15 @@ namespace UnityEngine
         }
     }
 
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-
-    public class CharacterController : CapsuleCollider
-    {
-        Vector3 m_Velocity;
-        public float slopeLimit { get; set; } = 45f;
-        public float stepOffset { get; set; } = 0.3f;
-        public bool isGrounded { get { return true; } }
-        public Vector3 velocity { get { return m_Velocity; } }
-
-        /// <summary>Moves by motion (nothing blocks it).</summary>
-        public CollisionFlags Move(Vector3 motion)
-        {
-            transform.position += motion;
-            m_Velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-            return CollisionFlags.Below;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(new Vector3(speed.x, 0f, speed.z) * Time.deltaTime);
-            return true;
-        }
-    }
-
     public class Rigidbody : Component
     {
-        Vector3 m_Velocity, m_AngularVelocity;
+        Vector3 m_Velocity;
         float m_Mass = 1f;
-        bool m_IsKinematic, m_UseGravity = true;
+        bool m_IsKinematic;
 
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public Vector3 angularVelocity { get { return m_AngularVelocity; } set { m_AngularVelocity = value; } }
         public float mass { get { return m_Mass; } set { m_Mass = Math.Max(1e-7f, value); } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-        public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public bool detectCollisions { get; set; } = true;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -331,15 +254,11 @@ namespace UnityEngine
         }
 
         public void MovePosition(Vector3 position) { transform.position = position; }
-        public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-        public void Sleep() { m_Velocity = Vector3.zero; m_AngularVelocity = Vector3.zero; }
-        public void WakeUp() { }
 
         internal void Integrate(float dt)
         {
             if (m_IsKinematic || m_Velocity.sqrMagnitude == 0f) return;
             transform.position += m_Velocity * dt;
-            if (drag > 0f) m_Velocity *= Math.Max(0f, 1f - drag * dt);
         }
     }
 
@@ -347,9 +266,7 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = -5;
         public const int AllLayers = -1;
-        public const int IgnoreRaycastLayer = 4;
 
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
 
         internal static List<Collider> Colliders()

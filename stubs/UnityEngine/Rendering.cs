@@ -52,8 +52,6 @@ namespace UnityEngine
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-        public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
         T Get<T>(string key, T def)
         {
@@ -62,13 +60,10 @@ namespace UnityEngine
         }
 
         public bool HasProperty(string name) { return m_Values.ContainsKey(name) || shader != null; }
-        public bool HasProperty(int id) { return HasProperty(Shader.NameOf(id)); }
         public void SetFloat(string name, float value) { m_Values[name] = value; }
         public void SetFloat(int id, float value) { SetFloat(Shader.NameOf(id), value); }
         public float GetFloat(string name) { return Get(name, 0f); }
         public float GetFloat(int id) { return GetFloat(Shader.NameOf(id)); }
-        public void SetInt(string name, int value) { m_Values[name] = (float)value; }
-        public int GetInt(string name) { return (int)Get(name, 0f); }
         public void SetColor(string name, Color value) { m_Values[name] = value; }
         public void SetColor(int id, Color value) { SetColor(Shader.NameOf(id), value); }
         public Color GetColor(string name) { return Get(name, Color.white); }
@@ -92,12 +87,7 @@ namespace UnityEngine
         [NonSerialized] bool m_Instanced;
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
-        public bool receiveShadows { get; set; } = true;
-        public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
 
         /// <summary>World bounds: a unit box at the transform, scaled.</summary>
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
@@ -152,41 +142,19 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh { get; set; }
-    }
-
     public class SpriteRenderer : Renderer
     {
         Sprite m_Sprite;
         Color m_Color = Color.white;
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
         public Color color { get { return m_Color; } set { m_Color = value; } }
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public class TrailRenderer : Renderer
     {
         float m_Time = 5f;
-        float m_StartWidth = 1f, m_EndWidth = 1f;
         public float time { get { return m_Time; } set { m_Time = value; } }
-        public float startWidth { get { return m_StartWidth; } set { m_StartWidth = value; } }
-        public float endWidth { get { return m_EndWidth; } set { m_EndWidth = value; } }
-        public bool emitting { get; set; } = true;
         public void Clear() { }
-    }
-
-    public class LineRenderer : Renderer
-    {
-        Vector3[] m_Positions = new Vector3[0];
-        public int positionCount { get { return m_Positions.Length; } set { Array.Resize(ref m_Positions, Math.Max(0, value)); } }
-        public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-        public Vector3 GetPosition(int index) { return m_Positions[index]; }
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public bool useWorldSpace { get; set; } = true;
     }
 
     public sealed class Mesh : Object
@@ -212,8 +180,6 @@ namespace UnityEngine
             m_Colors = new Color[0];
         }
 
-        public void RecalculateBounds() { }
-        public void RecalculateNormals() { }
     }
 
     public sealed class MeshFilter : Component
@@ -269,12 +235,6 @@ namespace UnityEngine
     {
         public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
         public GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
-        }
 
         /// <summary>Linear blend between the keys around time.</summary>
         public Color Evaluate(float time)

@@ -23,7 +23,6 @@ namespace UnityEngine.SceneManagement
         public string name { get { return m_Data == null ? null : m_Data.m_Name; } }
         public bool isLoaded { get { return m_Data != null && m_Data.m_Loaded; } }
         public int handle { get { return m_Data == null ? 0 : m_Data.m_Handle; } }
-        public int buildIndex { get { return -1; } }
         public bool IsValid() { return m_Data != null; }
 
         public GameObject[] GetRootGameObjects()
@@ -56,8 +55,6 @@ namespace UnityEngine.SceneManagement
             d.m_Loaded = true;
             return d;
         }
-
-        public static int sceneCount { get { return s_Loaded.Count; } }
 
         public static Scene GetActiveScene() { return new Scene(s_Active); }
 

@@ -4,8 +4,6 @@ using System;
 namespace UnityEngine
 {
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
     public abstract class Texture : Object
     {
@@ -13,9 +11,6 @@ namespace UnityEngine
 
         public virtual int width { get { return m_Width; } set { m_Width = value; } }
         public virtual int height { get { return m_Height; } set { m_Height = value; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
-        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -37,20 +32,6 @@ namespace UnityEngine
 
         public TextureFormat format { get; private set; }
 
-        public Color GetPixel(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, m_Width - 1);
-            y = Mathf.Clamp(y, 0, m_Height - 1);
-            return m_Pixels[y * m_Width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
-            m_Pixels[y * m_Width + x] = color;
-            m_Image = null;
-        }
-
         public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 
         public void SetPixels(Color[] colors)
@@ -59,23 +40,10 @@ namespace UnityEngine
             m_Image = null;
         }
 
-        public Color32[] GetPixels32()
-        {
-            Color32[] r = new Color32[m_Pixels.Length];
-            for (int i = 0; i < r.Length; i++) r[i] = m_Pixels[i];
-            return r;
-        }
-
-        public void SetPixels32(Color32[] colors)
-        {
-            for (int i = 0; i < colors.Length && i < m_Pixels.Length; i++) m_Pixels[i] = colors[i];
-            m_Image = null;
-        }
-
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
 
-        public bool Resize(int width, int height)
+        bool Resize(int width, int height)
         {
             m_Width = Math.Max(1, width);
             m_Height = Math.Max(1, height);
@@ -141,10 +109,8 @@ namespace UnityEngine
 
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public static RenderTexture active { get; set; }
         public bool Create() { return true; }
         public void Release() { }
-        public bool IsCreated() { return true; }
     }
 
     public class Sprite : Object

@@ -26,13 +26,11 @@ namespace UnityEngine.UI
 
         [SerializeField] string m_Text = "";
         [SerializeField] LineType m_LineType;
-        [SerializeField] int m_CharacterLimit;
         [SerializeField] Text m_TextComponent;
         [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
         [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
 
         public LineType lineType { get { return m_LineType; } set { m_LineType = value; } }
-        public int characterLimit { get { return m_CharacterLimit; } set { m_CharacterLimit = value; } }
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; } }
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public OnChangeEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
@@ -44,7 +42,6 @@ namespace UnityEngine.UI
             set
             {
                 string v = value ?? "";
-                if (m_CharacterLimit > 0 && v.Length > m_CharacterLimit) v = v.Substring(0, m_CharacterLimit);
                 if (v == m_Text) return;
                 m_Text = v;
                 if (m_TextComponent != null) m_TextComponent.text = v;

@@ -108,13 +108,11 @@ namespace UnityEngine
 
         public override bool keepWaiting { get { return !m_Done; } }
 
-        public string url { get { return m_Url; } }
         public bool isDone { get { return m_Done; } }
         public float progress { get { return m_Done ? 1f : 0.5f; } }
         public string error { get { return m_Done ? m_Error : null; } }
         public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
         public string text { get { return m_Done ? Encoding.UTF8.GetString(m_Bytes) : ""; } }
-        public Dictionary<string, string> responseHeaders { get { return m_ResponseHeaders; } }
 
         /// <summary>The downloaded image as a texture (size from the image header), or null.</summary>
         public Texture2D texture
