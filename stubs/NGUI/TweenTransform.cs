@@ -28,4 +28,14 @@ public class TweenTransform : UITweener
         transform.rotation = Quaternion.Slerp(rot, to.rotation, factor);
         transform.localScale = Vector3.Lerp(scale, to.localScale, factor);
     }
+
+    // Starts from where the object is now rather than from the 'from' transform.
+    public override void SetStartToCurrentValue()
+    {
+        from = null;
+        mHasStart = true;
+        mStartPos = transform.position;
+        mStartRot = transform.rotation;
+        mStartScale = transform.localScale;
+    }
 }

@@ -12,9 +12,6 @@ public abstract class UITweener : MonoBehaviour
     public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
     public enum Style { Once, Loop, PingPong }
 
-    // The tween whose onFinished callbacks are running.
-    public static UITweener current;
-
     public Method method = Method.Linear;
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
@@ -78,10 +75,7 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            UITweener before = current;
-            current = this;
             EventDelegate.Execute(onFinished);
-            current = before;
         }
         else Sample(mFactor, false);
     }
@@ -115,7 +109,7 @@ public abstract class UITweener : MonoBehaviour
     public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
     public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 
-    public virtual void SetStartToCurrentValue() { }
+    public abstract void SetStartToCurrentValue();
 
     protected abstract void OnUpdate(float factor, bool isFinished);
 }

@@ -26,13 +26,13 @@ public class UIWidget : UIRect
         set { mColor.a = value; }
     }
 
-    public virtual int width
+    public int width
     {
         get { return mWidth; }
         set { mWidth = Mathf.Max(2, value); }
     }
 
-    public virtual int height
+    public int height
     {
         get { return mHeight; }
         set { mHeight = Mathf.Max(2, value); }
