@@ -9,7 +9,7 @@ public abstract class UIRect : MonoBehaviour
 
     public abstract float alpha { get; set; }
 
-    // The nearest UIRect above this one, found once and kept until this or a higher parent changes.
+    // The nearest UIRect above this one, kept until the direct parent changes or MarkParentAsChanged.
     public UIRect parent
     {
         get

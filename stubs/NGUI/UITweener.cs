@@ -53,7 +53,7 @@ public abstract class UITweener : MonoBehaviour
 
         if (style == Style.Loop)
         {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
+            if (mFactor > 1f || mFactor < 0f) mFactor -= Mathf.Floor(mFactor);
         }
         else if (style == Style.PingPong)
         {
