@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameClient;
-using Utility;
 
 namespace UI
 {

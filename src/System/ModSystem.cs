@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Mono.Data.Sqlite;
-using XPlugin.Data.Util;
 using XPlugin.Data.SQLite;
 using XPlugin.Data.Json;
 using XPlugin.Security.AntiCheatValue;

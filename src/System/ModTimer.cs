@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using XPlugin.Data.Util;
-using XPlugin.Extern.BestHTTP.Extensions;
 using XPlugin.Security.AntiCheatValue;
 
 namespace GameClient

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameData;
-using Excel;
 using GameClient;
 using System;
 

@@ -4,9 +4,7 @@ using System;
 using XPlugin.Data;
 using XPlugin.Data.Json;
 using XPlugin.Data.SQLite;
-using XPlugin.IO;
 using XPlugin.Security;
-using XPlugin.Utils.Algorithm;
 
 namespace GameClient
 {

@@ -1,12 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using AppSdk;
-using Network;
 using GameClient;
-using table;
-using DataCenter;
-using Common;
 using XLua;
 namespace Game
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using GameClient;
-using Utils;
 
 namespace UI
 {

@@ -1,6 +1,4 @@
 using System;
-using XPlugin.IO;
-using XPlugin.Utils;
 using UnityEngine;
 
 namespace Game

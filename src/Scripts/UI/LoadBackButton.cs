@@ -1,4 +1,3 @@
-using Summer;
 using UnityEngine;
 using XLua;
 

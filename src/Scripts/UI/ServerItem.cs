@@ -1,5 +1,4 @@
 using System;
-using Summer;
 using UnityEngine;
 using XLua;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GameClient;
-using Summer;
 using UnityEngine;
 using XLua;
 

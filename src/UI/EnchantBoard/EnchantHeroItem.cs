@@ -1,4 +1,3 @@
-using Maths;
 using UnityEngine;
 
 namespace UI

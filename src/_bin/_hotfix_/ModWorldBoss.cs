@@ -6,7 +6,6 @@ using Mono.Data.Sqlite;
 using XPlugin.Data.Json;
 using XPlugin.Data.SQLite;
 using XLua;
-using XPlugin.Localize;
 
 namespace GameClient
 {

@@ -1,6 +1,5 @@
 using Mono.Data.Sqlite;
 using XLua;
-using XPlugin.Localize;
 
 namespace GameClient
 {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using XPlugin.Data.Json;
-using XPlugin.Extentions;
 
 namespace GameClient
 {

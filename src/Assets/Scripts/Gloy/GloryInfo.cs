@@ -1,7 +1,6 @@
 using System;
 using Mono.Data.Sqlite;
 using System.Collections.Generic;
-using XPlugin.Extentions;
 using XPlugin.Data.SQLite;
 using XPlugin.Data.Json;
 using XPlugin.Security;

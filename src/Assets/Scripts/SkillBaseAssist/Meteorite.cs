@@ -1,5 +1,4 @@
 using UnityEngine;
-using FormulaBase;
 using OBROBEXUtility;
 
 namespace Game

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameClient;
-using ProtoBufGenerated;
 using Game.UI;
 using Game.Network;
 

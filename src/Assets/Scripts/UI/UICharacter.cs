@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using GameClient;
 using XLua;
-using Spine;
-using Spine.Unity;
 
 namespace UI
 {

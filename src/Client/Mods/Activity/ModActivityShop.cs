@@ -5,7 +5,6 @@ using XPlugin.Data.Json;
 using XPlugin.Data.SQLite;
 using XPlugin.Security;
 using XPlugin.Security.AntiCheatValue;
-using XPlugin.Security.CodeProtect;
 using GameClient;
 
 namespace GameClient

@@ -1,6 +1,5 @@
 using XPlugin.Data.Json;
 using System.Collections.Generic;
-using Client;
 
 namespace GameClient
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameClient;
-using Zaldara;
 using UnityEngine;
 
 namespace Game

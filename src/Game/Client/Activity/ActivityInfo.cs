@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameData;
 using XPlugin.XLua;
 using XPlugin.Data.Json;
-using XPlugin.Data.Table;
 using XPlugin.UI;
-using XPlugin.Timers;
 using XPlugin.Security;
-using XPlugin.Services;
 using XLua;
 using GameClient.Event;
 namespace GameClient

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using XPlugin.Data.Json;
-using XPlugin.Log;
 using XPlugin.Data;
 using XPlugin.Data.SQLite;
 using XPlugin.Security;
 using XPlugin.Security.AntiCheatValue;
 using Mono.Data.Sqlite;
 using UnityEngine;
-using XPlugin.Services;
-using XPlugin.Extentions.XLuaToCSharp;
 
 namespace GameClient
 {

@@ -1,5 +1,3 @@
-using GameTable;
-using NPCFunction;
 using System;
 using UnityEngine;
 using XLua;

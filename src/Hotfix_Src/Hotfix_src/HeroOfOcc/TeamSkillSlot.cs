@@ -1,5 +1,4 @@
 using GameClient;
-using Skill.Common;
 using System;
 using UnityEngine;
 namespace Game

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
-using Protocol;
 using GameClient;
 
 namespace UI

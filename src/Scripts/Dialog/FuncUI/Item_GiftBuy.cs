@@ -1,11 +1,6 @@
 using System.Net.Sockets;
 using UnityEngine;
-using XNet;
-using UnityScript;
-using Dorneren;
 using UI;
-using ProtoBuf;
-using XPlugin.Net.Quark;
 
 
 namespace UI

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GameClient;
-using ALBEVANInterface;
 using UnityEngine;
 using XPlugin.Security;
 

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using XPlugin;
 using XPlugin.Data.SQLite;
-using XPlugin.Extentions;
-using XPlugin.Extentions.LINQ;
-using XPlugin.IO;
-using XPlugin.Resource;
 
 
 namespace GameClient

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Battle;
 using GameClient;
 using UnityEngine;
-using Knight.Core;
 namespace UI
 {
     public class CarnivalDialog : MonoBehaviour

@@ -1,7 +1,5 @@
 using UnityEngine;
 using GameClient;
-using ProtoBuf;
-using Table;
 namespace UI
 {
 	public class FriendRequestListItem : BaseListItem

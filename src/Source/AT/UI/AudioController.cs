@@ -1,6 +1,5 @@
 using XPlugin.Update;
 using UnityEngine;
-using GAME;
 using System;
 using UnityEngine.Events;
 

@@ -3,14 +3,7 @@ using System.Collections.Generic;
 using Mono.Data.Sqlite;
 using XPlugin.Data.Json;
 using XPlugin.Data.SQLite;
-using XPlugin.Plugin.Language;
 using XPlugin.Security;
-using XPlugin.Timer;
-using XPlugin.Unity.Res;
-using XPlugin.Unity.UI;
-using XPlugin.Unity.Util;
-using XPlugin.Web.Sockets;
-using Language = XPlugin.Plugin.Language.Language;
 
 
 namespace GameClient

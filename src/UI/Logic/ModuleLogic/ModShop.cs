@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using XNet;
 using System.Collections.Generic;
-using Dorneren;
-using UnityScript;
-using ProtoBuf;
 using XPlugin.Data.SQLite;
 using UnityEngine;
-using XPlugin.Net.Quark;
 using Mono.Data.Sqlite;
 
 namespace GameClient

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using XPlugin.Data;
 using XPlugin.Data.Json;
-using XPlugin.Data.Sqlite;
-using XPlugin.Xml;
 using Game;
 
 namespace GameClient

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using GameClient;
-using Utils;
 using UnityEngine.UI;
 
 namespace UI

@@ -1,5 +1,4 @@
 using GameClient;
-using JetBrains.Annotations;
 using UI;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameClient;
-using MapEditor;
 using UnityEngine;
 namespace UI
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using GameClient;
-using ProtoBuf;
-using Table;
 using System.Collections.Generic;
 using System;
 namespace UI

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameClient;
-using Table;
 namespace UI
 {
     public class GiftLogItem : BaseListItem

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameClient;
-using LitJson;
 namespace UI
 {
     public class MyFriendRedPoint : MonoBehaviour

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 
 using GameClient;
-using ClientData;
 
 namespace UI
 {

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 
 using GameClient;
-using ClientData;
 
 namespace UI
 {

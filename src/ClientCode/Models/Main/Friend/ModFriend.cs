@@ -1,6 +1,5 @@
 namespace GameClient
 {
-    using XPlugin.AsynNet.SocketIO;
     using XPlugin.Data.Json;
     using XPlugin.Data.SQLite;
     using System.Collections.Generic;
@@ -9,7 +8,6 @@ namespace GameClient
     using System.Collections.Concurrent;
     using XLua;
     using Object = System.Object;
-    using XGame.Data.Localization;
 
     public class PlayerLevelState
     {

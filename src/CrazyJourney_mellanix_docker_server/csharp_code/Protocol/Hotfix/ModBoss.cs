@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
-using XPlugin.Collections.LitJson;
 using XPlugin.Data.Json;
 using XLua;
 

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using XLua;
 using XPlugin;
-using XPlugin.Collections.LitJson;
 using XPlugin.Data;
 using XPlugin.Data.Json;
 using XPlugin.Data.SQLite;
 using XPlugin.Security;
-using XPlugin.Utils;
 
 namespace GameClient {
     [Hotfix]

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Mono.Data.Sqlite;
-using XPlugin.Ext;
 using XPlugin.Data.SQLite;
 
 namespace GameClient

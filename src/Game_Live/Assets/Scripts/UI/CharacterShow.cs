@@ -1,8 +1,6 @@
 using UnityEngine;
 using XPlugin.Update;
 using GameClient;
-using NetMessageGroup;
-using ProtoBufGenerated;
 using Game;
 using Game.UI;
 using Game.Network;

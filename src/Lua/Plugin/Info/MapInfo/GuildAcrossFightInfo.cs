@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using XPlugin.Data.Json;
 using Mono.Data.Sqlite;
 using XPlugin.Data.SQLite;
-using WebSocket4Net;
 
 namespace GameClient
 {

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using UnityScript;
-using Dorneren;
-using ProtoBuf;
-using XPlugin.Net.Quark;
 using UnityEngine;
 using XPlugin.Data.SQLite;
 using Mono.Data.Sqlite;

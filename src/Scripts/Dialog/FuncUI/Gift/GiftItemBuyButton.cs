@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using UnityEngine;
-using XNet;
-using UnityScript;
-using Dorneren;
 using UI;
-using ProtoBuf;
-using XPlugin.Net.Quark;
 using GameClient;
 
 namespace UI

@@ -1,6 +1,5 @@
 using UnityEngine;
 using JoystickInputController;
-using FoodEater;
 using XLua;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using FoodEater;
 using JoystickInputController;
 using XLua;
 

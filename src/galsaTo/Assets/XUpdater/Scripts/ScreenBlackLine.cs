@@ -1,5 +1,4 @@
 using UnityEngine;
-using XPlugin.Web;
 using XPlugin.Update;
 
 namespace UI

@@ -5,20 +5,14 @@ namespace GameClient
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Linq;
-    using ProtoBuf;
     using UnityEngine;
-    using SimpleJson;
     using XPlugin.Common;
     using XPlugin.Data;
     using XPlugin.Data.Json;
-    using XPlugin.Data.Res;
     using XPlugin.Data.SQLite;
     using XPlugin.Extensions;
-    using XPlugin.IO;
-    using XPlugin.Log;
     using XPlugin.Security;
     using XPlugin.Security.AntiCheatValue;
-    using XPlugin.Web;
     public class ModPlayer : ClientModule
     {
         public MeInfo Me;
@@ -85,20 +79,14 @@ namespace GameClient
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Linq;
-    using ProtoBuf;
     using UnityEngine;
-    using SimpleJson;
     using XPlugin.Common;
     using XPlugin.Data;
     using XPlugin.Data.Json;
-    using XPlugin.Data.Res;
     using XPlugin.Data.SQLite;
     using XPlugin.Extensions;
-    using XPlugin.IO;
-    using XPlugin.Log;
     using XPlugin.Security;
     using XPlugin.Security.AntiCheatValue;
-    using XPlugin.Web;
     public class ModVIP : ClientModule
     {
         public SortedList<int, VIPLevelData> VIPList;
@@ -136,20 +124,14 @@ namespace GameClient
     using System.Diagnostics;
     using System.Linq;
     using Mono.Data.Sqlite;
-    using ProtoBuf;
     using UnityEngine;
-    using SimpleJson;
     using XPlugin.Common;
     using XPlugin.Data;
     using XPlugin.Data.Json;
-    using XPlugin.Data.Res;
     using XPlugin.Data.SQLite;
     using XPlugin.Extensions;
-    using XPlugin.IO;
-    using XPlugin.Log;
     using XPlugin.Security;
     using XPlugin.Security.AntiCheatValue;
-    using XPlugin.Web;
     public class PlayerInfo
     {
         public string PlayerID;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using FairyGUI;
 using GameClient;
 
 public class TrailSpriteSheetAnim : UnityEngine.MonoBehaviour {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using XPlugin.Data.Json;
-using U3dBase;
 namespace GameClient
 {
 	public class FriendGiftInfo

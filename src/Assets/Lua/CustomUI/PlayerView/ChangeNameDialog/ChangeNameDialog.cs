@@ -1,7 +1,6 @@
 using UnityEngine;
 using GameClient;
 using UI;
-using GameUtils;
 
 namespace UI
 {

@@ -2,7 +2,6 @@ using Mono.Data.Sqlite;
 using System.Collections.Generic;
 using XPlugin.Data.Json;
 using XPlugin.Data.SQLite;
-using XPlugin.Data.SQLite.Extend;
 
 namespace GameClient
 {

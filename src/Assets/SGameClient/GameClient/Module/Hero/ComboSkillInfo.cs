@@ -1,5 +1,4 @@
 using UnityEngine;
-using XPlugin.Agent;
 using XPlugin.Data.Json;
 
 namespace GameClient

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using XPlugin.Agent;
 using UnityEngine;
 using XPlugin.Data.Json;
 

@@ -1,8 +1,6 @@
 using XPlugin.Data.SQLite;
 using System.Collections.Generic;
-using XPlugin.Data.SQLite.Extend;
 using XPlugin.Data.Json;
-using XPlugin.Agent;
 using UnityEngine;
 namespace GameClient
 {

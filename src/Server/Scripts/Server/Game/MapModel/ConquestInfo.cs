@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Client;
 using XPlugin.Data.Json;
 
 namespace GameClient

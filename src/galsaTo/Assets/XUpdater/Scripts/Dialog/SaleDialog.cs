@@ -1,5 +1,4 @@
 using UnityEngine;
-using XPlugin.SimpleJSON;
 
 namespace UI
 {

@@ -1,6 +1,4 @@
-using CitrusFramework;
 using GameClient;
-using Protocol;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameClient;
-using Data;
 
 namespace UI
 {

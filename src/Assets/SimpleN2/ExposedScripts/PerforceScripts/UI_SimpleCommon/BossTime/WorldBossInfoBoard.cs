@@ -2,7 +2,6 @@ using UnityEngine;
 using GameClient;
 using System.Collections.Generic;
 using System;
-using MobaHeros;
 
 namespace UI
 {

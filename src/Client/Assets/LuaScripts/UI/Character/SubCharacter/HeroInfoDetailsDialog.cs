@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GameClient;
-using QL;
 using UnityEngine;
 using XLua;
 

@@ -2,7 +2,6 @@ namespace UI
 {
     using System.Collections.Generic;
     using UnityEngine;
-    using Common;
     using GameClient;
 
     public class GuildApplyRecordDialog : MonoBehaviour

@@ -1,9 +1,7 @@
 namespace UI
 {
     using UnityEngine;
-    using Common;
     using GameClient;
-    using SGM;
 
     public class GuildBattleButton : MonoBehaviour
     {        

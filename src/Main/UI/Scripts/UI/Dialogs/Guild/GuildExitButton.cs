@@ -1,7 +1,6 @@
 namespace UI
 {
     using UnityEngine;
-    using Common;
     using GameClient;
 
     public class GuildExitButton : MonoBehaviour

@@ -3,7 +3,6 @@ namespace UI
     using System.Collections.Generic;
     using UnityEngine;
     using GameClient;
-    using Common;
 
     public class GuildLogDialog : MonoBehaviour
     {

@@ -2,7 +2,6 @@ namespace UI
 {
     using GameClient;
     using UnityEngine;
-    using Common;
 
     public class GuildLogItem : BaseListItem 
     {

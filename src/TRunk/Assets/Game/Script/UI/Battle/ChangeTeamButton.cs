@@ -1,6 +1,5 @@
 using UnityEngine;
 using Game;
-using Msg.ClientMessage;
 
 namespace UI
 {

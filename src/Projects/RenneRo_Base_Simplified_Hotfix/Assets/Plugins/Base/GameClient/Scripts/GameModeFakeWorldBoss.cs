@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GameClient;
-using DebugTools;
 using System.Linq;
 using XPlugin.Data.Json;
 

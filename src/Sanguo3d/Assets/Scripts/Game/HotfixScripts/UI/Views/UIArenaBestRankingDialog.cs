@@ -1,11 +1,5 @@
 using UnityEngine;
-using Script.GameLogic;
 using GameClient;
-using DataTable;
-using SXML;
-using Message;
-using ClientServiceUtility;
-using ProtoBuf;
 using UI;
 
 

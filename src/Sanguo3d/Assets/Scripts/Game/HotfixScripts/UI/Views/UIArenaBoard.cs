@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using Message;
 using GameClient;
-using ClientServiceUtility;
 using Game;
 
 namespace UI

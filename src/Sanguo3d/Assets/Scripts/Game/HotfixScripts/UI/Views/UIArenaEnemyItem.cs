@@ -1,7 +1,5 @@
 using UnityEngine;
-using ClientServiceUtility;
 using GameClient;
-using DataTable;
 
 namespace UI
 {
