@@ -42,10 +42,12 @@ namespace UI
         }
 
         /// <summary>
-        /// 回到登录页面
+        /// 回到登录页面(关闭其他页面，只留首页和登录页)
         /// </summary>
         public static void ShowLoginMenu()
         {
+            LoadRootController.instance.CloseAllLoad();
+            LoadRootController.instance.ShowLoad(LoadType.HomePage, true);
             LoadRootController.instance.ShowLoad(LoadType.Login, true);
         }
     }
