@@ -48,10 +48,6 @@ namespace UI
         {
             instance = this;
             NGUICamera = NGUITools.FindCameraForLayer(gameObject.layer).gameObject.GetComponent<UICamera>();
-            for (int i = 0; i < tips.Length; i++)
-            {
-                SetTipActive(tips[i], false);
-            }
         }
 
         /// <summary>
