@@ -37,4 +37,16 @@ namespace XLua
     public class DoNotGenAttribute : Attribute
     {
     }
+
+    // path of the hotfix field the injector generated for a member
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property)]
+    public class GenPathAttribute : Attribute
+    {
+        public string Path { get; private set; }
+
+        public GenPathAttribute(string path)
+        {
+            Path = path;
+        }
+    }
 }

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModActivity Activity
+        {
+            get { return GetModule<ModActivity>(); }
+        }
+    }
+}

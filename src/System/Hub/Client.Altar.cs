@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModAltar Altar
+        {
+            get { return GetModule<ModAltar>(); }
+        }
+    }
+}

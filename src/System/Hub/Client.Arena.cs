@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModArena Arena
+        {
+            get { return GetModule<ModArena>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModBuff Buff
+        {
+            get { return GetModule<ModBuff>(); }
+        }
+    }
+}

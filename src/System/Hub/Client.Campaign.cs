@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModCampaign Campaign
+        {
+            get { return GetModule<ModCampaign>(); }
+        }
+    }
+}

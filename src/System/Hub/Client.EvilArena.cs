@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModEvilArena EvilArena
+        {
+            get { return GetModule<ModEvilArena>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModFriend Friend
+        {
+            get { return GetModule<ModFriend>(); }
+        }
+    }
+}

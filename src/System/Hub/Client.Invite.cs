@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModInvite Invite
+        {
+            get { return GetModule<ModInvite>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModJudge Judge
+        {
+            get { return GetModule<ModJudge>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModLeaderboard Leaderboard
+        {
+            get { return GetModule<ModLeaderboard>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModLimitHero LimitHero
+        {
+            get { return GetModule<ModLimitHero>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModMailbox Mailbox
+        {
+            get { return GetModule<ModMailbox>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModMercenary Mercenary
+        {
+            get { return GetModule<ModMercenary>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModLua ModLua
+        {
+            get { return GetModule<ModLua>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModNotification Notification
+        {
+            get { return GetModule<ModNotification>(); }
+        }
+    }
+}

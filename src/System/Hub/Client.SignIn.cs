@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModSignIn SignIn
+        {
+            get { return GetModule<ModSignIn>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModTask Task
+        {
+            get { return GetModule<ModTask>(); }
+        }
+    }
+}

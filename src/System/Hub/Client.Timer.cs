@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModTimer Timer
+        {
+            get { return GetModule<ModTimer>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModUpdate Update
+        {
+            get { return GetModule<ModUpdate>(); }
+        }
+    }
+}

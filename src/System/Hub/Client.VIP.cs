@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModVIP VIP
+        {
+            get { return GetModule<ModVIP>(); }
+        }
+    }
+}

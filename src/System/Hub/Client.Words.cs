@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModWords Words
+        {
+            get { return GetModule<ModWords>(); }
+        }
+    }
+}

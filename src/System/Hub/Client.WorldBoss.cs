@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModWorldBoss WorldBoss
+        {
+            get { return GetModule<ModWorldBoss>(); }
+        }
+    }
+}
