@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModBag Bag
+        {
+            get { return GetModule<ModBag>(); }
+        }
+    }
+}

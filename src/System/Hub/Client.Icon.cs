@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModIcon Icon
+        {
+            get { return GetModule<ModIcon>(); }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModItem Item
+        {
+            get { return GetModule<ModItem>(); }
+        }
+    }
+}
