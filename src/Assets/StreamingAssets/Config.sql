@@ -1,0 +1,62 @@
+-- Icon
+CREATE TABLE Icon (ID INT PRIMARY KEY, AtlasName TEXT, SpriteName TEXT);
+INSERT INTO Icon VALUES (1, 'ItemAtlas', 'Item_Gold');
+INSERT INTO Icon VALUES (2, 'ItemAtlas', 'Item_Gem');
+INSERT INTO Icon VALUES (3, 'ItemAtlas', 'Item_ArenaCoin');
+INSERT INTO Icon VALUES (4, 'ItemAtlas', 'Item_MeleeCoin');
+INSERT INTO Icon VALUES (5, 'ItemAtlas', 'Item_ConquestCoin');
+INSERT INTO Icon VALUES (6, 'ItemAtlas', 'Item_GuildCoin');
+INSERT INTO Icon VALUES (7, 'ItemAtlas', 'Item_MineCoin');
+INSERT INTO Icon VALUES (11, 'ItemAtlas', 'Item_CashTicket');
+INSERT INTO Icon VALUES (12, 'ItemAtlas', 'Item_GoldBar');
+INSERT INTO Icon VALUES (13, 'ItemAtlas', 'Item_SweepTicket');
+INSERT INTO Icon VALUES (15, 'ItemAtlas', 'Item_ExpPotion');
+INSERT INTO Icon VALUES (16, 'ItemAtlas', 'Item_StaminaPotion');
+INSERT INTO Icon VALUES (19, 'ItemAtlas', 'Item_Energy');
+INSERT INTO Icon VALUES (27, 'ItemAtlas', 'Item_TalentLock');
+INSERT INTO Icon VALUES (28, 'ItemAtlas', 'Item_ArtifactBreachMat');
+INSERT INTO Icon VALUES (32, 'ItemAtlas', 'Item_PlayerExp');
+INSERT INTO Icon VALUES (101, 'CommonAtlas', 'Frame_White');
+INSERT INTO Icon VALUES (102, 'CommonAtlas', 'Frame_White_Clip');
+INSERT INTO Icon VALUES (103, 'CommonAtlas', 'Frame_Green');
+INSERT INTO Icon VALUES (104, 'CommonAtlas', 'Frame_Green_Clip');
+INSERT INTO Icon VALUES (105, 'CommonAtlas', 'Frame_Blue');
+INSERT INTO Icon VALUES (106, 'CommonAtlas', 'Frame_Blue_Clip');
+INSERT INTO Icon VALUES (201, 'TaskAtlas', 'Task_Level');
+INSERT INTO Icon VALUES (202, 'TaskAtlas', 'Task_Daily');
+
+-- ItemRating
+CREATE TABLE ItemRating (Rating INT PRIMARY KEY, Name TEXT, NormalFrame INT, ClipFrame INT);
+INSERT INTO ItemRating VALUES (1, '白', 101, 102);
+INSERT INTO ItemRating VALUES (2, '绿', 103, 104);
+INSERT INTO ItemRating VALUES (3, '蓝', 105, 106);
+
+-- Item
+CREATE TABLE Item (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, Story TEXT, ItemClass INT, ItemType INT, MaxAmount INT, ItemParam REAL, Rating INT, InBag BOOL, GetWay INT, GetWayDesc TEXT, CanSell BOOL, SellingPrice INT, IntensifyExp INT, IntensifyGold INT, CanGive BOOL, GiveCostID INT, GiveCostAmount INT, RuneStoneID INT, HeroLevel INT, Life TEXT, PAttack TEXT, MAttack TEXT, PArmor TEXT, MArmor TEXT, LifeHealing TEXT, MoveSpeed TEXT, AttackRate TEXT, SkillBoost TEXT, PCritical TEXT, MCritical TEXT, PVampirism TEXT, MVampirism TEXT, Dodge TEXT);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES
+ (1, '金币', 1, '通用货币', '', 1, 1, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
+ (2, '钻石', 2, '珍贵的货币', '', 1, 2, 0, 0, 3, 0, 0, '', 0, 0, 0, 0, 0),
+ (3, '竞技币', 3, '竞技场商店货币', '', 1, 3, 0, 0, 2, 0, 1, '竞技场获得', 0, 0, 0, 0, 0),
+ (4, '角斗币', 4, '角斗场商店货币', '', 1, 4, 0, 0, 2, 0, 2, '角斗场获得', 0, 0, 0, 0, 0),
+ (5, '远古币', 5, '远征商店货币', '', 1, 5, 0, 0, 2, 0, 0, '远征获得', 0, 0, 0, 0, 0),
+ (6, '公会币', 6, '公会商店货币', '', 1, 6, 0, 0, 2, 0, 4, '公会获得', 0, 0, 0, 0, 0),
+ (7, '魔晶石', 7, '矿场货币', '', 1, 7, 0, 0, 2, 0, 0, '矿场获得', 0, 0, 0, 0, 0),
+ (11, '代金券', 11, '可代替人民币支付', '', 1, 11, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
+ (12, '金条', 12, '出售可获得大量金币', '', 1, 12, 0, 0, 2, 1, 0, '', 1, 1000, 0, 0, 1),
+ (13, '扫荡券', 13, '用于扫荡关卡', '', 1, 13, 0, 0, 1, 1, 0, '', 0, 0, 0, 0, 0),
+ (15, '经验药水', 15, '英雄获得100经验', '', 1, 15, 0, 100, 2, 1, 0, '', 1, 50, 0, 0, 1),
+ (16, '体力药水', 16, '恢复60点体力', '', 1, 16, 0, 60, 2, 1, 0, '', 0, 0, 0, 0, 0),
+ (19, '精力', 19, '精力', '', 1, 19, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
+ (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 0, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
+ (28, '神器突破石', 28, '神器突破材料', '', 1, 28, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
+ (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0);
+
+-- ItemFusion
+CREATE TABLE ItemFusion (ID INT PRIMARY KEY, GoldCost INT, SubItem1_ID INT, SubItem1_Amount INT, SubItem2_ID INT, SubItem2_Amount INT, SubItem3_ID INT, SubItem3_Amount INT);
+
+-- Task
+CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
+INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'PlayerLevel', '', 5, 0, '[[2,50],[1,5000]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
+INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
