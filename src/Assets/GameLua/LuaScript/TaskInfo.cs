@@ -76,7 +76,8 @@ namespace GameClient
             TaskChecker.OnTaskFail -= CheckState;
             TaskChecker.Enabled = false;
             NotifyMark.SetParentNotify(null);
-            SetState(TaskState.Locked);
+            State = TaskState.Locked;
+            NotifyMark.ChangeNotify(false);
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace GameClient
                         {
                             int newLevel = pack.Msg[0].AsInt();
                             int newExp = pack.Msg[2].AsInt();
-                            hero.Level.SetValue(newExp, newLevel);
+                            hero.Level.SetValue(newLevel, newExp);
                             SetAmount(pack.Msg[1].AsInt());
                             
                             Client.EventMgr.SendEvent(EventEnum.Item_ExpPotion_Use, ID, pack.P[2].AsInt(), pack.P[1].AsInt());
