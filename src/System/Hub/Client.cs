@@ -24,8 +24,8 @@ namespace GameClient
             get { return Ins != null && Ins.Inited; }
         }
 
-        private static readonly EventMgr eventMgr = new EventMgr();
-        public static EventMgr EventMgr
+        private static readonly ModEventManager eventMgr = new ModEventManager();
+        public static ModEventManager EventMgr
         {
             get { return eventMgr; }
         }
@@ -42,9 +42,9 @@ namespace GameClient
             get { return network; }
         }
 
-        public static ModFuncMgr FuncMgr
+        public static ModFuncManager FuncMgr
         {
-            get { return GetModule<ModFuncMgr>(); }
+            get { return GetModule<ModFuncManager>(); }
         }
 
         public bool Inited { get; private set; }

@@ -7,7 +7,7 @@ namespace GameClient
     /// <summary>
     /// 事件管理器：普通监听在客户端重置时清除，系统监听一直保留；AllEvent的监听收到所有事件
     /// </summary>
-    public partial class EventMgr
+    public partial class ModEventManager
     {
         protected Dictionary<EventEnum, Action<EventEnum, object[]>> listeners = new Dictionary<EventEnum, Action<EventEnum, object[]>>();
         protected Dictionary<EventEnum, Action<EventEnum, object[]>> sysListeners = new Dictionary<EventEnum, Action<EventEnum, object[]>>();

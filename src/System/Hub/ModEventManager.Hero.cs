@@ -2,7 +2,7 @@ using System;
 
 namespace GameClient
 {
-    public partial class EventMgr
+    public partial class ModEventManager
     {
         public Action<HeroData, ItemInfo> OnGetNewHero;
     }

@@ -1,0 +1,10 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModAnalytics Analytics
+        {
+            get { return GetModule<ModAnalytics>(); }
+        }
+    }
+}
