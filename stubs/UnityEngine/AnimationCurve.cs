@@ -42,6 +42,15 @@ namespace UnityEngine
 
         public Keyframe this[int index] { get { return m_Keys[index]; } }
 
+        /// <summary>Replaces the key at index; returns its index once the keys are in time order.</summary>
+        public int MoveKey(int index, Keyframe key)
+        {
+            Keyframe[] k = (Keyframe[])m_Keys.Clone();
+            k[index] = key;
+            keys = k;
+            return Array.IndexOf(m_Keys, key);
+        }
+
         public float Evaluate(float time)
         {
             int n = m_Keys.Length;

@@ -50,6 +50,8 @@ namespace UnityEngine
         public void Stop(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) { p.m_Playing = false; p.m_Paused = false; p.m_Time = 0f; } }
         public void Pause() { Pause(true); }
         public void Pause(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) if (p.m_Playing) p.m_Paused = true; }
+        /// <summary>No particle is made: particleCount stays 0.</summary>
+        public void Emit(int count) { }
         public void Clear() { }
         public void Clear(bool withChildren) { }
 
