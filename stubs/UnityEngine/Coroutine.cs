@@ -22,6 +22,7 @@ namespace UnityEngine
         internal Wait m_Wait;
         internal int m_Frame;
         internal Func<bool> m_Condition;
+        internal Coroutine m_WaitingOn;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)
         {

@@ -522,6 +522,7 @@ namespace UnityEngine
                     object y = top.Current;
                     co.m_Frame = Time.frameCount;
                     co.m_Condition = null;
+                    co.m_WaitingOn = null;
                     if (y == null) { co.m_Wait = Coroutine.Wait.Frame; return; }
                     if (y is WaitForSeconds ws)
                     {
@@ -541,6 +542,7 @@ namespace UnityEngine
                     {
                         if (inner.m_Done) { co.m_Wait = Coroutine.Wait.Frame; return; }
                         co.SetCondition(() => inner.m_Done);
+                        co.m_WaitingOn = inner;
                         return;
                     }
                     if (y is AsyncOperation op) { co.SetCondition(() => op.isDone); return; }
@@ -550,7 +552,23 @@ namespace UnityEngine
                     return;
                 }
             }
-            finally { co.m_Running = false; }
+            finally
+            {
+                co.m_Running = false;
+                if (co.m_Done) ResumeWaiters(co);
+            }
+        }
+
+        // a coroutine that waits on one that has just ended goes on in the same frame
+        static void ResumeWaiters(Coroutine done)
+        {
+            foreach (Coroutine c in s_Coroutines.ToArray())
+            {
+                if (c.m_WaitingOn != done || c.m_Done || c.m_Running) continue;
+                c.m_WaitingOn = null;
+                if (c.m_Owner.m_Destroyed) { c.m_Done = true; continue; }
+                Step(c);
+            }
         }
 
         // ================= invoke =================

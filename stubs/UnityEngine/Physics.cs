@@ -410,20 +410,17 @@ namespace UnityEngine
                         if (c is Rigidbody rb) rb.Integrate(dt);
 
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-            Bounds[] bounds = new Bounds[all.Count];
-            bool[] hasBody = new bool[all.Count];
-            for (int i = 0; i < all.Count; i++)
-            {
-                bounds[i] = all[i].bounds;
-                hasBody[i] = all[i].attachedRigidbody != null;
-            }
+            Rigidbody[] body = new Rigidbody[all.Count];
+            Bounds?[] bounds = new Bounds?[all.Count];
+            for (int i = 0; i < all.Count; i++) body[i] = all[i].attachedRigidbody;
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     if (!all[i].isTrigger && !all[j].isTrigger) continue;
-                    if (!hasBody[i] && !hasBody[j]) continue;
-                    if (all[i].attachedRigidbody != null && all[i].attachedRigidbody == all[j].attachedRigidbody) continue;
-                    if (bounds[i].Intersects(bounds[j])) now.Add(Order(all[i], all[j]));
+                    if (body[i] == null && body[j] == null || body[i] != null && body[i] == body[j]) continue;
+                    if (bounds[i] == null) bounds[i] = all[i].bounds;
+                    if (bounds[j] == null) bounds[j] = all[j].bounds;
+                    if (bounds[i].Value.Intersects(bounds[j].Value)) now.Add(Order(all[i], all[j]));
                 }
             foreach ((Collider, Collider) p in now)
                 Send(p, s_Touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
