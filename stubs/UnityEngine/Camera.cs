@@ -165,6 +165,14 @@ namespace UnityEngine
             s_Width = Math.Max(1, width);
             s_Height = Math.Max(1, height);
         }
+
+        internal static void ResetScreen()
+        {
+            s_Width = 1280;
+            s_Height = 720;
+            orientation = ScreenOrientation.LandscapeLeft;
+            sleepTimeout = SleepTimeout.SystemSetting;
+        }
     }
 
     public static class SystemInfo

@@ -99,7 +99,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.IsLiteral) continue;
                     if (!(f.IsPublic || engine || f.IsDefined(typeof(SerializeField), true))) continue;
                     if (!IsSerializable(f.FieldType, engine)) continue;
                     list.Add(f);
@@ -119,7 +119,7 @@ namespace UnityEngine
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializable(t.GetGenericArguments()[0], engineField);
             if (t.Assembly == typeof(object).Assembly || typeof(Delegate).IsAssignableFrom(t)) return false;
             if (t.IsInterface || t.IsAbstract || t.IsGenericTypeDefinition) return false;
-            return t.IsSerializable;
+            return t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static void CopyFields(object src, object dst, Dictionary<Object, Object> map)

@@ -99,6 +99,8 @@ namespace UnityEngine
             PlayerPrefs.ResetMemory();
             Resources.ResetCache();
             Application.ResetApplication();
+            Screen.ResetScreen();
+            Debug.unityLogger.logEnabled = true;
         }
 
         // ---- input a test sets (there is no device) ----
