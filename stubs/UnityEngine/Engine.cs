@@ -373,10 +373,10 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>SendMessage on one object: every behaviour on it that has the method.</summary>
+        /// <summary>SendMessage on one object: every behaviour on it that has the method (none on an inactive object).</summary>
         internal static bool SendMessageTo(GameObject go, string name, object value)
         {
-            if (go == null || go.m_Destroyed) return false;
+            if (go == null || go.m_Destroyed || !go.activeInHierarchy) return false;
             bool received = false;
             foreach (Component c in go.m_Components.ToArray())
             {
