@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: RectTransform (a Transform with a rectangle: size, anchors, pivot).
+// Stand-in for the Unity engine: RectTransform (a Transform with a rectangle size).
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform

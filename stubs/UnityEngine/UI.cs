@@ -1,4 +1,4 @@
-// Stand-in for Unity UI (UnityEngine.UI): the few widgets the game uses; they keep their state and draw nothing.
+// Stand-in for the Unity engine: Unity UI (UnityEngine.UI), the few widgets the game uses; they keep their state, draw nothing.
 using System;
 using UnityEngine.Events;
 
