@@ -6,13 +6,34 @@ namespace UnityEngine
 {
     public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 
+    /// <summary>An event of a clip: the animator sends functionName to its object when the clip passes time.</summary>
+    [Serializable]
+    public sealed class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+        public int intParameter;
+        public float floatParameter;
+        public string stringParameter;
+        public Object objectReferenceParameter;
+    }
+
     public sealed class AnimationClip : Object
     {
         float m_Length;
+        bool m_Loop;
+        AnimationEvent[] m_Events = new AnimationEvent[0];
 
         public AnimationClip() { }
 
         public float length { get { return m_Length; } set { m_Length = value; } }
+        public bool isLooping { get { return m_Loop; } }
+
+        public AnimationEvent[] events
+        {
+            get { return (AnimationEvent[])m_Events.Clone(); }
+            set { m_Events = value ?? new AnimationEvent[0]; }
+        }
     }
 
     public class RuntimeAnimatorController : Object
@@ -80,15 +101,29 @@ namespace UnityEngine
         public float length { get { return m_Length; } }
     }
 
+    public struct AnimatorClipInfo
+    {
+        internal AnimationClip m_Clip;
+        public AnimationClip clip { get { return m_Clip; } }
+        public float weight { get { return 1f; } }
+    }
+
+    /// <summary>Keeps parameters and the state last played; the state's clip time runs each frame at speed and
+    /// the clip's events are sent to the object as they are passed.</summary>
     public class Animator : Behaviour
     {
+        static readonly List<Animator> s_Animators = new List<Animator>();
+
         RuntimeAnimatorController m_Controller;
         float m_Speed = 1f;
         AnimatorUpdateMode m_UpdateMode;
         [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
         [NonSerialized] string m_State;
-        [NonSerialized] float m_StateTime;
-        [NonSerialized] float m_StateStart;
+        [NonSerialized] AnimationClip m_Clip;
+        [NonSerialized] float m_Elapsed;     // clip seconds since the state began
+        [NonSerialized] bool m_Fresh;
+
+        public Animator() { s_Animators.Add(this); }
 
         public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; } }
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
@@ -126,26 +161,64 @@ namespace UnityEngine
         public void Play(string stateName, int layer, float normalizedTime)
         {
             m_State = stateName;
-            m_StateTime = float.IsInfinity(normalizedTime) || normalizedTime < 0f ? 0f : normalizedTime;
-            m_StateStart = Time.time;
+            m_Clip = FindClip(stateName);
+            float n = float.IsInfinity(normalizedTime) || normalizedTime < 0f ? 0f : normalizedTime;
+            m_Elapsed = m_Clip == null ? 0f : n * m_Clip.length;
+            m_Fresh = true;
         }
 
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName, -1, 0f); }
         public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer, 0f); }
         public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) { Play(stateName, layer, normalizedTime); }
 
-        /// <summary>The state last played; its normalized time runs with Time at the animator's speed.</summary>
+        /// <summary>The state last played; normalizedTime is clip time over clip length (1 at once for an empty clip).</summary>
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             AnimatorStateInfo info = new AnimatorStateInfo();
             info.m_Name = m_State;
-            AnimationClip clip = FindClip(m_State);
-            info.m_Length = clip == null ? 0f : clip.length;
-            float elapsed = (Time.time - m_StateStart) * m_Speed;
-            info.m_NormalizedTime = info.m_Length > 0f ? m_StateTime + elapsed / info.m_Length : (m_State == null ? 0f : 1f);
+            info.m_Length = m_Clip == null ? 0f : m_Clip.length;
+            info.m_NormalizedTime = info.m_Length > 0f ? m_Elapsed / info.m_Length : (m_State == null ? 0f : 1f);
             return info;
         }
 
-        public void Update(float deltaTime) { m_StateStart -= deltaTime * (m_Speed == 0f ? 0f : 1f / m_Speed); }
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            return m_Clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { m_Clip = m_Clip } };
+        }
+
+        /// <summary>Advances the state by deltaTime (scaled by speed), sending the clip events passed.</summary>
+        public void Update(float deltaTime)
+        {
+            if (m_State == null) return;
+            float from = m_Elapsed;
+            m_Elapsed += deltaTime * m_Speed;
+            bool fresh = m_Fresh;
+            m_Fresh = false;
+            AnimationClip clip = m_Clip;
+            if (clip == null || clip.length <= 0f || m_Elapsed <= from && !fresh) return;
+            float len = clip.length;
+            foreach (AnimationEvent e in clip.events)
+            {
+                if (e == null || string.IsNullOrEmpty(e.functionName)) continue;
+                // every pass of the event's time in (from, to], the start included on the first step
+                float first = clip.isLooping ? (float)Math.Floor(from / len) * len + e.time : e.time;
+                for (float t = first; t <= m_Elapsed; t += len)
+                {
+                    if (t > from || fresh && t == from) Engine.SendAnimationEvent(gameObject, e);
+                    if (!clip.isLooping || m_Destroyed || m_State == null || m_Clip != clip) break;
+                }
+                if (m_Destroyed || m_Clip != clip) return;
+            }
+        }
+
+        internal static void UpdateAnimators()
+        {
+            s_Animators.RemoveAll(a => a.m_Destroyed);
+            foreach (Animator a in s_Animators.ToArray())
+                if (!a.m_Destroyed && a.m_GameObject != null && a.m_GameObject.m_Live && a.enabled && a.m_GameObject.activeInHierarchy)
+                    a.Update(a.m_UpdateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime);
+        }
+
+        internal static void ResetAnimators() { s_Animators.Clear(); }
     }
 }

@@ -66,6 +66,7 @@ namespace UnityEngine
             RunPendingStarts();
             CallAll("Update");
             Guard(AI.NavMeshAgent.UpdateAgents);
+            Guard(Animator.UpdateAnimators);
             RunInvokes();
             RunCoroutines(Coroutine.Wait.Frame);
             RunPendingStarts();
@@ -94,6 +95,7 @@ namespace UnityEngine
             Time.ResetTime();
             Physics.ResetPhysics();
             AI.NavMeshAgent.ResetAgents();
+            Animator.ResetAnimators();
             Input.ResetInput();
             SceneManager.ResetScenes();
             PlayerPrefs.ResetMemory();
@@ -341,6 +343,31 @@ namespace UnityEngine
             MethodInfo m = PickMethod(mb.GetType(), name, arg);
             if (m == null) return null;
             return Invoke(mb, m, arg);
+        }
+
+        /// <summary>An animation event: to each behaviour of the object with the method, its parameter by the method's type.</summary>
+        internal static void SendAnimationEvent(GameObject go, AnimationEvent e)
+        {
+            if (go == null || go.m_Destroyed || !go.activeInHierarchy) return;
+            bool received = false;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.m_Destroyed) continue;
+                MethodInfo[] ms = FindMethods(mb.GetType(), e.functionName);
+                if (ms.Length == 0) continue;
+                MethodInfo m = ms[0];
+                object arg = null;
+                if (m.GetParameters().Length == 1)
+                {
+                    Type pt = m.GetParameters()[0].ParameterType;
+                    arg = pt == typeof(int) ? e.intParameter : pt == typeof(float) ? e.floatParameter : pt == typeof(string) ? e.stringParameter
+                        : pt == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+                }
+                received = true;
+                Invoke(mb, m, arg);
+            }
+            if (!received) Debug.LogError("AnimationEvent '" + e.functionName + "' on animating object '" + go.name + "' has no receiver!");
         }
 
         internal static void CallAwake(ScriptableObject so)
