@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using GameClient;
-using Game.UI;
-using Game.Network;
 
 namespace UI
 {

@@ -2,9 +2,6 @@ using UnityEngine;
 using XPlugin.Update;
 using GameClient;
 using Game;
-using Game.UI;
-using Game.Network;
-using Game.Audio;
 
 namespace UI
 {

@@ -5,10 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using GameClient;
-using Game.Monster;
 using Game;
-using GameClient.GuildData;
-using Game.Story;
 
 namespace UI
 {

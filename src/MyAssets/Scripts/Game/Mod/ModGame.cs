@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UI;
-using UI.Melee;
 using Game;
 
 namespace GameClient

@@ -1,4 +1,3 @@
-using UI.Melee;
 using XPlugin.Security;
 
 namespace GameClient
