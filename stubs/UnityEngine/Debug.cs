@@ -23,12 +23,12 @@ namespace UnityEngine
         public static ILogger unityLogger { get { return s_Logger; } }
         public static bool isDebugBuild { get { return true; } }
 
-        static void Write(LogType type, object message, string stack)
+        static void Write(LogType type, object message, string stack, string suffix = null)
         {
             if (!s_Logger.logEnabled) return;
             string text = message == null ? "Null" : message.ToString();
             string prefix = type == LogType.Log ? "" : "[" + type + "] ";
-            lock (s_Lock) Console.WriteLine(prefix + text.Replace("\r\n", " | ").Replace("\n", " | "));
+            lock (s_Lock) Console.WriteLine(prefix + (text + suffix).Replace("\r\n", " | ").Replace("\n", " | "));
             Application.RaiseLog(text, stack ?? "", type);
         }
 
@@ -42,11 +42,12 @@ namespace UnityEngine
         public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args), null); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
 
+        /// <summary>One line: the exception's type and message, then its stack after " | ".</summary>
         public static void LogException(Exception exception)
         {
-            Write(LogType.Exception, exception == null ? "Null" : exception.GetType().Name + ": " + exception.Message, exception == null ? "" : exception.StackTrace);
-            if (exception != null && exception.StackTrace != null && s_Logger.logEnabled)
-                lock (s_Lock) Console.WriteLine("  at " + exception.StackTrace.Trim().Replace("\r\n", " | ").Replace("\n", " | "));
+            if (exception == null) { Write(LogType.Exception, "Null", ""); return; }
+            string stack = exception.StackTrace ?? "";
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, stack, stack.Length > 0 ? " | " + stack.Trim() : null);
         }
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }

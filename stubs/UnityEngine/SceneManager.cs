@@ -122,6 +122,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void ResetScenes()
         {
+            sceneLoaded = null;
             s_Loaded.Clear();
             s_Active = NewLoaded("EmptyScene");
             s_Loaded.Add(s_Active);
