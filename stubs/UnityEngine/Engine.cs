@@ -124,8 +124,8 @@ namespace UnityEngine
         {
             if (s_QuitRequested) return;
             s_QuitRequested = true;
-            PlayerPrefs.Save();
             CallAll("OnApplicationQuit", null, false);
+            PlayerPrefs.Save();
         }
 
         internal static void Guard(Action a)
