@@ -425,7 +425,7 @@ namespace UnityEngine
             return t.Name == name || t.FullName == name;
         }
 
-        /// <summary>Finds a type by name (plain or full) in every loaded assembly.</summary>
+        /// <summary>Finds an engine-object type (a UnityEngine.Object) by name, plain or full, in every loaded assembly.</summary>
         internal static Type FindType(string name)
         {
             Type found;
@@ -447,7 +447,7 @@ namespace UnityEngine
             foreach (Assembly a in asms)
             {
                 Type t = a.GetType(name, false);
-                if (t != null) return t;
+                if (t != null && typeof(Object).IsAssignableFrom(t)) return t;
             }
             foreach (Assembly a in asms)
             {
@@ -456,7 +456,7 @@ namespace UnityEngine
                 try { types = a.GetTypes(); }
                 catch (ReflectionTypeLoadException e) { types = e.Types; }
                 foreach (Type t in types)
-                    if (t != null && t.Name == name && !t.IsNested) return t;
+                    if (t != null && t.Name == name && typeof(Object).IsAssignableFrom(t)) return t;
             }
             return null;
         }
