@@ -60,3 +60,68 @@ INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'P
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
+
+-- HeroTalent
+CREATE TABLE HeroTalent (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, Life REAL, PAttack REAL, MAttack REAL, PArmor REAL, MArmor REAL, LifeHealing REAL, MoveSpeed REAL, AttackRate REAL, SkillBoost REAL, PCritical REAL, MCritical REAL, PVampirism REAL, MVampirism REAL, Dodge REAL);
+INSERT INTO Icon VALUES (1101, 'SkillAtlas', 'Talent_Life');
+INSERT INTO Icon VALUES (1102, 'SkillAtlas', 'Talent_Attack');
+INSERT INTO Icon VALUES (1103, 'SkillAtlas', 'Talent_Armor');
+INSERT INTO HeroTalent VALUES (1, '坚韧', 1101, '每级生命+2%', 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO HeroTalent VALUES (2, '强攻', 1102, '每级物攻、魔攻+2%', 0, 2, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO HeroTalent VALUES (3, '铁壁', 1103, '每级物防、魔防+2%，冷却缩减+1%', 0, 0, 0, 2, 2, 0, 0, 0, 1, 0, 0, 0, 0, 0);
+
+-- TalentLevel
+CREATE TABLE TalentLevel (Level INT PRIMARY KEY, Total INT);
+INSERT INTO TalentLevel VALUES (0, 0);
+INSERT INTO TalentLevel VALUES (1, 5);
+INSERT INTO TalentLevel VALUES (2, 15);
+INSERT INTO TalentLevel VALUES (3, 30);
+INSERT INTO TalentLevel VALUES (4, 50);
+INSERT INTO TalentLevel VALUES (5, 75);
+
+-- ArtifactRating
+CREATE TABLE ArtifactRating (Rating INT PRIMARY KEY, Name TEXT, Icon INT, Frame INT, NormalFrame INT, SkillFrame INT, ExpBase INT, ExpConvert REAL, ResetCostGem INT, ExchangeCostGem INT);
+INSERT INTO Icon VALUES (1111, 'UI Atlas', 'Icon_UI_Artifact_B');
+INSERT INTO Icon VALUES (1112, 'UI Atlas', 'Icon_UI_Artifact_A');
+INSERT INTO Icon VALUES (1113, 'UI Atlas', 'Icon_UI_Artifact_S');
+INSERT INTO ArtifactRating VALUES (1, 'B', 1111, 103, 103, 103, 100, 0.5, 10, 20);
+INSERT INTO ArtifactRating VALUES (2, 'A', 1112, 105, 105, 105, 300, 0.6, 20, 40);
+INSERT INTO ArtifactRating VALUES (3, 'S', 1113, 105, 105, 105, 800, 0.8, 50, 100);
+
+-- ArtifactLevel
+CREATE TABLE ArtifactLevel (Level INT PRIMARY KEY, Exp INT, MatAmount INT, UpRate INT);
+INSERT INTO ArtifactLevel VALUES (0, 0, 1, 100);
+INSERT INTO ArtifactLevel VALUES (1, 200, 1, 80);
+INSERT INTO ArtifactLevel VALUES (2, 500, 2, 60);
+INSERT INTO ArtifactLevel VALUES (3, 1000, 3, 50);
+INSERT INTO ArtifactLevel VALUES (4, 1800, 4, 40);
+INSERT INTO ArtifactLevel VALUES (5, 3000, 5, 30);
+
+-- ArtifactSkill
+CREATE TABLE ArtifactSkill (ID INT PRIMARY KEY, SkillID INT, Rating INT, Level INT);
+INSERT INTO ArtifactSkill VALUES (1, 9101, 1, 1);
+INSERT INTO ArtifactSkill VALUES (2, 9102, 2, 1);
+INSERT INTO ArtifactSkill VALUES (3, 9103, 3, 1);
+
+-- Artifact
+CREATE TABLE Artifact (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, Pic TEXT, Rating INT, IsMat BOOL, Life TEXT, PAttack TEXT, MAttack TEXT, PArmor TEXT, MArmor TEXT);
+INSERT INTO Icon VALUES (1121, 'ItemAtlas', 'Artifact_Sword');
+INSERT INTO Icon VALUES (1122, 'ItemAtlas', 'Artifact_Shield');
+INSERT INTO Icon VALUES (1123, 'ItemAtlas', 'Artifact_Stone');
+INSERT INTO Artifact VALUES (1, '青铜剑', '远古骑士的佩剑', 1121, 'Artifact/Sword', 2, 0, '100|20', '30|6|1', '10|2', '15|3', '15|3');
+INSERT INTO Artifact VALUES (2, '青铜盾', '远古骑士的盾牌', 1122, 'Artifact/Shield', 3, 0, '200|40|1', '10|2', '10|2', '30|6', '30|6');
+INSERT INTO Artifact VALUES (3, '神器碎石', '只能作为强化材料', 1123, 'Artifact/Stone', 1, 1, '0|0', '0|0', '0|0', '0|0', '0|0');
+
+-- Altar
+CREATE TABLE Altar (ID INT PRIMARY KEY, "Index" INT, Name TEXT, CurrencyID INT, Call1Cost INT, Call1Discount INT, Call10Cost INT, Call10Discount INT, Call10Tip TEXT, FreeLimit INT, FreeCD INT);
+INSERT INTO Altar VALUES (1, 0, '黄金祭坛', 1, 10000, 0, 100000, 9, '十连召唤必得经验药水', 5, 600);
+INSERT INTO Altar VALUES (2, 1, '钻石祭坛', 2, 280, 0, 2800, 8, '十连召唤必得金条', 0, 86400);
+
+-- AltarItem
+CREATE TABLE AltarItem (ID INT PRIMARY KEY, AltarID INT, ItemID INT, Amount INT);
+INSERT INTO AltarItem VALUES (1, 1, 15, 1);
+INSERT INTO AltarItem VALUES (2, 1, 16, 1);
+INSERT INTO AltarItem VALUES (3, 1, 13, 2);
+INSERT INTO AltarItem VALUES (4, 2, 12, 1);
+INSERT INTO AltarItem VALUES (5, 2, 15, 5);
+INSERT INTO AltarItem VALUES (6, 2, 27, 1);
