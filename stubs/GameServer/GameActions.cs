@@ -164,6 +164,94 @@ namespace GameServer
                 return new JsonArray();
             };
 
+            // P = [altarID]; Msg = [free calls used today, next free time]
+            map["Altar.GetFreeState"] = (s, p) =>
+            {
+                var altar = FindAltar(state, p[0]);
+                return new JsonArray(AltarFreeTimes(Me(s), altar), AltarNextFree(Me(s), altar));
+            };
+            // P = [altarID]; Msg = [[[itemID, amount]], [[itemID, bagAmount]], free calls used today, next free time]
+            map["Altar.FreeCall"] = (s, p) =>
+            {
+                var player = Me(s);
+                var altar = FindAltar(state, p[0]);
+                int freeLimit = (int)altar["FreeLimit"];
+                int times = AltarFreeTimes(player, altar);
+                if ((int)altar["FreeCD"] <= 0 || AltarNextFree(player, altar) > ServerState.Now || (freeLimit > 0 && times >= freeLimit))
+                    throw new ActionError("免费次数不足");
+                Obj(Obj(player, "Today"), "AltarFree")[altar["ID"].ToString()] = times + 1;
+                Obj(player, "AltarNextFree")[altar["ID"].ToString()] = ServerState.Now + (int)altar["FreeCD"];
+                var items = AltarDraw(player, altar, 1);
+                return new JsonArray(items, AddItems(player, items), times + 1, AltarNextFree(player, altar));
+            };
+            // P = [altarID]; Msg = [currency left, [[itemID, amount], ...], [[itemID, bagAmount], ...]]
+            map["Altar.Call_1"] = (s, p) => AltarCall(state, Me(s), p[0], 1, "Call1Cost");
+            map["Altar.Call_10"] = (s, p) => AltarCall(state, Me(s), p[0], 10, "Call10Cost");
+
+            // P = [amount]; Msg = [gem, talentLock]
+            map["Artifact.BuyTalentLock"] = (s, p) =>
+            {
+                var bag = Obj(Me(s), "Bag");
+                int amount = (int)p[0];
+                string gemID = state.Config["GemItemID"].ToString();
+                string lockID = state.Config["TalentLockItemID"].ToString();
+                int gem = (int?)bag[gemID] ?? 0;
+                int cost = amount * (int)state.Config["TalentLockPrice"];
+                if (amount <= 0 || gem < cost)
+                    throw new ActionError("钻石不足");
+                bag[gemID] = gem - cost;
+                bag[lockID] = ((int?)bag[lockID] ?? 0) + amount;
+                return new JsonArray(gem - cost, (int)bag[lockID]);
+            };
+
+            // P = [heroID]; Msg = [[hot judge, ...], [judge, ...]]
+            map["Judge.GetJudge"] = (s, p) =>
+            {
+                Me(s);
+                var all = new List<JsonNode>(Arr(Obj(state.Root, "Judges"), p[0].ToString()));
+                all.Sort((l, r) => ((long)r["Timestamp"]).CompareTo((long)l["Timestamp"]));
+                var hot = all.FindAll(j => (int)j["PraiseCount"] > 0);
+                hot.Sort((l, r) => ((int)r["PraiseCount"]).CompareTo((int)l["PraiseCount"]));
+                var hotArr = new JsonArray();
+                for (int i = 0; i < hot.Count && i < 3; i++)
+                    hotArr.Add(hot[i].DeepClone());
+                var newArr = new JsonArray();
+                foreach (var j in all)
+                    newArr.Add(j.DeepClone());
+                return new JsonArray(hotArr, newArr);
+            };
+            // P = [heroID, judgement]; Msg = [times judged today]
+            map["Judge.Judge"] = (s, p) =>
+            {
+                var player = Me(s);
+                var info = player["Player"];
+                Arr(Obj(state.Root, "Judges"), p[0].ToString()).Add(new JsonObject
+                {
+                    ["Player"] = new JsonObject { ["ID"] = info["ID"]?.DeepClone(), ["AvatarID"] = info["AvatarID"]?.DeepClone(), ["Nickname"] = info["Nickname"]?.DeepClone(), ["Level"] = info["Level"]?.DeepClone() },
+                    ["Judgement"] = p[1]?.ToString(),
+                    ["PraiseCount"] = 0,
+                    ["Timestamp"] = ServerState.Now,
+                });
+                var today = Obj(Obj(player, "Today"), "Judge");
+                string key = "Hero_" + p[0];
+                today[key] = ((int?)today[key] ?? 0) + 1;
+                return new JsonArray((int)today[key]);
+            };
+            // P = [playerID, heroID, timestamp]
+            map["Judge.Praise"] = (s, p) =>
+            {
+                Me(s);
+                foreach (var j in Arr(Obj(state.Root, "Judges"), p[1].ToString()))
+                {
+                    if (j["Player"]["ID"]?.ToString() == p[0]?.ToString() && (long)j["Timestamp"] == (long)p[2])
+                    {
+                        j["PraiseCount"] = (int)j["PraiseCount"] + 1;
+                        return new JsonArray();
+                    }
+                }
+                throw new ActionError("评价不存在");
+            };
+
             return map;
         }
 
@@ -199,6 +287,72 @@ namespace GameServer
             if (node == null)
                 parent[key] = node = new JsonArray();
             return node;
+        }
+
+        private static JsonObject FindAltar(ServerState state, JsonNode id)
+        {
+            foreach (var altar in state.Root["Altars"]?.AsArray() ?? new JsonArray())
+            {
+                if ((int)altar["ID"] == (int)id)
+                    return altar.AsObject();
+            }
+            throw new ActionError("祭坛不存在");
+        }
+
+        private static int AltarFreeTimes(JsonObject player, JsonObject altar)
+        {
+            return (int?)Obj(Obj(player, "Today"), "AltarFree")[altar["ID"].ToString()] ?? 0;
+        }
+
+        private static long AltarNextFree(JsonObject player, JsonObject altar)
+        {
+            return (long?)Obj(player, "AltarNextFree")[altar["ID"].ToString()] ?? 0L;
+        }
+
+        /// <summary>
+        /// Draws count items from the altar's pool in turn (a running count per player keeps it predictable).
+        /// </summary>
+        private static JsonArray AltarDraw(JsonObject player, JsonObject altar, int count)
+        {
+            var pool = altar["Pool"].AsArray();
+            var draws = Obj(player, "AltarDraws");
+            string key = altar["ID"].ToString();
+            int n = (int?)draws[key] ?? 0;
+            var items = new JsonArray();
+            for (int i = 0; i < count; i++, n++)
+                items.Add(pool[n % pool.Count].DeepClone());
+            draws[key] = n;
+            return items;
+        }
+
+        private static JsonArray AddItems(JsonObject player, JsonArray items)
+        {
+            var bag = Obj(player, "Bag");
+            var changed = new JsonArray();
+            var seen = new HashSet<string>();
+            foreach (var item in items)
+            {
+                string id = item[0].ToString();
+                bag[id] = ((int?)bag[id] ?? 0) + (int)item[1];
+                seen.Add(id);
+            }
+            foreach (var id in seen)
+                changed.Add(new JsonArray(int.Parse(id), (int)bag[id]));
+            return changed;
+        }
+
+        private static JsonArray AltarCall(ServerState state, JsonObject player, JsonNode altarID, int count, string costKey)
+        {
+            var altar = FindAltar(state, altarID);
+            var bag = Obj(player, "Bag");
+            string currency = altar["Currency"].ToString();
+            int have = (int?)bag[currency] ?? 0;
+            int cost = (int)altar[costKey];
+            if (have < cost)
+                throw new ActionError("货币不足");
+            bag[currency] = have - cost;
+            var items = AltarDraw(player, altar, count);
+            return new JsonArray(have - cost, items, AddItems(player, items));
         }
 
         private static JsonArray SetStat(JsonObject stats, string key, JsonNode value)
