@@ -164,6 +164,33 @@ namespace GameServer
                 return new JsonArray();
             };
 
+            // P = [heroID, talentIndex, times]; Msg = [talent level, soul stones left]
+            map["Hero.UpgradeTalent"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = Obj(player, "Hero")[p[0].ToString()]?.AsObject();
+                if (hero == null)
+                    throw new ActionError("英雄不存在");
+                var totals = state.Config["TalentLevelTotal"].AsArray();
+                var talents = Arr(hero, "Talent");
+                int index = (int)p[1];
+                while (talents.Count <= index)
+                    talents.Add(0);
+                int level = (int)talents[index];
+                int newLevel = level + (int)p[2];
+                if (newLevel >= totals.Count)
+                    throw new ActionError("天赋已满级");
+                var bag = Obj(player, "Bag");
+                string stoneID = state.Config["HeroSoulStone"][p[0].ToString()].ToString();
+                int stones = (int?)bag[stoneID] ?? 0;
+                int cost = (int)totals[newLevel] - (int)totals[level];
+                if (stones < cost)
+                    throw new ActionError("灵魂石数量不足");
+                bag[stoneID] = stones - cost;
+                talents[index] = newLevel;
+                return new JsonArray(newLevel, stones - cost);
+            };
+
             // P = [altarID]; Msg = [free calls used today, next free time]
             map["Altar.GetFreeState"] = (s, p) =>
             {
