@@ -12,7 +12,7 @@ namespace GameClient
     public class ModArtifact : ClientModule
     {
         public Dictionary<int, ArtifactRatingData> Ratings = new Dictionary<int, ArtifactRatingData>();
-        public Dictionary<int, ArtifactSkillData> Skills = new Dictionary<int, ArtifactSkillData>();
+        public ArtifactSkillList Skills = new ArtifactSkillList();
         public SortedList<int, ArtifactLevelData> Levels = new SortedList<int, ArtifactLevelData>();
         protected Dictionary<int, ArtifactData> artifactList = new Dictionary<int, ArtifactData>();
 
@@ -207,6 +207,22 @@ namespace GameClient
             Skills.Clear();
             Levels.Clear();
             artifactList.Clear();
+        }
+    }
+
+    /// <summary>
+    /// 神器天赋表
+    /// </summary>
+    public class ArtifactSkillList : Dictionary<int, ArtifactSkillData>
+    {
+        /// <summary>
+        /// 不存在时为null
+        /// </summary>
+        public ArtifactSkillData Get(int skillID)
+        {
+            ArtifactSkillData data;
+            TryGetValue(skillID, out data);
+            return data;
         }
     }
 }
