@@ -215,6 +215,27 @@ namespace GameServer
             map["Altar.Call_1"] = (s, p) => AltarCall(state, Me(s), p[0], 1, "Call1Cost");
             map["Altar.Call_10"] = (s, p) => AltarCall(state, Me(s), p[0], 10, "Call10Cost");
 
+            // P = [artifactID, index]: the main artifact (Player.Artifact) becomes that one of Artifacts
+            map["Artifact.SetMain"] = (s, p) =>
+            {
+                var player = Me(s);
+                foreach (var artifact in Arr(player, "Artifacts"))
+                {
+                    if ((int)artifact["ID"] == (int)p[0] && ((int?)artifact["Index"] ?? 0) == (int)p[1])
+                    {
+                        player["Player"]["Artifact"] = artifact.DeepClone();
+                        return new JsonArray();
+                    }
+                }
+                throw new ActionError("神器不存在");
+            };
+            // P = [battlePower]
+            map["Artifact.SyncBattlePower"] = (s, p) =>
+            {
+                Me(s)["Player"]["ArtifactBattlePower"] = (int)p[0];
+                return new JsonArray();
+            };
+
             // P = [amount]; Msg = [gem, talentLock]
             map["Artifact.BuyTalentLock"] = (s, p) =>
             {
