@@ -61,7 +61,7 @@ namespace GameClient
         {
             get
             {
-                if (!HasFreeChance || !GetFunc().Unlocked)
+                if (!HasFreeChance)
                     return false;
                 if (Data.FreeLimit > 0 && RemainFreeTimes <= 0)
                     return false;

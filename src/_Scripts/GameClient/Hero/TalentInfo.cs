@@ -21,9 +21,12 @@ namespace GameClient
             Index = index;
         }
 
+        /// <summary>
+        /// 注入过灵魂石（1级以上）的天赋才生效
+        /// </summary>
         public bool Unlocked
         {
-            get { return !Data.IsNullTalent && Hero.IsUnlocked; }
+            get { return !Data.IsNullTalent && Level > 0; }
         }
 
         /// <summary>
@@ -93,7 +96,7 @@ namespace GameClient
 
         public TalentUpgradeState GetUpgradeState()
         {
-            if (!Unlocked || Level >= MaxLevel || UpgradeSoulStoneCost <= 0)
+            if (Data.IsNullTalent || !Hero.IsUnlocked || Level >= MaxLevel || UpgradeSoulStoneCost <= 0)
                 return TalentUpgradeState.MaxLevel;
             if (Hero.Rank.CurrentUsedSoulStone + UpgradeSoulStoneCost > Hero.Rank.UpgradeTotalSoulStone)
                 return TalentUpgradeState.SoulStoneFull;
