@@ -8,7 +8,7 @@ namespace UI
     {
         private void OnClick()
         {
-            MenuRootController.instance.ShowMenu(MenuType.Main, false, 1f);
+            MenuRootController.instance.ShowMenu(MenuType.Main, false, 1);
         }
 
         private void Start()

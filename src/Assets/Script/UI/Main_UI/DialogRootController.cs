@@ -225,7 +225,7 @@ namespace UI
                 UIEffectDialog upT = DialogGO[dialog.dialogItems[i]].GetComponent<UIEffectDialog>();
                 if (isActive)
                 {
-                    if (dialog.dialogItems[i] != DialogName.Null)
+                    if (dialog.dialogItems[i] != DialogName.None)
                     {
                         if (upT == null)
                         {

@@ -237,7 +237,7 @@ namespace GameClient
 
             UIInterface.OnCloseGame();
 
-            MainNGUIController.Instance.LoadSceneAsync(SceneName.MenuBGScene);
+            MainNGUIController.Instance.LoadSceneAsync(UI.SceneName.MenuBGScene);
         }
 
         /// <summary>

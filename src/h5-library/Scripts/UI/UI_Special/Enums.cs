@@ -358,6 +358,7 @@ namespace UI {
 		Mine,
 		Artifact,
 		ActivityShop,
+		Other,
 	}
 
 	//菜单名称

@@ -109,6 +109,7 @@ namespace UI {
 		ServerList, Notice, StartGame,
 		SDKLogin,
 		SDKSelectLogin,
+		Init,
 		None
 	}
 		

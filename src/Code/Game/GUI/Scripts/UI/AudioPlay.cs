@@ -7,11 +7,11 @@ namespace UI
     public class AudioPlay : MonoBehaviour
     {
         public AudioName audioName;
-        public PlayOn playOn = PlayOn.Start;
+        public PlayOn playOn = PlayOn.OnStart;
 
         void Start()
         {
-            if (playOn == PlayOn.Start)
+            if (playOn == PlayOn.OnStart)
                 AudioController.Instance.SetAudio(audioName, false, AudioState.Play);
         }
 
