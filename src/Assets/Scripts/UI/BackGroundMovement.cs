@@ -73,7 +73,7 @@ namespace UI
 
         public void ShowTipObject()
         {
-            if (Game.UI.JoystickInputController.FocusableManager.TVMode)
+            if (JoystickInputController.FocusableManager.TVMode)
                 return;
             StartCoroutine(DelayShow());
         }
