@@ -6,7 +6,6 @@ using XPlugin.Data.Json;
 using XPlugin.UI;
 using XPlugin.Security;
 using XLua;
-using GameClient.Event;
 namespace GameClient
 {
     public class ActivityInfo

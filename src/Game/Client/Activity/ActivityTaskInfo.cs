@@ -68,7 +68,7 @@ namespace GameClient
                             OnGetReward();
                         }
                         Client.Bag.ApplyItemAmount(pack.Msg[0].AsArray(), result);
-                        Client.EventMgr.SendEvent(Event.EventEnum.Activity_GetTaskReward, Activity.ID, Data.ID);
+                        Client.EventMgr.SendEvent(EventEnum.Activity_GetTaskReward, Activity.ID, Data.ID);
                     }
                     if (onDone != null)
                         onDone(pack.Success, result);

@@ -53,7 +53,7 @@ namespace GameClient
                         }
 
                         Client.Bag.ApplyItemAmount(pack.Msg[0].AsArray(), result);
-                        Client.EventMgr.SendEvent(Event.EventEnum.Activity_GetTaskReward, Activity.ID, Data.ID, Activity.Type);
+                        Client.EventMgr.SendEvent(EventEnum.Activity_GetTaskReward, Activity.ID, Data.ID, Activity.Type);
                         
                         Client.Carnival.Activity.TaskProgress++;
                     }
