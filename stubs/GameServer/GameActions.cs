@@ -156,6 +156,73 @@ namespace GameServer
             map["GiftPackage.GetList"] = (s, p) =>
                 new JsonArray(SyncList(state.Root["GiftPackages"]?.AsArray(), p[0]?.AsArray()), Obj(Me(s), "GiftBuyTimes").DeepClone());
 
+            // P = [] or [id, version]; Msg = [turntable, null if none or {} if unchanged, buy times]
+            map["Turn.GetTurntable"] = (s, p) =>
+            {
+                var turn = state.Root["Turntable"];
+                if (turn == null)
+                    return new JsonArray(null, 0);
+                bool same = p.Count >= 2 && (int)p[0] == (int)turn["ID"] && (int)p[1] == (int)turn["Version"];
+                return new JsonArray(same ? new JsonObject() : turn.DeepClone(), TurnTimes(Me(s), turn));
+            };
+            // P = [id]; Msg = [currency amount, [prizeID, amount], [[itemID, amount], ...], buy times]
+            map["Turn.Turn"] = (s, p) =>
+            {
+                var player = Me(s);
+                var turn = state.Root["Turntable"];
+                if (turn == null || (int)turn["ID"] != (int)p[0])
+                    throw new ActionError("活动不存在");
+                int times = TurnTimes(player, turn);
+                var costs = turn["Cost"].AsArray();
+                if (times >= costs.Count)
+                    throw new ActionError("次数已用完");
+                var bag = Obj(player, "Bag");
+                string currency = costs[times][0].ToString();
+                int amount = ((int?)bag[currency] ?? 0) - (int)costs[times][1];
+                if (amount < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = amount;
+                var items = turn["Items"].AsArray();
+                var prize = items[Random.Shared.Next(items.Count)];
+                string prizeID = prize[0].ToString();
+                bag[prizeID] = ((int?)bag[prizeID] ?? 0) + (int)prize[1];
+                times++;
+                if ((int?)turn["LimitType"] == 1)
+                    Obj(player, "Today")["Turn"] = times;
+                else
+                    Obj(player, "Turntable")[turn["ID"].ToString()] = times;
+                return new JsonArray((int)bag[currency], prize.DeepClone(),
+                    new JsonArray(new JsonArray((int)prize[0], (int)bag[prizeID])), times);
+            };
+
+            // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]
+            map["Alchemy.UseAlchemy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Alchemy"];
+                var today = Obj(player, "Today");
+                var bag = Obj(player, "Bag");
+                string gemID = state.Config["GemItemID"].ToString();
+                string goldID = cfg["GoldItemID"].ToString();
+                int used = (int?)today["Alchemy"] ?? 0;
+                int gem = (int?)bag[gemID] ?? 0;
+                int gold = (int?)bag[goldID] ?? 0;
+                var logs = new JsonArray();
+                for (int i = 0; i < (int)p[0]; i++, used++)
+                {
+                    int cost = (int)Math.Min((double)cfg["GemCost_Max"], (int)cfg["GemCost_a"] * Math.Pow(2, used / (int)cfg["GemCost_b"]));
+                    if (gem < cost)
+                        throw new ActionError("钻石不足");
+                    gem -= cost;
+                    gold += (int)cfg["GoldReward"];
+                    logs.Add(new JsonArray(cost, (int)cfg["GoldReward"], 0));
+                }
+                today["Alchemy"] = used;
+                bag[gemID] = gem;
+                bag[goldID] = gold;
+                return new JsonArray(used, gem, gold, logs);
+            };
+
             // Msg = [canSync]
             map["Judge.GetState"] = (s, p) => new JsonArray((bool?)Me(s)["JudgeState"] ?? false);
             map["Judge.SyncInfo"] = (s, p) =>
@@ -176,6 +243,13 @@ namespace GameServer
                 throw new ActionError("登录验证失败，请重新登录", 4);
             s.UserID = userID;
             s.Player = state.Player(userID);
+        }
+
+        private static int TurnTimes(JsonObject player, JsonNode turn)
+        {
+            if ((int?)turn["LimitType"] == 1)
+                return (int?)Obj(player, "Today")["Turn"] ?? 0;
+            return (int?)Obj(player, "Turntable")[turn["ID"].ToString()] ?? 0;
         }
 
         private static JsonObject Me(Session s)

@@ -60,3 +60,11 @@ INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'P
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
+-- Misc
+CREATE TABLE Misc (Key TEXT PRIMARY KEY, Value TEXT);
+INSERT INTO Misc (Key, Value) VALUES
+ ('Alchemy.BatchUseCount', '10'),
+ ('Alchemy.GemCost_a', '10'),
+ ('Alchemy.GemCost_b', '5'),
+ ('Alchemy.GemCost_Max', '200'),
+ ('Alchemy.GoldReward', '10000');
