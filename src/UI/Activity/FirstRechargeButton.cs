@@ -30,7 +30,7 @@ namespace UI
 
         private void OnBack(MainNGUIType last, MainNGUIType now)
         {
-            if (now.menu == MenuType.Main && now.dialog == DialogType.NONE)
+            if (now.menu == MenuType.Main && now.dialog == DialogType.None)
             {
                 SetData();
             }

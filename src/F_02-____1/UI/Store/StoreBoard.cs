@@ -158,7 +158,7 @@ namespace UI
                 return;
             }
 
-            while (MainNGUIController.Instance.CurrentDialogType != DialogType.Null)
+            while (MainNGUIController.Instance.CurrentDialogType != DialogType.None)
             {
                 DialogRootController.instance.CloseDialog();
             }
@@ -213,7 +213,7 @@ namespace UI
 
         public void OnBack(MainNGUIType last, MainNGUIType now)
         {
-            if (now.dialog == DialogType.Null)
+            if (now.dialog == DialogType.None)
             {
                 scrollContent.RefreshItemData();
             }

@@ -19,7 +19,7 @@ namespace UI
 
         private void OnBack(MainNGUIType last, MainNGUIType now)
         {
-            if (now.menu == MenuType.Main && now.dialog == DialogType.Null)
+            if (now.menu == MenuType.Main && now.dialog == DialogType.None)
             {
                 this.SetActive();
             }
