@@ -195,6 +195,63 @@ namespace GameServer
                     new JsonArray(new JsonArray((int)prize[0], (int)bag[prizeID])), times);
             };
 
+            // P = [orderID]; Msg = [cpOrderID, price, ext]. The order is paid only when the pay channel says so
+            // (a test marks Orders.<cpOrderID>.Paid) or when cash tickets pay it.
+            map["Pay.RequestOrder"] = (s, p) =>
+            {
+                var order = state.Config["IAP"][p[0].ToString()];
+                if (order == null)
+                    throw new ActionError("订单不存在");
+                string cpOrderID = Guid.NewGuid().ToString("N");
+                Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = (int)p[0], ["Paid"] = false };
+                return new JsonArray(cpOrderID, (int)order["Price"], new JsonObject());
+            };
+            // P = [cpOrderID]; Msg = [cash tickets]
+            map["Pay.ConsumeCashTicket"] = (s, p) =>
+            {
+                var player = Me(s);
+                var order = Obj(player, "Orders")[p[0].ToString()];
+                if (order == null || (bool)order["Paid"])
+                    throw new ActionError("订单不存在");
+                var bag = Obj(player, "Bag");
+                string ticketID = state.Config["CashTicketItemID"].ToString();
+                int tickets = ((int?)bag[ticketID] ?? 0) - (int)state.Config["IAP"][order["ID"].ToString()]["Price"];
+                if (tickets < 0)
+                    throw new ActionError("点券不足");
+                bag[ticketID] = tickets;
+                order["Paid"] = true;
+                return new JsonArray(tickets);
+            };
+            // Msg = [[[orderID, paidTimes], ...], vipLevel, vipPaidGem, [[itemID, amount], ...], cashConsume] for the
+            // paid orders not yet rewarded
+            map["Pay.GetReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var info = player["Player"];
+                var bag = Obj(player, "Bag");
+                var iapList = Obj(Obj(player, "IAP"), "IAPList");
+                var paid = new JsonArray();
+                var amounts = new JsonArray();
+                foreach (var kv in Obj(player, "Orders"))
+                {
+                    if (!(bool)kv.Value["Paid"] || ((bool?)kv.Value["Rewarded"] ?? false))
+                        continue;
+                    kv.Value["Rewarded"] = true;
+                    string id = kv.Value["ID"].ToString();
+                    var order = state.Config["IAP"][id];
+                    string itemID = order["Item"].ToString();
+                    bag[itemID] = ((int?)bag[itemID] ?? 0) + (int)order["Amount"];
+                    amounts.Add(new JsonArray(int.Parse(itemID), (int)bag[itemID]));
+                    int times = ((int?)Obj(iapList, id)["Ticket"] ?? 0) + 1;
+                    iapList[id]["Ticket"] = times;
+                    paid.Add(new JsonArray(int.Parse(id), times));
+                    if (itemID == state.Config["GemItemID"].ToString())
+                        info["VipPaidGem"] = ((int?)info["VipPaidGem"] ?? 0) + (int)order["Amount"];
+                    player["CashConsume"] = ((int?)player["CashConsume"] ?? 0) + (int)order["Price"];
+                }
+                return new JsonArray(paid, (int?)info["VipLevel"] ?? 0, (int?)info["VipPaidGem"] ?? 0, amounts, (int?)player["CashConsume"] ?? 0);
+            };
+
             // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]
             map["Alchemy.UseAlchemy"] = (s, p) =>
             {

@@ -68,3 +68,9 @@ INSERT INTO Misc (Key, Value) VALUES
  ('Alchemy.GemCost_b', '5'),
  ('Alchemy.GemCost_Max', '200'),
  ('Alchemy.GoldReward', '10000');
+-- IAP
+CREATE TABLE IAP (ID INT PRIMARY KEY, OrderIndex INT, OrderType INT, ParentOrder INT, Name TEXT, Icon INT, Description TEXT, Price INT, Unit TEXT, Item INT, Amount INT, ExItem INT, ExAmount INT, BuyLimit INT, IsRecommend BOOL, IsDouble BOOL, AppStoreID TEXT);
+INSERT INTO IAP VALUES
+ (1, 1, 1, NULL, '60钻石', 2, '充值获得60钻石', 6, '元', 2, 60, NULL, 0, 0, 0, 0, ''),
+ (2, 2, 1, NULL, '300钻石', 2, '充值获得300钻石', 30, '元', 2, 300, NULL, 0, 0, 1, 0, ''),
+ (3, 3, 1, NULL, '980钻石', 2, '充值获得980钻石', 98, '元', 2, 980, NULL, 0, 0, 0, 0, '');
