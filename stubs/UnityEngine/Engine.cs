@@ -66,6 +66,7 @@ namespace UnityEngine
             RunPendingStarts();
             CallAll("Update");
             Guard(AI.NavMeshAgent.UpdateAgents);
+            Guard(Animator.UpdateAnimators);
             RunInvokes();
             RunCoroutines(Coroutine.Wait.Frame);
             RunPendingStarts();
@@ -94,11 +95,14 @@ namespace UnityEngine
             Time.ResetTime();
             Physics.ResetPhysics();
             AI.NavMeshAgent.ResetAgents();
+            Animator.ResetAnimators();
             Input.ResetInput();
             SceneManager.ResetScenes();
             PlayerPrefs.ResetMemory();
             Resources.ResetCache();
             Application.ResetApplication();
+            Screen.ResetScreen();
+            Debug.unityLogger.logEnabled = true;
         }
 
         // ---- input a test sets (there is no device) ----
@@ -341,6 +345,31 @@ namespace UnityEngine
             return Invoke(mb, m, arg);
         }
 
+        /// <summary>An animation event: to each behaviour of the object with the method, its parameter by the method's type.</summary>
+        internal static void SendAnimationEvent(GameObject go, AnimationEvent e)
+        {
+            if (go == null || go.m_Destroyed || !go.activeInHierarchy) return;
+            bool received = false;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.m_Destroyed) continue;
+                MethodInfo[] ms = FindMethods(mb.GetType(), e.functionName);
+                if (ms.Length == 0) continue;
+                MethodInfo m = ms[0];
+                object arg = null;
+                if (m.GetParameters().Length == 1)
+                {
+                    Type pt = m.GetParameters()[0].ParameterType;
+                    arg = pt == typeof(int) ? e.intParameter : pt == typeof(float) ? e.floatParameter : pt == typeof(string) ? e.stringParameter
+                        : pt == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+                }
+                received = true;
+                Invoke(mb, m, arg);
+            }
+            if (!received) Debug.LogError("AnimationEvent '" + e.functionName + "' on animating object '" + go.name + "' has no receiver!");
+        }
+
         internal static void CallAwake(ScriptableObject so)
         {
             foreach (string name in new[] { "Awake", "OnEnable" })
@@ -371,10 +400,10 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>SendMessage on one object: every behaviour on it that has the method.</summary>
+        /// <summary>SendMessage on one object: every behaviour on it that has the method (none on an inactive object).</summary>
         internal static bool SendMessageTo(GameObject go, string name, object value)
         {
-            if (go == null || go.m_Destroyed) return false;
+            if (go == null || go.m_Destroyed || !go.activeInHierarchy) return false;
             bool received = false;
             foreach (Component c in go.m_Components.ToArray())
             {
@@ -522,6 +551,7 @@ namespace UnityEngine
                     object y = top.Current;
                     co.m_Frame = Time.frameCount;
                     co.m_Condition = null;
+                    co.m_WaitingOn = null;
                     if (y == null) { co.m_Wait = Coroutine.Wait.Frame; return; }
                     if (y is WaitForSeconds ws)
                     {
@@ -541,6 +571,7 @@ namespace UnityEngine
                     {
                         if (inner.m_Done) { co.m_Wait = Coroutine.Wait.Frame; return; }
                         co.SetCondition(() => inner.m_Done);
+                        co.m_WaitingOn = inner;
                         return;
                     }
                     if (y is AsyncOperation op) { co.SetCondition(() => op.isDone); return; }
@@ -550,7 +581,23 @@ namespace UnityEngine
                     return;
                 }
             }
-            finally { co.m_Running = false; }
+            finally
+            {
+                co.m_Running = false;
+                if (co.m_Done) ResumeWaiters(co);
+            }
+        }
+
+        // a coroutine that waits on one that has just ended goes on in the same frame
+        static void ResumeWaiters(Coroutine done)
+        {
+            foreach (Coroutine c in s_Coroutines.ToArray())
+            {
+                if (c.m_WaitingOn != done || c.m_Done || c.m_Running) continue;
+                c.m_WaitingOn = null;
+                if (c.m_Owner.m_Destroyed) { c.m_Done = true; continue; }
+                Step(c);
+            }
         }
 
         // ================= invoke =================
