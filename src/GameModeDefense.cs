@@ -59,8 +59,8 @@ public class GameModeDefense : GameModeBase {
 			}
 		}
 
-		OBROBEXCamera.instance.SetAngleY(Client.Game.MapInfo.LevelData.EnemyGroups[0].Camera, false);
-		OBROBEXCamera.instance.SetTarget(Hero.heros[0], false);
+		LTHCamera.instance.SetAngleY(Client.Game.MapInfo.LevelData.EnemyGroups[0].Camera, false);
+		LTHCamera.instance.SetTarget(Hero.heros[0], false);
 
 		var buffList = Client.Game.MapData.LevelBuff;
 		foreach (var item in buffList) {
@@ -173,7 +173,7 @@ public class GameModeDefense : GameModeBase {
 				if (temp != null && temp.characterHealth.isAlive) {
 					isExistAnotherAlive = true;
 					temp.SetControled();
-					OBROBEXCamera.instance.SetTarget(temp, true);
+					LTHCamera.instance.SetTarget(temp, true);
 					uiInterface.SelectHero(temp.index);
 					break;
 				}
@@ -203,24 +203,24 @@ public class GameModeDefense : GameModeBase {
 
 	public override void GameWin (CharacterCom c) {
 		HoldGame();
-		OBROBEXCamera.instance.SetTarget(c, true);
-		OBROBEXCamera.instance.lookAtForward = false;
+		LTHCamera.instance.SetTarget(c, true);
+		LTHCamera.instance.lookAtForward = false;
 		TimeScaleTween.StartAnimation(gameManager.timeScaleCurve, gameManager.timeScaleTime);
 		FOVTween.StartAnimation(gameManager.fovCurve, gameManager.fovTime);
 	}
 
 	public override void GameWinDelay () {
-		OBROBEXCamera.instance.SetTarget(Hero.currentControledHero, true);
-		OBROBEXCamera.instance.lookAtForward = true;
+		LTHCamera.instance.SetTarget(Hero.currentControledHero, true);
+		LTHCamera.instance.lookAtForward = true;
 		Client.Game.GameWin(levelStar);
 	}
 
 	public override void GameFail () {
 		HoldGame();
-		OBROBEXCamera.instance.lookAtForward = false;
+		LTHCamera.instance.lookAtForward = false;
 		TimeScaleTween.StartAnimation(gameManager.timeScaleCurve, gameManager.timeScaleTime);
 		FOVTween.StartAnimation(gameManager.fovCurve, gameManager.fovTime);
-		OBROBEXLuminanceHolder.ins.StartAnim(gameManager.failCurve, gameManager.failCurveTime, false);
+		LTHLuminanceHolder.ins.StartAnim(gameManager.failCurve, gameManager.failCurveTime, false);
 	}
 
 	public override void GameFailDelay () {

@@ -95,7 +95,7 @@ namespace Game
             _originLayer = _currentCharacter.gameObject.layer;
             LayerManager.SetLayerRecursion(_currentCharacter.gameObject, LayerManager.ins.highLight);
             timer = 0;
-            LTHScreenColorMultiHolder.ins.StartAnim(duringTime, gradient);
+            OBROBEXScreenColorMultiHolder.ins.StartAnim(duringTime, gradient);
         }
 
 

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Game
 {
     /// <summary>
-    /// 检查动画状态播放结束：当前状态的归一化时间每跨过一个整数(循环状态每圈一次，非循环状态一次)就发出事件
+    /// 检查动画状态播放结束：当前状态的归一化时间每跨过一个整数(每播完一遍)就发出事件
     /// </summary>
     public class AnimatorCheckEnd : MonoBehaviour
     {
@@ -12,35 +12,32 @@ namespace Game
 
         public event Action<AnimatorStateInfo, AnimationClip> OnAnimatorStateEnd;
 
-        private int currentHash;
+        private AnimationClip currentClip;
+        private float lastNormalizedTime;
         private int loopCount;
-        private bool ended;
 
         void LateUpdate()
         {
-            if (animator == null || !animator.isInitialized)
+            if (animator == null || animator.runtimeAnimatorController == null)
             {
                 return;
             }
             AnimatorStateInfo info = animator.GetCurrentAnimatorStateInfo(0);
-            if (info.fullPathHash != currentHash)
+            AnimationClip clip = FindClip(info);
+            if (clip != currentClip || info.normalizedTime < lastNormalizedTime)
             {
-                currentHash = info.fullPathHash;
+                // 进入了新的状态(或重新播放)
+                currentClip = clip;
                 loopCount = 0;
-                ended = false;
             }
-            if (ended && !info.loop)
-            {
-                return;
-            }
+            lastNormalizedTime = info.normalizedTime;
             int loops = Mathf.FloorToInt(info.normalizedTime);
             if (loops > loopCount)
             {
                 loopCount = loops;
-                ended = true;
                 if (OnAnimatorStateEnd != null)
                 {
-                    OnAnimatorStateEnd(info, FindClip(info));
+                    OnAnimatorStateEnd(info, clip);
                 }
             }
         }

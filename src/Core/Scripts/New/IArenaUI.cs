@@ -1,0 +1,10 @@
+namespace Game
+{
+    /// <summary>
+    /// 竞技场战斗界面
+    /// </summary>
+    public interface IArenaUI : IGameUI
+    {
+        void InitEnemyComboSkill(CharacterSkillSlot skillInfo);
+    }
+}
