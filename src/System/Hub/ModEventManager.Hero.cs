@@ -1,0 +1,9 @@
+using System;
+
+namespace GameClient
+{
+    public partial class ModEventManager
+    {
+        public Action<HeroData, ItemInfo> OnGetNewHero;
+    }
+}
