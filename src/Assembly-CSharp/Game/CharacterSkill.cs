@@ -286,7 +286,7 @@ namespace Game
         /// <param name="index"></param>
         /// <param name="skillPos"></param>
         /// <param name="runToPos">需要走到技能放置点</param>
-        public bool UseSkill(int index, Vector3 skillPos, bool runToPos,System.Action cancelSkillCallback, System.Action skillOverCallback)
+        public bool UseSkill(int index, Vector3 skillPos, bool runToPos,System.Action cancelSkillCallback = null, System.Action skillOverCallback = null)
         {
             if (GameManager.ins.NotInBattle || characterState.IsCurrentState(CharacterFSM.State.Faint) ||
                 characterState.IsCurrentState(CharacterFSM.State.Death) || characterState.IsCurrentState(CharacterFSM.State.Skill) )

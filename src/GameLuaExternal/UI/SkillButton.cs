@@ -34,7 +34,7 @@ namespace UI
                 {
                     this.goCDOverLight.SetActive(false);
                 }
-                else if (this.whoSkill == SkillType.Hero)
+                else if (this.whoSkill == SkillType.Leader)
                 {
                     if (this.goCDOverLight.activeSelf)
                     {
@@ -87,7 +87,7 @@ namespace UI
             }
             else
             {
-                if ((this.whoSkill == SkillType.Hero) && !this.skillInfo.unlocked)
+                if ((this.whoSkill == SkillType.Leader) && !this.skillInfo.unlocked)
                 {
                     DialogRootController.instance.ShowTipDialog("进阶到" + ((HeroRatingData)this.info.UnlockRating).Name + "后解锁");
                     return;
@@ -126,7 +126,7 @@ namespace UI
                 {
                     if (Game.UIInterface.ReleaseSkill(this.heroIndex, this.skillIndex))
                     {
-                        if (this.whoSkill == SkillType.Hero)
+                        if (this.whoSkill == SkillType.Leader)
                         {
                             SkillActionCDShow.instance.ShowCD();
                         }
@@ -249,7 +249,7 @@ namespace UI
                         this.OnPress(true);
                     }
                 }
-                if (this.whoSkill == SkillType.Hero)
+                if (this.whoSkill == SkillType.Leader)
                 {
                     if (this.skillInfo.unlocked)
                     {

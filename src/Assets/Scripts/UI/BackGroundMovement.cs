@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
 using UnityEngine;
-using Game.Network;
 using GameClient;
-using Game.Effect;
-using Game.Audio;
 
 namespace UI
 {

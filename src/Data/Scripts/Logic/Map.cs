@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameClient.ProtoData;
 using UnityEngine;
 using XPlugin.Data.Json;
 using XPlugin.Security;

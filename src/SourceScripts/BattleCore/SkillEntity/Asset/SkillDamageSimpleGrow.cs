@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameClient.UI;
 
 namespace Game
 {

@@ -36,7 +36,7 @@ namespace Game
 		public Dictionary<string,object> CustomValue = new Dictionary<string,object>();
 		#endregion
 
-		public T GetCustomValue<T>(string key, T opt)
+		public T GetCustomValue<T>(string key, T opt = default(T))
 		{
 			object res;
 			if (CustomValue.TryGetValue(key, out res))

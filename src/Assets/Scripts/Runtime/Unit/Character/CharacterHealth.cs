@@ -158,7 +158,7 @@ namespace Game
         /// 伤害
         /// </summary>
         /// <param name="power">数值.</param>
-        public void Damage(float power, bool isMagicDamage, bool isIgnoreArmor, CharacterCom murderer, bool direct, Dictionary<string, System.Object> customArgs = null)
+        public void Damage(float power, bool isMagicDamage, bool isIgnoreArmor, CharacterCom murderer, bool direct = false, Dictionary<string, System.Object> customArgs = null)
         {
             if (!isAlive)
                 return;
