@@ -97,5 +97,24 @@ namespace LTHUtility
                 stack.Push(go);
             }
         }
+
+        /// <summary>
+        /// 清空池：销毁空闲的实例，includeSpawned 为 true 时连同在用的实例一起销毁
+        /// </summary>
+        public void Clean(bool includeSpawned)
+        {
+            foreach (GameObject go in new List<GameObject>(prefabOf.Keys))
+            {
+                if (go == null || includeSpawned || !go.activeSelf)
+                {
+                    if (go != null)
+                    {
+                        Destroy(go);
+                    }
+                    prefabOf.Remove(go);
+                }
+            }
+            idle.Clear();
+        }
     }
 }
