@@ -34,7 +34,7 @@ namespace Game
             for (int i = 0; i < slots.Count; i++)
             {
                 CharacterSkillSlot slot = slots[i];
-                if (slot.isPassive || slot.skillObject == null)
+                if (slot.isPassive)
                 {
                     continue;
                 }
@@ -71,7 +71,7 @@ namespace Game
             List<CharacterSkillSlot> slots = characterAi.characterSkill.skillSlots;
             foreach (int i in useableSkills)
             {
-                if (i < slots.Count && slots[i].Useable)
+                if (i < slots.Count && slots[i].Useable && slots[i].skillObject != null)
                 {
                     characterAi.characterSkill.UseSkill(i, target.transform.position, true, null, null);
                     return true;
