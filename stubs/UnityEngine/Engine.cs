@@ -66,6 +66,7 @@ namespace UnityEngine
             RunPendingStarts();
             CallAll("Update");
             Guard(AI.NavMeshAgent.UpdateAgents);
+            Guard(Animator.UpdateAnimators);
             RunInvokes();
             RunCoroutines(Coroutine.Wait.Frame);
             RunPendingStarts();
@@ -94,11 +95,14 @@ namespace UnityEngine
             Time.ResetTime();
             Physics.ResetPhysics();
             AI.NavMeshAgent.ResetAgents();
+            Animator.ResetAnimators();
             Input.ResetInput();
             SceneManager.ResetScenes();
             PlayerPrefs.ResetMemory();
             Resources.ResetCache();
             Application.ResetApplication();
+            Screen.ResetScreen();
+            Debug.unityLogger.logEnabled = true;
         }
 
         // ---- input a test sets (there is no device) ----
@@ -120,8 +124,8 @@ namespace UnityEngine
         {
             if (s_QuitRequested) return;
             s_QuitRequested = true;
-            PlayerPrefs.Save();
             CallAll("OnApplicationQuit", null, false);
+            PlayerPrefs.Save();
         }
 
         internal static void Guard(Action a)
@@ -341,6 +345,31 @@ namespace UnityEngine
             return Invoke(mb, m, arg);
         }
 
+        /// <summary>An animation event: to each behaviour of the object with the method, its parameter by the method's type.</summary>
+        internal static void SendAnimationEvent(GameObject go, AnimationEvent e)
+        {
+            if (go == null || go.m_Destroyed || !go.activeInHierarchy) return;
+            bool received = false;
+            foreach (Component c in go.m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.m_Destroyed) continue;
+                MethodInfo[] ms = FindMethods(mb.GetType(), e.functionName);
+                if (ms.Length == 0) continue;
+                MethodInfo m = ms[0];
+                object arg = null;
+                if (m.GetParameters().Length == 1)
+                {
+                    Type pt = m.GetParameters()[0].ParameterType;
+                    arg = pt == typeof(int) ? e.intParameter : pt == typeof(float) ? e.floatParameter : pt == typeof(string) ? e.stringParameter
+                        : pt == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+                }
+                received = true;
+                Invoke(mb, m, arg);
+            }
+            if (!received) Debug.LogError("AnimationEvent '" + e.functionName + "' on animating object '" + go.name + "' has no receiver!");
+        }
+
         internal static void CallAwake(ScriptableObject so)
         {
             foreach (string name in new[] { "Awake", "OnEnable" })
@@ -371,10 +400,10 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>SendMessage on one object: every behaviour on it that has the method.</summary>
+        /// <summary>SendMessage on one object: every behaviour on it that has the method (none on an inactive object).</summary>
         internal static bool SendMessageTo(GameObject go, string name, object value)
         {
-            if (go == null || go.m_Destroyed) return false;
+            if (go == null || go.m_Destroyed || !go.activeInHierarchy) return false;
             bool received = false;
             foreach (Component c in go.m_Components.ToArray())
             {
@@ -396,7 +425,7 @@ namespace UnityEngine
             return t.Name == name || t.FullName == name;
         }
 
-        /// <summary>Finds a type by name (plain or full) in every loaded assembly.</summary>
+        /// <summary>Finds an engine-object type (a UnityEngine.Object) by name, plain or full, in every loaded assembly.</summary>
         internal static Type FindType(string name)
         {
             Type found;
@@ -418,7 +447,7 @@ namespace UnityEngine
             foreach (Assembly a in asms)
             {
                 Type t = a.GetType(name, false);
-                if (t != null) return t;
+                if (t != null && typeof(Object).IsAssignableFrom(t)) return t;
             }
             foreach (Assembly a in asms)
             {
@@ -427,7 +456,7 @@ namespace UnityEngine
                 try { types = a.GetTypes(); }
                 catch (ReflectionTypeLoadException e) { types = e.Types; }
                 foreach (Type t in types)
-                    if (t != null && t.Name == name && !t.IsNested) return t;
+                    if (t != null && t.Name == name && typeof(Object).IsAssignableFrom(t)) return t;
             }
             return null;
         }
