@@ -156,6 +156,130 @@ namespace GameServer
             map["GiftPackage.GetList"] = (s, p) =>
                 new JsonArray(SyncList(state.Root["GiftPackages"]?.AsArray(), p[0]?.AsArray()), Obj(Me(s), "GiftBuyTimes").DeepClone());
 
+            // P = [] or [id, version]; Msg = [turntable, null if none or {} if unchanged, buy times]
+            map["Turn.GetTurntable"] = (s, p) =>
+            {
+                var turn = state.Root["Turntable"];
+                if (turn == null)
+                    return new JsonArray(null, 0);
+                bool same = p.Count >= 2 && (int)p[0] == (int)turn["ID"] && (int)p[1] == (int)turn["Version"];
+                return new JsonArray(same ? new JsonObject() : turn.DeepClone(), TurnTimes(Me(s), turn));
+            };
+            // P = [id]; Msg = [currency amount, [prizeID, amount], [[itemID, amount], ...], buy times]
+            map["Turn.Turn"] = (s, p) =>
+            {
+                var player = Me(s);
+                var turn = state.Root["Turntable"];
+                if (turn == null || (int)turn["ID"] != (int)p[0])
+                    throw new ActionError("活动不存在");
+                int times = TurnTimes(player, turn);
+                var costs = turn["Cost"].AsArray();
+                if (times >= costs.Count)
+                    throw new ActionError("次数已用完");
+                var bag = Obj(player, "Bag");
+                string currency = costs[times][0].ToString();
+                int amount = ((int?)bag[currency] ?? 0) - (int)costs[times][1];
+                if (amount < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = amount;
+                var items = turn["Items"].AsArray();
+                var prize = items[Random.Shared.Next(items.Count)];
+                string prizeID = prize[0].ToString();
+                bag[prizeID] = ((int?)bag[prizeID] ?? 0) + (int)prize[1];
+                times++;
+                if ((int?)turn["LimitType"] == 1)
+                    Obj(player, "Today")["Turn"] = times;
+                else
+                    Obj(player, "Turntable")[turn["ID"].ToString()] = times;
+                return new JsonArray((int)bag[currency], prize.DeepClone(),
+                    new JsonArray(new JsonArray((int)prize[0], (int)bag[prizeID])), times);
+            };
+
+            // P = [orderID]; Msg = [cpOrderID, price, ext]. The order is paid only when the pay channel says so
+            // (a test marks Orders.<cpOrderID>.Paid) or when cash tickets pay it.
+            map["Pay.RequestOrder"] = (s, p) =>
+            {
+                var order = state.Config["IAP"][p[0].ToString()];
+                if (order == null)
+                    throw new ActionError("订单不存在");
+                string cpOrderID = Guid.NewGuid().ToString("N");
+                Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = (int)p[0], ["Paid"] = false };
+                return new JsonArray(cpOrderID, (int)order["Price"], new JsonObject());
+            };
+            // P = [cpOrderID]; Msg = [cash tickets]
+            map["Pay.ConsumeCashTicket"] = (s, p) =>
+            {
+                var player = Me(s);
+                var order = Obj(player, "Orders")[p[0].ToString()];
+                if (order == null || (bool)order["Paid"])
+                    throw new ActionError("订单不存在");
+                var bag = Obj(player, "Bag");
+                string ticketID = state.Config["CashTicketItemID"].ToString();
+                int tickets = ((int?)bag[ticketID] ?? 0) - (int)state.Config["IAP"][order["ID"].ToString()]["Price"];
+                if (tickets < 0)
+                    throw new ActionError("点券不足");
+                bag[ticketID] = tickets;
+                order["Paid"] = true;
+                return new JsonArray(tickets);
+            };
+            // Msg = [[[orderID, paidTimes], ...], vipLevel, vipPaidGem, [[itemID, amount], ...], cashConsume] for the
+            // paid orders not yet rewarded
+            map["Pay.GetReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var info = player["Player"];
+                var bag = Obj(player, "Bag");
+                var iapList = Obj(Obj(player, "IAP"), "IAPList");
+                var paid = new JsonArray();
+                var amounts = new JsonArray();
+                foreach (var kv in Obj(player, "Orders"))
+                {
+                    if (!(bool)kv.Value["Paid"] || ((bool?)kv.Value["Rewarded"] ?? false))
+                        continue;
+                    kv.Value["Rewarded"] = true;
+                    string id = kv.Value["ID"].ToString();
+                    var order = state.Config["IAP"][id];
+                    string itemID = order["Item"].ToString();
+                    bag[itemID] = ((int?)bag[itemID] ?? 0) + (int)order["Amount"];
+                    amounts.Add(new JsonArray(int.Parse(itemID), (int)bag[itemID]));
+                    int times = ((int?)Obj(iapList, id)["Ticket"] ?? 0) + 1;
+                    iapList[id]["Ticket"] = times;
+                    paid.Add(new JsonArray(int.Parse(id), times));
+                    if (itemID == state.Config["GemItemID"].ToString())
+                        info["VipPaidGem"] = ((int?)info["VipPaidGem"] ?? 0) + (int)order["Amount"];
+                    player["CashConsume"] = ((int?)player["CashConsume"] ?? 0) + (int)order["Price"];
+                }
+                return new JsonArray(paid, (int?)info["VipLevel"] ?? 0, (int?)info["VipPaidGem"] ?? 0, amounts, (int?)player["CashConsume"] ?? 0);
+            };
+
+            // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]
+            map["Alchemy.UseAlchemy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Alchemy"];
+                var today = Obj(player, "Today");
+                var bag = Obj(player, "Bag");
+                string gemID = state.Config["GemItemID"].ToString();
+                string goldID = cfg["GoldItemID"].ToString();
+                int used = (int?)today["Alchemy"] ?? 0;
+                int gem = (int?)bag[gemID] ?? 0;
+                int gold = (int?)bag[goldID] ?? 0;
+                var logs = new JsonArray();
+                for (int i = 0; i < (int)p[0]; i++, used++)
+                {
+                    int cost = (int)Math.Min((double)cfg["GemCost_Max"], (int)cfg["GemCost_a"] * Math.Pow(2, used / (int)cfg["GemCost_b"]));
+                    if (gem < cost)
+                        throw new ActionError("钻石不足");
+                    gem -= cost;
+                    gold += (int)cfg["GoldReward"];
+                    logs.Add(new JsonArray(cost, (int)cfg["GoldReward"], 0));
+                }
+                today["Alchemy"] = used;
+                bag[gemID] = gem;
+                bag[goldID] = gold;
+                return new JsonArray(used, gem, gold, logs);
+            };
+
             // Msg = [canSync]
             map["Judge.GetState"] = (s, p) => new JsonArray((bool?)Me(s)["JudgeState"] ?? false);
             map["Judge.SyncInfo"] = (s, p) =>
@@ -312,6 +436,13 @@ namespace GameServer
                 throw new ActionError("登录验证失败，请重新登录", 4);
             s.UserID = userID;
             s.Player = state.Player(userID);
+        }
+
+        private static int TurnTimes(JsonObject player, JsonNode turn)
+        {
+            if ((int?)turn["LimitType"] == 1)
+                return (int?)Obj(player, "Today")["Turn"] ?? 0;
+            return (int?)Obj(player, "Turntable")[turn["ID"].ToString()] ?? 0;
         }
 
         private static JsonObject Me(Session s)

@@ -125,3 +125,74 @@ INSERT INTO AltarItem VALUES (3, 1, 13, 2);
 INSERT INTO AltarItem VALUES (4, 2, 12, 1);
 INSERT INTO AltarItem VALUES (5, 2, 15, 5);
 INSERT INTO AltarItem VALUES (6, 2, 27, 1);
+
+-- SystemFunc
+CREATE TABLE SystemFunc (FuncName TEXT, DisplayName TEXT, Icon INT, IsNortify BOOL, RequireFunc TEXT, RequireType_1 TEXT, RequireParam_1 TEXT, RequireGoal_1 INT, RequireType_2 TEXT, RequireParam_2 TEXT, RequireGoal_2 INT, Description TEXT);
+INSERT INTO SystemFunc VALUES ('WorldBoss.AutoRevive', 'WorldBoss.AutoRevive', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('MonthCard', 'MonthCard', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.MultiSweep', 'Campaign.MultiSweep', NULL, 0, NULL, 'VIPLevel', '', 2, NULL, NULL, NULL, 'VIP2开启');
+INSERT INTO SystemFunc VALUES ('Campaign.GemSweep', 'Campaign.GemSweep', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('WorldBoss', '世界BOSS', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('UserCenter', 'UserCenter', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Social', '社交', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('RewardCode', 'RewardCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Mine', '矿场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Mercenary', '佣兵', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Melee.ResetCD', 'Melee.ResetCD', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Melee', '角斗场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('LeaderBoard', '排行榜', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Intensify', '强化', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.UpgradeTalent', 'Hero.UpgradeTalent', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.UpgradeSkill', 'Hero.UpgradeSkill', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.OneKeyEquip', 'Hero.OneKeyEquip', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.BuySkillPoint', 'Hero.BuySkillPoint', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('GuildBoss', '公会BOSS', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Guild.Create', 'Guild.Create', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Guild', '公会', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('GloryCross', 'GloryCross', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Glory.BuyTicket', 'Glory.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Glory', '荣耀之战', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Game.BoostFight', 'Game.BoostFight', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Game.AutoFight', 'Game.AutoFight', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('EvilArena', '恶魔竞技场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Carnival', '开服狂欢', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.ResetElite', 'Campaign.ResetElite', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Buff.VipBuff', 'Buff.VipBuff', NULL, 0, NULL, 'VIPLevel', '', 1, NULL, NULL, NULL, 'VIP1开启');
+INSERT INTO SystemFunc VALUES ('BotArean.BuyTicket', 'BotArean.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Artifact', '神器', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Arena.ResetCD', 'Arena.ResetCD', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Arena.BuyTicket', 'Arena.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Arena', '竞技场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Shop', 'Activity.Shop', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.Normal', 'Campaign.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.Elite', 'Campaign.Elite', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.Team', 'Campaign.Team', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Trial.Supply', 'Trial.Supply', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Trial.Equipment', 'Trial.Equipment', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Normal', 'Shop.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Arena', 'Shop.Arena', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Melee', 'Shop.Melee', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Conquest', 'Shop.Conquest', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Mine', 'Shop.Mine', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Normal', 'Activity.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Notice', 'Activity.Notice', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.SpecialSell', 'Activity.SpecialSell', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Loading', 'Activity.Loading', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.FirstPay', 'Activity.FirstPay', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.ScanCode', 'Activity.ScanCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Altar.1', 'Altar.1', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Altar.2', 'Altar.2', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+-- Misc
+CREATE TABLE Misc (Key TEXT PRIMARY KEY, Value TEXT);
+INSERT INTO Misc (Key, Value) VALUES
+ ('Alchemy.BatchUseCount', '10'),
+ ('Alchemy.GemCost_a', '10'),
+ ('Alchemy.GemCost_b', '5'),
+ ('Alchemy.GemCost_Max', '200'),
+ ('Alchemy.GoldReward', '10000');
+-- IAP
+CREATE TABLE IAP (ID INT PRIMARY KEY, OrderIndex INT, OrderType INT, ParentOrder INT, Name TEXT, Icon INT, Description TEXT, Price INT, Unit TEXT, Item INT, Amount INT, ExItem INT, ExAmount INT, BuyLimit INT, IsRecommend BOOL, IsDouble BOOL, AppStoreID TEXT);
+INSERT INTO IAP VALUES
+ (1, 1, 1, NULL, '60钻石', 2, '充值获得60钻石', 6, '元', 2, 60, NULL, 0, 0, 0, 0, ''),
+ (2, 2, 1, NULL, '300钻石', 2, '充值获得300钻石', 30, '元', 2, 300, NULL, 0, 0, 1, 0, ''),
+ (3, 3, 1, NULL, '980钻石', 2, '充值获得980钻石', 98, '元', 2, 980, NULL, 0, 0, 0, 0, '');
