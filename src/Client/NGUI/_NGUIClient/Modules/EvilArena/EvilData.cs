@@ -11,7 +11,7 @@ namespace GameClient
             SceneName = (string)reader.GetValue("SceneName");
             BgMusic = (string)reader.GetValue("BgMusic");
             {
-                LevelData = new LevelData();
+                LevelData = new LevelData { EnemyGroups = new EnemyGroup[1] { new EnemyGroup() } };
                 LevelData.RoadLine = (int)reader.GetValue("RoadLine");
                 LevelData.EnemyGroups[0].Camera = (float)reader.GetValue("Camera");
 

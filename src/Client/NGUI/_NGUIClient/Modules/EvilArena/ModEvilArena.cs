@@ -204,7 +204,7 @@ namespace GameClient
             }
 
             reader = db.ReadFullTable("EvilArenaInfo");
-            EvilArenaInfo = new EvilArenaInfo(reader);
+            reader.Read(); EvilArenaInfo = new EvilArenaInfo(reader);
 
             reader = db.ReadFullTable("ChallengersInfo");
             while (reader.Read())

@@ -7,7 +7,7 @@ namespace GameClient
 {
     public enum ConquestState
     {
-        None = 0,//无数据
+        UnPass = 0,//无数据
         Passed = 1,//已通关
         Rewarded = 2,//已领奖
     }

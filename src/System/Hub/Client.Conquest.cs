@@ -1,0 +1,7 @@
+namespace GameClient
+{
+    public partial class Client
+    {
+        public static ModConquest Conquest { get { return GetModule<ModConquest>(); } }
+    }
+}
