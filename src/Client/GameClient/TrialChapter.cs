@@ -16,9 +16,9 @@ namespace GameClient
         public SpriteData Icon;
         public TrialType TrialType;
         /// <summary>
-        /// 可上阵的英雄类型
+        /// 可上阵的英雄类型（HeroType 位标记）
         /// </summary>
-        public HeroType HeroType;
+        public int HeroType;
         public int EnterStamina;
         /// <summary>
         /// 阵容建议
@@ -41,7 +41,7 @@ namespace GameClient
             Description = (string)reader.GetValue("Description");
             Icon = Client.Icon[reader.GetNullable<int>("Icon")];
             TrialType = (TrialType)(int)reader.GetValue("TrialType");
-            HeroType = (HeroType)(int)reader.GetValue("HeroType");
+            HeroType = (int)reader.GetValue("HeroType");
             EnterStamina = (int)reader.GetValue("EnterStamina");
             Advice = reader.GetNullableString("Advice") ?? string.Empty;
 
