@@ -60,3 +60,54 @@ INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'P
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
+
+-- Arena
+CREATE TABLE Arena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
+INSERT INTO Arena VALUES (1, 'Arena_01', 'Audio_Arena', 0, 10.0);
+
+-- TrialChapter
+CREATE TABLE TrialChapter (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TrialType INT, HeroType INT, EnterStamina INT, Advice TEXT, OpenDays TEXT, SantaID INT, SantaRate INT);
+INSERT INTO TrialChapter VALUES (1, '补给试炼', '击败守卫，夺取补给金币。', 1, 1, 0, 6, '', NULL, NULL, NULL);
+INSERT INTO TrialChapter VALUES (2, '装备试炼', '击败守卫，获得强化材料。', 2, 2, 0, 6, '推荐携带群体伤害的英雄。', '1|3|5|0', NULL, NULL);
+
+-- Trial
+CREATE TABLE Trial (ID INT PRIMARY KEY, ChapterID INT, IndexInChapter INT, MapName TEXT, EnterLevel INT, RewardPlayerExp INT, RewardHeroExp INT, SceneName TEXT, BgMusic TEXT, SkillFactor REAL, LevelBuff TEXT, LevelData TEXT, DropItems TEXT, SweepReward1_ID INT, SweepReward1_Amount INT, SweepReward2_ID INT, SweepReward2_Amount INT);
+INSERT INTO Trial VALUES (101, 1, 0, '补给试炼 初级', 10, 10, 20, 'Trial_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 1000, NULL, NULL);
+INSERT INTO Trial VALUES (201, 2, 0, '装备试炼 初级', 10, 10, 20, 'Trial_02', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":15,"Probability":50,"Min":1,"Max":2,"IsShow":true}]', 15, 1, NULL, NULL);
+
+-- Conquest
+CREATE TABLE Conquest (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL, ChestName TEXT, ChestPrefab TEXT, Gold INT, ConquestCoin INT);
+INSERT INTO Conquest VALUES (1, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '青铜宝箱', 'Chest_1', 1000, 10);
+INSERT INTO Conquest VALUES (2, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '白银宝箱', 'Chest_2', 2000, 20);
+INSERT INTO Conquest VALUES (3, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '黄金宝箱', 'Chest_3', 3000, 30);
+
+-- EvilArena
+CREATE TABLE EvilArena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
+INSERT INTO EvilArena VALUES (1, 'EvilArena_01', 'Audio_Arena', 0, 10.0);
+
+-- EvilArenaInfo
+CREATE TABLE EvilArenaInfo (IsChampion BOOL, PlayTimes INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);
+INSERT INTO EvilArenaInfo VALUES (0, 3, 1, 5000, 2, 50, NULL, NULL);
+
+-- ChallengersInfo
+CREATE TABLE ChallengersInfo (IsChampion BOOL, PlayTimes INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);
+
+-- PreviousChampion
+CREATE TABLE PreviousChampion (ID INT, AvatarID INT, Nickname TEXT, Level INT, ReignTime INT);
+INSERT INTO PreviousChampion VALUES (90001, 1, '上届冠军', 30, 86400);
+
+-- EnemyPlayers
+CREATE TABLE EnemyPlayers (ID INT, AvatarID INT, Nickname TEXT, Level INT, ReignTime INT);
+INSERT INTO EnemyPlayers VALUES (90002, 1, '守擂者', 28, 3600);
+
+-- EvilBuff
+CREATE TABLE EvilBuff (ID INT PRIMARY KEY, SkillID INT, CurrencyID INT, CurrencyAmount INT);
+
+-- GuildAcross
+CREATE TABLE GuildAcross (Day INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL, "Limit" TEXT);
+INSERT INTO GuildAcross VALUES (1, 'Arena_01', 'Audio_Arena', 0, 10.0, '初赛第一场：不限英雄');
+INSERT INTO GuildAcross VALUES (2, 'Arena_01', 'Audio_Arena', 0, 10.0, '初赛第二场：不限英雄');
+INSERT INTO GuildAcross VALUES (3, 'Arena_01', 'Audio_Arena', 0, 10.0, '复赛第一场：不限英雄');
+INSERT INTO GuildAcross VALUES (4, 'Arena_01', 'Audio_Arena', 0, 10.0, '复赛第二场：不限英雄');
+INSERT INTO GuildAcross VALUES (5, 'Arena_01', 'Audio_Arena', 0, 10.0, '复赛第三场：不限英雄');
+INSERT INTO GuildAcross VALUES (6, 'Arena_01', 'Audio_Arena', 0, 10.0, '决赛：不限英雄');
