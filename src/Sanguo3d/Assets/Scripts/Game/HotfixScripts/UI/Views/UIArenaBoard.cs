@@ -173,7 +173,7 @@ namespace UI
 
         void SetEnemyList()
         {
-            System.Collections.Generic.List<ArenaEnemy> enemy = GameClient.Client.Arena.EnemyPlayers;
+            System.Collections.Generic.List<GameClient.ArenaEnemy> enemy = GameClient.Client.Arena.EnemyPlayers;
             for (int i = 0; i < enemys.Length; i++)
             {
                 if (i < enemy.Count)
