@@ -100,7 +100,7 @@ namespace GameClient
             if (Team != null)
             {
                 Team.LoadArtifact(Artifact);
-                Team.LoadBuff(Buff.GetBuffList(json["Buff"].GetArray()));
+                Team.LoadBuff(Client.Buff.GetBuffList(json["Buff"].GetArray()));
             }
         }
     }

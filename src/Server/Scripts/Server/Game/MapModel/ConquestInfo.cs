@@ -74,12 +74,12 @@ namespace GameClient
                     {
                         InitEnemy();//设置敌人
                         InitDrop();//设置掉落
-                        Game.MapInfo = this;
-                        Game.Mode = GameMode.Conquest;
-                        Game.IsOnline = false;
-                        Game.GameInfo.Team = Client.Conquest.Team;
-                        EventMgr.SendEvent(EventEnum.Game_Conquest_Start);//征服开始
-                        Game.StartGame(Data.SceneName);
+                        Client.Game.MapInfo = this;
+                        Client.Game.Mode = GameMode.Conquest;
+                        Client.Game.IsOnline = false;
+                        Client.Game.GameInfo.Team = Client.Conquest.Team;
+                        Client.EventMgr.SendEvent(EventEnum.Game_Conquest_Start);//征服开始
+                        Client.Game.StartGame(Data.SceneName);
                     }
                 }
             }, false);
@@ -90,7 +90,7 @@ namespace GameClient
             {
                 M = "Conquest",
                 A = "Win",
-                P = new JArray { Data.MapID, Conquest.GetTeamDamage() },
+                P = new JArray { Data.MapID, Client.Conquest.GetTeamDamage() },
                 OnDone = onDone,
                 CallBack = pack =>
                 {
@@ -98,16 +98,16 @@ namespace GameClient
                     {
                         this.State = ConquestState.Passed;
                         JArray jHeros = pack.Msg[0].AsArray();
-                        for (int i = 0; i < Conquest.Team.Heros.Count; i++)
+                        for (int i = 0; i < Client.Conquest.Team.Heros.Count; i++)
                         {
-                            HeroInfo hero = Conquest.Team.Heros[i];
+                            HeroInfo hero = Client.Conquest.Team.Heros[i];
                             if (hero != null)
                             {
                                 hero.Level.SetValue(jHeros[i][0].AsInt(), jHeros[i][1].AsInt());
                             }
                         }
                         EnemyPlayer.SetDamage(1.0f);
-                        EventMgr.SendEvent(EventEnum.Game_Conquest_End, true);//征服结束
+                        Client.EventMgr.SendEvent(EventEnum.Game_Conquest_End, true);//征服结束
                     }
                 }
             }, false);
@@ -118,13 +118,13 @@ namespace GameClient
             {
                 M = "Conquest",
                 A = "Fail",
-                P = new JArray { Data.MapID, Conquest.GetTeamDamage(), new JArray(EnemyPlayer.Damage) },
+                P = new JArray { Data.MapID, Client.Conquest.GetTeamDamage(), new JArray(EnemyPlayer.Damage) },
                 OnDone = onDone,
                 CallBack = pack =>
                 {
                     if (pack.Success)
                     {
-                        EventMgr.SendEvent(EventEnum.Game_Conquest_End, false);//征服结束
+                        Client.EventMgr.SendEvent(EventEnum.Game_Conquest_End, false);//征服结束
                     }
                 }
             }, false);
@@ -158,7 +158,7 @@ namespace GameClient
                             }
                         }
                         //应用物品
-                        Bag.ApplyItemAmount(pack.Msg[1].AsArray(), itemList);
+                        Client.Bag.ApplyItemAmount(pack.Msg[1].AsArray(), itemList);
                         if (onDone != null)
                             onDone(pack.Success, itemList);
                     }
