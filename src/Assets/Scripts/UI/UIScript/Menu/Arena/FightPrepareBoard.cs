@@ -282,7 +282,7 @@ namespace UI
                     break;
                 case FightPrepareClass.Conquest:
                     ConquestInfo levelInfo = (ConquestInfo)UIInfo.BattleLevel;
-                    if (levelInfo.State == CampaignState.Enter)
+                    if (levelInfo.State == ConquestState.UnPass)
                     {
                         if (teaminfo.ActualCount < 3 && allMyHeros.Count >= 3)
                         {
