@@ -37,7 +37,7 @@ namespace UI
         //界面切换刷新数据
         private void UpdateData(MainNGUIType last, MainNGUIType now)
         {
-            if (now.dialog == DialogType.TrialsLevel && last.dialog != DialogType.Null)
+            if (now.dialog == DialogType.TrialsLevel && last.dialog != DialogType.None)
             {
                 SetData();
             }

@@ -271,7 +271,7 @@ namespace Game
         //游戏结束的时候
         public override void OnCloseGame()
         {
-            if (MinePlayer.state == FakeWorldBossPlayer.State.Normal || MinePlayer.state == FakeWorldBossPlayer.State.WaitHeroCD)
+            if (MinePlayer.state == FakeWorldBossPlayer.State.Playing || MinePlayer.state == FakeWorldBossPlayer.State.WaitHeroCD)
             {
                 if (!gameManager.gameIsOver)
                 {
