@@ -76,7 +76,7 @@ namespace Game
         /// <param name="buffIndex">buff种类的index</param>
         public void SpawnPVPBuff(Vector3 pos, int buffIndex)
         {
-            SkillInfo info = new SkillInfo(_buffArgs[buffIndex], TowerDefense.Logic.CharacterUnion.Enemy)
+            SkillInfo info = new SkillInfo(_buffArgs[buffIndex], CharacterUnion.Enemy)
             {
                 position = pos,
                 rotation = Quaternion.identity,
