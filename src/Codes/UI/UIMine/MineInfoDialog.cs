@@ -40,7 +40,7 @@ namespace UI
         // 是否需要更新时间提示
         private bool isUpdateTime = false;
 
-        protected override void SetData(MineInfo info)
+        protected override void SetData(GameClient.MineInfo info)
         {
             this.info = info;
 

@@ -57,7 +57,7 @@ namespace UI {
             }
         }
 
-        void OnDisbale()
+        void OnDisable()
         {
             this.content.ClearData();
         }
