@@ -244,7 +244,7 @@ namespace GameClient
                 if (onDone != null) onDone(false);
                 return;
             }
-            WsClient.Ins.AddPack(new PackItem { M = "Arena", A = "ResetCD", CallBack =
+            WsClient.Ins.AddPack(new PackItem { M = "Arena", A = "ResetCD", OnDone = onDone, CallBack =
                 (pack) =>
                 {
                     if (pack.Success)
@@ -326,7 +326,7 @@ namespace GameClient
                 if (onDone != null) onDone(false);
                 return;
             }
-            WsClient.Ins.AddPack(new PackItem { M = "Arena", A = "BuyTicket", CallBack =
+            WsClient.Ins.AddPack(new PackItem { M = "Arena", A = "BuyTicket", OnDone = onDone, CallBack =
                 (pack) =>
                 {
                     if (pack.Success)
