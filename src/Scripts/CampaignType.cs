@@ -19,7 +19,7 @@ namespace GameClient
         NotOpen,
         InPrepare,
         InPlay,
-        OK,
+        OK = None,     // 关卡空闲或由自己占用：与 None 同值（StartFightingButton 判 None，EnterPrepare 判 OK）
     }
 
     /// <summary>
