@@ -61,6 +61,142 @@ INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLeve
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
 
+-- HeroTalent
+CREATE TABLE HeroTalent (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, Life REAL, PAttack REAL, MAttack REAL, PArmor REAL, MArmor REAL, LifeHealing REAL, MoveSpeed REAL, AttackRate REAL, SkillBoost REAL, PCritical REAL, MCritical REAL, PVampirism REAL, MVampirism REAL, Dodge REAL);
+INSERT INTO Icon VALUES (1101, 'SkillAtlas', 'Talent_Life');
+INSERT INTO Icon VALUES (1102, 'SkillAtlas', 'Talent_Attack');
+INSERT INTO Icon VALUES (1103, 'SkillAtlas', 'Talent_Armor');
+INSERT INTO HeroTalent VALUES (1, '坚韧', 1101, '每级生命+2%', 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO HeroTalent VALUES (2, '强攻', 1102, '每级物攻、魔攻+2%', 0, 2, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO HeroTalent VALUES (3, '铁壁', 1103, '每级物防、魔防+2%，冷却缩减+1%', 0, 0, 0, 2, 2, 0, 0, 0, 1, 0, 0, 0, 0, 0);
+
+-- TalentLevel
+CREATE TABLE TalentLevel (Level INT PRIMARY KEY, Total INT);
+INSERT INTO TalentLevel VALUES (0, 0);
+INSERT INTO TalentLevel VALUES (1, 5);
+INSERT INTO TalentLevel VALUES (2, 15);
+INSERT INTO TalentLevel VALUES (3, 30);
+INSERT INTO TalentLevel VALUES (4, 50);
+INSERT INTO TalentLevel VALUES (5, 75);
+
+-- ArtifactRating
+CREATE TABLE ArtifactRating (Rating INT PRIMARY KEY, Name TEXT, Icon INT, Frame INT, NormalFrame INT, SkillFrame INT, ExpBase INT, ExpConvert REAL, ResetCostGem INT, ExchangeCostGem INT);
+INSERT INTO Icon VALUES (1111, 'UI Atlas', 'Icon_UI_Artifact_B');
+INSERT INTO Icon VALUES (1112, 'UI Atlas', 'Icon_UI_Artifact_A');
+INSERT INTO Icon VALUES (1113, 'UI Atlas', 'Icon_UI_Artifact_S');
+INSERT INTO ArtifactRating VALUES (1, 'B', 1111, 103, 103, 103, 100, 0.5, 10, 20);
+INSERT INTO ArtifactRating VALUES (2, 'A', 1112, 105, 105, 105, 300, 0.6, 20, 40);
+INSERT INTO ArtifactRating VALUES (3, 'S', 1113, 105, 105, 105, 800, 0.8, 50, 100);
+
+-- ArtifactLevel
+CREATE TABLE ArtifactLevel (Level INT PRIMARY KEY, Exp INT, MatAmount INT, UpRate INT);
+INSERT INTO ArtifactLevel VALUES (0, 0, 1, 100);
+INSERT INTO ArtifactLevel VALUES (1, 200, 1, 80);
+INSERT INTO ArtifactLevel VALUES (2, 500, 2, 60);
+INSERT INTO ArtifactLevel VALUES (3, 1000, 3, 50);
+INSERT INTO ArtifactLevel VALUES (4, 1800, 4, 40);
+INSERT INTO ArtifactLevel VALUES (5, 3000, 5, 30);
+
+-- ArtifactSkill
+CREATE TABLE ArtifactSkill (ID INT PRIMARY KEY, SkillID INT, Rating INT, Level INT);
+INSERT INTO ArtifactSkill VALUES (1, 9101, 1, 1);
+INSERT INTO ArtifactSkill VALUES (2, 9102, 2, 1);
+INSERT INTO ArtifactSkill VALUES (3, 9103, 3, 1);
+
+-- Artifact
+CREATE TABLE Artifact (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, Pic TEXT, Rating INT, IsMat BOOL, Life TEXT, PAttack TEXT, MAttack TEXT, PArmor TEXT, MArmor TEXT);
+INSERT INTO Icon VALUES (1121, 'ItemAtlas', 'Artifact_Sword');
+INSERT INTO Icon VALUES (1122, 'ItemAtlas', 'Artifact_Shield');
+INSERT INTO Icon VALUES (1123, 'ItemAtlas', 'Artifact_Stone');
+INSERT INTO Artifact VALUES (1, '青铜剑', '远古骑士的佩剑', 1121, 'Artifact/Sword', 2, 0, '100|20', '30|6|1', '10|2', '15|3', '15|3');
+INSERT INTO Artifact VALUES (2, '青铜盾', '远古骑士的盾牌', 1122, 'Artifact/Shield', 3, 0, '200|40|1', '10|2', '10|2', '30|6', '30|6');
+INSERT INTO Artifact VALUES (3, '神器碎石', '只能作为强化材料', 1123, 'Artifact/Stone', 1, 1, '0|0', '0|0', '0|0', '0|0', '0|0');
+
+-- Altar
+CREATE TABLE Altar (ID INT PRIMARY KEY, "Index" INT, Name TEXT, CurrencyID INT, Call1Cost INT, Call1Discount INT, Call10Cost INT, Call10Discount INT, Call10Tip TEXT, FreeLimit INT, FreeCD INT);
+INSERT INTO Altar VALUES (1, 0, '黄金祭坛', 1, 10000, 0, 100000, 9, '十连召唤必得经验药水', 5, 600);
+INSERT INTO Altar VALUES (2, 1, '钻石祭坛', 2, 280, 0, 2800, 8, '十连召唤必得金条', 0, 86400);
+
+-- AltarItem
+CREATE TABLE AltarItem (ID INT PRIMARY KEY, AltarID INT, ItemID INT, Amount INT);
+INSERT INTO AltarItem VALUES (1, 1, 15, 1);
+INSERT INTO AltarItem VALUES (2, 1, 16, 1);
+INSERT INTO AltarItem VALUES (3, 1, 13, 2);
+INSERT INTO AltarItem VALUES (4, 2, 12, 1);
+INSERT INTO AltarItem VALUES (5, 2, 15, 5);
+INSERT INTO AltarItem VALUES (6, 2, 27, 1);
+
+-- SystemFunc
+CREATE TABLE SystemFunc (FuncName TEXT, DisplayName TEXT, Icon INT, IsNortify BOOL, RequireFunc TEXT, RequireType_1 TEXT, RequireParam_1 TEXT, RequireGoal_1 INT, RequireType_2 TEXT, RequireParam_2 TEXT, RequireGoal_2 INT, Description TEXT);
+INSERT INTO SystemFunc VALUES ('WorldBoss.AutoRevive', 'WorldBoss.AutoRevive', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('MonthCard', 'MonthCard', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.MultiSweep', 'Campaign.MultiSweep', NULL, 0, NULL, 'VIPLevel', '', 2, NULL, NULL, NULL, 'VIP2开启');
+INSERT INTO SystemFunc VALUES ('Campaign.GemSweep', 'Campaign.GemSweep', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('WorldBoss', '世界BOSS', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('UserCenter', 'UserCenter', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Social', '社交', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('RewardCode', 'RewardCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Mine', '矿场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Mercenary', '佣兵', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Melee.ResetCD', 'Melee.ResetCD', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Melee', '角斗场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('LeaderBoard', '排行榜', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Intensify', '强化', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.UpgradeTalent', 'Hero.UpgradeTalent', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.UpgradeSkill', 'Hero.UpgradeSkill', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.OneKeyEquip', 'Hero.OneKeyEquip', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Hero.BuySkillPoint', 'Hero.BuySkillPoint', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('GuildBoss', '公会BOSS', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Guild.Create', 'Guild.Create', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Guild', '公会', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('GloryCross', 'GloryCross', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Glory.BuyTicket', 'Glory.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Glory', '荣耀之战', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Game.BoostFight', 'Game.BoostFight', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Game.AutoFight', 'Game.AutoFight', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('EvilArena', '恶魔竞技场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Carnival', '开服狂欢', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.ResetElite', 'Campaign.ResetElite', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Buff.VipBuff', 'Buff.VipBuff', NULL, 0, NULL, 'VIPLevel', '', 1, NULL, NULL, NULL, 'VIP1开启');
+INSERT INTO SystemFunc VALUES ('BotArean.BuyTicket', 'BotArean.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Artifact', '神器', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Arena.ResetCD', 'Arena.ResetCD', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Arena.BuyTicket', 'Arena.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Arena', '竞技场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Shop', 'Activity.Shop', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.Normal', 'Campaign.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.Elite', 'Campaign.Elite', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Campaign.Team', 'Campaign.Team', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Trial.Supply', 'Trial.Supply', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Trial.Equipment', 'Trial.Equipment', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Normal', 'Shop.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Arena', 'Shop.Arena', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Melee', 'Shop.Melee', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Conquest', 'Shop.Conquest', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Shop.Mine', 'Shop.Mine', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Normal', 'Activity.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Notice', 'Activity.Notice', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.SpecialSell', 'Activity.SpecialSell', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Loading', 'Activity.Loading', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.FirstPay', 'Activity.FirstPay', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.ScanCode', 'Activity.ScanCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Altar.1', 'Altar.1', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Altar.2', 'Altar.2', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+-- Misc
+CREATE TABLE Misc (Key TEXT PRIMARY KEY, Value TEXT);
+INSERT INTO Misc (Key, Value) VALUES
+ ('Alchemy.BatchUseCount', '10'),
+ ('Alchemy.GemCost_a', '10'),
+ ('Alchemy.GemCost_b', '5'),
+ ('Alchemy.GemCost_Max', '200'),
+ ('Alchemy.GoldReward', '10000');
+-- IAP
+CREATE TABLE IAP (ID INT PRIMARY KEY, OrderIndex INT, OrderType INT, ParentOrder INT, Name TEXT, Icon INT, Description TEXT, Price INT, Unit TEXT, Item INT, Amount INT, ExItem INT, ExAmount INT, BuyLimit INT, IsRecommend BOOL, IsDouble BOOL, AppStoreID TEXT);
+INSERT INTO IAP VALUES
+ (1, 1, 1, NULL, '60钻石', 2, '充值获得60钻石', 6, '元', 2, 60, NULL, 0, 0, 0, 0, ''),
+ (2, 2, 1, NULL, '300钻石', 2, '充值获得300钻石', 30, '元', 2, 300, NULL, 0, 0, 1, 0, ''),
+ (3, 3, 1, NULL, '980钻石', 2, '充值获得980钻石', 98, '元', 2, 980, NULL, 0, 0, 0, 0, '');
+
 -- Arena
 CREATE TABLE Arena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
 INSERT INTO Arena VALUES (1, 'Arena_01', 'Audio_Arena', 0, 10.0);
