@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-    public static class GameActions
+    public static partial class GameActions
     {
         public static Dictionary<string, Func<Session, JsonArray, JsonArray>> Create(ServerState state)
         {
@@ -424,6 +424,7 @@ namespace GameServer
                 throw new ActionError("评价不存在");
             };
 
+            AddModes(state, map);
             return map;
         }
 
