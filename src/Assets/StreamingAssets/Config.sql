@@ -60,3 +60,718 @@ INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'P
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
+
+-- HeroTalent
+CREATE TABLE HeroTalent (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, Life REAL, PAttack REAL, MAttack REAL, PArmor REAL, MArmor REAL, LifeHealing REAL, MoveSpeed REAL, AttackRate REAL, SkillBoost REAL, PCritical REAL, MCritical REAL, PVampirism REAL, MVampirism REAL, Dodge REAL);
+INSERT INTO Icon VALUES (1101, 'SkillAtlas', 'Talent_Life');
+INSERT INTO Icon VALUES (1102, 'SkillAtlas', 'Talent_Attack');
+INSERT INTO Icon VALUES (1103, 'SkillAtlas', 'Talent_Armor');
+INSERT INTO HeroTalent VALUES (1, '坚韧', 1101, '每级生命+2%', 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO HeroTalent VALUES (2, '强攻', 1102, '每级物攻、魔攻+2%', 0, 2, 2, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
+INSERT INTO HeroTalent VALUES (3, '铁壁', 1103, '每级物防、魔防+2%，冷却缩减+1%', 0, 0, 0, 2, 2, 0, 0, 0, 1, 0, 0, 0, 0, 0);
+
+-- TalentLevel
+CREATE TABLE TalentLevel (Level INT PRIMARY KEY, Total INT);
+INSERT INTO TalentLevel VALUES (0, 0);
+INSERT INTO TalentLevel VALUES (1, 5);
+INSERT INTO TalentLevel VALUES (2, 15);
+INSERT INTO TalentLevel VALUES (3, 30);
+INSERT INTO TalentLevel VALUES (4, 50);
+INSERT INTO TalentLevel VALUES (5, 75);
+
+-- ArtifactRating
+CREATE TABLE ArtifactRating (Rating INT PRIMARY KEY, Name TEXT, Icon INT, Frame INT, NormalFrame INT, SkillFrame INT, ExpBase INT, ExpConvert REAL, ResetCostGem INT, ExchangeCostGem INT);
+INSERT INTO Icon VALUES (1111, 'UI Atlas', 'Icon_UI_Artifact_B');
+INSERT INTO Icon VALUES (1112, 'UI Atlas', 'Icon_UI_Artifact_A');
+INSERT INTO Icon VALUES (1113, 'UI Atlas', 'Icon_UI_Artifact_S');
+INSERT INTO ArtifactRating VALUES (1, 'B', 1111, 103, 103, 103, 100, 0.5, 10, 20);
+INSERT INTO ArtifactRating VALUES (2, 'A', 1112, 105, 105, 105, 300, 0.6, 20, 40);
+INSERT INTO ArtifactRating VALUES (3, 'S', 1113, 105, 105, 105, 800, 0.8, 50, 100);
+
+-- ArtifactLevel
+CREATE TABLE ArtifactLevel (Level INT PRIMARY KEY, Exp INT, MatAmount INT, UpRate INT);
+INSERT INTO ArtifactLevel VALUES (0, 0, 1, 100);
+INSERT INTO ArtifactLevel VALUES (1, 200, 1, 80);
+INSERT INTO ArtifactLevel VALUES (2, 500, 2, 60);
+INSERT INTO ArtifactLevel VALUES (3, 1000, 3, 50);
+INSERT INTO ArtifactLevel VALUES (4, 1800, 4, 40);
+INSERT INTO ArtifactLevel VALUES (5, 3000, 5, 30);
+
+-- ArtifactSkill
+CREATE TABLE ArtifactSkill (ID INT PRIMARY KEY, SkillID INT, Rating INT, Level INT);
+INSERT INTO ArtifactSkill VALUES (1, 9101, 1, 1);
+INSERT INTO ArtifactSkill VALUES (2, 9102, 2, 1);
+INSERT INTO ArtifactSkill VALUES (3, 9103, 3, 1);
+
+-- Artifact
+CREATE TABLE Artifact (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, Pic TEXT, Rating INT, IsMat BOOL, Life TEXT, PAttack TEXT, MAttack TEXT, PArmor TEXT, MArmor TEXT);
+INSERT INTO Icon VALUES (1121, 'ItemAtlas', 'Artifact_Sword');
+INSERT INTO Icon VALUES (1122, 'ItemAtlas', 'Artifact_Shield');
+INSERT INTO Icon VALUES (1123, 'ItemAtlas', 'Artifact_Stone');
+INSERT INTO Artifact VALUES (1, '青铜剑', '远古骑士的佩剑', 1121, 'Artifact/Sword', 2, 0, '100|20', '30|6|1', '10|2', '15|3', '15|3');
+INSERT INTO Artifact VALUES (2, '青铜盾', '远古骑士的盾牌', 1122, 'Artifact/Shield', 3, 0, '200|40|1', '10|2', '10|2', '30|6', '30|6');
+INSERT INTO Artifact VALUES (3, '神器碎石', '只能作为强化材料', 1123, 'Artifact/Stone', 1, 1, '0|0', '0|0', '0|0', '0|0', '0|0');
+
+-- Altar
+CREATE TABLE Altar (ID INT PRIMARY KEY, "Index" INT, Name TEXT, CurrencyID INT, Call1Cost INT, Call1Discount INT, Call10Cost INT, Call10Discount INT, Call10Tip TEXT, FreeLimit INT, FreeCD INT);
+INSERT INTO Altar VALUES (1, 0, '黄金祭坛', 1, 10000, 0, 100000, 9, '十连召唤必得经验药水', 5, 600);
+INSERT INTO Altar VALUES (2, 1, '钻石祭坛', 2, 280, 0, 2800, 8, '十连召唤必得金条', 0, 86400);
+
+-- AltarItem
+CREATE TABLE AltarItem (ID INT PRIMARY KEY, AltarID INT, ItemID INT, Amount INT);
+INSERT INTO AltarItem VALUES (1, 1, 15, 1);
+INSERT INTO AltarItem VALUES (2, 1, 16, 1);
+INSERT INTO AltarItem VALUES (3, 1, 13, 2);
+INSERT INTO AltarItem VALUES (4, 2, 12, 1);
+INSERT INTO AltarItem VALUES (5, 2, 15, 5);
+INSERT INTO AltarItem VALUES (6, 2, 27, 1);
+
+-- Arena
+CREATE TABLE Arena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
+INSERT INTO Arena VALUES (1, 'Arena_01', 'Audio_Arena', 0, 10.0);
+
+-- TrialChapter
+CREATE TABLE TrialChapter (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TrialType INT, HeroType INT, EnterStamina INT, Advice TEXT, OpenDays TEXT, SantaID INT, SantaRate INT);
+INSERT INTO TrialChapter VALUES (1, '补给试炼', '击败守卫，夺取补给金币。', 1, 1, 0, 6, '', NULL, NULL, NULL);
+INSERT INTO TrialChapter VALUES (2, '装备试炼', '击败守卫，获得强化材料。', 2, 2, 0, 6, '推荐携带群体伤害的英雄。', '1|3|5|0', NULL, NULL);
+
+-- Trial
+CREATE TABLE Trial (ID INT PRIMARY KEY, ChapterID INT, IndexInChapter INT, MapName TEXT, EnterLevel INT, RewardPlayerExp INT, RewardHeroExp INT, SceneName TEXT, BgMusic TEXT, SkillFactor REAL, LevelBuff TEXT, LevelData TEXT, DropItems TEXT, SweepReward1_ID INT, SweepReward1_Amount INT, SweepReward2_ID INT, SweepReward2_Amount INT);
+INSERT INTO Trial VALUES (101, 1, 0, '补给试炼 初级', 10, 10, 20, 'Trial_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 1000, NULL, NULL);
+INSERT INTO Trial VALUES (201, 2, 0, '装备试炼 初级', 10, 10, 20, 'Trial_02', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":15,"Probability":50,"Min":1,"Max":2,"IsShow":true}]', 15, 1, NULL, NULL);
+
+-- Conquest
+CREATE TABLE Conquest (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL, ChestName TEXT, ChestPrefab TEXT, Gold INT, ConquestCoin INT);
+INSERT INTO Conquest VALUES (1, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '青铜宝箱', 'Chest_1', 1000, 10);
+INSERT INTO Conquest VALUES (2, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '白银宝箱', 'Chest_2', 2000, 20);
+INSERT INTO Conquest VALUES (3, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '黄金宝箱', 'Chest_3', 3000, 30);
+
+-- EvilArena
+CREATE TABLE EvilArena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
+INSERT INTO EvilArena VALUES (1, 'EvilArena_01', 'Audio_Arena', 0, 10.0);
+
+-- EvilArenaInfo
+CREATE TABLE EvilArenaInfo (IsChampion BOOL, PlayTimes INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);
+INSERT INTO EvilArenaInfo VALUES (0, 3, 1, 5000, 2, 50, NULL, NULL);
+
+-- ChallengersInfo
+CREATE TABLE ChallengersInfo (IsChampion BOOL, PlayTimes INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);
+
+-- PreviousChampion
+CREATE TABLE PreviousChampion (ID INT, AvatarID INT, Nickname TEXT, Level INT, ReignTime INT);
+INSERT INTO PreviousChampion VALUES (90001, 1, '上届冠军', 30, 86400);
+
+-- EnemyPlayers
+CREATE TABLE EnemyPlayers (ID INT, AvatarID INT, Nickname TEXT, Level INT, ReignTime INT);
+INSERT INTO EnemyPlayers VALUES (90002, 1, '守擂者', 28, 3600);
+
+-- EvilBuff
+CREATE TABLE EvilBuff (ID INT PRIMARY KEY, SkillID INT, CurrencyID INT, CurrencyAmount INT);
+INSERT INTO EvilBuff VALUES (511, 9203, 2, 20);
+
+-- GuildAcross
+CREATE TABLE GuildAcross (Day INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL, "Limit" TEXT);
+INSERT INTO GuildAcross VALUES (1, 'Arena_01', 'Audio_Arena', 0, 10.0, '初赛第一场：不限英雄');
+INSERT INTO GuildAcross VALUES (2, 'Arena_01', 'Audio_Arena', 0, 10.0, '初赛第二场：不限英雄');
+INSERT INTO GuildAcross VALUES (3, 'Arena_01', 'Audio_Arena', 0, 10.0, '复赛第一场：不限英雄');
+INSERT INTO GuildAcross VALUES (4, 'Arena_01', 'Audio_Arena', 0, 10.0, '复赛第二场：不限英雄');
+INSERT INTO GuildAcross VALUES (5, 'Arena_01', 'Audio_Arena', 0, 10.0, '复赛第三场：不限英雄');
+INSERT INTO GuildAcross VALUES (6, 'Arena_01', 'Audio_Arena', 0, 10.0, '决赛：不限英雄');
+
+-- Misc
+CREATE TABLE Misc (Key TEXT PRIMARY KEY, Value TEXT);
+INSERT INTO Misc VALUES ('Version', '1');
+INSERT INTO Misc VALUES ('DaytimeLine', '5');
+INSERT INTO Misc VALUES ('QueryActivityDelay', '60');
+INSERT INTO Misc VALUES ('DefaultFrame', '101');
+INSERT INTO Misc VALUES ('Player.RenameGemCost', '100');
+INSERT INTO Misc VALUES ('Stamina.RestoreTime', '360');
+INSERT INTO Misc VALUES ('Stamina.LimitValue', '999');
+INSERT INTO Misc VALUES ('Stamina.RechargeGemCost_a', '50');
+INSERT INTO Misc VALUES ('Stamina.RechargeGemCost_b', '2');
+INSERT INTO Misc VALUES ('Stamina.RechargeGemCost_Max', '400');
+INSERT INTO Misc VALUES ('Stamina.RechargeAmount', '120');
+INSERT INTO Misc VALUES ('Hero.SpRestoreTime', '300');
+INSERT INTO Misc VALUES ('Hero.SpRechargeGemCost_a', '20');
+INSERT INTO Misc VALUES ('Hero.SpRechargeGemCost_b', '2');
+INSERT INTO Misc VALUES ('Hero.SpRechargeAmount', '10');
+INSERT INTO Misc VALUES ('Hero.BattlePointLimit', '100000');
+INSERT INTO Misc VALUES ('Hero.DefaultHeroFrame', '101');
+INSERT INTO Misc VALUES ('Hero.ResetTalentGemCost', '50');
+INSERT INTO Misc VALUES ('Hero.AddComboSkillExp_a', '10');
+INSERT INTO Misc VALUES ('Hero.AddComboSkillExp_b', '100');
+INSERT INTO Misc VALUES ('Hero.UpgradeComboSkillCost', '1000');
+INSERT INTO Misc VALUES ('Item.FragmentMark', '2121');
+INSERT INTO Misc VALUES ('Item.SoulStoneMark', '2122');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMin_1', '1');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMax_1', '10');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMin_2', '11');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMax_2', '20');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMin_3', '21');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMax_3', '30');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMin_4', '31');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMax_4', '40');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMin_5', '41');
+INSERT INTO Misc VALUES ('Mine.RequireLevelMax_5', '50');
+INSERT INTO Misc VALUES ('Game.BoostTimeScale', '2');
+INSERT INTO Misc VALUES ('Game.RunToNextSpeed', '6');
+INSERT INTO Misc VALUES ('Game.SkillScanInterval_Min', '0.5');
+INSERT INTO Misc VALUES ('Game.SkillScanInterval_Max', '1.5');
+INSERT INTO Misc VALUES ('Game.SkillRate', '0.3');
+INSERT INTO Misc VALUES ('Game.TimeLimit', '180');
+INSERT INTO Misc VALUES ('Game.BossGoldBonus', '1.5');
+INSERT INTO Misc VALUES ('Glory.TimeLimit', '120');
+INSERT INTO Misc VALUES ('Glory.BuyTicketGemCost', '50');
+INSERT INTO Misc VALUES ('Glory.CDTime', '600');
+INSERT INTO Misc VALUES ('Glory.PlayInterval', '600');
+INSERT INTO Misc VALUES ('Glory.PlayLimit', '5');
+INSERT INTO Misc VALUES ('Arena.PlayLimit', '5');
+INSERT INTO Misc VALUES ('Arena.PlayInterval', '600');
+INSERT INTO Misc VALUES ('Arena.ResetCDGemCost', '50');
+INSERT INTO Misc VALUES ('Arena.BuyTicketGemCost', '50');
+INSERT INTO Misc VALUES ('EvilArena.BuyTicketGemCost', '50');
+INSERT INTO Misc VALUES ('Melee.PlayInterval', '600');
+INSERT INTO Misc VALUES ('Melee.ResetCDGemCost', '50');
+INSERT INTO Misc VALUES ('Melee.TimeLimit', '180');
+INSERT INTO Misc VALUES ('Melee.PlayHeroCount', '3');
+INSERT INTO Misc VALUES ('Melee.RefreshBuffTime', '300');
+INSERT INTO Misc VALUES ('Melee.ReviveGemCost_a', '20');
+INSERT INTO Misc VALUES ('Melee.ReviveGemCost_b', '10');
+INSERT INTO Misc VALUES ('Campaign.GemSweepCost', '1');
+INSERT INTO Misc VALUES ('Campaign.Elite.PlayLimit', '3');
+INSERT INTO Misc VALUES ('Campaign.Elite.ResetGemCost_a', '50');
+INSERT INTO Misc VALUES ('Campaign.Elite.ResetGemCost_b', '50');
+INSERT INTO Misc VALUES ('Campaign.Elite.SoulStone_Add', '1');
+INSERT INTO Misc VALUES ('Campaign.Elite.SoulStone_Sub', '1');
+INSERT INTO Misc VALUES ('Campaign.Guild.Cost', '10');
+INSERT INTO Misc VALUES ('Campaign.Guild.PlayLimit', '2');
+INSERT INTO Misc VALUES ('Campaign.Guild.TimeLimit', '180');
+INSERT INTO Misc VALUES ('Campaign.Guild.PrepareTimeLimit', '30');
+INSERT INTO Misc VALUES ('Campaign.Guild.Bonus', '0.1');
+INSERT INTO Misc VALUES ('Campaign.Guild.DamageGoldRatio', '0.01');
+INSERT INTO Misc VALUES ('Guild.CreateRequireLevel', '10');
+INSERT INTO Misc VALUES ('Guild.CreateGemCost', '200');
+INSERT INTO Misc VALUES ('Guild.DonateTime', '3');
+INSERT INTO Misc VALUES ('Guild.DefaultIcon', '2131');
+INSERT INTO Misc VALUES ('Guild.NotOnline', '7');
+INSERT INTO Misc VALUES ('Guild.ApplyMasterCost', '100');
+INSERT INTO Misc VALUES ('GuildAcross.WinScore', '3');
+INSERT INTO Misc VALUES ('GuildAcross.FailScore', '1');
+INSERT INTO Misc VALUES ('GuildBoss.HeroReviveCD', '10');
+INSERT INTO Misc VALUES ('GuildBoss.HeroGodTime', '3');
+INSERT INTO Misc VALUES ('GuildBoss.TeamReviveCD', '30');
+INSERT INTO Misc VALUES ('GuildBoss.BossFaintTime', '5');
+INSERT INTO Misc VALUES ('GuildBoss.ResetCost', '100');
+INSERT INTO Misc VALUES ('GuildBoss.TeamReviveGemCost_a', '20');
+INSERT INTO Misc VALUES ('GuildBoss.TeamReviveGemCost_b', '10');
+INSERT INTO Misc VALUES ('WorldBoss.HeroReviveCD', '10');
+INSERT INTO Misc VALUES ('WorldBoss.HeroGodTime', '3');
+INSERT INTO Misc VALUES ('WorldBoss.TeamReviveCD', '30');
+INSERT INTO Misc VALUES ('WorldBoss.BossFaintTime', '5');
+INSERT INTO Misc VALUES ('WorldBoss.RewardLevelLimit', '10');
+INSERT INTO Misc VALUES ('WorldBoss.TeamReviveGemCost_a', '20');
+INSERT INTO Misc VALUES ('WorldBoss.TeamReviveGemCost_b', '10');
+INSERT INTO Misc VALUES ('Boss.RoomPlayer', '4');
+INSERT INTO Misc VALUES ('Friend.SendSta', '2');
+INSERT INTO Misc VALUES ('Friend.SendStaCD', '86400');
+INSERT INTO Misc VALUES ('Judge.HeroDayLimit', '3');
+INSERT INTO Misc VALUES ('Judge.PraiseLimit', '10');
+INSERT INTO Misc VALUES ('Mercenary.EnergyCost', '10');
+INSERT INTO Misc VALUES ('Mercenary.EnergyRate', '1');
+INSERT INTO Misc VALUES ('Mercenary.HeroRequireLevel', '10');
+INSERT INTO Misc VALUES ('Mercenary.TeamLimit', '3');
+INSERT INTO Misc VALUES ('Mercenary.TimeMin', '3600');
+INSERT INTO Misc VALUES ('Mercenary.TipLimit', '3');
+INSERT INTO Misc VALUES ('Mercenary.TipTime', '600');
+INSERT INTO Misc VALUES ('Artifact.GoldConvert', '10');
+INSERT INTO Misc VALUES ('Artifact.SkillUnlock_0', '0');
+INSERT INTO Misc VALUES ('Artifact.SkillUnlock_1', '1');
+INSERT INTO Misc VALUES ('Artifact.SkillUnlock_2', '3');
+INSERT INTO Misc VALUES ('Artifact.SkillUnlock_3', '5');
+INSERT INTO Misc VALUES ('Popup.MainOdds', '0.3');
+INSERT INTO Misc VALUES ('Popup.CampaignDefeatOdds', '0.5');
+INSERT INTO Misc VALUES ('Alchemy.BatchUseCount', '10');
+INSERT INTO Misc VALUES ('Alchemy.GemCost_a', '10');
+INSERT INTO Misc VALUES ('Alchemy.GemCost_b', '5');
+INSERT INTO Misc VALUES ('Alchemy.GemCost_Max', '200');
+INSERT INTO Misc VALUES ('Alchemy.GoldReward', '10000');
+INSERT INTO Icon VALUES (2121, 'UI Atlas', 'Icon_UI_FragmentMark');
+INSERT INTO Icon VALUES (2122, 'UI Atlas', 'Icon_UI_SoulStoneMark');
+INSERT INTO Icon VALUES (2131, 'UI Atlas', 'Icon_UI_Guild_1');
+
+-- Player
+CREATE TABLE Player (Level INT PRIMARY KEY, Exp INT, MaxStamina INT, StaminaReward INT, FriendLimit INT);
+INSERT INTO Player VALUES (1, 50, 62, 11, 20);
+INSERT INTO Player VALUES (2, 200, 64, 12, 21);
+INSERT INTO Player VALUES (3, 450, 66, 13, 21);
+INSERT INTO Player VALUES (4, 800, 68, 14, 22);
+INSERT INTO Player VALUES (5, 1250, 70, 15, 22);
+INSERT INTO Player VALUES (6, 1800, 72, 16, 23);
+INSERT INTO Player VALUES (7, 2450, 74, 17, 23);
+INSERT INTO Player VALUES (8, 3200, 76, 18, 24);
+INSERT INTO Player VALUES (9, 4050, 78, 19, 24);
+INSERT INTO Player VALUES (10, 5000, 80, 20, 25);
+INSERT INTO Player VALUES (11, 6050, 82, 21, 25);
+INSERT INTO Player VALUES (12, 7200, 84, 22, 26);
+INSERT INTO Player VALUES (13, 8450, 86, 23, 26);
+INSERT INTO Player VALUES (14, 9800, 88, 24, 27);
+INSERT INTO Player VALUES (15, 11250, 90, 25, 27);
+INSERT INTO Player VALUES (16, 12800, 92, 26, 28);
+INSERT INTO Player VALUES (17, 14450, 94, 27, 28);
+INSERT INTO Player VALUES (18, 16200, 96, 28, 29);
+INSERT INTO Player VALUES (19, 18050, 98, 29, 29);
+INSERT INTO Player VALUES (20, 20000, 100, 30, 30);
+INSERT INTO Player VALUES (21, 22050, 102, 31, 30);
+INSERT INTO Player VALUES (22, 24200, 104, 32, 31);
+INSERT INTO Player VALUES (23, 26450, 106, 33, 31);
+INSERT INTO Player VALUES (24, 28800, 108, 34, 32);
+INSERT INTO Player VALUES (25, 31250, 110, 35, 32);
+INSERT INTO Player VALUES (26, 33800, 112, 36, 33);
+INSERT INTO Player VALUES (27, 36450, 114, 37, 33);
+INSERT INTO Player VALUES (28, 39200, 116, 38, 34);
+INSERT INTO Player VALUES (29, 42050, 118, 39, 34);
+INSERT INTO Player VALUES (30, 45000, 120, 40, 35);
+
+-- VIP
+CREATE TABLE VIP (VipLevel INT PRIMARY KEY, PaidGem INT, SkillPointMax INT, SpRestoreRate REAL, LimitAlchemy INT, LimitBuyStamina INT, MaxStamina REAL, StaRestoreRate REAL, CampaignDropRate REAL, LimitResetElite INT, EliteDrop REAL, LimitResetConquest INT, LimitBuyArenaTicket INT, LimitBuyGloryTicket INT, FreeMeleeRevive INT, Trial1_Enter INT, Trial2_Enter INT, MercenaryTeamCount INT, Description TEXT, MineAttackTimes INT, MineOccupyTimes INT, Buff TEXT);
+INSERT INTO VIP VALUES (0, 0, 10, 1.0, 10, 1, 1.0, 1.0, 1.0, 0, 1.0, 0, 1, 1, 0, 2, 2, 1, '每日可购买体力1次' || char(10) || '技能点上限10', 3, 2, '');
+INSERT INTO VIP VALUES (1, 60, 11, 0.98, 15, 2, 1.0, 1.0, 1.05, 0, 1.0, 0, 1, 1, 0, 2, 2, 1, '每日可购买体力2次' || char(10) || '技能点上限11', 3, 2, '');
+INSERT INTO VIP VALUES (2, 300, 12, 0.96, 20, 3, 1.0, 1.0, 1.1, 1, 1.0, 0, 2, 2, 0, 2, 2, 1, '每日可购买体力3次' || char(10) || '技能点上限12', 3, 2, '');
+INSERT INTO VIP VALUES (3, 600, 13, 0.94, 25, 4, 1.0, 1.0, 1.15, 1, 1.0, 1, 2, 2, 0, 2, 2, 1, '每日可购买体力4次' || char(10) || '技能点上限13', 4, 2, '');
+INSERT INTO VIP VALUES (4, 1000, 14, 0.92, 30, 5, 1.0, 1.0, 1.2, 2, 1.0, 1, 3, 3, 1, 2, 2, 1, '每日可购买体力5次' || char(10) || '技能点上限14', 4, 3, '');
+INSERT INTO VIP VALUES (5, 2000, 15, 0.9, 35, 6, 1.0, 1.0, 1.25, 2, 1.0, 1, 3, 3, 1, 2, 2, 2, '每日可购买体力6次' || char(10) || '技能点上限15', 4, 3, '');
+INSERT INTO VIP VALUES (6, 3000, 16, 0.88, 40, 7, 1.0, 1.0, 1.3, 3, 1.0, 2, 4, 4, 1, 2, 2, 2, '每日可购买体力7次' || char(10) || '技能点上限16', 5, 3, '');
+INSERT INTO VIP VALUES (7, 5000, 17, 0.86, 45, 8, 1.0, 1.0, 1.35, 3, 1.0, 2, 4, 4, 1, 2, 2, 2, '每日可购买体力8次' || char(10) || '技能点上限17', 5, 3, '');
+INSERT INTO VIP VALUES (8, 7000, 18, 0.84, 50, 9, 1.0, 1.0, 1.4, 4, 1.0, 2, 5, 5, 2, 2, 2, 2, '每日可购买体力9次' || char(10) || '技能点上限18', 5, 4, '');
+INSERT INTO VIP VALUES (9, 10000, 19, 0.82, 55, 10, 1.0, 1.0, 1.45, 4, 1.0, 3, 5, 5, 2, 2, 2, 2, '每日可购买体力10次' || char(10) || '技能点上限19', 6, 4, '');
+INSERT INTO VIP VALUES (10, 15000, 20, 0.8, 60, 11, 1.0, 1.0, 1.5, 5, 1.0, 3, 6, 6, 2, 2, 2, 3, '每日可购买体力11次' || char(10) || '技能点上限20', 6, 4, '');
+INSERT INTO VIP VALUES (11, 20000, 21, 0.78, 65, 12, 1.0, 1.0, 1.55, 5, 1.0, 3, 6, 6, 2, 2, 2, 3, '每日可购买体力12次' || char(10) || '技能点上限21', 6, 4, '');
+INSERT INTO VIP VALUES (12, 30000, 22, 0.76, 70, 13, 1.0, 1.0, 1.6, 6, 1.0, 4, 7, 7, 3, 2, 2, 3, '每日可购买体力13次' || char(10) || '技能点上限22', 7, 5, '');
+INSERT INTO VIP VALUES (13, 50000, 23, 0.74, 75, 14, 1.0, 1.0, 1.65, 6, 1.0, 4, 7, 7, 3, 2, 2, 3, '每日可购买体力14次' || char(10) || '技能点上限23', 7, 5, '');
+INSERT INTO VIP VALUES (14, 80000, 24, 0.72, 80, 15, 1.0, 1.0, 1.7, 7, 1.0, 4, 8, 8, 3, 2, 2, 3, '每日可购买体力15次' || char(10) || '技能点上限24', 7, 5, '');
+INSERT INTO VIP VALUES (15, 120000, 25, 0.7, 85, 16, 1.0, 1.0, 1.75, 7, 1.0, 5, 8, 8, 3, 2, 2, 4, '每日可购买体力16次' || char(10) || '技能点上限25', 8, 5, '');
+
+-- HeroCareer
+CREATE TABLE HeroCareer (ID INT PRIMARY KEY, Name TEXT);
+INSERT INTO HeroCareer VALUES (1, '战士');
+INSERT INTO HeroCareer VALUES (2, '射手');
+INSERT INTO HeroCareer VALUES (3, '法师');
+
+-- HeroRank
+CREATE TABLE HeroRank (Rank INT PRIMARY KEY, UnlockSoulStone INT, UnlockGold INT, SoulStoneReward INT, SoulStoneConvert INT, UpgradeSoulStone INT, UpgradeGold INT, TalentMaxLevel INT);
+INSERT INTO HeroRank VALUES (1, 10, 5000, 10, 5, 15, 10000, 1);
+INSERT INTO HeroRank VALUES (2, 30, 20000, 30, 10, 45, 30000, 2);
+INSERT INTO HeroRank VALUES (3, 80, 50000, 80, 20, 90, 80000, 3);
+INSERT INTO HeroRank VALUES (4, 150, 100000, 150, 30, 150, 150000, 4);
+INSERT INTO HeroRank VALUES (5, 250, 200000, 250, 50, 0, 0, 5);
+
+-- HeroLevel
+CREATE TABLE HeroLevel (Level INT PRIMARY KEY, Exp INT);
+INSERT INTO HeroLevel VALUES (1, 100);
+INSERT INTO HeroLevel VALUES (2, 400);
+INSERT INTO HeroLevel VALUES (3, 900);
+INSERT INTO HeroLevel VALUES (4, 1600);
+INSERT INTO HeroLevel VALUES (5, 2500);
+INSERT INTO HeroLevel VALUES (6, 3600);
+INSERT INTO HeroLevel VALUES (7, 4900);
+INSERT INTO HeroLevel VALUES (8, 6400);
+INSERT INTO HeroLevel VALUES (9, 8100);
+INSERT INTO HeroLevel VALUES (10, 10000);
+INSERT INTO HeroLevel VALUES (11, 12100);
+INSERT INTO HeroLevel VALUES (12, 14400);
+INSERT INTO HeroLevel VALUES (13, 16900);
+INSERT INTO HeroLevel VALUES (14, 19600);
+INSERT INTO HeroLevel VALUES (15, 22500);
+INSERT INTO HeroLevel VALUES (16, 25600);
+INSERT INTO HeroLevel VALUES (17, 28900);
+INSERT INTO HeroLevel VALUES (18, 32400);
+INSERT INTO HeroLevel VALUES (19, 36100);
+INSERT INTO HeroLevel VALUES (20, 40000);
+INSERT INTO HeroLevel VALUES (21, 44100);
+INSERT INTO HeroLevel VALUES (22, 48400);
+INSERT INTO HeroLevel VALUES (23, 52900);
+INSERT INTO HeroLevel VALUES (24, 57600);
+INSERT INTO HeroLevel VALUES (25, 62500);
+INSERT INTO HeroLevel VALUES (26, 67600);
+INSERT INTO HeroLevel VALUES (27, 72900);
+INSERT INTO HeroLevel VALUES (28, 78400);
+INSERT INTO HeroLevel VALUES (29, 84100);
+INSERT INTO HeroLevel VALUES (30, 90000);
+
+-- HeroRating
+CREATE TABLE HeroRating (Rating INT PRIMARY KEY, Name TEXT, GoldCost INT, Suffix INT, Color TEXT, Frame INT, Life REAL, PAttack REAL, MAttack REAL, PArmor REAL, MArmor REAL, MaxRank INT);
+INSERT INTO HeroRating VALUES (1, '白', 5000, 0, 'FFFFFF', 101, 0.0, 0.0, 0.0, 0.0, 0.0, 2);
+INSERT INTO HeroRating VALUES (2, '绿', 20000, 0, '00FF00', 103, 200.0, 20.0, 20.0, 10.0, 10.0, 4);
+INSERT INTO HeroRating VALUES (3, '蓝', 0, 0, '0080FF', 105, 500.0, 50.0, 50.0, 25.0, 25.0, 5);
+
+-- HeroRatingSuit
+CREATE TABLE HeroRatingSuit (ID INT, Rating INT, RuneStone1_ID INT, RuneStone2_ID INT, RuneStone3_ID INT, RuneStone4_ID INT, RuneStone5_ID INT, RuneStone6_ID INT, PRIMARY KEY (ID, Rating));
+INSERT INTO HeroRatingSuit VALUES (1, 1, 3001, 3002, 3003, 3004, 3005, 3006);
+INSERT INTO HeroRatingSuit VALUES (1, 2, 3011, 3012, 3013, 3014, 3015, 3016);
+INSERT INTO HeroRatingSuit VALUES (1, 3, 3021, 3022, 3023, 3024, 3025, 3026);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3001, '青铜之剑', 2051, '#PAttack#', '', 4, 24, 0, 0, 1, 1, 0, '', 1, 100, 50, 10, 0, 3001, 1, NULL, '10|1', NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3002, '青铜之盔', 2052, '#PArmor#', '', 4, 24, 0, 0, 1, 1, 0, '', 1, 100, 50, 10, 0, 3002, 1, NULL, NULL, NULL, '5|1', NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3003, '青铜之铠', 2053, '#Life#', '', 4, 24, 0, 0, 1, 1, 0, '', 1, 100, 50, 10, 0, 3003, 1, '100|10', NULL, NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3004, '青铜之靴', 2054, '#MArmor#', '', 4, 24, 0, 0, 1, 1, 0, '', 1, 100, 50, 10, 0, 3004, 1, NULL, NULL, NULL, NULL, '5|1');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3005, '青铜之戒', 2055, '#MAttack#', '', 4, 24, 0, 0, 1, 1, 0, '', 1, 100, 50, 10, 0, 3005, 1, NULL, NULL, '10|1', NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3006, '青铜之链', 2056, '#Life#', '', 4, 24, 0, 0, 1, 1, 0, '', 1, 100, 50, 10, 0, 3006, 1, '100|10', NULL, NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3011, '白银之剑', 2051, '#PAttack#', '', 4, 24, 0, 0, 2, 1, 0, '', 1, 200, 100, 20, 0, 3011, 10, NULL, '20|2', NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3012, '白银之盔', 2052, '#PArmor#', '', 4, 24, 0, 0, 2, 1, 0, '', 1, 200, 100, 20, 0, 3012, 10, NULL, NULL, NULL, '10|1', NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3013, '白银之铠', 2053, '#Life#', '', 4, 24, 0, 0, 2, 1, 0, '', 1, 200, 100, 20, 0, 3013, 10, '200|20', NULL, NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3014, '白银之靴', 2054, '#MArmor#', '', 4, 24, 0, 0, 2, 1, 0, '', 1, 200, 100, 20, 0, 3014, 10, NULL, NULL, NULL, NULL, '10|1');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3015, '白银之戒', 2055, '#MAttack#', '', 4, 24, 0, 0, 2, 1, 0, '', 1, 200, 100, 20, 0, 3015, 10, NULL, NULL, '20|2', NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3016, '白银之链', 2056, '#Life#', '', 4, 24, 0, 0, 2, 1, 0, '', 1, 200, 100, 20, 0, 3016, 10, '200|20', NULL, NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3021, '黄金之剑', 2051, '#PAttack#', '', 4, 24, 0, 0, 3, 1, 0, '', 1, 300, 150, 30, 0, 3021, 20, NULL, '30|3', NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3022, '黄金之盔', 2052, '#PArmor#', '', 4, 24, 0, 0, 3, 1, 0, '', 1, 300, 150, 30, 0, 3022, 20, NULL, NULL, NULL, '15|1', NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3023, '黄金之铠', 2053, '#Life#', '', 4, 24, 0, 0, 3, 1, 0, '', 1, 300, 150, 30, 0, 3023, 20, '300|30', NULL, NULL, NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3024, '黄金之靴', 2054, '#MArmor#', '', 4, 24, 0, 0, 3, 1, 0, '', 1, 300, 150, 30, 0, 3024, 20, NULL, NULL, NULL, NULL, '15|1');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3025, '黄金之戒', 2055, '#MAttack#', '', 4, 24, 0, 0, 3, 1, 0, '', 1, 300, 150, 30, 0, 3025, 20, NULL, NULL, '30|3', NULL, NULL);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, Life, PAttack, MAttack, PArmor, MArmor) VALUES (3026, '黄金之链', 2056, '#Life#', '', 4, 24, 0, 0, 3, 1, 0, '', 1, 300, 150, 30, 0, 3026, 20, '300|30', NULL, NULL, NULL, NULL);
+
+-- HeroSkill
+CREATE TABLE HeroSkill (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, MaxLevel INT, UpgradeGoldCost TEXT, CDTime REAL, Initiative BOOL, IsGameSkill BOOL, IsShowInGame BOOL, Prefab TEXT, PEarnings REAL, MEarnings REAL, EffectParam TEXT);
+INSERT INTO Icon VALUES (2011, 'SkillAtlas', 'Skill_10011');
+INSERT INTO HeroSkill VALUES (10011, '重击', 2011, '重击：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Knight_1', 1.2, 0.0, '50|10');
+INSERT INTO Icon VALUES (2012, 'SkillAtlas', 'Skill_10012');
+INSERT INTO HeroSkill VALUES (10012, '盾墙', 2012, '盾墙：造成#0#点伤害', 30, '100|50', 12.0, 0, 1, 1, 'Skill_Knight_2', 0.0, 0.0, '20|2_3|0.1');
+INSERT INTO Icon VALUES (2013, 'SkillAtlas', 'Skill_10013');
+INSERT INTO HeroSkill VALUES (10013, '冲锋', 2013, '冲锋：造成#0#点伤害', 30, '100|50', 10.0, 0, 1, 1, 'Skill_Knight_3', 0.8, 0.0, '30|6');
+INSERT INTO Icon VALUES (2014, 'SkillAtlas', 'Skill_10014');
+INSERT INTO HeroSkill VALUES (10014, '坚韧', 2014, '坚韧：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Knight_4', 0.0, 0.0, '5|1');
+INSERT INTO Icon VALUES (2015, 'SkillAtlas', 'Skill_10021');
+INSERT INTO HeroSkill VALUES (10021, '穿云箭', 2015, '穿云箭：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Ranger_1', 1.5, 0.0, '60|12');
+INSERT INTO Icon VALUES (2016, 'SkillAtlas', 'Skill_10022');
+INSERT INTO HeroSkill VALUES (10022, '多重射击', 2016, '多重射击：造成#0#点伤害', 30, '100|50', 10.0, 0, 1, 1, 'Skill_Ranger_2', 0.6, 0.0, '20|4');
+INSERT INTO Icon VALUES (2017, 'SkillAtlas', 'Skill_10023');
+INSERT INTO HeroSkill VALUES (10023, '鹰眼', 2017, '鹰眼：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Ranger_3', 0.0, 0.0, '5|1');
+INSERT INTO Icon VALUES (2018, 'SkillAtlas', 'Skill_10024');
+INSERT INTO HeroSkill VALUES (10024, '疾风', 2018, '疾风：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Ranger_4', 0.0, 0.0, '3|0.5');
+INSERT INTO Icon VALUES (2019, 'SkillAtlas', 'Skill_10031');
+INSERT INTO HeroSkill VALUES (10031, '火球术', 2019, '火球术：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Mage_1', 0.0, 1.5, '80|15');
+INSERT INTO Icon VALUES (2020, 'SkillAtlas', 'Skill_10032');
+INSERT INTO HeroSkill VALUES (10032, '烈焰风暴', 2020, '烈焰风暴：造成#0#点伤害', 30, '100|50', 12.0, 0, 1, 1, 'Skill_Mage_2', 0.0, 0.8, '40|8');
+INSERT INTO Icon VALUES (2021, 'SkillAtlas', 'Skill_10033');
+INSERT INTO HeroSkill VALUES (10033, '魔力涌动', 2021, '魔力涌动：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Mage_3', 0.0, 0.0, '5|1');
+INSERT INTO Icon VALUES (2022, 'SkillAtlas', 'Skill_10034');
+INSERT INTO HeroSkill VALUES (10034, '炽热', 2022, '炽热：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Mage_4', 0.0, 0.0, '3|0.5');
+INSERT INTO Icon VALUES (2023, 'SkillAtlas', 'Skill_11011');
+INSERT INTO HeroSkill VALUES (11011, '横扫', 2023, '横扫：造成#0#点伤害', 10, '100|50', 8.0, 1, 1, 1, 'Skill_Troll_1', 1.5, 0.0, '100|20');
+INSERT INTO Icon VALUES (2024, 'SkillAtlas', 'Skill_11012');
+INSERT INTO HeroSkill VALUES (11012, '怒吼', 2024, '怒吼：造成#0#点伤害', 10, '100|50', 15.0, 0, 1, 1, 'Skill_Troll_2', 0.0, 0.0, '10|2');
+INSERT INTO Icon VALUES (2025, 'SkillAtlas', 'Skill_12011');
+INSERT INTO HeroSkill VALUES (12011, '劈砍', 2025, '劈砍：造成#0#点伤害', 10, '100|50', 5.0, 1, 1, 1, 'Skill_Skeleton_1', 1.0, 0.0, '10|2');
+INSERT INTO Icon VALUES (2026, 'SkillAtlas', 'Skill_9101');
+INSERT INTO HeroSkill VALUES (9101, '神器·锋锐', 2026, '神器·锋锐：造成#0#点伤害', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Artifact_1', 0.0, 0.0, '5|1');
+INSERT INTO Icon VALUES (2027, 'SkillAtlas', 'Skill_9102');
+INSERT INTO HeroSkill VALUES (9102, '神器·守护', 2027, '神器·守护：造成#0#点伤害', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Artifact_2', 0.0, 0.0, '5|1');
+INSERT INTO Icon VALUES (2028, 'SkillAtlas', 'Skill_9103');
+INSERT INTO HeroSkill VALUES (9103, '神器·天罚', 2028, '神器·天罚：造成#0#点伤害', 10, '100|50', 20.0, 0, 1, 1, 'Skill_Artifact_3', 1.0, 1.0, '100|20');
+INSERT INTO Icon VALUES (2031, 'SkillAtlas', 'Skill_9201');
+INSERT INTO HeroSkill VALUES (9201, '鼓舞', 2031, '鼓舞：造成#0#点伤害', 5, '100|50', 0.0, 0, 1, 1, 'Buff_Attack', 0.0, 0.0, '10|5');
+INSERT INTO Icon VALUES (2032, 'SkillAtlas', 'Skill_9202');
+INSERT INTO HeroSkill VALUES (9202, '坚守', 2032, '坚守：造成#0#点伤害', 5, '100|50', 0.0, 0, 1, 1, 'Buff_Armor', 0.0, 0.0, '10|5');
+INSERT INTO Icon VALUES (2033, 'SkillAtlas', 'Skill_9203');
+INSERT INTO HeroSkill VALUES (9203, '邪恶之力', 2033, '邪恶之力：造成#0#点伤害', 5, '100|50', 0.0, 0, 1, 1, 'Buff_Evil', 0.0, 0.0, '10|5');
+INSERT INTO Icon VALUES (2029, 'SkillAtlas', 'Skill_9301');
+INSERT INTO HeroSkill VALUES (9301, '三英合击', 2029, '三英合击：造成#0#点伤害', 10, '100|50', 30.0, 1, 1, 1, 'Skill_Combo_1', 2.0, 2.0, '200|40');
+
+-- Hero
+CREATE TABLE Hero (ID INT PRIMARY KEY, Name TEXT, HeroIcon INT, Description TEXT, Story TEXT, CareerID INT, HeroType INT, SoulStoneID INT, SoulStonePurpleID INT, SoulStoneOrangeID INT, Prefab TEXT, InitRank INT, RatingsID INT, Skill1_ID INT, Skill1_UnlockRating INT, Skill2_ID INT, Skill2_UnlockRating INT, Skill3_ID INT, Skill3_UnlockRating INT, Skill4_ID INT, Skill4_UnlockRating INT, Skill5_ID INT, Skill5_UnlockRating INT, Skill6_ID INT, Skill6_UnlockRating INT, Skill7_ID INT, Skill7_UnlockRating INT, Skill8_ID INT, Skill8_UnlockRating INT, Talent1_ID INT, Talent2_ID INT, Talent3_ID INT, GoldReward TEXT, Life TEXT, PAttack TEXT, MAttack TEXT, PArmor TEXT, MArmor TEXT, LifeHealing TEXT, BaseHatred REAL, AttackHatred REAL, PEarnings REAL, MEarnings REAL, AttackRange REAL, MoveSpeed REAL, AttackRate REAL);
+INSERT INTO Icon VALUES (2001, 'HeroAtlas', 'Hero_1001');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1001, '青铜骑士', 2001, '青铜骑士，来自青铜大陆的勇士。', '', 1, 1, 11001, 'Knight', 1, 1, 10011, 1, 10012, 1, 10013, 2, 10014, 3, 1, 2, 3, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2041, 'ItemAtlas', 'SoulStone_1001');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11001, '青铜骑士灵魂石', 2041, '集齐可召唤青铜骑士', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Icon VALUES (2002, 'HeroAtlas', 'Hero_1002');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1002, '游侠', 2002, '游侠，来自青铜大陆的勇士。', '', 2, 2, 11002, 'Ranger', 1, 1, 10021, 1, 10022, 1, 10023, 2, 10024, 3, 1, 2, 3, '10|1|0', '400|40|80', '50|5|10', '10|1|2', '15|1.5|3', '15|1.5|3', '5|0.5|1', 10.0, 0.5, 1.0, 1.0, 8.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2042, 'ItemAtlas', 'SoulStone_1002');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11002, '游侠灵魂石', 2042, '集齐可召唤游侠', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Icon VALUES (2003, 'HeroAtlas', 'Hero_1003');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1003, '火焰法师', 2003, '火焰法师，来自青铜大陆的勇士。', '', 3, 4, 11003, 'Mage', 2, 1, 10031, 1, 10032, 1, 10033, 2, 10034, 3, 1, 2, 3, '10|1|0', '350|35|70', '10|1|2', '60|6|12', '10|1|2', '25|2.5|5', '5|0.5|1', 10.0, 0.3, 1.0, 1.0, 7.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2043, 'ItemAtlas', 'SoulStone_1003');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11003, '火焰法师灵魂石', 2043, '集齐可召唤火焰法师', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Icon VALUES (2004, 'HeroAtlas', 'Hero_1101');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1101, '巨魔首领', 2004, '巨魔首领，来自青铜大陆的勇士。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 11011, 1, 11012, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2005, 'HeroAtlas', 'Hero_1201');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1201, '骷髅兵', 2005, '骷髅兵，来自青铜大陆的勇士。', '', 1, 1, NULL, 'Skeleton', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
+
+-- Santa
+CREATE TABLE Santa (ID INT PRIMARY KEY, Reward1_ID INT, Reward1_Amount TEXT, Reward2_ID INT, Reward2_Amount TEXT, Reward3_ID INT, Reward3_Amount TEXT);
+INSERT INTO Santa VALUES (1001, 1, '100|10', 2, '5|1', NULL, NULL);
+
+-- ComboSkillLevel
+CREATE TABLE ComboSkillLevel (Level INT PRIMARY KEY, Exp INT, Rating INT, Rank INT);
+INSERT INTO ComboSkillLevel VALUES (1, 0, 1, 1);
+INSERT INTO ComboSkillLevel VALUES (2, 200, 1, 2);
+INSERT INTO ComboSkillLevel VALUES (3, 600, 2, 3);
+INSERT INTO ComboSkillLevel VALUES (4, 1200, 2, 4);
+INSERT INTO ComboSkillLevel VALUES (5, 2000, 3, 5);
+
+-- ComboSkill
+CREATE TABLE ComboSkill (ID INT PRIMARY KEY, SkillID INT, Hero1_ID INT, Hero2_ID INT, Hero3_ID INT);
+INSERT INTO ComboSkill VALUES (1, 9301, 1001, 1002, 1003);
+
+-- Intensify
+CREATE TABLE Intensify (Rank INT, Level INT, Exp INT, PRIMARY KEY (Rank, Level));
+INSERT INTO Intensify VALUES (1, 0, 0);
+INSERT INTO Intensify VALUES (1, 1, 100);
+INSERT INTO Intensify VALUES (1, 2, 300);
+INSERT INTO Intensify VALUES (1, 3, 600);
+INSERT INTO Intensify VALUES (1, 4, 1000);
+INSERT INTO Intensify VALUES (1, 5, 1500);
+INSERT INTO Intensify VALUES (2, 0, 0);
+INSERT INTO Intensify VALUES (2, 1, 200);
+INSERT INTO Intensify VALUES (2, 2, 600);
+INSERT INTO Intensify VALUES (2, 3, 1200);
+INSERT INTO Intensify VALUES (2, 4, 2000);
+INSERT INTO Intensify VALUES (2, 5, 3000);
+INSERT INTO Intensify VALUES (3, 0, 0);
+INSERT INTO Intensify VALUES (3, 1, 300);
+INSERT INTO Intensify VALUES (3, 2, 900);
+INSERT INTO Intensify VALUES (3, 3, 1800);
+INSERT INTO Intensify VALUES (3, 4, 3000);
+INSERT INTO Intensify VALUES (3, 5, 4500);
+INSERT INTO Icon VALUES (2051, 'ItemAtlas', 'RuneStone_1');
+INSERT INTO Icon VALUES (2052, 'ItemAtlas', 'RuneStone_2');
+INSERT INTO Icon VALUES (2053, 'ItemAtlas', 'RuneStone_3');
+INSERT INTO Icon VALUES (2054, 'ItemAtlas', 'RuneStone_4');
+INSERT INTO Icon VALUES (2055, 'ItemAtlas', 'RuneStone_5');
+INSERT INTO Icon VALUES (2056, 'ItemAtlas', 'RuneStone_6');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (501, '鼓舞', 2061, '世界Boss战中攻击提升', '', 0, 22, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (502, '坚守', 2062, '世界Boss战中防御提升', '', 0, 22, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (511, '邪恶之力', 2063, '恶魔竞技场中攻击提升', '', 0, 22, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (40, '公会声望', 6, '提升公会等级', '', 1, 40, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (35, '月卡', 2084, '30天内每日领取钻石', '', 1, 35, 0, 30, 3, 0, 0, '', 0, 0, 0, 0, 0);
+
+-- Chapter
+CREATE TABLE Chapter (ID INT PRIMARY KEY, ChapterIndex INT, Name TEXT, ChapterType INT, EnterLevel INT, SantaID INT, SantaRate INT);
+INSERT INTO Chapter VALUES (1, 1, '第一章 青铜之路', 1, 1, NULL, NULL);
+INSERT INTO Chapter VALUES (2, 2, '第二章 迷雾森林', 1, 5, NULL, NULL);
+INSERT INTO Chapter VALUES (101, 1, '精英 第一章', 2, 3, NULL, NULL);
+INSERT INTO Chapter VALUES (201, 1, '公会副本 巨魔巢穴', 3, 10, NULL, NULL);
+
+-- Campaign
+CREATE TABLE Campaign (ID INT PRIMARY KEY, ChapterID INT, IndexInChapter INT, LevelMode INT, MapName TEXT, Description TEXT, Icon INT, EnterStamina INT, RewardPlayerExp INT, RewardHeroExp INT, SceneName TEXT, BgMusic TEXT, LifeFactor REAL, PAttackFactor REAL, MAttackFactor REAL, PArmorFactor REAL, MArmorFactor REAL, SkillFactor REAL, LevelBuff TEXT, LevelData TEXT, DropItems TEXT, SweepReward1_ID INT, SweepReward1_Amount INT, SweepReward2_ID INT, SweepReward2_Amount INT);
+INSERT INTO Campaign VALUES (101, 1, 1, 0, '1-1 林间小道', '击败骷髅兵', NULL, 6, 6, 60, 'Campaign_01', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 300, NULL, NULL);
+INSERT INTO Campaign VALUES (102, 1, 2, 0, '1-2 废弃营地', '清理营地的敌人', NULL, 6, 6, 60, 'Campaign_01', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":2,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":2,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":2,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":2,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 350, NULL, NULL);
+INSERT INTO Campaign VALUES (103, 1, 3, 0, '1-3 巨魔洞口', '击败巨魔首领', NULL, 6, 6, 80, 'Campaign_02', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":3,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":3,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":3,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 400, NULL, NULL);
+INSERT INTO Campaign VALUES (201, 2, 1, 0, '2-1 迷雾小径', '穿过迷雾', NULL, 6, 8, 90, 'Campaign_03', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 500, NULL, NULL);
+INSERT INTO Campaign VALUES (202, 2, 2, 0, '2-2 森林深处', '击败森林中的巨魔', NULL, 6, 8, 100, 'Campaign_03', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":6,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":6,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":6,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 550, NULL, NULL);
+INSERT INTO Campaign VALUES (1101, 101, 1, 0, '精英1-1 巨魔巢穴', '获得青铜骑士灵魂石', NULL, 12, 12, 120, 'Campaign_02', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":5,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":11001,"Probability":50,"Min":1,"Max":1,"IsShow":true},{"ID":1,"Probability":100,"Min":200,"Max":300,"IsShow":true}]', 11001, 1, NULL, NULL);
+INSERT INTO Campaign VALUES (2101, 201, 1, 0, '巨魔首领', '与公会成员一起讨伐巨魔首领', NULL, 0, 0, 0, 'Campaign_02', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":10,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '', 6, 10, NULL, NULL);
+
+-- GloryChest
+CREATE TABLE GloryChest (ID INT PRIMARY KEY, Name TEXT, Prefab TEXT);
+INSERT INTO GloryChest VALUES (1, '青铜宝箱', 'GloryChest_1');
+INSERT INTO GloryChest VALUES (2, '白银宝箱', 'GloryChest_2');
+INSERT INTO GloryChest VALUES (3, '黄金宝箱', 'GloryChest_3');
+
+-- Glory
+CREATE TABLE Glory (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, Name TEXT, RoadLine INT, Camera REAL, Score INT, Icon INT, ChestID_1 INT, ChestID_2 INT, ChestID_3 INT);
+INSERT INTO Icon VALUES (2071, 'UI Atlas', 'Icon_UI_Glory_1');
+INSERT INTO Glory VALUES (1, 'Glory_01', 'Music_Battle', '青铜', 0, 10.0, 0, 2071, 1, NULL, NULL);
+INSERT INTO Icon VALUES (2072, 'UI Atlas', 'Icon_UI_Glory_2');
+INSERT INTO Glory VALUES (2, 'Glory_01', 'Music_Battle', '白银', 0, 10.0, 1000, 2072, 1, 2, NULL);
+INSERT INTO Icon VALUES (2073, 'UI Atlas', 'Icon_UI_Glory_3');
+INSERT INTO Glory VALUES (3, 'Glory_01', 'Music_Battle', '黄金', 0, 10.0, 2000, 2073, 1, 2, 3);
+
+-- GloryReward
+CREATE TABLE GloryReward (Ranking INT PRIMARY KEY, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT, Item3_ID INT, Item3_Amount INT, Item4_ID INT, Item4_Amount INT, Item5_ID INT, Item5_Amount INT, Item6_ID INT, Item6_Amount INT);
+INSERT INTO GloryReward (Ranking, Item1_ID, Item1_Amount, Item2_ID, Item2_Amount, Item3_ID, Item3_Amount) VALUES (1, 2, 500, 1, 100000, 11001, 10);
+INSERT INTO GloryReward (Ranking, Item1_ID, Item1_Amount, Item2_ID, Item2_Amount, Item3_ID, Item3_Amount) VALUES (2, 2, 300, 1, 80000, 11001, 5);
+INSERT INTO GloryReward (Ranking, Item1_ID, Item1_Amount, Item2_ID, Item2_Amount, Item3_ID, Item3_Amount) VALUES (3, 2, 200, 1, 50000, NULL, NULL);
+INSERT INTO GloryReward (Ranking, Item1_ID, Item1_Amount, Item2_ID, Item2_Amount, Item3_ID, Item3_Amount) VALUES (10, 2, 100, 1, 20000, NULL, NULL);
+
+-- ArenaReward
+CREATE TABLE ArenaReward (Ranking INT PRIMARY KEY, Gem INT, Gold INT, ArenaCoin INT, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT);
+INSERT INTO ArenaReward VALUES (1, 500, 100000, 1000, 11002, 10, 12, 1);
+INSERT INTO ArenaReward VALUES (2, 400, 80000, 800, 11002, 5, NULL, NULL);
+INSERT INTO ArenaReward VALUES (3, 300, 60000, 600, NULL, NULL, NULL, NULL);
+INSERT INTO ArenaReward VALUES (10, 200, 40000, 400, NULL, NULL, NULL, NULL);
+INSERT INTO ArenaReward VALUES (100, 100, 20000, 200, NULL, NULL, NULL, NULL);
+
+-- MeleeField
+CREATE TABLE MeleeField (ID INT PRIMARY KEY, Name TEXT, SceneName TEXT, BgMusic TEXT, Icon INT, LevelMin INT, LevelMax INT, ScoreBase REAL, ScoreFirstBlood REAL, ScoreMultiKill REAL, ScoreFinalKill REAL, ScoreCauseDamage REAL, ScoreDamaged REAL);
+INSERT INTO Icon VALUES (2101, 'UI Atlas', 'Icon_UI_Melee_1');
+INSERT INTO MeleeField VALUES (1, '青铜角斗场', 'Melee_01', 'Music_Battle', 2101, 1, 30, 10.0, 50.0, 20.0, 100.0, 0.01, 0.005);
+
+-- MeleeBonus
+CREATE TABLE MeleeBonus (StartTime INT, EndTime INT, BonusRate REAL);
+INSERT INTO MeleeBonus VALUES (12, 14, 1.5);
+INSERT INTO MeleeBonus VALUES (20, 22, 2.0);
+
+-- MeleeReward
+CREATE TABLE MeleeReward (Ranking INT PRIMARY KEY, Gem INT, Gold INT, MeleeCoin INT, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT);
+INSERT INTO MeleeReward VALUES (1, 300, 80000, 1000, 11003, 10, NULL, NULL);
+INSERT INTO MeleeReward VALUES (2, 200, 60000, 800, NULL, NULL, NULL, NULL);
+INSERT INTO MeleeReward VALUES (3, 150, 40000, 600, NULL, NULL, NULL, NULL);
+INSERT INTO MeleeReward VALUES (10, 100, 20000, 300, NULL, NULL, NULL, NULL);
+
+-- MeleeBuff
+CREATE TABLE MeleeBuff (Skill_ID INT, Skill_Lv INT);
+INSERT INTO MeleeBuff VALUES (9201, 1);
+INSERT INTO MeleeBuff VALUES (9202, 1);
+
+-- Mine
+CREATE TABLE Mine (ID INT PRIMARY KEY, Level INT, Name TEXT, Icon INT, Attack TEXT, Output INT, OwnTime INT, SafeTime INT, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
+INSERT INTO Icon VALUES (2091, 'UI Atlas', 'Icon_UI_Mine_1');
+INSERT INTO Mine VALUES (1, 1, '铁矿', 2091, '1.0', 10, 7200, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Icon VALUES (2092, 'UI Atlas', 'Icon_UI_Mine_2');
+INSERT INTO Mine VALUES (2, 2, '银矿', 2092, '1.5', 20, 10800, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Icon VALUES (2093, 'UI Atlas', 'Icon_UI_Mine_3');
+INSERT INTO Mine VALUES (3, 3, '金矿', 2093, '2.0', 30, 14400, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+
+-- MineMap
+CREATE TABLE MineMap (ID INT PRIMARY KEY, Level INT, Page0 INT, Page1 INT);
+INSERT INTO MineMap VALUES (111, 1, 1, 1);
+INSERT INTO MineMap VALUES (112, 2, 1, 1);
+INSERT INTO MineMap VALUES (113, 3, 1, 1);
+INSERT INTO MineMap VALUES (121, 2, 1, 2);
+INSERT INTO MineMap VALUES (122, 3, 1, 2);
+INSERT INTO MineMap VALUES (123, 1, 1, 2);
+INSERT INTO MineMap VALUES (211, 1, 2, 1);
+INSERT INTO MineMap VALUES (212, 2, 2, 1);
+INSERT INTO MineMap VALUES (213, 3, 2, 1);
+INSERT INTO MineMap VALUES (221, 2, 2, 2);
+INSERT INTO MineMap VALUES (222, 3, 2, 2);
+INSERT INTO MineMap VALUES (223, 1, 2, 2);
+INSERT INTO MineMap VALUES (311, 1, 3, 1);
+INSERT INTO MineMap VALUES (312, 2, 3, 1);
+INSERT INTO MineMap VALUES (313, 3, 3, 1);
+INSERT INTO MineMap VALUES (321, 2, 3, 2);
+INSERT INTO MineMap VALUES (322, 3, 3, 2);
+INSERT INTO MineMap VALUES (323, 1, 3, 2);
+
+-- Shop
+CREATE TABLE Shop (ID INT PRIMARY KEY, Name TEXT, Name_S TEXT, ShopType INT, AutoRefresh TEXT, RefreshCurrency INT, RefreshCost_a INT, RefreshCost_b INT, Slot INT);
+INSERT INTO Shop VALUES (1, '杂货商店', '杂货', 1, '9|12|18|21', 2, 20, 10, 6);
+INSERT INTO Shop VALUES (2, '竞技场商店', '竞技', 2, '9|21', 3, 50, 50, 6);
+INSERT INTO Shop VALUES (3, '角斗场商店', '角斗', 3, '9|21', 4, 50, 50, 6);
+INSERT INTO Shop VALUES (4, '远征商店', '远征', 4, '9|21', 5, 50, 50, 6);
+INSERT INTO Shop VALUES (5, '矿场商店', '矿场', 5, '9|21', 7, 50, 50, 6);
+
+-- ShopItem
+CREATE TABLE ShopItem (ID INT PRIMARY KEY, ShopID INT, ItemID INT, ItemAmount INT, CurrencyID INT, CurrencyAmount INT);
+INSERT INTO ShopItem VALUES (101, 1, 15, 1, 1, 2000);
+INSERT INTO ShopItem VALUES (102, 1, 16, 1, 2, 50);
+INSERT INTO ShopItem VALUES (103, 1, 13, 5, 2, 20);
+INSERT INTO ShopItem VALUES (104, 1, 3001, 1, 1, 3000);
+INSERT INTO ShopItem VALUES (105, 1, 11001, 5, 2, 100);
+INSERT INTO ShopItem VALUES (106, 1, 3002, 1, 1, 3000);
+INSERT INTO ShopItem VALUES (201, 2, 11002, 5, 3, 300);
+INSERT INTO ShopItem VALUES (202, 2, 3011, 1, 3, 500);
+INSERT INTO ShopItem VALUES (203, 2, 15, 2, 3, 100);
+INSERT INTO ShopItem VALUES (301, 3, 11003, 5, 4, 300);
+INSERT INTO ShopItem VALUES (302, 3, 3012, 1, 4, 500);
+INSERT INTO ShopItem VALUES (401, 4, 3013, 1, 5, 500);
+INSERT INTO ShopItem VALUES (402, 4, 15, 2, 5, 100);
+INSERT INTO ShopItem VALUES (501, 5, 3014, 1, 7, 500);
+INSERT INTO ShopItem VALUES (502, 5, 16, 1, 7, 200);
+
+-- IAP
+CREATE TABLE IAP (ID INT PRIMARY KEY, OrderIndex INT, OrderType INT, ParentOrder INT, Name TEXT, Icon INT, Description TEXT, Price INT, Unit TEXT, Item INT, Amount INT, ExItem INT, ExAmount INT, BuyLimit INT, IsRecommend BOOL, IsDouble BOOL, AppStoreID TEXT);
+INSERT INTO Icon VALUES (2081, 'UI Atlas', 'Icon_UI_Order_1');
+INSERT INTO Icon VALUES (2082, 'UI Atlas', 'Icon_UI_Order_2');
+INSERT INTO Icon VALUES (2083, 'UI Atlas', 'Icon_UI_Order_3');
+INSERT INTO Icon VALUES (2084, 'UI Atlas', 'Icon_UI_Order_4');
+INSERT INTO IAP VALUES (1, 1, 1, NULL, '60钻石', 2081, '首次购买双倍', 6, '元', 2, 60, NULL, NULL, 0, 0, 1, 'com.bronzeknight.gem60');
+INSERT INTO IAP VALUES (2, 2, 1, NULL, '300钻石', 2082, '首次购买双倍', 30, '元', 2, 300, NULL, NULL, 0, 0, 1, 'com.bronzeknight.gem300');
+INSERT INTO IAP VALUES (3, 3, 1, NULL, '980钻石', 2083, '首次购买双倍', 98, '元', 2, 980, 2, 50, 0, 1, 1, 'com.bronzeknight.gem980');
+INSERT INTO IAP VALUES (4, 0, 2, NULL, '月卡', 2084, '立得300钻石，30天内每日领取100钻石', 25, '元', 35, 1, 2, 300, 0, 1, 0, 'com.bronzeknight.monthcard');
+
+-- GuildLevel
+CREATE TABLE GuildLevel (Level INT PRIMARY KEY, Exp INT, MemberLimit INT, Reward_ID_1 INT, Reward_Amount_1 INT, Reward_ID_2 INT, Reward_Amount_2 INT, Reward_ID_3 INT, Reward_Amount_3 INT, Currency1_ID INT, Currency1_Amount INT, Currency2_ID INT, Currency2_Amount INT, PrayReward1_ID INT, PrayReward11_Amount INT, PrayReward12_Amount INT, PrayReward2_ID INT, PrayReward21_Amount INT, PrayReward22_Amount INT);
+INSERT INTO GuildLevel VALUES (1, 1000, 25, 1, 5000, 6, 50, NULL, NULL, 1, 10000, 2, 50, 6, 10, 50, 40, 10, 50);
+INSERT INTO GuildLevel VALUES (2, 4000, 30, 1, 10000, 6, 100, NULL, NULL, 1, 10000, 2, 50, 6, 20, 100, 40, 20, 100);
+INSERT INTO GuildLevel VALUES (3, 9000, 35, 1, 15000, 6, 150, NULL, NULL, 1, 10000, 2, 50, 6, 30, 150, 40, 30, 150);
+INSERT INTO GuildLevel VALUES (4, 16000, 40, 1, 20000, 6, 200, NULL, NULL, 1, 10000, 2, 50, 6, 40, 200, 40, 40, 200);
+INSERT INTO GuildLevel VALUES (5, 25000, 45, 1, 25000, 6, 250, NULL, NULL, 1, 10000, 2, 50, 6, 50, 250, 40, 50, 250);
+
+-- GuildAcrossReward
+CREATE TABLE GuildAcrossReward (Stage INT, Ranking INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);
+INSERT INTO GuildAcrossReward VALUES (1, 1, 2, 200, 6, 500, NULL, NULL);
+INSERT INTO GuildAcrossReward VALUES (1, 2, 2, 100, 6, 300, NULL, NULL);
+INSERT INTO GuildAcrossReward VALUES (2, 1, 2, 300, 6, 800, NULL, NULL);
+INSERT INTO GuildAcrossReward VALUES (2, 2, 2, 200, 6, 500, NULL, NULL);
+INSERT INTO GuildAcrossReward VALUES (3, 1, 2, 500, 6, 1500, 12, 2);
+INSERT INTO GuildAcrossReward VALUES (3, 2, 2, 300, 6, 1000, NULL, NULL);
+
+-- GuildBoss
+CREATE TABLE GuildBoss (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, Life BIGINT, LevelMin INT, LevelMax INT, UpgradeInterval REAL, LevelData TEXT);
+INSERT INTO GuildBoss VALUES (1101, 'Boss_01', 'Music_Boss', 1000000, 10, 30, 0.5, '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":10,"IsBoss":true,"IsShow":true,"Drop":1}]}]}');
+
+-- GuildBossReward
+CREATE TABLE GuildBossReward (ID INT, Ranking INT, Reward1_ID INT, Reward1_Amount INT, Reward1_Extra REAL, Reward2_ID INT, Reward2_Amount INT, Reward2_Extra REAL, Reward3_ID INT, Reward3_Amount INT, Reward3_Extra REAL, Reward4_ID INT, Reward4_Amount INT, Reward4_Extra REAL, Reward5_ID INT, Reward5_Amount INT, Reward5_Extra REAL);
+INSERT INTO GuildBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 1, 6, 500, 0.0, 2, 100, 0.0);
+INSERT INTO GuildBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 2, 6, 300, 0.0, 2, 50, 0.0);
+INSERT INTO GuildBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 10, 6, 100, 0.0, NULL, NULL, NULL);
+
+-- WorldBoss
+CREATE TABLE WorldBoss (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, Life BIGINT, LevelMin INT, LevelMax INT, UpgradeInterval REAL, LevelData TEXT);
+INSERT INTO WorldBoss VALUES (1101, 'Boss_01', 'Music_Boss', 5000000000, 10, 50, 0.2, '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":10,"IsBoss":true,"IsShow":true,"Drop":1}]}]}');
+
+-- WorldBossField
+CREATE TABLE WorldBossField (ID INT PRIMARY KEY, BossID INT, OpenDate INT, OpenTime TEXT, CloseTime TEXT);
+INSERT INTO WorldBossField VALUES (1, 1101, 1, '12:00', '12:30');
+INSERT INTO WorldBossField VALUES (2, 1101, 2, '12:00', '12:30');
+INSERT INTO WorldBossField VALUES (3, 1101, 3, '12:00', '12:30');
+INSERT INTO WorldBossField VALUES (4, 1101, 4, '12:00', '12:30');
+INSERT INTO WorldBossField VALUES (5, 1101, 5, '12:00', '12:30');
+INSERT INTO WorldBossField VALUES (6, 1101, 6, '12:00', '12:30');
+INSERT INTO WorldBossField VALUES (7, 1101, 7, '12:00', '12:30');
+
+-- WorldBossBuff
+CREATE TABLE WorldBossBuff (ID INT PRIMARY KEY, SkillID INT, CurrencyID INT, CurrencyAmount INT);
+INSERT INTO Icon VALUES (2061, 'UI Atlas', 'Icon_UI_Buff_1');
+INSERT INTO Icon VALUES (2062, 'UI Atlas', 'Icon_UI_Buff_2');
+INSERT INTO Icon VALUES (2063, 'UI Atlas', 'Icon_UI_Buff_3');
+INSERT INTO WorldBossBuff VALUES (501, 9201, 2, 20);
+INSERT INTO WorldBossBuff VALUES (502, 9202, 2, 20);
+
+-- WorldBossReward
+CREATE TABLE WorldBossReward (ID INT, Ranking INT, Reward1_ID INT, Reward1_Amount INT, Reward1_Extra REAL, Reward2_ID INT, Reward2_Amount INT, Reward2_Extra REAL, Reward3_ID INT, Reward3_Amount INT, Reward3_Extra REAL, Reward4_ID INT, Reward4_Amount INT, Reward4_Extra REAL, Reward5_ID INT, Reward5_Amount INT, Reward5_Extra REAL);
+INSERT INTO WorldBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 1, 2, 500, 0.1, 1, 100000, 0.1);
+INSERT INTO WorldBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 2, 2, 300, 0.1, 1, 80000, 0.1);
+INSERT INTO WorldBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 3, 2, 200, 0.1, 1, 50000, 0.1);
+INSERT INTO WorldBossReward (ID, Ranking, Reward1_ID, Reward1_Amount, Reward1_Extra, Reward2_ID, Reward2_Amount, Reward2_Extra) VALUES (1101, 100, 2, 50, 0.0, 1, 10000, 0.0);
+
+-- SocialReward
+CREATE TABLE SocialReward (ItemID INT, Amount INT);
+INSERT INTO SocialReward VALUES (1, 1000);
+INSERT INTO SocialReward VALUES (2, 10);
+
+-- SocialShareReward
+CREATE TABLE SocialShareReward (ID INT PRIMARY KEY, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT, Item3_ID INT, Item3_Amount INT, Item4_ID INT, Item4_Amount INT, Item5_ID INT, Item5_Amount INT);
+INSERT INTO SocialShareReward (ID, Item1_ID, Item1_Amount, Item2_ID, Item2_Amount) VALUES (1, 2, 50, 1, 5000);
+INSERT INTO SocialShareReward (ID, Item1_ID, Item1_Amount, Item2_ID, Item2_Amount) VALUES (2, 2, 100, 1, 10000);
+
+-- SocialInviteReward
+CREATE TABLE SocialInviteReward (ID INT PRIMARY KEY, Count INT, ItemID INT, Amount INT);
+INSERT INTO SocialInviteReward VALUES (1, 1, 2, 50);
+INSERT INTO SocialInviteReward VALUES (2, 5, 2, 200);
+INSERT INTO SocialInviteReward VALUES (3, 10, 12, 1);
+
+-- InviteReward
+CREATE TABLE InviteReward (Type INT, ItemID INT, Amount INT);
+INSERT INTO InviteReward VALUES (1, 2, 100);
+INSERT INTO InviteReward VALUES (2, 1, 10000);
+
+-- QuickWords
+CREATE TABLE QuickWords (Type INT, Words TEXT);
+INSERT INTO QuickWords VALUES (0, '大家好！');
+INSERT INTO QuickWords VALUES (0, '求组队！');
+INSERT INTO QuickWords VALUES (0, '谢谢！');
+INSERT INTO QuickWords VALUES (0, '加油！');
+
+-- Guide
+CREATE TABLE Guide (Name TEXT, Description TEXT, Icon INT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
+INSERT INTO Icon VALUES (2111, 'UI Atlas', 'Icon_UI_Guide_1');
+INSERT INTO Icon VALUES (2112, 'UI Atlas', 'Icon_UI_Guide_2');
+INSERT INTO Guide VALUES ('提升等级', '挑战冒险关卡获得团队经验', 2111, '前往', 'MenuType|Adventure', '1');
+INSERT INTO Guide VALUES ('培养英雄', '升级英雄技能、装备符石', 2112, '前往', 'MenuType|Character', '0');
+INSERT INTO Guide VALUES ('竞技场', '挑战其他玩家获得竞技币', 2111, '前往', 'MenuType|Arena', '');
+
+-- MercenaryTip
+CREATE TABLE MercenaryTip (Description TEXT);
+INSERT INTO MercenaryTip VALUES ('派遣英雄外出打工可获得金币。');
+INSERT INTO MercenaryTip VALUES ('打工时间越长，收益越多。');
+INSERT INTO MercenaryTip VALUES ('打工中的英雄不能出战。');
