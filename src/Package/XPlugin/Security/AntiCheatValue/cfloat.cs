@@ -80,5 +80,10 @@ namespace XPlugin.Security.AntiCheatValue
         {
             return Value.ToString();
         }
+
+        public string ToString(string format)
+        {
+            return Value.ToString(format);
+        }
     }
 }
