@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 
 namespace GameServer
 {
-    public static class GameActions
+    public static partial class GameActions
     {
         public static Dictionary<string, Func<Session, JsonArray, JsonArray>> Create(ServerState state)
         {
@@ -164,6 +164,7 @@ namespace GameServer
                 return new JsonArray();
             };
 
+            AddSocial(map, state);
             return map;
         }
 

@@ -60,3 +60,17 @@ INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'P
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
+
+-- SocialReward
+CREATE TABLE SocialReward (ItemID INT, Amount INT);
+INSERT INTO SocialReward VALUES (2, 50);
+
+-- SocialShareReward
+CREATE TABLE SocialShareReward (ID INT PRIMARY KEY, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT, Item3_ID INT, Item3_Amount INT, Item4_ID INT, Item4_Amount INT, Item5_ID INT, Item5_Amount INT);
+INSERT INTO SocialShareReward VALUES (1, 2, 20, 1, 5000, NULL, NULL, NULL, NULL, NULL, NULL);
+INSERT INTO SocialShareReward VALUES (10, 2, 50, 13, 5, NULL, NULL, NULL, NULL, NULL, NULL);
+
+-- SocialInviteReward
+CREATE TABLE SocialInviteReward (ID INT PRIMARY KEY, Count INT, ItemID INT, Amount INT);
+INSERT INTO SocialInviteReward VALUES (1, 1, 2, 100);
+INSERT INTO SocialInviteReward VALUES (2, 5, 2, 300);
