@@ -425,6 +425,7 @@ namespace GameServer
             };
 
             AddModes(state, map);
+            AddSocial(map, state);
             return map;
         }
 
