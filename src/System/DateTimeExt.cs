@@ -5,7 +5,7 @@ namespace GameClient
     /// <summary>
     /// 时间戳（秒）与本地时间的转换
     /// </summary>
-    public static class DateTimeExt
+    public static partial class DateTimeExt
     {
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
@@ -25,6 +25,14 @@ namespace GameClient
         public static int GetDayOfWeek(this DateTime time)
         {
             return time.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)time.DayOfWeek;
+        }
+
+        /// <summary>
+        /// 秒数的简短显示（如"3小时"）
+        /// </summary>
+        public static string GetSingleTime(this long seconds)
+        {
+            return UI.CommonUtil.GetSingleTime(seconds);
         }
 
         /// <summary>

@@ -22,6 +22,12 @@ namespace GameClient
         public bool Success;                        // 是否成功
         public JArray Msg;                          // 回复内容；失败时为 [错误信息]
 
+        // 失败时的错误信息
+        public string ErrorMsg
+        {
+            get { return Success || Msg == null ? string.Empty : Msg[0].AsString(); }
+        }
+
         internal int ID;                            // 本次发送的包号
         internal bool Sent;                         // 已发出，等待回复
         internal bool IsBatch;                      // AddBatchCallback 的批次标记

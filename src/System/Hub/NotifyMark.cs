@@ -37,6 +37,22 @@ namespace GameClient
             }
         }
 
+        /// <summary>
+        /// 去掉所有子标记
+        /// </summary>
+        public void CleanSub()
+        {
+            foreach (var child in children)
+                child.parent = null;
+            children.Clear();
+            Refresh();
+        }
+
+        public static implicit operator bool(NotifyMark mark)
+        {
+            return mark != null && mark.isNotify;
+        }
+
         public void ChangeNotify(bool notify)
         {
             selfNotify = notify;

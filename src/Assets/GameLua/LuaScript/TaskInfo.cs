@@ -23,7 +23,7 @@ namespace GameClient
 
         protected bool enabled;
 
-        public TaskState State { get; protected set; }
+        public TaskState State { get; set; }
 
         public TaskInfo(TaskData data)
         {

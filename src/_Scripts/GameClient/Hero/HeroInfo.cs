@@ -524,10 +524,10 @@ namespace GameClient
             var json = new JObject();
             //生成基础信息
             json["ID"] = Data.ID;
-            json["Rank"] = Rank;
-            json["Rating"] = Rating;
+            json["Rank"] = (int)Rank;
+            json["Rating"] = (int)Rating;
             //生成等级信息
-            json["Level"] = Level;
+            json["Level"] = (int)Level;
             json["Exp"] = Level.Exp.Value;
             //生成主动技能等级
             json["MailSkill"] = MainSkill;

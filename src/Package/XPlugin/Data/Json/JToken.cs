@@ -333,6 +333,33 @@ namespace XPlugin.Data.Json
             return !(token == value);
         }
 
+        public static bool operator ==(JToken token, string value)
+        {
+            if (ReferenceEquals(token, null))
+                return value == null;
+            return value != null && token.Type == JType.String && token.AsString() == value;
+        }
+
+        public static bool operator !=(JToken token, string value)
+        {
+            return !(token == value);
+        }
+
+        // 有值（非空、非null）
+        public bool IsValid
+        {
+            get { return Type != JType.None && Type != JType.Null; }
+        }
+
+        // 按"a.b.c"路径取值，取不到时得空值
+        public JToken Get(string path)
+        {
+            JToken token = this;
+            foreach (string key in path.Split('.'))
+                token = token[key];
+            return token;
+        }
+
         public static explicit operator int(JToken token) { return token == null ? 0 : token.AsInt(); }
         public static explicit operator long(JToken token) { return token == null ? 0 : token.AsLong(); }
         public static explicit operator float(JToken token) { return token == null ? 0 : token.AsFloat(); }
