@@ -5,6 +5,10 @@ namespace GameClient
     /// </summary>
     public enum FriendRequestState
     {
+        /// <summary>
+        /// 未处理
+        /// </summary>
+        INIT,
         Accepted,
         Refuced,
     }

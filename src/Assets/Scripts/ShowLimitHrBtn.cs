@@ -18,7 +18,7 @@ public class ShowLimitHrBtn : MonoBehaviour
 
     void OnBack(UI.MainNGUIType last, UI.MainNGUIType now)
     {
-        if (now.menu == UI.MenuType.Main && now.dialog == UI.MenuType.None)
+        if (now.menu == UI.MenuType.Main && now.dialog == UI.DialogType.None)
         {
             SetData();
         }

@@ -34,6 +34,14 @@ namespace GameClient
 
         public SortedList<int, TrialInfo> Trials = new SortedList<int, TrialInfo>();
 
+        /// <summary>
+        /// 在同类试炼章节中的序号（从0开始）
+        /// </summary>
+        public int Index
+        {
+            get { return Client.Trial.GetAllChapters(TrialType).IndexOf(this); }
+        }
+
         public TrialChapter(SqliteDataReader reader)
         {
             ID = (int)reader.GetValue("ID");

@@ -1,6 +1,6 @@
 using GameClient;
 
-public class GuildAcrossJoinPlayerItem : BaseListItem
+public class GuildAcrossJoinPlayerItem : UI.BaseListItem
 {
     public UILabel txtGuildName;
     public UILabel txtJoinCount;

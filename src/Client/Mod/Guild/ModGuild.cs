@@ -304,7 +304,7 @@ namespace GameClient
                 }
             }
 
-            foreach (SkillData item in Client.Skill)
+            foreach (SkillData item in Client.Skill.GetEnumerator())
             {
                 if (item.Icon != null && item.Icon.IsValid)
                 {
@@ -312,7 +312,7 @@ namespace GameClient
                 }
             }
 
-            foreach (TalentData item in Client.Talent)
+            foreach (TalentData item in Client.Talent.GetEnumerator())
             {
                 if (item.Icon != null && item.Icon.IsValid)
                 {

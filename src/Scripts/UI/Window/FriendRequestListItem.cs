@@ -42,7 +42,7 @@ namespace UI
 		 
 		public void SetItemData()
 		{
-            if (info.State != SocialResultType.INIT)
+            if (info.State != FriendRequestState.INIT)
             {
                 butAgree.IsEnable = false;
                 butRefuse.IsEnable = false;

@@ -67,7 +67,7 @@ namespace UI
                 if (state == GuildOperationState.OK)
                 {
                     DialogRootController.instance.ShowTipDialog("公告修改成功");
-                    MainNGUIController.Instance.UIBackTo(new MainNGUIType(MenuType.Guild, DialogType.GuildManage));
+                    MainNGUIController.Instance.UIBackTo(new MainNGUIType(MenuType.Guild, DialogType.GuildManage, DialogType.None, DialogType.None, DialogType.None, DialogType.None));
                 }
                 else
                 {

@@ -25,7 +25,7 @@ namespace GameClient
 				this.Item = new ItemInfo(itemJson["ID"].AsInt(), itemJson["Amount"].AsInt());
 				break;
 			case FriendGiftType.Artifact:
-				this.Item = new ArtifactInfo(itemJson);
+				this.Item = new ArtifactInfo(itemJson, itemJson["Index"].OptInt(0));
 				break;
 			default:
 				UnityEngine.Debug.LogError("Not supported GiftType: " + this.Type);
