@@ -49,7 +49,7 @@ namespace Game
             who.characterSkill.skillSlots[skillId].args[0] = power;
 
 
-            who.characterSkill.UseSkill(skillId, target.gameObject.transform.position);
+            who.characterSkill.UseSkill(skillId, target.gameObject.transform.position, false);
         }
 
 
@@ -349,7 +349,7 @@ namespace Game
             var enemyC = GetEnemyByID(curHero, enemyId);
             if (enemyC == null)
                 Debug.LogError("EnemyUseSkill  error");
-            enemyC.characterSkill.UseSkill(skillId, curHero.gameObject.transform.position);
+            enemyC.characterSkill.UseSkill(skillId, curHero.gameObject.transform.position, false);
         }
 
         public static void SetEnemySkillRange(int enemyId, int skillId, float range)
