@@ -7,13 +7,6 @@ namespace UI
     /// </summary>
     public class TrialsRotateController : MonoBehaviour
     {
-        private RotateItem curItem;
-
-        public RotateItem CurItem
-        {
-            get { return curItem; }
-        }
-
         /// <summary>
         /// 立即（无动画）转到该项
         /// </summary>
@@ -21,7 +14,6 @@ namespace UI
         {
             if (item == null)
                 return;
-            curItem = item;
             transform.localRotation = Quaternion.Euler(0f, 0f, -item.angle);
         }
     }
