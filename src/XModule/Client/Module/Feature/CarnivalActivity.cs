@@ -16,6 +16,30 @@ namespace GameClient
         public int taskGoal; 
         public int TaskProgress;
         public bool HasGetReward = false;
+
+        public CarnivalActivity(JObject json) : base(json)
+        {
+            DayActivites = new List<CarnivalDayActivity>();
+            foreach (var dayJson in json["Days"].OptArray())
+            {
+                var day = new CarnivalDayActivity();
+                day.Day = dayJson["Day"].AsInt();
+                day.Name = dayJson["Name"].OptString();
+                day.StartTime = dayJson["StartTime"].AsLong();
+                foreach (var actJson in dayJson["Activities"].OptArray())
+                {
+                    var act = new ActivityInfo(actJson.AsObject(), ID, day.Day);
+                    act.NotifyMark.SetParentNotify(day.NotifyMark);
+                    day.ActivityInfos.Add(act);
+                }
+                day.NotifyMark.SetParentNotify(NotifyMark);
+                DayActivites.Add(day);
+            }
+            JArray reward = json["Reward"].OptArray();
+            if (reward.Count >= 2)
+                ItemReward = new ItemInfo(reward[0].AsInt(), reward[1].AsInt());
+            taskGoal = json["TaskGoal"].OptInt(0);
+        }
         public CarnivalDayActivity LastDayActivity
         {
             get

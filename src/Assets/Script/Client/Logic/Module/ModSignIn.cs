@@ -98,6 +98,19 @@ namespace GameClient
 
         public SortedList<int, SignInData> List;
 
+        public SignInList(JObject json)
+        {
+            Year = json["Year"].AsInt();
+            Month = json["Month"].AsInt();
+            Version = json["Version"].AsInt();
+            List = new SortedList<int, SignInData>();
+            foreach (var item in json["List"].OptArray())
+            {
+                var data = new SignInData(item.AsArray());
+                List[data.Day] = data;
+            }
+        }
+
         public JObject ToJson()
         {
             var json = new JObject();
