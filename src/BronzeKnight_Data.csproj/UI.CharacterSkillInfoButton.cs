@@ -7,13 +7,13 @@ namespace UI
 {
     public class CharacterSkillInfoButton : MonoBehaviour
     {
-        public SkillInfo info;
+        public GameClient.SkillInfo info;
         public Transform pos;
 
         /// <summary>
         /// 设置数据
         /// </summary>
-        public void SetData(SkillInfo _info)
+        public void SetData(GameClient.SkillInfo _info)
         {
             this.info = _info;
         }

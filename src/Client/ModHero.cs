@@ -112,14 +112,14 @@ namespace GameClient
             reader = db.ReadFullTable("HeroRank");
             while (reader.Read())
             {
-                int rank = reader.GetValue("Rank");
+                int rank = reader.GetValue<int>("Rank");
                 Ranks.Add(rank, new HeroRankData(reader));
             }
 
             reader = db.ReadFullTable("HeroLevel");
             while (reader.Read())
             {
-                LevelExp.Add(reader.GetValue("Level"), reader.GetValue("Exp"));
+                LevelExp.Add(reader.GetValue<int>("Level"), reader.GetValue<int>("Exp"));
             }
 
             reader = db.ReadFullTable("HeroRating");
@@ -133,7 +133,7 @@ namespace GameClient
             reader = db.ReadFullTable("HeroRatingSuit");
             while (reader.Read())
             {
-                int heroID = reader.GetValue("ID");
+                int heroID = reader.GetValue<int>("ID");
                 SortedList<int, HeroRatingSuit> suitData;
                 RatingSuits.TryGetValue(heroID, out suitData);
                 if( suitData == null )
@@ -141,7 +141,7 @@ namespace GameClient
                     suitData = new SortedList<int, HeroRatingSuit>();
                     RatingSuits.Add(heroID, suitData);
                 }
-                int rating = reader.GetValue("Rating");
+                int rating = reader.GetValue<int>("Rating");
                 suitData.Add(rating, new HeroRatingSuit(reader));
             }
 

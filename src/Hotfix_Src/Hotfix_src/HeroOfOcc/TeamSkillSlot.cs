@@ -6,7 +6,7 @@ namespace Game
     [Serializable]
     public class TeamSkillSlot : CharacterSkillSlot
     {
-        public override void InitData(SkillInfo skillInfo, int index, CharacterCom owner)
+        public override void InitData(GameClient.SkillInfo skillInfo, int index, CharacterCom owner)
         {
             this.index = index;
             clientInfo = skillInfo;

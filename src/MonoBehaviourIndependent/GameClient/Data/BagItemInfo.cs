@@ -7,16 +7,10 @@ namespace GameClient
     /// <summary>
     /// 背包中的道具：数量变化时通知道具配置和Item_AmountChange事件（道具ID，旧数量，新数量）
     /// </summary>
-    public class BagItemInfo
+    public class BagItemInfo : ItemInfo
     {
-        public ItemData Data;
-
-        public cint Amount;
-
-        public BagItemInfo(ItemData data, int amount = 0)
+        public BagItemInfo(ItemData data, int amount = 0) : base(data, amount)
         {
-            Data = data;
-            Amount = amount;
         }
 
         public void SetAmount(int amount)

@@ -289,7 +289,7 @@ namespace UI
 
 		private void OnBack(MainNGUIType last, MainNGUIType now)
 		{
-			if (last.menu == MenuType.Character && now.menu == MenuType.HeroList && now.dialog == DialogType.none)
+			if (last.menu == MenuType.Character && now.menu == MenuType.HeroList && now.dialog == DialogType.None)
 			{
 				isIEnum = true;
 				uieffect.mode = UIEffectDialog.UIAnimationMode.Both;
@@ -298,12 +298,12 @@ namespace UI
 
 		private void OnShow(MainNGUIType last, MainNGUIType now)
 		{
-			if (last.menu == MenuType.HeroList && now.menu == MenuType.Character && now.dialog == DialogType.none)
+			if (last.menu == MenuType.HeroList && now.menu == MenuType.Character && now.dialog == DialogType.None)
 			{
 				isIEnum = false;
 				uieffect.mode = UIEffectDialog.UIAnimationMode.None;
 			}
-			else if (last.menu != MenuType.Character && now.menu == MenuType.HeroList && now.dialog == DialogType.none)
+			else if (last.menu != MenuType.Character && now.menu == MenuType.HeroList && now.dialog == DialogType.None)
 			{
 				isIEnum = true;
 				uieffect.mode = UIEffectDialog.UIAnimationMode.Both;

@@ -412,6 +412,37 @@ namespace GameClient
         }
         
         private static XLua.__Gen_Hotfix_Delegate392 __Hitfix0_GetComboSkillDatas;
+
+        private System.Action<int, int> onUpdate;
+
+        /// <summary>
+        /// 获得英雄、升阶、进阶时通知(旧值，新值)
+        /// </summary>
+        public event System.Action<int, int> OnUpdate
+        {
+            add
+            {
+                if (onUpdate == null)
+                {
+                    Client.EventMgr.AddSysListener(EventEnum.Hero_GetNewHero, OnHeroEvent);
+                    Client.EventMgr.AddSysListener(EventEnum.Hero_UpgradeRank, OnHeroEvent);
+                    Client.EventMgr.AddSysListener(EventEnum.Hero_UpgradeRating, OnHeroEvent);
+                }
+                onUpdate += value;
+            }
+            remove
+            {
+                onUpdate -= value;
+            }
+        }
+
+        private void OnHeroEvent(EventEnum e, object[] args)
+        {
+            if (onUpdate != null && (int)args[0] == ID)
+            {
+                onUpdate(args.Length > 2 ? (int)args[1] : 0, args.Length > 2 ? (int)args[2] : 0);
+            }
+        }
         public bool NotifyEnabled
         {
             get

@@ -135,7 +135,7 @@ namespace UI
                 else
                 {
                     equipmentIndex = -1;
-                    itemList.SetData<ItemData>(null);
+                    itemList.SetData(null);
                 }
             }
         }

@@ -74,7 +74,7 @@ namespace UI
         /// <param name="type"></param>
         /// <param name="_info">原始符石信息</param>
         /// <param name="_data">原始物品信息</param>
-        public void ShowDialog(DialogType type, RuneStoneInfo _info, ItemData _data)
+        public void ShowDialog(DialogType type, RuneStoneInfo _info, ItemData _data = null)
         {
             UIInfo.IsNewRuneStoneInfo = true;
             UIInfo.ShowRuneStoneInfo = _info;

@@ -5,7 +5,7 @@ namespace Game
 {
 	public enum SkillRuneType
     {
-        Circle, Fixed, Sector, Line
+        Circle, Fixed, Sector, Line, Priority
     }
     [System.Serializable]
     public class SkillRuneInfo

@@ -108,7 +108,7 @@ namespace UI
 
 
 
-        public void GetNewHero(HeroData _hero, ItemInfo _item)
+        public void GetNewHero(HeroData _hero, ItemInfo _item = null)
         {
             UIInfo.ShowOnUIGetData.Add(new UIInfo.OnUIGetData(_hero, _item));
             if (this.CurrentMenuType != MenuType.GetHero)

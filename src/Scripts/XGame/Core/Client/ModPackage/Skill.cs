@@ -151,7 +151,7 @@ namespace GameClient
         public int Index;
 
         public SkillInfo(HeroInfo hero, int skillID, int index) : this(hero, Client.Skill[skillID], index) { }
-        public SkillInfo(HeroInfo hero, SkillData data, int index)
+        public SkillInfo(HeroInfo hero, SkillData data, int index = 0)
             : base(data)
         {
             Hero = hero;

@@ -96,12 +96,12 @@ namespace UI
                 }
             }
 
-            if (isUpdate && MainNGUIController.Instance.CurrentDialogType == MenuType.None && MainNGUIController.Instance.CurrentMenuType == MenuType.Character)
+            if (isUpdate && MainNGUIController.Instance.CurrentDialogType == DialogType.None && MainNGUIController.Instance.CurrentMenuType == MenuType.Character)
             {
                 DataUpdate();
                 isUpdate = false;
             }
-            else if (!isUpdate && MainNGUIController.Instance.CurrentDialogType != MenuType.None)
+            else if (!isUpdate && MainNGUIController.Instance.CurrentDialogType != DialogType.None)
             {
                 isUpdate = true;
             }
@@ -351,7 +351,7 @@ namespace UI
 
         private void OnBack(MainNGUIType last, MainNGUIType now)
         {
-            if (now.menu == MenuType.Character && now.dialog == MenuType.None)
+            if (now.menu == MenuType.Character && now.dialog == DialogType.None)
             {
                 DataUpdate();
             }

@@ -59,7 +59,7 @@ namespace UI
                 {
                     this.labProgress.text = this.info.Rank.CurrentUsedSoulStone.ToString() + "/" + this.info.Rank.UpgradeTotalSoulStone.ToString();
                 }
-                this.butUpgrade.IsEnable = this.info.Rank.GetUpgradeState() != RankUpgradeState.MaxLevel;
+                this.butUpgrade.IsEnable = this.info.Rank.GetUpgradeState() != HeroRankUpgradeState.MaxRank;
             }
         }
     }
