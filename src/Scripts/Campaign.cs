@@ -144,7 +144,7 @@ namespace GameClient
         {
             get
             {
-                var factor = new PrimaryAttr((1+Client.Campaign.CurrentGuildChapter.ChapterDiff));
+                var factor = (PrimaryAttr)(1+Client.Campaign.CurrentGuildChapter.ChapterDiff);
                 factor.MoveSpeed = 1.0f;  factor.LifeHealing = 1.0f;  factor.AttackRate = 1.0f;
                 return base.AttrFactor * factor; 
             }
@@ -476,7 +476,7 @@ namespace GameClient
 
                     e.CalcProperty();
 
-                    var factor = new PrimaryAttr(Client.Campaign.CurrentGuildChapter.ChapterDiff);
+                    var factor = (PrimaryAttr)Client.Campaign.CurrentGuildChapter.ChapterDiff;
                     factor.MoveSpeed = 1.0f;  factor.LifeHealing = 1.0f;  factor.AttackRate = 1.0f;
                     e.BaseAttr *= factor;
                     enemy.HeroInfo = e;

@@ -19,7 +19,7 @@ namespace Game
         }
         public override void OnApplyHeroInfo(HeroInfo heroInfo, bool applyIntensity)
         {
-            var h = characterHealth.hud.InitProgress(heroInfo, Singleton<GameObjectManager>.Ins.progressHUDPrefab);
+            var h = characterHealth.hud.InitProgress(heroInfo, Singleton<GameObjectManager>.Ins.progressHUDPrefab, false);
             h.ChangeProgressColor(HUDProgressBase.Red);
         }
 

@@ -12,6 +12,7 @@ namespace GameClient
         public TrialChapter Chapter;
         public int Index;
         public string MapName;
+        public SpriteData Icon;
         public int EnterLevel;
 
         /// <summary>
@@ -25,6 +26,7 @@ namespace GameClient
             Chapter = Client.Trial.GetChapter((int)reader.GetValue("ChapterID"));
             Index = (int)reader.GetValue("IndexInChapter");
             MapName = (string)reader.GetValue("MapName");
+            Icon = Client.Icon[reader.GetNullable<int>("Icon")];
             EnterLevel = (int)reader.GetValue("EnterLevel");
             RewardPlayerExp = (int)reader.GetValue("RewardPlayerExp");
             RewardHeroExp = (int)reader.GetValue("RewardHeroExp");

@@ -88,8 +88,8 @@ namespace Game
 				}
 			}
 
-			OBROBEXCamera.instance.SetAngleY(Client.Game.MapInfo.LevelData.EnemyGroups[0].Camera, false);
-			OBROBEXCamera.instance.SetTarget(Hero.heros[0],false);
+			LTHCamera.instance.SetAngleY(Client.Game.MapInfo.LevelData.EnemyGroups[0].Camera, false);
+			LTHCamera.instance.SetTarget(Hero.heros[0],false);
 
 
 			enemies = ArenaEnemy.SpawnArenEnemy(Singleton<ArenaSpawn>.Ins.enemySpawn, mapInfo.EnemyGroups[0].Enemys,true);
@@ -207,7 +207,7 @@ namespace Game
 					{
 						see = true;
 						v.SetControled();
-						OBROBEXCamera.instance.SetTarget(v,true);
+						LTHCamera.instance.SetTarget(v,true);
 
 						uiInterface.SelectHero(v.index);
 						
@@ -256,16 +256,16 @@ namespace Game
 			uiInterface.ShowPlayUI(false);
 			HoldGame();
 			SetConquestLife();
-			OBROBEXCamera.instance.SetTarget(c, true);
-			OBROBEXCamera.instance.lookAtForward = false;
+			LTHCamera.instance.SetTarget(c, true);
+			LTHCamera.instance.lookAtForward = false;
 			TimeScaleTween.StartAnimation(gameManager.timeScaleCurve, gameManager.timeScaleTime);
 			FOVTween.StartAnimation(gameManager.fovCurve, gameManager.fovTime);
 		}
 
 		public override void GameWinDelay()
 		{
-			OBROBEXCamera.instance.SetTarget(Hero.currentControledHero, true);
-			OBROBEXCamera.instance.lookAtForward = true;
+			LTHCamera.instance.SetTarget(Hero.currentControledHero, true);
+			LTHCamera.instance.lookAtForward = true;
 			Client.Game.GameWin(3);
 		}
 
@@ -277,10 +277,10 @@ namespace Game
 			uiInterface.ShowPlayUI(false);
 			HoldGame();
 			SetConquestLife();
-			OBROBEXCamera.instance.lookAtForward = false;
+			LTHCamera.instance.lookAtForward = false;
 			TimeScaleTween.StartAnimation(gameManager.timeScaleCurve, gameManager.timeScaleTime);
 			FOVTween.StartAnimation(gameManager.fovCurve, gameManager.fovTime);
-			OBROBEXLuminanceHolder.ins.StartAnim(gameManager.failCurve, gameManager.failCurveTime,false);
+			LTHLuminanceHolder.ins.StartAnim(gameManager.failCurve, gameManager.failCurveTime,false);
 		}
 
 		public override void GameFailDelay()

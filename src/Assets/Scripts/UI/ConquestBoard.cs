@@ -224,7 +224,7 @@ namespace UI
                         () =>
                         {
                             UIInfo.ShowVIPInfo((int)GameClient.Client.Me.VIPLevel);
-                        },null, DialogBoard.ButtonType.OnlyOK, "查看VIP", "确 定");
+                        },null, 1, "查看VIP", "确 定");
                 }
                 else
                 {
@@ -240,7 +240,7 @@ namespace UI
                 });
                 }
 
-            }, null, DialogBoard.ButtonType.OnlyOK, "确 定", "取 消");
+            }, null, 1, "确 定", "取 消");
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace UI {
                     }
                     list.Add(log);
                 }
-                this.content.setData<object>(list);
+                this.content.setData(list);
             }
         }
 

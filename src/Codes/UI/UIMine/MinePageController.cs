@@ -114,7 +114,7 @@ namespace UI
             }
         }
 
-        public void TweenEnd(List<MineInfo> infos)
+        public void TweenEnd(List<GameClient.MineInfo> infos)
         {
             MineBoard.instance.SetData(infos);
             CheckButton();

@@ -18,7 +18,7 @@ namespace UI
 
         void SetData()
         {
-            List<MineData> list = Client.Mine.MineDataList;
+            List<GameClient.MineData> list = Client.Mine.MineDataList;
 
             for (int i = 0; i < outputTips.Length && i < list.Count; i++)
             {

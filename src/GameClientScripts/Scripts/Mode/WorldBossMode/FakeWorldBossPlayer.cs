@@ -245,7 +245,7 @@ namespace Game
             var o = GameObject.Instantiate(pb, pos, rot);
             if (IsMine)
             {
-                Hero hero = Hero.CreateHero(o, heroInfo);
+                Hero hero = Hero.CreateHero(o, heroInfo, 0);
                 hero.SetNickName(PlayerName);
                 CurrentHero = hero.c;
                 Hero.currentControledHero = hero;
@@ -273,7 +273,7 @@ namespace Game
             BuffImmunityMagic.ImmunityMagic(CurrentHero.characterHealth,
                 GameModeFakeWorldBoss.Ins.mod.HeroGodTime, 100, 0, Singleton<GameObjectManager>.Ins.commonInvicibleEffect);
             BuffImmunityPhysics.ImmunityPhysics(CurrentHero.characterHealth,
-                GameModeFakeWorldBoss.Ins.mod.HeroGodTime, 100, 0);
+                GameModeFakeWorldBoss.Ins.mod.HeroGodTime, 100, 0, string.Empty);
         }
 
         public void Leave()

@@ -114,7 +114,7 @@ namespace GameClient
 
 		public TaskInfo GetCurrentRankTask()
 		{
-			foreach (var task in Client.Task)
+			foreach (var task in Client.Task.GetEnumerator())
 			{
 				if (task.TaskChecker is TotalCampaignRankChecker)
 				{
