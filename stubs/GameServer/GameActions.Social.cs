@@ -41,6 +41,10 @@ namespace GameServer
                     ["InviteCount"] = (int?)social["InviteCount"] ?? 0
                 });
             };
+            // Msg = [friends, requests]: the player's friends and the friend requests sent to them
+            map["Friend.GetMyFriends"] = (s, p) =>
+                new JsonArray(Arr(Me(s), "Friends").DeepClone(), Arr(Me(s), "FriendRequests").DeepClone());
+
             map["Social.Like"] = (s, p) =>
             {
                 Obj(Me(s), "Social")["IsLike"] = true;

@@ -835,34 +835,3 @@ INSERT INTO SystemFunc VALUES ('Altar.2', 'Altar.2', NULL, 0, NULL, 'PlayerLevel
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
--- SocialReward
-CREATE TABLE SocialReward (ItemID INT, Amount INT);
-INSERT INTO SocialReward VALUES (2, 50);
-
--- SocialShareReward
-CREATE TABLE SocialShareReward (ID INT PRIMARY KEY, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT, Item3_ID INT, Item3_Amount INT, Item4_ID INT, Item4_Amount INT, Item5_ID INT, Item5_Amount INT);
-INSERT INTO SocialShareReward VALUES (1, 2, 20, 1, 5000, NULL, NULL, NULL, NULL, NULL, NULL);
-INSERT INTO SocialShareReward VALUES (10, 2, 50, 13, 5, NULL, NULL, NULL, NULL, NULL, NULL);
-
--- SocialInviteReward
-CREATE TABLE SocialInviteReward (ID INT PRIMARY KEY, Count INT, ItemID INT, Amount INT);
-INSERT INTO SocialInviteReward VALUES (1, 1, 2, 100);
-INSERT INTO SocialInviteReward VALUES (2, 5, 2, 300);
-
--- GuildLevel
-CREATE TABLE GuildLevel (Level INT PRIMARY KEY, Exp INT, MemberLimit INT, Reward_ID_1 INT, Reward_Amount_1 INT, Reward_ID_2 INT, Reward_Amount_2 INT, Reward_ID_3 INT, Reward_Amount_3 INT, Currency1_ID INT, Currency1_Amount INT, Currency2_ID INT, Currency2_Amount INT, PrayReward1_ID INT, PrayReward2_ID INT, PrayReward11_Amount INT, PrayReward12_Amount INT, PrayReward21_Amount INT, PrayReward22_Amount INT);
-INSERT INTO GuildLevel VALUES (1, 1000, 20, 6, 50, 1, 5000, NULL, NULL, 1, 10000, 2, 20, 6, 32, 10, 30, 10, 30);
-INSERT INTO GuildLevel VALUES (2, 3000, 25, 6, 80, 1, 8000, NULL, NULL, 1, 10000, 2, 20, 6, 32, 10, 30, 10, 30);
-INSERT INTO GuildLevel VALUES (3, 0, 30, 6, 100, 1, 10000, 13, 2, 1, 10000, 2, 20, 6, 32, 10, 30, 10, 30);
-
--- QuickWords
-CREATE TABLE QuickWords (Type INT, Words TEXT);
-INSERT INTO QuickWords VALUES (0, '大家好！');
-INSERT INTO QuickWords VALUES (0, '有没有公会收人？');
-INSERT INTO QuickWords VALUES (0, '一起来挑战吧！');
-
--- InviteReward
-CREATE TABLE InviteReward (Type INT, ItemID INT, Amount INT);
-INSERT INTO InviteReward VALUES (1, 2, 100);
-INSERT INTO InviteReward VALUES (1, 1, 10000);
-INSERT INTO InviteReward VALUES (2, 2, 50);

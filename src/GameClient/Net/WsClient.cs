@@ -276,6 +276,8 @@ namespace GameClient
                 pack.SendTimes++;
                 string text = "{\"Id\":" + pack.ID + ",\"M\":" + ((JToken)pack.M).ToString() + ",\"A\":" + ((JToken)pack.A).ToString()
                     + ",\"P\":" + (pack.P != null ? pack.P.ToString() : "[]") + "}";
+                if (Client.Config.IsLogEnable)
+                    Debug.Log("[WsClient] Send " + pack.M + "." + pack.A);
                 try
                 {
                     socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(text)), WebSocketMessageType.Text, true, CancellationToken.None).Wait();
@@ -356,7 +358,8 @@ namespace GameClient
 
         private void InvokePack(PackItem pack)
         {
-            PackItem.NowInvokingPack = pack;
+            // 批量回调不是服务器的包
+            PackItem.NowInvokingPack = pack.IsBatch ? null : pack;
             try
             {
                 if (pack.CallBack != null)
