@@ -74,6 +74,9 @@ namespace BronzeKnight.Tests
 
         public void Dispose()
         {
+            // the session ends as a logout ends it: the modules drop what they hold (some of it static)
+            if (Client.IsInited)
+                Client.Ins.Reset();
             Engine.Reset();
             Server.Stop();
         }

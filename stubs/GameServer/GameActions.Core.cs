@@ -1,0 +1,69 @@
+// Stand-in for the game's servers: the core actions (redeem codes, buying stamina).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        // RewardCodeState on the client
+        private const int CodeSuccess = 0, CodeNotExist = 1, CodeAlreadyUsed = 2, CodeUsedOut = 3, CodeLimited = 4;
+
+        private static void AddCore(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
+        {
+            // P = [code]; Msg = [state] or, on success, [state, [[itemID, amount], ...], [[itemID, bagAmount], ...]].
+            // RewardCodes.<code> = {Type, Count (uses left, -1 no limit), Items}; a player takes one code of a type.
+            map["System.UseRewardCode"] = (s, p) =>
+            {
+                var player = Me(s);
+                var code = Obj(state.Root, "RewardCodes")[p[0]?.ToString() ?? string.Empty]?.AsObject();
+                if (code == null)
+                    return new JsonArray(CodeNotExist);
+                var used = Obj(player, "RewardCodes");
+                if (used[p[0].ToString()] != null)
+                    return new JsonArray(CodeAlreadyUsed);
+                string type = code["Type"]?.ToString();
+                foreach (var kv in used)
+                {
+                    if (kv.Value?.ToString() == type)
+                        return new JsonArray(CodeLimited);
+                }
+                int count = (int?)code["Count"] ?? -1;
+                if (count == 0)
+                    return new JsonArray(CodeUsedOut);
+                if (count > 0)
+                    code["Count"] = count - 1;
+                used[p[0].ToString()] = type;
+                var items = code["Items"].DeepClone().AsArray();
+                return new JsonArray(CodeSuccess, items, AddItems(player, items.DeepClone().AsArray()));
+            };
+
+            // Msg = [today's buy times, gem, stamina value, stamina time]. Config Stamina = {GemCost_a, GemCost_b,
+            // GemCost_Max, Amount, BuyLimit (by VIP level)}
+            map["Stamina.BuyStamina"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Stamina"];
+                var today = Obj(player, "Today");
+                int times = (int?)today["BuyStamina"] ?? 0;
+                var limits = cfg["BuyLimit"].AsArray();
+                int vip = Math.Min((int?)player["Player"]["VipLevel"] ?? 0, limits.Count - 1);
+                if (times >= (int)limits[vip])
+                    throw new ActionError("今日购买次数不足");
+                int cost = (int)Math.Min((double)cfg["GemCost_Max"], (int)cfg["GemCost_a"] * Math.Pow(2, times / (int)cfg["GemCost_b"]));
+                var bag = Obj(player, "Bag");
+                string gemID = state.Config["GemItemID"].ToString();
+                int gem = (int?)bag[gemID] ?? 0;
+                if (gem < cost)
+                    throw new ActionError("钻石不足");
+                bag[gemID] = gem - cost;
+                today["BuyStamina"] = times + 1;
+                var stamina = Obj(player, "Stamina");
+                stamina["Value"] = ((int?)stamina["Value"] ?? 0) + (int)cfg["Amount"];
+                stamina["Time"] = (long?)stamina["Time"] ?? ServerState.Now;
+                return new JsonArray(times + 1, gem - cost, (int)stamina["Value"], (long)stamina["Time"]);
+            };
+        }
+    }
+}

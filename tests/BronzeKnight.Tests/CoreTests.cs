@@ -1,0 +1,282 @@
+using BronzeKnight.Host;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public class CoreTests
+    {
+        private const string Notice = "UI/Tip/Notice";
+
+        private static GameObject Shown(Game game, string name)
+        {
+            GameObject go = null;
+            Assert.True(game.RunUntil(() => (go = GameObject.Find(name)) != null && go.activeInHierarchy, 5), name + " shown");
+            return go;
+        }
+
+        private static void Press(GameObject go, string child)
+        {
+            UICamera.Notify(go.transform.Find(child).gameObject, "OnClick", null);
+        }
+
+        private static string Text(GameObject go, string child)
+        {
+            return go.transform.Find(child).GetComponent<UILabel>().text;
+        }
+
+        private static bool TipShows(Game game, string text)
+        {
+            return game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == text, 10);
+        }
+
+        private static GameObject OpenOption(Game game)
+        {
+            DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+            Press(Shown(game, "PlayerInfoDialog"), "Option");
+            return Shown(game, "OptionDialog");
+        }
+
+        [Fact]
+        public void Dialog_stack_goes_back_a_step_then_back_to_the_main_menu()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                GameObject info = Shown(game, "PlayerInfoDialog");
+                Assert.Equal("测试玩家", Text(info, "Icon/Name"));
+                Assert.Equal("10001", Text(info, "ID"));
+
+                Press(info, "Option");
+                GameObject option = Shown(game, "OptionDialog");
+                Assert.Equal(DialogType.Option, MainNGUIController.Instance.CurrentDialogType);
+
+                Press(option, "Close");
+                Assert.True(game.RunUntil(() => !option.activeInHierarchy && info.activeInHierarchy, 5));
+                Assert.Equal(DialogType.PlayerInfo, MainNGUIController.Instance.CurrentDialogType);
+
+                Press(info, "BackToMain");
+                Assert.True(game.RunUntil(() => !info.activeInHierarchy, 5));
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
+                Assert.True(Launcher.IsShown("UI/Menu/TopBoard"));
+            }
+        }
+
+        [Fact]
+        public void Notice_dialog_shows_its_text_and_runs_OK()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                bool ok = false;
+                DialogRootController.instance.ShowDialog(DialogType.Notice, "确认操作？", () =>
+                {
+                    ok = true;
+                    DialogRootController.instance.CloseDialog();
+                }, null, 1, "好的");
+                GameObject notice = Shown(game, "NoticeDialog");
+                Assert.Equal("确认操作？", Text(notice, "Text"));
+                Assert.Equal("[b]好的[/b]", Text(notice, "OK/Label"));
+                Assert.False(notice.transform.Find("NO").gameObject.activeSelf);
+
+                Press(notice, "OK");
+                Assert.True(ok);
+                Assert.True(game.RunUntil(() => !notice.activeInHierarchy, 5));
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void Redeem_code_gives_its_items()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press(OpenOption(game), "CDKey");
+                GameObject dialog = Shown(game, "CDKeyInputDialog");
+                dialog.transform.Find("Input").GetComponent<UIInput>().value = "BK2026";
+                Press(dialog, "OK");
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem, 10));
+                Assert.Equal("成功兑换", UIInfo.GetItemDialogTitle);
+                Assert.Equal(2, UIInfo.ShowRewardItemInfoList.Count);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "600"));
+                Assert.Equal(15000, (int)Client.Me.Gold.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(600, (int)player["Bag"]["2"]);
+                    Assert.Equal("Welcome", player["RewardCodes"]["BK2026"].ToString());
+                }
+            }
+        }
+
+        [Fact]
+        public void Redeem_code_refusals_show_their_tips()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press(OpenOption(game), "CDKey");
+                GameObject dialog = Shown(game, "CDKeyInputDialog");
+                UIInput input = dialog.transform.Find("Input").GetComponent<UIInput>();
+
+                Press(dialog, "OK");
+                Assert.True(TipShows(game, "请输入兑换码"));
+
+                input.value = "NOSUCH";
+                Press(dialog, "OK");
+                Assert.True(TipShows(game, "兑换码不存在或已过期"));
+
+                input.value = "BKOVER";
+                Press(dialog, "OK");
+                Assert.True(TipShows(game, "兑换码已用完"));
+
+                Client.System.UseRewardCode("BK2026");
+                input.value = "BKGIFT";
+                Press(dialog, "OK");
+                Assert.True(TipShows(game, "您已使用过此类型兑换码，不能再次使用"));
+                Assert.Equal(DialogType.CDKeyInput, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void Rename_costs_gems_after_confirming()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                Press(Shown(game, "PlayerInfoDialog"), "ChangeName");
+                GameObject dialog = Shown(game, "ChangeNameDialog");
+                UIInput input = dialog.transform.Find("Input").GetComponent<UIInput>();
+                Assert.Equal("测试玩家", input.value);
+
+                input.value = "新 骑士";
+                Press(dialog, "Confirm");
+                GameObject notice = Shown(game, "NoticeDialog");
+                Assert.Equal("改名需花费100钻石。\n是否继续？", Text(notice, "Text"));
+                Press(notice, "OK");
+
+                Assert.True(TipShows(game, "更改昵称成功！"));
+                Assert.Equal("新骑士", Client.Me.Nickname);
+                Assert.Equal(DialogType.PlayerInfo, MainNGUIController.Instance.CurrentDialogType);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "400"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal("新骑士", game.Server.State.Players["10001"]["Player"]["Nickname"].ToString());
+            }
+        }
+
+        [Fact]
+        public void Rename_refuses_a_too_long_or_unchanged_name()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.ChangeName);
+                GameObject dialog = Shown(game, "ChangeNameDialog");
+                UIInput input = dialog.transform.Find("Input").GetComponent<UIInput>();
+
+                input.value = "一二三四五六七八九";
+                Press(dialog, "Confirm");
+                Assert.True(TipShows(game, "团队名字长度不能超过8个字符哦"));
+
+                input.value = "测试玩家";
+                Press(dialog, "Confirm");
+                Assert.True(TipShows(game, "团队名字未更改!"));
+                Assert.Equal(DialogType.ChangeName, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void Server_list_picks_another_server()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                Assert.Equal("1区 青铜骑士", game.Text(Game.StartPage + "/Server/Name"));
+
+                Launcher.Press(Game.StartPage + "/Server");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/ServerList")));
+                Assert.Equal("1区--青铜骑士", game.Text("UI/Load/ServerList/Last/Name"));
+                Assert.Equal("2区--白银骑士", game.Text("UI/Load/ServerList/List/Item0/Name"));
+                Assert.Equal("（流畅）", game.Text("UI/Load/ServerList/List/Item0/State"));
+                Assert.Equal(string.Empty, game.Text("UI/Load/ServerList/List/Item2/Name"));
+
+                Launcher.Press("UI/Load/ServerList/List/Item0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && !Launcher.IsShown("UI/Load/ServerList")));
+                Assert.Equal("2区 白银骑士", game.Text(Game.StartPage + "/Server/Name"));
+                Assert.Equal("s2", Client.Network.NowServer.UUID);
+            }
+        }
+
+        [Fact]
+        public void Switch_account_goes_back_to_the_login_page()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press(OpenOption(game), "ChangeID");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
+
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                Assert.False(Client.Ins.Inited);
+                Assert.Equal(0, LoginManager.Ins.UserID);
+                Assert.False(Launcher.IsShown("UI/Menu/TopBoard"));
+            }
+        }
+
+        [Fact]
+        public void Buying_stamina_with_gems()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 5, ["Time"] = GameServer.ServerState.Now };
+                game.EnterGame();
+                UIInfo.ShowNoStaminaTip();
+                GameObject notice = Shown(game, "NoticeDialog");
+                Assert.Equal("当前体力不足，是否花费50钻石购买120体力？\n（今日购买0/1次）", Text(notice, "Text"));
+
+                Press(notice, "OK");
+                Assert.True(TipShows(game, "购买体力成功"));
+                Assert.Equal(125, Client.Me.Stamina.NowValue);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
+
+                UIInfo.ShowNoStaminaTip();
+                notice = Shown(game, "NoticeDialog");
+                Assert.Equal("当前体力不足，是否花费50钻石购买120体力？\n（今日购买1/1次）今日购买次数不足，是否查看VIP特权?", Text(notice, "Text"));
+            }
+        }
+
+        [Fact]
+        public void Music_and_sound_toggles_switch_and_are_kept()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                GameObject option = OpenOption(game);
+                Assert.Equal("音乐：开", Text(option, "Music/Label"));
+
+                Press(option, "Music");
+                Assert.Equal("音乐：关", Text(option, "Music/Label"));
+                Assert.False(AudioController.Instance.IsMusicOn);
+                Assert.Equal(0, PlayerPrefs.GetInt("IsMusicOn"));
+
+                Press(option, "Sound");
+                Assert.Equal("音效：关", Text(option, "Sound/Label"));
+                Assert.False(AudioController.Instance.IsAudioOn);
+                Assert.True(AudioController.Instance.IsMusicOn == false);
+            }
+        }
+    }
+}
