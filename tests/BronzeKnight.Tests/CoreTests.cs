@@ -203,7 +203,10 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Game.StartPage + "/Server");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/ServerList")));
-                Assert.Equal("1区--青铜骑士", game.Text("UI/Load/ServerList/Last/Name"));
+                Assert.Equal(string.Empty, game.Text("UI/Load/ServerList/Last/Name"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/ServerList/Sections/ServerSectionItem")));
+                Assert.Equal("001--002区", game.Text("UI/Load/ServerList/Sections/ServerSectionItem/Name"));
+                Launcher.Press("UI/Load/ServerList/Sections/ServerSectionItem");
                 Assert.Equal("2区--白银骑士", game.Text("UI/Load/ServerList/List/Item0/Name"));
                 Assert.Equal("（流畅）", game.Text("UI/Load/ServerList/List/Item0/State"));
                 Assert.Equal(string.Empty, game.Text("UI/Load/ServerList/List/Item2/Name"));
