@@ -193,6 +193,29 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Change_avatar_to_a_hero_head()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                Press(Shown(game, "PlayerInfoDialog"), "ChangeAvatar");
+                GameObject list = Shown(game, "HeadIconDialog").transform.Find("List").gameObject;
+                var avatars = UIInfo.ShowSpriteData;
+                Assert.True(game.RunUntil(() => list.transform.childCount == avatars.Count && avatars.Count > 1, 5));
+                Transform second = list.transform.GetChild(1);
+                Assert.Equal(avatars[1].SpriteName, second.Find("Icon").GetComponent<UISprite>().spriteName);
+                Assert.False(second.Find("Selected").gameObject.activeSelf);
+
+                UICamera.Notify(second.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Client.Me.AvatarID == avatars[1].ID, 10));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.PlayerInfo, 5));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(avatars[1].ID, (int)game.Server.State.Players["10001"]["Player"]["AvatarID"]);
+            }
+        }
+
+        [Fact]
         public void Server_list_picks_another_server()
         {
             using (var game = new Game())
@@ -258,6 +281,32 @@ namespace BronzeKnight.Tests
                 UIInfo.ShowNoStaminaTip();
                 notice = Shown(game, "NoticeDialog");
                 Assert.Equal("当前体力不足，是否花费50钻石购买120体力？\n（今日购买1/1次）今日购买次数不足，是否查看VIP特权?", Text(notice, "Text"));
+            }
+        }
+
+        [Fact]
+        public void Daily_reset_at_the_day_line_clears_todays_counts()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                int overDays = 0;
+                Client.EventMgr.AddListener(EventEnum.System_OverDay, (e, args) => overDays++);
+                Client.Me.Stamina.BuyStamina();
+                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                game.RunUntil(() => false, 3);
+                Assert.Equal(0, overDays);
+
+                // the clock passes the next 5 o'clock (Misc DaytimeLine)
+                System.DateTime now = System.DateTime.Now;
+                System.DateTime line = now.Date.AddHours(5);
+                if (now >= line)
+                    line = line.AddDays(1);
+                Client.System.TimeOffset = (long)(line - now).TotalSeconds + 60;
+                Assert.True(game.RunUntil(() => overDays == 1, 10));
+                Assert.Equal(0, Client.Me.Stamina.TodayBuyTimes);
+                game.RunUntil(() => false, 3);
+                Assert.Equal(1, overDays);
             }
         }
 
