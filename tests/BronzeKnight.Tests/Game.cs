@@ -21,11 +21,19 @@ namespace BronzeKnight.Tests
 
         public readonly ServerHandle Server;
 
-        public Game()
+        public Game() : this(null)
+        {
+        }
+
+        /// <param name="install">called with the save folder before launch, to put there what an earlier run left</param>
+        public Game(Action<string> install)
         {
             Server = ServerHost.Start("http://127.0.0.1:0");
             Environment.SetEnvironmentVariable("BK_SERVER", Server.Url);
-            Environment.SetEnvironmentVariable("BK_PERSISTENT_PATH", Path.Combine(Path.GetTempPath(), "bk-test-" + Guid.NewGuid().ToString("N")));
+            string persistent = Path.Combine(Path.GetTempPath(), "bk-test-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("BK_PERSISTENT_PATH", persistent);
+            if (install != null)
+                install(persistent);
             Engine.Reset();
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");
@@ -74,6 +82,11 @@ namespace BronzeKnight.Tests
 
         public void Dispose()
         {
+            // as a logout does: modules drop what they keep in static tables
+            if (Client.IsInited)
+                Client.Ins.Reset();
+            // as the process's end does: the Lua state goes
+            XPlugin.XLua.LuaApp.Ins.Destroy();
             Engine.Reset();
             Server.Stop();
         }

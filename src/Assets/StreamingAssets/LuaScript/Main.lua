@@ -1,7 +1,7 @@
 -- The hotfix patch set, run by ModLua.DoHotFix once the update check passes (LuaVersion is set before).
--- A patch is { CS.<Namespace>.<Class>, '<Method>' or '.ctor', function(self, ...) ... end }.
-local patches = {
-}
+-- The patches come from LuaScript/Patches.lua: the shipped one is empty, a patch update installs its own.
+-- A patch is { CS.<Namespace>.<Class>, '<Method>' or '.ctor' or 'get_<Property>', function(self, ...) ... end }.
+local patches = require 'Patches'
 
 for _, patch in ipairs(patches) do
     xlua.hotfix(patch[1], patch[2], patch[3])

@@ -1,10 +1,12 @@
 using System.IO;
 using UnityEngine;
 using XLua;
+using XPlugin.Update;
 
 namespace XPlugin.XLua
 {
-    // The game's one Lua state: Lua files are read from the StreamingAssets folder.
+    // The game's one Lua state: Lua files are read from the installed patch folder when a patch holds them,
+    // otherwise from the StreamingAssets folder.
     public class LuaApp
     {
         private static LuaApp ins;
@@ -103,7 +105,8 @@ end";
 
         private static string FullPath(string path)
         {
-            return Application.streamingAssetsPath + "/" + path;
+            string patched = UpdateManager.Ins.PatchDir + path;
+            return File.Exists(patched) ? patched : Application.streamingAssetsPath + "/" + path;
         }
 
         // require "a.b" reads StreamingAssets/LuaScript/a/b.lua

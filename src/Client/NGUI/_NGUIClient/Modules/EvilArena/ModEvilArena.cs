@@ -225,7 +225,7 @@ namespace GameClient
                 int id = (int)reader.GetValue("ID");
                 BossBuff config = Client.Item[id] as BossBuff;
                 config.InitData(reader);
-                buffList.Add(config.ID, config);
+                buffList[config.ID] = config;
             }
         }
 
