@@ -29,9 +29,11 @@ namespace GameServer
                 return new JsonArray();
             };
             map["System.TimeStamp"] = (s, p) => new JsonArray(ServerState.Now);
+            // P = ["<Class>.<key>", value]; kept as ScriptValue[Class][key], as the login JSON gives it back
             map["System.SetScriptValue"] = (s, p) =>
             {
-                Obj(Me(s), "ScriptValue")[p[0].ToString()] = p[1]?.DeepClone();
+                string[] path = p[0].ToString().Split('.', 2);
+                Obj(Obj(Me(s), "ScriptValue"), path[0])[path[1]] = p[1]?.DeepClone();
                 return new JsonArray();
             };
 

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Text.Json.Nodes;
+using UI;
 using GameClient;
 using XLua;
 using XPlugin.XLua;
@@ -12,6 +14,63 @@ namespace BronzeKnight.Tests
             "return {\n" +
             "    { CS.GameClient.ModUpdate, 'get_CurrentVersion', function(self) return 'lua-9.9' end },\n" +
             "}\n";
+
+        // A patch update that ships one script: the entry LuaScript/Init.lua and the script counting menu entries.
+        private static void InstallMenuCounter(string save)
+        {
+            string dir = Path.Combine(save, "patch", "LuaScript");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "Init.lua"), "require 'MenuCounter'\n");
+            File.WriteAllText(Path.Combine(dir, "MenuCounter.lua"),
+                "local Client = CS.GameClient.Client\n" +
+                "local MenuCounter = { Class = 'MenuCounter' }\n" +
+                "function MenuCounter:OnEvent(eventType, args)\n" +
+                "    self.Entered = (Client.Script:GetValue(self, 'Entered') or 0) + 1\n" +
+                "    self.Menu = args[0]\n" +
+                "    Client.Script:SetValue(self, 'Entered', self.Entered)\n" +
+                "end\n" +
+                "Client.Script:RegisterTrigger(CS.GameClient.EventEnum.UI_EnterMenu, MenuCounter)\n" +
+                "return MenuCounter\n");
+        }
+
+        private static LuaTable MenuCounter()
+        {
+            return (LuaTable)LuaApp.Ins.DoString("return require 'MenuCounter'");
+        }
+
+        [Fact]
+        public void Lua_script_registered_as_trigger_receives_the_menu_event()
+        {
+            using (var game = new Game(InstallMenuCounter))
+            {
+                game.EnterGame();
+                Assert.Equal(1L, MenuCounter().Get<long>("Entered"));
+
+                MenuRootController.instance.ShowMenu(MenuType.Character);
+
+                Assert.Equal(2L, MenuCounter().Get<long>("Entered"));
+                Assert.Equal(MenuType.Character, MenuCounter().Get<MenuType>("Menu"));
+            }
+        }
+
+        [Fact]
+        public void Script_values_are_kept_on_the_server()
+        {
+            using (var game = new Game(InstallMenuCounter))
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["ScriptValue"] = JsonNode.Parse("{\"MenuCounter\":{\"Entered\":5}}");
+
+                game.EnterGame();
+
+                Assert.Equal(6L, MenuCounter().Get<long>("Entered"));
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return (int?)game.Server.State.Players["10001"]["ScriptValue"]["MenuCounter"]["Entered"] == 6;
+                }, 5));
+            }
+        }
 
         [Fact]
         public void Hotfix_set_is_loaded_at_start()
