@@ -15,13 +15,18 @@ namespace BronzeKnight.Tests
             "    { CS.GameClient.ModUpdate, 'get_CurrentVersion', function(self) return 'lua-9.9' end },\n" +
             "}\n";
 
-        // A patch update that ships one script: the entry LuaScript/Init.lua and the script counting menu entries.
-        private static void InstallMenuCounter(string save)
+        // A patch update that ships one script: the entry LuaScript/Init.lua loading it, and the script.
+        private static void InstallScript(string save, string name, string source)
         {
             string dir = Path.Combine(save, "patch", "LuaScript");
             Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "Init.lua"), "require 'MenuCounter'\n");
-            File.WriteAllText(Path.Combine(dir, "MenuCounter.lua"),
+            File.WriteAllText(Path.Combine(dir, "Init.lua"), "require '" + name + "'\n");
+            File.WriteAllText(Path.Combine(dir, name + ".lua"), source);
+        }
+
+        private static void InstallMenuCounter(string save)
+        {
+            InstallScript(save, "MenuCounter",
                 "local Client = CS.GameClient.Client\n" +
                 "local MenuCounter = { Class = 'MenuCounter' }\n" +
                 "function MenuCounter:OnEvent(eventType, args)\n" +
@@ -69,6 +74,32 @@ namespace BronzeKnight.Tests
                     lock (game.Server.State.Sync)
                         return (int?)game.Server.State.Players["10001"]["ScriptValue"]["MenuCounter"]["Entered"] == 6;
                 }, 5));
+            }
+        }
+
+        [Fact]
+        public void Lua_component_added_by_a_script_runs_with_the_frames()
+        {
+            using (var game = new Game(save => InstallScript(save, "Watcher",
+                "local ScriptApp = CS.GameClient.ScriptApp\n" +
+                "local Watcher = { Frames = 0 }\n" +
+                "function Watcher:Start()\n" +
+                "    self.BoardType = ScriptApp.TypeOf('UI.TopBoard')\n" +
+                "end\n" +
+                "function Watcher:Update()\n" +
+                "    self.Frames = self.Frames + 1\n" +
+                "    self.Board = self.Board or CS.UnityEngine.Object.FindObjectOfType(self.BoardType)\n" +
+                "end\n" +
+                "Watcher.Com = ScriptApp.AddLuaComponent(Watcher)\n" +
+                "return Watcher\n")))
+            {
+                game.EnterGame();
+                game.RunUntil(() => false, 0.1f);
+
+                LuaTable watcher = (LuaTable)LuaApp.Ins.DoString("return require 'Watcher'");
+                Assert.Same(Client.Script.gameObject, watcher.Get<LuaComponent>("Com").gameObject);
+                Assert.True(watcher.Get<long>("Frames") > 0);
+                Assert.Same(game.Find("UI/Menu/TopBoard").GetComponent<TopBoard>(), watcher.Get<TopBoard>("Board"));
             }
         }
 
