@@ -138,5 +138,25 @@ namespace BronzeKnight.Tests
                 Assert.Equal(Client.Config.Version + ".0", Client.Update.CurrentVersion);
             }
         }
+    
+        [Fact]
+        public void Top_bar_follows_the_players_gold_gem_and_stamina()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "10,000"));
+                int stamina = Client.Me.Stamina.NowValue;
+                int gem = (int)Client.Me.Gem.Amount - Client.Alchemy.GetGemCost(1);
+                int gold = (int)Client.Me.Gold.Amount + Client.Alchemy.GetGoldReward(1);
+
+                Client.Alchemy.UseAlchemy(1);
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == gem.ToString("#,0")));
+                Assert.Equal(gold.ToString("#,0"), game.Text("UI/Menu/TopBoard/Gold"));
+                Assert.True(game.Find("UI/Menu/TopBoard/Gold").GetComponent<TweenScale>().enabled);
+                Assert.Equal(stamina + "/" + Client.Me.Stamina.MaxValue, game.Text("UI/Menu/TopBoard/Stamina"));
+            }
+        }
     }
 }
