@@ -158,5 +158,23 @@ namespace BronzeKnight.Tests
                 Assert.Equal(stamina + "/" + Client.Me.Stamina.MaxValue, game.Text("UI/Menu/TopBoard/Stamina"));
             }
         }
+    
+        [Fact]
+        public void Net_dialog_waits_while_the_server_list_loads()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => BronzeKnight.Host.Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                float alpha = ClientGUI.Ins.BlackAlpha;
+
+                BronzeKnight.Host.Launcher.Press(Game.StartPage + "/Server");
+
+                Assert.True(ClientGUI.Ins.ShowGUI);
+                Assert.Equal(0.2f, ClientGUI.Ins.BlackAlpha);
+                Assert.True(game.RunUntil(() => !ClientGUI.Ins.ShowGUI));
+                Assert.Equal(alpha, ClientGUI.Ins.BlackAlpha);
+            }
+        }
     }
 }
