@@ -494,6 +494,16 @@ INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, So
 INSERT INTO Icon VALUES (2005, 'HeroAtlas', 'Hero_1201');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1201, '骷髅兵', 2005, '骷髅兵，来自青铜大陆的勇士。', '', 1, 1, NULL, 'Skeleton', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
 
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100107, '紫色青铜骑士灵魂石', 2041, '集齐可召唤紫色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100111, '橙色青铜骑士灵魂石', 2041, '集齐可召唤橙色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111 WHERE ID = 1001;
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100207, '紫色游侠灵魂石', 2042, '集齐可召唤紫色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100211, '橙色游侠灵魂石', 2042, '集齐可召唤橙色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+UPDATE Hero SET SoulStonePurpleID = 1100207, SoulStoneOrangeID = 1100211 WHERE ID = 1002;
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100307, '紫色火焰法师灵魂石', 2043, '集齐可召唤紫色品质火焰法师', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100311, '橙色火焰法师灵魂石', 2043, '集齐可召唤橙色品质火焰法师', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+UPDATE Hero SET SoulStonePurpleID = 1100307, SoulStoneOrangeID = 1100311 WHERE ID = 1003;
+
 -- Santa
 CREATE TABLE Santa (ID INT PRIMARY KEY, Reward1_ID INT, Reward1_Amount TEXT, Reward2_ID INT, Reward2_Amount TEXT, Reward3_ID INT, Reward3_Amount TEXT);
 INSERT INTO Santa VALUES (1001, 1, '100|10', 2, '5|1', NULL, NULL);
