@@ -1,3 +1,4 @@
+using BronzeKnight.Host;
 using GameClient;
 using UI;
 using Xunit;
@@ -7,6 +8,16 @@ namespace BronzeKnight.Tests
     public class HeroTests
     {
         const string HeroList = "UI/Menu/HeroListBoard/Scroll/List";
+        const string Board = "UI/Menu/CharacterBoard";
+
+        static void OpenHero(Game game, string id)
+        {
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/" + id)));
+            Launcher.Press(HeroList + "/" + id);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/State/Lv") != ""));
+        }
 
         [Fact]
         public void Hero_list_shows_owned_heroes_first()
@@ -19,6 +30,21 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Find(HeroList).transform.childCount >= 2 && game.Text(HeroList + "/1001/Infos/Name") != ""));
                 Assert.Equal("青铜骑士", game.Text(HeroList + "/1001/Infos/Name"));
                 Assert.Equal("1", game.Text(HeroList + "/1001/Infos/Has/Level"));
+            }
+        }
+
+        [Fact]
+        public void Hero_details_show_the_hero_tapped_in_the_list()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Assert.Equal(MenuType.Character, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Contains("青铜骑士", game.Text(Board + "/State/Name"));
+                Assert.Equal("1", game.Text(Board + "/State/Lv"));
+                Assert.Equal("0/100", game.Text(Board + "/State/Exp"));
+                Assert.Equal("重击", game.Text(Board + "/Skill/Skill0/Name"));
             }
         }
     }

@@ -49,6 +49,11 @@ namespace UI
         private UIScrollView scrollView;
         private int showIndex;
 
+        private void Awake()
+        {
+            scrollView = GetComponentInParent<UIScrollView>();
+        }
+
         public UIScrollView ScrollView
         {
             get
