@@ -1,6 +1,7 @@
 using BronzeKnight.Host;
 using GameClient;
 using UI;
+using UnityEngine;
 using Xunit;
 
 namespace BronzeKnight.Tests
@@ -9,6 +10,21 @@ namespace BronzeKnight.Tests
     {
         const string HeroList = "UI/Menu/HeroListBoard/Scroll/List";
         const string Board = "UI/Menu/CharacterBoard";
+
+        static GameObject Shown(string name)
+        {
+            return GameObject.Find(name);
+        }
+
+        static string Text(GameObject root, string path)
+        {
+            return root.transform.Find(path).GetComponent<UILabel>().text;
+        }
+
+        static void Press(GameObject root, string path)
+        {
+            UICamera.Notify(root.transform.Find(path).gameObject, "OnClick", null);
+        }
 
         static void OpenHero(Game game, string id)
         {
@@ -45,6 +61,31 @@ namespace BronzeKnight.Tests
                 Assert.Equal("1", game.Text(Board + "/State/Lv"));
                 Assert.Equal("0/100", game.Text(Board + "/State/Exp"));
                 Assert.Equal("重击", game.Text(Board + "/Skill/Skill0/Name"));
+            }
+        }
+
+        [Fact]
+        public void Exp_potion_levels_the_hero_up()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+                Launcher.Press(Board + "/Toggles/UpLv");
+                Assert.True(game.RunUntil(() => Shown("CharacterLvUpDialog") != null));
+                var dialog = Shown("CharacterLvUpDialog");
+                Assert.Equal("5", Text(dialog, "Potions/Potion0/Amount"));
+
+                Press(dialog, "Potions/Potion0");
+
+                Assert.Equal("2", Text(dialog, "Lv"));
+                Assert.Equal("4", Text(dialog, "Potions/Potion0/Amount"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Level"] == 2; }));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(100, (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Exp"]);
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+                }
             }
         }
     }

@@ -1,0 +1,171 @@
+// Stand-in for the game's servers: the hero actions (level, rank, rating, skills, rune stones) and the bag's item uses.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        private const string GoldID = "1";
+
+        private static void AddHero(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            var cfg = state.Config;
+
+            // P = [itemID, heroID, amount]; Msg = [hero level, items left, hero exp]
+            map["Bag.UseExpPotion"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[1]);
+                int left = TakeItem(player, p[0].ToString(), (int)p[2]);
+                var levels = cfg["HeroLevelExp"].AsArray();
+                int maxLevel = Math.Max((int)player["Player"]["Level"], 10);
+                int exp = Math.Min((int)hero["Exp"] + (int)p[2] * (int)cfg["ExpPotion"][p[0].ToString()], (int)levels[maxLevel - 1]);
+                int level = 1;
+                while (level < maxLevel && exp >= (int)levels[level - 1])
+                    level++;
+                hero["Exp"] = exp;
+                hero["Level"] = level;
+                return new JsonArray(level, left, exp);
+            };
+
+            // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
+            map["Hero.UpgradeRank"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                var rank = cfg["HeroRank"][hero["Rank"].ToString()];
+                if (rank == null || (int)rank["UpgradeSoulStone"] == 0)
+                    throw new ActionError("已经进化至顶级");
+                var totals = cfg["TalentLevelTotal"].AsArray();
+                int used = 0;
+                foreach (var talent in Arr(hero, "Talent"))
+                    used += (int)totals[(int)talent];
+                if (used < (int)rank["UpgradeSoulStone"])
+                    throw new ActionError("灵魂能量不足");
+                int gold = Pay(player, GoldID, (int)rank["UpgradeGold"], "金币不足");
+                hero["Rank"] = (int)hero["Rank"] + 1;
+                return new JsonArray((int)hero["Rank"], gold);
+            };
+
+            // P = [heroID]; Msg = [rating, gold, returned itemID or 0, amount]. Needs all six rune stones equipped;
+            // they come off (the next rating's suit goes on the slots).
+            map["Hero.UpgradeRating"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                var rating = cfg["HeroRating"][hero["Rating"].ToString()];
+                if (cfg["HeroRating"][((int)hero["Rating"] + 1).ToString()] == null)
+                    throw new ActionError("已进阶至最高品质");
+                var equip = Arr(hero, "Equip");
+                foreach (var slot in equip)
+                {
+                    if (slot == null)
+                        throw new ActionError("符石未装备齐全");
+                }
+                int gold = Pay(player, GoldID, (int)rating["GoldCost"], "金币不足");
+                hero["Rating"] = (int)hero["Rating"] + 1;
+                for (int i = 0; i < equip.Count; i++)
+                    equip[i] = null;
+                return new JsonArray((int)hero["Rating"], gold, 0, 0);
+            };
+
+            // P = [heroID, slot]; Msg = [rune stones left]
+            map["Hero.EquipRuneStone"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                int slot = (int)p[1];
+                var equip = Arr(hero, "Equip");
+                if (equip[slot] != null)
+                    throw new ActionError("已装备");
+                string stoneID = cfg["HeroRating"][hero["Rating"].ToString()]["Suit"][slot].ToString();
+                int left = TakeItem(player, stoneID, 1);
+                equip[slot] = 0;
+                return new JsonArray(left);
+            };
+
+            // P = [heroID, slot, [[itemID, amount], ...]]; Msg = [stone exp, gold, [[itemID, amount left], ...]]
+            map["Hero.IntensifyRuneStone"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                int slot = (int)p[1];
+                var equip = Arr(hero, "Equip");
+                if (equip[slot] == null)
+                    throw new ActionError("未装备符石");
+                int exp = 0, cost = 0;
+                var left = new JsonArray();
+                foreach (var mat in p[2].AsArray())
+                {
+                    var item = cfg["Intensify"][mat[0].ToString()];
+                    if (item == null)
+                        throw new ActionError("不能用作强化材料");
+                    left.Add(new JsonArray((int)mat[0], TakeItem(player, mat[0].ToString(), (int)mat[1])));
+                    exp += (int)item["Exp"] * (int)mat[1];
+                    cost += (int)item["Gold"] * (int)mat[1];
+                }
+                int gold = Pay(player, GoldID, cost, "金币不足");
+                equip[slot] = (int)equip[slot] + exp;
+                return new JsonArray((int)equip[slot], gold, left);
+            };
+
+            // P = [heroID, skillIndex, times]; Msg = [skill level, gold, skill points, restore time]
+            map["Hero.UpgradeSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                int index = (int)p[1], times = (int)p[2];
+                var sp = SkillPoint(state, player);
+                if ((int)sp["Value"] < times)
+                    throw new ActionError("技能点数不足");
+                var skills = Arr(hero, "Skill");
+                int level = (int)skills[index];
+                var costs = cfg["SkillGoldCost"].AsArray();
+                int cost = 0;
+                for (int i = 0; i < times; i++)
+                    cost += (int)costs[0] + (level + i - 1) * (int)costs[1];
+                int gold = Pay(player, GoldID, cost, "金币不足");
+                if ((int)sp["Value"] >= (int)cfg["SkillPointMax"])
+                    sp["Time"] = ServerState.Now;
+                sp["Value"] = (int)sp["Value"] - times;
+                skills[index] = level + times;
+                return new JsonArray(level + times, gold, (int)sp["Value"], (long)sp["Time"]);
+            };
+        }
+
+        private static JsonObject MyHero(JsonObject player, JsonNode heroID)
+        {
+            var hero = Obj(player, "Hero")[heroID.ToString()]?.AsObject();
+            if (hero == null)
+                throw new ActionError("英雄不存在");
+            return hero;
+        }
+
+        /// <summary>Takes amount of an item from the bag; the amount left.</summary>
+        private static int TakeItem(JsonObject player, string itemID, int amount)
+        {
+            return Pay(player, itemID, amount, "道具数量不足");
+        }
+
+        private static int Pay(JsonObject player, string itemID, int amount, string lack)
+        {
+            var bag = Obj(player, "Bag");
+            int have = (int?)bag[itemID] ?? 0;
+            if (amount < 0 || have < amount)
+                throw new ActionError(lack);
+            bag[itemID] = have - amount;
+            return have - amount;
+        }
+
+        /// <summary>The player's skill points {Value, Time}, full when never used.</summary>
+        private static JsonObject SkillPoint(ServerState state, JsonObject player)
+        {
+            var sp = player["SkillPoint"]?.AsObject();
+            if (sp == null)
+                player["SkillPoint"] = sp = new JsonObject { ["Value"] = (int)state.Config["SkillPointMax"], ["Time"] = 0L };
+            return sp;
+        }
+    }
+}
