@@ -1,4 +1,5 @@
 using BronzeKnight.Host;
+using System.Text.Json.Nodes;
 using GameClient;
 using UI;
 using UnityEngine;
@@ -86,6 +87,67 @@ namespace BronzeKnight.Tests
                     Assert.Equal(100, (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Exp"]);
                     Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
                 }
+            }
+        }
+
+        static JsonNode MyHero(Game game, string id)
+        {
+            return game.Server.State.Players["10001"]["Hero"][id];
+        }
+
+        [Fact]
+        public void Talent_upgrade_spends_soul_stones()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/TalentPage/Talent0/Add");
+
+                Assert.Equal("Lv.1", game.Text(Board + "/TalentPage/Talent0/Level"));
+                WsClient.Ins.AddAllWait();
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Talent"][0] == 1; }));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+            }
+        }
+
+        [Fact]
+        public void Evolve_adds_a_star_when_the_soul_stones_are_in()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    MyHero(game, "1001")["Talent"] = new JsonArray(1, 1, 1);
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/State/Conjure");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("进化需要花费10000金币，是否确认继续？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Shown("RankUpDialog") != null));
+                Assert.True(Shown("RankUpDialog").transform.Find("After/Stars/Star1").gameObject.activeSelf);
+                Assert.Equal("2", Text(Shown("RankUpDialog"), "TalentLvAfter"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)MyHero(game, "1001")["Rank"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Evolve_without_the_soul_stones_in_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/State/Conjure");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("灵魂石未注入满，无法进化", game.Text("UI/Load/TextTip/Text"));
             }
         }
     }
