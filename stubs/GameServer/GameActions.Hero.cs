@@ -86,6 +86,24 @@ namespace GameServer
                 return new JsonArray(left);
             };
 
+            // P = [heroID, [slot, ...]]; Msg = [[rune stones left, ...]]
+            map["Hero.OnekeyEquipRuneStone"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                var equip = Arr(hero, "Equip");
+                var suit = cfg["HeroRating"][hero["Rating"].ToString()]["Suit"];
+                var left = new JsonArray();
+                foreach (var slot in p[1].AsArray())
+                {
+                    if (equip[(int)slot] != null)
+                        throw new ActionError("已装备");
+                    left.Add(TakeItem(player, suit[(int)slot].ToString(), 1));
+                    equip[(int)slot] = 0;
+                }
+                return new JsonArray(left);
+            };
+
             // P = [heroID, slot, [[itemID, amount], ...]]; Msg = [stone exp, gold, [[itemID, amount left], ...]]
             map["Hero.IntensifyRuneStone"] = (s, p) =>
             {

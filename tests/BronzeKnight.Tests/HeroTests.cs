@@ -150,5 +150,50 @@ namespace BronzeKnight.Tests
                 Assert.Equal("灵魂石未注入满，无法进化", game.Text("UI/Load/TextTip/Text"));
             }
         }
+
+        [Fact]
+        public void One_key_equip_puts_on_the_rune_stones_in_the_bag()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+                Assert.Equal("一键装备", game.Text(Board + "/State/RatingUp/Label"));
+
+                Launcher.Press(Board + "/State/RatingUp");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Board + "/State/RatingUp/Label") == "进阶"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(0, (int)MyHero(game, "1001")["Equip"][2]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3003"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Rating_advance_with_all_rune_stones_on()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    MyHero(game, "1001")["Equip"] = new JsonArray(0, 0, 0, 0, 0, 0);
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/State/RatingUp");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("进阶需要花费5000金币，是否确认继续？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board + "/RatingUpEffect")));
+                Assert.Equal(2, (int)UIInfo.ShowHeroInfo.Rating);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)MyHero(game, "1001")["Rating"]);
+                    Assert.Equal(5000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
     }
 }
