@@ -428,6 +428,7 @@ namespace GameServer
 
             AddModes(state, map);
             AddSocial(map, state);
+            AddHero(state, map);
             return map;
         }
 
