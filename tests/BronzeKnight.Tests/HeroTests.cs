@@ -195,5 +195,32 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Skill_upgrade_spends_a_skill_point_and_gold()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    MyHero(game, "1001")["Level"] = 2;
+                    MyHero(game, "1001")["Exp"] = 100;
+                }
+                OpenHero(game, "1001");
+                Assert.Equal("10/10", game.Text(Board + "/Skill/SkillPoint"));
+
+                Launcher.Press(Board + "/Skill/Skill0/Add");
+
+                Assert.Equal("Lv.2", game.Text(Board + "/Skill/Skill0/Lv"));
+                Assert.Equal("9/10", game.Text(Board + "/Skill/SkillPoint"));
+                MenuRootController.instance.ShowMenu(MenuType.Main, true);
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Skill"][0] == 2; }));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(9900, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                    Assert.Equal(9, (int)game.Server.State.Players["10001"]["SkillPoint"]["Value"]);
+                }
+            }
+        }
     }
 }
