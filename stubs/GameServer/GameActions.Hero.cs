@@ -30,6 +30,30 @@ namespace GameServer
                 return new JsonArray(level, left, exp);
             };
 
+            // P = [itemID, amount]; Msg = [items left, gold]
+            map["Bag.SellItem"] = (s, p) =>
+            {
+                var player = Me(s);
+                var price = cfg["SellingPrice"][p[0].ToString()];
+                if (price == null)
+                    throw new ActionError("该物品不可出售");
+                int left = TakeItem(player, p[0].ToString(), (int)p[1]);
+                var bag = Obj(player, "Bag");
+                bag[GoldID] = ((int?)bag[GoldID] ?? 0) + (int)price * (int)p[1];
+                return new JsonArray(left, (int)bag[GoldID]);
+            };
+
+            // P = [itemID]; Msg = [stamina, restore time, items left]
+            map["Bag.UseStaPotion"] = (s, p) =>
+            {
+                var player = Me(s);
+                int left = TakeItem(player, p[0].ToString(), 1);
+                var stamina = Obj(player, "Stamina");
+                stamina["Value"] = ((int?)stamina["Value"] ?? 0) + (int)cfg["StaminaPotion"][p[0].ToString()];
+                stamina["Time"] = (long?)stamina["Time"] ?? ServerState.Now;
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"], left);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {

@@ -222,5 +222,60 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        static void OpenBag(Game game, string itemID)
+        {
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Package, true);
+            Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
+            foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
+            {
+                UICamera.Notify(item.gameObject, "OnClick", null);
+                if (UIInfo.ShowItemInfo.Data.ID.ToString() == itemID)
+                    break;
+            }
+            Assert.Equal(itemID, UIInfo.ShowItemInfo.Data.ID.ToString());
+        }
+
+        [Fact]
+        public void Bag_sells_an_item_for_gold()
+        {
+            using (var game = new Game())
+            {
+                OpenBag(game, "15");
+                Assert.Equal("经验药水", game.Text("UI/Menu/PackageBoard/Info/Name"));
+
+                Launcher.Press("UI/Menu/PackageBoard/Info/Sale");
+                Assert.True(game.RunUntil(() => Shown("SellDialog") != null));
+                Assert.Equal("50", Text(Shown("SellDialog"), "TotalPrice"));
+                Press(Shown("SellDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("出售成功", game.Text("UI/Load/TextTip/Text"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+                    Assert.Equal(10050, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Bag_uses_a_stamina_potion()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Stamina"] = new JsonObject { ["Value"] = 10, ["Time"] = 0L };
+                OpenBag(game, "16");
+                Assert.Equal("使用", game.Text("UI/Menu/PackageBoard/Info/Get/Label"));
+
+                Launcher.Press("UI/Menu/PackageBoard/Info/Get");
+
+                Assert.True(game.RunUntil(() => Client.Me.Stamina.NowValue == 70));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
+            }
+        }
     }
 }
