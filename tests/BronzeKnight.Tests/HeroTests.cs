@@ -195,5 +195,87 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Skill_upgrade_spends_a_skill_point_and_gold()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    MyHero(game, "1001")["Level"] = 2;
+                    MyHero(game, "1001")["Exp"] = 100;
+                }
+                OpenHero(game, "1001");
+                Assert.Equal("10/10", game.Text(Board + "/Skill/SkillPoint"));
+
+                Launcher.Press(Board + "/Skill/Skill0/Add");
+
+                Assert.Equal("Lv.2", game.Text(Board + "/Skill/Skill0/Lv"));
+                Assert.Equal("9/10", game.Text(Board + "/Skill/SkillPoint"));
+                MenuRootController.instance.ShowMenu(MenuType.Main, true);
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Skill"][0] == 2; }));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(9900, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                    Assert.Equal(9, (int)game.Server.State.Players["10001"]["SkillPoint"]["Value"]);
+                }
+            }
+        }
+
+        static void OpenBag(Game game, string itemID)
+        {
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Package, true);
+            Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
+            foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
+            {
+                UICamera.Notify(item.gameObject, "OnClick", null);
+                if (UIInfo.ShowItemInfo.Data.ID.ToString() == itemID)
+                    break;
+            }
+            Assert.Equal(itemID, UIInfo.ShowItemInfo.Data.ID.ToString());
+        }
+
+        [Fact]
+        public void Bag_sells_an_item_for_gold()
+        {
+            using (var game = new Game())
+            {
+                OpenBag(game, "15");
+                Assert.Equal("经验药水", game.Text("UI/Menu/PackageBoard/Info/Name"));
+
+                Launcher.Press("UI/Menu/PackageBoard/Info/Sale");
+                Assert.True(game.RunUntil(() => Shown("SellDialog") != null));
+                Assert.Equal("50", Text(Shown("SellDialog"), "TotalPrice"));
+                Press(Shown("SellDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("出售成功", game.Text("UI/Load/TextTip/Text"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+                    Assert.Equal(10050, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Bag_uses_a_stamina_potion()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Stamina"] = new JsonObject { ["Value"] = 10, ["Time"] = 0L };
+                OpenBag(game, "16");
+                Assert.Equal("使用", game.Text("UI/Menu/PackageBoard/Info/Get/Label"));
+
+                Launcher.Press("UI/Menu/PackageBoard/Info/Get");
+
+                Assert.True(game.RunUntil(() => Client.Me.Stamina.NowValue == 70));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
+            }
+        }
     }
 }
