@@ -426,6 +426,7 @@ namespace GameServer
 
             AddModes(state, map);
             AddSocial(map, state);
+            AddEconomy(state, map);
             return map;
         }
 

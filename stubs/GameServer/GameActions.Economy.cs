@@ -1,0 +1,99 @@
+// Stand-in for the game's servers: the economy actions (shops).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        private static void AddEconomy(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
+            map["Shop.GetShopItem"] = (s, p) =>
+            {
+                var shop = PlayerShop(state, Me(s), p[0]);
+                return new JsonArray(shop["Items"].DeepClone(), ManualRefreshes(Me(s), p[0]), (long)shop["LastTime"]);
+            };
+            // P = [shopID, index]; Msg = [currency left, [[itemID, bagAmount]]]
+            map["Shop.Buy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var items = PlayerShop(state, player, p[0])["Items"].AsArray();
+                int index = (int)p[1];
+                if (index < 0 || index >= items.Count || (bool)items[index][1])
+                    throw new ActionError("该物品已售罄");
+                var row = state.Config["ShopItems"][items[index][0].ToString()];
+                var bag = Obj(player, "Bag");
+                string currency = row["CurrencyID"].ToString();
+                int left = ((int?)bag[currency] ?? 0) - (int)row["CurrencyAmount"];
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                items[index][1] = true;
+                return new JsonArray(left, AddItems(player, new JsonArray(new JsonArray((int)row["ItemID"], (int)row["ItemAmount"]))));
+            };
+            // P = [shopID]; Msg = [currency left, [[shopItemID, soldOut], ...], manual refreshes today]
+            map["Shop.RefreshShopItem"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Shops"][p[0].ToString()];
+                int times = ManualRefreshes(player, p[0]);
+                int cost = (int)cfg["RefreshCost_a"] * (int)Math.Pow(2, times / (int)cfg["RefreshCost_b"]);
+                var bag = Obj(player, "Bag");
+                string currency = cfg["RefreshCurrency"].ToString();
+                int left = ((int?)bag[currency] ?? 0) - cost;
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                var shop = PlayerShop(state, player, p[0]);
+                shop["Items"] = DrawShopItems(cfg, times + 1);
+                Obj(Obj(player, "Today"), "ShopRefresh")[p[0].ToString()] = times + 1;
+                return new JsonArray(left, shop["Items"].DeepClone(), times + 1);
+            };
+        }
+
+        private static int ManualRefreshes(JsonObject player, JsonNode shopID)
+        {
+            return (int?)Obj(Obj(player, "Today"), "ShopRefresh")[shopID.ToString()] ?? 0;
+        }
+
+        /// <summary>
+        /// The player's goods of a shop, drawn anew when the last auto refresh hour ("AutoRefresh") has passed
+        /// since they were drawn.
+        /// </summary>
+        private static JsonObject PlayerShop(ServerState state, JsonObject player, JsonNode shopID)
+        {
+            var cfg = state.Config["Shops"]?[shopID.ToString()];
+            if (cfg == null)
+                throw new ActionError("商店不存在");
+            var shops = Obj(player, "Shops");
+            var shop = shops[shopID.ToString()]?.AsObject();
+            long last = ServerState.Now;
+            var now = DateTimeOffset.FromUnixTimeSeconds(last).ToLocalTime();
+            foreach (var hour in cfg["AutoRefresh"].AsArray())
+            {
+                var at = new DateTimeOffset(now.Year, now.Month, now.Day, (int)hour, 0, 0, now.Offset);
+                if (at > now)
+                    at = at.AddDays(-1);
+                if (shop != null && (long)shop["LastTime"] < at.ToUnixTimeSeconds())
+                    shop = null;
+            }
+            if (shop == null)
+                shops[shopID.ToString()] = shop = new JsonObject { ["Items"] = DrawShopItems(cfg, 0), ["LastTime"] = last };
+            return shop;
+        }
+
+        /// <summary>
+        /// Slot goods from the shop's pool, starting at a place that moves with each draw.
+        /// </summary>
+        private static JsonArray DrawShopItems(JsonNode cfg, int draw)
+        {
+            var pool = cfg["Items"].AsArray();
+            var items = new JsonArray();
+            for (int i = 0; i < (int)cfg["Slot"] && i < pool.Count; i++)
+                items.Add(new JsonArray((int)pool[(draw + i) % pool.Count], false));
+            return items;
+        }
+    }
+}
