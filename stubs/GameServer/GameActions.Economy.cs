@@ -9,6 +9,22 @@ namespace GameServer
     {
         private static void AddEconomy(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
+            // P = [channel, [[cpOrderID, productID], ...]] the pay channel's paid orders; Msg = [[[cpOrderID, productID], ...]]
+            // those of this player's orders, now paid, for the client to consume
+            map["Pay.VerifyOrder"] = (s, p) =>
+            {
+                var orders = Obj(Me(s), "Orders");
+                var verified = new JsonArray();
+                foreach (var kv in p[1].AsArray())
+                {
+                    var order = orders[kv[0].ToString()];
+                    if (order == null || order["ID"].ToString() != kv[1]?.ToString())
+                        continue;
+                    order["Paid"] = true;
+                    verified.Add(kv.DeepClone());
+                }
+                return new JsonArray(verified);
+            };
             // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
             map["Shop.GetShopItem"] = (s, p) =>
             {

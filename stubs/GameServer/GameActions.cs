@@ -247,6 +247,11 @@ namespace GameServer
                     paid.Add(new JsonArray(int.Parse(id), times));
                     if (itemID == state.Config["GemItemID"].ToString())
                         info["VipPaidGem"] = ((int?)info["VipPaidGem"] ?? 0) + (int)order["Amount"];
+                    foreach (var need in state.Config["VipPaidGem"]?.AsArray() ?? new JsonArray())
+                    {
+                        if ((int)info["VipPaidGem"] >= (int)need)
+                            info["VipLevel"] = Math.Max((int?)info["VipLevel"] ?? 0, state.Config["VipPaidGem"].AsArray().IndexOf(need));
+                    }
                     player["CashConsume"] = ((int?)player["CashConsume"] ?? 0) + (int)order["Price"];
                 }
                 return new JsonArray(paid, (int?)info["VipLevel"] ?? 0, (int?)info["VipPaidGem"] ?? 0, amounts, (int?)player["CashConsume"] ?? 0);

@@ -1,4 +1,6 @@
 using System.Linq;
+using BronzeKnight.Host;
+using UnityEngine;
 using GameClient;
 using UI;
 using Xunit;
@@ -39,6 +41,104 @@ namespace BronzeKnight.Tests
                 Assert.True(row.transform.Find("SoldOut").gameObject.activeSelf);
                 Assert.Equal(8000, Bag(game, "1"));
                 Assert.Equal(6, Bag(game, "15"));
+            }
+        }
+    
+
+        [Fact]
+        public void Store_manual_refresh_with_gems()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenStore(game);
+                var first = StoreBoard.instance.scrollContent.getItemList()[0].transform.Find("Name").GetComponent<UILabel>();
+                string before = first.text;
+
+                UICamera.Notify(game.Find("UI/Menu/StoreBoard/RefreshButton"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Notice));
+                var notice = UnityEngine.Object.FindObjectOfType<NoticeDialog>();
+                Assert.StartsWith("显示一批新货物需要消耗20", notice.labText.text);
+                UICamera.Notify(notice.butOK, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "480"));
+                Assert.True(game.RunUntil(() => first != null && first.text != before));
+                Assert.Equal(480, Bag(game, "2"));
+                Assert.Equal(1, Client.Shop.GetShop(ShopType.Normal).TodayManualRefresh);
+            }
+        }
+
+        [Fact]
+        public void Store_refresh_without_enough_gems_offers_a_top_up()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["2"] = 10;
+                game.EnterGame();
+                OpenStore(game);
+
+                UICamera.Notify(game.Find("UI/Menu/StoreBoard/RefreshButton"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Notice));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<NoticeDialog>().butOK, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<NoticeDialog>()?.labText.text == "钻石不足，是否充值？"));
+                Assert.Equal(10, Bag(game, "2"));
+            }
+        }
+
+        private static GameObject OpenTopUpAndPress60Gems(Game game)
+        {
+            UIInfo.ShowDiamondInfo();
+            BaseListItem row = null;
+            Assert.True(game.RunUntil(() => DiamondDialog.instance != null && (row = DiamondDialog.instance.showDiamond.scrollContent.getItemList()
+                .FirstOrDefault(r => r.transform.Find("Amount").GetComponent<UILabel>().text == "60钻石")) != null));
+            Assert.Equal("6元", row.transform.Find("Price").GetComponent<UILabel>().text);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            return row.gameObject;
+        }
+
+        [Fact]
+        public void Top_up_unpaid_grants_nothing()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenTopUpAndPress60Gems(game);
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "支付失败"));
+                game.RunUntil(() => false, 1);
+                Assert.Equal("500", game.Text("UI/Menu/TopBoard/Gem"));
+                Assert.Equal(500, Bag(game, "2"));
+                Assert.Equal(0, Client.IAP[1].PaiedTimes);
+            }
+        }
+
+        [Fact]
+        public void Top_up_paid_grants_the_gems_and_vip_exp()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    OpenTopUpAndPress60Gems(game);
+
+                    Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "充值成功！"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                Assert.Equal(560, Bag(game, "2"));
+                Assert.Equal(1, Client.IAP[1].PaiedTimes);
+                Assert.True(game.RunUntil(() => DiamondDialog.instance.labNowVIPLv.text == "1"));
+                Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Player(10001)["Player"]["VipLevel"]);
+                Assert.Equal("", com.cyvezo.SDKManager.getInstance().getPaidOrder());
             }
         }
     }

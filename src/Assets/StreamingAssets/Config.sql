@@ -673,8 +673,8 @@ INSERT INTO Icon VALUES (2081, 'UI Atlas', 'Icon_UI_Order_1');
 INSERT INTO Icon VALUES (2082, 'UI Atlas', 'Icon_UI_Order_2');
 INSERT INTO Icon VALUES (2083, 'UI Atlas', 'Icon_UI_Order_3');
 INSERT INTO Icon VALUES (2084, 'UI Atlas', 'Icon_UI_Order_4');
-INSERT INTO IAP VALUES (1, 1, 1, NULL, '60钻石', 2081, '首次购买双倍', 6, '元', 2, 60, NULL, NULL, 0, 0, 1, 'com.bronzeknight.gem60');
-INSERT INTO IAP VALUES (2, 2, 1, NULL, '300钻石', 2082, '首次购买双倍', 30, '元', 2, 300, NULL, NULL, 0, 0, 1, 'com.bronzeknight.gem300');
+INSERT INTO IAP VALUES (1, 1, 1, NULL, '60钻石', 2081, '首次购买双倍', 6, '元', 2, 60, 2, 0, 0, 0, 1, 'com.bronzeknight.gem60');
+INSERT INTO IAP VALUES (2, 2, 1, NULL, '300钻石', 2082, '首次购买双倍', 30, '元', 2, 300, 2, 0, 0, 0, 1, 'com.bronzeknight.gem300');
 INSERT INTO IAP VALUES (3, 3, 1, NULL, '980钻石', 2083, '首次购买双倍', 98, '元', 2, 980, 2, 50, 0, 1, 1, 'com.bronzeknight.gem980');
 INSERT INTO IAP VALUES (4, 0, 2, NULL, '月卡', 2084, '立得300钻石，30天内每日领取100钻石', 25, '元', 35, 1, 2, 300, 0, 1, 0, 'com.bronzeknight.monthcard');
 

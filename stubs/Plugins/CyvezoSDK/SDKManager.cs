@@ -1,7 +1,10 @@
 // Stand-in for the Java side of the channel SDK (com.cyvezo.SDKManager: login, pay, device) that the game
 // reaches through AndroidJavaObject. There is no channel account or store here: SDK login and logout answer
-// through the user callback, and an order is never paid unless a test itself calls SetPaidForTests(true).
+// through the user callback, and an order is never paid unless a test itself calls SetPaidForTests(true);
+// such an order is then held as paid (getPaidOrder: [channel, {cpOrderID: productID}]) until consumed.
 using System.Collections.Generic;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using UnityEngine;
 
 namespace com.cyvezo
@@ -16,6 +19,7 @@ namespace com.cyvezo
         private string orderObject;
         private string orderMethod;
         private string clipboard;
+        private readonly JsonObject paidOrders = new JsonObject();
 
         public static SDKManager getInstance()
         {
@@ -66,7 +70,7 @@ namespace com.cyvezo
             orderMethod = method;
         }
 
-        public bool isSupport(string method) { return false; }
+        public bool isSupport(string method) { return method == "GetPaidOrder" || method == "ConsumeOrder"; }
 
         public bool isLogined() { return false; }
 
@@ -99,12 +103,27 @@ namespace com.cyvezo
         public void order(string json)
         {
             Log("order " + json + (paidForTests ? ": paid" : ": not paid"));
+            if (paidForTests)
+            {
+                var order = JsonNode.Parse(json);
+                paidOrders[order["CpOrder_Id"].ToString()] = order["Product_Id"]?.ToString();
+            }
             Send(orderObject, orderMethod, paidForTests ? "OrderSuccess" : "OrderFailed", paidForTests ? json : "未支付");
         }
 
-        public string getPaidOrder() { return string.Empty; }
+        public string getPaidOrder()
+        {
+            if (paidOrders.Count == 0)
+                return string.Empty;
+            return new JsonArray("Internal", paidOrders.DeepClone()).ToJsonString();
+        }
 
-        public void consumeOrder(string orderData) { Log("consumeOrder " + orderData); }
+        public void consumeOrder(string orderData)
+        {
+            Log("consumeOrder " + orderData);
+            foreach (var kv in JsonNode.Parse(orderData).AsObject())
+                paidOrders.Remove(kv.Key);
+        }
 
         public float getBatteryPower() { return 1f; }
 

@@ -120,10 +120,10 @@ namespace XPlugin.Data.Json
             return arr;
         }
 
-        // 解析失败或不是数组时得 null
+        // 解析失败或不是数组时得空数组
         public new static JArray OptParse(string json)
         {
-            return JToken.OptParse(json) as JArray;
+            return JToken.OptParse(json) as JArray ?? new JArray();
         }
     }
 }
