@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (shops).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -25,6 +25,41 @@ namespace GameServer
                 }
                 return new JsonArray(verified);
             };
+            // Msg = [signInCount, normalSigned, vipSigned, [[itemID, bagAmount], ...]]: today's normal sign-in, and
+            // the VIP double when the day asks a VIP level the player has
+            map["SignIn.SignIn"] = (s, p) =>
+            {
+                var player = Me(s);
+                var today = Obj(player, "Today");
+                var signIn = Obj(player, "SignIn");
+                int count = (int?)signIn["Count"] ?? 0;
+                bool normal = (bool?)today["SignIn_Normal"] ?? false;
+                bool vip = (bool?)today["SignIn_VIP"] ?? false;
+                JsonNode day = null;
+                foreach (var d in state.Root["SignIn"]["List"].AsArray())
+                {
+                    if ((int)d[0] == (normal ? count : count + 1))
+                        day = d;
+                }
+                if (day == null)
+                    throw new ActionError("本月签到已完成");
+                var rewards = new JsonArray();
+                if (!normal)
+                {
+                    signIn["Count"] = ++count;
+                    today["SignIn_Normal"] = normal = true;
+                    rewards.Add(new JsonArray((int)day[1], (int)day[2]));
+                }
+                if (!vip && (int)day[3] > 0 && ((int?)player["Player"]["VipLevel"] ?? 0) >= (int)day[3])
+                {
+                    today["SignIn_VIP"] = vip = true;
+                    rewards.Add(new JsonArray((int)day[1], (int)day[2]));
+                }
+                if (rewards.Count == 0)
+                    throw new ActionError("今日已签到");
+                return new JsonArray(count, normal, vip, AddItems(player, rewards));
+            };
+
             // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
             map["Shop.GetShopItem"] = (s, p) =>
             {

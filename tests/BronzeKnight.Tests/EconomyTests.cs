@@ -141,5 +141,37 @@ namespace BronzeKnight.Tests
                 Assert.Equal("", com.cyvezo.SDKManager.getInstance().getPaidOrder());
             }
         }
+
+        /// <summary>
+        /// Presses a button of the given kind, as it sits on the main menu.
+        /// </summary>
+        private static void Press<T>() where T : MonoBehaviour
+        {
+            var button = new GameObject(typeof(T).Name).AddComponent<T>();
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        [Fact]
+        public void Monthly_sign_in_gives_todays_reward()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<SignInButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn
+                    && SignInDialog.instance.scrollContent.getItemList().Length == 7));
+                Assert.Equal(System.DateTime.Now.Month + "月签到奖励", SignInDialog.instance.labTitle.text);
+                Assert.True(SignInDialog.instance.butTodySigin.IsEnable);
+
+                SignInDialog.instance.TodySiginButton();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInGet));
+                Assert.Contains("x1000", UnityEngine.Object.FindObjectOfType<SignInGetDialog>().labName.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "11,000"));
+                Assert.Equal(1, Client.SignIn.SignInCount);
+                Assert.False(Client.SignIn.CanSignIn);
+                Assert.Equal(11000, Bag(game, "1"));
+            }
+        }
     }
 }
