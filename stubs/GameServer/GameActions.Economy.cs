@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -60,6 +60,13 @@ namespace GameServer
                 return new JsonArray(count, normal, vip, AddItems(player, rewards));
             };
 
+            // P = [key, value]: task progress the client's checkers count
+            map["Task.SetTaskStat"] = (s, p) => SetStat(Obj(Obj(Me(s), "Task"), "Stat"), p[0].ToString(), p[1]);
+            map["Task.SetDailyTaskStat"] = (s, p) => SetStat(Obj(Obj(Obj(Me(s), "Today"), "DailyTask"), "Stat"), p[0].ToString(), p[1]);
+            // P = [taskID]; Msg = [[[itemID, bagAmount], ...]]
+            map["Task.GetTaskReward"] = (s, p) => TaskReward(state, Me(s), Obj(Me(s), "Task"), p[0]);
+            map["Task.GetDailyTaskReward"] = (s, p) => TaskReward(state, Me(s), Obj(Obj(Me(s), "Today"), "DailyTask"), p[0]);
+
             // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
             map["Shop.GetShopItem"] = (s, p) =>
             {
@@ -102,6 +109,18 @@ namespace GameServer
                 Obj(Obj(player, "Today"), "ShopRefresh")[p[0].ToString()] = times + 1;
                 return new JsonArray(left, shop["Items"].DeepClone(), times + 1);
             };
+        }
+
+        private static JsonArray TaskReward(ServerState state, JsonObject player, JsonObject tasks, JsonNode taskID)
+        {
+            var rewards = state.Config["TaskRewards"]?[taskID.ToString()];
+            if (rewards == null)
+                throw new ActionError("任务不存在");
+            var rewarded = Obj(tasks, "Reward");
+            if ((bool?)rewarded[taskID.ToString()] ?? false)
+                throw new ActionError("奖励已领取");
+            rewarded[taskID.ToString()] = true;
+            return new JsonArray(AddItems(player, rewards.DeepClone().AsArray()));
         }
 
         private static int ManualRefreshes(JsonObject player, JsonNode shopID)

@@ -173,5 +173,44 @@ namespace BronzeKnight.Tests
                 Assert.Equal(11000, Bag(game, "1"));
             }
         }
+
+        [Fact]
+        public void Daily_task_completes_from_its_checker_and_its_reward_is_claimed()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<SignInButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
+                SignInDialog.instance.TodySiginButton();
+                Assert.True(game.RunUntil(() => Client.Task[101].State == TaskState.Completed));
+                DialogRootController.instance.CloseDialog();
+                DialogRootController.instance.CloseDialog();
+
+                DialogRootController.instance.ShowDialog(DialogType.DailyTask);
+                Transform row = null;
+                Assert.True(game.RunUntil(() => (row = DailyTaskDialog.instance?.scrollContent.transform.Find("101")) != null));
+                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
+                UICamera.Notify(row.gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：积少成多", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "510"));
+                Assert.Equal(TaskState.Rewarded, Client.Task[101].State);
+                lock (game.Server.State.Sync)
+                {
+                    var daily = game.Server.State.Player(10001)["Today"]["DailyTask"];
+                    Assert.Equal(1000, (int)daily["Stat"]["GatherGold"]);
+                    Assert.True((bool)daily["Reward"]["101"]);
+                }
+
+                // claiming it completes "finish 1 daily task"; the claim-all button takes that one
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => Client.Task[102].State == TaskState.Completed));
+                UICamera.Notify(DailyTaskDialog.instance.transform.Find("GetAllButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Client.Task[102].State == TaskState.Rewarded && MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal(13000, Bag(game, "1"));
+            }
+        }
     }
 }
