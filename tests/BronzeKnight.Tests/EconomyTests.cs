@@ -115,6 +115,24 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Top_up_with_cash_tickets_is_paid_by_the_server_without_the_sdk()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["11"] = 10;
+                game.EnterGame();
+                OpenTopUpAndPress60Gems(game);
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "充值成功！"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                Assert.Equal(4, Client.Item.FindItemByType(ItemType.CashTicket).NowAmount);
+                Assert.Equal(4, Bag(game, "11"));
+                Assert.Equal(560, Bag(game, "2"));
+            }
+        }
+
+        [Fact]
         public void Top_up_paid_grants_the_gems_and_vip_exp()
         {
             using (var game = new Game())
