@@ -230,5 +230,29 @@ namespace BronzeKnight.Tests
                 Assert.Equal(13000, Bag(game, "1"));
             }
         }
+
+        [Fact]
+        public void Alchemy_turns_gems_into_gold()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labGemCount.text == "10"));
+                Assert.Contains("10/10", GoldDialog.instance.labLimitCount.text);
+
+                GoldDialog.instance.UseOne();
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "20,000"));
+                var log = GoldDialog.instance.scrollAlchemy.GetComponentInChildren<AlchemyItem>();
+                Assert.Equal("10", log.labGemCount.text);
+                Assert.Equal("10000", log.labGoldCount.text);
+                Assert.Equal("获得金钱：10000", GoldDialog.instance.widGold.labGold.text);
+                Assert.True(game.RunUntil(() => GoldDialog.instance.labLimitCount.text.Contains("9/10")));
+                Assert.Equal("490", game.Text("UI/Menu/TopBoard/Gem"));
+                Assert.Equal(490, Bag(game, "2"));
+                Assert.Equal(20000, Bag(game, "1"));
+            }
+        }
     }
 }
