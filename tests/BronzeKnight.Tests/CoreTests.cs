@@ -80,10 +80,10 @@ namespace BronzeKnight.Tests
                 }, null, 1, "好的");
                 GameObject notice = Shown(game, "NoticeDialog");
                 Assert.Equal("确认操作？", Text(notice, "Text"));
-                Assert.Equal("[b]好的[/b]", Text(notice, "OK/Label"));
-                Assert.False(notice.transform.Find("NO").gameObject.activeSelf);
+                Assert.Equal("[b]好的[/b]", Text(notice, "OKButton/Label"));
+                Assert.False(notice.transform.Find("NOButton").gameObject.activeSelf);
 
-                Press(notice, "OK");
+                Press(notice, "OKButton");
                 Assert.True(ok);
                 Assert.True(game.RunUntil(() => !notice.activeInHierarchy, 5));
                 Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
@@ -160,7 +160,7 @@ namespace BronzeKnight.Tests
                 Press(dialog, "Confirm");
                 GameObject notice = Shown(game, "NoticeDialog");
                 Assert.Equal("改名需花费100钻石。\n是否继续？", Text(notice, "Text"));
-                Press(notice, "OK");
+                Press(notice, "OKButton");
 
                 Assert.True(TipShows(game, "更改昵称成功！"));
                 Assert.Equal("新骑士", Client.Me.Nickname);
@@ -271,7 +271,7 @@ namespace BronzeKnight.Tests
                 GameObject notice = Shown(game, "NoticeDialog");
                 Assert.Equal("当前体力不足，是否花费50钻石购买120体力？\n（今日购买0/1次）", Text(notice, "Text"));
 
-                Press(notice, "OK");
+                Press(notice, "OKButton");
                 Assert.True(TipShows(game, "购买体力成功"));
                 Assert.Equal(125, Client.Me.Stamina.NowValue);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
