@@ -277,5 +277,71 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
             }
         }
+
+        const string Altar = "UI/Menu/AltarBoard";
+
+        static void OpenAltar(Game game)
+        {
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Altar, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Altar)));
+        }
+
+        [Fact]
+        public void Altar_free_call_gives_an_item()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+                Assert.Equal("黄金祭坛", game.Text(Altar + "/Altar0/Title"));
+                Assert.Equal("免费", game.Text(Altar + "/Altar0/Call1/Price"));
+
+                Launcher.Press(Altar + "/Altar0/Call1");
+
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                Assert.Equal("经验药水", Shown("AltarItemDialog").transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(6, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["AltarFree"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Altar_call_x1_pays_gems_once_the_free_call_is_used()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
+                OpenAltar(game);
+                Assert.Equal("280", game.Text(Altar + "/Altar1/Call1/Price"));
+
+                Launcher.Press(Altar + "/Altar1/Call1");
+
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                Assert.Equal("金条", Shown("AltarItemDialog").transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal(220, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["12"]);
+            }
+        }
+
+        [Fact]
+        public void Altar_call_x10_without_the_gold_offers_alchemy()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar0/Call10");
+
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("金币不足，是否使用炼金术？", Text(Shown("NoticeDialog"), "Text"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(10000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+            }
+        }
     }
 }

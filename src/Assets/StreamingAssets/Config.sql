@@ -842,6 +842,7 @@ INSERT INTO SystemFunc VALUES ('Activity.FirstPay', 'Activity.FirstPay', NULL, 0
 INSERT INTO SystemFunc VALUES ('Activity.ScanCode', 'Activity.ScanCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Altar.1', 'Altar.1', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Altar.2', 'Altar.2', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
