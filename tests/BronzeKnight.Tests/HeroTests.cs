@@ -343,5 +343,35 @@ namespace BronzeKnight.Tests
                     Assert.Equal(10000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
             }
         }
+
+        [Fact]
+        public void Enchant_feeds_a_rune_stone_to_an_equipped_one()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                const string Enchant = "UI/Menu/EnchantBoard";
+                UIInfo.ShowEnchantHeroInfo = Client.Me.GetMyHero(1001);
+                UIInfo.ShowEnchantEquipmentInfo = UIInfo.ShowEnchantHeroInfo.RuneStones[0];
+                MenuRootController.instance.ShowMenu(MenuType.Enchant, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Enchant)));
+                Assert.Equal("青铜之剑", game.Text(Enchant + "/InfoText/Name"));
+
+                Launcher.Press(Enchant + "/ItemList/Choose");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Enchant + "/ItemList/Scroll/List/EnchantListItem")));
+                Launcher.Press(Enchant + "/ItemList/Scroll/List/EnchantListItem");
+                Assert.Equal("1/1", game.Text(Enchant + "/ItemList/Scroll/List/EnchantListItem/Amount"));
+                Launcher.Press(Enchant + "/ItemList/Pos/EnchantButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("装备强化成功！", game.Text("UI/Load/TextTip/Text"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(50, (int)MyHero(game, "1001")["Equip"][0]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3003"]);
+                    Assert.Equal(9990, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
     }
 }
