@@ -153,6 +153,22 @@ namespace GameServer
                 return new JsonArray((int)equip[slot], gold, left);
             };
 
+            // Msg = [times bought today, gem, skill points, restore time]; the price doubles every Cost_b buys
+            map["Hero.BuySkillPoint"] = (s, p) =>
+            {
+                var player = Me(s);
+                var buy = cfg["SkillPointBuy"];
+                var today = Obj(player, "Today");
+                int times = (int?)today["BuySkillPoint"] ?? 0;
+                var sp = SkillPoint(state, player);
+                if ((int)sp["Value"] + (int)buy["Amount"] > (int)cfg["SkillPointMax"])
+                    throw new ActionError("剩余技能点过多，请多消耗一些技能点");
+                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)buy["Cost_a"] << (times / (int)buy["Cost_b"]), "钻石不足");
+                today["BuySkillPoint"] = ++times;
+                sp["Value"] = (int)sp["Value"] + (int)buy["Amount"];
+                return new JsonArray(times, gem, (int)sp["Value"], (long)sp["Time"]);
+            };
+
             // P = [heroID, skillIndex, times]; Msg = [skill level, gold, skill points, restore time]
             map["Hero.UpgradeSkill"] = (s, p) =>
             {

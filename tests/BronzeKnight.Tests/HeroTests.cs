@@ -373,5 +373,27 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Buying_skill_points_pays_gems()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["SkillPoint"] = new JsonObject { ["Value"] = 0, ["Time"] = GameServer.ServerState.Now };
+                OpenHero(game, "1001");
+                Assert.True(Launcher.IsShown(Board + "/Skill/BuyPoint"));
+
+                Launcher.Press(Board + "/Skill/BuyPoint");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("您没有足够的技能点。\n购买10点技能点需要花费 20 钻石\n是否购买？（今日已购买0次）", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Board + "/Skill/SkillPoint") == "10/10"));
+                Assert.Equal(480, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuySkillPoint"]);
+            }
+        }
     }
 }
