@@ -43,6 +43,22 @@ namespace GameServer
                 return new JsonArray(left, (int)bag[GoldID]);
             };
 
+            // P = [itemID]; Msg = [amount of the fused item, gold]
+            map["Bag.FuseItem"] = (s, p) =>
+            {
+                var player = Me(s);
+                var fusion = cfg["Fusion"][p[0].ToString()];
+                if (fusion == null)
+                    throw new ActionError("该物品不可合成");
+                int gold = Pay(player, GoldID, (int)fusion["Gold"], "金币不足，无法合成");
+                foreach (var sub in fusion["Items"].AsArray())
+                    TakeItem(player, sub[0].ToString(), (int)sub[1]);
+                var bag = Obj(player, "Bag");
+                string id = p[0].ToString();
+                bag[id] = ((int?)bag[id] ?? 0) + 1;
+                return new JsonArray((int)bag[id], gold);
+            };
+
             // P = [itemID]; Msg = [stamina, restore time, items left]
             map["Bag.UseStaPotion"] = (s, p) =>
             {

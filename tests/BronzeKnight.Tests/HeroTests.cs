@@ -395,5 +395,31 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuySkillPoint"]);
             }
         }
+
+        [Fact]
+        public void Bag_fuses_fragments_into_a_rune_stone()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["3102"] = 10;
+                OpenBag(game, "3102");
+                Assert.Equal("合成", game.Text("UI/Menu/PackageBoard/Info/Get/Label"));
+
+                Launcher.Press("UI/Menu/PackageBoard/Info/Get");
+                Assert.True(game.RunUntil(() => Shown("FragFuseDialog") != null));
+                Assert.Equal("合成青铜之盔", Text(Shown("FragFuseDialog"), "Title"));
+                Press(Shown("FragFuseDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("合成成功", game.Text("UI/Load/TextTip/Text"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["3002"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3102"]);
+                    Assert.Equal(9900, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
     }
 }

@@ -53,6 +53,9 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
 
 -- ItemFusion
 CREATE TABLE ItemFusion (ID INT PRIMARY KEY, GoldCost INT, SubItem1_ID INT, SubItem1_Amount INT, SubItem2_ID INT, SubItem2_Amount INT, SubItem3_ID INT, SubItem3_Amount INT);
+INSERT INTO Icon VALUES (2057, 'ItemAtlas', 'RuneStoneFrag_2');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (3102, '青铜之盔碎片', 2057, '集齐10个可合成青铜之盔', '', 2, 25, 0, 0, 1, 1, 0, '', 1, 10, 0, 0, 0);
+INSERT INTO ItemFusion VALUES (3002, 100, 3102, 10, NULL, NULL, NULL, NULL);
 
 -- Task
 CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
