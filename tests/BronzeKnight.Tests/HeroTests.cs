@@ -421,5 +421,30 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Artifact_board_activates_the_chosen_artifact()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Artifacts"] = JsonNode.Parse(
+                        "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":2,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9102,\"Skill\":[1,2,3]}]");
+                game.EnterGame();
+                const string Artifact = "UI/Menu/ArtifactBoard";
+                MenuRootController.instance.ShowMenu(MenuType.Artifact, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact) && game.Find(Artifact + "/Scroll/List").transform.childCount == 2));
+                Launcher.Press(Artifact + "/Scroll/List/ArtifactBoardSelectItem");
+                string name = game.Text(Artifact + "/txtArtifactName");
+                Assert.False(Launcher.IsShown(Artifact + "/ActiveTag"));
+
+                Launcher.Press(Artifact + "/SetMain");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact + "/ActiveTag")));
+                Assert.Equal(name, Client.Me.Artifact.Data.Name);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(Client.Me.Artifact.Data.ID, (int)game.Server.State.Players["10001"]["Player"]["Artifact"]["ID"]);
+            }
+        }
     }
 }

@@ -28,6 +28,11 @@ namespace UI
         /// </summary>
         public ListItemName item = ListItemName.None;
 
+        /// <summary>
+        /// 列表项预制体(无列表项名时使用)
+        /// </summary>
+        public GameObject itemPrefab;
+
         public float cellWidth = 100f;
         public float cellHeight = 100f;
 
@@ -182,7 +187,7 @@ namespace UI
                 {
                     if (prefab == null)
                     {
-                        prefab = MainNGUIController.Instance.LoadMenuAsObject(item.ToString(), item) as GameObject;
+                        prefab = item == ListItemName.None ? itemPrefab : MainNGUIController.Instance.LoadMenuAsObject(item.ToString(), item) as GameObject;
                     }
                     GameObject go = MainNGUIController.Instance.CopyGameObject(transform, prefab);
                     itemList.Add(go.GetComponent<BaseListItem>());
