@@ -66,6 +66,41 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Hero_story_opens_from_the_details()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/Intro/StoryButton");
+
+                Assert.True(game.RunUntil(() => Shown("TextDialog") != null));
+                Assert.Equal("青铜骑士守护青铜大陆百年，从未后退一步。", Text(Shown("TextDialog"), "Text"));
+            }
+        }
+
+        [Fact]
+        public void Hero_review_posts_and_shows_in_the_list()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+                Launcher.Press(Board + "/Intro/JudgeButton");
+                Assert.True(game.RunUntil(() => Shown("HeroJudgeDialog") != null));
+                var dialog = Shown("HeroJudgeDialog");
+                Assert.True(dialog.transform.Find("Empty").gameObject.activeSelf);
+
+                dialog.transform.Find("Input").GetComponent<UIInput>().value = "骑士很强";
+                Press(dialog, "Send");
+
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Scroll/List").childCount == 1 && Text(dialog, "Scroll/List/HeroJudgeItem/Judgement") == "骑士很强"));
+                Assert.Equal("测试玩家", Text(dialog, "Scroll/List/HeroJudgeItem/Nickname"));
+                lock (game.Server.State.Sync)
+                    Assert.Single(game.Server.State.Root["Judges"]["1001"].AsArray());
+            }
+        }
+
+        [Fact]
         public void Exp_potion_levels_the_hero_up()
         {
             using (var game = new Game())

@@ -499,7 +499,7 @@ INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, So
 
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100107, '紫色青铜骑士灵魂石', 2041, '集齐可召唤紫色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100111, '橙色青铜骑士灵魂石', 2041, '集齐可召唤橙色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
-UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111 WHERE ID = 1001;
+UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111, Story = '青铜骑士守护青铜大陆百年，从未后退一步。' WHERE ID = 1001;
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100207, '紫色游侠灵魂石', 2042, '集齐可召唤紫色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100211, '橙色游侠灵魂石', 2042, '集齐可召唤橙色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 UPDATE Hero SET SoulStonePurpleID = 1100207, SoulStoneOrangeID = 1100211 WHERE ID = 1002;
