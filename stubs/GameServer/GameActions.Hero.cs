@@ -43,6 +43,22 @@ namespace GameServer
                 return new JsonArray(left, (int)bag[GoldID]);
             };
 
+            // P = [itemID]; Msg = [amount of the fused item, gold]
+            map["Bag.FuseItem"] = (s, p) =>
+            {
+                var player = Me(s);
+                var fusion = cfg["Fusion"][p[0].ToString()];
+                if (fusion == null)
+                    throw new ActionError("该物品不可合成");
+                int gold = Pay(player, GoldID, (int)fusion["Gold"], "金币不足，无法合成");
+                foreach (var sub in fusion["Items"].AsArray())
+                    TakeItem(player, sub[0].ToString(), (int)sub[1]);
+                var bag = Obj(player, "Bag");
+                string id = p[0].ToString();
+                bag[id] = ((int?)bag[id] ?? 0) + 1;
+                return new JsonArray((int)bag[id], gold);
+            };
+
             // P = [itemID]; Msg = [stamina, restore time, items left]
             map["Bag.UseStaPotion"] = (s, p) =>
             {
@@ -151,6 +167,22 @@ namespace GameServer
                 int gold = Pay(player, GoldID, cost, "金币不足");
                 equip[slot] = (int)equip[slot] + exp;
                 return new JsonArray((int)equip[slot], gold, left);
+            };
+
+            // Msg = [times bought today, gem, skill points, restore time]; the price doubles every Cost_b buys
+            map["Hero.BuySkillPoint"] = (s, p) =>
+            {
+                var player = Me(s);
+                var buy = cfg["SkillPointBuy"];
+                var today = Obj(player, "Today");
+                int times = (int?)today["BuySkillPoint"] ?? 0;
+                var sp = SkillPoint(state, player);
+                if ((int)sp["Value"] + (int)buy["Amount"] > (int)cfg["SkillPointMax"])
+                    throw new ActionError("剩余技能点过多，请多消耗一些技能点");
+                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)buy["Cost_a"] << (times / (int)buy["Cost_b"]), "钻石不足");
+                today["BuySkillPoint"] = ++times;
+                sp["Value"] = (int)sp["Value"] + (int)buy["Amount"];
+                return new JsonArray(times, gem, (int)sp["Value"], (long)sp["Time"]);
             };
 
             // P = [heroID, skillIndex, times]; Msg = [skill level, gold, skill points, restore time]

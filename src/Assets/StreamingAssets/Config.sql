@@ -53,6 +53,9 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
 
 -- ItemFusion
 CREATE TABLE ItemFusion (ID INT PRIMARY KEY, GoldCost INT, SubItem1_ID INT, SubItem1_Amount INT, SubItem2_ID INT, SubItem2_Amount INT, SubItem3_ID INT, SubItem3_Amount INT);
+INSERT INTO Icon VALUES (2057, 'ItemAtlas', 'RuneStoneFrag_2');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (3102, '青铜之盔碎片', 2057, '集齐10个可合成青铜之盔', '', 2, 25, 0, 0, 1, 1, 0, '', 1, 10, 0, 0, 0);
+INSERT INTO ItemFusion VALUES (3002, 100, 3102, 10, NULL, NULL, NULL, NULL);
 
 -- Task
 CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
@@ -496,7 +499,7 @@ INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, So
 
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100107, '紫色青铜骑士灵魂石', 2041, '集齐可召唤紫色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100111, '橙色青铜骑士灵魂石', 2041, '集齐可召唤橙色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
-UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111 WHERE ID = 1001;
+UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111, Story = '青铜骑士守护青铜大陆百年，从未后退一步。' WHERE ID = 1001;
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100207, '紫色游侠灵魂石', 2042, '集齐可召唤紫色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100211, '橙色游侠灵魂石', 2042, '集齐可召唤橙色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 UPDATE Hero SET SoulStonePurpleID = 1100207, SoulStoneOrangeID = 1100211 WHERE ID = 1002;
@@ -842,6 +845,7 @@ INSERT INTO SystemFunc VALUES ('Activity.FirstPay', 'Activity.FirstPay', NULL, 0
 INSERT INTO SystemFunc VALUES ('Activity.ScanCode', 'Activity.ScanCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Altar.1', 'Altar.1', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Altar.2', 'Altar.2', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
