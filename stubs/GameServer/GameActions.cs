@@ -426,6 +426,7 @@ namespace GameServer
 
             AddModes(state, map);
             AddSocial(map, state);
+            AddBattle(state, map);
             return map;
         }
 

@@ -125,7 +125,7 @@ namespace UnityEngine
 
         public Animator() { s_Animators.Add(this); }
 
-        public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; } }
+        public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; if (m_State == null && FindClip(DefaultState) != null) Play(DefaultState); } }
         public float speed { get { return m_Speed; } set { m_Speed = value; } }
         public AnimatorUpdateMode updateMode { get { return m_UpdateMode; } set { m_UpdateMode = value; } }
 
@@ -135,9 +135,21 @@ namespace UnityEngine
             return m_Params.TryGetValue(name, out v) && v is T t ? t : def;
         }
 
-        public void SetTrigger(string name) { m_Params[name] = true; }
+        public void SetTrigger(string name) { m_Params[name] = true; Transit(name, true); }
         public void ResetTrigger(string name) { m_Params[name] = false; }
-        public void SetBool(string name, bool value) { m_Params[name] = value; }
+        public void SetBool(string name, bool value) { m_Params[name] = value; Transit(name, value); }
+
+        /// <summary>The controller's transitions: a bool or trigger named after a state enters that state when it
+        /// turns on; the state left by its bool turning off goes back to the default state (idle0).</summary>
+        void Transit(string name, bool on)
+        {
+            if (m_Controller == null) return;
+            string current = m_State == null ? null : m_State.Substring(m_State.LastIndexOf('.') + 1);
+            if (on && current != name && FindClip(name) != null) Play(name);
+            else if (!on && current == name && FindClip(DefaultState) != null) Play(DefaultState);
+        }
+
+        const string DefaultState = "idle0";
         public bool GetBool(string name) { return Get(name, false); }
         public void SetFloat(string name, float value) { m_Params[name] = value; }
         public void SetFloat(string name, float value, float dampTime, float deltaTime) { m_Params[name] = value; }
