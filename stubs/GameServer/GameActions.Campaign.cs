@@ -1,0 +1,177 @@
+// Stand-in for the game's servers: the campaign actions (team, start, win, sweep, elite reset).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        // Player "Campaign": {Team, Info: {mapID: {ClearRank}}}; "Stamina": {Value, Time};
+        // Config "Campaigns": {mapID: {EnterStamina, RewardPlayerExp, RewardHeroExp, PlayLimit, SweepReward: [[id, amount], ...]}}
+        private static void AddCampaign(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            // P = [[heroID, ...]]
+            map["Campaign.SetTeam"] = (s, p) =>
+            {
+                Obj(Me(s), "Campaign")["Team"] = p[0]?.DeepClone() ?? new JsonArray();
+                return new JsonArray();
+            };
+            // P = [mapID]; Msg = [stamina, staminaTime]
+            map["Campaign.Start"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = CampaignConfig(state, p[0]);
+                CheckPlayLimit(player, cfg, p[0], 1);
+                var stamina = Stamina(state, player);
+                if ((int)stamina["Value"] < (int?)cfg["EnterStamina"])
+                    throw new ActionError("体力不足");
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
+            };
+            // P = [mapID, clearRank, gold, [[itemID, amount], ...]];
+            // Msg = [stamina, staminaTime, level, exp, [[heroLevel, heroExp], ...], gold, [[itemID, amount], ...], todayPlayed]
+            map["Campaign.GameWin"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = CampaignConfig(state, p[0]);
+                var stamina = SpendStamina(state, player, (int?)cfg["EnterStamina"] ?? 0);
+                var info = Obj(Obj(Obj(player, "Campaign"), "Info"), p[0].ToString());
+                info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
+                var me = player["Player"];
+                me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
+                var heroLevels = new JsonArray();
+                foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
+                {
+                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
+                    if (hero == null)
+                        continue;
+                    hero["Exp"] = ((int?)hero["Exp"] ?? 0) + ((int?)cfg["RewardHeroExp"] ?? 0);
+                    heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
+                }
+                int gold = AddGold(player, (int)p[2]);
+                var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
+                int played = AddPlayed(player, p[0], 1);
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], heroLevels, gold, items, played);
+            };
+            // P = [mapID, count, gold, [[itemID, amount], ...]]; Msg = [stamina, staminaTime, level, exp, gold, [[itemID, amount], ...], tickets or gem, todayPlayed]
+            map["Campaign.Sweep"] = (s, p) => Sweep(state, s, p, false);
+            map["Campaign.GemSweep"] = (s, p) => Sweep(state, s, p, true);
+            // P = [mapID]; Msg = [gem, todayResetTimes]
+            map["Campaign.BuyEliteTicket"] = (s, p) =>
+            {
+                var player = Me(s);
+                var today = Obj(player, "Today");
+                string key = "Campaign_ResetElite_" + p[0];
+                int times = (int?)today[key] ?? 0;
+                int gem = PayGem(state, player, (int)state.Config["EliteResetGemCost_a"] * (1 << (times / (int)state.Config["EliteResetGemCost_b"])));
+                today[key] = times + 1;
+                today["Campaign_" + p[0] + "_Played"] = 0;
+                return new JsonArray(gem, times + 1);
+            };
+        }
+
+        private static JsonArray Sweep(ServerState state, Session s, JsonArray p, bool useGem)
+        {
+            var player = Me(s);
+            var cfg = CampaignConfig(state, p[0]);
+            int count = (int)p[1];
+            if (((int?)Obj(Obj(Obj(player, "Campaign"), "Info"), p[0].ToString())["ClearRank"] ?? 0) < 3)
+                throw new ActionError("三星通关后才能扫荡");
+            CheckPlayLimit(player, cfg, p[0], count);
+            var bag = Obj(player, "Bag");
+            string ticketID = state.Config["SweepTicketItemID"].ToString();
+            int paid;
+            if (useGem)
+            {
+                paid = PayGem(state, player, (int)state.Config["GemSweepCost"] * count);
+            }
+            else
+            {
+                paid = ((int?)bag[ticketID] ?? 0) - count;
+                if (paid < 0)
+                    throw new ActionError("扫荡券不足");
+            }
+            var stamina = SpendStamina(state, player, ((int?)cfg["EnterStamina"] ?? 0) * count);
+            if (!useGem)
+                bag[ticketID] = paid;
+            var me = player["Player"];
+            me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0) * count;
+            var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
+            int gold = (int)p[2];
+            foreach (var reward in cfg["SweepReward"]?.AsArray() ?? new JsonArray())
+            {
+                if (reward[0].ToString() == state.Config["GoldItemID"].ToString())
+                    gold += (int)reward[1] * count;
+                else
+                    items.Add(new JsonArray((int)reward[0], (int)reward[1] * count));
+            }
+            gold = AddGold(player, gold);
+            var changed = AddItems(player, items);
+            int played = AddPlayed(player, p[0], count);
+            return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], gold, changed, paid, played);
+        }
+
+        private static JsonNode CampaignConfig(ServerState state, JsonNode mapID)
+        {
+            var cfg = state.Config["Campaigns"]?[mapID.ToString()];
+            if (cfg == null)
+                throw new ActionError("关卡不存在");
+            return cfg;
+        }
+
+        private static void CheckPlayLimit(JsonObject player, JsonNode cfg, JsonNode mapID, int count)
+        {
+            int limit = (int?)cfg["PlayLimit"] ?? 0;
+            if (limit > 0 && ((int?)Obj(player, "Today")["Campaign_" + mapID + "_Played"] ?? 0) + count > limit)
+                throw new ActionError("今日挑战次数已用完");
+        }
+
+        private static int AddPlayed(JsonObject player, JsonNode mapID, int count)
+        {
+            var today = Obj(player, "Today");
+            string key = "Campaign_" + mapID + "_Played";
+            int played = ((int?)today[key] ?? 0) + count;
+            today[key] = played;
+            return played;
+        }
+
+        /// <summary>The player's stamina {Value, Time}; a player without one has the full amount.</summary>
+        private static JsonObject Stamina(ServerState state, JsonObject player)
+        {
+            var stamina = player["Stamina"]?.AsObject();
+            if (stamina == null)
+                player["Stamina"] = stamina = new JsonObject { ["Value"] = (int)state.Config["MaxStamina"], ["Time"] = 0L };
+            return stamina;
+        }
+
+        private static JsonObject SpendStamina(ServerState state, JsonObject player, int cost)
+        {
+            var stamina = Stamina(state, player);
+            int value = (int)stamina["Value"] - cost;
+            if (value < 0)
+                throw new ActionError("体力不足");
+            stamina["Value"] = value;
+            stamina["Time"] = ServerState.Now;
+            return stamina;
+        }
+
+        private static int AddGold(JsonObject player, int amount)
+        {
+            var bag = Obj(player, "Bag");
+            int gold = ((int?)bag["1"] ?? 0) + amount;
+            bag["1"] = gold;
+            return gold;
+        }
+
+        private static int PayGem(ServerState state, JsonObject player, int cost)
+        {
+            var bag = Obj(player, "Bag");
+            string gemID = state.Config["GemItemID"].ToString();
+            int gem = ((int?)bag[gemID] ?? 0) - cost;
+            if (gem < 0)
+                throw new ActionError("钻石不足");
+            bag[gemID] = gem;
+            return gem;
+        }
+    }
+}
