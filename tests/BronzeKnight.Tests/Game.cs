@@ -74,6 +74,8 @@ namespace BronzeKnight.Tests
 
         public void Dispose()
         {
+            if (Client.IsInited)
+                Client.Ins.Reset();
             Engine.Reset();
             Server.Stop();
         }

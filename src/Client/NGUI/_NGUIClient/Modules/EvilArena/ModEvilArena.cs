@@ -232,6 +232,7 @@ namespace GameClient
         public override void ResetData()
         {
             EvilArenaInfo = null;
+            buffList.Clear();
         }
 
         /// <summary>
