@@ -426,7 +426,6 @@ namespace GameServer
 
             AddModes(state, map);
             AddSocial(map, state);
-            AddBattle(state, map);
             return map;
         }
 
