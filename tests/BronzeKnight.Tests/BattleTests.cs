@@ -14,6 +14,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
 
                 Client.Campaign[101].StartGame();
 
@@ -25,6 +26,9 @@ namespace BronzeKnight.Tests
                     var info = game.Server.State.Players["10001"]["Campaign"]["Info"]["101"];
                     Assert.Equal(Client.Campaign[101].ClearRank, (int)info["ClearRank"]);
                 }
+
+                UICamera.Notify(game.Find("UI/Menu/VictoryBoard/Back"), "OnClick", null);
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the map");
             }
         }
     }
