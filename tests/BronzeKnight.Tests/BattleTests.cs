@@ -81,5 +81,26 @@ namespace BronzeKnight.Tests
                 Assert.False(Client.Game.IsBoostFight);
             }
         }
+    
+        [Fact]
+        public void The_knight_s_passive_skill_raises_his_armor_and_he_casts_his_active_skill_in_auto_fight()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                Hero knight = Hero.heros[0];
+                CharacterHealth health = knight.characterHealth;
+
+                // Skill_Knight_2 (level 1): +20 armor and +3% of his own
+                Assert.Equal(health.originPhysicsArmor + 20f + health.originPhysicsArmor * 0.03f, health.PhysicsArmor, 2);
+
+                CharacterSkillSlot strike = knight.characterSkill.skillSlots[0];
+                Assert.True(strike.currentCD <= 1.5f, "half the cool-down at the start");
+                if (!GameManager.ins.AutoUseSkill)
+                    UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+                Assert.True(GameManager.ins.AutoUseSkill && game.Find(Play + "Auto/Selected").activeSelf);
+                Assert.True(game.RunUntil(() => strike.currentCD > 2f, 10), "strike cast");
+            }
+        }
     }
 }

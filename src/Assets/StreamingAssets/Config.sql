@@ -433,7 +433,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
 -- HeroSkill
 CREATE TABLE HeroSkill (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, MaxLevel INT, UpgradeGoldCost TEXT, CDTime REAL, Initiative BOOL, IsGameSkill BOOL, IsShowInGame BOOL, Prefab TEXT, PEarnings REAL, MEarnings REAL, EffectParam TEXT);
 INSERT INTO Icon VALUES (2011, 'SkillAtlas', 'Skill_10011');
-INSERT INTO HeroSkill VALUES (10011, '重击', 2011, '重击：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Knight_1', 1.2, 0.0, '50|10');
+INSERT INTO HeroSkill VALUES (10011, '重击', 2011, '重击：造成#0#点伤害', 30, '100|50', 3.0, 1, 1, 1, 'Skill_Knight_1', 1.2, 0.0, '50|10');
 INSERT INTO Icon VALUES (2012, 'SkillAtlas', 'Skill_10012');
 INSERT INTO HeroSkill VALUES (10012, '盾墙', 2012, '盾墙：造成#0#点伤害', 30, '100|50', 12.0, 0, 1, 1, 'Skill_Knight_2', 0.0, 0.0, '20|2_3|0.1');
 INSERT INTO Icon VALUES (2013, 'SkillAtlas', 'Skill_10013');
