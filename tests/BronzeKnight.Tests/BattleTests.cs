@@ -102,5 +102,52 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => strike.currentCD > 2f, 10), "strike cast");
             }
         }
+    
+        [Fact]
+        public void Hatred_grows_with_damage_times_the_attacker_s_hatred_earning()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                CharacterHealth knight = Hero.heros[0].characterHealth;
+                CharacterHealth ranger = Hero.heros[1].characterHealth;
+                CharacterHealth skeleton = Enemy.enemies[0].characterHealth;
+                Hatred hatred = Enemy.enemies[0].characterAttack.Hatred;
+                float knight0 = hatred.HatredDict[knight], ranger0 = hatred.HatredDict[ranger];
+
+                float hp = skeleton.HP;
+                skeleton.Damage(60f, false, false, ranger);
+                float byRanger = hp - skeleton.HP;
+                hp = skeleton.HP;
+                skeleton.Damage(60f, false, false, knight);
+                float byKnight = hp - skeleton.HP;
+
+                // AttackHatred: knight 1.5, ranger 0.5 (Hero table)
+                Assert.Equal(ranger0 + byRanger * 0.5f, hatred.HatredDict[ranger], 2);
+                Assert.Equal(knight0 + byKnight * 1.5f, hatred.HatredDict[knight], 2);
+                Assert.Same(knight, hatred.GetMaxHatredCharacter());
+            }
+        }
+
+        [Fact]
+        public void When_the_leader_falls_control_passes_on_and_losing_all_heroes_shows_the_defeat()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                CharacterHealth skeleton = Enemy.enemies[0].characterHealth;
+
+                Hero.heros[0].characterHealth.Damage(100000f, false, false, skeleton);
+                Assert.Same(Hero.heros[1], Hero.currentControledHero);
+                Assert.False(GameManager.ins.gameIsOver);
+
+                Hero.heros[1].characterHealth.Damage(100000f, false, false, skeleton);
+                Assert.True(GameManager.ins.gameIsOver);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Defeat, 10), "defeat screen");
+                Assert.Equal(0, Client.Campaign[101].ClearRank);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Campaign"]["Info"]["101"]);
+            }
+        }
     }
 }
