@@ -65,6 +65,26 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Pause_stops_the_battle_clock_until_continue()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+
+                UICamera.Notify(game.Find(Play + "Pause"), "OnClick", null);
+                Assert.Equal(0f, Time.timeScale);
+                Assert.Equal(DialogType.Pause, MainNGUIController.Instance.CurrentDialogType);
+                float clock = GameManager.ins.AreaTime;
+                game.RunUntil(() => false, 0.3f);
+                Assert.Equal(clock, GameManager.ins.AreaTime);
+
+                UICamera.Notify(Object.FindObjectOfType<ContinueButton>().gameObject, "OnClick", null);
+                Assert.Equal(1f, Time.timeScale);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None && GameManager.ins.AreaTime < clock, 5), "battle goes on");
+            }
+        }
+
+        [Fact]
         public void The_speed_up_button_doubles_the_battle_speed_and_back()
         {
             using (var game = new Game())
