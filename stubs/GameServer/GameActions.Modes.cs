@@ -10,6 +10,7 @@ namespace GameServer
         private static void AddModes(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             AddCampaign(state, map);
+            AddArena(state, map);
             // Player "Conquest": {Current, States: {id: 0 unpassed / 1 passed / 2 rewarded}, Damage: {heroID: lost}, Team, Enemies: {id: [lost, ...]}}
             // Msg = [current floor or null, [[heroID, lost], ...], team]
             map["Conquest.GetState"] = (s, p) =>

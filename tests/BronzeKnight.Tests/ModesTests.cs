@@ -100,5 +100,93 @@ namespace BronzeKnight.Tests
                     Assert.Equal(10, (int)Player(game)["Bag"]["13"]);
             }
         }
+
+        private const string Arena = "UI/Menu/ArenaBoard";
+        private const string Notice = "UI/Dialog/Panel0/NoticeDialog";
+
+        private static void OpenArena(Game game)
+        {
+            UIInfo.CanUpdateEnemy = true; // what the main menu's arena button does
+            MenuRootController.instance.ShowMenu(MenuType.Arena, true, 1);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && !UIInfo.CanUpdateEnemy));
+        }
+
+        [Fact]
+        public void Arena_board_shows_rank_tries_team_and_three_opponents()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
+                game.EnterGame();
+
+                OpenArena(game);
+
+                Assert.Equal("8", game.Text(Arena + "/Ranking"));
+                Assert.Equal("5/5", game.Text(Arena + "/FightTimes"));
+                Assert.Equal("Lv.1", game.Text(Arena + "/Team/Hero1/Level"));
+                Assert.Equal("1", game.Text(Arena + "/Enemys/Enemy0/Active/Ranking"));
+                Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name"));
+                Assert.Equal("3", game.Text(Arena + "/Enemys/Enemy2/Active/Ranking"));
+                Assert.True(Launcher.IsShown(Arena + "/ChangeButton"));
+                Assert.False(Launcher.IsShown(Arena + "/TicketButton"));
+            }
+        }
+
+        [Fact]
+        public void Arena_buy_a_ticket_when_the_tries_are_used_up()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Arena_Played"] = 5;
+                game.EnterGame();
+                OpenArena(game);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/TicketButton")));
+                Assert.Equal("0/5", game.Text(Arena + "/FightTimes"));
+
+                Launcher.Press(Arena + "/TicketButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.StartsWith("这是您今天第1次购买门票。", game.Text(Notice + "/Text"));
+                Launcher.Press(Notice + "/OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("竞技场门票购买成功", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => game.Text(Arena + "/FightTimes") == "5/5"));
+                Assert.Equal("450", game.Text("UI/Menu/TopBoard/Gem"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)Player(game)["Today"]["Arena_BuyTicket"]);
+                    Assert.Equal(450, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Arena_reset_the_cooldown_with_gems()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = new JsonObject { ["LastTime"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60 };
+                game.EnterGame();
+                OpenArena(game);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/ResetButton") && Launcher.IsShown(Arena + "/NextTime")));
+                Assert.Equal("50", game.Text(Arena + "/Diamond/Num"));
+
+                Launcher.Press(Arena + "/ResetButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Launcher.Press(Notice + "/OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("战斗CD重置成功", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(Arena + "/NextTime") && Launcher.IsShown(Arena + "/ChangeButton")));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(0, (long)Player(game)["Arena"]["LastTime"]);
+                    Assert.Equal(450, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
     }
 }

@@ -1,0 +1,81 @@
+// Stand-in for the game's servers: the arena actions (state, defence team, opponents, cooldown, tickets).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        // Player "Arena": {Ranking, HistoryRanking, LastTime, BeLockedTime, Team, ComboSkill};
+        // today: Arena_Played, Arena_ResetCD, Arena_BuyTicket; Config "Arena": {PlayLimit, PlayInterval, ResetCDGemCost, BuyTicketGemCost, BuyTicketLimit}
+        // and "ArenaEnemies": [{Player, Ranking, WinCount, Team}, ...]
+        private static void AddArena(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            // Msg = [ranking, historyRanking, todayPlayed, lastTime, beLockedTime]
+            map["Arena.GetArenaState"] = (s, p) =>
+            {
+                var player = Me(s);
+                var arena = Obj(player, "Arena");
+                return new JsonArray((int?)arena["Ranking"] ?? 0, (int?)arena["HistoryRanking"] ?? 0,
+                    (int?)Obj(player, "Today")["Arena_Played"] ?? 0, (long?)arena["LastTime"] ?? 0L, (long?)arena["BeLockedTime"] ?? 0L);
+            };
+            // Msg = [[heroID, ...], comboSkillID or null]
+            map["Arena.GetTeam"] = (s, p) =>
+            {
+                var arena = Obj(Me(s), "Arena");
+                return new JsonArray(Arr(arena, "Team").DeepClone(), arena["ComboSkill"]?.DeepClone());
+            };
+            // P = [[heroID, ...], comboSkillID or null]
+            map["Arena.SetTeam"] = (s, p) =>
+            {
+                var arena = Obj(Me(s), "Arena");
+                arena["Team"] = p[0]?.DeepClone() ?? new JsonArray();
+                arena["ComboSkill"] = p.Count > 1 ? p[1]?.DeepClone() : null;
+                return new JsonArray();
+            };
+            // Msg = [[enemy, ...]]: up to three opponents ranked above the player
+            map["Arena.RefreshEnemy"] = (s, p) =>
+            {
+                Me(s);
+                var all = state.Root["ArenaEnemies"]?.AsArray() ?? new JsonArray();
+                var list = new JsonArray();
+                int start = all.Count > 3 ? Random.Shared.Next(all.Count - 2) : 0;
+                for (int i = start; i < all.Count && list.Count < 3; i++)
+                    list.Add(all[i].DeepClone());
+                return new JsonArray(list);
+            };
+            // Msg = [gem, todayResetCD]
+            map["Arena.ResetCD"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Arena"];
+                var arena = Obj(player, "Arena");
+                if ((long?)arena["LastTime"] == null || ServerState.Now - (long)arena["LastTime"] >= (int)cfg["PlayInterval"])
+                    throw new ActionError("战斗CD已结束，无需重置");
+                int gem = PayGem(state, player, (int)cfg["ResetCDGemCost"]);
+                arena["LastTime"] = 0L;
+                var today = Obj(player, "Today");
+                today["Arena_ResetCD"] = ((int?)today["Arena_ResetCD"] ?? 0) + 1;
+                return new JsonArray(gem, (int)today["Arena_ResetCD"]);
+            };
+            // Msg = [gem, todayBuyTicket]
+            map["Arena.BuyTicket"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Arena"];
+                var today = Obj(player, "Today");
+                if (((int?)today["Arena_Played"] ?? 0) < (int)cfg["PlayLimit"])
+                    throw new ActionError("挑战次数有剩余，无需购买门票");
+                int bought = (int?)today["Arena_BuyTicket"] ?? 0;
+                if (bought >= (int)cfg["BuyTicketLimit"])
+                    throw new ActionError("达到购买次数上限");
+                int gem = PayGem(state, player, (int)cfg["BuyTicketGemCost"]);
+                today["Arena_Played"] = 0;
+                today["Arena_BuyTicket"] = bought + 1;
+                Obj(player, "Arena")["LastTime"] = 0L;
+                return new JsonArray(gem, bought + 1);
+            };
+        }
+    }
+}
