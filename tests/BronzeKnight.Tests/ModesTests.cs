@@ -188,5 +188,33 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Team_setup_adds_a_hero_and_saves_the_arena_defence_team()
+        {
+            const string Prepare = "UI/Menu/FightPrepareBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Team\": [1001]}");
+                game.EnterGame();
+                OpenArena(game);
+                Assert.False(Launcher.IsShown(Arena + "/Team/Hero1/Icon"));
+
+                Launcher.Press(Arena + "/DefenceButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/Heros/List/1002")));
+                Assert.Equal("保存修改", game.Text(Prepare + "/SaveButton/Label"));
+                Assert.True(Launcher.IsShown(Prepare + "/Heros/List/1001/Selected"));
+                Assert.False(Launcher.IsShown(Prepare + "/Heros/List/1002/Selected"));
+
+                Launcher.Press(Prepare + "/Heros/List/1002");
+                Assert.True(Launcher.IsShown(Prepare + "/Heros/List/1002/Selected"));
+                Launcher.Press(Prepare + "/SaveButton");
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Arena && Launcher.IsShown(Arena + "/Team/Hero1/Icon")));
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[1001,1002,null]", Player(game)["Arena"]["Team"].ToJsonString());
+            }
+        }
     }
 }
