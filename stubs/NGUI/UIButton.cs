@@ -1,4 +1,4 @@
-// Replacement for NGUI (a paid asset no registry serves): a button that runs its view-set onClick delegates when tapped.
+// Replacement for NGUI (a paid asset no registry serves): a button that runs the view's click delegates when tapped.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +8,6 @@ public class UIButton : MonoBehaviour
 
     void OnClick()
     {
-        if (enabled)
-            EventDelegate.Execute(onClick);
+        EventDelegate.Execute(onClick);
     }
 }

@@ -1,0 +1,258 @@
+using System.Linq;
+using BronzeKnight.Host;
+using UnityEngine;
+using GameClient;
+using UI;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public class EconomyTests
+    {
+        private static void OpenStore(Game game)
+        {
+            UIInfo.ShowShopType = ShopType.Normal;
+            MenuRootController.instance.ShowMenu(MenuType.NormalStore, false, 1);
+            Assert.True(game.RunUntil(() => StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 6));
+        }
+
+        private static int Bag(Game game, string itemID)
+        {
+            lock (game.Server.State.Sync)
+                return (int)game.Server.State.Players["10001"]["Bag"][itemID];
+        }
+
+        [Fact]
+        public void Store_buy_an_item_with_gold()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenStore(game);
+                Assert.Equal("杂货商店", game.Text("UI/Menu/StoreBoard/Title"));
+                var row = StoreBoard.instance.scrollContent.getItemList()[0];
+                Assert.Equal("2000", row.transform.Find("Price").GetComponent<UILabel>().text);
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "8,000"));
+                Assert.True(row.transform.Find("SoldOut").gameObject.activeSelf);
+                Assert.Equal(8000, Bag(game, "1"));
+                Assert.Equal(6, Bag(game, "15"));
+            }
+        }
+    
+
+        [Fact]
+        public void Store_manual_refresh_with_gems()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenStore(game);
+                var first = StoreBoard.instance.scrollContent.getItemList()[0].transform.Find("Name").GetComponent<UILabel>();
+                string before = first.text;
+
+                UICamera.Notify(game.Find("UI/Menu/StoreBoard/RefreshButton"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Notice));
+                var notice = UnityEngine.Object.FindObjectOfType<NoticeDialog>();
+                Assert.StartsWith("显示一批新货物需要消耗20", notice.labText.text);
+                UICamera.Notify(notice.butOK, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "480"));
+                Assert.True(game.RunUntil(() => first != null && first.text != before));
+                Assert.Equal(480, Bag(game, "2"));
+                Assert.Equal(1, Client.Shop.GetShop(ShopType.Normal).TodayManualRefresh);
+            }
+        }
+
+        [Fact]
+        public void Store_refresh_without_enough_gems_offers_a_top_up()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["2"] = 10;
+                game.EnterGame();
+                OpenStore(game);
+
+                UICamera.Notify(game.Find("UI/Menu/StoreBoard/RefreshButton"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Notice));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<NoticeDialog>().butOK, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => UnityEngine.Object.FindObjectOfType<NoticeDialog>()?.labText.text == "钻石不足，是否充值？"));
+                Assert.Equal(10, Bag(game, "2"));
+            }
+        }
+
+        private static GameObject OpenTopUpAndPress60Gems(Game game)
+        {
+            UIInfo.ShowDiamondInfo();
+            BaseListItem row = null;
+            Assert.True(game.RunUntil(() => DiamondDialog.instance != null && (row = DiamondDialog.instance.showDiamond.scrollContent.getItemList()
+                .FirstOrDefault(r => r.transform.Find("Amount").GetComponent<UILabel>().text == "60钻石")) != null));
+            Assert.Equal("6元", row.transform.Find("Price").GetComponent<UILabel>().text);
+            UICamera.Notify(row.gameObject, "OnClick", null);
+            return row.gameObject;
+        }
+
+        [Fact]
+        public void Top_up_unpaid_grants_nothing()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenTopUpAndPress60Gems(game);
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "支付失败"));
+                game.RunUntil(() => false, 1);
+                Assert.Equal("500", game.Text("UI/Menu/TopBoard/Gem"));
+                Assert.Equal(500, Bag(game, "2"));
+                Assert.Equal(0, Client.IAP[1].PaiedTimes);
+            }
+        }
+
+        [Fact]
+        public void Top_up_with_cash_tickets_is_paid_by_the_server_without_the_sdk()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["11"] = 10;
+                game.EnterGame();
+                OpenTopUpAndPress60Gems(game);
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "充值成功！"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                Assert.Equal(4, Client.Item.FindItemByType(ItemType.CashTicket).NowAmount);
+                Assert.Equal(4, Bag(game, "11"));
+                Assert.Equal(560, Bag(game, "2"));
+            }
+        }
+
+        [Fact]
+        public void Top_up_paid_grants_the_gems_and_vip_exp()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    OpenTopUpAndPress60Gems(game);
+
+                    Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "充值成功！"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                Assert.Equal(560, Bag(game, "2"));
+                Assert.Equal(1, Client.IAP[1].PaiedTimes);
+                Assert.True(game.RunUntil(() => DiamondDialog.instance.labNowVIPLv.text == "1"));
+                Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Player(10001)["Player"]["VipLevel"]);
+                Assert.Equal("", com.cyvezo.SDKManager.getInstance().getPaidOrder());
+            }
+        }
+
+        /// <summary>
+        /// Presses a button of the given kind, as it sits on the main menu.
+        /// </summary>
+        private static void Press<T>() where T : MonoBehaviour
+        {
+            var button = new GameObject(typeof(T).Name).AddComponent<T>();
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        [Fact]
+        public void Monthly_sign_in_gives_todays_reward()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<SignInButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn
+                    && SignInDialog.instance.scrollContent.getItemList().Length == 7));
+                Assert.Equal(System.DateTime.Now.Month + "月签到奖励", SignInDialog.instance.labTitle.text);
+                Assert.True(SignInDialog.instance.butTodySigin.IsEnable);
+
+                SignInDialog.instance.TodySiginButton();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInGet));
+                Assert.Contains("x1000", UnityEngine.Object.FindObjectOfType<SignInGetDialog>().labName.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "11,000"));
+                Assert.Equal(1, Client.SignIn.SignInCount);
+                Assert.False(Client.SignIn.CanSignIn);
+                Assert.Equal(11000, Bag(game, "1"));
+            }
+        }
+
+        [Fact]
+        public void Daily_task_completes_from_its_checker_and_its_reward_is_claimed()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<SignInButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
+                SignInDialog.instance.TodySiginButton();
+                Assert.True(game.RunUntil(() => Client.Task[101].State == TaskState.Completed));
+                DialogRootController.instance.CloseDialog();
+                DialogRootController.instance.CloseDialog();
+
+                DialogRootController.instance.ShowDialog(DialogType.DailyTask);
+                Transform row = null;
+                Assert.True(game.RunUntil(() => (row = DailyTaskDialog.instance?.scrollContent.transform.Find("101")) != null));
+                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
+                UICamera.Notify(row.gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：积少成多", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "510"));
+                Assert.Equal(TaskState.Rewarded, Client.Task[101].State);
+                lock (game.Server.State.Sync)
+                {
+                    var daily = game.Server.State.Player(10001)["Today"]["DailyTask"];
+                    Assert.Equal(1000, (int)daily["Stat"]["GatherGold"]);
+                    Assert.True((bool)daily["Reward"]["101"]);
+                }
+
+                // claiming it completes "finish 1 daily task"; the claim-all button takes that one
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => Client.Task[102].State == TaskState.Completed));
+                UICamera.Notify(DailyTaskDialog.instance.transform.Find("GetAllButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Client.Task[102].State == TaskState.Rewarded && MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal(13000, Bag(game, "1"));
+            }
+        }
+
+        [Fact]
+        public void Alchemy_turns_gems_into_gold()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labGemCount.text == "10"));
+                Assert.Contains("10/10", GoldDialog.instance.labLimitCount.text);
+
+                GoldDialog.instance.UseOne();
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "20,000"));
+                var log = GoldDialog.instance.scrollAlchemy.GetComponentInChildren<AlchemyItem>();
+                Assert.Equal("10", log.labGemCount.text);
+                Assert.Equal("10000", log.labGoldCount.text);
+                Assert.Equal("获得金钱：10000", GoldDialog.instance.widGold.labGold.text);
+                Assert.True(game.RunUntil(() => GoldDialog.instance.labLimitCount.text.Contains("9/10")));
+                Assert.Equal("490", game.Text("UI/Menu/TopBoard/Gem"));
+                Assert.Equal(490, Bag(game, "2"));
+                Assert.Equal(20000, Bag(game, "1"));
+            }
+        }
+    }
+}
