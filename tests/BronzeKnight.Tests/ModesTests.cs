@@ -216,5 +216,61 @@ namespace BronzeKnight.Tests
                     Assert.Equal("[1001,1002,null]", Player(game)["Arena"]["Team"].ToJsonString());
             }
         }
+
+        private const string Conquest = "UI/Menu/ConquestBoard";
+
+        [Fact]
+        public void Conquest_board_shows_the_current_floor_and_reset_returns_to_the_first()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Player"]["VipLevel"] = 3;
+                    Player(game)["Player"]["VipPaidGem"] = 600;
+                    Player(game)["Conquest"] = JsonNode.Parse("{\"Current\": 1, \"States\": {\"1\": 2}}");
+                }
+                game.EnterGame();
+
+                MenuRootController.instance.ShowMenu(MenuType.Conquest);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Conquest) && game.Text(Conquest + "/Level") != ""));
+                Assert.Equal("第二阶", game.Text(Conquest + "/Level"));
+                Assert.Equal("远古守卫2", game.Text(Conquest + "/Enemy/Nickname"));
+                Assert.Equal("1", game.Text(Conquest + "/ResetTimes"));
+
+                Launcher.Press(Conquest + "/ResetButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("是否重置远古遗迹？", game.Text(Notice + "/Text"));
+                Launcher.Press(Notice + "/OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Conquest + "/Level") == "第一阶" && game.Text(Conquest + "/Enemy/Nickname") == "远古守卫1"));
+                Assert.Equal("0", game.Text(Conquest + "/ResetTimes"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)Player(game)["Today"]["Conquest_Reset"]);
+                    Assert.Equal(1, (int)Player(game)["Conquest"]["Current"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Conquest_reset_without_resets_left_points_to_vip()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Conquest);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Conquest) && game.Text(Conquest + "/Level") == "第一阶"));
+                Assert.Equal("0", game.Text(Conquest + "/ResetTimes"));
+
+                Launcher.Press(Conquest + "/ResetButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Launcher.Press(Notice + "/OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "重置次数不足，提升VIP等级增加重置次数。"));
+                lock (game.Server.State.Sync)
+                    Assert.Null(Player(game)["Today"]["Conquest_Reset"]);
+            }
+        }
     }
 }
