@@ -272,5 +272,45 @@ namespace BronzeKnight.Tests
                     Assert.Null(Player(game)["Today"]["Conquest_Reset"]);
             }
         }
+
+        [Fact]
+        public void Elite_level_reset_with_gems_restores_the_tries()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Player"]["Level"] = 3; // the elite chapter opens at level 3
+                    Player(game)["Player"]["VipLevel"] = 2;
+                    Player(game)["Player"]["VipPaidGem"] = 300;
+                    Player(game)["Campaign"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}, \"103\": {\"ClearRank\": 3}, \"1101\": {\"ClearRank\": 3}}");
+                    Player(game)["Today"]["Campaign_1101_Played"] = 3;
+                }
+                game.EnterGame();
+                OpenAdventure(game);
+
+                Launcher.Press(Adventure + "/Tags/Elite");
+                Assert.True(game.RunUntil(() => game.Text(Adventure + "/Right/SectionName") == "精英 第一章"));
+                Assert.Equal("精英1-1 巨魔巢穴", game.Text(Adventure + "/Right/Levels/Level0/Title"));
+                Launcher.Press(Adventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                Assert.Equal("无法扫荡", game.Text(LevelInfo + "/MultiSweepButton/Label"));
+
+                Launcher.Press(LevelInfo + "/BuyCountButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/NoticeDialog")));
+                Assert.Equal("这是您今天第1次重置该关卡。\n是否要支付 50 钻石重置挑战次数？", game.Text("UI/Dialog/Panel1/NoticeDialog/Text"));
+                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("重置成功", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(3, ((CampaignInfo)UIInfo.BattleLevel).RemainPlayTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(0, (int)Player(game)["Today"]["Campaign_1101_Played"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Campaign_ResetElite_1101"]);
+                    Assert.Equal(450, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
     }
 }
