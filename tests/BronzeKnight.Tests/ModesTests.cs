@@ -81,6 +81,37 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Sweep_without_tickets_pays_gems_after_confirming()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Campaign"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                    Player(game)["Bag"].AsObject().Remove("13");
+                }
+                game.EnterGame();
+                OpenAdventure(game);
+                Launcher.Press(Adventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                Assert.Equal("0", game.Text(LevelInfo + "/SweepTicket"));
+
+                Launcher.Press(LevelInfo + "/SweepButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/NoticeDialog")));
+                Assert.Equal("是否支付1钻石扫荡关卡1次？", game.Text("UI/Dialog/Panel1/NoticeDialog/Text"));
+                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OK");
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "499"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(499, (int)Player(game)["Bag"]["2"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Campaign_101_Played"]);
+                }
+            }
+        }
+
+        [Fact]
         public void Sweep_needs_three_stars()
         {
             using (var game = new Game())
