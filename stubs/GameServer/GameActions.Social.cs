@@ -8,6 +8,7 @@ namespace GameServer
     public static partial class GameActions
     {
         private const int PublicChatLimit = 50;
+        private const int FindLimit = 10;
 
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
@@ -27,6 +28,11 @@ namespace GameServer
                 list.Add(msg.DeepClone());
                 while (list.Count > PublicChatLimit)
                     list.RemoveAt(0);
+                foreach (var kv in state.Players)
+                {
+                    if (kv.Key != s.UserID.ToString())
+                        state.Push(int.Parse(kv.Key), "Chat.OnPublicMsg", new JsonArray(msg.DeepClone()));
+                }
                 return new JsonArray(msg);
             };
 
@@ -41,15 +47,146 @@ namespace GameServer
                     ["InviteCount"] = (int?)social["InviteCount"] ?? 0
                 });
             };
-            // Msg = [friends, requests]: the player's friends and the friend requests sent to them
+            // Msg = [friends, requests]: the player's friends (card, ReceivedSta, Gift) and the requests sent to them
+            // (card, Time). A player keeps Friends {id: {ReceivedSta, Gift}} and FriendRequests {id: time}.
             map["Friend.GetMyFriends"] = (s, p) =>
-                new JsonArray(Arr(Me(s), "Friends").DeepClone(), Arr(Me(s), "FriendRequests").DeepClone());
+            {
+                var friends = new JsonArray();
+                foreach (var kv in Obj(Me(s), "Friends"))
+                    friends.Add(FriendCard(state, kv.Key, kv.Value.AsObject()));
+                var requests = new JsonArray();
+                foreach (var kv in Obj(Me(s), "FriendRequests"))
+                {
+                    var card = Card(state, kv.Key);
+                    card["Time"] = kv.Value.DeepClone();
+                    requests.Add(card);
+                }
+                return new JsonArray(friends, requests);
+            };
+            // P = [name or ID, "" for anyone]; Msg = [[card, ...]]
+            map["Friend.Find"] = (s, p) =>
+            {
+                string key = p[0]?.ToString() ?? string.Empty;
+                var friends = Obj(Me(s), "Friends");
+                var found = new JsonArray();
+                foreach (var kv in state.Players)
+                {
+                    string name = kv.Value["Player"]["Nickname"]?.ToString() ?? string.Empty;
+                    bool match = key.Length == 0 ? kv.Key != s.UserID.ToString() && friends[kv.Key] == null
+                        : kv.Key == key || name.Contains(key);
+                    if (match && found.Count < FindLimit)
+                        found.Add(Card(state, kv.Key));
+                }
+                return new JsonArray(found);
+            };
+            // P = [playerID]: a request to the player, pushed to them
+            map["Friend.Request"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                if (id == me)
+                    throw new ActionError("不能添加自己为好友");
+                if (Obj(Me(s), "Friends")[id] != null)
+                    throw new ActionError("对方已在好友列表中");
+                var other = Other(state, id);
+                Obj(other, "FriendRequests")[me] = ServerState.Now;
+                var card = Card(state, me);
+                card["Time"] = ServerState.Now;
+                state.Push(int.Parse(id), "Friend.OnRequest", new JsonArray(card));
+                return new JsonArray();
+            };
+            // P = [playerID]: both become friends; both are told (Friend.OnNewFriend)
+            map["Friend.Accept"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                var other = Other(state, id);
+                if (!Obj(Me(s), "FriendRequests").Remove(id))
+                    throw new ActionError("该申请已处理");
+                var mine = new JsonObject { ["ReceivedSta"] = 0, ["Gift"] = new JsonObject() };
+                var theirs = new JsonObject { ["ReceivedSta"] = 0, ["Gift"] = new JsonObject() };
+                Obj(Me(s), "Friends")[id] = mine;
+                Obj(other, "Friends")[me] = theirs;
+                Obj(other, "FriendRequests").Remove(me);
+                state.Push(s.UserID, "Friend.OnNewFriend", new JsonArray(FriendCard(state, id, mine)));
+                state.Push(int.Parse(id), "Friend.OnNewFriend", new JsonArray(FriendCard(state, me, theirs)));
+                return new JsonArray();
+            };
+            map["Friend.Refuse"] = (s, p) =>
+            {
+                if (!Obj(Me(s), "FriendRequests").Remove(p[0]?.ToString() ?? string.Empty))
+                    throw new ActionError("该申请已处理");
+                return new JsonArray();
+            };
+            // P = [playerID]: no longer friends; both are told (Friend.OnDelete)
+            map["Friend.Delete"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                if (!Obj(Me(s), "Friends").Remove(id))
+                    throw new ActionError("对方不是你的好友");
+                Obj(Other(state, id), "Friends").Remove(me);
+                state.Push(s.UserID, "Friend.OnDelete", new JsonArray(id));
+                state.Push(int.Parse(id), "Friend.OnDelete", new JsonArray(me));
+                return new JsonArray();
+            };
+            // P = [friendID]: once a day; the friend is told the stamina waiting for them (Friend.OnReceiveSta)
+            map["Friend.SendSta"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                if (Obj(Me(s), "Friends")[id] == null)
+                    throw new ActionError("对方不是你的好友");
+                var today = Obj(Obj(Me(s), "Today"), "Friend");
+                if ((bool?)today["SendSta_" + id] ?? false)
+                    throw new ActionError("今日体力已经送过啦");
+                today["SendSta_" + id] = true;
+                var link = Obj(Obj(Other(state, id), "Friends"), me);
+                int received = ((int?)link["ReceivedSta"] ?? 0) + (int)state.Config["FriendSendSta"];
+                link["ReceivedSta"] = received;
+                state.Push(int.Parse(id), "Friend.OnReceiveSta", new JsonArray(me, received));
+                return new JsonArray();
+            };
+            // P = [friendID]; Msg = [stamina, restore time]
+            map["Friend.GetSta"] = (s, p) =>
+            {
+                var link = Obj(Me(s), "Friends")[p[0]?.ToString() ?? string.Empty];
+                int received = (int?)link?["ReceivedSta"] ?? 0;
+                if (received <= 0)
+                    throw new ActionError("体力领取失败");
+                link["ReceivedSta"] = 0;
+                var stamina = Obj(Me(s), "Stamina");
+                stamina["Value"] = ((int?)stamina["Value"] ?? 0) + received;
+                stamina["Time"] = ServerState.Now;
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
+            };
 
             map["Social.Like"] = (s, p) =>
             {
                 Obj(Me(s), "Social")["IsLike"] = true;
                 return new JsonArray();
             };
+        }
+
+        private static JsonObject Other(ServerState state, string id)
+        {
+            var player = id == null ? null : state.Players[id]?.AsObject();
+            if (player == null)
+                throw new ActionError("玩家不存在");
+            return player;
+        }
+
+        /// <summary>What others see of a player: its "Player" info and when it last logged in.</summary>
+        private static JsonObject Card(ServerState state, string id)
+        {
+            var player = Other(state, id);
+            var card = player["Player"].DeepClone().AsObject();
+            card["LoginTime"] = (long?)player["Today"]?["LoginTime"] ?? 0L;
+            return card;
+        }
+
+        private static JsonObject FriendCard(ServerState state, string id, JsonObject link)
+        {
+            var card = Card(state, id);
+            card["ReceivedSta"] = (int?)link["ReceivedSta"] ?? 0;
+            card["Gift"] = link["Gift"]?.DeepClone() ?? new JsonObject();
+            return card;
         }
     }
 }

@@ -26,6 +26,7 @@ namespace GameServer
         {
             this.state = state;
             this.actions = GameActions.Create(state);
+            state.Push = Push;
         }
 
         public async Task Accept(HttpContext ctx)

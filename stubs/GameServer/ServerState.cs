@@ -23,6 +23,8 @@ namespace GameServer
         public readonly object Sync = new object();
         public readonly JsonObject Root;
         public readonly Dictionary<string, int> Tokens = new Dictionary<string, int>();
+        /// <summary>Pushes the RPC ("Module.Name") to every session of a user; set by the game server.</summary>
+        public Action<int, string, JsonArray> Push = (userID, name, args) => { };
 
         public ServerState(string seedPath)
         {
