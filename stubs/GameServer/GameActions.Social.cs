@@ -151,8 +151,8 @@ namespace GameServer
                 if (received <= 0)
                     throw new ActionError("体力领取失败");
                 link["ReceivedSta"] = 0;
-                var stamina = Obj(Me(s), "Stamina");
-                stamina["Value"] = ((int?)stamina["Value"] ?? 0) + received;
+                var stamina = Stamina(state, Me(s));
+                stamina["Value"] = (int)stamina["Value"] + received;
                 stamina["Time"] = ServerState.Now;
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
             };

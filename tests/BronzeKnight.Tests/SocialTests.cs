@@ -88,7 +88,8 @@ namespace BronzeKnight.Tests
                 {
                     var players = game.Server.State.Players;
                     Assert.Equal(0, (int)players["10001"]["Friends"]["10002"]["ReceivedSta"]);
-                    Assert.Equal(52, (int)players["10001"]["Stamina"]["Value"]);
+                    Assert.Equal(64, (int)players["10001"]["Stamina"]["Value"]);
+                    Assert.Equal(64, Client.Me.Stamina.NowValue);
                     Assert.Equal(2, (int)players["10002"]["Friends"]["10001"]["ReceivedSta"]);
                 }
             }
