@@ -157,11 +157,62 @@ namespace GameServer
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
             };
 
+            // Msg = [[{ID, Title, Sender, IconID, SendTime, ValidTime, AutoDestroy, IsRead}, ...]]; a player's
+            // "Mail" holds these with Content and Attachment [[itemID, amount], ...]
+            map["Mail.FetchMailList"] = (s, p) =>
+            {
+                var list = new JsonArray();
+                foreach (var mail in Arr(Me(s), "Mail"))
+                {
+                    var head = mail.DeepClone().AsObject();
+                    head.Remove("Content");
+                    head.Remove("Attachment");
+                    list.Add(head);
+                }
+                return new JsonArray(list);
+            };
+            // P = [mailID]; Msg = [content, [[itemID, amount], ...]]; a mail without attachment is read now
+            map["Mail.GetMailDetail"] = (s, p) =>
+            {
+                var mail = FindMail(s, p[0]);
+                var attachment = mail["Attachment"]?.AsArray() ?? new JsonArray();
+                if (attachment.Count == 0)
+                    ReadMail(s, mail);
+                return new JsonArray(mail["Content"]?.ToString() ?? string.Empty, attachment.DeepClone());
+            };
+            // P = [mailID]; Msg = [[[itemID, amount now], ...]]
+            map["Mail.GetAttachment"] = (s, p) =>
+            {
+                var mail = FindMail(s, p[0]);
+                var attachment = mail["Attachment"]?.AsArray();
+                if ((bool?)mail["IsRead"] == true || attachment == null || attachment.Count == 0)
+                    throw new ActionError("附件已领取");
+                ReadMail(s, mail);
+                return new JsonArray(AddItems(Me(s), attachment));
+            };
+
             map["Social.Like"] = (s, p) =>
             {
                 Obj(Me(s), "Social")["IsLike"] = true;
                 return new JsonArray();
             };
+        }
+
+        private static JsonObject FindMail(Session s, JsonNode id)
+        {
+            foreach (var mail in Arr(Me(s), "Mail"))
+            {
+                if ((int)mail["ID"] == (int)id)
+                    return mail.AsObject();
+            }
+            throw new ActionError("邮件不存在");
+        }
+
+        private static void ReadMail(Session s, JsonObject mail)
+        {
+            mail["IsRead"] = true;
+            if ((bool?)mail["AutoDestroy"] == true)
+                Arr(Me(s), "Mail").Remove(mail);
         }
 
         private static JsonObject Other(ServerState state, string id)

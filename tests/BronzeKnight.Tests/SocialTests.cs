@@ -148,5 +148,41 @@ namespace BronzeKnight.Tests
                     Assert.NotNull(game.Server.State.Players["10004"]["FriendRequests"]["10001"]);
             }
         }
+        [Fact]
+        public void Mail_read_and_collect_the_attachment()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.MailList);
+                Assert.True(game.RunUntil(() => MailListDialog.instance != null
+                    && Rows<MailListItem>(MailListDialog.instance.scrollContent).Length == 2));
+                var row = Rows<MailListItem>(MailListDialog.instance.scrollContent)[0];
+                Assert.Equal("开服奖励", row.labMailName.text);
+                Assert.Equal("发件人：系统", row.labAuthor.text);
+                Assert.True(row.goUnReadTag.activeSelf);
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MailDialog.instance != null && MailDialog.instance.gameObject.activeInHierarchy));
+                var mail = MailDialog.instance;
+                Assert.Equal("开服奖励", mail.labTitle.text);
+                Assert.Equal("欢迎来到青铜骑士，这是您的开服奖励。", mail.labBody.text);
+                Assert.Equal("领取", mail.labButtonText.text);
+                Assert.Equal(new[] { "[b]100", "[b]5000" }, mail.posItem.GetComponentsInChildren<CommonItemIcon>().Select(i => i.labAmount.text));
+
+                UICamera.Notify(mail.GetComponentInChildren<MailButton>().gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("成功领取", UIInfo.GetItemDialogTitle);
+                Assert.True(row.goReadTag.activeSelf);
+                Assert.Equal(600, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(600, (int)player["Bag"]["2"]);
+                    Assert.True((bool)player["Mail"][0]["IsRead"]);
+                }
+            }
+        }
     }
 }
