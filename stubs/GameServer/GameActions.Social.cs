@@ -12,6 +12,8 @@ namespace GameServer
 
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
+            AddGuild(map, state);
+
             // P = [msg]; Msg = [{Player, Msg, Time}]
             map["Chat.SendPublicMsg"] = (s, p) =>
             {

@@ -184,5 +184,158 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        private static void Press(Component c)
+        {
+            UICamera.Notify(c.gameObject, "OnClick", null);
+        }
+
+        private static T Shown<T>(Game game) where T : Component
+        {
+            T found = null;
+            Assert.True(game.RunUntil(() => (found = Object.FindObjectOfType<T>()) != null && found.gameObject.activeInHierarchy), typeof(T).Name);
+            return found;
+        }
+
+        [Fact]
+        public void Guild_list_apply_and_join_an_open_guild()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var enter = Shown<GuildEnterBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
+                var rows = Rows<GuildInfoListItem>(enter.scrollContent);
+                Assert.Equal("铁血军团", rows[0].labName.text);
+                Assert.Equal("（人数：2/30）", rows[0].labAmount.text);
+                Assert.Equal("立即加入", rows[0].joinButton.labInfo.text);
+                Assert.Equal("申请加入", rows[1].joinButton.labInfo.text);
+
+                Press(rows[1].joinButton);
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "已申请加入公会“星辰”"));
+                Assert.Equal("已申请", rows[1].joinButton.labInfo.text);
+                Press(rows[0].joinButton);
+
+                var board = Shown<GuildBoard>(game);
+                Assert.Equal("成功加入公会“铁血军团”", game.Text(Tip));
+                Assert.Equal("铁血军团", board.labName.text);
+                Assert.Equal("3/30", board.labAmount.text);
+                Assert.Equal("每天记得捐献！", board.labNotice.text);
+                Assert.True(game.RunUntil(() => Rows<GuildMemberItem>(board.scrollContent).Length == 3));
+                Assert.Equal("会 长", Rows<GuildMemberItem>(board.scrollContent)[0].labDuty.text);
+                lock (game.Server.State.Sync)
+                {
+                    var guilds = game.Server.State.Root["Guilds"];
+                    Assert.Equal(1, (int)guilds["1001"]["Members"]["10001"]);
+                    Assert.NotNull(guilds["1002"]["Requests"]["10001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_search_by_name_and_not_found()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var search = Shown<GuildSearchBoard>(game);
+                var input = search.widInput.GetComponent<UIInput>();
+
+                input.value = "星辰";
+                search.SearchGuild();
+                Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(search.scrollContent).Length == 1));
+                Assert.Equal("星辰", Rows<GuildInfoListItem>(search.scrollContent)[0].labName.text);
+
+                input.value = "9999";
+                search.SearchGuild();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "未找到指定公会"));
+            }
+        }
+
+        [Fact]
+        public void Creating_a_guild_makes_me_its_master()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Player"]["Level"] = 10;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var create = Shown<GuildCreateBoard>(game);
+                Assert.Equal("200", create.labCost.text);
+
+                create.inputName.value = "青铜 之光";
+                create.inputNotice.value = "欢迎加入";
+                create.CreateGuildButton();
+                Assert.Equal(DialogType.Notice, MainNGUIController.Instance.CurrentDialogType);
+                UIInfo.NoticeOKAction();
+
+                var board = Shown<GuildBoard>(game);
+                Assert.Equal("公会创建成功", game.Text(Tip));
+                Assert.Equal("青铜之光", board.labName.text);
+                Assert.Equal("1/25", board.labAmount.text);
+                Assert.Equal(GuildDuty.Master, Client.Me.Guild.MyDuty);
+                Assert.Equal(300, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"][Client.Me.Guild.ID];
+                    Assert.Equal("青铜之光", (string)guild["Name"]);
+                    Assert.Equal(4, (int)guild["Members"]["10001"]);
+                    Assert.Equal(300, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Creating_a_guild_below_the_required_level_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var create = Shown<GuildCreateBoard>(game);
+                Assert.Equal("（创建公会需要团队等级达到10级）", create.labDescribe.text);
+
+                create.inputName.value = "青铜之光";
+                create.CreateGuildButton();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "团队等级不足"));
+                Assert.Null(Client.Me.Guild);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, game.Server.State.Root["Guilds"].AsObject().Count);
+            }
+        }
+
+        [Fact]
+        public void Leaving_the_guild_goes_back_to_the_main_menu()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = 1;
+                    game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
+                }
+                game.EnterGame();
+                // what the main menu's guild button does
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                var board = Shown<GuildBoard>(game);
+                Assert.Equal("铁血军团", board.labName.text);
+
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                var manage = Shown<GuildManageDialog>(game);
+                Assert.False(manage.goDisbandButton.activeSelf);
+                Press(manage.goExitButton.transform);
+                Assert.Equal("是否确认退出公会？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "退出公会成功"));
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Null(Client.Me.Guild);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
+            }
+        }
     }
 }

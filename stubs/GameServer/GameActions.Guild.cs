@@ -1,0 +1,194 @@
+// Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, leave, dismiss).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        private const int GuildMaster = 4, GuildElder = 2, GuildMember = 1;
+        private const int JoinEveryOne = 0, JoinNeedAccept = 1;
+
+        // "Guilds": {id: {ID, Name, Notice, Level, Exp, Prestige, IconID, JoinPolicy, RequireLevel, Members {playerID: duty},
+        // Requests {playerID: time}}}; a member's "Player" holds Guild {ID, Name}.
+        private static void AddGuild(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
+        {
+            // Msg = [my guild with Members, or null; new join requests?]
+            map["Guild.GetMyGuildInfo"] = (s, p) =>
+            {
+                var guild = MyGuild(state, s);
+                if (guild == null)
+                    return new JsonArray(null, false);
+                bool requests = GuildDuty(guild, s) >= GuildElder && Obj(guild, "Requests").Count > 0;
+                return new JsonArray(GuildFull(state, guild, s), requests);
+            };
+            // Msg = [[guild, ...]]
+            map["Guild.FindGuildList"] = (s, p) =>
+            {
+                var list = new JsonArray();
+                foreach (var kv in Obj(state.Root, "Guilds"))
+                    list.Add(GuildSummary(kv.Value.AsObject(), s));
+                return new JsonArray(list);
+            };
+            // P = [guild ID or name]; Msg = [[guild, ...]]
+            map["Guild.FindGuild"] = (s, p) =>
+            {
+                string key = p[0]?.ToString() ?? string.Empty;
+                var list = new JsonArray();
+                foreach (var kv in Obj(state.Root, "Guilds"))
+                {
+                    if (kv.Key == key || kv.Value["Name"].ToString().Contains(key))
+                        list.Add(GuildSummary(kv.Value.AsObject(), s));
+                }
+                return new JsonArray(list);
+            };
+            // P = [guildID]; Msg = [joined now (open guild) or else requested]
+            map["Guild.RequestJoinGuild"] = (s, p) =>
+            {
+                if (MyGuild(state, s) != null)
+                    throw new ActionError("你已经在公会中");
+                var guild = Obj(state.Root, "Guilds")[p[0]?.ToString() ?? string.Empty]?.AsObject();
+                if (guild == null)
+                    throw new ActionError("公会不存在");
+                if ((int)Me(s)["Player"]["Level"] < ((int?)guild["RequireLevel"] ?? 0))
+                    throw new ActionError("团队等级不足");
+                int policy = (int?)guild["JoinPolicy"] ?? JoinEveryOne;
+                if (policy == JoinEveryOne)
+                {
+                    JoinGuild(state, guild, s.UserID.ToString(), GuildMember);
+                    return new JsonArray(true);
+                }
+                if (policy != JoinNeedAccept)
+                    throw new ActionError("该公会不可加入");
+                Obj(guild, "Requests")[s.UserID.ToString()] = ServerState.Now;
+                return new JsonArray(false);
+            };
+            // P = [name, iconID, notice]; Msg = [gem, guildID]
+            map["Guild.CreateGuild"] = (s, p) =>
+            {
+                if (MyGuild(state, s) != null)
+                    throw new ActionError("你已经在公会中");
+                var cfg = state.Config["Guild"];
+                if ((int)Me(s)["Player"]["Level"] < (int)cfg["CreateRequireLevel"])
+                    throw new ActionError("团队等级不足");
+                string name = p[0]?.ToString();
+                if (string.IsNullOrEmpty(name))
+                    throw new ActionError("请输入公会名称");
+                var guilds = Obj(state.Root, "Guilds");
+                foreach (var kv in guilds)
+                {
+                    if (kv.Value["Name"].ToString() == name)
+                        throw new ActionError("公会名称已存在");
+                }
+                var bag = Obj(Me(s), "Bag");
+                string gemID = state.Config["GemItemID"].ToString();
+                int gem = ((int?)bag[gemID] ?? 0) - (int)cfg["CreateGemCost"];
+                if (gem < 0)
+                    throw new ActionError("钻石不足");
+                bag[gemID] = gem;
+                int id = 1001;
+                while (guilds[id.ToString()] != null)
+                    id++;
+                var guild = new JsonObject
+                {
+                    ["ID"] = id.ToString(), ["Name"] = name, ["Notice"] = p[2]?.ToString() ?? string.Empty,
+                    ["Level"] = 1, ["Exp"] = 0, ["Prestige"] = 0, ["IconID"] = (int)p[1],
+                    ["JoinPolicy"] = JoinEveryOne, ["RequireLevel"] = 0,
+                    ["Members"] = new JsonObject(), ["Requests"] = new JsonObject()
+                };
+                guilds[id.ToString()] = guild;
+                JoinGuild(state, guild, s.UserID.ToString(), GuildMaster);
+                return new JsonArray(gem, id.ToString());
+            };
+            // P = [notice]
+            map["Guild.ChangeNotice"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) < GuildElder)
+                    throw new ActionError("此操作需要更高权限");
+                guild["Notice"] = p[0]?.ToString() ?? string.Empty;
+                return new JsonArray();
+            };
+            map["Guild.LeaveGuild"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) == GuildMaster)
+                    throw new ActionError("职位太高");
+                LeaveGuild(state, guild, s.UserID.ToString());
+                return new JsonArray();
+            };
+            map["Guild.DismissGuild"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) != GuildMaster)
+                    throw new ActionError("此操作需要更高权限");
+                if (Obj(guild, "Members").Count > 1)
+                    throw new ActionError("公会还有其他成员，不能解散哦");
+                LeaveGuild(state, guild, s.UserID.ToString());
+                Obj(state.Root, "Guilds").Remove(guild["ID"].ToString());
+                return new JsonArray();
+            };
+            // Msg = [chapter or -1 when the guild campaign is not open, ...]
+            map["GuildCampaign.GetProgress"] = (s, p) =>
+                MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);
+        }
+
+        private static JsonObject MyGuild(ServerState state, Session s)
+        {
+            string id = Me(s)["Player"]["Guild"]?["ID"]?.ToString();
+            return id == null ? null : Obj(state.Root, "Guilds")[id]?.AsObject();
+        }
+
+        private static JsonObject MyGuildOrError(ServerState state, Session s)
+        {
+            var guild = MyGuild(state, s);
+            if (guild == null)
+                throw new ActionError("你当前不在公会中");
+            return guild;
+        }
+
+        private static int GuildDuty(JsonObject guild, Session s)
+        {
+            return (int?)Obj(guild, "Members")[s.UserID.ToString()] ?? 0;
+        }
+
+        private static void JoinGuild(ServerState state, JsonObject guild, string playerID, int duty)
+        {
+            Obj(guild, "Members")[playerID] = duty;
+            Obj(guild, "Requests").Remove(playerID);
+            Other(state, playerID)["Player"]["Guild"] = new JsonObject { ["ID"] = guild["ID"].ToString(), ["Name"] = guild["Name"].ToString() };
+        }
+
+        private static void LeaveGuild(ServerState state, JsonObject guild, string playerID)
+        {
+            Obj(guild, "Members").Remove(playerID);
+            Other(state, playerID)["Player"].AsObject().Remove("Guild");
+        }
+
+        private static JsonObject GuildSummary(JsonObject guild, Session s)
+        {
+            var info = guild.DeepClone().AsObject();
+            info.Remove("Members");
+            info.Remove("Requests");
+            info.Remove("Campaign");
+            info["CurrentMembers"] = Obj(guild, "Members").Count;
+            info["Apply"] = Obj(guild, "Requests")[s.UserID.ToString()] != null;
+            return info;
+        }
+
+        private static JsonObject GuildFull(ServerState state, JsonObject guild, Session s)
+        {
+            var info = GuildSummary(guild, s);
+            var members = new JsonObject();
+            foreach (var kv in Obj(guild, "Members"))
+            {
+                var card = Card(state, kv.Key);
+                card["Duty"] = (int)kv.Value;
+                members[kv.Key] = card;
+            }
+            info["Members"] = members;
+            return info;
+        }
+    }
+}
