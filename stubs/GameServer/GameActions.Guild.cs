@@ -129,6 +129,43 @@ namespace GameServer
                 Obj(state.Root, "Guilds").Remove(guild["ID"].ToString());
                 return new JsonArray();
             };
+            // P = [index 1..]; Msg = [today's donations, cost currency amount now, [[itemID, amount now] or
+            // [guild prestige item, guild exp, guild level], ...]]
+            map["Guild.GuildDonate"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var cfg = state.Config["Guild"];
+                var today = Obj(Me(s), "Today");
+                int times = (int?)today["GuildDonateTime"] ?? 0;
+                if (times >= (int)cfg["DonateTime"])
+                    throw new ActionError("公会捐赠已达上限");
+                var donate = cfg["Donate"][guild["Level"].ToString()]?[(int)p[0] - 1];
+                if (donate == null)
+                    throw new ActionError("捐赠不存在");
+                var bag = Obj(Me(s), "Bag");
+                string costID = donate[0][0].ToString();
+                int left = ((int?)bag[costID] ?? 0) - (int)donate[0][1];
+                if (left < 0)
+                    throw new ActionError("数量不足");
+                bag[costID] = left;
+                today["GuildDonateTime"] = ++times;
+                var items = new JsonArray();
+                var changed = new JsonArray();
+                foreach (var item in donate[1].AsArray())
+                {
+                    if ((int)item[0] == (int)cfg["ExpItemID"])
+                    {
+                        guild["Exp"] = (int)guild["Exp"] + (int)item[1];
+                        guild["Prestige"] = ((int?)guild["Prestige"] ?? 0) + (int)item[1];
+                        changed.Add(new JsonArray((int)item[0], (int)guild["Exp"], (int)guild["Level"]));
+                    }
+                    else
+                        items.Add(item.DeepClone());
+                }
+                foreach (var item in AddItems(Me(s), items))
+                    changed.Add(item.DeepClone());
+                return new JsonArray(times, left, changed);
+            };
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);

@@ -312,15 +312,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                lock (game.Server.State.Sync)
-                {
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = 1;
-                    game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
-                }
-                game.EnterGame();
-                // what the main menu's guild button does
-                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
-                var board = Shown<GuildBoard>(game);
+                var board = EnterSeededGuild(game, GuildDuty.Member);
                 Assert.Equal("铁血军团", board.labName.text);
 
                 Press(board.GetComponentInChildren<GuildManageButton>());
@@ -331,10 +323,88 @@ namespace BronzeKnight.Tests
                 UIInfo.NoticeOKAction();
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "退出公会成功"));
-                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
                 Assert.Null(Client.Me.Guild);
                 lock (game.Server.State.Sync)
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
+            }
+        }
+        /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild as the main menu's button does.</summary>
+        private static GuildBoard EnterSeededGuild(Game game, GuildDuty duty)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)duty;
+                game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
+            }
+            game.EnterGame();
+            Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+            return Shown<GuildBoard>(game);
+        }
+
+        [Fact]
+        public void Guild_elder_edits_the_notice()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Elder);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildChangeNoticeButton>());
+                var dialog = Shown<GuildModifyAnnDialog>(game);
+                Assert.Equal("每天记得捐献！", dialog.inputNotice.value);
+
+                dialog.inputNotice.value = "周末 一起 打Boss";
+                Press(dialog.GetComponentInChildren<GuildNoticeSaveButton>());
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公告修改成功"));
+                Assert.Equal(DialogType.GuildManage, MainNGUIController.Instance.CurrentDialogType);
+                Assert.Equal("周末一起打Boss", Client.Me.Guild.Notice);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("周末一起打Boss", (string)game.Server.State.Root["Guilds"]["1001"]["Notice"]);
+            }
+        }
+
+        [Fact]
+        public void A_guild_member_may_not_edit_the_notice()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildChangeNoticeButton>());
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "此操作需要更高权限"));
+                Assert.Equal(DialogType.GuildManage, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void Guild_donation_gives_guild_coins_and_prestige()
+        {
+            using (var game = new Game())
+            {
+                EnterSeededGuild(game, GuildDuty.Member);
+                DialogRootController.instance.ShowDialog(DialogType.GuildDonateDialog);
+                var dialog = Shown<GuildDonateDialog>(game);
+                Assert.Equal("0/3", dialog.labTime.text);
+                Assert.Equal("10000", dialog.DonateInfos[0].Cost.text);
+                Assert.Equal("20", dialog.DonateInfos[0].Items[0].Num.text);
+
+                dialog.DonateInfos[0].DonateClick();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("恭喜获得", UIInfo.GetItemDialogTitle);
+                Assert.Equal("1/3", dialog.labTime.text);
+                Assert.Equal(0, (int)Client.Me.Gold.Amount);
+                Assert.Equal(1520, (int)Client.Me.Guild.Level.Exp);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(20, (int)game.Server.State.Players["10001"]["Bag"]["6"]);
+                    Assert.Equal(1520, (int)game.Server.State.Root["Guilds"]["1001"]["Exp"]);
+                }
+
+                dialog.DonateInfos[0].DonateClick();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "金币数量不足"));
             }
         }
     }
