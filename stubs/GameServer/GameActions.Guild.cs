@@ -166,6 +166,30 @@ namespace GameServer
                     changed.Add(item.DeepClone());
                 return new JsonArray(times, left, changed);
             };
+            // Msg = [[guild + Ranking, ...] by level, then exp; my guild's ranking or null]
+            map["Guild.GetLeaderBoard"] = (s, p) =>
+            {
+                var guilds = new List<JsonObject>();
+                foreach (var kv in Obj(state.Root, "Guilds"))
+                    guilds.Add(kv.Value.AsObject());
+                guilds.Sort((a, b) =>
+                {
+                    int c = ((int)b["Level"]).CompareTo((int)a["Level"]);
+                    return c != 0 ? c : ((int)b["Exp"]).CompareTo((int)a["Exp"]);
+                });
+                var mine = MyGuild(state, s);
+                var list = new JsonArray();
+                JsonNode myRanking = null;
+                for (int i = 0; i < guilds.Count; i++)
+                {
+                    var info = GuildSummary(guilds[i], s);
+                    info["Ranking"] = i + 1;
+                    list.Add(info);
+                    if (guilds[i] == mine)
+                        myRanking = i + 1;
+                }
+                return new JsonArray(list, myRanking);
+            };
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);

@@ -9,6 +9,7 @@ namespace GameServer
     {
         private const int PublicChatLimit = 50;
         private const int FindLimit = 10;
+        private const int LeaderBoardLimit = 50;
 
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
@@ -191,6 +192,32 @@ namespace GameServer
                     throw new ActionError("附件已领取");
                 ReadMail(s, mail);
                 return new JsonArray(AddItems(Me(s), attachment));
+            };
+
+            // Msg = [my ranking or 0, [card + Ranking, ...]] by team level, then exp
+            map["Player.GetLeaderBoard"] = (s, p) =>
+            {
+                var ids = new List<string>();
+                foreach (var kv in state.Players)
+                    ids.Add(kv.Key);
+                ids.Sort((a, b) =>
+                {
+                    var pa = state.Players[a]["Player"];
+                    var pb = state.Players[b]["Player"];
+                    int c = ((int)pb["Level"]).CompareTo((int)pa["Level"]);
+                    return c != 0 ? c : ((int?)pb["Exp"] ?? 0).CompareTo((int?)pa["Exp"] ?? 0);
+                });
+                var list = new JsonArray();
+                int mine = 0;
+                for (int i = 0; i < ids.Count && i < LeaderBoardLimit; i++)
+                {
+                    var card = Card(state, ids[i]);
+                    card["Ranking"] = i + 1;
+                    list.Add(card);
+                    if (ids[i] == s.UserID.ToString())
+                        mine = i + 1;
+                }
+                return new JsonArray(mine, list);
             };
 
             map["Social.Like"] = (s, p) =>

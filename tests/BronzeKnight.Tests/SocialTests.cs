@@ -407,5 +407,32 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "金币数量不足"));
             }
         }
+        [Fact]
+        public void Rankings_of_team_levels_and_guilds()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                UIInfo.ShowUIRankingType = UIRankingType.Level;
+                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                var board = Shown<RankingBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<PlayerRankingItem>(board.scrollContent).Length == 4));
+                var players = Rows<PlayerRankingItem>(board.scrollContent);
+                Assert.Equal("团队等级排行榜", board.labTitle.text);
+                Assert.Equal("骑士丙", players[0].playerIcon.labName.text);
+                Assert.Equal("团队等级：15", players[0].labScore.text);
+                Assert.Equal("测试玩家", players[3].playerIcon.labName.text);
+                Assert.Equal("4", board.labRankingText.text);
+
+                Press(board.GetComponentsInChildren<RankingType>().First(t => t.type == UIRankingType.Guild));
+
+                Assert.True(game.RunUntil(() => Rows<GuildRankingItem>(board.scrollContent).Length == 2));
+                var guilds = Rows<GuildRankingItem>(board.scrollContent);
+                Assert.Equal("公会排行榜", board.labTitle.text);
+                Assert.Equal("暂未加入公会", board.labRanking.text);
+                Assert.Equal("铁血军团", guilds[0].labName.text);
+                Assert.Equal("公会ID：1002", guilds[1].labID.text);
+            }
+        }
     }
 }
