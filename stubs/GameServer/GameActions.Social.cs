@@ -220,9 +220,14 @@ namespace GameServer
                 return new JsonArray(mine, list);
             };
 
+            // the first like sends the reward by mail (Mail.OnNewMail)
             map["Social.Like"] = (s, p) =>
             {
-                Obj(Me(s), "Social")["IsLike"] = true;
+                var social = Obj(Me(s), "Social");
+                if ((bool?)social["IsLike"] == true)
+                    return new JsonArray();
+                social["IsLike"] = true;
+                SendMail(state, s.UserID, "点赞奖励", "感谢您点赞我们的粉丝主页！", state.Config["LikeReward"].AsArray());
                 return new JsonArray();
             };
         }
@@ -235,6 +240,21 @@ namespace GameServer
                     return mail.AsObject();
             }
             throw new ActionError("邮件不存在");
+        }
+
+        private static void SendMail(ServerState state, int userID, string title, string content, JsonArray attachment)
+        {
+            var mails = Arr(Other(state, userID.ToString()), "Mail");
+            int id = 1;
+            foreach (var mail in mails)
+                id = Math.Max(id, (int)mail["ID"] + 1);
+            mails.Add(new JsonObject
+            {
+                ["ID"] = id, ["Title"] = title, ["Sender"] = "系统", ["IconID"] = 2, ["SendTime"] = ServerState.Now,
+                ["ValidTime"] = ServerState.Now + 30 * 86400, ["AutoDestroy"] = false, ["IsRead"] = false,
+                ["Content"] = content, ["Attachment"] = attachment.DeepClone()
+            });
+            state.Push(userID, "Mail.OnNewMail", new JsonArray(id));
         }
 
         private static void ReadMail(Session s, JsonObject mail)

@@ -434,5 +434,29 @@ namespace BronzeKnight.Tests
                 Assert.Equal("公会ID：1002", guilds[1].labID.text);
             }
         }
+        [Fact]
+        public void Liking_the_fan_page_sends_the_reward_by_mail()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SocialDialog.Show();
+                var dialog = Shown<SocialDialog>(game);
+                Assert.Equal("点赞", dialog.labButtonText.text);
+                Assert.True(dialog.redLike.goRedPoint.activeSelf);
+
+                dialog.BtnLike();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "收到新的邮件，请注意查收"));
+                Assert.True(Client.Social.LikeInfo.IsLike);
+                Assert.False(dialog.redLike.goRedPoint.activeSelf);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.True((bool)player["Social"]["IsLike"]);
+                    Assert.Equal("点赞奖励", (string)player["Mail"].AsArray().Last()["Title"]);
+                }
+            }
+        }
     }
 }

@@ -5,7 +5,7 @@ namespace UI
     /// </summary>
     public enum SocialType
     {
-        Praise,
+        Praise = 1,     // 0 = no tab shown yet: the dialog's first ShowPraise fills the page
         Share,
         Invite,
     }
