@@ -220,6 +220,30 @@ namespace GameServer
                 return new JsonArray(mine, list);
             };
 
+            // Msg = [my invite code ("BK" + player ID), invited already?]
+            map["Invite.GetState"] = (s, p) =>
+                new JsonArray("BK" + s.UserID, (bool?)Obj(Me(s), "Invite")["IsInvited"] ?? false);
+            // P = [code]: once per player; both players get their rewards by mail, the inviter counts one more invite
+            map["Invite.UseInviteCode"] = (s, p) =>
+            {
+                var invite = Obj(Me(s), "Invite");
+                if ((bool?)invite["IsInvited"] == true)
+                    throw new ActionError("已使用过邀请码");
+                string code = p[0]?.ToString() ?? string.Empty;
+                string inviter = code.StartsWith("BK") ? code.Substring(2) : null;
+                if (inviter == s.UserID.ToString())
+                    throw new ActionError("不能使用自己的邀请码");
+                if (inviter == null || state.Players[inviter] == null)
+                    throw new ActionError("邀请码不存在");
+                invite["IsInvited"] = true;
+                invite["Inviter"] = inviter;
+                var social = Obj(Other(state, inviter), "Social");
+                social["InviteCount"] = ((int?)social["InviteCount"] ?? 0) + 1;
+                var rewards = state.Config["InviteReward"];
+                SendMail(state, s.UserID, "邀请奖励", "成功使用邀请码，获得以下奖励。", rewards["Invited"].AsArray());
+                SendMail(state, int.Parse(inviter), "邀请奖励", "您邀请的好友已加入游戏，获得以下奖励。", rewards["Inviter"].AsArray());
+                return new JsonArray();
+            };
             // the first like sends the reward by mail (Mail.OnNewMail)
             map["Social.Like"] = (s, p) =>
             {

@@ -458,5 +458,29 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        [Fact]
+        public void Using_a_friends_invite_code_rewards_both()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                // what the invite-code button does
+                Client.Invite.GetState(ret => DialogRootController.instance.ShowDialog(DialogType.InviteCode));
+                var dialog = Shown<InviteCodeDialog>(game);
+                Assert.True(game.RunUntil(() => dialog.myCode.value == "BK10001"));
+
+                dialog.inputCode.value = "BK10002";
+                dialog.SendCode();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "成功兑换邀请码"));
+                lock (game.Server.State.Sync)
+                {
+                    var players = game.Server.State.Players;
+                    Assert.True((bool)players["10001"]["Invite"]["IsInvited"]);
+                    Assert.Equal(1, (int)players["10002"]["Social"]["InviteCount"]);
+                    Assert.Equal("邀请奖励", (string)players["10002"]["Mail"].AsArray().Last()["Title"]);
+                }
+            }
+        }
     }
 }
