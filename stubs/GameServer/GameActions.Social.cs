@@ -160,6 +160,45 @@ namespace GameServer
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
             };
 
+            // P = [friendID, itemID, amount]; Msg = [my amount left]; the friend is told (Friend.OnReceiveGift)
+            map["Friend.GiveItem"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString(), itemID = p[1].ToString();
+                if (Obj(Me(s), "Friends")[id] == null)
+                    throw new ActionError("对方不是你的好友");
+                int amount = (int)p[2];
+                var bag = Obj(Me(s), "Bag");
+                int left = ((int?)bag[itemID] ?? 0) - amount;
+                if (amount <= 0 || left < 0)
+                    throw new ActionError("物品数量不足");
+                bag[itemID] = left;
+                var gifts = Obj(Obj(Obj(Other(state, id), "Friends"), me), "Gift");
+                int giftID = 1;
+                foreach (var kv in gifts)
+                    giftID = Math.Max(giftID, int.Parse(kv.Key) + 1);
+                var gift = new JsonObject
+                {
+                    ["Type"] = 0, ["Time"] = ServerState.Now,
+                    ["Item"] = new JsonObject { ["ID"] = int.Parse(itemID), ["Amount"] = amount }
+                };
+                gifts[giftID.ToString()] = gift;
+                state.Push(int.Parse(id), "Friend.OnReceiveGift", new JsonArray(me, giftID, gift.DeepClone()));
+                return new JsonArray(left);
+            };
+            // P = [friendID, giftID]; Msg = [cost currency amount or null, [[itemID, amount now]]]; the giver is told (Friend.OnGiftGet)
+            map["Friend.GetItem"] = (s, p) =>
+            {
+                string id = p[0]?.ToString();
+                var gifts = Obj(Obj(Obj(Me(s), "Friends"), id ?? string.Empty), "Gift");
+                var gift = gifts[p[1].ToString()];
+                if (gift == null || (int)gift["Type"] != 0)
+                    throw new ActionError("礼物不存在");
+                gifts.Remove(p[1].ToString());
+                var item = gift["Item"];
+                var changed = AddItems(Me(s), new JsonArray(new JsonArray((int)item["ID"], (int)item["Amount"])));
+                state.Push(int.Parse(id), "Friend.OnGiftGet", new JsonArray(s.UserID.ToString()));
+                return new JsonArray(null, changed);
+            };
             // Msg = [[{ID, Title, Sender, IconID, SendTime, ValidTime, AutoDestroy, IsRead}, ...]]; a player's
             // "Mail" holds these with Content and Attachment [[itemID, amount], ...]
             map["Mail.FetchMailList"] = (s, p) =>

@@ -482,5 +482,62 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        [Fact]
+        public void Sending_a_gift_to_a_friend()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                var window = Shown<MyFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
+                Rows<FriendListItem>(window.friendList)[0].SendGiftButton();
+                var dialog = Shown<SendGiftDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<SendGiftItem>(dialog.scrollitem).Length > 0));
+                var potion = Rows<SendGiftItem>(dialog.scrollitem).First(i => i.itemIcon.data.ID == 15);
+                Assert.Equal("请选择物品", dialog.labItem.text);
+
+                Press(potion);
+                Assert.Equal("经验药水", dialog.labItem.text);
+                dialog.ChangeBuyAmount(1);
+                dialog.SendButton();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip).Contains("赠送物品")));
+                Assert.Contains("骑士甲", game.Text(Tip));
+                Assert.Contains("经验药水", game.Text(Tip));
+                lock (game.Server.State.Sync)
+                {
+                    var players = game.Server.State.Players;
+                    Assert.Equal(3, (int)players["10001"]["Bag"]["15"]);
+                    var gift = players["10002"]["Friends"]["10001"]["Gift"]["1"];
+                    Assert.Equal(15, (int)gift["Item"]["ID"]);
+                    Assert.Equal(2, (int)gift["Item"]["Amount"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_gift_from_a_friend_shows_on_the_friend_list()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                var window = Shown<MyFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
+                var row = Rows<FriendListItem>(window.friendList)[0];
+                Assert.False(row.sprGetGiftBut.gameObject.activeSelf);
+
+                game.Server.Push(10001, "Friend.OnReceiveGift", new JsonArray("10002", 1, new JsonObject
+                {
+                    ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                    ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 1 }
+                }));
+
+                Assert.True(game.RunUntil(() => row.sprGetGiftBut.gameObject.activeSelf));
+                Assert.True(Client.Friend["10002"].HasGift);
+                Assert.True(Client.Friend.FriendMark.IsNotify);
+            }
+        }
     }
 }
