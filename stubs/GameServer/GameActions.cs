@@ -29,9 +29,11 @@ namespace GameServer
                 return new JsonArray();
             };
             map["System.TimeStamp"] = (s, p) => new JsonArray(ServerState.Now);
+            // P = ["<Class>.<key>", value]; kept as ScriptValue[Class][key], as the login JSON gives it back
             map["System.SetScriptValue"] = (s, p) =>
             {
-                Obj(Me(s), "ScriptValue")[p[0].ToString()] = p[1]?.DeepClone();
+                string[] path = p[0].ToString().Split('.', 2);
+                Obj(Obj(Me(s), "ScriptValue"), path[0])[path[1]] = p[1]?.DeepClone();
                 return new JsonArray();
             };
 
@@ -247,6 +249,11 @@ namespace GameServer
                     paid.Add(new JsonArray(int.Parse(id), times));
                     if (itemID == state.Config["GemItemID"].ToString())
                         info["VipPaidGem"] = ((int?)info["VipPaidGem"] ?? 0) + (int)order["Amount"];
+                    foreach (var need in state.Config["VipPaidGem"]?.AsArray() ?? new JsonArray())
+                    {
+                        if ((int)info["VipPaidGem"] >= (int)need)
+                            info["VipLevel"] = Math.Max((int?)info["VipLevel"] ?? 0, state.Config["VipPaidGem"].AsArray().IndexOf(need));
+                    }
                     player["CashConsume"] = ((int?)player["CashConsume"] ?? 0) + (int)order["Price"];
                 }
                 return new JsonArray(paid, (int?)info["VipLevel"] ?? 0, (int?)info["VipPaidGem"] ?? 0, amounts, (int?)player["CashConsume"] ?? 0);
@@ -426,6 +433,8 @@ namespace GameServer
 
             AddModes(state, map);
             AddSocial(map, state);
+            AddHero(state, map);
+            AddEconomy(state, map);
             return map;
         }
 
