@@ -153,6 +153,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(560, Bag(game, "2"));
                 Assert.Equal(1, Client.IAP[1].PaiedTimes);
                 Assert.True(game.RunUntil(() => DiamondDialog.instance.labNowVIPLv.text == "1"));
+                Assert.Equal("60/300", DiamondDialog.instance.labPastDiamond.text);
                 Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Player(10001)["Player"]["VipLevel"]);
@@ -252,6 +253,29 @@ namespace BronzeKnight.Tests
                 Assert.Equal("490", game.Text("UI/Menu/TopBoard/Gem"));
                 Assert.Equal(490, Bag(game, "2"));
                 Assert.Equal(20000, Bag(game, "1"));
+            }
+        }
+
+        [Fact]
+        public void Vip_page_shows_each_levels_privileges()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<ShowVIPButton>();
+                Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.labTitle.text == "特权"));
+                var vip = DiamondDialog.instance.widVIP.GetComponent<VIPInfoShow>();
+                Assert.True(vip.gameObject.activeInHierarchy);
+                Assert.Equal("1", vip.labNowVIPLv.text);
+                Assert.Equal("每日可购买体力2次\n技能点上限11", vip.labNowInfo.text);
+                Assert.False(vip.goLeftButton.activeSelf);
+                Assert.Equal("0/60", DiamondDialog.instance.labPastDiamond.text);
+
+                vip.ShowNextVIP();
+                Assert.Equal("2", vip.labNowVIPLv.text);
+                Assert.StartsWith("每日可购买体力", vip.labNowInfo.text);
+                Assert.NotEqual("每日可购买体力2次\n技能点上限11", vip.labNowInfo.text);
+                Assert.True(vip.goLeftButton.activeSelf);
             }
         }
     }
