@@ -278,5 +278,30 @@ namespace BronzeKnight.Tests
                 Assert.True(vip.goLeftButton.activeSelf);
             }
         }
+
+        [Fact]
+        public void Turntable_spin_with_gems_gives_a_prize()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<TurntableButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Turntable));
+                var dialog = TurntableDialog.instance;
+                Assert.Equal("2/2", dialog.labRemainTimes.text);
+                Assert.Equal("x10", dialog.labCostCurrencyAmount.text);
+                Assert.Equal("x5000", dialog.GetItems[0].labAmount.text);
+
+                UICamera.Notify(dialog.transform.Find("MidButton").gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("转盘奖励", GetItemDialog.instance.labTitle.text);
+                Assert.Equal("1/2", dialog.labRemainTimes.text);
+                Assert.Equal("x20", dialog.labCostCurrencyAmount.text);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Player(10001)["Turntable"]["1"]);
+                Assert.True(Bag(game, "2") >= 490);
+            }
+        }
     }
 }
