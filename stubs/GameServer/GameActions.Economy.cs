@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -66,6 +66,25 @@ namespace GameServer
             // P = [taskID]; Msg = [[[itemID, bagAmount], ...]]
             map["Task.GetTaskReward"] = (s, p) => TaskReward(state, Me(s), Obj(Me(s), "Task"), p[0]);
             map["Task.GetDailyTaskReward"] = (s, p) => TaskReward(state, Me(s), Obj(Obj(Me(s), "Today"), "DailyTask"), p[0]);
+
+            // P = [activityID, taskID]; Msg = [[[itemID, bagAmount], ...]]
+            map["Activity.GetTaskReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                JsonNode task = null;
+                foreach (var activity in state.Root["Activities"]?.AsArray() ?? new JsonArray())
+                {
+                    if ((int)activity["ID"] == (int)p[0])
+                        task = activity["Task"]?[p[1].ToString()];
+                }
+                if (task == null)
+                    throw new ActionError("任务不存在");
+                var rewarded = Obj(Obj(Obj(player, "ActivityTasks"), p[0].ToString()), "Reward");
+                if ((bool?)rewarded[p[1].ToString()] ?? false)
+                    throw new ActionError("奖励已领取");
+                rewarded[p[1].ToString()] = true;
+                return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
+            };
 
             // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
             map["Shop.GetShopItem"] = (s, p) =>

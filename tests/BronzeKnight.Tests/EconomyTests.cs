@@ -153,6 +153,10 @@ namespace BronzeKnight.Tests
                 Assert.Equal(560, Bag(game, "2"));
                 Assert.Equal(1, Client.IAP[1].PaiedTimes);
                 Assert.True(game.RunUntil(() => DiamondDialog.instance.labNowVIPLv.text == "1"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp));
+                var vipUp = UnityEngine.Object.FindObjectOfType<VIPUpDialog>();
+                Assert.Equal("1", vipUp.labNowLv.text);
+                Assert.Equal("技能点上限11", vipUp.table.GetComponentInChildren<VIPInfoItem>().labInfo.text);
                 Assert.Equal("60/300", DiamondDialog.instance.labPastDiamond.text);
                 Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
                 lock (game.Server.State.Sync)
@@ -301,6 +305,52 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Player(10001)["Turntable"]["1"]);
                 Assert.True(Bag(game, "2") >= 490);
+            }
+        }
+
+        [Fact]
+        public void First_top_up_activity_reward_is_claimed_after_a_paid_top_up()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                ActivityInfo first = null;
+                Assert.True(game.RunUntil(() => (first = Client.Activity.GetActivityByType(ActivityType.FirstPay)) != null));
+                FirstRechargeDialog.Show(first);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge));
+                var dialog = UnityEngine.Object.FindObjectOfType<FirstRechargeDialog>();
+                Assert.False(dialog.goRewardButton.activeSelf);
+                Assert.Equal("去充值", dialog.gotoBtn.labBtn.text);
+                Assert.Equal(3, dialog.posReward.childCount);
+                dialog.getRewardBtn();
+                Assert.Equal("任务尚未完成", game.Text("UI/Load/TextTip/Text"));
+
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    OpenTopUpAndPress60Gems(game);
+                    Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp));
+                DialogRootController.instance.CloseDialog();
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge && dialog.goRewardButton.activeSelf));
+
+                dialog.getRewardBtn();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：首充礼包", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "660"));
+                Assert.Equal(30000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                {
+                    var state = game.Server.State.Player(10001)["ActivityTasks"]["101"];
+                    Assert.Equal(6, (int)state["Stat"]["PayAmount"]);
+                    Assert.True((bool)state["Reward"]["1001"]);
+                }
             }
         }
     }
