@@ -86,9 +86,9 @@ namespace GameServer
                     (bool?)today["SignIn_Normal"] ?? false, (bool?)today["SignIn_VIP"] ?? false);
             };
 
-            // P = [shopID]; Msg = [lastRefreshTime]
+            // P = [shopID]; Msg = [lastRefreshTime]: when the goods on sale were drawn
             map["Shop.GetLastRefreshTime"] = (s, p) =>
-                new JsonArray((long?)Obj(Me(s), "ShopRefresh")[p[0].ToString()] ?? 0L);
+                new JsonArray((long?)Obj(Me(s), "Shops")[p[0].ToString()]?["LastTime"] ?? 0L);
 
             // Msg = [hasNewMail]
             map["Mail.CheckNewMail"] = (s, p) =>

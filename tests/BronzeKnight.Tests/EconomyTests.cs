@@ -46,6 +46,35 @@ namespace BronzeKnight.Tests
     
 
         [Fact]
+        public void Store_auto_refresh_brings_new_goods_after_the_refresh_hour()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenStore(game);
+                var row = StoreBoard.instance.scrollContent.getItemList()[0];
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => row.transform.Find("SoldOut").gameObject.activeSelf));
+
+                // the goods were drawn before the last refresh hour; the client's periodic sync finds it out
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Shops"]["1"]["LastTime"] = GameServer.ServerState.Now - 3 * 86400;
+                Client.Shop.CheckAllShopsAutoRefresh();
+
+                Assert.True(game.RunUntil(() => !row.transform.Find("SoldOut").gameObject.activeSelf));
+                Assert.False(Client.Shop.GetShop(ShopType.Normal).OnSaleItems[0].IsSoldOut);
+                lock (game.Server.State.Sync)
+                {
+                    var shop = game.Server.State.Player(10001)["Shops"]["1"];
+                    Assert.True((long)shop["LastTime"] > GameServer.ServerState.Now - 60);
+                    Assert.False((bool)shop["Items"][0][1]);
+                }
+            }
+        }
+
+        [Fact]
         public void Store_manual_refresh_with_gems()
         {
             using (var game = new Game())
