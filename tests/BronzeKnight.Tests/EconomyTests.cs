@@ -41,6 +41,10 @@ namespace BronzeKnight.Tests
                 Assert.True(row.transform.Find("SoldOut").gameObject.activeSelf);
                 Assert.Equal(8000, Bag(game, "1"));
                 Assert.Equal(6, Bag(game, "15"));
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.Equal("该物品已售罄", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
             }
         }
     
@@ -380,6 +384,26 @@ namespace BronzeKnight.Tests
                     Assert.Equal(6, (int)state["Stat"]["PayAmount"]);
                     Assert.True((bool)state["Reward"]["1001"]);
                 }
+            }
+        }
+
+        [Fact]
+        public void Alchemy_with_no_uses_left_today_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Today"]["Alchemy"] = 10;
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labLimitCount.text.Contains("/10")));
+                Assert.True(GoldDialog.instance.goVIPTip.activeSelf);
+                Assert.False(GoldDialog.instance.goChangeTip.activeSelf);
+
+                GoldDialog.instance.UseOne();
+
+                Assert.Equal("今日炼金术已无使用次数", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(500, Bag(game, "2"));
             }
         }
     }
