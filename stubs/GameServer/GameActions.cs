@@ -429,6 +429,7 @@ namespace GameServer
             AddModes(state, map);
             AddSocial(map, state);
             AddHero(state, map);
+            AddLua(state, map);
             return map;
         }
 

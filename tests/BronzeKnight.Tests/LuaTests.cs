@@ -1,6 +1,8 @@
 using System.IO;
 using System.Text.Json.Nodes;
 using UI;
+using UnityEngine;
+using BronzeKnight.Host;
 using GameClient;
 using XLua;
 using XPlugin.XLua;
@@ -174,6 +176,71 @@ namespace BronzeKnight.Tests
                 Assert.Equal(0.2f, ClientGUI.Ins.BlackAlpha);
                 Assert.True(game.RunUntil(() => !ClientGUI.Ins.ShowGUI));
                 Assert.Equal(alpha, ClientGUI.Ins.BlackAlpha);
+            }
+        }
+    
+        private static GameObject Shown(string name)
+        {
+            return GameObject.Find(name);
+        }
+
+        private static string NoticeText()
+        {
+            return Shown("NoticeDialog").transform.Find("Text").GetComponent<UILabel>().text;
+        }
+
+        private static void PressNoticeOK()
+        {
+            UICamera.Notify(Shown("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+        }
+
+        private static void OpenTalents(Game game, JsonArray talents)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"] = talents;
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+            Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard/TalentPage/Reset")));
+        }
+
+        [Fact]
+        public void Talent_reset_gives_the_soul_stones_back_for_gems()
+        {
+            using (var game = new Game())
+            {
+                OpenTalents(game, new JsonArray(1, 1, 0));
+
+                Launcher.Press("UI/Menu/CharacterBoard/TalentPage/Reset");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("是否花费50钻石重置天赋加点？", NoticeText());
+                PressNoticeOK();
+
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null && NoticeText().StartsWith("天赋重置成功")));
+                Assert.Equal("天赋重置成功，获得了 10 个灵魂石", NoticeText());
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[0,0,0]", game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"].ToJsonString());
+                    Assert.Equal(15, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Talent_reset_with_no_talent_raised_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                OpenTalents(game, new JsonArray(0, 0, 0));
+
+                Launcher.Press("UI/Menu/CharacterBoard/TalentPage/Reset");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                PressNoticeOK();
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("天赋未升级，不用重置", game.Text("UI/Load/TextTip/Text"));
             }
         }
     }

@@ -1,0 +1,39 @@
+// Stand-in for the game's servers: the actions behind the lua area's screens (talent reset).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        private static void AddLua(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            var cfg = state.Config;
+
+            // P = [heroID]; Msg = [gem, soul stones]. The talents' soul stones come back for gems; the hero
+            // goes back to its first rank (every hero's InitRank is 1).
+            map["Hero.ResetTalent"] = (s, p) =>
+            {
+                var player = Me(s);
+                var hero = MyHero(player, p[0]);
+                var totals = cfg["TalentLevelTotal"].AsArray();
+                var talents = Arr(hero, "Talent");
+                int used = 0;
+                foreach (var talent in talents)
+                    used += (int)totals[(int)talent];
+                if (used == 0)
+                    throw new ActionError("天赋未升级，不用重置");
+                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)cfg["ResetTalentGemCost"], "钻石不足");
+                for (int i = 0; i < talents.Count; i++)
+                    talents[i] = 0;
+                hero["Rank"] = 1;
+                var bag = Obj(player, "Bag");
+                string stoneID = cfg["HeroSoulStone"][p[0].ToString()].ToString();
+                int stones = ((int?)bag[stoneID] ?? 0) + used;
+                bag[stoneID] = stones;
+                return new JsonArray(gem, stones);
+            };
+        }
+    }
+}
