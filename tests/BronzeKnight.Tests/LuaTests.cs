@@ -243,5 +243,31 @@ namespace BronzeKnight.Tests
                 Assert.Equal("天赋未升级，不用重置", game.Text("UI/Load/TextTip/Text"));
             }
         }
+    
+        [Fact]
+        public void Battle_script_holds_the_enemies_and_breaks_the_first_ones_armor_when_the_wave_meets()
+        {
+            using (var game = new Game(save => InstallScript(save, "Tutorial",
+                "local GLI = CS.Game.GameLuaInterface\n" +
+                "local Tutorial = { Class = 'Tutorial' }\n" +
+                "function Tutorial:OnEvent(eventType, args)\n" +
+                "    GLI.HoldAllEnemies()\n" +
+                "    self.Target = GLI.GetEnemyByID(GLI.GetHeroById(1001), 0)\n" +
+                "    GLI.SetArmor(self.Target, 0)\n" +
+                "end\n" +
+                "CS.GameClient.Client.Script:RegisterTrigger(CS.GameClient.EventEnum.GameScene_StartWave, Tutorial)\n" +
+                "return Tutorial\n")))
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Client.Campaign[101].StartGame();
+
+                global::Game.CharacterCom target = null;
+                Assert.True(game.RunUntil(() => (target = ((LuaTable)LuaApp.Ins.DoString("return require 'Tutorial'")).Get<global::Game.CharacterCom>("Target")) != null));
+                Assert.Contains(global::Game.Enemy.enemies, e => e.gameObject == target.gameObject);
+                Assert.Equal(0f, (float)target.characterHealth.PhysicsArmor);
+                Assert.All(global::Game.Enemy.enemies, e => Assert.True(e.characterState.isHoldState));
+            }
+        }
     }
 }
