@@ -269,5 +269,26 @@ namespace BronzeKnight.Tests
                 Assert.All(global::Game.Enemy.enemies, e => Assert.True(e.characterState.isHoldState));
             }
         }
+    
+        [Fact]
+        public void Battle_damage_statistics_rank_the_heroes_by_damage_dealt()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Client.Campaign[101].StartGame();
+
+                Assert.True(game.RunUntil(() => global::Game.GameManager.ins != null && global::Game.GameManager.ins.gameIsOver, 40));
+
+                var damages = global::Game.UIInterface.MineDamageStatis;
+                Assert.NotEmpty(damages);
+                Assert.All(damages, d => Assert.Contains(d.Hero, Client.Me.GetMyHeros()));
+                Assert.True(damages[0].Damage > 0f);
+                for (int i = 1; i < damages.Count; i++)
+                    Assert.True(damages[i - 1].Damage >= damages[i].Damage);
+                Assert.NotEmpty(global::Game.UIInterface.EnemyDamageStatis);
+            }
+        }
     }
 }
