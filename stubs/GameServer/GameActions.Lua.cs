@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the actions behind the lua area's screens (talent reset).
+// Stand-in for the game's servers: the actions behind the lua area's screens (talent reset, melee revive).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -33,6 +33,22 @@ namespace GameServer
                 int stones = ((int?)bag[stoneID] ?? 0) + used;
                 bag[stoneID] = stones;
                 return new JsonArray(gem, stones);
+            };
+
+            // Msg = [today's paid revives, gem]. The heroes dead in today's melee come back for gems; the cost
+            // doubles every MeleeReviveGemCost[1] paid revives.
+            map["Melee.ReviveHeros"] = (s, p) =>
+            {
+                var player = Me(s);
+                var today = Obj(player, "Today");
+                if (Arr(today, "Melee_DeadHeros").Count == 0)
+                    throw new ActionError("没有阵亡的英雄");
+                int paid = (int?)today["Melee_PayRevive"] ?? 0;
+                var cost = cfg["MeleeReviveGemCost"];
+                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)cost[0] << (paid / (int)cost[1]), "钻石不足");
+                today["Melee_DeadHeros"] = new JsonArray();
+                today["Melee_PayRevive"] = paid + 1;
+                return new JsonArray(paid + 1, gem);
             };
         }
     }

@@ -290,5 +290,34 @@ namespace BronzeKnight.Tests
                 Assert.NotEmpty(global::Game.UIInterface.EnemyDamageStatis);
             }
         }
+    
+        [Fact]
+        public void Melee_revive_with_gems_brings_the_dead_heroes_back()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var today = game.Server.State.Players["10001"]["Today"];
+                    today["Melee_DeadHeros"] = new JsonArray(1001);
+                    today["Melee_PayRevive"] = 19;
+                }
+                game.EnterGame();
+                Assert.True(Client.Melee.IsAnyHeroDead);
+                Assert.Equal(40, Client.Melee.ReviveGemCost);
+
+                Client.Melee.Revive();
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "460"));
+                Assert.False(Client.Melee.IsAnyHeroDead);
+                Assert.Equal(80, Client.Melee.ReviveGemCost);
+                lock (game.Server.State.Sync)
+                {
+                    var today = game.Server.State.Players["10001"]["Today"];
+                    Assert.Equal(0, today["Melee_DeadHeros"].AsArray().Count);
+                    Assert.Equal(20, (int)today["Melee_PayRevive"]);
+                }
+            }
+        }
     }
 }
