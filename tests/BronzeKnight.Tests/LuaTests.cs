@@ -162,6 +162,21 @@ namespace BronzeKnight.Tests
         }
     
         [Fact]
+        public void Top_bar_shows_stamina_above_the_maximum_in_green()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Stamina"] = new JsonObject { ["Value"] = 100, ["Time"] = 0L };
+                game.EnterGame();
+
+                int max = (int)Client.Me.Stamina.MaxValue;
+                Assert.True(max < 100);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Stamina") == UIData.StrColorGreen + "100" + UIData.StrColorEnd + "/" + max));
+            }
+        }
+
+        [Fact]
         public void Net_dialog_waits_while_the_server_list_loads()
         {
             using (var game = new Game())
