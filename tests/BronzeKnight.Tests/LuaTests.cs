@@ -61,6 +61,27 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Lua_script_removing_its_trigger_gets_no_more_events()
+        {
+            using (var game = new Game(save => InstallScript(save, "Once",
+                "local Script = CS.GameClient.Client.Script\n" +
+                "local Once = { Class = 'Once', Count = 0 }\n" +
+                "function Once:OnEvent(eventType, args)\n" +
+                "    self.Count = self.Count + 1\n" +
+                "    Script:RemoveTrigger(eventType, self)\n" +
+                "end\n" +
+                "Script:RegisterTrigger(CS.GameClient.EventEnum.UI_EnterMenu, Once)\n" +
+                "return Once\n")))
+            {
+                game.EnterGame();
+
+                MenuRootController.instance.ShowMenu(MenuType.Character);
+
+                Assert.Equal(1L, ((LuaTable)LuaApp.Ins.DoString("return require 'Once'")).Get<long>("Count"));
+            }
+        }
+
+        [Fact]
         public void Script_values_are_kept_on_the_server()
         {
             using (var game = new Game(InstallMenuCounter))
