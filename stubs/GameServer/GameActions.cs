@@ -435,6 +435,7 @@ namespace GameServer
             AddSocial(map, state);
             AddCore(map, state);
             AddHero(state, map);
+            AddLua(state, map);
             AddEconomy(state, map);
             return map;
         }
