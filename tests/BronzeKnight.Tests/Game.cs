@@ -89,8 +89,6 @@ namespace BronzeKnight.Tests
                 Client.Ins.Reset();
             // as the process's end does: the Lua state goes
             XPlugin.XLua.LuaApp.Ins.Destroy();
-            if (Client.IsInited)
-                Client.Ins.Reset();
             Engine.Reset();
             Server.Stop();
         }
