@@ -134,10 +134,13 @@ namespace GameClient
                 using (var conn = new SqliteConnection("Data Source=" + tmpPath))
                 {
                     conn.Open();
+                    using (var tx = conn.BeginTransaction())
                     using (var cmd = conn.CreateCommand())
                     {
+                        cmd.Transaction = tx;
                         cmd.CommandText = File.ReadAllText(sqlPath);
                         cmd.ExecuteNonQuery();
+                        tx.Commit();
                     }
                 }
                 SqliteConnection.ClearAllPools();
