@@ -82,6 +82,8 @@ namespace BronzeKnight.Tests
 
         public void Dispose()
         {
+            // the replies still on their way arrive (their waiting window closes)
+            Launcher.RunUntil(() => !ClientGUI.Ins.ShowGUI, 5);
             // as a logout does: modules drop what they keep in static tables
             if (Client.IsInited)
                 Client.Ins.Reset();

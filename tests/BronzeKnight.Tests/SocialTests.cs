@@ -1,0 +1,543 @@
+using System.Linq;
+using System.Text.Json.Nodes;
+using BronzeKnight.Host;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public class SocialTests
+    {
+        private const string ChatBoard = "UI/Menu/ChatBoard(Clone)";
+
+        [Fact]
+        public void World_chat_send_shows_the_message()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Chat);
+                Assert.True(game.RunUntil(() => Object.FindObjectOfType<WorldChat>() != null));
+                var chat = Object.FindObjectOfType<WorldChat>();
+
+                chat.inputChat.value = "大家好";
+                chat.SendMsg(chat.inputChat.value);
+
+                Assert.True(game.RunUntil(() => chat.inputChat.value == string.Empty));
+                var rows = chat.table.GetComponentsInChildren<ChatItem>();
+                Assert.Equal("大家好", rows.Last().labMsg.text);
+                Assert.Contains("测试玩家", rows.Last().labName.text);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("大家好", (string)game.Server.State.Root["PublicChat"].AsArray().Last()["Msg"]);
+            }
+        }
+
+        [Fact]
+        public void A_pushed_world_message_shows_in_the_chat_ticker()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                var ticker = Object.FindObjectOfType<ChatButtonBoard>();
+                JsonObject player;
+                lock (game.Server.State.Sync)
+                    player = game.Server.State.Players["10002"]["Player"].DeepClone().AsObject();
+
+                game.Server.Push(10001, "Chat.OnPublicMsg", new JsonArray(new JsonObject
+                {
+                    ["Player"] = player, ["Msg"] = "有人组队吗", ["Time"] = GameServer.ServerState.Now
+                }));
+
+                Assert.True(game.RunUntil(() => ticker.labText[0].text.EndsWith("有人组队吗")));
+                Assert.Contains("骑士甲", ticker.labText[0].text);
+                Assert.Equal(string.Empty, ticker.labText[1].text);
+            }
+        }
+        private const string Tip = "UI/Load/TextTip/Text";
+
+        private static T[] Rows<T>(Component list) where T : Component
+        {
+            return list.GetComponentsInChildren<T>();
+        }
+
+        [Fact]
+        public void Friend_list_collects_and_sends_stamina()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                Assert.True(game.RunUntil(() => Object.FindObjectOfType<MyFriendWindow>() != null
+                    && Rows<FriendListItem>(Object.FindObjectOfType<MyFriendWindow>().friendList).Length == 1));
+                var window = Object.FindObjectOfType<MyFriendWindow>();
+                var row = Rows<FriendListItem>(window.friendList)[0];
+                Assert.Equal("好友数量：1/20", window.labCount.text);
+                Assert.Equal("骑士甲", row.icon.labName.text);
+                Assert.Equal("x2", row.labStaminaCount.text);
+
+                window.AllGetButton();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "成功领取2点体力"));
+                Assert.Equal("x0", row.labStaminaCount.text);
+                window.AllSendButton();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "体力赠送成功"));
+                window.AllSendButton();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "没有可赠送体力"));
+                lock (game.Server.State.Sync)
+                {
+                    var players = game.Server.State.Players;
+                    Assert.Equal(0, (int)players["10001"]["Friends"]["10002"]["ReceivedSta"]);
+                    Assert.Equal(64, (int)players["10001"]["Stamina"]["Value"]);
+                    Assert.Equal(64, Client.Me.Stamina.NowValue);
+                    Assert.Equal(2, (int)players["10002"]["Friends"]["10001"]["ReceivedSta"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Accepting_a_friend_request_adds_the_friend()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                Assert.True(game.RunUntil(() => Object.FindObjectOfType<FriendRequestWindow>() != null
+                    && Rows<FriendRequestListItem>(Object.FindObjectOfType<FriendRequestWindow>().friendList).Length == 1));
+                var requests = Object.FindObjectOfType<FriendRequestWindow>();
+                var friends = Object.FindObjectOfType<MyFriendWindow>();
+                Assert.Equal("骑士乙", Rows<FriendRequestListItem>(requests.friendList)[0].icon.labName.text);
+
+                requests.AllAgreeButton();
+
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(friends.friendList).Length == 2));
+                Assert.Equal("好友数量：2/20", friends.labCount.text);
+                Assert.False(Rows<FriendRequestListItem>(requests.friendList)[0].butAgree.IsEnable);
+                Assert.Empty(Client.Friend.RequestList);
+                lock (game.Server.State.Sync)
+                {
+                    var players = game.Server.State.Players;
+                    Assert.NotNull(players["10001"]["Friends"]["10003"]);
+                    Assert.NotNull(players["10003"]["Friends"]["10001"]);
+                    Assert.Empty(players["10001"]["FriendRequests"].AsObject());
+                }
+            }
+        }
+
+        [Fact]
+        public void Finding_a_player_and_sending_a_friend_request()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                Assert.True(game.RunUntil(() => Object.FindObjectOfType<FindFriendWindow>() != null
+                    && Rows<FriendFindListItem>(Object.FindObjectOfType<FindFriendWindow>().playerList).Length == 2));
+                var find = Object.FindObjectOfType<FindFriendWindow>();
+                Assert.Equal("10001", find.labMyId.text);
+
+                find.input.value = "丙";
+                find.FindFriendList();
+                Assert.True(game.RunUntil(() => Rows<FriendFindListItem>(find.playerList).Length == 1));
+                var row = Rows<FriendFindListItem>(find.playerList)[0];
+                Assert.Equal("骑士丙", row.icon.labName.text);
+                row.RequestButton();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "申请发送成功"));
+                lock (game.Server.State.Sync)
+                    Assert.NotNull(game.Server.State.Players["10004"]["FriendRequests"]["10001"]);
+            }
+        }
+        [Fact]
+        public void Mail_read_and_collect_the_attachment()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.MailList);
+                Assert.True(game.RunUntil(() => MailListDialog.instance != null
+                    && Rows<MailListItem>(MailListDialog.instance.scrollContent).Length == 2));
+                var row = Rows<MailListItem>(MailListDialog.instance.scrollContent)[0];
+                Assert.Equal("开服奖励", row.labMailName.text);
+                Assert.Equal("发件人：系统", row.labAuthor.text);
+                Assert.True(row.goUnReadTag.activeSelf);
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MailDialog.instance != null && MailDialog.instance.gameObject.activeInHierarchy));
+                var mail = MailDialog.instance;
+                Assert.Equal("开服奖励", mail.labTitle.text);
+                Assert.Equal("欢迎来到青铜骑士，这是您的开服奖励。", mail.labBody.text);
+                Assert.Equal("领取", mail.labButtonText.text);
+                Assert.Equal(new[] { "[b]100", "[b]5000" }, mail.posItem.GetComponentsInChildren<CommonItemIcon>().Select(i => i.labAmount.text));
+
+                UICamera.Notify(mail.GetComponentInChildren<MailButton>().gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("成功领取", UIInfo.GetItemDialogTitle);
+                Assert.True(row.goReadTag.activeSelf);
+                Assert.Equal(600, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(600, (int)player["Bag"]["2"]);
+                    Assert.True((bool)player["Mail"][0]["IsRead"]);
+                }
+            }
+        }
+        private static void Press(Component c)
+        {
+            UICamera.Notify(c.gameObject, "OnClick", null);
+        }
+
+        private static T Shown<T>(Game game) where T : Component
+        {
+            T found = null;
+            Assert.True(game.RunUntil(() => (found = Object.FindObjectOfType<T>()) != null && found.gameObject.activeInHierarchy), typeof(T).Name);
+            return found;
+        }
+
+        [Fact]
+        public void Guild_list_apply_and_join_an_open_guild()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var enter = Shown<GuildEnterBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
+                var rows = Rows<GuildInfoListItem>(enter.scrollContent);
+                Assert.Equal("铁血军团", rows[0].labName.text);
+                Assert.Equal("（人数：2/30）", rows[0].labAmount.text);
+                Assert.Equal("立即加入", rows[0].joinButton.labInfo.text);
+                Assert.Equal("申请加入", rows[1].joinButton.labInfo.text);
+
+                Press(rows[1].joinButton);
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "已申请加入公会“星辰”"));
+                Assert.Equal("已申请", rows[1].joinButton.labInfo.text);
+                Press(rows[0].joinButton);
+
+                var board = Shown<GuildBoard>(game);
+                Assert.Equal("成功加入公会“铁血军团”", game.Text(Tip));
+                Assert.Equal("铁血军团", board.labName.text);
+                Assert.Equal("3/30", board.labAmount.text);
+                Assert.Equal("每天记得捐献！", board.labNotice.text);
+                Assert.True(game.RunUntil(() => Rows<GuildMemberItem>(board.scrollContent).Length == 3));
+                Assert.Equal("会 长", Rows<GuildMemberItem>(board.scrollContent)[0].labDuty.text);
+                lock (game.Server.State.Sync)
+                {
+                    var guilds = game.Server.State.Root["Guilds"];
+                    Assert.Equal(1, (int)guilds["1001"]["Members"]["10001"]);
+                    Assert.NotNull(guilds["1002"]["Requests"]["10001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_search_by_name_and_not_found()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var search = Shown<GuildSearchBoard>(game);
+                var input = search.widInput.GetComponent<UIInput>();
+
+                input.value = "星辰";
+                search.SearchGuild();
+                Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(search.scrollContent).Length == 1));
+                Assert.Equal("星辰", Rows<GuildInfoListItem>(search.scrollContent)[0].labName.text);
+
+                input.value = "9999";
+                search.SearchGuild();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "未找到指定公会"));
+            }
+        }
+
+        [Fact]
+        public void Creating_a_guild_makes_me_its_master()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Player"]["Level"] = 10;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var create = Shown<GuildCreateBoard>(game);
+                Assert.Equal("200", create.labCost.text);
+
+                create.inputName.value = "青铜 之光";
+                create.inputNotice.value = "欢迎加入";
+                create.CreateGuildButton();
+                Assert.Equal(DialogType.Notice, MainNGUIController.Instance.CurrentDialogType);
+                UIInfo.NoticeOKAction();
+
+                var board = Shown<GuildBoard>(game);
+                Assert.Equal("公会创建成功", game.Text(Tip));
+                Assert.Equal("青铜之光", board.labName.text);
+                Assert.Equal("1/25", board.labAmount.text);
+                Assert.Equal(GuildDuty.Master, Client.Me.Guild.MyDuty);
+                Assert.Equal(300, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"][Client.Me.Guild.ID];
+                    Assert.Equal("青铜之光", (string)guild["Name"]);
+                    Assert.Equal(4, (int)guild["Members"]["10001"]);
+                    Assert.Equal(300, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Creating_a_guild_below_the_required_level_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                var create = Shown<GuildCreateBoard>(game);
+                Assert.Equal("（创建公会需要团队等级达到10级）", create.labDescribe.text);
+
+                create.inputName.value = "青铜之光";
+                create.CreateGuildButton();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "团队等级不足"));
+                Assert.Null(Client.Me.Guild);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, game.Server.State.Root["Guilds"].AsObject().Count);
+            }
+        }
+
+        [Fact]
+        public void Leaving_the_guild_goes_back_to_the_main_menu()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Assert.Equal("铁血军团", board.labName.text);
+
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                var manage = Shown<GuildManageDialog>(game);
+                Assert.False(manage.goDisbandButton.activeSelf);
+                Press(manage.goExitButton.transform);
+                Assert.Equal("是否确认退出公会？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "退出公会成功"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
+                Assert.Null(Client.Me.Guild);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
+            }
+        }
+        /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild as the main menu's button does.</summary>
+        private static GuildBoard EnterSeededGuild(Game game, GuildDuty duty)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)duty;
+                game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
+            }
+            game.EnterGame();
+            Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+            return Shown<GuildBoard>(game);
+        }
+
+        [Fact]
+        public void Guild_elder_edits_the_notice()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Elder);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildChangeNoticeButton>());
+                var dialog = Shown<GuildModifyAnnDialog>(game);
+                Assert.Equal("每天记得捐献！", dialog.inputNotice.value);
+
+                dialog.inputNotice.value = "周末 一起 打Boss";
+                Press(dialog.GetComponentInChildren<GuildNoticeSaveButton>());
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公告修改成功"));
+                Assert.Equal(DialogType.GuildManage, MainNGUIController.Instance.CurrentDialogType);
+                Assert.Equal("周末一起打Boss", Client.Me.Guild.Notice);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("周末一起打Boss", (string)game.Server.State.Root["Guilds"]["1001"]["Notice"]);
+            }
+        }
+
+        [Fact]
+        public void A_guild_member_may_not_edit_the_notice()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildChangeNoticeButton>());
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "此操作需要更高权限"));
+                Assert.Equal(DialogType.GuildManage, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void Guild_donation_gives_guild_coins_and_prestige()
+        {
+            using (var game = new Game())
+            {
+                EnterSeededGuild(game, GuildDuty.Member);
+                DialogRootController.instance.ShowDialog(DialogType.GuildDonateDialog);
+                var dialog = Shown<GuildDonateDialog>(game);
+                Assert.Equal("0/3", dialog.labTime.text);
+                Assert.Equal("10000", dialog.DonateInfos[0].Cost.text);
+                Assert.Equal("20", dialog.DonateInfos[0].Items[0].Num.text);
+
+                dialog.DonateInfos[0].DonateClick();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("恭喜获得", UIInfo.GetItemDialogTitle);
+                Assert.Equal("1/3", dialog.labTime.text);
+                Assert.Equal(0, (int)Client.Me.Gold.Amount);
+                Assert.Equal(1520, (int)Client.Me.Guild.Level.Exp);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(20, (int)game.Server.State.Players["10001"]["Bag"]["6"]);
+                    Assert.Equal(1520, (int)game.Server.State.Root["Guilds"]["1001"]["Exp"]);
+                }
+
+                dialog.DonateInfos[0].DonateClick();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "金币数量不足"));
+            }
+        }
+        [Fact]
+        public void Rankings_of_team_levels_and_guilds()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                UIInfo.ShowUIRankingType = UIRankingType.Level;
+                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                var board = Shown<RankingBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<PlayerRankingItem>(board.scrollContent).Length == 4));
+                var players = Rows<PlayerRankingItem>(board.scrollContent);
+                Assert.Equal("团队等级排行榜", board.labTitle.text);
+                Assert.Equal("骑士丙", players[0].playerIcon.labName.text);
+                Assert.Equal("团队等级：15", players[0].labScore.text);
+                Assert.Equal("测试玩家", players[3].playerIcon.labName.text);
+                Assert.Equal("4", board.labRankingText.text);
+
+                Press(board.GetComponentsInChildren<RankingType>().First(t => t.type == UIRankingType.Guild));
+
+                Assert.True(game.RunUntil(() => Rows<GuildRankingItem>(board.scrollContent).Length == 2));
+                var guilds = Rows<GuildRankingItem>(board.scrollContent);
+                Assert.Equal("公会排行榜", board.labTitle.text);
+                Assert.Equal("暂未加入公会", board.labRanking.text);
+                Assert.Equal("铁血军团", guilds[0].labName.text);
+                Assert.Equal("公会ID：1002", guilds[1].labID.text);
+            }
+        }
+        [Fact]
+        public void Liking_the_fan_page_sends_the_reward_by_mail()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SocialDialog.Show();
+                var dialog = Shown<SocialDialog>(game);
+                Assert.Equal("点赞", dialog.labButtonText.text);
+                Assert.True(dialog.redLike.goRedPoint.activeSelf);
+
+                dialog.BtnLike();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "收到新的邮件，请注意查收"));
+                Assert.True(Client.Social.LikeInfo.IsLike);
+                Assert.False(dialog.redLike.goRedPoint.activeSelf);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.True((bool)player["Social"]["IsLike"]);
+                    Assert.Equal("点赞奖励", (string)player["Mail"].AsArray().Last()["Title"]);
+                }
+            }
+        }
+        [Fact]
+        public void Using_a_friends_invite_code_rewards_both()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                // what the invite-code button does
+                Client.Invite.GetState(ret => DialogRootController.instance.ShowDialog(DialogType.InviteCode));
+                var dialog = Shown<InviteCodeDialog>(game);
+                Assert.True(game.RunUntil(() => dialog.myCode.value == "BK10001"));
+
+                dialog.inputCode.value = "BK10002";
+                dialog.SendCode();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "成功兑换邀请码"));
+                lock (game.Server.State.Sync)
+                {
+                    var players = game.Server.State.Players;
+                    Assert.True((bool)players["10001"]["Invite"]["IsInvited"]);
+                    Assert.Equal(1, (int)players["10002"]["Social"]["InviteCount"]);
+                    Assert.Equal("邀请奖励", (string)players["10002"]["Mail"].AsArray().Last()["Title"]);
+                }
+            }
+        }
+        [Fact]
+        public void Sending_a_gift_to_a_friend()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                var window = Shown<MyFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
+                Rows<FriendListItem>(window.friendList)[0].SendGiftButton();
+                var dialog = Shown<SendGiftDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<SendGiftItem>(dialog.scrollitem).Length > 0));
+                var potion = Rows<SendGiftItem>(dialog.scrollitem).First(i => i.itemIcon.data.ID == 15);
+                Assert.Equal("请选择物品", dialog.labItem.text);
+
+                Press(potion);
+                Assert.Equal("经验药水", dialog.labItem.text);
+                dialog.ChangeBuyAmount(1);
+                dialog.SendButton();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip).Contains("赠送物品")));
+                Assert.Contains("骑士甲", game.Text(Tip));
+                Assert.Contains("经验药水", game.Text(Tip));
+                lock (game.Server.State.Sync)
+                {
+                    var players = game.Server.State.Players;
+                    Assert.Equal(3, (int)players["10001"]["Bag"]["15"]);
+                    var gift = players["10002"]["Friends"]["10001"]["Gift"]["1"];
+                    Assert.Equal(15, (int)gift["Item"]["ID"]);
+                    Assert.Equal(2, (int)gift["Item"]["Amount"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_gift_from_a_friend_shows_on_the_friend_list()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                var window = Shown<MyFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
+                var row = Rows<FriendListItem>(window.friendList)[0];
+                Assert.False(row.sprGetGiftBut.gameObject.activeSelf);
+
+                game.Server.Push(10001, "Friend.OnReceiveGift", new JsonArray("10002", 1, new JsonObject
+                {
+                    ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                    ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 1 }
+                }));
+
+                Assert.True(game.RunUntil(() => row.sprGetGiftBut.gameObject.activeSelf));
+                Assert.True(Client.Friend["10002"].HasGift);
+                Assert.True(Client.Friend.FriendMark.IsNotify);
+            }
+        }
+    }
+}
