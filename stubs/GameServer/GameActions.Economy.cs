@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards, growth fund).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -71,19 +71,47 @@ namespace GameServer
             map["Activity.GetTaskReward"] = (s, p) =>
             {
                 var player = Me(s);
-                JsonNode task = null;
-                foreach (var activity in state.Root["Activities"]?.AsArray() ?? new JsonArray())
-                {
-                    if ((int)activity["ID"] == (int)p[0])
-                        task = activity["Task"]?[p[1].ToString()];
-                }
-                if (task == null)
-                    throw new ActionError("任务不存在");
+                var task = FindActivityTask(state, p[0], p[1]);
                 var rewarded = Obj(Obj(Obj(player, "ActivityTasks"), p[0].ToString()), "Reward");
                 if ((bool?)rewarded[p[1].ToString()] ?? false)
                     throw new ActionError("奖励已领取");
                 rewarded[p[1].ToString()] = true;
                 return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
+            };
+
+            // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the growth-fund order at the task's price,
+            // paid only when the pay channel says so (Pay.VerifyOrder)
+            map["Activity.RequestGrowthFundOrder"] = (s, p) =>
+            {
+                var task = FindActivityTask(state, p[0], p[1]);
+                foreach (var kv in state.Config["IAP"].AsObject())
+                {
+                    if (!((bool?)kv.Value["GrowthFund"] ?? false) || kv.Value["Price"].ToString() != task["TaskParam"]?.ToString())
+                        continue;
+                    string cpOrderID = Guid.NewGuid().ToString("N");
+                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Activity"] = (int)p[0], ["Task"] = (int)p[1] };
+                    return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+                }
+                throw new ActionError("该价格无可用的订单");
+            };
+            // Msg = [[[activityID, taskID, bought up], ...]] for the paid growth-fund orders not yet counted
+            map["Activity.GetGrowthFundReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var result = new JsonArray();
+                foreach (var kv in Obj(player, "Orders"))
+                {
+                    var order = kv.Value;
+                    if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Rewarded"] ?? false))
+                        continue;
+                    order["Rewarded"] = true;
+                    var task = FindActivityTask(state, order["Activity"], order["Task"]);
+                    var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");
+                    string key = order["Task"] + "_GrowthFund";
+                    stat[key] = ((int?)stat[key] ?? 0) + 1;
+                    result.Add(new JsonArray((int)order["Activity"], (int)order["Task"], (int)stat[key] >= (int)task["TaskGoal"]));
+                }
+                return new JsonArray(result);
             };
 
             // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
@@ -128,6 +156,16 @@ namespace GameServer
                 Obj(Obj(player, "Today"), "ShopRefresh")[p[0].ToString()] = times + 1;
                 return new JsonArray(left, shop["Items"].DeepClone(), times + 1);
             };
+        }
+
+        private static JsonNode FindActivityTask(ServerState state, JsonNode activityID, JsonNode taskID)
+        {
+            foreach (var activity in state.Root["Activities"]?.AsArray() ?? new JsonArray())
+            {
+                if ((int)activity["ID"] == (int)activityID && activity["Task"]?[taskID.ToString()] != null)
+                    return activity["Task"][taskID.ToString()];
+            }
+            throw new ActionError("任务不存在");
         }
 
         private static JsonArray TaskReward(ServerState state, JsonObject player, JsonObject tasks, JsonNode taskID)

@@ -406,5 +406,48 @@ namespace BronzeKnight.Tests
                 Assert.Equal(500, Bag(game, "2"));
             }
         }
+
+        private static void PressGrowthFundBuy(Game game, TaskInfo task)
+        {
+            var button = new GameObject("Goto").AddComponent<TaskGoToButton>();
+            button.SetData(task.Data.GotoViewName, task.Data.GotoViewArgs, task.Data.GotoBtnText);
+            button.SetChecker(task.TaskChecker);
+            UICamera.Notify(button.gameObject, "OnClick", null);
+        }
+
+        [Fact]
+        public void Growth_fund_unpaid_is_not_bought_and_test_paid_is()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                ActivityInfo fund = null;
+                Assert.True(game.RunUntil(() => (fund = Client.Activity[102]) != null));
+                var task = fund.GetTaskInfo(2001);
+                Assert.Equal(GrowthFundState.CanBuy, ((GrowthFundChecker)task.TaskChecker).GetGrowthFundState());
+
+                PressGrowthFundBuy(game, task);
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "购买失败"));
+                Assert.Equal(0, task.Progress);
+
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    PressGrowthFundBuy(game, task);
+                    Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "购买成功"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.Equal(1, task.Progress);
+                Assert.Equal(TaskState.Rewarded, task.State);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Player(10001)["ActivityTasks"]["102"]["Stat"]["2001_GrowthFund"]);
+
+                PressGrowthFundBuy(game, task);
+                Assert.Equal("已到达购买次数上限", game.Text("UI/Load/TextTip/Text"));
+            }
+        }
     }
 }

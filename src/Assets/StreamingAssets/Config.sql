@@ -687,6 +687,7 @@ INSERT INTO IAP VALUES (1, 1, 1, NULL, '60钻石', 2081, '首次购买双倍', 6
 INSERT INTO IAP VALUES (2, 2, 1, NULL, '300钻石', 2082, '首次购买双倍', 30, '元', 2, 300, 2, 0, 0, 0, 1, 'com.bronzeknight.gem300');
 INSERT INTO IAP VALUES (3, 3, 1, NULL, '980钻石', 2083, '首次购买双倍', 98, '元', 2, 980, 2, 50, 0, 1, 1, 'com.bronzeknight.gem980');
 INSERT INTO IAP VALUES (4, 0, 2, NULL, '月卡', 2084, '立得300钻石，30天内每日领取100钻石', 25, '元', 35, 1, 2, 300, 0, 1, 0, 'com.bronzeknight.monthcard');
+INSERT INTO IAP VALUES (5, 0, 4, NULL, '成长基金', 2084, '购买后团队升级可领取钻石', 98, '元', 2, 0, 2, 0, 1, 0, 0, 'com.bronzeknight.growthfund');
 
 -- GuildLevel
 CREATE TABLE GuildLevel (Level INT PRIMARY KEY, Exp INT, MemberLimit INT, Reward_ID_1 INT, Reward_Amount_1 INT, Reward_ID_2 INT, Reward_Amount_2 INT, Reward_ID_3 INT, Reward_Amount_3 INT, Currency1_ID INT, Currency1_Amount INT, Currency2_ID INT, Currency2_Amount INT, PrayReward1_ID INT, PrayReward11_Amount INT, PrayReward12_Amount INT, PrayReward2_ID INT, PrayReward21_Amount INT, PrayReward22_Amount INT);
