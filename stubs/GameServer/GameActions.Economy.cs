@@ -114,6 +114,9 @@ namespace GameServer
                 return new JsonArray(result);
             };
 
+            // P = [buffType]; Msg = [[buff, ...]] the player's buffs (asked again when the VIP level rises)
+            map["Buff.UpdateBuff"] = (s, p) => new JsonArray(Arr(Me(s), "Buff").DeepClone());
+
             // P = [shopID]; Msg = [[[shopItemID, soldOut], ...], manual refreshes today, last refresh time]
             map["Shop.GetShopItem"] = (s, p) =>
             {
