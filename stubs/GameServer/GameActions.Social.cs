@@ -8,9 +8,13 @@ namespace GameServer
     public static partial class GameActions
     {
         private const int PublicChatLimit = 50;
+        private const int FindLimit = 10;
+        private const int LeaderBoardLimit = 50;
 
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
+            AddGuild(map, state);
+
             // P = [msg]; Msg = [{Player, Msg, Time}]
             map["Chat.SendPublicMsg"] = (s, p) =>
             {
@@ -27,6 +31,11 @@ namespace GameServer
                 list.Add(msg.DeepClone());
                 while (list.Count > PublicChatLimit)
                     list.RemoveAt(0);
+                foreach (var kv in state.Players)
+                {
+                    if (kv.Key != s.UserID.ToString())
+                        state.Push(int.Parse(kv.Key), "Chat.OnPublicMsg", new JsonArray(msg.DeepClone()));
+                }
                 return new JsonArray(msg);
             };
 
@@ -41,15 +50,306 @@ namespace GameServer
                     ["InviteCount"] = (int?)social["InviteCount"] ?? 0
                 });
             };
-            // Msg = [friends, requests]: the player's friends and the friend requests sent to them
+            // Msg = [friends, requests]: the player's friends (card, ReceivedSta, Gift) and the requests sent to them
+            // (card, Time). A player keeps Friends {id: {ReceivedSta, Gift}} and FriendRequests {id: time}.
             map["Friend.GetMyFriends"] = (s, p) =>
-                new JsonArray(Arr(Me(s), "Friends").DeepClone(), Arr(Me(s), "FriendRequests").DeepClone());
-
-            map["Social.Like"] = (s, p) =>
             {
-                Obj(Me(s), "Social")["IsLike"] = true;
+                var friends = new JsonArray();
+                foreach (var kv in Obj(Me(s), "Friends"))
+                    friends.Add(FriendCard(state, kv.Key, kv.Value.AsObject()));
+                var requests = new JsonArray();
+                foreach (var kv in Obj(Me(s), "FriendRequests"))
+                {
+                    var card = Card(state, kv.Key);
+                    card["Time"] = kv.Value.DeepClone();
+                    requests.Add(card);
+                }
+                return new JsonArray(friends, requests);
+            };
+            // P = [name or ID, "" for anyone]; Msg = [[card, ...]]
+            map["Friend.Find"] = (s, p) =>
+            {
+                string key = p[0]?.ToString() ?? string.Empty;
+                var friends = Obj(Me(s), "Friends");
+                var found = new JsonArray();
+                foreach (var kv in state.Players)
+                {
+                    string name = kv.Value["Player"]["Nickname"]?.ToString() ?? string.Empty;
+                    bool match = key.Length == 0 ? kv.Key != s.UserID.ToString() && friends[kv.Key] == null
+                        : kv.Key == key || name.Contains(key);
+                    if (match && found.Count < FindLimit)
+                        found.Add(Card(state, kv.Key));
+                }
+                return new JsonArray(found);
+            };
+            // P = [playerID]: a request to the player, pushed to them
+            map["Friend.Request"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                if (id == me)
+                    throw new ActionError("不能添加自己为好友");
+                if (Obj(Me(s), "Friends")[id] != null)
+                    throw new ActionError("对方已在好友列表中");
+                var other = Other(state, id);
+                Obj(other, "FriendRequests")[me] = ServerState.Now;
+                var card = Card(state, me);
+                card["Time"] = ServerState.Now;
+                state.Push(int.Parse(id), "Friend.OnRequest", new JsonArray(card));
                 return new JsonArray();
             };
+            // P = [playerID]: both become friends; both are told (Friend.OnNewFriend)
+            map["Friend.Accept"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                var other = Other(state, id);
+                if (!Obj(Me(s), "FriendRequests").Remove(id))
+                    throw new ActionError("该申请已处理");
+                var mine = new JsonObject { ["ReceivedSta"] = 0, ["Gift"] = new JsonObject() };
+                var theirs = new JsonObject { ["ReceivedSta"] = 0, ["Gift"] = new JsonObject() };
+                Obj(Me(s), "Friends")[id] = mine;
+                Obj(other, "Friends")[me] = theirs;
+                Obj(other, "FriendRequests").Remove(me);
+                state.Push(s.UserID, "Friend.OnNewFriend", new JsonArray(FriendCard(state, id, mine)));
+                state.Push(int.Parse(id), "Friend.OnNewFriend", new JsonArray(FriendCard(state, me, theirs)));
+                return new JsonArray();
+            };
+            map["Friend.Refuse"] = (s, p) =>
+            {
+                if (!Obj(Me(s), "FriendRequests").Remove(p[0]?.ToString() ?? string.Empty))
+                    throw new ActionError("该申请已处理");
+                return new JsonArray();
+            };
+            // P = [playerID]: no longer friends; both are told (Friend.OnDelete)
+            map["Friend.Delete"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                if (!Obj(Me(s), "Friends").Remove(id))
+                    throw new ActionError("对方不是你的好友");
+                Obj(Other(state, id), "Friends").Remove(me);
+                state.Push(s.UserID, "Friend.OnDelete", new JsonArray(id));
+                state.Push(int.Parse(id), "Friend.OnDelete", new JsonArray(me));
+                return new JsonArray();
+            };
+            // P = [friendID]: once a day; the friend is told the stamina waiting for them (Friend.OnReceiveSta)
+            map["Friend.SendSta"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString();
+                if (Obj(Me(s), "Friends")[id] == null)
+                    throw new ActionError("对方不是你的好友");
+                var today = Obj(Obj(Me(s), "Today"), "Friend");
+                if ((bool?)today["SendSta_" + id] ?? false)
+                    throw new ActionError("今日体力已经送过啦");
+                today["SendSta_" + id] = true;
+                var link = Obj(Obj(Other(state, id), "Friends"), me);
+                int received = ((int?)link["ReceivedSta"] ?? 0) + (int)state.Config["FriendSendSta"];
+                link["ReceivedSta"] = received;
+                state.Push(int.Parse(id), "Friend.OnReceiveSta", new JsonArray(me, received));
+                return new JsonArray();
+            };
+            // P = [friendID]; Msg = [stamina, restore time]
+            map["Friend.GetSta"] = (s, p) =>
+            {
+                var link = Obj(Me(s), "Friends")[p[0]?.ToString() ?? string.Empty];
+                int received = (int?)link?["ReceivedSta"] ?? 0;
+                if (received <= 0)
+                    throw new ActionError("体力领取失败");
+                link["ReceivedSta"] = 0;
+                var stamina = Stamina(state, Me(s));
+                stamina["Value"] = (int)stamina["Value"] + received;
+                stamina["Time"] = ServerState.Now;
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
+            };
+
+            // P = [friendID, itemID, amount]; Msg = [my amount left]; the friend is told (Friend.OnReceiveGift)
+            map["Friend.GiveItem"] = (s, p) =>
+            {
+                string me = s.UserID.ToString(), id = p[0]?.ToString(), itemID = p[1].ToString();
+                if (Obj(Me(s), "Friends")[id] == null)
+                    throw new ActionError("对方不是你的好友");
+                int amount = (int)p[2];
+                var bag = Obj(Me(s), "Bag");
+                int left = ((int?)bag[itemID] ?? 0) - amount;
+                if (amount <= 0 || left < 0)
+                    throw new ActionError("物品数量不足");
+                bag[itemID] = left;
+                var gifts = Obj(Obj(Obj(Other(state, id), "Friends"), me), "Gift");
+                int giftID = 1;
+                foreach (var kv in gifts)
+                    giftID = Math.Max(giftID, int.Parse(kv.Key) + 1);
+                var gift = new JsonObject
+                {
+                    ["Type"] = 0, ["Time"] = ServerState.Now,
+                    ["Item"] = new JsonObject { ["ID"] = int.Parse(itemID), ["Amount"] = amount }
+                };
+                gifts[giftID.ToString()] = gift;
+                state.Push(int.Parse(id), "Friend.OnReceiveGift", new JsonArray(me, giftID, gift.DeepClone()));
+                return new JsonArray(left);
+            };
+            // P = [friendID, giftID]; Msg = [cost currency amount or null, [[itemID, amount now]]]; the giver is told (Friend.OnGiftGet)
+            map["Friend.GetItem"] = (s, p) =>
+            {
+                string id = p[0]?.ToString();
+                var gifts = Obj(Obj(Obj(Me(s), "Friends"), id ?? string.Empty), "Gift");
+                var gift = gifts[p[1].ToString()];
+                if (gift == null || (int)gift["Type"] != 0)
+                    throw new ActionError("礼物不存在");
+                gifts.Remove(p[1].ToString());
+                var item = gift["Item"];
+                var changed = AddItems(Me(s), new JsonArray(new JsonArray((int)item["ID"], (int)item["Amount"])));
+                state.Push(int.Parse(id), "Friend.OnGiftGet", new JsonArray(s.UserID.ToString()));
+                return new JsonArray(null, changed);
+            };
+            // Msg = [[{ID, Title, Sender, IconID, SendTime, ValidTime, AutoDestroy, IsRead}, ...]]; a player's
+            // "Mail" holds these with Content and Attachment [[itemID, amount], ...]
+            map["Mail.FetchMailList"] = (s, p) =>
+            {
+                var list = new JsonArray();
+                foreach (var mail in Arr(Me(s), "Mail"))
+                {
+                    var head = mail.DeepClone().AsObject();
+                    head.Remove("Content");
+                    head.Remove("Attachment");
+                    list.Add(head);
+                }
+                return new JsonArray(list);
+            };
+            // P = [mailID]; Msg = [content, [[itemID, amount], ...]]; a mail without attachment is read now
+            map["Mail.GetMailDetail"] = (s, p) =>
+            {
+                var mail = FindMail(s, p[0]);
+                var attachment = mail["Attachment"]?.AsArray() ?? new JsonArray();
+                if (attachment.Count == 0)
+                    ReadMail(s, mail);
+                return new JsonArray(mail["Content"]?.ToString() ?? string.Empty, attachment.DeepClone());
+            };
+            // P = [mailID]; Msg = [[[itemID, amount now], ...]]
+            map["Mail.GetAttachment"] = (s, p) =>
+            {
+                var mail = FindMail(s, p[0]);
+                var attachment = mail["Attachment"]?.AsArray();
+                if ((bool?)mail["IsRead"] == true || attachment == null || attachment.Count == 0)
+                    throw new ActionError("附件已领取");
+                ReadMail(s, mail);
+                return new JsonArray(AddItems(Me(s), attachment));
+            };
+
+            // Msg = [my ranking or 0, [card + Ranking, ...]] by team level, then exp
+            map["Player.GetLeaderBoard"] = (s, p) =>
+            {
+                var ids = new List<string>();
+                foreach (var kv in state.Players)
+                    ids.Add(kv.Key);
+                ids.Sort((a, b) =>
+                {
+                    var pa = state.Players[a]["Player"];
+                    var pb = state.Players[b]["Player"];
+                    int c = ((int)pb["Level"]).CompareTo((int)pa["Level"]);
+                    return c != 0 ? c : ((int?)pb["Exp"] ?? 0).CompareTo((int?)pa["Exp"] ?? 0);
+                });
+                var list = new JsonArray();
+                int mine = 0;
+                for (int i = 0; i < ids.Count && i < LeaderBoardLimit; i++)
+                {
+                    var card = Card(state, ids[i]);
+                    card["Ranking"] = i + 1;
+                    list.Add(card);
+                    if (ids[i] == s.UserID.ToString())
+                        mine = i + 1;
+                }
+                return new JsonArray(mine, list);
+            };
+
+            // Msg = [my invite code ("BK" + player ID), invited already?]
+            map["Invite.GetState"] = (s, p) =>
+                new JsonArray("BK" + s.UserID, (bool?)Obj(Me(s), "Invite")["IsInvited"] ?? false);
+            // P = [code]: once per player; both players get their rewards by mail, the inviter counts one more invite
+            map["Invite.UseInviteCode"] = (s, p) =>
+            {
+                var invite = Obj(Me(s), "Invite");
+                if ((bool?)invite["IsInvited"] == true)
+                    throw new ActionError("已使用过邀请码");
+                string code = p[0]?.ToString() ?? string.Empty;
+                string inviter = code.StartsWith("BK") ? code.Substring(2) : null;
+                if (inviter == s.UserID.ToString())
+                    throw new ActionError("不能使用自己的邀请码");
+                if (inviter == null || state.Players[inviter] == null)
+                    throw new ActionError("邀请码不存在");
+                invite["IsInvited"] = true;
+                invite["Inviter"] = inviter;
+                var social = Obj(Other(state, inviter), "Social");
+                social["InviteCount"] = ((int?)social["InviteCount"] ?? 0) + 1;
+                var rewards = state.Config["InviteReward"];
+                SendMail(state, s.UserID, "邀请奖励", "成功使用邀请码，获得以下奖励。", rewards["Invited"].AsArray());
+                SendMail(state, int.Parse(inviter), "邀请奖励", "您邀请的好友已加入游戏，获得以下奖励。", rewards["Inviter"].AsArray());
+                return new JsonArray();
+            };
+            // the first like sends the reward by mail (Mail.OnNewMail)
+            map["Social.Like"] = (s, p) =>
+            {
+                var social = Obj(Me(s), "Social");
+                if ((bool?)social["IsLike"] == true)
+                    return new JsonArray();
+                social["IsLike"] = true;
+                SendMail(state, s.UserID, "点赞奖励", "感谢您点赞我们的粉丝主页！", state.Config["LikeReward"].AsArray());
+                return new JsonArray();
+            };
+        }
+
+        private static JsonObject FindMail(Session s, JsonNode id)
+        {
+            foreach (var mail in Arr(Me(s), "Mail"))
+            {
+                if ((int)mail["ID"] == (int)id)
+                    return mail.AsObject();
+            }
+            throw new ActionError("邮件不存在");
+        }
+
+        private static void SendMail(ServerState state, int userID, string title, string content, JsonArray attachment)
+        {
+            var mails = Arr(Other(state, userID.ToString()), "Mail");
+            int id = 1;
+            foreach (var mail in mails)
+                id = Math.Max(id, (int)mail["ID"] + 1);
+            mails.Add(new JsonObject
+            {
+                ["ID"] = id, ["Title"] = title, ["Sender"] = "系统", ["IconID"] = 2, ["SendTime"] = ServerState.Now,
+                ["ValidTime"] = ServerState.Now + 30 * 86400, ["AutoDestroy"] = false, ["IsRead"] = false,
+                ["Content"] = content, ["Attachment"] = attachment.DeepClone()
+            });
+            state.Push(userID, "Mail.OnNewMail", new JsonArray(id));
+        }
+
+        private static void ReadMail(Session s, JsonObject mail)
+        {
+            mail["IsRead"] = true;
+            if ((bool?)mail["AutoDestroy"] == true)
+                Arr(Me(s), "Mail").Remove(mail);
+        }
+
+        private static JsonObject Other(ServerState state, string id)
+        {
+            var player = id == null ? null : state.Players[id]?.AsObject();
+            if (player == null)
+                throw new ActionError("玩家不存在");
+            return player;
+        }
+
+        /// <summary>What others see of a player: its "Player" info and when it last logged in.</summary>
+        private static JsonObject Card(ServerState state, string id)
+        {
+            var player = Other(state, id);
+            var card = player["Player"].DeepClone().AsObject();
+            card["LoginTime"] = (long?)player["Today"]?["LoginTime"] ?? 0L;
+            return card;
+        }
+
+        private static JsonObject FriendCard(ServerState state, string id, JsonObject link)
+        {
+            var card = Card(state, id);
+            card["ReceivedSta"] = (int?)link["ReceivedSta"] ?? 0;
+            card["Gift"] = link["Gift"]?.DeepClone() ?? new JsonObject();
+            return card;
         }
     }
 }

@@ -433,7 +433,9 @@ namespace GameServer
 
             AddModes(state, map);
             AddSocial(map, state);
+            AddCore(map, state);
             AddHero(state, map);
+            AddLua(state, map);
             AddEconomy(state, map);
             return map;
         }
