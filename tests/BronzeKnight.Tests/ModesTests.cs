@@ -343,5 +343,54 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        private const string Mine = "UI/Menu/MineBoard";
+
+        [Fact]
+        public void Mine_map_page_lists_the_mines_and_their_owners()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+
+                MenuRootController.instance.ShowMenu(MenuType.Mine);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/MineName") != ""));
+                Assert.Equal("第一矿区", game.Text(Mine + "/MineName"));
+                Assert.Equal("铁矿", game.Text(Mine + "/Mines/Mine0/Name"));
+                Assert.Equal("银矿", game.Text(Mine + "/Mines/Mine1/Name"));
+                Assert.Equal("铁壁[s1_1区]", game.Text(Mine + "/Mines/Mine1/OwnerName"));
+                Assert.False(Launcher.IsShown(Mine + "/Mines/Mine0/Owner"));
+                Assert.Equal("未占领任何矿场", game.Text(Mine + "/My/Name"));
+
+                Launcher.Press(Mine + "/CollectButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("当前无资源可收取", game.Text("UI/Load/TextTip/Text"));
+            }
+        }
+
+        [Fact]
+        public void Mine_collect_the_income_of_the_own_mine()
+        {
+            using (var game = new Game())
+            {
+                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3600;
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Mines"]["111"] = JsonNode.Parse("{\"Level\": 1, \"Player\": {\"ID\": \"10001\", \"AvatarID\": 1, \"Nickname\": \"测试玩家\", \"Level\": 1}, \"StartTime\": " + start + ", \"EndTime\": " + (start + 7200) + "}");
+                    Player(game)["Mine"] = JsonNode.Parse("{\"ID\": 111}");
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Mine);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/My/Name") == "铁矿"));
+                Assert.Equal("600", game.Text(Mine + "/My/NowResource"));
+
+                Launcher.Press(Mine + "/CollectButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Contains("600", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/My/AllResource") == "x600"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(600, (int)Player(game)["Bag"]["7"]);
+            }
+        }
     }
 }
