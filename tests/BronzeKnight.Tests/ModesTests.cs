@@ -19,7 +19,9 @@ namespace BronzeKnight.Tests
 
         private static void OpenAdventure(Game game)
         {
-            UIInfo.BattleLevel = null; // a fresh process has no level chosen
+            // a fresh process has no level chosen and shows the normal chapters
+            UIInfo.BattleLevel = null;
+            UIInfo.ShowChapterType = CampaignType.Normal;
             MenuRootController.instance.ShowMenu(MenuType.Adventure);
             Assert.True(game.RunUntil(() => Launcher.IsShown(Adventure) && game.Text(Adventure + "/Right/Levels/Level0/Title") != ""));
         }
