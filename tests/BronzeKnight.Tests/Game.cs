@@ -82,13 +82,13 @@ namespace BronzeKnight.Tests
 
         public void Dispose()
         {
+            // the replies still on their way arrive (their waiting window closes)
+            Launcher.RunUntil(() => !ClientGUI.Ins.ShowGUI, 5);
             // as a logout does: modules drop what they keep in static tables
             if (Client.IsInited)
                 Client.Ins.Reset();
             // as the process's end does: the Lua state goes
             XPlugin.XLua.LuaApp.Ins.Destroy();
-            if (Client.IsInited)
-                Client.Ins.Reset();
             Engine.Reset();
             Server.Stop();
         }

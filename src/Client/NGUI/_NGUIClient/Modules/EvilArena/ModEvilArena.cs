@@ -225,7 +225,7 @@ namespace GameClient
                 int id = (int)reader.GetValue("ID");
                 BossBuff config = Client.Item[id] as BossBuff;
                 config.InitData(reader);
-                buffList[config.ID] = config;
+                buffList.Add(config.ID, config);
             }
         }
 
