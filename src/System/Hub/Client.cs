@@ -24,7 +24,7 @@ namespace GameClient
             get { return Ins != null && Ins.Inited; }
         }
 
-        private static readonly ModEventManager eventMgr = new ModEventManager();
+        private static ModEventManager eventMgr = new ModEventManager();
         public static ModEventManager EventMgr
         {
             get { return eventMgr; }
@@ -36,7 +36,7 @@ namespace GameClient
             get { return config; }
         }
 
-        private static readonly ModNetwork network = new ModNetwork();
+        private static ModNetwork network = new ModNetwork();
         public static ModNetwork Network
         {
             get { return network; }
@@ -66,6 +66,9 @@ namespace GameClient
         void Awake()
         {
             Ins = this;
+            // 新的客户端（启动时）从空的事件和网络状态开始
+            eventMgr = new ModEventManager();
+            network = new ModNetwork();
             Config.Load();
         }
 
