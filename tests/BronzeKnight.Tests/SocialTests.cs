@@ -539,5 +539,50 @@ namespace BronzeKnight.Tests
                 Assert.True(Client.Friend.FriendMark.IsNotify);
             }
         }
+        [Fact]
+        public void Notice_carousel_shows_and_reads_the_notices()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var activities = game.Server.State.Root["Activities"].AsArray();
+                    for (int id = 901; id <= 902; id++)
+                        activities.Add(new JsonObject
+                        {
+                            ["ID"] = id, ["Version"] = 1, ["Type"] = 1, ["Index"] = id, ["Title"] = "公告" + id, ["IconID"] = 1,
+                            ["ShowTimeBegin"] = 0, ["ShowTimeEnd"] = 0, ["StartTime"] = 0, ["EndTime"] = 0,
+                            ["PicURL"] = game.Server.Url + "/notice" + id + ".png", ["GotoBtnText"] = "前往"
+                        });
+                }
+                game.EnterGame();
+
+                NoticeListDialog.Show(true);
+
+                var dialog = Shown<NoticeListDialog>(game);
+                var items = dialog.GetComponentsInChildren<NoticeListItem>().Where(i => i.gameObject.activeSelf).ToArray();
+                Assert.Equal(2, items.Length);
+                Assert.True(dialog.goSelect.activeSelf);
+                Assert.True(game.RunUntil(() => items[0].goContent.activeSelf));
+                Assert.False(items[1].goContent.activeSelf);
+                Assert.True(Client.Activity[901].IsRead);
+                Assert.True(game.RunUntil(() => items[1].goContent.activeSelf, 10));
+                Assert.True(Client.Activity[902].IsRead);
+            }
+        }
+
+        [Fact]
+        public void Without_notices_the_notice_button_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+
+                NoticeListDialog.Show(true);
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "当前无公告"));
+                Assert.NotEqual(DialogType.NoticeList, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
     }
 }

@@ -837,7 +837,7 @@ INSERT INTO SystemFunc VALUES ('Shop.Melee', 'Shop.Melee', NULL, 0, NULL, 'Playe
 INSERT INTO SystemFunc VALUES ('Shop.Conquest', 'Shop.Conquest', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Shop.Mine', 'Shop.Mine', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Activity.Normal', 'Activity.Normal', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
-INSERT INTO SystemFunc VALUES ('Activity.Notice', 'Activity.Notice', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Activity.Notice', '公告', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Activity.SpecialSell', 'Activity.SpecialSell', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Activity.Loading', 'Activity.Loading', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Activity.FirstPay', 'Activity.FirstPay', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
