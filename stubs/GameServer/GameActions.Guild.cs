@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, leave, dismiss).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -190,6 +191,53 @@ namespace GameServer
                 }
                 return new JsonArray(list, myRanking);
             };
+            // Msg = [[card + Time, ...]] of the players asking to join (Elder or above)
+            map["Guild.GetRequestJoinList"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) < GuildElder)
+                    throw new ActionError("此操作需要更高权限");
+                var list = new JsonArray();
+                foreach (var kv in Obj(guild, "Requests"))
+                {
+                    var card = Card(state, kv.Key);
+                    card["Time"] = kv.Value.DeepClone();
+                    list.Add(card);
+                }
+                return new JsonArray(list);
+            };
+            // P = [playerID]; Msg = [the new member (card + Duty)]; the player is told (Guild.OnAccept)
+            map["Guild.AcceptJoin"] = (s, p) =>
+            {
+                var guild = RequestOf(state, s, p[0]?.ToString());
+                string id = p[0].ToString();
+                if (Other(state, id)["Player"]["Guild"] != null)
+                {
+                    Obj(guild, "Requests").Remove(id);
+                    throw new ActionError("对方已加入其他公会");
+                }
+                JoinGuild(state, guild, id, GuildMember);
+                var card = Card(state, id);
+                card["Duty"] = GuildMember;
+                var master = Obj(guild, "Members").FirstOrDefault(kv => (int)kv.Value == GuildMaster).Key;
+                state.Push(int.Parse(id), "Guild.OnAccept", new JsonArray(guild["ID"].ToString(), guild["Name"].ToString(),
+                    master == null ? string.Empty : Other(state, master)["Player"]["Nickname"].ToString()));
+                return new JsonArray(card);
+            };
+            // P = [playerID]; the player is told (Guild.OnRefuse [reason, guildID, guildName])
+            map["Guild.RefuceJoin"] = (s, p) =>
+            {
+                var guild = RequestOf(state, s, p[0]?.ToString());
+                Obj(guild, "Requests").Remove(p[0].ToString());
+                state.Push(int.Parse(p[0].ToString()), "Guild.OnRefuse", new JsonArray(0, guild["ID"].ToString(), guild["Name"].ToString()));
+                return new JsonArray();
+            };
+            // Msg = [new join requests?]
+            map["Guild.IsNewRequest"] = (s, p) =>
+            {
+                var guild = MyGuild(state, s);
+                return new JsonArray(guild != null && GuildDuty(guild, s) >= GuildElder && Obj(guild, "Requests").Count > 0);
+            };
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);
@@ -206,6 +254,16 @@ namespace GameServer
             var guild = MyGuild(state, s);
             if (guild == null)
                 throw new ActionError("你当前不在公会中");
+            return guild;
+        }
+
+        private static JsonObject RequestOf(ServerState state, Session s, string playerID)
+        {
+            var guild = MyGuildOrError(state, s);
+            if (GuildDuty(guild, s) < GuildElder)
+                throw new ActionError("此操作需要更高权限");
+            if (playerID == null || Obj(guild, "Requests")[playerID] == null)
+                throw new ActionError("请求已处理");
             return guild;
         }
 

@@ -101,8 +101,6 @@ namespace GameServer
                 return new JsonArray(hasNew);
             };
 
-            // Msg = [hasNewRequest]
-            map["Guild.IsNewRequest"] = (s, p) => new JsonArray((bool?)Me(s)["GuildNewRequest"] ?? false);
             // Msg = [{bossID: time}, nextCanOpenTime, currentBossID or null, closeTime]
             map["GuildBoss.GetBossState"] = (s, p) =>
             {

@@ -584,5 +584,41 @@ namespace BronzeKnight.Tests
                 Assert.NotEqual(DialogType.NoticeList, MainNGUIController.Instance.CurrentDialogType);
             }
         }
+        [Fact]
+        public void Guild_elder_accepts_a_join_request()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Player(10005)["Player"]["Nickname"] = "骑士丁";
+                    game.Server.State.Root["Guilds"]["1001"]["Requests"]["10005"] = GameServer.ServerState.Now;
+                }
+                var board = EnterSeededGuild(game, GuildDuty.Elder);
+                var manageButton = board.GetComponentInChildren<GuildManageButton>();
+                Assert.True(Client.Guild.NewRequestMark.IsNotify);
+                Press(manageButton);
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildRequestListButton>());
+                var dialog = Shown<GuildApplyRecordDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildApplyRecordItem>(dialog.scrollContent).Length == 1));
+                var row = Rows<GuildApplyRecordItem>(dialog.scrollContent)[0];
+                Assert.Equal("骑士丁", row.icon.labName.text);
+
+                row.AgreeButton();
+                Assert.Equal("是否同意“骑士丁”的入会申请？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "已同意申请"));
+                Assert.Equal("已同意请求", row.labButtonText.text);
+                Assert.False(row.goButtons.activeSelf);
+                Assert.Equal(4, (int)Client.Me.Guild.CurrentMembers);
+                Assert.False(Client.Guild.NewRequestMark.IsNotify);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10005"]);
+                    Assert.Equal("1001", (string)game.Server.State.Players["10005"]["Player"]["Guild"]["ID"]);
+                }
+            }
+        }
     }
 }
