@@ -232,6 +232,46 @@ namespace GameServer
                 state.Push(int.Parse(p[0].ToString()), "Guild.OnRefuse", new JsonArray(0, guild["ID"].ToString(), guild["Name"].ToString()));
                 return new JsonArray();
             };
+            // P = [playerID, duty]: only to a duty below mine, for a member below me; the member is told (Guild.OnDutyChange)
+            map["Guild.ChangeDuty"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                string id = p[0]?.ToString();
+                int mine = GuildDuty(guild, s), old = MemberDuty(guild, id), duty = (int)p[1];
+                if (duty < GuildMember || duty >= mine || old >= mine)
+                    throw new ActionError("此操作需要更高权限");
+                Obj(guild, "Members")[id] = duty;
+                state.Push(int.Parse(id), "Guild.OnDutyChange", new JsonArray(id, Other(state, id)["Player"]["Nickname"].ToString(),
+                    old, duty, Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
+                return new JsonArray();
+            };
+            // P = [playerID]: the master hands over and becomes an elder; the new master is told (Guild.OnMasterChange)
+            map["Guild.ChangeMaster"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                string id = p[0]?.ToString();
+                if (GuildDuty(guild, s) != GuildMaster || MemberDuty(guild, id) == 0 || id == s.UserID.ToString())
+                    throw new ActionError("此操作需要更高权限");
+                Obj(guild, "Members")[id] = GuildMaster;
+                Obj(guild, "Members")[s.UserID.ToString()] = GuildElder;
+                state.Push(int.Parse(id), "Guild.OnMasterChange", new JsonArray(id, Other(state, id)["Player"]["Nickname"].ToString(),
+                    s.UserID.ToString(), Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
+                return new JsonArray();
+            };
+            // P = [playerID]: a member below me leaves the guild; they are told (Guild.OnKickout)
+            map["Guild.KickoutMember"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                string id = p[0]?.ToString();
+                int duty = MemberDuty(guild, id);
+                if (duty == 0)
+                    throw new ActionError("该玩家不是公会成员");
+                if (duty >= GuildDuty(guild, s))
+                    throw new ActionError("此操作需要更高权限");
+                LeaveGuild(state, guild, id);
+                state.Push(int.Parse(id), "Guild.OnKickout", new JsonArray(Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
+                return new JsonArray();
+            };
             // Msg = [new join requests?]
             map["Guild.IsNewRequest"] = (s, p) =>
             {
@@ -265,6 +305,11 @@ namespace GameServer
             if (playerID == null || Obj(guild, "Requests")[playerID] == null)
                 throw new ActionError("请求已处理");
             return guild;
+        }
+
+        private static int MemberDuty(JsonObject guild, string playerID)
+        {
+            return playerID == null ? 0 : (int?)Obj(guild, "Members")[playerID] ?? 0;
         }
 
         private static int GuildDuty(JsonObject guild, Session s)

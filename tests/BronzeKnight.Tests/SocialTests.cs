@@ -620,5 +620,33 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        [Fact]
+        public void Guild_master_promotes_a_member_to_elder()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                var board = EnterSeededGuild(game, GuildDuty.Master);
+                Press(board.GetComponentInChildren<GuildMemberButton>());
+                var dialog = Shown<GuildMemberManageDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildMemberManageItem>(dialog.scrollContent).Length == 3));
+                Assert.Equal("3/30", dialog.labAmount.text);
+                var row = Rows<GuildMemberManageItem>(dialog.scrollContent).First(r => r.icon.labName.text == "骑士丙");
+                Press(row);
+                var post = Shown<GuildChangePostDialog>(game);
+                Assert.Equal("升为长老", post.labUpButton.text);
+
+                post.DutyUpButton();
+                Assert.Equal("确认将玩家“骑士丙”升职为长老？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "升级职位成功"));
+                Assert.Equal("长老", post.labDuty.text);
+                Assert.Equal(GuildDuty.Elder, Client.Me.Guild.GetMember("10004").Duty);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
+            }
+        }
     }
 }
