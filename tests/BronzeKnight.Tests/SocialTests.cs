@@ -648,5 +648,39 @@ namespace BronzeKnight.Tests
                     Assert.Equal(2, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
             }
         }
+        [Fact]
+        public void Collecting_a_gift_from_a_friend()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Friends"]["10002"]["Gift"]["1"] = new JsonObject
+                    {
+                        ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                        ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 2 }
+                    };
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                var window = Shown<MyFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
+                Rows<FriendListItem>(window.friendList)[0].GetGiftButton();
+                var dialog = Shown<GetGiftDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GetGiftItem>(dialog.scrollContent).Length == 1));
+                var row = Rows<GetGiftItem>(dialog.scrollContent)[0];
+                Assert.Equal("金条", row.labName.text);
+                Assert.Equal("2", row.labNum.text);
+
+                row.GetGift();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("领取礼物", UIInfo.GetItemDialogTitle);
+                Assert.False(Client.Friend["10002"].HasGift);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Bag"]["12"]);
+                    Assert.Empty(game.Server.State.Players["10001"]["Friends"]["10002"]["Gift"].AsObject());
+                }
+            }
+        }
     }
 }
