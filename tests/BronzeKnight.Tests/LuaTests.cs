@@ -1,6 +1,8 @@
 using System.IO;
 using System.Text.Json.Nodes;
 using UI;
+using UnityEngine;
+using BronzeKnight.Host;
 using GameClient;
 using XLua;
 using XPlugin.XLua;
@@ -55,6 +57,27 @@ namespace BronzeKnight.Tests
 
                 Assert.Equal(2L, MenuCounter().Get<long>("Entered"));
                 Assert.Equal(MenuType.Character, MenuCounter().Get<MenuType>("Menu"));
+            }
+        }
+
+        [Fact]
+        public void Lua_script_removing_its_trigger_gets_no_more_events()
+        {
+            using (var game = new Game(save => InstallScript(save, "Once",
+                "local Script = CS.GameClient.Client.Script\n" +
+                "local Once = { Class = 'Once', Count = 0 }\n" +
+                "function Once:OnEvent(eventType, args)\n" +
+                "    self.Count = self.Count + 1\n" +
+                "    Script:RemoveTrigger(eventType, self)\n" +
+                "end\n" +
+                "Script:RegisterTrigger(CS.GameClient.EventEnum.UI_EnterMenu, Once)\n" +
+                "return Once\n")))
+            {
+                game.EnterGame();
+
+                MenuRootController.instance.ShowMenu(MenuType.Character);
+
+                Assert.Equal(1L, ((LuaTable)LuaApp.Ins.DoString("return require 'Once'")).Get<long>("Count"));
             }
         }
 
@@ -160,6 +183,21 @@ namespace BronzeKnight.Tests
         }
     
         [Fact]
+        public void Top_bar_shows_stamina_above_the_maximum_in_green()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Stamina"] = new JsonObject { ["Value"] = 100, ["Time"] = 0L };
+                game.EnterGame();
+
+                int max = (int)Client.Me.Stamina.MaxValue;
+                Assert.True(max < 100);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Stamina") == UIData.StrColorGreen + "100" + UIData.StrColorEnd + "/" + max));
+            }
+        }
+
+        [Fact]
         public void Net_dialog_waits_while_the_server_list_loads()
         {
             using (var game = new Game())
@@ -174,6 +212,147 @@ namespace BronzeKnight.Tests
                 Assert.Equal(0.2f, ClientGUI.Ins.BlackAlpha);
                 Assert.True(game.RunUntil(() => !ClientGUI.Ins.ShowGUI));
                 Assert.Equal(alpha, ClientGUI.Ins.BlackAlpha);
+            }
+        }
+    
+        private static GameObject Shown(string name)
+        {
+            return GameObject.Find(name);
+        }
+
+        private static string NoticeText()
+        {
+            return Shown("NoticeDialog").transform.Find("Text").GetComponent<UILabel>().text;
+        }
+
+        private static void PressNoticeOK()
+        {
+            UICamera.Notify(Shown("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+        }
+
+        private static void OpenTalents(Game game, JsonArray talents)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"] = talents;
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+            Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard/TalentPage/Reset")));
+        }
+
+        [Fact]
+        public void Talent_reset_gives_the_soul_stones_back_for_gems()
+        {
+            using (var game = new Game())
+            {
+                OpenTalents(game, new JsonArray(1, 1, 0));
+
+                Launcher.Press("UI/Menu/CharacterBoard/TalentPage/Reset");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("是否花费50钻石重置天赋加点？", NoticeText());
+                PressNoticeOK();
+
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null && NoticeText().StartsWith("天赋重置成功")));
+                Assert.Equal("天赋重置成功，获得了 10 个灵魂石", NoticeText());
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[0,0,0]", game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"].ToJsonString());
+                    Assert.Equal(15, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Talent_reset_with_no_talent_raised_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                OpenTalents(game, new JsonArray(0, 0, 0));
+
+                Launcher.Press("UI/Menu/CharacterBoard/TalentPage/Reset");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                PressNoticeOK();
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("天赋未升级，不用重置", game.Text("UI/Load/TextTip/Text"));
+            }
+        }
+    
+        [Fact]
+        public void Battle_script_holds_the_enemies_and_breaks_the_first_ones_armor_when_the_wave_meets()
+        {
+            using (var game = new Game(save => InstallScript(save, "Tutorial",
+                "local GLI = CS.Game.GameLuaInterface\n" +
+                "local Tutorial = { Class = 'Tutorial' }\n" +
+                "function Tutorial:OnEvent(eventType, args)\n" +
+                "    GLI.HoldAllEnemies()\n" +
+                "    self.Target = GLI.GetEnemyByID(GLI.GetHeroById(1001), 0)\n" +
+                "    GLI.SetArmor(self.Target, 0)\n" +
+                "end\n" +
+                "CS.GameClient.Client.Script:RegisterTrigger(CS.GameClient.EventEnum.GameScene_StartWave, Tutorial)\n" +
+                "return Tutorial\n")))
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Client.Campaign[101].StartGame();
+
+                global::Game.CharacterCom target = null;
+                Assert.True(game.RunUntil(() => (target = ((LuaTable)LuaApp.Ins.DoString("return require 'Tutorial'")).Get<global::Game.CharacterCom>("Target")) != null));
+                Assert.Contains(global::Game.Enemy.enemies, e => e.gameObject == target.gameObject);
+                Assert.Equal(0f, (float)target.characterHealth.PhysicsArmor);
+                Assert.All(global::Game.Enemy.enemies, e => Assert.True(e.characterState.isHoldState));
+            }
+        }
+    
+        [Fact]
+        public void Battle_damage_statistics_rank_the_heroes_by_damage_dealt()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Client.Campaign[101].StartGame();
+
+                Assert.True(game.RunUntil(() => global::Game.GameManager.ins != null && global::Game.GameManager.ins.gameIsOver, 40));
+
+                var damages = global::Game.UIInterface.MineDamageStatis;
+                Assert.NotEmpty(damages);
+                Assert.All(damages, d => Assert.Contains(d.Hero, Client.Me.GetMyHeros()));
+                Assert.True(damages[0].Damage > 0f);
+                for (int i = 1; i < damages.Count; i++)
+                    Assert.True(damages[i - 1].Damage >= damages[i].Damage);
+                Assert.NotEmpty(global::Game.UIInterface.EnemyDamageStatis);
+            }
+        }
+    
+        [Fact]
+        public void Melee_revive_with_gems_brings_the_dead_heroes_back()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var today = game.Server.State.Players["10001"]["Today"];
+                    today["Melee_DeadHeros"] = new JsonArray(1001);
+                    today["Melee_PayRevive"] = 19;
+                }
+                game.EnterGame();
+                Assert.True(Client.Melee.IsAnyHeroDead);
+                Assert.Equal(40, Client.Melee.ReviveGemCost);
+
+                Client.Melee.Revive();
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "460"));
+                Assert.False(Client.Melee.IsAnyHeroDead);
+                Assert.Equal(80, Client.Melee.ReviveGemCost);
+                lock (game.Server.State.Sync)
+                {
+                    var today = game.Server.State.Players["10001"]["Today"];
+                    Assert.Equal(0, today["Melee_DeadHeros"].AsArray().Count);
+                    Assert.Equal(20, (int)today["Melee_PayRevive"]);
+                }
             }
         }
     }

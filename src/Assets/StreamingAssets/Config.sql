@@ -55,6 +55,9 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
 
 -- ItemFusion
 CREATE TABLE ItemFusion (ID INT PRIMARY KEY, GoldCost INT, SubItem1_ID INT, SubItem1_Amount INT, SubItem2_ID INT, SubItem2_Amount INT, SubItem3_ID INT, SubItem3_Amount INT);
+INSERT INTO Icon VALUES (2057, 'ItemAtlas', 'RuneStoneFrag_2');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (3102, '青铜之盔碎片', 2057, '集齐10个可合成青铜之盔', '', 2, 25, 0, 0, 1, 1, 0, '', 1, 10, 0, 0, 0);
+INSERT INTO ItemFusion VALUES (3002, 100, 3102, 10, NULL, NULL, NULL, NULL);
 
 -- Task
 CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
@@ -336,21 +339,21 @@ INSERT INTO Player VALUES (30, 45000, 120, 40, 35);
 
 -- VIP
 CREATE TABLE VIP (VipLevel INT PRIMARY KEY, PaidGem INT, SkillPointMax INT, SpRestoreRate REAL, LimitAlchemy INT, LimitBuyStamina INT, MaxStamina REAL, StaRestoreRate REAL, CampaignDropRate REAL, LimitResetElite INT, EliteDrop REAL, LimitResetConquest INT, LimitBuyArenaTicket INT, LimitBuyGloryTicket INT, FreeMeleeRevive INT, Trial1_Enter INT, Trial2_Enter INT, MercenaryTeamCount INT, Description TEXT, MineAttackTimes INT, MineOccupyTimes INT, Buff TEXT);
-INSERT INTO VIP VALUES (0, 0, 10, 1.0, 10, 1, 1.0, 1.0, 1.0, 0, 1.0, 0, 1, 1, 0, 2, 2, 1, '每日可购买体力1次' || char(10) || '技能点上限10', 3, 2, '');
-INSERT INTO VIP VALUES (1, 60, 11, 0.98, 15, 2, 1.0, 1.0, 1.05, 0, 1.0, 0, 1, 1, 0, 2, 2, 1, '每日可购买体力2次' || char(10) || '技能点上限11', 3, 2, '');
-INSERT INTO VIP VALUES (2, 300, 12, 0.96, 20, 3, 1.0, 1.0, 1.1, 1, 1.0, 0, 2, 2, 0, 2, 2, 1, '每日可购买体力3次' || char(10) || '技能点上限12', 3, 2, '');
-INSERT INTO VIP VALUES (3, 600, 13, 0.94, 25, 4, 1.0, 1.0, 1.15, 1, 1.0, 1, 2, 2, 0, 2, 2, 1, '每日可购买体力4次' || char(10) || '技能点上限13', 4, 2, '');
-INSERT INTO VIP VALUES (4, 1000, 14, 0.92, 30, 5, 1.0, 1.0, 1.2, 2, 1.0, 1, 3, 3, 1, 2, 2, 1, '每日可购买体力5次' || char(10) || '技能点上限14', 4, 3, '');
-INSERT INTO VIP VALUES (5, 2000, 15, 0.9, 35, 6, 1.0, 1.0, 1.25, 2, 1.0, 1, 3, 3, 1, 2, 2, 2, '每日可购买体力6次' || char(10) || '技能点上限15', 4, 3, '');
-INSERT INTO VIP VALUES (6, 3000, 16, 0.88, 40, 7, 1.0, 1.0, 1.3, 3, 1.0, 2, 4, 4, 1, 2, 2, 2, '每日可购买体力7次' || char(10) || '技能点上限16', 5, 3, '');
-INSERT INTO VIP VALUES (7, 5000, 17, 0.86, 45, 8, 1.0, 1.0, 1.35, 3, 1.0, 2, 4, 4, 1, 2, 2, 2, '每日可购买体力8次' || char(10) || '技能点上限17', 5, 3, '');
-INSERT INTO VIP VALUES (8, 7000, 18, 0.84, 50, 9, 1.0, 1.0, 1.4, 4, 1.0, 2, 5, 5, 2, 2, 2, 2, '每日可购买体力9次' || char(10) || '技能点上限18', 5, 4, '');
-INSERT INTO VIP VALUES (9, 10000, 19, 0.82, 55, 10, 1.0, 1.0, 1.45, 4, 1.0, 3, 5, 5, 2, 2, 2, 2, '每日可购买体力10次' || char(10) || '技能点上限19', 6, 4, '');
-INSERT INTO VIP VALUES (10, 15000, 20, 0.8, 60, 11, 1.0, 1.0, 1.5, 5, 1.0, 3, 6, 6, 2, 2, 2, 3, '每日可购买体力11次' || char(10) || '技能点上限20', 6, 4, '');
-INSERT INTO VIP VALUES (11, 20000, 21, 0.78, 65, 12, 1.0, 1.0, 1.55, 5, 1.0, 3, 6, 6, 2, 2, 2, 3, '每日可购买体力12次' || char(10) || '技能点上限21', 6, 4, '');
-INSERT INTO VIP VALUES (12, 30000, 22, 0.76, 70, 13, 1.0, 1.0, 1.6, 6, 1.0, 4, 7, 7, 3, 2, 2, 3, '每日可购买体力13次' || char(10) || '技能点上限22', 7, 5, '');
-INSERT INTO VIP VALUES (13, 50000, 23, 0.74, 75, 14, 1.0, 1.0, 1.65, 6, 1.0, 4, 7, 7, 3, 2, 2, 3, '每日可购买体力14次' || char(10) || '技能点上限23', 7, 5, '');
-INSERT INTO VIP VALUES (14, 80000, 24, 0.72, 80, 15, 1.0, 1.0, 1.7, 7, 1.0, 4, 8, 8, 3, 2, 2, 3, '每日可购买体力15次' || char(10) || '技能点上限24', 7, 5, '');
+INSERT INTO VIP VALUES (0, 60, 10, 1.0, 10, 1, 1.0, 1.0, 1.0, 0, 1.0, 0, 1, 1, 0, 2, 2, 1, '每日可购买体力1次' || char(10) || '技能点上限10', 3, 2, '');
+INSERT INTO VIP VALUES (1, 300, 11, 0.98, 15, 2, 1.0, 1.0, 1.05, 0, 1.0, 0, 1, 1, 0, 2, 2, 1, '每日可购买体力2次' || char(10) || '技能点上限11', 3, 2, '');
+INSERT INTO VIP VALUES (2, 600, 12, 0.96, 20, 3, 1.0, 1.0, 1.1, 1, 1.0, 0, 2, 2, 0, 2, 2, 1, '每日可购买体力3次' || char(10) || '技能点上限12', 3, 2, '');
+INSERT INTO VIP VALUES (3, 1000, 13, 0.94, 25, 4, 1.0, 1.0, 1.15, 1, 1.0, 1, 2, 2, 0, 2, 2, 1, '每日可购买体力4次' || char(10) || '技能点上限13', 4, 2, '');
+INSERT INTO VIP VALUES (4, 2000, 14, 0.92, 30, 5, 1.0, 1.0, 1.2, 2, 1.0, 1, 3, 3, 1, 2, 2, 1, '每日可购买体力5次' || char(10) || '技能点上限14', 4, 3, '');
+INSERT INTO VIP VALUES (5, 3000, 15, 0.9, 35, 6, 1.0, 1.0, 1.25, 2, 1.0, 1, 3, 3, 1, 2, 2, 2, '每日可购买体力6次' || char(10) || '技能点上限15', 4, 3, '');
+INSERT INTO VIP VALUES (6, 5000, 16, 0.88, 40, 7, 1.0, 1.0, 1.3, 3, 1.0, 2, 4, 4, 1, 2, 2, 2, '每日可购买体力7次' || char(10) || '技能点上限16', 5, 3, '');
+INSERT INTO VIP VALUES (7, 7000, 17, 0.86, 45, 8, 1.0, 1.0, 1.35, 3, 1.0, 2, 4, 4, 1, 2, 2, 2, '每日可购买体力8次' || char(10) || '技能点上限17', 5, 3, '');
+INSERT INTO VIP VALUES (8, 10000, 18, 0.84, 50, 9, 1.0, 1.0, 1.4, 4, 1.0, 2, 5, 5, 2, 2, 2, 2, '每日可购买体力9次' || char(10) || '技能点上限18', 5, 4, '');
+INSERT INTO VIP VALUES (9, 15000, 19, 0.82, 55, 10, 1.0, 1.0, 1.45, 4, 1.0, 3, 5, 5, 2, 2, 2, 2, '每日可购买体力10次' || char(10) || '技能点上限19', 6, 4, '');
+INSERT INTO VIP VALUES (10, 20000, 20, 0.8, 60, 11, 1.0, 1.0, 1.5, 5, 1.0, 3, 6, 6, 2, 2, 2, 3, '每日可购买体力11次' || char(10) || '技能点上限20', 6, 4, '');
+INSERT INTO VIP VALUES (11, 30000, 21, 0.78, 65, 12, 1.0, 1.0, 1.55, 5, 1.0, 3, 6, 6, 2, 2, 2, 3, '每日可购买体力12次' || char(10) || '技能点上限21', 6, 4, '');
+INSERT INTO VIP VALUES (12, 50000, 22, 0.76, 70, 13, 1.0, 1.0, 1.6, 6, 1.0, 4, 7, 7, 3, 2, 2, 3, '每日可购买体力13次' || char(10) || '技能点上限22', 7, 5, '');
+INSERT INTO VIP VALUES (13, 80000, 23, 0.74, 75, 14, 1.0, 1.0, 1.65, 6, 1.0, 4, 7, 7, 3, 2, 2, 3, '每日可购买体力14次' || char(10) || '技能点上限23', 7, 5, '');
+INSERT INTO VIP VALUES (14, 120000, 24, 0.72, 80, 15, 1.0, 1.0, 1.7, 7, 1.0, 4, 8, 8, 3, 2, 2, 3, '每日可购买体力15次' || char(10) || '技能点上限24', 7, 5, '');
 INSERT INTO VIP VALUES (15, 120000, 25, 0.7, 85, 16, 1.0, 1.0, 1.75, 7, 1.0, 5, 8, 8, 3, 2, 2, 4, '每日可购买体力16次' || char(10) || '技能点上限25', 8, 5, '');
 
 -- HeroCareer
@@ -433,7 +436,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
 -- HeroSkill
 CREATE TABLE HeroSkill (ID INT PRIMARY KEY, Name TEXT, Icon INT, Description TEXT, MaxLevel INT, UpgradeGoldCost TEXT, CDTime REAL, Initiative BOOL, IsGameSkill BOOL, IsShowInGame BOOL, Prefab TEXT, PEarnings REAL, MEarnings REAL, EffectParam TEXT);
 INSERT INTO Icon VALUES (2011, 'SkillAtlas', 'Skill_10011');
-INSERT INTO HeroSkill VALUES (10011, '重击', 2011, '重击：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Knight_1', 1.2, 0.0, '50|10');
+INSERT INTO HeroSkill VALUES (10011, '重击', 2011, '重击：造成#0#点伤害', 30, '100|50', 3.0, 1, 1, 1, 'Skill_Knight_1', 1.2, 0.0, '50|10');
 INSERT INTO Icon VALUES (2012, 'SkillAtlas', 'Skill_10012');
 INSERT INTO HeroSkill VALUES (10012, '盾墙', 2012, '盾墙：造成#0#点伤害', 30, '100|50', 12.0, 0, 1, 1, 'Skill_Knight_2', 0.0, 0.0, '20|2_3|0.1');
 INSERT INTO Icon VALUES (2013, 'SkillAtlas', 'Skill_10013');
@@ -480,25 +483,25 @@ INSERT INTO HeroSkill VALUES (9301, '三英合击', 2029, '三英合击：造成
 -- Hero
 CREATE TABLE Hero (ID INT PRIMARY KEY, Name TEXT, HeroIcon INT, Description TEXT, Story TEXT, CareerID INT, HeroType INT, SoulStoneID INT, SoulStonePurpleID INT, SoulStoneOrangeID INT, Prefab TEXT, InitRank INT, RatingsID INT, Skill1_ID INT, Skill1_UnlockRating INT, Skill2_ID INT, Skill2_UnlockRating INT, Skill3_ID INT, Skill3_UnlockRating INT, Skill4_ID INT, Skill4_UnlockRating INT, Skill5_ID INT, Skill5_UnlockRating INT, Skill6_ID INT, Skill6_UnlockRating INT, Skill7_ID INT, Skill7_UnlockRating INT, Skill8_ID INT, Skill8_UnlockRating INT, Talent1_ID INT, Talent2_ID INT, Talent3_ID INT, GoldReward TEXT, Life TEXT, PAttack TEXT, MAttack TEXT, PArmor TEXT, MArmor TEXT, LifeHealing TEXT, BaseHatred REAL, AttackHatred REAL, PEarnings REAL, MEarnings REAL, AttackRange REAL, MoveSpeed REAL, AttackRate REAL);
 INSERT INTO Icon VALUES (2001, 'HeroAtlas', 'Hero_1001');
-INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1001, '青铜骑士', 2001, '青铜骑士，来自青铜大陆的勇士。', '', 1, 1, 11001, 'Knight', 1, 1, 10011, 1, 10012, 1, 10013, 2, 10014, 3, 1, 2, 3, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1001, '青铜骑士', 2001, '青铜骑士，来自青铜大陆的勇士。', '', 1, 1, 11001, 'Knight', 1, 1, 10011, 1, 10012, 1, 10013, 2, 10014, 3, 1, 2, 3, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 INSERT INTO Icon VALUES (2041, 'ItemAtlas', 'SoulStone_1001');
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11001, '青铜骑士灵魂石', 2041, '集齐可召唤青铜骑士', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Icon VALUES (2002, 'HeroAtlas', 'Hero_1002');
-INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1002, '游侠', 2002, '游侠，来自青铜大陆的勇士。', '', 2, 2, 11002, 'Ranger', 1, 1, 10021, 1, 10022, 1, 10023, 2, 10024, 3, 1, 2, 3, '10|1|0', '400|40|80', '50|5|10', '10|1|2', '15|1.5|3', '15|1.5|3', '5|0.5|1', 10.0, 0.5, 1.0, 1.0, 8.0, 5.0, 1.0);
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1002, '游侠', 2002, '游侠，来自青铜大陆的勇士。', '', 2, 2, 11002, 'Ranger', 1, 1, 10021, 1, 10022, 1, 10023, 2, 10024, 3, 1, 2, 3, '10|1|0', '400|40|80', '50|5|10', '10|1|2', '15|1.5|3', '15|1.5|3', '5|0.5|1', 10.0, 0.5, 1.0, 0.0, 8.0, 5.0, 1.0);
 INSERT INTO Icon VALUES (2042, 'ItemAtlas', 'SoulStone_1002');
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11002, '游侠灵魂石', 2042, '集齐可召唤游侠', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Icon VALUES (2003, 'HeroAtlas', 'Hero_1003');
-INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1003, '火焰法师', 2003, '火焰法师，来自青铜大陆的勇士。', '', 3, 4, 11003, 'Mage', 2, 1, 10031, 1, 10032, 1, 10033, 2, 10034, 3, 1, 2, 3, '10|1|0', '350|35|70', '10|1|2', '60|6|12', '10|1|2', '25|2.5|5', '5|0.5|1', 10.0, 0.3, 1.0, 1.0, 7.0, 5.0, 1.0);
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1003, '火焰法师', 2003, '火焰法师，来自青铜大陆的勇士。', '', 3, 4, 11003, 'Mage', 2, 1, 10031, 1, 10032, 1, 10033, 2, 10034, 3, 1, 2, 3, '10|1|0', '350|35|70', '10|1|2', '60|6|12', '10|1|2', '25|2.5|5', '5|0.5|1', 10.0, 0.3, 0.0, 1.0, 7.0, 5.0, 1.0);
 INSERT INTO Icon VALUES (2043, 'ItemAtlas', 'SoulStone_1003');
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11003, '火焰法师灵魂石', 2043, '集齐可召唤火焰法师', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Icon VALUES (2004, 'HeroAtlas', 'Hero_1101');
-INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1101, '巨魔首领', 2004, '巨魔首领，来自青铜大陆的勇士。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 11011, 1, 11012, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1101, '巨魔首领', 2004, '巨魔首领，来自青铜大陆的勇士。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 11011, 1, 11012, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 INSERT INTO Icon VALUES (2005, 'HeroAtlas', 'Hero_1201');
-INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1201, '骷髅兵', 2005, '骷髅兵，来自青铜大陆的勇士。', '', 1, 1, NULL, 'Skeleton', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 1.0, 3.0, 5.0, 1.0);
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1201, '骷髅兵', 2005, '骷髅兵，来自青铜大陆的勇士。', '', 1, 1, NULL, 'Skeleton', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '200|20|40', '20|2|4', '5|0.5|1', '10|1|2', '10|1|2', '2|0.2|0.4', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100107, '紫色青铜骑士灵魂石', 2041, '集齐可召唤紫色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100111, '橙色青铜骑士灵魂石', 2041, '集齐可召唤橙色品质青铜骑士', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
-UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111 WHERE ID = 1001;
+UPDATE Hero SET SoulStonePurpleID = 1100107, SoulStoneOrangeID = 1100111, Story = '青铜骑士守护青铜大陆百年，从未后退一步。' WHERE ID = 1001;
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100207, '紫色游侠灵魂石', 2042, '集齐可召唤紫色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (1100211, '橙色游侠灵魂石', 2042, '集齐可召唤橙色品质游侠', '', 3, 23, 0, 0, 3, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
 UPDATE Hero SET SoulStonePurpleID = 1100207, SoulStoneOrangeID = 1100211 WHERE ID = 1002;
@@ -844,6 +847,7 @@ INSERT INTO SystemFunc VALUES ('Activity.FirstPay', 'Activity.FirstPay', NULL, 0
 INSERT INTO SystemFunc VALUES ('Activity.ScanCode', 'Activity.ScanCode', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Altar.1', 'Altar.1', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Altar.2', 'Altar.2', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
