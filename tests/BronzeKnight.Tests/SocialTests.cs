@@ -539,5 +539,148 @@ namespace BronzeKnight.Tests
                 Assert.True(Client.Friend.FriendMark.IsNotify);
             }
         }
+        [Fact]
+        public void Notice_carousel_shows_and_reads_the_notices()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var activities = game.Server.State.Root["Activities"].AsArray();
+                    for (int id = 901; id <= 902; id++)
+                        activities.Add(new JsonObject
+                        {
+                            ["ID"] = id, ["Version"] = 1, ["Type"] = 1, ["Index"] = id, ["Title"] = "公告" + id, ["IconID"] = 1,
+                            ["ShowTimeBegin"] = 0, ["ShowTimeEnd"] = 0, ["StartTime"] = 0, ["EndTime"] = 0,
+                            ["PicURL"] = game.Server.Url + "/notice" + id + ".png", ["GotoBtnText"] = "前往"
+                        });
+                }
+                game.EnterGame();
+
+                NoticeListDialog.Show(true);
+
+                var dialog = Shown<NoticeListDialog>(game);
+                var items = dialog.GetComponentsInChildren<NoticeListItem>().Where(i => i.gameObject.activeSelf).ToArray();
+                Assert.Equal(2, items.Length);
+                Assert.True(dialog.goSelect.activeSelf);
+                Assert.True(game.RunUntil(() => items[0].goContent.activeSelf));
+                Assert.False(items[1].goContent.activeSelf);
+                Assert.True(Client.Activity[901].IsRead);
+                Assert.True(game.RunUntil(() => items[1].goContent.activeSelf, 10));
+                Assert.True(Client.Activity[902].IsRead);
+            }
+        }
+
+        [Fact]
+        public void Without_notices_the_notice_button_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+
+                NoticeListDialog.Show(true);
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "当前无公告"));
+                Assert.NotEqual(DialogType.NoticeList, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+        [Fact]
+        public void Guild_elder_accepts_a_join_request()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Player(10005)["Player"]["Nickname"] = "骑士丁";
+                    game.Server.State.Root["Guilds"]["1001"]["Requests"]["10005"] = GameServer.ServerState.Now;
+                }
+                var board = EnterSeededGuild(game, GuildDuty.Elder);
+                var manageButton = board.GetComponentInChildren<GuildManageButton>();
+                Assert.True(Client.Guild.NewRequestMark.IsNotify);
+                Press(manageButton);
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildRequestListButton>());
+                var dialog = Shown<GuildApplyRecordDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildApplyRecordItem>(dialog.scrollContent).Length == 1));
+                var row = Rows<GuildApplyRecordItem>(dialog.scrollContent)[0];
+                Assert.Equal("骑士丁", row.icon.labName.text);
+
+                row.AgreeButton();
+                Assert.Equal("是否同意“骑士丁”的入会申请？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "已同意申请"));
+                Assert.Equal("已同意请求", row.labButtonText.text);
+                Assert.False(row.goButtons.activeSelf);
+                Assert.Equal(4, (int)Client.Me.Guild.CurrentMembers);
+                Assert.False(Client.Guild.NewRequestMark.IsNotify);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10005"]);
+                    Assert.Equal("1001", (string)game.Server.State.Players["10005"]["Player"]["Guild"]["ID"]);
+                }
+            }
+        }
+        [Fact]
+        public void Guild_master_promotes_a_member_to_elder()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                var board = EnterSeededGuild(game, GuildDuty.Master);
+                Press(board.GetComponentInChildren<GuildMemberButton>());
+                var dialog = Shown<GuildMemberManageDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildMemberManageItem>(dialog.scrollContent).Length == 3));
+                Assert.Equal("3/30", dialog.labAmount.text);
+                var row = Rows<GuildMemberManageItem>(dialog.scrollContent).First(r => r.icon.labName.text == "骑士丙");
+                Press(row);
+                var post = Shown<GuildChangePostDialog>(game);
+                Assert.Equal("升为长老", post.labUpButton.text);
+
+                post.DutyUpButton();
+                Assert.Equal("确认将玩家“骑士丙”升职为长老？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "升级职位成功"));
+                Assert.Equal("长老", post.labDuty.text);
+                Assert.Equal(GuildDuty.Elder, Client.Me.Guild.GetMember("10004").Duty);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
+            }
+        }
+        [Fact]
+        public void Collecting_a_gift_from_a_friend()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Friends"]["10002"]["Gift"]["1"] = new JsonObject
+                    {
+                        ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                        ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 2 }
+                    };
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                var window = Shown<MyFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
+                Rows<FriendListItem>(window.friendList)[0].GetGiftButton();
+                var dialog = Shown<GetGiftDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GetGiftItem>(dialog.scrollContent).Length == 1));
+                var row = Rows<GetGiftItem>(dialog.scrollContent)[0];
+                Assert.Equal("金条", row.labName.text);
+                Assert.Equal("2", row.labNum.text);
+
+                row.GetGift();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("领取礼物", UIInfo.GetItemDialogTitle);
+                Assert.False(Client.Friend["10002"].HasGift);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Bag"]["12"]);
+                    Assert.Empty(game.Server.State.Players["10001"]["Friends"]["10002"]["Gift"].AsObject());
+                }
+            }
+        }
     }
 }
