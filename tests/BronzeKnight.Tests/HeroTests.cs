@@ -101,6 +101,23 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Soul_stone_sources_show_where_to_get_them()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/State/ChipIcon");
+
+                Assert.True(game.RunUntil(() => Shown("GetPlaceDialog") != null));
+                var dialog = Shown("GetPlaceDialog");
+                Assert.Equal("青铜骑士", Text(dialog, "Name"));
+                Assert.True(dialog.transform.Find("Places/Place0").gameObject.activeSelf);
+                Assert.Equal("精英1-1 巨魔巢穴", Text(dialog, "Places/Place0/LevelName"));
+            }
+        }
+
+        [Fact]
         public void Exp_potion_levels_the_hero_up()
         {
             using (var game = new Game())
