@@ -310,6 +310,39 @@ namespace BronzeKnight.Tests
             }
         }
 
+        private static void PressBackKey(Game game)
+        {
+            Engine.SetKey(KeyCode.Escape, true);
+            Launcher.Frame();
+            Engine.SetKey(KeyCode.Escape, false);
+            Launcher.Frame();
+        }
+
+        [Fact]
+        public void Back_key_on_the_main_menu_asks_to_quit()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                // the menu background scene ends the loading bar
+                Assert.True(game.RunUntil(() => LoadRootController.instance.CurrentType() == LoadType.None, 10));
+                Assert.False(Launcher.IsShown("UI/Load/LoadingBar"));
+                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                Shown(game, "PlayerInfoDialog");
+                PressBackKey(game);
+                Assert.False(Launcher.IsShown(Notice));
+
+                DialogRootController.instance.CloseDialog();
+                PressBackKey(game);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice), 5));
+                Assert.Equal("是否确认退出游戏？", game.Text(Notice + "/Text"));
+                Assert.False(Engine.QuitRequested);
+
+                Launcher.Press(Notice + "/OK");
+                Assert.True(Engine.QuitRequested);
+            }
+        }
+
         [Fact]
         public void Music_and_sound_toggles_switch_and_are_kept()
         {
