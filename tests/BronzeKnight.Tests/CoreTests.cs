@@ -256,6 +256,10 @@ namespace BronzeKnight.Tests
                 Assert.False(Client.Ins.Inited);
                 Assert.Equal(0, LoginManager.Ins.UserID);
                 Assert.False(Launcher.IsShown("UI/Menu/TopBoard"));
+
+                // and in again
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "500"));
             }
         }
 
