@@ -66,6 +66,41 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Hero_story_opens_from_the_details()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/Intro/StoryButton");
+
+                Assert.True(game.RunUntil(() => Shown("TextDialog") != null));
+                Assert.Equal("青铜骑士守护青铜大陆百年，从未后退一步。", Text(Shown("TextDialog"), "Text"));
+            }
+        }
+
+        [Fact]
+        public void Hero_review_posts_and_shows_in_the_list()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+                Launcher.Press(Board + "/Intro/JudgeButton");
+                Assert.True(game.RunUntil(() => Shown("HeroJudgeDialog") != null));
+                var dialog = Shown("HeroJudgeDialog");
+                Assert.True(dialog.transform.Find("Empty").gameObject.activeSelf);
+
+                dialog.transform.Find("Input").GetComponent<UIInput>().value = "骑士很强";
+                Press(dialog, "Send");
+
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Scroll/List").childCount == 1 && Text(dialog, "Scroll/List/HeroJudgeItem/Judgement") == "骑士很强"));
+                Assert.Equal("测试玩家", Text(dialog, "Scroll/List/HeroJudgeItem/Nickname"));
+                lock (game.Server.State.Sync)
+                    Assert.Single(game.Server.State.Root["Judges"]["1001"].AsArray());
+            }
+        }
+
+        [Fact]
         public void Exp_potion_levels_the_hero_up()
         {
             using (var game = new Game())
@@ -275,6 +310,175 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Client.Me.Stamina.NowValue == 70));
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
+            }
+        }
+
+        const string Altar = "UI/Menu/AltarBoard";
+
+        static void OpenAltar(Game game)
+        {
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Altar, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Altar)));
+        }
+
+        [Fact]
+        public void Altar_free_call_gives_an_item()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+                Assert.Equal("黄金祭坛", game.Text(Altar + "/Altar0/Title"));
+                Assert.Equal("免费", game.Text(Altar + "/Altar0/Call1/Price"));
+
+                Launcher.Press(Altar + "/Altar0/Call1");
+
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                Assert.Equal("经验药水", Shown("AltarItemDialog").transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(6, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["AltarFree"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Altar_call_x1_pays_gems_once_the_free_call_is_used()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
+                OpenAltar(game);
+                Assert.Equal("280", game.Text(Altar + "/Altar1/Call1/Price"));
+
+                Launcher.Press(Altar + "/Altar1/Call1");
+
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                Assert.Equal("金条", Shown("AltarItemDialog").transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal(220, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["12"]);
+            }
+        }
+
+        [Fact]
+        public void Altar_call_x10_without_the_gold_offers_alchemy()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar0/Call10");
+
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("金币不足，是否使用炼金术？", Text(Shown("NoticeDialog"), "Text"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(10000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+            }
+        }
+
+        [Fact]
+        public void Enchant_feeds_a_rune_stone_to_an_equipped_one()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                const string Enchant = "UI/Menu/EnchantBoard";
+                UIInfo.ShowEnchantHeroInfo = Client.Me.GetMyHero(1001);
+                UIInfo.ShowEnchantEquipmentInfo = UIInfo.ShowEnchantHeroInfo.RuneStones[0];
+                MenuRootController.instance.ShowMenu(MenuType.Enchant, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Enchant)));
+                Assert.Equal("青铜之剑", game.Text(Enchant + "/InfoText/Name"));
+
+                Launcher.Press(Enchant + "/ItemList/Choose");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Enchant + "/ItemList/Scroll/List/EnchantListItem")));
+                Launcher.Press(Enchant + "/ItemList/Scroll/List/EnchantListItem");
+                Assert.Equal("1/1", game.Text(Enchant + "/ItemList/Scroll/List/EnchantListItem/Amount"));
+                Launcher.Press(Enchant + "/ItemList/Pos/EnchantButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("装备强化成功！", game.Text("UI/Load/TextTip/Text"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(50, (int)MyHero(game, "1001")["Equip"][0]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3003"]);
+                    Assert.Equal(9990, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Buying_skill_points_pays_gems()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["SkillPoint"] = new JsonObject { ["Value"] = 0, ["Time"] = GameServer.ServerState.Now };
+                OpenHero(game, "1001");
+                Assert.True(Launcher.IsShown(Board + "/Skill/BuyPoint"));
+
+                Launcher.Press(Board + "/Skill/BuyPoint");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("您没有足够的技能点。\n购买10点技能点需要花费 20 钻石\n是否购买？（今日已购买0次）", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Board + "/Skill/SkillPoint") == "10/10"));
+                Assert.Equal(480, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuySkillPoint"]);
+            }
+        }
+
+        [Fact]
+        public void Bag_fuses_fragments_into_a_rune_stone()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["3102"] = 10;
+                OpenBag(game, "3102");
+                Assert.Equal("合成", game.Text("UI/Menu/PackageBoard/Info/Get/Label"));
+
+                Launcher.Press("UI/Menu/PackageBoard/Info/Get");
+                Assert.True(game.RunUntil(() => Shown("FragFuseDialog") != null));
+                Assert.Equal("合成青铜之盔", Text(Shown("FragFuseDialog"), "Title"));
+                Press(Shown("FragFuseDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("合成成功", game.Text("UI/Load/TextTip/Text"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["3002"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3102"]);
+                    Assert.Equal(9900, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Artifact_board_activates_the_chosen_artifact()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Artifacts"] = JsonNode.Parse(
+                        "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":2,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9102,\"Skill\":[1,2,3]}]");
+                game.EnterGame();
+                const string Artifact = "UI/Menu/ArtifactBoard";
+                MenuRootController.instance.ShowMenu(MenuType.Artifact, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact) && game.Find(Artifact + "/Scroll/List").transform.childCount == 2));
+                Launcher.Press(Artifact + "/Scroll/List/ArtifactBoardSelectItem");
+                string name = game.Text(Artifact + "/txtArtifactName");
+                Assert.False(Launcher.IsShown(Artifact + "/ActiveTag"));
+
+                Launcher.Press(Artifact + "/SetMain");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact + "/ActiveTag")));
+                Assert.Equal(name, Client.Me.Artifact.Data.Name);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(Client.Me.Artifact.Data.ID, (int)game.Server.State.Players["10001"]["Player"]["Artifact"]["ID"]);
             }
         }
     }

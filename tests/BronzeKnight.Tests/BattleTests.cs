@@ -1,0 +1,173 @@
+using Game;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public class BattleTests
+    {
+        private const string Play = "UI/Menu/AdventurePlayBoard/Play/";
+
+        private static void StartLevel(Game game, int mapID)
+        {
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Adventure);
+            Client.Campaign[mapID].StartGame();
+            Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+        }
+
+        [Fact]
+        public void Enter_a_campaign_level_fight_it_and_win()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                Assert.Equal("1/2", game.Text(Play + "Wave"));
+
+                Assert.True(game.RunUntil(() => GameManager.ins.gameIsOver, 30), "battle over");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
+                Assert.True(Client.Campaign[101].ClearRank > 0);
+                Assert.True(game.Find("UI/Menu/VictoryBoard/Stars/Star0").activeSelf);
+                lock (game.Server.State.Sync)
+                {
+                    var info = game.Server.State.Players["10001"]["Campaign"]["Info"]["101"];
+                    Assert.Equal(Client.Campaign[101].ClearRank, (int)info["ClearRank"]);
+                }
+
+                UICamera.Notify(game.Find("UI/Menu/VictoryBoard/Back"), "OnClick", null);
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the map");
+            }
+        }
+
+        [Fact]
+        public void Damage_goes_through_armor_and_killing_the_last_enemy_opens_the_next_wave()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                Hero knight = Hero.heros[0];
+                Enemy skeleton = Enemy.enemies[0];
+                CharacterHealth health = skeleton.characterHealth;
+
+                float hp = health.HP;
+                float expected = (knight.characterAttack.physicsPower * 1f + 10f) * 100f / (health.PhysicsArmor + 100f);
+                health.Damage(GameFormula.CalcDamage(knight, 1f, 10f, skeleton), false, false, knight);
+                Assert.Equal(hp - expected, health.HP, 2);
+
+                health.Damage(100000f, false, false, knight);
+                Assert.False(health.isAlive);
+                Assert.DoesNotContain(skeleton, Enemy.enemies);
+                Assert.NotEqual("0", game.Text(Play + "Coin"));
+                Assert.True(game.RunUntil(() => game.Text(Play + "Wave") == "2/2" && Enemy.enemies.Count == 2, 10), "second wave");
+            }
+        }
+
+        [Fact]
+        public void Pause_stops_the_battle_clock_until_continue()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+
+                UICamera.Notify(game.Find(Play + "Pause"), "OnClick", null);
+                Assert.Equal(0f, Time.timeScale);
+                Assert.Equal(DialogType.Pause, MainNGUIController.Instance.CurrentDialogType);
+                float clock = GameManager.ins.AreaTime;
+                game.RunUntil(() => false, 0.3f);
+                Assert.Equal(clock, GameManager.ins.AreaTime);
+
+                UICamera.Notify(Object.FindObjectOfType<ContinueButton>().gameObject, "OnClick", null);
+                Assert.Equal(1f, Time.timeScale);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None && GameManager.ins.AreaTime < clock, 5), "battle goes on");
+            }
+        }
+
+        [Fact]
+        public void The_speed_up_button_doubles_the_battle_speed_and_back()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+
+                UICamera.Notify(game.Find(Play + "SpeedUp"), "OnClick", null);
+                Assert.Equal(2f, Time.timeScale);
+                Assert.True(GameManager.ins.IsBoostingGame);
+                Assert.True(game.Find(Play + "SpeedUp/Selected").activeSelf);
+
+                UICamera.Notify(game.Find(Play + "SpeedUp"), "OnClick", null);
+                Assert.Equal(1f, Time.timeScale);
+                Assert.False(Client.Game.IsBoostFight);
+            }
+        }
+    
+        [Fact]
+        public void The_knight_s_passive_skill_raises_his_armor_and_he_casts_his_active_skill_in_auto_fight()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                Hero knight = Hero.heros[0];
+                CharacterHealth health = knight.characterHealth;
+
+                // Skill_Knight_2 (level 1): +20 armor and +3% of his own
+                Assert.Equal(health.originPhysicsArmor + 20f + health.originPhysicsArmor * 0.03f, health.PhysicsArmor, 2);
+
+                CharacterSkillSlot strike = knight.characterSkill.skillSlots[0];
+                Assert.True(strike.currentCD <= 1.5f, "half the cool-down at the start");
+                if (!GameManager.ins.AutoUseSkill)
+                    UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+                Assert.True(GameManager.ins.AutoUseSkill && game.Find(Play + "Auto/Selected").activeSelf);
+                Assert.True(game.RunUntil(() => strike.currentCD > 2f, 10), "strike cast");
+            }
+        }
+    
+        [Fact]
+        public void Hatred_grows_with_damage_times_the_attacker_s_hatred_earning()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                CharacterHealth knight = Hero.heros[0].characterHealth;
+                CharacterHealth ranger = Hero.heros[1].characterHealth;
+                CharacterHealth skeleton = Enemy.enemies[0].characterHealth;
+                Hatred hatred = Enemy.enemies[0].characterAttack.Hatred;
+                float knight0 = hatred.HatredDict[knight], ranger0 = hatred.HatredDict[ranger];
+
+                float hp = skeleton.HP;
+                skeleton.Damage(60f, false, false, ranger);
+                float byRanger = hp - skeleton.HP;
+                hp = skeleton.HP;
+                skeleton.Damage(60f, false, false, knight);
+                float byKnight = hp - skeleton.HP;
+
+                // AttackHatred: knight 1.5, ranger 0.5 (Hero table)
+                Assert.Equal(ranger0 + byRanger * 0.5f, hatred.HatredDict[ranger], 2);
+                Assert.Equal(knight0 + byKnight * 1.5f, hatred.HatredDict[knight], 2);
+                Assert.Same(knight, hatred.GetMaxHatredCharacter());
+            }
+        }
+
+        [Fact]
+        public void When_the_leader_falls_control_passes_on_and_losing_all_heroes_shows_the_defeat()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                CharacterHealth skeleton = Enemy.enemies[0].characterHealth;
+
+                Hero.heros[0].characterHealth.Damage(100000f, false, false, skeleton);
+                Assert.Same(Hero.heros[1], Hero.currentControledHero);
+                Assert.False(GameManager.ins.gameIsOver);
+
+                Hero.heros[1].characterHealth.Damage(100000f, false, false, skeleton);
+                Assert.True(GameManager.ins.gameIsOver);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Defeat, 10), "defeat screen");
+                Assert.Equal(0, Client.Campaign[101].ClearRank);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Campaign"]["Info"]["101"]);
+            }
+        }
+    }
+}
