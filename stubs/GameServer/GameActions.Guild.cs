@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, leave, dismiss).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -190,6 +191,93 @@ namespace GameServer
                 }
                 return new JsonArray(list, myRanking);
             };
+            // Msg = [[card + Time, ...]] of the players asking to join (Elder or above)
+            map["Guild.GetRequestJoinList"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) < GuildElder)
+                    throw new ActionError("此操作需要更高权限");
+                var list = new JsonArray();
+                foreach (var kv in Obj(guild, "Requests"))
+                {
+                    var card = Card(state, kv.Key);
+                    card["Time"] = kv.Value.DeepClone();
+                    list.Add(card);
+                }
+                return new JsonArray(list);
+            };
+            // P = [playerID]; Msg = [the new member (card + Duty)]; the player is told (Guild.OnAccept)
+            map["Guild.AcceptJoin"] = (s, p) =>
+            {
+                var guild = RequestOf(state, s, p[0]?.ToString());
+                string id = p[0].ToString();
+                if (Other(state, id)["Player"]["Guild"] != null)
+                {
+                    Obj(guild, "Requests").Remove(id);
+                    throw new ActionError("对方已加入其他公会");
+                }
+                JoinGuild(state, guild, id, GuildMember);
+                var card = Card(state, id);
+                card["Duty"] = GuildMember;
+                var master = Obj(guild, "Members").FirstOrDefault(kv => (int)kv.Value == GuildMaster).Key;
+                state.Push(int.Parse(id), "Guild.OnAccept", new JsonArray(guild["ID"].ToString(), guild["Name"].ToString(),
+                    master == null ? string.Empty : Other(state, master)["Player"]["Nickname"].ToString()));
+                return new JsonArray(card);
+            };
+            // P = [playerID]; the player is told (Guild.OnRefuse [reason, guildID, guildName])
+            map["Guild.RefuceJoin"] = (s, p) =>
+            {
+                var guild = RequestOf(state, s, p[0]?.ToString());
+                Obj(guild, "Requests").Remove(p[0].ToString());
+                state.Push(int.Parse(p[0].ToString()), "Guild.OnRefuse", new JsonArray(0, guild["ID"].ToString(), guild["Name"].ToString()));
+                return new JsonArray();
+            };
+            // P = [playerID, duty]: only to a duty below mine, for a member below me; the member is told (Guild.OnDutyChange)
+            map["Guild.ChangeDuty"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                string id = p[0]?.ToString();
+                int mine = GuildDuty(guild, s), old = MemberDuty(guild, id), duty = (int)p[1];
+                if (duty < GuildMember || duty >= mine || old >= mine)
+                    throw new ActionError("此操作需要更高权限");
+                Obj(guild, "Members")[id] = duty;
+                state.Push(int.Parse(id), "Guild.OnDutyChange", new JsonArray(id, Other(state, id)["Player"]["Nickname"].ToString(),
+                    old, duty, Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
+                return new JsonArray();
+            };
+            // P = [playerID]: the master hands over and becomes an elder; the new master is told (Guild.OnMasterChange)
+            map["Guild.ChangeMaster"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                string id = p[0]?.ToString();
+                if (GuildDuty(guild, s) != GuildMaster || MemberDuty(guild, id) == 0 || id == s.UserID.ToString())
+                    throw new ActionError("此操作需要更高权限");
+                Obj(guild, "Members")[id] = GuildMaster;
+                Obj(guild, "Members")[s.UserID.ToString()] = GuildElder;
+                state.Push(int.Parse(id), "Guild.OnMasterChange", new JsonArray(id, Other(state, id)["Player"]["Nickname"].ToString(),
+                    s.UserID.ToString(), Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
+                return new JsonArray();
+            };
+            // P = [playerID]: a member below me leaves the guild; they are told (Guild.OnKickout)
+            map["Guild.KickoutMember"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                string id = p[0]?.ToString();
+                int duty = MemberDuty(guild, id);
+                if (duty == 0)
+                    throw new ActionError("该玩家不是公会成员");
+                if (duty >= GuildDuty(guild, s))
+                    throw new ActionError("此操作需要更高权限");
+                LeaveGuild(state, guild, id);
+                state.Push(int.Parse(id), "Guild.OnKickout", new JsonArray(Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
+                return new JsonArray();
+            };
+            // Msg = [new join requests?]
+            map["Guild.IsNewRequest"] = (s, p) =>
+            {
+                var guild = MyGuild(state, s);
+                return new JsonArray(guild != null && GuildDuty(guild, s) >= GuildElder && Obj(guild, "Requests").Count > 0);
+            };
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);
@@ -207,6 +295,21 @@ namespace GameServer
             if (guild == null)
                 throw new ActionError("你当前不在公会中");
             return guild;
+        }
+
+        private static JsonObject RequestOf(ServerState state, Session s, string playerID)
+        {
+            var guild = MyGuildOrError(state, s);
+            if (GuildDuty(guild, s) < GuildElder)
+                throw new ActionError("此操作需要更高权限");
+            if (playerID == null || Obj(guild, "Requests")[playerID] == null)
+                throw new ActionError("请求已处理");
+            return guild;
+        }
+
+        private static int MemberDuty(JsonObject guild, string playerID)
+        {
+            return playerID == null ? 0 : (int?)Obj(guild, "Members")[playerID] ?? 0;
         }
 
         private static int GuildDuty(JsonObject guild, Session s)
