@@ -65,6 +65,24 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void When_the_time_is_up_the_level_is_lost()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Client.Game.TimeLimit = 1;
+                Client.Campaign[101].StartGame();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.TimeUp, 20), "time-up notice");
+                Assert.True(GameManager.ins.gameIsOver);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Defeat, 10), "defeat screen");
+                Assert.Equal(0, Client.Campaign[101].ClearRank);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Campaign"]["Info"]["101"]);
+            }
+        }
+
+        [Fact]
         public void Pause_stops_the_battle_clock_until_continue()
         {
             using (var game = new Game())

@@ -27,7 +27,12 @@ namespace GameClient
         /// </summary>
         public bool ShowGUI
         {
-            get { return windows.Count > 0; }
+            get
+            {
+                // 窗口物件已销毁(如切换场景)则不再显示
+                windows.RemoveAll(w => w == null);
+                return windows.Count > 0;
+            }
         }
 
         /// <summary>
