@@ -41,9 +41,42 @@ namespace BronzeKnight.Tests
                 Assert.True(row.transform.Find("SoldOut").gameObject.activeSelf);
                 Assert.Equal(8000, Bag(game, "1"));
                 Assert.Equal(6, Bag(game, "15"));
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.Equal("该物品已售罄", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
             }
         }
     
+
+        [Fact]
+        public void Store_auto_refresh_brings_new_goods_after_the_refresh_hour()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenStore(game);
+                var row = StoreBoard.instance.scrollContent.getItemList()[0];
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => row.transform.Find("SoldOut").gameObject.activeSelf));
+
+                // the goods were drawn before the last refresh hour; the client's periodic sync finds it out
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Shops"]["1"]["LastTime"] = GameServer.ServerState.Now - 3 * 86400;
+                Client.Shop.CheckAllShopsAutoRefresh();
+
+                Assert.True(game.RunUntil(() => !row.transform.Find("SoldOut").gameObject.activeSelf));
+                Assert.False(Client.Shop.GetShop(ShopType.Normal).OnSaleItems[0].IsSoldOut);
+                lock (game.Server.State.Sync)
+                {
+                    var shop = game.Server.State.Player(10001)["Shops"]["1"];
+                    Assert.True((long)shop["LastTime"] > GameServer.ServerState.Now - 60);
+                    Assert.False((bool)shop["Items"][0][1]);
+                }
+            }
+        }
 
         [Fact]
         public void Store_manual_refresh_with_gems()
@@ -153,6 +186,11 @@ namespace BronzeKnight.Tests
                 Assert.Equal(560, Bag(game, "2"));
                 Assert.Equal(1, Client.IAP[1].PaiedTimes);
                 Assert.True(game.RunUntil(() => DiamondDialog.instance.labNowVIPLv.text == "1"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp));
+                var vipUp = UnityEngine.Object.FindObjectOfType<VIPUpDialog>();
+                Assert.Equal("1", vipUp.labNowLv.text);
+                Assert.Equal("技能点上限11", vipUp.table.GetComponentInChildren<VIPInfoItem>().labInfo.text);
+                Assert.Equal("60/300", DiamondDialog.instance.labPastDiamond.text);
                 Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Player(10001)["Player"]["VipLevel"]);
@@ -252,6 +290,120 @@ namespace BronzeKnight.Tests
                 Assert.Equal("490", game.Text("UI/Menu/TopBoard/Gem"));
                 Assert.Equal(490, Bag(game, "2"));
                 Assert.Equal(20000, Bag(game, "1"));
+            }
+        }
+
+        [Fact]
+        public void Vip_page_shows_each_levels_privileges()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<ShowVIPButton>();
+                Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.labTitle.text == "特权"));
+                var vip = DiamondDialog.instance.widVIP.GetComponent<VIPInfoShow>();
+                Assert.True(vip.gameObject.activeInHierarchy);
+                Assert.Equal("1", vip.labNowVIPLv.text);
+                Assert.Equal("每日可购买体力2次\n技能点上限11", vip.labNowInfo.text);
+                Assert.False(vip.goLeftButton.activeSelf);
+                Assert.Equal("0/60", DiamondDialog.instance.labPastDiamond.text);
+
+                vip.ShowNextVIP();
+                Assert.Equal("2", vip.labNowVIPLv.text);
+                Assert.StartsWith("每日可购买体力", vip.labNowInfo.text);
+                Assert.NotEqual("每日可购买体力2次\n技能点上限11", vip.labNowInfo.text);
+                Assert.True(vip.goLeftButton.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void Turntable_spin_with_gems_gives_a_prize()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Press<TurntableButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Turntable));
+                var dialog = TurntableDialog.instance;
+                Assert.Equal("2/2", dialog.labRemainTimes.text);
+                Assert.Equal("x10", dialog.labCostCurrencyAmount.text);
+                Assert.Equal("x5000", dialog.GetItems[0].labAmount.text);
+
+                UICamera.Notify(dialog.transform.Find("MidButton").gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("转盘奖励", GetItemDialog.instance.labTitle.text);
+                Assert.Equal("1/2", dialog.labRemainTimes.text);
+                Assert.Equal("x20", dialog.labCostCurrencyAmount.text);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Player(10001)["Turntable"]["1"]);
+                Assert.True(Bag(game, "2") >= 490);
+            }
+        }
+
+        [Fact]
+        public void First_top_up_activity_reward_is_claimed_after_a_paid_top_up()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                ActivityInfo first = null;
+                Assert.True(game.RunUntil(() => (first = Client.Activity.GetActivityByType(ActivityType.FirstPay)) != null));
+                FirstRechargeDialog.Show(first);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge));
+                var dialog = UnityEngine.Object.FindObjectOfType<FirstRechargeDialog>();
+                Assert.False(dialog.goRewardButton.activeSelf);
+                Assert.Equal("去充值", dialog.gotoBtn.labBtn.text);
+                Assert.Equal(3, dialog.posReward.childCount);
+                dialog.getRewardBtn();
+                Assert.Equal("任务尚未完成", game.Text("UI/Load/TextTip/Text"));
+
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    OpenTopUpAndPress60Gems(game);
+                    Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp));
+                DialogRootController.instance.CloseDialog();
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge && dialog.goRewardButton.activeSelf));
+
+                dialog.getRewardBtn();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：首充礼包", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "660"));
+                Assert.Equal(30000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                {
+                    var state = game.Server.State.Player(10001)["ActivityTasks"]["101"];
+                    Assert.Equal(6, (int)state["Stat"]["PayAmount"]);
+                    Assert.True((bool)state["Reward"]["1001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Alchemy_with_no_uses_left_today_shows_the_tip()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Today"]["Alchemy"] = 10;
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labLimitCount.text.Contains("/10")));
+                Assert.True(GoldDialog.instance.goVIPTip.activeSelf);
+                Assert.False(GoldDialog.instance.goChangeTip.activeSelf);
+
+                GoldDialog.instance.UseOne();
+
+                Assert.Equal("今日炼金术已无使用次数", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(500, Bag(game, "2"));
             }
         }
     }

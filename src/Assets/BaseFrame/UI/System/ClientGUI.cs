@@ -27,12 +27,7 @@ namespace GameClient
         /// </summary>
         public bool ShowGUI
         {
-            get
-            {
-                // 窗口物件已销毁(如切换场景)则不再显示
-                windows.RemoveAll(w => w == null);
-                return windows.Count > 0;
-            }
+            get { return windows.Count > 0; }
         }
 
         /// <summary>
