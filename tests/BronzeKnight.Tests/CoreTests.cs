@@ -367,5 +367,19 @@ namespace BronzeKnight.Tests
                 Assert.True(AudioController.Instance.IsMusicOn == false);
             }
         }
+
+        [Fact]
+        public void Home_page_shows_the_version_and_after_login_the_account()
+        {
+            using (var game = new Game())
+            {
+                const string version = "UI/Load/Home/Version";
+                Assert.Equal("版本：1.0.0 (bronzeknight,linux,2017.4.0f1)", game.Text(version));
+
+                game.Login("test", "123456");
+
+                Assert.True(game.RunUntil(() => game.Text(version).StartsWith("账号：10001 (local)\n")));
+            }
+        }
     }
 }
