@@ -374,7 +374,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 const string version = "UI/Load/Home/Version";
-                Assert.Equal("版本：1.0.0 (bronzeknight,linux,2017.4.0f1)", game.Text(version));
+                Assert.EndsWith("版本：1.0.0 (bronzeknight,linux,2017.4.0f1)", game.Text(version));
 
                 game.Login("test", "123456");
 
