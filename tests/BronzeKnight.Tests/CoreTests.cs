@@ -381,5 +381,109 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(version).StartsWith("账号：10001 (local)\n")));
             }
         }
+        /// <summary>
+        /// The main menu with its background scene ready for taps (loading bar gone).
+        /// </summary>
+        private static void EnterMainMenu(Game game)
+        {
+            game.EnterGame();
+            Assert.True(game.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10));
+        }
+
+        private static Transform Building(string name)
+        {
+            return BackGroundMovement.instance.transform.Find("Layer0/" + name);
+        }
+
+        /// <summary>
+        /// A finger down and up on a building of the menu background.
+        /// </summary>
+        private static void Tap(string building)
+        {
+            Camera camera = MenuBackGroundCamera.instance.GetComponent<Camera>();
+            Engine.SetMousePosition(camera.WorldToScreenPoint(Building(building).position));
+            Engine.SetMouseButton(0, true);
+            Launcher.Frame();
+            Engine.SetMouseButton(0, false);
+            Launcher.Frame();
+        }
+
+        [Fact]
+        public void Tapping_a_building_opens_its_menu_or_tells_it_is_locked()
+        {
+            using (var game = new Game())
+            {
+                EnterMainMenu(game);
+                Assert.Equal((Color)new Color32(200, 200, 200, 255), Building("GuildPVP/Name").GetComponent<SpriteRenderer>().color);
+                Assert.Equal((Color)new Color32(255, 238, 105, 255), Building("Adventure/Name").GetComponent<SpriteRenderer>().color);
+
+                Tap("Expedition");
+                Assert.True(TipShows(game, "该功能尚未开启"));
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+
+                Tap("Adventure");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure, 5));
+                Assert.True(Launcher.IsShown("UI/Menu/AdventureBoard"));
+            }
+        }
+
+        [Fact]
+        public void Bottom_buttons_open_their_menus_and_placeholders_tell_not_yet()
+        {
+            using (var game = new Game())
+            {
+                EnterMainMenu(game);
+                const string bottom = "UI/Menu/BattleBottomBoard/";
+                Launcher.Press(bottom + "Chest");
+                Assert.True(TipShows(game, "该功能尚未开启"));
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+
+                Launcher.Press(bottom + "Hero");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard"), 5));
+                Assert.Equal(MenuType.HeroList, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Equal(UIInfo.ShowHeroClass, HeroClassType.All);
+
+                MainNGUIController.Instance.BackToMainMenu();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(bottom + "Adventure"), 5));
+                Launcher.Press(bottom + "Adventure");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure, 5));
+            }
+        }
+
+        [Fact]
+        public void Red_dot_on_the_mail_building_shows_a_new_mail_until_it_is_read()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Mail"] = new System.Text.Json.Nodes.JsonArray();
+                EnterMainMenu(game);
+                SpriteRenderer dot = Building("Mail/Name/RedPoint").GetComponent<SpriteRenderer>();
+                Assert.True(game.RunUntil(() => dot.color == Color.clear, 5));
+
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Player(10001)["Mail"].AsArray().Add(new System.Text.Json.Nodes.JsonObject
+                    {
+                        ["ID"] = 7, ["Title"] = "维护补偿", ["Sender"] = "系统", ["IconID"] = 2, ["SendTime"] = GameServer.ServerState.Now,
+                        ["ValidTime"] = GameServer.ServerState.Now + 86400, ["AutoDestroy"] = false, ["IsRead"] = false, ["Content"] = "感谢耐心等待。"
+                    });
+                }
+                game.Server.Push(10001, "Mail.OnNewMail", new System.Text.Json.Nodes.JsonArray(7));
+                Assert.True(TipShows(game, "收到新的邮件，请注意查收"));
+                Assert.Equal(Color.white, dot.color);
+
+                Tap("Mail");
+                Assert.True(game.RunUntil(() => MailListDialog.instance != null && MailListDialog.instance.scrollContent.GetComponentsInChildren<MailListItem>().Length == 1, 5));
+                UICamera.Notify(MailListDialog.instance.scrollContent.GetComponentInChildren<MailListItem>().gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MailDialog.instance != null && MailDialog.instance.labBody.text == "感谢耐心等待。", 5));
+                Assert.Equal(Color.white, dot.color);
+
+                DialogRootController.instance.CloseAllDialog();
+                Assert.True(game.RunUntil(() => dot.gameObject.activeInHierarchy && dot.color == Color.clear, 5));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Players["10001"]["Mail"][0]["IsRead"]);
+            }
+        }
     }
 }

@@ -8,7 +8,23 @@ namespace GameClient
     /// </summary>
     public class NotifyMark
     {
-        public event Action<bool> OnChange;
+        private Action<bool> _OnChange;
+
+        /// <summary>
+        /// 订阅时即以当前状态回调一次
+        /// </summary>
+        public event Action<bool> OnChange
+        {
+            add
+            {
+                _OnChange += value;
+                value(isNotify);
+            }
+            remove
+            {
+                _OnChange -= value;
+            }
+        }
 
         protected bool selfNotify;
         protected bool isNotify;
@@ -75,8 +91,8 @@ namespace GameClient
             if (notify == isNotify)
                 return;
             isNotify = notify;
-            if (OnChange != null)
-                OnChange(isNotify);
+            if (_OnChange != null)
+                _OnChange(isNotify);
             if (parent != null)
                 parent.Refresh();
         }
