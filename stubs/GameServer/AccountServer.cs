@@ -69,6 +69,13 @@ namespace GameServer
                     result[id.ToString()] = null;
                 return new JsonObject { ["code"] = 0, ["result"] = result };
             });
+            // activity pictures (notice, loading) the activities' URLs name: a blank 1x1 PNG
+            app.MapGet("/pic/{name}", (RequestDelegate)(ctx =>
+            {
+                ctx.Response.ContentType = "image/png";
+                byte[] png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
+                return ctx.Response.Body.WriteAsync(png, 0, png.Length);
+            }));
             app.MapMethods("/serverlist", new[] { "GET", "POST" }, (RequestDelegate)(ctx =>
             {
                 JsonArray list;

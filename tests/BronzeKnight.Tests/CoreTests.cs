@@ -485,5 +485,59 @@ namespace BronzeKnight.Tests
                     Assert.True((bool)game.Server.State.Players["10001"]["Mail"][0]["IsRead"]);
             }
         }
+        private static void CloseDialogShown(Game game, DialogType type)
+        {
+            Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == type, 5), type + " shown");
+            DialogRootController.instance.CloseDialog();
+        }
+
+        [Fact]
+        public void Main_menu_pops_notices_first_recharge_and_sign_in_once_a_session()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                        "{\"ID\": 103, \"Index\": 3, \"Type\": 1, \"Version\": 1, \"ShowTimeBegin\": 0, \"ShowTimeEnd\": 0, \"Title\": \"维护公告\", \"IconID\": 201, " +
+                        "\"StartTime\": 0, \"EndTime\": 0, \"Detail\": \"今晚维护\", \"PicURL\": \"" + game.Server.Url + "/pic/notice.png\"}"));
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.NoticeList, 5));
+                ActivityInfo notice = Client.Activity.GetActivityList(ActivityType.Notice)[0];
+                UITexture picture = NoticeListDialog.instance.GetComponentInChildren<NoticeListItem>().rawPicture;
+                Assert.True(game.RunUntil(() => notice.NoticePic.Pic != null && picture.mainTexture == notice.NoticePic.Pic && picture.gameObject.activeInHierarchy, 5));
+
+                DialogRootController.instance.CloseDialog();
+                CloseDialogShown(game, DialogType.FirstRecharge);
+                CloseDialogShown(game, DialogType.Announcement);
+                CloseDialogShown(game, DialogType.SignIn);
+
+                // once a session: back on the main menu again, nothing more pops up
+                MenuRootController.instance.ShowMenu(MenuType.HeroList);
+                MainNGUIController.Instance.BackToMainMenu();
+                game.RunUntil(() => false, 1);
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void A_friend_request_shows_a_message_tip()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                // player 10004 asks player 10001 to be friends
+                var other = new GameServer.Session(null) { UserID = 10004 };
+                lock (game.Server.State.Sync)
+                {
+                    other.Player = game.Server.State.Player(10004);
+                    GameServer.GameActions.Create(game.Server.State)["Friend.Request"](other, new System.Text.Json.Nodes.JsonArray("10001"));
+                }
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Tip/MsgTip/Item0"), 5));
+                Assert.Equal("“骑士丙”向你发送了好友请求", game.Text("UI/Tip/MsgTip/Item0/Text"));
+                // the tip fades out by itself
+                Assert.True(game.RunUntil(() => !Launcher.IsShown("UI/Tip/MsgTip"), 10));
+            }
+        }
     }
 }

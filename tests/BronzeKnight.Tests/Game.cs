@@ -35,6 +35,8 @@ namespace BronzeKnight.Tests
             if (install != null)
                 install(persistent);
             Engine.Reset();
+            // as a new process starts: no message tips left from an earlier session
+            UIInfo.ShowMsgTipList.Clear();
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");
         }
