@@ -557,20 +557,16 @@ namespace GameServer
         /// </summary>
         private static JsonObject SyncList(JsonArray items, JsonArray known)
         {
+            // known = [[id, version(, true: its state is wanted too, which goes with the state list)], ...]
             var versions = new Dictionary<int, int>();
-            var full = new HashSet<int>();
             foreach (var idVersion in known ?? new JsonArray())
-            {
                 versions[(int)idVersion[0]] = (int)idVersion[1];
-                if (idVersion.AsArray().Count > 2)
-                    full.Add((int)idVersion[0]);
-            }
             var result = new JsonObject();
             foreach (var item in items ?? new JsonArray())
             {
                 int id = (int)item["ID"];
                 int version;
-                if (!versions.TryGetValue(id, out version) || version != (int)item["Version"] || full.Contains(id))
+                if (!versions.TryGetValue(id, out version) || version != (int)item["Version"])
                     result[id.ToString()] = item.DeepClone();
                 versions.Remove(id);
             }

@@ -246,7 +246,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                game.EnterGame();
+                EnterMainMenu(game);
                 Press(OpenOption(game), "ChangeID");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
@@ -537,6 +537,33 @@ namespace BronzeKnight.Tests
                 Assert.Equal("“骑士丙”向你发送了好友请求", game.Text("UI/Tip/MsgTip/Item0/Text"));
                 // the tip fades out by itself
                 Assert.True(game.RunUntil(() => !Launcher.IsShown("UI/Tip/MsgTip"), 10));
+            }
+        }
+        [Fact]
+        public void Loading_page_shows_a_loading_activity_picture_and_the_bar_closes_it()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                        "{\"ID\": 104, \"Index\": 4, \"Type\": 3, \"Version\": 1, \"ShowTimeBegin\": 0, \"ShowTimeEnd\": 0, \"Title\": \"加载图\", \"IconID\": 201, " +
+                        "\"StartTime\": 0, \"EndTime\": 0, \"LoadingPicURL\": \"" + game.Server.Url + "/pic/loading.png\"}"));
+                // the first login learns the activity; the next one fetches its picture
+                EnterMainMenu(game);
+                LoginManager.Ins.Logout();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                game.EnterGame();
+                ActivityInfo loading = Client.Activity.GetActivityList(ActivityType.Loading)[0];
+                Assert.True(game.RunUntil(() => loading.LoadingPic.Pic != null, 5));
+                Assert.NotEmpty(System.IO.Directory.GetFiles(loading.LoadingPic.Dir));
+                Assert.True(game.RunUntil(() => LoadRootController.instance.CurrentType() == LoadType.None, 10));
+
+                // the next loading (back from a battle to the menu background)
+                LoadRootController.instance.ShowLoad(LoadType.LoadingBar, true);
+                MainNGUIController.Instance.LoadSceneAsync(UI.SceneName.MenuBGScene);
+                Assert.Same(loading.LoadingPic.Pic, game.Find("UI/Load/LoadingBar/Picture").GetComponent<UITexture>().mainTexture);
+                Assert.True(game.RunUntil(() => !Launcher.IsShown("UI/Load/LoadingBar"), 5));
+                Assert.Equal(LoadType.None, LoadRootController.instance.CurrentType());
             }
         }
     }

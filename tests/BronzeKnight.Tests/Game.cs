@@ -32,6 +32,10 @@ namespace BronzeKnight.Tests
             Environment.SetEnvironmentVariable("BK_SERVER", Server.Url);
             string persistent = Path.Combine(Path.GetTempPath(), "bk-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("BK_PERSISTENT_PATH", persistent);
+            // as a fresh install: no player cache (kept beside the game's data) left from an earlier session
+            string cache = Path.Combine(Application.dataPath, "cache");
+            if (Directory.Exists(cache))
+                Directory.Delete(cache, true);
             if (install != null)
                 install(persistent);
             Engine.Reset();
