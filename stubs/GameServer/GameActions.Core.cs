@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the core actions (redeem codes, buying stamina).
+// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, the scan-code download address).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -12,6 +12,17 @@ namespace GameServer
 
         private static void AddCore(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
+            // P = [activityID]; Msg = [url]: the download address a scan-code activity shows as a QR code
+            // (the activity's DownloadURL, with the player's ID so the download is credited to them)
+            map["Activity.ScanCode"] = (s, p) =>
+            {
+                foreach (var activity in state.Root["Activities"]?.AsArray() ?? new JsonArray())
+                {
+                    if ((int)activity["ID"] == (int)p[0] && activity["DownloadURL"] != null)
+                        return new JsonArray(activity["DownloadURL"] + "?from=" + s.UserID);
+                }
+                throw new ActionError("活动不存在");
+            };
             // P = [code]; Msg = [state] or, on success, [state, [[itemID, amount], ...], [[itemID, bagAmount], ...]].
             // RewardCodes.<code> = {Type, Count (uses left, -1 no limit), Items}; a player takes one code of a type.
             map["System.UseRewardCode"] = (s, p) =>

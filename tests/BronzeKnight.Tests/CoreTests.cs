@@ -566,5 +566,34 @@ namespace BronzeKnight.Tests
                 Assert.Equal(LoadType.None, LoadRootController.instance.CurrentType());
             }
         }
+        [Fact]
+        public void Scan_code_activity_pops_up_with_the_download_address_as_a_QR_code()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                        "{\"ID\": 105, \"Index\": 5, \"Type\": 5, \"Version\": 1, \"ShowTimeBegin\": 0, \"ShowTimeEnd\": 0, \"Title\": \"扫码下载\", \"IconID\": 201, " +
+                        "\"StartTime\": 0, \"EndTime\": 0, \"Detail\": \"扫码下载完整版\", \"DownloadURL\": \"https://bk.example/apk\", \"Task\": {\"5001\": {\"ID\": 5001, " +
+                        "\"Name\": \"扫码下载\", \"Description\": \"\", \"Icon\": 201, \"TaskType\": \"NotOpen\", \"TaskParam\": \"\", \"TaskGoal\": 1, \"Reward\": [[2, 50]]}}}"));
+                game.EnterGame();
+                // the first return to the main menu after the notices brings it up
+                Assert.True(TipShows(game, "当前无公告"));
+                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                DialogRootController.instance.CloseDialog();
+                GameObject dialog = Shown(game, "ScanCodeDialog");
+                Assert.Equal("扫码下载完整版", Text(dialog, "Tip"));
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Code").gameObject.activeSelf, 5));
+
+                var texture = (Texture2D)dialog.transform.Find("Code/QR").GetComponent<UITexture>().mainTexture;
+                var matrix = QRCoder.QRCodeGenerator.GenerateQrCode("https://bk.example/apk?from=10001", QRCoder.QRCodeGenerator.ECCLevel.L).ModuleMatrix;
+                int n = matrix.Count, size = texture.width / n;
+                Assert.Equal(n * size, texture.height);
+                Color[] pixels = texture.GetPixels();
+                for (int row = 0; row < n; row++)
+                    for (int col = 0; col < n; col++)
+                        Assert.Equal(matrix[row][col] ? Color.black : Color.white, pixels[((n - 1 - row) * size + size / 2) * texture.width + col * size + size / 2]);
+            }
+        }
     }
 }
