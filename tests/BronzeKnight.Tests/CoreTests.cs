@@ -355,6 +355,9 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 GameObject option = OpenOption(game);
                 Assert.Equal("音乐：开", Text(option, "Music/Label"));
+                // the shown buttons stack down from the top
+                Assert.Equal(-100f, option.transform.Find("Sound").localPosition.y);
+                Assert.Equal(-300f, option.transform.Find("ChangeID").localPosition.y);
 
                 Press(option, "Music");
                 Assert.Equal("音乐：关", Text(option, "Music/Label"));
@@ -593,6 +596,27 @@ namespace BronzeKnight.Tests
                 for (int row = 0; row < n; row++)
                     for (int col = 0; col < n; col++)
                         Assert.Equal(matrix[row][col] ? Color.black : Color.white, pixels[((n - 1 - row) * size + size / 2) * texture.width + col * size + size / 2]);
+            }
+        }
+        [Fact]
+        public void Push_switch_turns_the_daily_reminder_off_and_on()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                int noon = (int)NotificationType.Twelve_Clock;
+                Assert.True(XPlugin.Notification.NotificationManager.CheckNotification(noon));
+                GameObject option = OpenOption(game);
+                Assert.Equal("开", Text(option, "PushNoon/Switch"));
+
+                Press(option, "PushNoon");
+                Assert.Equal("关", Text(option, "PushNoon/Switch"));
+                Assert.False(XPlugin.Notification.NotificationManager.CheckNotification(noon));
+                Assert.Equal(0, PlayerPrefs.GetInt("Twelve_Clock", 1));
+
+                Press(option, "PushNoon");
+                Assert.Equal("开", Text(option, "PushNoon/Switch"));
+                Assert.True(XPlugin.Notification.NotificationManager.CheckNotification(noon));
             }
         }
     }

@@ -15,7 +15,7 @@ namespace UI
 			UIWidget[] array = this.buttons;
 			foreach (UIWidget uiwidget in array)
 			{
-				if (!uiwidget.gameObject.activeSelf || uiwidget.alpha == 0f)
+				if (uiwidget.gameObject.activeSelf && uiwidget.alpha != 0f)
 				{
 					uiwidget.transform.SetLocalPositionY((float)(-(float)num) * this.cellHeight);
 					num++;

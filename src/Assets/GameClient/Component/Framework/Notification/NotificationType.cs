@@ -5,12 +5,12 @@ namespace GameClient
     /// </summary>
     public enum NotificationType
     {
-        Eight_Clock = 1,         // 8点
-        Nine_Clock = 2,          // 9点
-        Twelve_Clock = 3,        // 12点
-        Eighteen_Clock = 4,      // 18点
-        Twenty_one_Clock = 5,    // 21点
-        PowerFull = 6,           // 体力回满
-        SkillFull = 7,           // 技能点回满
+        Eight_Clock = 200,       // 20点（世界Boss）
+        Nine_Clock = 90,         // 9点
+        Twelve_Clock = 120,      // 12点
+        Eighteen_Clock = 180,    // 18点
+        Twenty_one_Clock = 210,  // 21点
+        PowerFull = 300,         // 体力回满
+        SkillFull = 310,         // 技能点回满
     }
 }
