@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, the scan-code download address).
+// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, trading stamina for energy, the scan-code download address).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -48,6 +48,25 @@ namespace GameServer
                 used[p[0].ToString()] = type;
                 var items = code["Items"].DeepClone().AsArray();
                 return new JsonArray(CodeSuccess, items, AddItems(player, items.DeepClone().AsArray()));
+            };
+
+            // P = [stamina]; Msg = [stamina value, stamina time, energy]: stamina traded for energy (EnergyItemID),
+            // Config Mercenary.EnergyRate energy a stamina point
+            map["Mercenary.BuyEnergy"] = (s, p) =>
+            {
+                var player = Me(s);
+                int cost = (int)p[0];
+                var stamina = Obj(player, "Stamina");
+                int value = (int?)stamina["Value"] ?? 0;
+                if (cost <= 0 || cost > value)
+                    throw new ActionError("体力不足");
+                stamina["Value"] = value - cost;
+                stamina["Time"] = (long?)stamina["Time"] ?? ServerState.Now;
+                var bag = Obj(player, "Bag");
+                string energyID = (state.Config["EnergyItemID"] ?? 19).ToString();
+                int energy = ((int?)bag[energyID] ?? 0) + cost * ((int?)state.Config["Mercenary"]?["EnergyRate"] ?? 1);
+                bag[energyID] = energy;
+                return new JsonArray(value - cost, (long)stamina["Time"], energy);
             };
 
             // Msg = [today's buy times, gem, stamina value, stamina time]. Config Stamina = {GemCost_a, GemCost_b,

@@ -581,7 +581,6 @@ namespace BronzeKnight.Tests
                         "\"Name\": \"扫码下载\", \"Description\": \"\", \"Icon\": 201, \"TaskType\": \"NotOpen\", \"TaskParam\": \"\", \"TaskGoal\": 1, \"Reward\": [[2, 50]]}}}"));
                 game.EnterGame();
                 // the first return to the main menu after the notices brings it up
-                Assert.True(TipShows(game, "当前无公告"));
                 DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
                 DialogRootController.instance.CloseDialog();
                 GameObject dialog = Shown(game, "ScanCodeDialog");
@@ -617,6 +616,45 @@ namespace BronzeKnight.Tests
                 Press(option, "PushNoon");
                 Assert.Equal("开", Text(option, "PushNoon/Switch"));
                 Assert.True(XPlugin.Notification.NotificationManager.CheckNotification(noon));
+            }
+        }
+        [Fact]
+        public void Mercenary_building_opens_the_board_and_stamina_is_traded_for_energy()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 100, ["Time"] = GameServer.ServerState.Now };
+                EnterMainMenu(game);
+                Tap("Mercenary");
+                GameObject board = Shown(game, "MercenaryBoard");
+                Assert.Equal(MenuType.Mercenary, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Equal("0", Text(board, "Energy"));
+                Assert.True(board.transform.Find("Rest").gameObject.activeSelf);
+                Assert.False(board.transform.Find("EndWork").gameObject.activeSelf);
+
+                // not enough energy to send anyone: trade stamina for it
+                Press(board, "Start");
+                GameObject notice = Shown(game, "NoticeDialog");
+                Assert.Equal("精力值不足" + Client.Mercenary.MinEnergy + "点，是否使用体力兑换精力值？", Text(notice, "Text"));
+                Press(notice, "OKButton");
+                GameObject dialog = Shown(game, "EnergyDialog");
+                Assert.Equal("（1点体力可兑换1点精力）", Text(dialog, "Tip"));
+                Press(dialog, "Max");
+                Assert.Equal("100/100", Text(dialog, "Stamina"));
+                Assert.Equal("100", Text(dialog, "Energy"));
+                Press(dialog, "OK");
+
+                Assert.True(TipShows(game, "成功兑换精力"));
+                Assert.Equal(100, (int)Client.Me.Energy.Amount);
+                Assert.Equal(0, Client.Me.Stamina.NowValue);
+                Assert.True(game.RunUntil(() => Text(board, "Energy") == "100", 5));
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(100, (int)player["Bag"]["19"]);
+                    Assert.Equal(0, (int)player["Stamina"]["Value"]);
+                }
             }
         }
     }

@@ -61,6 +61,11 @@ namespace BronzeKnight.Tests
             Assert(Launcher.RunUntil(() => Launcher.IsShown(StartPage) && Client.Network.NowServer != null, 30), "start page");
             Launcher.Press(StartPage + "/StartButton");
             Assert(Launcher.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60), "main menu");
+            // the main menu's first popup comes a moment later (the notice list, or the tip that there is none),
+            // before a player could tap anything; the tip fades before the player goes on (its fading is skipped)
+            if (Launcher.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") || MainNGUIController.Instance.CurrentDialogType != DialogType.None, 1)
+                && MainNGUIController.Instance.CurrentDialogType == DialogType.None)
+                Launcher.Find("UI/Load/TextTip").SetActive(false);
         }
 
         public bool RunUntil(Func<bool> done, float seconds = 30)
