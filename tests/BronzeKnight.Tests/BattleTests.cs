@@ -187,5 +187,43 @@ namespace BronzeKnight.Tests
                     Assert.Null(game.Server.State.Players["10001"]["Campaign"]["Info"]["101"]);
             }
         }
+    
+        [Fact]
+        public void Pressing_a_skill_button_and_dragging_onto_an_enemy_casts_the_skill_and_shows_its_cool_down()
+        {
+            using (var game = new Game())
+            {
+                // the knight fights alone
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Campaign"]["Team"] = new System.Text.Json.Nodes.JsonArray(1001);
+                StartLevel(game, 101);
+                if (GameManager.ins.AutoUseSkill)
+                    UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+                Hero knight = Hero.heros[0];
+                Enemy skeleton = Enemy.enemies[0];
+                CharacterSkillSlot strike = knight.characterSkill.skillSlots[0];
+                Assert.True(game.RunUntil(() => strike.currentCD <= 0f, 5), "strike ready");
+                var hits = new System.Collections.Generic.List<float>();
+                Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
+                {
+                    if (murderer.gameObject == knight.gameObject && sufferer.gameObject == skeleton.gameObject && !critical) hits.Add(damage);
+                };
+
+                GameObject button = game.Find(Play + "Skill0");
+                UICamera.Notify(button, "OnPress", true);
+                Engine.SetMousePosition(LTHCamera.instance.Cam.WorldToScreenPoint(skeleton.transform.position));
+                game.RunUntil(() => false, 0.1f);
+                UICamera.Notify(button, "OnPress", false);
+
+                float earning = strike.isMagicDamage ? strike.magicEarning : strike.physicsEarning;
+                float struck = GameFormula.CalcDamage(knight, earning, strike.args[0].Value, skeleton, strike.isMagicDamage);
+                Assert.True(game.RunUntil(() => hits.Exists(d => Mathf.Abs(d - struck) < 0.01f), 5), "the strike hits the skeleton");
+                Assert.True(strike.currentCD > 0f);
+                game.RunUntil(() => false, 0.1f);
+                Assert.Equal(Mathf.CeilToInt(strike.currentCD).ToString(), game.Text(Play + "Skill0/CDTime"));
+                Assert.True(game.Find(Play + "Skill0/CD").GetComponent<UISprite>().fillAmount > 0f);
+                Assert.False(game.Find(Play + "Skill0").GetComponent<BoxCollider>().enabled);
+            }
+        }
     }
 }
