@@ -12,7 +12,7 @@ public class GameModeDefense : GameModeBase {
 	public List<Enemy> enemies;
 	public EnemyGroup[] enemygroups;
 
-	DefenseRoadLine roadLine;
+	RoadLineDef roadLine;
 	bool spawnDone;
 
 	public override void Awake () {
@@ -49,7 +49,7 @@ public class GameModeDefense : GameModeBase {
 		}
 		CharacterManager.LoadPreloadPrefabs(prefabs);
 
-		roadLine = Singleton<DefenseRoadLineManager>.Ins.ChooseRoadLine(levelData.RoadLine);
+		RoadLineManager.ins.ChooseRoadLine(levelData.RoadLine); roadLine = RoadLineManager.ins.currentRoadLine;
 		var roadLineTr = roadLine.transform;
 		for (int i = 0; i < teamInfo.Heros.Count; i++) {
 			if (teamInfo.Heros[i] != null) {
@@ -120,7 +120,7 @@ public class GameModeDefense : GameModeBase {
 			this.enemies = enemies;
 			spawnDone = true;
 			gameManager.ResumeHoldGame();
-			Client.EventMgr.SendEvent(EventEnum.GameScene_StartWave, Client.Game.Mode, Client.Game.MapData.MapID, roadLine.CurrentArea);
+			Client.EventMgr.SendEvent(EventEnum.GameScene_StartWave, Client.Game.Mode, Client.Game.MapData.MapID, roadLine.currentArea);
 		}
 	}
 
@@ -158,7 +158,7 @@ public class GameModeDefense : GameModeBase {
 				}
 			}
 			if (isAllDead) {
-				OnWaveFinish(enemy, roadLine.CurrentArea);
+				OnWaveFinish(enemy, roadLine.currentArea);
 			}
 		}
 	}
@@ -260,8 +260,8 @@ public class GameModeDefense : GameModeBase {
 		gameManager.NotInBattle = false;
 		spawnDone = false;
 		yield return new WaitForSeconds(delayTime);
-		roadLine.Spawn(enemygroups, OnSpawnEnemyFinish);
-		uiInterface.UpdateWave(roadLine.CurrentArea + 1);
+		OnSpawnEnemyFinish(roadLine.OpenNext(enemygroups));
+		uiInterface.UpdateWave(roadLine.currentArea + 1);
 	}
 
 	IEnumerator AfterStoryGameWin (CharacterCom lastCharacter) {

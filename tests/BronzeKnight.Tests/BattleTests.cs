@@ -225,5 +225,31 @@ namespace BronzeKnight.Tests
                 Assert.False(game.Find(Play + "Skill0").GetComponent<BoxCollider>().enabled);
             }
         }
+
+        [Fact]
+        public void A_defense_level_holds_off_its_waves_and_ends_in_victory()
+        {
+            using (var game = new Game())
+            {
+                // a level-5 player who has cleared the levels before it
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    player["Player"]["Level"] = 5;
+                    player["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}, \"103\": {\"ClearRank\": 3}, \"201\": {\"ClearRank\": 3}, \"202\": {\"ClearRank\": 3}}");
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Client.Campaign[203].StartGame();
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                Assert.IsType<GameModeDefense>(GameManager.ins.gameModeBase);
+                Assert.Equal("1/2", game.Text(Play + "Wave"));
+
+                Assert.True(game.RunUntil(() => game.Text(Play + "Wave") == "2/2", 30), "second wave");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
+                lock (game.Server.State.Sync)
+                    Assert.True((int)game.Server.State.Players["10001"]["Campaign"]["Info"]["203"]["ClearRank"] > 0);
+            }
+        }
     }
 }

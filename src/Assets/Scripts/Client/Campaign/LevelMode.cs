@@ -6,5 +6,6 @@ namespace GameClient
     public enum LevelMode
     {
         Normal = 0,
+        Defense = 1,
     }
 }
