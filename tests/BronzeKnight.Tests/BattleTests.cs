@@ -244,6 +244,9 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
                 Assert.IsType<GameModeDefense>(GameManager.ins.gameModeBase);
                 Assert.Equal("1/2", game.Text(Play + "Wave"));
+                // the heroes hold the camp; in auto fight they go for each wave
+                if (!GameManager.ins.AutoUseSkill)
+                    UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
 
                 Assert.True(game.RunUntil(() => game.Text(Play + "Wave") == "2/2", 30), "second wave");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
