@@ -10,6 +10,20 @@ namespace BronzeKnight.Tests
     {
         private const string Play = "UI/Menu/AdventurePlayBoard/Play/";
 
+        /// <summary>
+        /// A level of chapter 2, for a level-5 player who has cleared the levels before it.
+        /// </summary>
+        private static void StartChapterTwoLevel(Game game, int mapID)
+        {
+            lock (game.Server.State.Sync)
+            {
+                var player = game.Server.State.Players["10001"];
+                player["Player"]["Level"] = 5;
+                player["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}, \"103\": {\"ClearRank\": 3}, \"201\": {\"ClearRank\": 3}, \"202\": {\"ClearRank\": 3}, \"203\": {\"ClearRank\": 3}}");
+            }
+            StartLevel(game, mapID);
+        }
+
         private static void StartLevel(Game game, int mapID)
         {
             game.EnterGame();
@@ -231,17 +245,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                // a level-5 player who has cleared the levels before it
-                lock (game.Server.State.Sync)
-                {
-                    var player = game.Server.State.Players["10001"];
-                    player["Player"]["Level"] = 5;
-                    player["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}, \"103\": {\"ClearRank\": 3}, \"201\": {\"ClearRank\": 3}, \"202\": {\"ClearRank\": 3}}");
-                }
-                game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
-                Client.Campaign[203].StartGame();
-                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                StartChapterTwoLevel(game, 203);
                 Assert.IsType<GameModeDefense>(GameManager.ins.gameModeBase);
                 Assert.Equal("1/2", game.Text(Play + "Wave"));
                 // the heroes hold the camp; in auto fight they go for each wave
@@ -252,6 +256,112 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
                 lock (game.Server.State.Sync)
                     Assert.True((int)game.Server.State.Players["10001"]["Campaign"]["Info"]["203"]["ClearRank"] > 0);
+            }
+        }
+
+        /// <summary>
+        /// The player's team for the next battle and the heroes' ratings (which unlock their later skills).
+        /// </summary>
+        private static void SetTeam(Game game, params (int id, int rating)[] heroes)
+        {
+            lock (game.Server.State.Sync)
+            {
+                var player = game.Server.State.Players["10001"];
+                var team = new System.Text.Json.Nodes.JsonArray();
+                foreach (var (id, rating) in heroes)
+                {
+                    player["Hero"][id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ID\": " + id + ", \"Rank\": 1, \"Rating\": " + rating + ", \"Level\": 1, \"Exp\": 0, \"Skill\": [1, 1, 1, 1], \"Equip\": [null, null, null, null, null, null], \"Talent\": [0, 0, 0]}");
+                    team.Add(id);
+                }
+                player["Campaign"]["Team"] = team;
+            }
+        }
+
+        /// <summary>
+        /// A unit casts a skill at a target as soon as it is ready, as the skill buttons do (or its own AI casts it then).
+        /// </summary>
+        private static void Cast(Game game, CharacterCom caster, int slot, CharacterCom target)
+        {
+            CharacterSkillSlot skill = caster.characterSkill.skillSlots[slot];
+            float cd = skill.currentCD;
+            Assert.True(game.RunUntil(() => skill.Useable || skill.currentCD > cd + 0.01f || (cd = skill.currentCD) < 0f, 10), skill.skillObjectName + " ready");
+            if (skill.Useable)
+            {
+                caster.characterAttack.AttackTarget(target);
+                caster.characterSkill.UseSkill(slot, target.transform.position, true);
+            }
+        }
+
+        /// <summary>
+        /// Damage and cures the given unit takes from one hero, as the battle reports them.
+        /// </summary>
+        private static System.Collections.Generic.List<float> HurtsBy(CharacterCom from, CharacterCom to)
+        {
+            var hurts = new System.Collections.Generic.List<float>();
+            Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
+            {
+                if (murderer.gameObject == from.gameObject && sufferer.gameObject == to.gameObject && !critical) hurts.Add(damage);
+            };
+            return hurts;
+        }
+
+        [Fact]
+        public void Control_and_stat_skills_the_knight_s_charge_stuns_and_strikes_the_troll_and_his_tenacity_raises_his_max_hp()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 3));
+                StartChapterTwoLevel(game, 204);
+                Hero knight = Hero.heros[0];
+                Enemy troll = Enemy.enemies[0];
+
+                // Skill_Knight_4 (level 1): +100 HP and +5% of his own
+                CharacterHealth health = knight.characterHealth;
+                Assert.Equal(health.originHPMax * 1.05f + 100f, health.HPMax, 2);
+
+                // Skill_Knight_3 (level 1): 30 power at 0.8 earning, a 2 s stun
+                var hurts = HurtsBy(knight, troll);
+                Cast(game, knight, 2, troll);
+                float charge = GameFormula.CalcDamage(knight, 0.8f, 30f, troll);
+                Assert.True(game.RunUntil(() => troll.characterState.IsCurrentState(CharacterFSM.State.Faint), 5), "stunned");
+                Assert.True(troll.characterBuff.buffFaint.isAffect);
+                Assert.Contains(Object.FindObjectsOfType<HUDText>(), hud => hud.gameObject.activeInHierarchy && hud.GetComponentInChildren<UILabel>().text == "晕眩");
+                Assert.Contains(hurts, d => Mathf.Abs(d - charge) < 0.01f);
+                Assert.True(game.RunUntil(() => !troll.characterBuff.buffFaint.isAffect, 3), "the stun wears off");
+                Assert.True(!troll.characterHealth.isAlive || !troll.characterState.IsCurrentState(CharacterFSM.State.Faint));
+            }
+        }
+
+        [Fact]
+        public void Projectile_dot_and_heal_skills_the_mage_s_fireball_flies_to_the_troll_his_flame_storm_burns_and_his_mana_surge_heals()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 3), (1003, 2));
+                StartChapterTwoLevel(game, 204);
+                Hero knight = Hero.heros[0], mage = Hero.heros[1];
+                Enemy troll = Enemy.enemies[0];
+                var hurts = HurtsBy(mage, troll);
+
+                // Skill_Mage_1: a fireball (80 power at 1.5 magic earning) that flies to where it is cast
+                float fireball = GameFormula.CalcDamage(mage, 1.5f, 80f, troll, true);
+                Cast(game, mage, 0, troll);
+                Assert.DoesNotContain(hurts, d => Mathf.Abs(d - fireball) < 0.01f);
+                Assert.True(game.RunUntil(() => hurts.Exists(d => Mathf.Abs(d - fireball) < 0.01f), 3), "the fireball lands");
+
+                // Skill_Mage_2: 40 power at 0.8 earning every second for 3 s
+                float burn = GameFormula.CalcDamage(mage, 0.8f, 40f, troll, true);
+                Cast(game, mage, 1, troll);
+                Assert.True(game.RunUntil(() => troll.characterBuff.buffHoldDamages.Exists(b => b.isAffect), 2), "burning");
+                Assert.True(game.RunUntil(() => hurts.FindAll(d => Mathf.Abs(d - burn) < 0.01f).Count >= 2, 4), "burns twice");
+
+                // Skill_Mage_3: 60 at once to the allies around, then 10 a second for 3 s
+                var cures = new System.Collections.Generic.List<float>();
+                knight.characterHealth.doCure += (power, curer) => cures.Add(power);
+                knight.characterHealth.Damage(400f, false, false, troll.characterHealth, true);
+                Cast(game, mage, 2, knight);
+                Assert.True(game.RunUntil(() => cures.Contains(60f), 2), "healed at once");
+                Assert.True(game.RunUntil(() => cures.FindAll(p => p == 10f).Count >= 2, 4), "healed over time");
             }
         }
     }
