@@ -70,6 +70,37 @@ namespace GameServer
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], left);
             };
 
+            // P = [heroID, rating]; Msg = [soul stones, gold, rating]. Costs the hero's soul stones and gold by its
+            // initial rank (HeroUnlock) and gives back its soul-stone reward; a hero already had only rises to that rating.
+            map["Hero.UnlockHero"] = (s, p) =>
+            {
+                var player = Me(s);
+                string id = p[0].ToString();
+                var unlock = cfg["HeroUnlock"][id];
+                if (unlock == null)
+                    throw new ActionError("英雄不存在");
+                int rating = (int)p[1];
+                var heroes = Obj(player, "Hero");
+                var hero = heroes[id]?.AsObject();
+                if (hero != null && (int)hero["Rating"] >= rating)
+                    throw new ActionError("已拥有此英雄");
+                string stoneID = cfg["HeroSoulStone"][id].ToString();
+                int stones = TakeItem(player, stoneID, (int)unlock["SoulStone"]);
+                int gold = Pay(player, GoldID, (int)unlock["Gold"], "金币不足");
+                if (hero == null)
+                    Obj(player, "Bag")[stoneID] = stones += (int)unlock["Reward"];
+                if (hero != null)
+                    hero["Rating"] = rating;
+                else
+                    heroes[id] = new JsonObject
+                    {
+                        ["ID"] = int.Parse(id), ["Rank"] = (int)unlock["Rank"], ["Rating"] = rating, ["Level"] = 1, ["Exp"] = 0,
+                        ["Skill"] = new JsonArray(1, 1, 1, 1), ["Equip"] = new JsonArray(null, null, null, null, null, null),
+                        ["Talent"] = new JsonArray(0, 0, 0),
+                    };
+                return new JsonArray(stones, gold, rating);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {

@@ -223,6 +223,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>An animator that has played nothing yet enters its default state when its object comes active.</summary>
+        internal override void OnActiveChanged(bool active)
+        {
+            if (active && m_State == null && FindClip(DefaultState) != null) Play(DefaultState);
+        }
+
         internal static void UpdateAnimators()
         {
             s_Animators.RemoveAll(a => a.m_Destroyed);

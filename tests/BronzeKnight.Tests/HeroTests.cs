@@ -498,5 +498,44 @@ namespace BronzeKnight.Tests
                     Assert.Equal(Client.Me.Artifact.Data.ID, (int)game.Server.State.Players["10001"]["Player"]["Artifact"]["ID"]);
             }
         }
+
+        [Fact]
+        public void Summon_a_hero_from_soul_stones_shows_the_reveal()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Players["10001"]["Bag"]["11003"] = 30;
+                    game.Server.State.Players["10001"]["Bag"]["1"] = 25000;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
+                Assert.Equal("可召唤", game.Text(HeroList + "/1003/Infos/Chip/Text"));
+
+                Launcher.Press(HeroList + "/1003");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("花费20000金币召唤英雄：火焰法师？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard")));
+                Assert.Equal(MenuType.GetHero, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Equal("火焰法师", game.Text("UI/Menu/GetHeroBoard/Name"));
+                Assert.Equal("Mage(Clone)", game.Find("UI/Menu/GetHeroBoard/Altar/HeroPos").transform.GetChild(0).name);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                Assert.StartsWith("恭喜召唤出英雄“火焰法师”，并获得灵魂石30个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)MyHero(game, "1003")["Rank"]);
+                    Assert.Equal(30, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
+                    Assert.Equal(5000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+
+                Launcher.Press("UI/Menu/GetHeroBoard/Show/OK");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.HeroList));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003/Infos/Has")));
+            }
+        }
     }
 }
