@@ -101,6 +101,49 @@ namespace GameServer
                 return new JsonArray(stones, gold, rating);
             };
 
+            // P = [comboID, [[soulStoneID, amount], ...]]; Msg = [exp, gold, [[itemID, amount left], ...]]. A soul stone of
+            // one of the combo's heroes gives more exp; the level stops where not every hero has the rating and rank.
+            map["Hero.UpgradeComboSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var heroIDs = cfg["ComboSkill"][p[0].ToString()]?.AsArray();
+                if (heroIDs == null)
+                    throw new ActionError("技能不存在");
+                var heroes = new List<JsonObject>();
+                foreach (var id in heroIDs)
+                    heroes.Add(MyHero(player, id));
+                var levels = cfg["ComboSkillLevel"].AsArray();
+                int maxLevel = 0;
+                while (maxLevel < levels.Count && heroes.TrueForAll(h => (int)h["Rating"] >= (int)levels[maxLevel]["Rating"] && (int)h["Rank"] >= (int)levels[maxLevel]["Rank"]))
+                    maxLevel++;
+                int maxExp = (int)levels[maxLevel - 1]["Exp"];
+                var combo = Obj(Obj(player, "ComboSkill"), p[0].ToString());
+                int exp = (int?)combo["Exp"] ?? 0;
+                if (exp >= maxExp)
+                    throw new ActionError("升级经验已满");
+                var rule = cfg["ComboSkillExp"];
+                var left = new JsonArray();
+                int cost = 0;
+                foreach (var mat in p[1].AsArray())
+                {
+                    string stoneID = mat[0].ToString();
+                    bool own = false;
+                    foreach (var id in heroIDs)
+                        own |= cfg["HeroSoulStone"][id.ToString()]?.ToString() == stoneID;
+                    left.Add(new JsonArray((int)mat[0], TakeItem(player, stoneID, (int)mat[1])));
+                    exp += (int)mat[1] * (int)rule[own ? "Own" : "Other"];
+                    cost += (int)mat[1] * (int)rule["Gold"];
+                }
+                int gold = Pay(player, GoldID, cost, "金币不足");
+                exp = Math.Min(exp, maxExp);
+                int lv = 1;
+                while (lv < maxLevel && exp >= (int)levels[lv - 1]["Exp"])
+                    lv++;
+                combo["Exp"] = exp;
+                combo["Level"] = lv;
+                return new JsonArray(exp, gold, left);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {

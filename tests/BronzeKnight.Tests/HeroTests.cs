@@ -537,5 +537,70 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003/Infos/Has")));
             }
         }
+
+        static void GatherTheComboHeroes(Game game, int rank)
+        {
+            lock (game.Server.State.Sync)
+            {
+                var heroes = game.Server.State.Players["10001"]["Hero"];
+                heroes["1003"] = MyHero(game, "1002").DeepClone();
+                heroes["1003"]["ID"] = 1003;
+                foreach (var id in new[] { "1001", "1002", "1003" })
+                    heroes[id]["Rank"] = rank;
+                game.Server.State.Players["10001"]["Bag"].AsObject().Remove("11003");
+            }
+        }
+
+        const string Combo = "UI/Menu/ComboSkillBoard";
+
+        [Fact]
+        public void Combo_skill_upgrades_with_soul_stones()
+        {
+            using (var game = new Game())
+            {
+                GatherTheComboHeroes(game, 2);
+                OpenHero(game, "1001");
+                Assert.Equal("Lv.1", game.Text(Board + "/Intro/Story/Combo0/Lv"));
+
+                Launcher.Press(Board + "/Intro/Story/Combo0/Upgrade");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Combo + "/ItemList/Scroll/List/ComboSkillListItem")));
+                Assert.Equal("三英合击", game.Text(Combo + "/Skill/Name"));
+                Assert.Equal("未添加材料", game.Text(Combo + "/ItemList/Tip"));
+                Launcher.Press(Combo + "/ItemList/Scroll/List/ComboSkillListItem");
+                Assert.Equal("1/5", game.Text(Combo + "/ItemList/Scroll/List/ComboSkillListItem/Amount"));
+                Assert.Equal("1000", game.Text(Combo + "/ItemList/Gold"));
+                Launcher.Press(Combo + "/ItemList/Upgrade");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("团队技能升级成功！", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal("Lv.2", game.Text(Combo + "/Skill/Level"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["ComboSkill"]["1"]["Level"]);
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                    Assert.Equal(9000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Combo_skill_stays_at_the_level_the_heroes_stars_allow()
+        {
+            using (var game = new Game())
+            {
+                GatherTheComboHeroes(game, 1);
+                OpenHero(game, "1001");
+                Launcher.Press(Board + "/Intro/Story/Combo0/Upgrade");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Combo + "/ItemList/Scroll/List/ComboSkillListItem")));
+
+                Assert.StartsWith("解锁Lv.2需要组合英雄全部达到", game.Text(Combo + "/ItemList/Tip"));
+
+                Launcher.Press(Combo + "/ItemList/Scroll/List/ComboSkillListItem");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.StartsWith("解锁Lv.2需要组合英雄全部达到", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal("5", game.Text(Combo + "/ItemList/Scroll/List/ComboSkillListItem/Amount"));
+            }
+        }
     }
 }

@@ -515,11 +515,11 @@ INSERT INTO Santa VALUES (1001, 1, '100|10', 2, '5|1', NULL, NULL);
 
 -- ComboSkillLevel
 CREATE TABLE ComboSkillLevel (Level INT PRIMARY KEY, Exp INT, Rating INT, Rank INT);
-INSERT INTO ComboSkillLevel VALUES (1, 0, 1, 1);
-INSERT INTO ComboSkillLevel VALUES (2, 200, 1, 2);
-INSERT INTO ComboSkillLevel VALUES (3, 600, 2, 3);
-INSERT INTO ComboSkillLevel VALUES (4, 1200, 2, 4);
-INSERT INTO ComboSkillLevel VALUES (5, 2000, 3, 5);
+INSERT INTO ComboSkillLevel VALUES (1, 200, 1, 1);
+INSERT INTO ComboSkillLevel VALUES (2, 600, 1, 2);
+INSERT INTO ComboSkillLevel VALUES (3, 1200, 2, 3);
+INSERT INTO ComboSkillLevel VALUES (4, 2000, 2, 4);
+INSERT INTO ComboSkillLevel VALUES (5, 3000, 3, 5);
 
 -- ComboSkill
 CREATE TABLE ComboSkill (ID INT PRIMARY KEY, SkillID INT, Hero1_ID INT, Hero2_ID INT, Hero3_ID INT);
