@@ -144,6 +144,32 @@ namespace GameServer
                 return new JsonArray(exp, gold, left);
             };
 
+            // P = [artifactID, index, [[artifactID, index], ...]]; Msg = [level, exp, gold]. The materials go; each gives
+            // its rating's base exp and part of its own exp, up to what the level holds (a breach raises the level).
+            map["Artifact.Intensify"] = (s, p) =>
+            {
+                var player = Me(s);
+                var target = MyArtifact(player, p[0], p[1]);
+                int level = (int)target["Level"];
+                int maxExp = (int)cfg["ArtifactLevel"][level]["Exp"];
+                int exp = (int)target["Exp"];
+                if (exp >= maxExp)
+                    throw new ActionError("当前神器需要突破后才能继续铸造");
+                int added = 0;
+                foreach (var mat in p[2].AsArray())
+                {
+                    var artifact = MyArtifact(player, mat[0], mat[1]);
+                    if (artifact == target)
+                        throw new ActionError("不能用铸造目标作为材料");
+                    var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                    added += (int)rating["ExpBase"] + (int)((int)artifact["Exp"] * (double)rating["ExpConvert"]);
+                    Arr(player, "Artifacts").Remove(artifact);
+                }
+                int gold = Pay(player, GoldID, added * (int)cfg["ArtifactGoldConvert"], "金币不足");
+                target["Exp"] = Math.Min(exp + added, maxExp);
+                return new JsonArray(level, (int)target["Exp"], gold);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {
@@ -289,6 +315,16 @@ namespace GameServer
             if (hero == null)
                 throw new ActionError("英雄不存在");
             return hero;
+        }
+
+        private static JsonObject MyArtifact(JsonObject player, JsonNode id, JsonNode index)
+        {
+            foreach (var artifact in Arr(player, "Artifacts"))
+            {
+                if ((int)artifact["ID"] == (int)id && ((int?)artifact["Index"] ?? 0) == (int)index)
+                    return artifact.AsObject();
+            }
+            throw new ActionError("神器不存在");
         }
 
         /// <summary>Takes amount of an item from the bag; the amount left.</summary>

@@ -602,5 +602,47 @@ namespace BronzeKnight.Tests
                 Assert.Equal("5", game.Text(Combo + "/ItemList/Scroll/List/ComboSkillListItem/Amount"));
             }
         }
+
+        const string Artifact = "UI/Menu/ArtifactBoard";
+
+        static void OpenArtifacts(Game game, string artifacts)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Players["10001"]["Artifacts"] = JsonNode.Parse(artifacts);
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Artifact, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact) && game.Text(Artifact + "/txtArtifactName") != ""));
+        }
+
+        static JsonNode MyArtifact(Game game, int index)
+        {
+            return game.Server.State.Players["10001"]["Artifacts"][index];
+        }
+
+        [Fact]
+        public void Artifact_forge_feeds_another_artifact_as_exp()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":3,\"Index\":0,\"Level\":0,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[]}]");
+                Assert.Equal("0/200", game.Text(Artifact + "/txtNowExp"));
+
+                Launcher.Press(Artifact + "/Intensify");
+                Assert.True(game.RunUntil(() => Shown("ArtifactIntensifierDialog") != null));
+                var dialog = Shown("ArtifactIntensifierDialog");
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Scroll/List").childCount == 1));
+                Press(dialog, "Scroll/List/ArtifactBoardEatItem");
+                Assert.Equal("100/200", Text(dialog, "Progress"));
+                Press(dialog, "Intensify");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtNowExp") == "100/200"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Single(game.Server.State.Players["10001"]["Artifacts"].AsArray());
+                    Assert.Equal(100, (int)MyArtifact(game, 0)["Exp"]);
+                    Assert.Equal(9000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
     }
 }

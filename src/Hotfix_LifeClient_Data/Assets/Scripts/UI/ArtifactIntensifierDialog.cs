@@ -129,7 +129,7 @@ namespace UI
         private void DoIntensifier(ArtifactIntensifier intensifier)
         {
             intensifier.Intensify(delegate (ArtifactIntensifyState state) {
-                if (state == ArtifactIntensifyState.OK)
+                if (state == ArtifactIntensifyState.DoSuccess)
                 {
                     ArtifactBoard.instance.SetData();
                     DialogRootController.instance.CloseDialog();
