@@ -170,6 +170,44 @@ namespace GameServer
                 return new JsonArray(level, (int)target["Exp"], gold);
             };
 
+            // P = [artifactID, index, [locked slot, ...]]; Msg = [[talent, ...], gem, talent locks]. Each open slot not
+            // locked draws the next talent of the pool (a running count keeps it predictable); the talent it had is kept
+            // among the discarded ones. Costs the rating's gem price per slot drawn and one talent lock per locked slot.
+            map["Artifact.ResetSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var artifact = MyArtifact(player, p[0], p[1]);
+                var locked = new List<int>();
+                foreach (var slot in p[2].AsArray())
+                    locked.Add((int)slot);
+                var skills = Arr(artifact, "Skill");
+                var unlock = cfg["ArtifactSkillUnlock"].AsArray();
+                var open = new List<int>();
+                for (int i = 0; i < unlock.Count; i++)
+                {
+                    if ((int)artifact["Level"] >= (int)unlock[i] && !locked.Contains(i))
+                        open.Add(i);
+                }
+                if (open.Count == 0)
+                    throw new ActionError("天赋已加锁无法洗炼");
+                var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                int gem = Pay(player, cfg["GemItemID"].ToString(), open.Count * (int)rating["ResetCostGem"], "钻石不足");
+                int locks = Pay(player, cfg["TalentLockItemID"].ToString(), locked.Count, "天赋锁不足");
+                var pool = cfg["ArtifactSkills"].AsArray();
+                int draws = (int?)player["ArtifactSkillDraws"] ?? 0;
+                var discarded = Arr(artifact, "Discarded");
+                foreach (int slot in open)
+                {
+                    while (skills.Count <= slot)
+                        skills.Add(null);
+                    if (skills[slot] != null)
+                        discarded.Add((int)skills[slot]);
+                    skills[slot] = (int)pool[draws++ % pool.Count];
+                }
+                player["ArtifactSkillDraws"] = draws;
+                return new JsonArray(skills.DeepClone(), gem, locks);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {

@@ -624,7 +624,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                OpenArtifacts(game, "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":3,\"Index\":0,\"Level\":0,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[]}]");
+                OpenArtifacts(game, MyArtifacts);
                 Assert.Equal("0/200", game.Text(Artifact + "/txtNowExp"));
 
                 Launcher.Press(Artifact + "/Intensify");
@@ -641,6 +641,38 @@ namespace BronzeKnight.Tests
                     Assert.Single(game.Server.State.Players["10001"]["Artifacts"].AsArray());
                     Assert.Equal(100, (int)MyArtifact(game, 0)["Exp"]);
                     Assert.Equal(9000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        const string MyArtifacts = "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":3,\"Index\":0,\"Level\":0,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[]}]";
+
+        [Fact]
+        public void Artifact_talents_reroll_all_but_the_locked_one()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["27"] = 1;
+                OpenArtifacts(game, MyArtifacts);
+                Assert.Equal("神器·守护", game.Text(Artifact + "/Talents/Talent1/Name"));
+
+                Launcher.Press(Artifact + "/Talents/Talent0/LockButton");
+                Launcher.Press(Artifact + "/ResetSkill");
+                Assert.True(game.RunUntil(() => Shown("ResetTalentNoticeDialog") != null));
+                var dialog = Shown("ResetTalentNoticeDialog");
+                Assert.Equal("神器·守护", Text(dialog, "Talents/Talent0/Name"));
+                Assert.False(dialog.transform.Find("Talents/Talent1").gameObject.activeSelf);
+                Assert.Equal("20", Text(dialog, "Cost"));
+                Press(dialog, "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/Talents/Talent1/Name") == "神器·锋锐"));
+                Assert.Equal("神器·锋锐", game.Text(Artifact + "/Talents/Talent0/Name"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[1,1,3]", MyArtifact(game, 0)["Skill"].ToJsonString());
+                    Assert.Equal(480, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["27"]);
                 }
             }
         }
