@@ -208,6 +208,35 @@ namespace GameServer
                 return new JsonArray(skills.DeepClone(), gem, locks);
             };
 
+            // P = [artifactID, index, [ticketItemID, ...]]; Msg = [success, level, exp, breach stones, [[itemID, amount left], ...]].
+            // Needs the exp full; costs the level's breach stones and the tickets. Whether it succeeds follows the level's
+            // rate plus each ticket's (ArtifactBreachTicket) through a running count (predictable: the first try succeeds).
+            map["Artifact.Breach"] = (s, p) =>
+            {
+                var player = Me(s);
+                var artifact = MyArtifact(player, p[0], p[1]);
+                var levels = cfg["ArtifactLevel"].AsArray();
+                int level = (int)artifact["Level"];
+                if (level + 1 >= levels.Count)
+                    throw new ActionError("神器已突破至最高等级");
+                if ((int)artifact["Exp"] < (int)levels[level]["Exp"])
+                    throw new ActionError("经验未满，无法突破");
+                int stones = TakeItem(player, cfg["ArtifactBreachMatItemID"].ToString(), (int)levels[level]["MatAmount"]);
+                int rate = (int)levels[level]["UpRate"];
+                var left = new JsonArray();
+                foreach (var ticket in p[2].AsArray())
+                {
+                    left.Add(new JsonArray((int)ticket, TakeItem(player, ticket.ToString(), 1)));
+                    rate += (int?)cfg["ArtifactBreachTicket"]?[ticket.ToString()] ?? 0;
+                }
+                int tries = (int?)player["ArtifactBreachTries"] ?? 0;
+                player["ArtifactBreachTries"] = tries + 1;
+                bool success = tries * 37 % 100 < rate;
+                if (success)
+                    artifact["Level"] = ++level;
+                return new JsonArray(success, level, (int)artifact["Exp"], stones, left);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {

@@ -676,5 +676,33 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Artifact_breach_raises_the_level_once_the_exp_is_full()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["28"] = 1;
+                OpenArtifacts(game, MyArtifacts.Replace("\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1", "\"Exp\":200,\"MainSkill\":9101,\"Skill\":[1"));
+                Assert.Equal("200/200", game.Text(Artifact + "/txtNowExp"));
+
+                Launcher.Press(Artifact + "/Intensify");
+                Assert.True(game.RunUntil(() => Shown("ArtifactBreachDialog") != null && Text(Shown("ArtifactBreachDialog"), "Probability") != ""));
+                var dialog = Shown("ArtifactBreachDialog");
+                Assert.Equal("80%", Text(dialog, "Probability"));
+                Assert.Equal("Lv.2", Text(dialog, "AfterLevel"));
+                Press(dialog, "Breach");
+
+                Assert.True(game.RunUntil(() => Shown("ArtifactResultDialog") != null));
+                Assert.Equal("Text_Breach_Success", Shown("ArtifactResultDialog").transform.Find("Title").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Lv.2", game.Text(Artifact + "/txtLevel"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)MyArtifact(game, 0)["Level"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["28"]);
+                }
+            }
+        }
     }
 }
