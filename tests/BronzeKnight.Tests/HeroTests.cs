@@ -704,5 +704,28 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Artifact_talent_lock_without_locks_offers_to_buy_one()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, MyArtifacts);
+                Assert.Equal("x0", game.Text(Artifact + "/txtTaltentLockNum"));
+
+                Launcher.Press(Artifact + "/Talents/Talent0/LockButton");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("当前天赋锁不足，是否购买天赋锁？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+                Assert.True(game.RunUntil(() => Shown("ArtifactBuyLockDialog") != null));
+                Assert.Equal("50", Text(Shown("ArtifactBuyLockDialog"), "TotalPrice"));
+                Press(Shown("ArtifactBuyLockDialog"), "Buy");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtTaltentLockNum") == "x1"));
+                Assert.Equal(450, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["27"]);
+            }
+        }
     }
 }

@@ -49,7 +49,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (15, '经验药水', 15, '英雄获得100经验', '', 1, 15, 0, 100, 2, 1, 0, '', 1, 50, 0, 0, 1),
  (16, '体力药水', 16, '恢复60点体力', '', 1, 16, 0, 60, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (19, '精力', 19, '精力', '', 1, 19, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
- (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 0, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
+ (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 99, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (28, '神器突破石', 28, '神器突破材料', '', 1, 28, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0);
 
@@ -293,6 +293,7 @@ INSERT INTO Misc VALUES ('Artifact.SkillUnlock_0', '0');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_1', '1');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_2', '3');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_3', '5');
+INSERT INTO Misc VALUES ('Artifact.TalentLockPrice', '50');
 INSERT INTO Misc VALUES ('Popup.MainOdds', '0.3');
 INSERT INTO Misc VALUES ('Popup.CampaignDefeatOdds', '0.5');
 INSERT INTO Misc VALUES ('Alchemy.BatchUseCount', '10');
