@@ -237,6 +237,65 @@ namespace GameServer
                 return new JsonArray(success, level, (int)artifact["Exp"], stones, left);
             };
 
+            // The limited-hero event (Root.LimitHero): P = [id]; Msg = [gem, [[itemID, amount], ...], [[itemID, bagAmount], ...], score].
+            // Each call draws the next of the event's Pool and adds CallScore to the player's score.
+            map["Mall.Call_1"] = (s, p) => LimitHeroCall(state, Me(s), p[0], 1, "OnceCost");
+            map["Mall.Call_10"] = (s, p) => LimitHeroCall(state, Me(s), p[0], 10, "TenCost");
+            // P = [id]; Msg = [[{Ranking, ID, Nickname, Score}, ...], my score]
+            map["Mall.GetLimitHeroRank"] = (s, p) =>
+            {
+                var me = Me(s);
+                LimitHero(state, p[0]);
+                var scores = new List<JsonObject>();
+                foreach (var kv in state.Players)
+                {
+                    if (((int?)kv.Value["LimitHero"]?["Score"] ?? 0) > 0)
+                        scores.Add(kv.Value.AsObject());
+                }
+                scores.Sort((l, r) => ((int)r["LimitHero"]["Score"]).CompareTo((int)l["LimitHero"]["Score"]));
+                var rank = new JsonArray();
+                for (int i = 0; i < scores.Count; i++)
+                {
+                    rank.Add(new JsonObject
+                    {
+                        ["Ranking"] = i + 1, ["ID"] = scores[i]["Player"]["ID"]?.DeepClone(),
+                        ["Nickname"] = scores[i]["Player"]["Nickname"]?.DeepClone(), ["Score"] = (int)scores[i]["LimitHero"]["Score"],
+                    });
+                }
+                return new JsonArray(rank, (int?)me["LimitHero"]?["Score"] ?? 0);
+            };
+            // P = [id]; Msg = [[[rewardID, state], ...]]: 1 can be taken (the score reached), 2 taken
+            map["Mall.GetPackageRewardState"] = (s, p) =>
+            {
+                var mine = Obj(Me(s), "LimitHero");
+                var states = new JsonArray();
+                foreach (var reward in LimitHero(state, p[0])["Rewards"].AsArray())
+                {
+                    if (Arr(mine, "Rewarded").Contains((int)reward["ID"]))
+                        states.Add(new JsonArray((int)reward["ID"], 2));
+                    else if (((int?)mine["Score"] ?? 0) >= (int)reward["Score"])
+                        states.Add(new JsonArray((int)reward["ID"], 1));
+                }
+                return new JsonArray(states);
+            };
+            // P = [id, rewardID]; Msg = [[[itemID, bagAmount], ...]]
+            map["Mall.GetLimitHeroReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var mine = Obj(player, "LimitHero");
+                foreach (var reward in LimitHero(state, p[0])["Rewards"].AsArray())
+                {
+                    if ((int)reward["ID"] != (int)p[1])
+                        continue;
+                    var rewarded = Arr(mine, "Rewarded");
+                    if (rewarded.Contains((int)reward["ID"]) || ((int?)mine["Score"] ?? 0) < (int)reward["Score"])
+                        throw new ActionError("无法领取");
+                    rewarded.Add((int)reward["ID"]);
+                    return new JsonArray(AddItems(player, reward["Items"].AsArray()));
+                }
+                throw new ActionError("奖励不存在");
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {
@@ -382,6 +441,32 @@ namespace GameServer
             if (hero == null)
                 throw new ActionError("英雄不存在");
             return hero;
+        }
+
+        private static JsonObject LimitHero(ServerState state, JsonNode id)
+        {
+            var info = state.Root["LimitHero"]?.AsObject();
+            if (info == null || (int)info["ID"] != (int)id)
+                throw new ActionError("活动不存在");
+            return info;
+        }
+
+        private static JsonArray LimitHeroCall(ServerState state, JsonObject player, JsonNode id, int count, string costKey)
+        {
+            var info = LimitHero(state, id);
+            long now = ServerState.Now;
+            if (now < (long)info["StartTime"] || ((long)info["EndTime"] != 0 && now >= (long)info["EndTime"]))
+                throw new ActionError("活动未开启");
+            int gem = Pay(player, state.Config["GemItemID"].ToString(), (int)info[costKey], "钻石不足");
+            var pool = info["Pool"].AsArray();
+            var mine = Obj(player, "LimitHero");
+            int n = (int?)mine["Draws"] ?? 0;
+            var items = new JsonArray();
+            for (int i = 0; i < count; i++, n++)
+                items.Add(pool[n % pool.Count].DeepClone());
+            mine["Draws"] = n;
+            mine["Score"] = ((int?)mine["Score"] ?? 0) + count * (int)info["CallScore"];
+            return new JsonArray(gem, items, AddItems(player, items), (int)mine["Score"]);
         }
 
         private static JsonObject MyArtifact(JsonObject player, JsonNode id, JsonNode index)

@@ -727,5 +727,66 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["27"]);
             }
         }
+
+        const string LimitHero = "UI/Menu/LimitHeroBoard";
+
+        static void OpenLimitHero(Game game)
+        {
+            long now = GameServer.ServerState.Now;
+            lock (game.Server.State.Sync)
+                game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":1,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
+                    + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[[\"第1名\",\"钻石x100\"]],"
+                    + "\"Rewards\":[{\"ID\":1,\"Score\":10,\"Sprite\":1,\"Items\":[[2,50]]}],\"Pool\":[[11003,5]],\"CallScore\":10}");
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.LimitHero, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(LimitHero) && game.Text(LimitHero + "/GemCount") != ""));
+        }
+
+        [Fact]
+        public void Limited_hero_call_pays_gems_and_scores()
+        {
+            using (var game = new Game())
+            {
+                OpenLimitHero(game);
+                Assert.Equal("100", game.Text(LimitHero + "/BuyOne/Cost"));
+
+                Launcher.Press(LimitHero + "/BuyOne");
+
+                Assert.True(game.RunUntil(() => Shown("LimitHrShowDialog") != null && Shown("LimitHrShowDialog").transform.Find("Down").gameObject.activeSelf));
+                Assert.Equal("火焰法师灵魂石", Shown("LimitHrShowDialog").transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("400", game.Text(LimitHero + "/GemCount"));
+                Assert.Equal("永久活动", game.Text(LimitHero + "/LeftTime/Desc"));
+                Assert.True(game.RunUntil(() => game.Text(LimitHero + "/Rank/MyRank") == "1"));
+                Assert.Equal("测试玩家", game.Text(LimitHero + "/Rank/Scroll/List/LimitHrRankItem/Name"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(17, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
+                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["LimitHero"]["Score"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Limited_hero_score_chest_gives_its_reward()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["LimitHero"] = new JsonObject { ["Score"] = 10 };
+                OpenLimitHero(game);
+                Assert.True(game.RunUntil(() => game.Find(LimitHero + "/Box/Items").transform.childCount == 1
+                    && game.Find(LimitHero + "/Box/Items").transform.GetChild(0).GetComponent<TweenRotation>().enabled));
+                var box = game.Find(LimitHero + "/Box/Items").transform.GetChild(0);
+                Assert.Equal("Icon_UI_Chest_Normal_1", box.Find("Box").GetComponent<UISprite>().spriteName);
+
+                UICamera.Notify(box.gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => Shown("GetItemDialog") != null));
+                Assert.Equal("Icon_UI_Chest_Open_1", box.Find("Box").GetComponent<UISprite>().spriteName);
+                Assert.Equal(550, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["LimitHero"]["Rewarded"][0]);
+            }
+        }
     }
 }
