@@ -92,12 +92,7 @@ namespace GameServer
                 if (hero != null)
                     hero["Rating"] = rating;
                 else
-                    heroes[id] = new JsonObject
-                    {
-                        ["ID"] = int.Parse(id), ["Rank"] = (int)unlock["Rank"], ["Rating"] = rating, ["Level"] = 1, ["Exp"] = 0,
-                        ["Skill"] = new JsonArray(1, 1, 1, 1), ["Equip"] = new JsonArray(null, null, null, null, null, null),
-                        ["Talent"] = new JsonArray(0, 0, 0),
-                    };
+                    heroes[id] = NewHero(int.Parse(id), (int)unlock["Rank"], rating);
                 return new JsonArray(stones, gold, rating);
             };
 
@@ -443,6 +438,57 @@ namespace GameServer
             return hero;
         }
 
+        /// <summary>
+        /// Adds drawn items as AddItems does, except hero cards (HeroCards): the first of a hero not had yet brings the
+        /// hero, each other one its soul stones (HeroUnlock.Convert); their entry is [cardID, cards, soul stones].
+        /// </summary>
+        private static JsonArray AddItems(ServerState state, JsonObject player, JsonArray items)
+        {
+            var cfg = state.Config;
+            var rest = new JsonArray();
+            var cards = new JsonArray();
+            foreach (var item in items)
+            {
+                var card = cfg["HeroCards"]?[item[0].ToString()];
+                if (card == null)
+                {
+                    rest.Add(item.DeepClone());
+                    continue;
+                }
+                string heroID = card["Hero"].ToString();
+                var unlock = cfg["HeroUnlock"][heroID];
+                string stoneID = cfg["HeroSoulStone"][heroID].ToString();
+                var heroes = Obj(player, "Hero");
+                var bag = Obj(player, "Bag");
+                for (int i = 0; i < (int)item[1]; i++)
+                {
+                    var hero = heroes[heroID];
+                    if (hero == null)
+                        heroes[heroID] = NewHero(int.Parse(heroID), (int)unlock["Rank"], (int)card["Rating"]);
+                    else
+                    {
+                        hero["Rating"] = Math.Max((int)hero["Rating"], (int)card["Rating"]);
+                        bag[stoneID] = ((int?)bag[stoneID] ?? 0) + (int)unlock["Convert"];
+                    }
+                }
+                cards.Add(new JsonArray((int)item[0], (int)item[1], (int?)bag[stoneID] ?? 0));
+            }
+            var changed = AddItems(player, rest);
+            foreach (var card in cards)
+                changed.Add(card.DeepClone());
+            return changed;
+        }
+
+        private static JsonObject NewHero(int id, int rank, int rating)
+        {
+            return new JsonObject
+            {
+                ["ID"] = id, ["Rank"] = rank, ["Rating"] = rating, ["Level"] = 1, ["Exp"] = 0,
+                ["Skill"] = new JsonArray(1, 1, 1, 1), ["Equip"] = new JsonArray(null, null, null, null, null, null),
+                ["Talent"] = new JsonArray(0, 0, 0),
+            };
+        }
+
         private static JsonObject LimitHero(ServerState state, JsonNode id)
         {
             var info = state.Root["LimitHero"]?.AsObject();
@@ -466,7 +512,7 @@ namespace GameServer
                 items.Add(pool[n % pool.Count].DeepClone());
             mine["Draws"] = n;
             mine["Score"] = ((int?)mine["Score"] ?? 0) + count * (int)info["CallScore"];
-            return new JsonArray(gem, items, AddItems(player, items), (int)mine["Score"]);
+            return new JsonArray(gem, items, AddItems(state, player, items), (int)mine["Score"]);
         }
 
         private static JsonObject MyArtifact(JsonObject player, JsonNode id, JsonNode index)

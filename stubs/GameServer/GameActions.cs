@@ -338,7 +338,7 @@ namespace GameServer
                 Obj(Obj(player, "Today"), "AltarFree")[altar["ID"].ToString()] = times + 1;
                 Obj(player, "AltarNextFree")[altar["ID"].ToString()] = ServerState.Now + (int)altar["FreeCD"];
                 var items = AltarDraw(player, altar, 1);
-                return new JsonArray(items, AddItems(player, items), times + 1, AltarNextFree(player, altar));
+                return new JsonArray(items, AddItems(state, player, items), times + 1, AltarNextFree(player, altar));
             };
             // P = [altarID]; Msg = [currency left, [[itemID, amount], ...], [[itemID, bagAmount], ...]]
             map["Altar.Call_1"] = (s, p) => AltarCall(state, Me(s), p[0], 1, "Call1Cost");
@@ -542,7 +542,7 @@ namespace GameServer
                 throw new ActionError("货币不足");
             bag[currency] = have - cost;
             var items = AltarDraw(player, altar, count);
-            return new JsonArray(have - cost, items, AddItems(player, items));
+            return new JsonArray(have - cost, items, AddItems(state, player, items));
         }
 
         private static JsonArray SetStat(JsonObject stats, string key, JsonNode value)

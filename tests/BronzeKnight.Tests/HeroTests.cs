@@ -788,5 +788,27 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["LimitHero"]["Rewarded"][0]);
             }
         }
+
+        [Fact]
+        public void Altar_hero_already_had_turns_into_soul_stones()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
+                    game.Server.State.Players["10001"]["AltarDraws"] = new JsonObject { ["2"] = 3 };
+                }
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar1/Call1");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                Assert.Equal("游侠", game.Text("UI/Menu/GetHeroBoard/Name"));
+                Assert.StartsWith("已拥有此英雄，1星英雄转化为灵魂石5个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(5, (int)game.Server.State.Players["10001"]["Bag"]["11002"]);
+            }
+        }
     }
 }

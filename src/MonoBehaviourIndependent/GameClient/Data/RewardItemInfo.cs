@@ -29,11 +29,11 @@ namespace GameClient
         }
 
         /// <summary>
-        /// 界面展示获得该奖励时调用
+        /// 界面展示获得该奖励时调用（被转换的奖励由原道具处理，如已拥有的英雄展示转换成的灵魂石）
         /// </summary>
         public void OnUIGet()
         {
-            Data.OnUIGet(this);
+            (OriginItem != null ? OriginItem.Data : Data).OnUIGet(this);
         }
 
         /// <summary>
