@@ -810,5 +810,24 @@ namespace BronzeKnight.Tests
                     Assert.Equal(5, (int)game.Server.State.Players["10001"]["Bag"]["11002"]);
             }
         }
+
+        [Fact]
+        public void Altar_pool_preview_groups_the_items_by_type()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar1/Icon");
+
+                Assert.True(game.RunUntil(() => Shown("AltarItemListDialog") != null && Text(Shown("AltarItemListDialog"), "Scroll/Line3") != ""));
+                var dialog = Shown("AltarItemListDialog");
+                Assert.Equal("高价值物品", Text(dialog, "Scroll/Line0"));
+                Assert.Equal("英雄", Text(dialog, "Scroll/Line3"));
+                var heroCard = dialog.transform.Find("Scroll/List").GetChild(12);
+                Assert.Equal("游侠", heroCard.Find("Icon/Name").GetComponent<UILabel>().text);
+                Assert.True(heroCard.Find("Stars/Star0").gameObject.activeSelf);
+            }
+        }
     }
 }

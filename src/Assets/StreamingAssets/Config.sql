@@ -130,6 +130,7 @@ INSERT INTO AltarItem VALUES (3, 1, 13, 2);
 INSERT INTO AltarItem VALUES (4, 2, 12, 1);
 INSERT INTO AltarItem VALUES (5, 2, 15, 5);
 INSERT INTO AltarItem VALUES (6, 2, 27, 1);
+INSERT INTO AltarItem VALUES (7, 2, 100201, 1);
 
 -- Arena
 CREATE TABLE Arena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
