@@ -291,6 +291,27 @@ namespace GameServer
                 throw new ActionError("奖励不存在");
             };
 
+            // P = [artifactID, index]; Msg = [[discarded talent, ...]]: the talents a reroll took off
+            map["Artifact.GetReuseSkill"] = (s, p) => new JsonArray(Arr(MyArtifact(Me(s), p[0], p[1]), "Discarded").DeepClone());
+            // P = [artifactID, index, slot, discarded index]; Msg = [[talent, ...], [discarded talent, ...], gem]: the slot's
+            // talent and the discarded one change places, for the rating's exchange price in gems.
+            map["Artifact.ExchangeSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var artifact = MyArtifact(player, p[0], p[1]);
+                var skills = Arr(artifact, "Skill");
+                var discarded = Arr(artifact, "Discarded");
+                int slot = (int)p[2], index = (int)p[3];
+                if (slot < 0 || slot >= skills.Count || skills[slot] == null || index < 0 || index >= discarded.Count)
+                    throw new ActionError("请选择正确的组合置换");
+                var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)rating["ExchangeCostGem"], "钻石不足");
+                int now = (int)skills[slot];
+                skills[slot] = (int)discarded[index];
+                discarded[index] = now;
+                return new JsonArray(skills.DeepClone(), discarded.DeepClone(), gem);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {

@@ -1,4 +1,5 @@
-// Replacement for NGUI (a paid asset no registry serves): a checkbox or, with a group, a radio button; a click flips it.
+// Replacement for NGUI (a paid asset no registry serves): a checkbox or, with a group, a radio button; a click flips it
+// and each change of state calls onChange.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,6 +11,8 @@ public class UIToggle : MonoBehaviour
     public UIWidget activeSprite;
     public bool startsActive = false;
     public bool optionCanBeNone = false;
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public static UIToggle current;
 
     bool mIsActive;
     bool mStarted;
@@ -32,7 +35,7 @@ public class UIToggle : MonoBehaviour
         if (mStarted) return;
         mStarted = true;
         mIsActive = !startsActive;
-        Set(startsActive);
+        Set(startsActive, false);
     }
 
     // A click turns it on, and off again unless it is one of a group that must keep one on.
@@ -43,6 +46,11 @@ public class UIToggle : MonoBehaviour
 
     // Turns this one on or off; turning one of a group on turns the others of the group off.
     public void Set(bool state)
+    {
+        Set(state, true);
+    }
+
+    void Set(bool state, bool notify)
     {
         if (!mStarted)
         {
@@ -57,5 +65,10 @@ public class UIToggle : MonoBehaviour
         }
         mIsActive = state;
         if (activeSprite != null) activeSprite.alpha = state ? 1f : 0f;
+        if (!notify) return;
+        UIToggle previous = current;
+        current = this;
+        EventDelegate.Execute(onChange);
+        current = previous;
     }
 }

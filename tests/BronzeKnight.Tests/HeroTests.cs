@@ -829,5 +829,35 @@ namespace BronzeKnight.Tests
                 Assert.True(heroCard.Find("Stars/Star0").gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void Artifact_discarded_talent_swaps_back_in()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, MyArtifacts.Replace("\"Skill\":[1,2,3]}", "\"Skill\":[1,2,3],\"Discarded\":[3]}"));
+
+                Launcher.Press(Artifact + "/Discarded");
+                Assert.True(game.RunUntil(() => Shown("DiscardedTalentDialog") != null
+                    && Shown("DiscardedTalentDialog").transform.Find("Using/List").childCount == 2 && Shown("DiscardedTalentDialog").transform.Find("Discarded/List").childCount == 1));
+                var dialog = Shown("DiscardedTalentDialog");
+                Assert.Equal("神器·天罚", Text(dialog, "Discarded/List/DiscardedTalentListItem/Talent/Name"));
+                Press(dialog, "Discarded/List/DiscardedTalentListItem");
+                UICamera.Notify(dialog.transform.Find("Using/List").GetChild(1).gameObject, "OnClick", null);
+                Press(dialog, "Exchange");
+                Assert.True(game.RunUntil(() => Shown("DiscardedTalentNoticeDialog") != null));
+                Assert.Equal("神器·守护", Text(Shown("DiscardedTalentNoticeDialog"), "UsingName"));
+                Assert.Equal("40", Text(Shown("DiscardedTalentNoticeDialog"), "Cost"));
+                Press(Shown("DiscardedTalentNoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/Talents/Talent1/Name") == "神器·天罚"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[1,3,3]", MyArtifact(game, 0)["Skill"].ToJsonString());
+                    Assert.Equal("[2]", MyArtifact(game, 0)["Discarded"].ToJsonString());
+                    Assert.Equal(460, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                }
+            }
+        }
     }
 }
