@@ -70,6 +70,248 @@ namespace GameServer
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], left);
             };
 
+            // P = [heroID, rating]; Msg = [soul stones, gold, rating]. Costs the hero's soul stones and gold by its
+            // initial rank (HeroUnlock) and gives back its soul-stone reward; a hero already had only rises to that rating.
+            map["Hero.UnlockHero"] = (s, p) =>
+            {
+                var player = Me(s);
+                string id = p[0].ToString();
+                var unlock = cfg["HeroUnlock"][id];
+                if (unlock == null)
+                    throw new ActionError("英雄不存在");
+                int rating = (int)p[1];
+                var heroes = Obj(player, "Hero");
+                var hero = heroes[id]?.AsObject();
+                if (hero != null && (int)hero["Rating"] >= rating)
+                    throw new ActionError("已拥有此英雄");
+                string stoneID = cfg["HeroSoulStone"][id].ToString();
+                int stones = TakeItem(player, stoneID, (int)unlock["SoulStone"]);
+                int gold = Pay(player, GoldID, (int)unlock["Gold"], "金币不足");
+                if (hero == null)
+                    Obj(player, "Bag")[stoneID] = stones += (int)unlock["Reward"];
+                if (hero != null)
+                    hero["Rating"] = rating;
+                else
+                    heroes[id] = NewHero(int.Parse(id), (int)unlock["Rank"], rating);
+                return new JsonArray(stones, gold, rating);
+            };
+
+            // P = [comboID, [[soulStoneID, amount], ...]]; Msg = [exp, gold, [[itemID, amount left], ...]]. A soul stone of
+            // one of the combo's heroes gives more exp; the level stops where not every hero has the rating and rank.
+            map["Hero.UpgradeComboSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var heroIDs = cfg["ComboSkill"][p[0].ToString()]?.AsArray();
+                if (heroIDs == null)
+                    throw new ActionError("技能不存在");
+                var heroes = new List<JsonObject>();
+                foreach (var id in heroIDs)
+                    heroes.Add(MyHero(player, id));
+                var levels = cfg["ComboSkillLevel"].AsArray();
+                int maxLevel = 0;
+                while (maxLevel < levels.Count && heroes.TrueForAll(h => (int)h["Rating"] >= (int)levels[maxLevel]["Rating"] && (int)h["Rank"] >= (int)levels[maxLevel]["Rank"]))
+                    maxLevel++;
+                int maxExp = (int)levels[maxLevel - 1]["Exp"];
+                var combo = Obj(Obj(player, "ComboSkill"), p[0].ToString());
+                int exp = (int?)combo["Exp"] ?? 0;
+                if (exp >= maxExp)
+                    throw new ActionError("升级经验已满");
+                var rule = cfg["ComboSkillExp"];
+                var left = new JsonArray();
+                int cost = 0;
+                foreach (var mat in p[1].AsArray())
+                {
+                    string stoneID = mat[0].ToString();
+                    bool own = false;
+                    foreach (var id in heroIDs)
+                        own |= cfg["HeroSoulStone"][id.ToString()]?.ToString() == stoneID;
+                    left.Add(new JsonArray((int)mat[0], TakeItem(player, stoneID, (int)mat[1])));
+                    exp += (int)mat[1] * (int)rule[own ? "Own" : "Other"];
+                    cost += (int)mat[1] * (int)rule["Gold"];
+                }
+                int gold = Pay(player, GoldID, cost, "金币不足");
+                exp = Math.Min(exp, maxExp);
+                int lv = 1;
+                while (lv < maxLevel && exp >= (int)levels[lv - 1]["Exp"])
+                    lv++;
+                combo["Exp"] = exp;
+                combo["Level"] = lv;
+                return new JsonArray(exp, gold, left);
+            };
+
+            // P = [artifactID, index, [[artifactID, index], ...]]; Msg = [level, exp, gold]. The materials go; each gives
+            // its rating's base exp and part of its own exp, up to what the level holds (a breach raises the level).
+            map["Artifact.Intensify"] = (s, p) =>
+            {
+                var player = Me(s);
+                var target = MyArtifact(player, p[0], p[1]);
+                int level = (int)target["Level"];
+                int maxExp = (int)cfg["ArtifactLevel"][level]["Exp"];
+                int exp = (int)target["Exp"];
+                if (exp >= maxExp)
+                    throw new ActionError("当前神器需要突破后才能继续铸造");
+                int added = 0;
+                foreach (var mat in p[2].AsArray())
+                {
+                    var artifact = MyArtifact(player, mat[0], mat[1]);
+                    if (artifact == target)
+                        throw new ActionError("不能用铸造目标作为材料");
+                    var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                    added += (int)rating["ExpBase"] + (int)((int)artifact["Exp"] * (double)rating["ExpConvert"]);
+                    Arr(player, "Artifacts").Remove(artifact);
+                }
+                int gold = Pay(player, GoldID, added * (int)cfg["ArtifactGoldConvert"], "金币不足");
+                target["Exp"] = Math.Min(exp + added, maxExp);
+                return new JsonArray(level, (int)target["Exp"], gold);
+            };
+
+            // P = [artifactID, index, [locked slot, ...]]; Msg = [[talent, ...], gem, talent locks]. Each open slot not
+            // locked draws the next talent of the pool (a running count keeps it predictable); the talent it had is kept
+            // among the discarded ones. Costs the rating's gem price per slot drawn and one talent lock per locked slot.
+            map["Artifact.ResetSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var artifact = MyArtifact(player, p[0], p[1]);
+                var locked = new List<int>();
+                foreach (var slot in p[2].AsArray())
+                    locked.Add((int)slot);
+                var skills = Arr(artifact, "Skill");
+                var unlock = cfg["ArtifactSkillUnlock"].AsArray();
+                var open = new List<int>();
+                for (int i = 0; i < unlock.Count; i++)
+                {
+                    if ((int)artifact["Level"] >= (int)unlock[i] && !locked.Contains(i))
+                        open.Add(i);
+                }
+                if (open.Count == 0)
+                    throw new ActionError("天赋已加锁无法洗炼");
+                var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                int gem = Pay(player, cfg["GemItemID"].ToString(), open.Count * (int)rating["ResetCostGem"], "钻石不足");
+                int locks = Pay(player, cfg["TalentLockItemID"].ToString(), locked.Count, "天赋锁不足");
+                var pool = cfg["ArtifactSkills"].AsArray();
+                int draws = (int?)player["ArtifactSkillDraws"] ?? 0;
+                var discarded = Arr(artifact, "Discarded");
+                foreach (int slot in open)
+                {
+                    while (skills.Count <= slot)
+                        skills.Add(null);
+                    if (skills[slot] != null)
+                        discarded.Add((int)skills[slot]);
+                    skills[slot] = (int)pool[draws++ % pool.Count];
+                }
+                player["ArtifactSkillDraws"] = draws;
+                return new JsonArray(skills.DeepClone(), gem, locks);
+            };
+
+            // P = [artifactID, index, [ticketItemID, ...]]; Msg = [success, level, exp, breach stones, [[itemID, amount left], ...]].
+            // Needs the exp full; costs the level's breach stones and the tickets. Whether it succeeds follows the level's
+            // rate plus each ticket's (ArtifactBreachTicket) through a running count (predictable: the first try succeeds).
+            map["Artifact.Breach"] = (s, p) =>
+            {
+                var player = Me(s);
+                var artifact = MyArtifact(player, p[0], p[1]);
+                var levels = cfg["ArtifactLevel"].AsArray();
+                int level = (int)artifact["Level"];
+                if (level + 1 >= levels.Count)
+                    throw new ActionError("神器已突破至最高等级");
+                if ((int)artifact["Exp"] < (int)levels[level]["Exp"])
+                    throw new ActionError("经验未满，无法突破");
+                int stones = TakeItem(player, cfg["ArtifactBreachMatItemID"].ToString(), (int)levels[level]["MatAmount"]);
+                int rate = (int)levels[level]["UpRate"];
+                var left = new JsonArray();
+                foreach (var ticket in p[2].AsArray())
+                {
+                    left.Add(new JsonArray((int)ticket, TakeItem(player, ticket.ToString(), 1)));
+                    rate += (int?)cfg["ArtifactBreachTicket"]?[ticket.ToString()] ?? 0;
+                }
+                int tries = (int?)player["ArtifactBreachTries"] ?? 0;
+                player["ArtifactBreachTries"] = tries + 1;
+                bool success = tries * 37 % 100 < rate;
+                if (success)
+                    artifact["Level"] = ++level;
+                return new JsonArray(success, level, (int)artifact["Exp"], stones, left);
+            };
+
+            // The limited-hero event (Root.LimitHero): P = [id]; Msg = [gem, [[itemID, amount], ...], [[itemID, bagAmount], ...], score].
+            // Each call draws the next of the event's Pool and adds CallScore to the player's score.
+            map["Mall.Call_1"] = (s, p) => LimitHeroCall(state, Me(s), p[0], 1, "OnceCost");
+            map["Mall.Call_10"] = (s, p) => LimitHeroCall(state, Me(s), p[0], 10, "TenCost");
+            // P = [id]; Msg = [[{Ranking, ID, Nickname, Score}, ...], my score]
+            map["Mall.GetLimitHeroRank"] = (s, p) =>
+            {
+                var me = Me(s);
+                LimitHero(state, p[0]);
+                var scores = new List<JsonObject>();
+                foreach (var kv in state.Players)
+                {
+                    if (((int?)kv.Value["LimitHero"]?["Score"] ?? 0) > 0)
+                        scores.Add(kv.Value.AsObject());
+                }
+                scores.Sort((l, r) => ((int)r["LimitHero"]["Score"]).CompareTo((int)l["LimitHero"]["Score"]));
+                var rank = new JsonArray();
+                for (int i = 0; i < scores.Count; i++)
+                {
+                    rank.Add(new JsonObject
+                    {
+                        ["Ranking"] = i + 1, ["ID"] = scores[i]["Player"]["ID"]?.DeepClone(),
+                        ["Nickname"] = scores[i]["Player"]["Nickname"]?.DeepClone(), ["Score"] = (int)scores[i]["LimitHero"]["Score"],
+                    });
+                }
+                return new JsonArray(rank, (int?)me["LimitHero"]?["Score"] ?? 0);
+            };
+            // P = [id]; Msg = [[[rewardID, state], ...]]: 1 can be taken (the score reached), 2 taken
+            map["Mall.GetPackageRewardState"] = (s, p) =>
+            {
+                var mine = Obj(Me(s), "LimitHero");
+                var states = new JsonArray();
+                foreach (var reward in LimitHero(state, p[0])["Rewards"].AsArray())
+                {
+                    if (Arr(mine, "Rewarded").Contains((int)reward["ID"]))
+                        states.Add(new JsonArray((int)reward["ID"], 2));
+                    else if (((int?)mine["Score"] ?? 0) >= (int)reward["Score"])
+                        states.Add(new JsonArray((int)reward["ID"], 1));
+                }
+                return new JsonArray(states);
+            };
+            // P = [id, rewardID]; Msg = [[[itemID, bagAmount], ...]]
+            map["Mall.GetLimitHeroReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var mine = Obj(player, "LimitHero");
+                foreach (var reward in LimitHero(state, p[0])["Rewards"].AsArray())
+                {
+                    if ((int)reward["ID"] != (int)p[1])
+                        continue;
+                    var rewarded = Arr(mine, "Rewarded");
+                    if (rewarded.Contains((int)reward["ID"]) || ((int?)mine["Score"] ?? 0) < (int)reward["Score"])
+                        throw new ActionError("无法领取");
+                    rewarded.Add((int)reward["ID"]);
+                    return new JsonArray(AddItems(player, reward["Items"].AsArray()));
+                }
+                throw new ActionError("奖励不存在");
+            };
+
+            // P = [artifactID, index]; Msg = [[discarded talent, ...]]: the talents a reroll took off
+            map["Artifact.GetReuseSkill"] = (s, p) => new JsonArray(Arr(MyArtifact(Me(s), p[0], p[1]), "Discarded").DeepClone());
+            // P = [artifactID, index, slot, discarded index]; Msg = [[talent, ...], [discarded talent, ...], gem]: the slot's
+            // talent and the discarded one change places, for the rating's exchange price in gems.
+            map["Artifact.ExchangeSkill"] = (s, p) =>
+            {
+                var player = Me(s);
+                var artifact = MyArtifact(player, p[0], p[1]);
+                var skills = Arr(artifact, "Skill");
+                var discarded = Arr(artifact, "Discarded");
+                int slot = (int)p[2], index = (int)p[3];
+                if (slot < 0 || slot >= skills.Count || skills[slot] == null || index < 0 || index >= discarded.Count)
+                    throw new ActionError("请选择正确的组合置换");
+                var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)rating["ExchangeCostGem"], "钻石不足");
+                int now = (int)skills[slot];
+                skills[slot] = (int)discarded[index];
+                discarded[index] = now;
+                return new JsonArray(skills.DeepClone(), discarded.DeepClone(), gem);
+            };
+
             // P = [heroID]; Msg = [rank, gold]. Needs the talents to hold the rank's soul stones.
             map["Hero.UpgradeRank"] = (s, p) =>
             {
@@ -215,6 +457,93 @@ namespace GameServer
             if (hero == null)
                 throw new ActionError("英雄不存在");
             return hero;
+        }
+
+        /// <summary>
+        /// Adds drawn items as AddItems does, except hero cards (HeroCards): the first of a hero not had yet brings the
+        /// hero, each other one its soul stones (HeroUnlock.Convert); their entry is [cardID, cards, soul stones].
+        /// </summary>
+        private static JsonArray AddItems(ServerState state, JsonObject player, JsonArray items)
+        {
+            var cfg = state.Config;
+            var rest = new JsonArray();
+            var cards = new JsonArray();
+            foreach (var item in items)
+            {
+                var card = cfg["HeroCards"]?[item[0].ToString()];
+                if (card == null)
+                {
+                    rest.Add(item.DeepClone());
+                    continue;
+                }
+                string heroID = card["Hero"].ToString();
+                var unlock = cfg["HeroUnlock"][heroID];
+                string stoneID = cfg["HeroSoulStone"][heroID].ToString();
+                var heroes = Obj(player, "Hero");
+                var bag = Obj(player, "Bag");
+                for (int i = 0; i < (int)item[1]; i++)
+                {
+                    var hero = heroes[heroID];
+                    if (hero == null)
+                        heroes[heroID] = NewHero(int.Parse(heroID), (int)unlock["Rank"], (int)card["Rating"]);
+                    else
+                    {
+                        hero["Rating"] = Math.Max((int)hero["Rating"], (int)card["Rating"]);
+                        bag[stoneID] = ((int?)bag[stoneID] ?? 0) + (int)unlock["Convert"];
+                    }
+                }
+                cards.Add(new JsonArray((int)item[0], (int)item[1], (int?)bag[stoneID] ?? 0));
+            }
+            var changed = AddItems(player, rest);
+            foreach (var card in cards)
+                changed.Add(card.DeepClone());
+            return changed;
+        }
+
+        private static JsonObject NewHero(int id, int rank, int rating)
+        {
+            return new JsonObject
+            {
+                ["ID"] = id, ["Rank"] = rank, ["Rating"] = rating, ["Level"] = 1, ["Exp"] = 0,
+                ["Skill"] = new JsonArray(1, 1, 1, 1), ["Equip"] = new JsonArray(null, null, null, null, null, null),
+                ["Talent"] = new JsonArray(0, 0, 0),
+            };
+        }
+
+        private static JsonObject LimitHero(ServerState state, JsonNode id)
+        {
+            var info = state.Root["LimitHero"]?.AsObject();
+            if (info == null || (int)info["ID"] != (int)id)
+                throw new ActionError("活动不存在");
+            return info;
+        }
+
+        private static JsonArray LimitHeroCall(ServerState state, JsonObject player, JsonNode id, int count, string costKey)
+        {
+            var info = LimitHero(state, id);
+            long now = ServerState.Now;
+            if (now < (long)info["StartTime"] || ((long)info["EndTime"] != 0 && now >= (long)info["EndTime"]))
+                throw new ActionError("活动未开启");
+            int gem = Pay(player, state.Config["GemItemID"].ToString(), (int)info[costKey], "钻石不足");
+            var pool = info["Pool"].AsArray();
+            var mine = Obj(player, "LimitHero");
+            int n = (int?)mine["Draws"] ?? 0;
+            var items = new JsonArray();
+            for (int i = 0; i < count; i++, n++)
+                items.Add(pool[n % pool.Count].DeepClone());
+            mine["Draws"] = n;
+            mine["Score"] = ((int?)mine["Score"] ?? 0) + count * (int)info["CallScore"];
+            return new JsonArray(gem, items, AddItems(state, player, items), (int)mine["Score"]);
+        }
+
+        private static JsonObject MyArtifact(JsonObject player, JsonNode id, JsonNode index)
+        {
+            foreach (var artifact in Arr(player, "Artifacts"))
+            {
+                if ((int)artifact["ID"] == (int)id && ((int?)artifact["Index"] ?? 0) == (int)index)
+                    return artifact.AsObject();
+            }
+            throw new ActionError("神器不存在");
         }
 
         /// <summary>Takes amount of an item from the bag; the amount left.</summary>

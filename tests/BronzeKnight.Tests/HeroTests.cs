@@ -498,5 +498,366 @@ namespace BronzeKnight.Tests
                     Assert.Equal(Client.Me.Artifact.Data.ID, (int)game.Server.State.Players["10001"]["Player"]["Artifact"]["ID"]);
             }
         }
+
+        [Fact]
+        public void Summon_a_hero_from_soul_stones_shows_the_reveal()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Players["10001"]["Bag"]["11003"] = 30;
+                    game.Server.State.Players["10001"]["Bag"]["1"] = 25000;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
+                Assert.Equal("可召唤", game.Text(HeroList + "/1003/Infos/Chip/Text"));
+
+                Launcher.Press(HeroList + "/1003");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("花费20000金币召唤英雄：火焰法师？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard")));
+                Assert.Equal(MenuType.GetHero, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Equal("火焰法师", game.Text("UI/Menu/GetHeroBoard/Name"));
+                Assert.Equal("Mage(Clone)", game.Find("UI/Menu/GetHeroBoard/Altar/HeroPos").transform.GetChild(0).name);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                Assert.StartsWith("恭喜召唤出英雄“火焰法师”，并获得灵魂石30个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)MyHero(game, "1003")["Rank"]);
+                    Assert.Equal(30, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
+                    Assert.Equal(5000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+
+                Launcher.Press("UI/Menu/GetHeroBoard/Show/OK");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.HeroList));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003/Infos/Has")));
+            }
+        }
+
+        static void GatherTheComboHeroes(Game game, int rank)
+        {
+            lock (game.Server.State.Sync)
+            {
+                var heroes = game.Server.State.Players["10001"]["Hero"];
+                heroes["1003"] = MyHero(game, "1002").DeepClone();
+                heroes["1003"]["ID"] = 1003;
+                foreach (var id in new[] { "1001", "1002", "1003" })
+                    heroes[id]["Rank"] = rank;
+                game.Server.State.Players["10001"]["Bag"].AsObject().Remove("11003");
+            }
+        }
+
+        const string Combo = "UI/Menu/ComboSkillBoard";
+
+        [Fact]
+        public void Combo_skill_upgrades_with_soul_stones()
+        {
+            using (var game = new Game())
+            {
+                GatherTheComboHeroes(game, 2);
+                OpenHero(game, "1001");
+                Assert.Equal("Lv.1", game.Text(Board + "/Intro/Story/Combo0/Lv"));
+
+                Launcher.Press(Board + "/Intro/Story/Combo0/Upgrade");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Combo + "/ItemList/Scroll/List/ComboSkillListItem")));
+                Assert.Equal("三英合击", game.Text(Combo + "/Skill/Name"));
+                Assert.Equal("未添加材料", game.Text(Combo + "/ItemList/Tip"));
+                Launcher.Press(Combo + "/ItemList/Scroll/List/ComboSkillListItem");
+                Assert.Equal("1/5", game.Text(Combo + "/ItemList/Scroll/List/ComboSkillListItem/Amount"));
+                Assert.Equal("1000", game.Text(Combo + "/ItemList/Gold"));
+                Launcher.Press(Combo + "/ItemList/Upgrade");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("团队技能升级成功！", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal("Lv.2", game.Text(Combo + "/Skill/Level"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["ComboSkill"]["1"]["Level"]);
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                    Assert.Equal(9000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Combo_skill_stays_at_the_level_the_heroes_stars_allow()
+        {
+            using (var game = new Game())
+            {
+                GatherTheComboHeroes(game, 1);
+                OpenHero(game, "1001");
+                Launcher.Press(Board + "/Intro/Story/Combo0/Upgrade");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Combo + "/ItemList/Scroll/List/ComboSkillListItem")));
+
+                Assert.StartsWith("解锁Lv.2需要组合英雄全部达到", game.Text(Combo + "/ItemList/Tip"));
+
+                Launcher.Press(Combo + "/ItemList/Scroll/List/ComboSkillListItem");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.StartsWith("解锁Lv.2需要组合英雄全部达到", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal("5", game.Text(Combo + "/ItemList/Scroll/List/ComboSkillListItem/Amount"));
+            }
+        }
+
+        const string Artifact = "UI/Menu/ArtifactBoard";
+
+        static void OpenArtifacts(Game game, string artifacts)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Players["10001"]["Artifacts"] = JsonNode.Parse(artifacts);
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.Artifact, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact) && game.Text(Artifact + "/txtArtifactName") != ""));
+        }
+
+        static JsonNode MyArtifact(Game game, int index)
+        {
+            return game.Server.State.Players["10001"]["Artifacts"][index];
+        }
+
+        [Fact]
+        public void Artifact_forge_feeds_another_artifact_as_exp()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, MyArtifacts);
+                Assert.Equal("0/200", game.Text(Artifact + "/txtNowExp"));
+
+                Launcher.Press(Artifact + "/Intensify");
+                Assert.True(game.RunUntil(() => Shown("ArtifactIntensifierDialog") != null));
+                var dialog = Shown("ArtifactIntensifierDialog");
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Scroll/List").childCount == 1));
+                Press(dialog, "Scroll/List/ArtifactBoardEatItem");
+                Assert.Equal("100/200", Text(dialog, "Progress"));
+                Press(dialog, "Intensify");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtNowExp") == "100/200"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Single(game.Server.State.Players["10001"]["Artifacts"].AsArray());
+                    Assert.Equal(100, (int)MyArtifact(game, 0)["Exp"]);
+                    Assert.Equal(9000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
+
+        const string MyArtifacts = "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":3,\"Index\":0,\"Level\":0,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[]}]";
+
+        [Fact]
+        public void Artifact_talents_reroll_all_but_the_locked_one()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["27"] = 1;
+                OpenArtifacts(game, MyArtifacts);
+                Assert.Equal("神器·守护", game.Text(Artifact + "/Talents/Talent1/Name"));
+
+                Launcher.Press(Artifact + "/Talents/Talent0/LockButton");
+                Launcher.Press(Artifact + "/ResetSkill");
+                Assert.True(game.RunUntil(() => Shown("ResetTalentNoticeDialog") != null));
+                var dialog = Shown("ResetTalentNoticeDialog");
+                Assert.Equal("神器·守护", Text(dialog, "Talents/Talent0/Name"));
+                Assert.False(dialog.transform.Find("Talents/Talent1").gameObject.activeSelf);
+                Assert.Equal("20", Text(dialog, "Cost"));
+                Press(dialog, "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/Talents/Talent1/Name") == "神器·锋锐"));
+                Assert.Equal("神器·锋锐", game.Text(Artifact + "/Talents/Talent0/Name"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[1,1,3]", MyArtifact(game, 0)["Skill"].ToJsonString());
+                    Assert.Equal(480, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["27"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Artifact_breach_raises_the_level_once_the_exp_is_full()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["28"] = 1;
+                OpenArtifacts(game, MyArtifacts.Replace("\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1", "\"Exp\":200,\"MainSkill\":9101,\"Skill\":[1"));
+                Assert.Equal("200/200", game.Text(Artifact + "/txtNowExp"));
+
+                Launcher.Press(Artifact + "/Intensify");
+                Assert.True(game.RunUntil(() => Shown("ArtifactBreachDialog") != null && Text(Shown("ArtifactBreachDialog"), "Probability") != ""));
+                var dialog = Shown("ArtifactBreachDialog");
+                Assert.Equal("80%", Text(dialog, "Probability"));
+                Assert.Equal("Lv.2", Text(dialog, "AfterLevel"));
+                Press(dialog, "Breach");
+
+                Assert.True(game.RunUntil(() => Shown("ArtifactResultDialog") != null));
+                Assert.Equal("Text_Breach_Success", Shown("ArtifactResultDialog").transform.Find("Title").GetComponent<UISprite>().spriteName);
+                Assert.Equal("Lv.2", game.Text(Artifact + "/txtLevel"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(2, (int)MyArtifact(game, 0)["Level"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["28"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Artifact_talent_lock_without_locks_offers_to_buy_one()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, MyArtifacts);
+                Assert.Equal("x0", game.Text(Artifact + "/txtTaltentLockNum"));
+
+                Launcher.Press(Artifact + "/Talents/Talent0/LockButton");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("当前天赋锁不足，是否购买天赋锁？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+                Assert.True(game.RunUntil(() => Shown("ArtifactBuyLockDialog") != null));
+                Assert.Equal("50", Text(Shown("ArtifactBuyLockDialog"), "TotalPrice"));
+                Press(Shown("ArtifactBuyLockDialog"), "Buy");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtTaltentLockNum") == "x1"));
+                Assert.Equal(450, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["27"]);
+            }
+        }
+
+        const string LimitHero = "UI/Menu/LimitHeroBoard";
+
+        static void OpenLimitHero(Game game)
+        {
+            long now = GameServer.ServerState.Now;
+            lock (game.Server.State.Sync)
+                game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":1,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
+                    + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[[\"第1名\",\"钻石x100\"]],"
+                    + "\"Rewards\":[{\"ID\":1,\"Score\":10,\"Sprite\":1,\"Items\":[[2,50]]}],\"Pool\":[[11003,5]],\"CallScore\":10}");
+            game.EnterGame();
+            MenuRootController.instance.ShowMenu(MenuType.LimitHero, true);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(LimitHero) && game.Text(LimitHero + "/GemCount") != ""));
+        }
+
+        [Fact]
+        public void Limited_hero_call_pays_gems_and_scores()
+        {
+            using (var game = new Game())
+            {
+                OpenLimitHero(game);
+                Assert.Equal("100", game.Text(LimitHero + "/BuyOne/Cost"));
+
+                Launcher.Press(LimitHero + "/BuyOne");
+
+                Assert.True(game.RunUntil(() => Shown("LimitHrShowDialog") != null && Shown("LimitHrShowDialog").transform.Find("Down").gameObject.activeSelf));
+                Assert.Equal("火焰法师灵魂石", Shown("LimitHrShowDialog").transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("400", game.Text(LimitHero + "/GemCount"));
+                Assert.Equal("永久活动", game.Text(LimitHero + "/LeftTime/Desc"));
+                Assert.True(game.RunUntil(() => game.Text(LimitHero + "/Rank/MyRank") == "1"));
+                Assert.Equal("测试玩家", game.Text(LimitHero + "/Rank/Scroll/List/LimitHrRankItem/Name"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(17, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
+                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["LimitHero"]["Score"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Limited_hero_score_chest_gives_its_reward()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["LimitHero"] = new JsonObject { ["Score"] = 10 };
+                OpenLimitHero(game);
+                Assert.True(game.RunUntil(() => game.Find(LimitHero + "/Box/Items").transform.childCount == 1
+                    && game.Find(LimitHero + "/Box/Items").transform.GetChild(0).GetComponent<TweenRotation>().enabled));
+                var box = game.Find(LimitHero + "/Box/Items").transform.GetChild(0);
+                Assert.Equal("Icon_UI_Chest_Normal_1", box.Find("Box").GetComponent<UISprite>().spriteName);
+
+                UICamera.Notify(box.gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => Shown("GetItemDialog") != null));
+                Assert.Equal("Icon_UI_Chest_Open_1", box.Find("Box").GetComponent<UISprite>().spriteName);
+                Assert.Equal(550, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["LimitHero"]["Rewarded"][0]);
+            }
+        }
+
+        [Fact]
+        public void Altar_hero_already_had_turns_into_soul_stones()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
+                    game.Server.State.Players["10001"]["AltarDraws"] = new JsonObject { ["2"] = 3 };
+                }
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar1/Call1");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                Assert.Equal("游侠", game.Text("UI/Menu/GetHeroBoard/Name"));
+                Assert.StartsWith("已拥有此英雄，1星英雄转化为灵魂石5个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(5, (int)game.Server.State.Players["10001"]["Bag"]["11002"]);
+            }
+        }
+
+        [Fact]
+        public void Altar_pool_preview_groups_the_items_by_type()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar1/Icon");
+
+                Assert.True(game.RunUntil(() => Shown("AltarItemListDialog") != null && Text(Shown("AltarItemListDialog"), "Scroll/Line3") != ""));
+                var dialog = Shown("AltarItemListDialog");
+                Assert.Equal("高价值物品", Text(dialog, "Scroll/Line0"));
+                Assert.Equal("英雄", Text(dialog, "Scroll/Line3"));
+                var heroCard = dialog.transform.Find("Scroll/List").GetChild(12);
+                Assert.Equal("游侠", heroCard.Find("Icon/Name").GetComponent<UILabel>().text);
+                Assert.True(heroCard.Find("Stars/Star0").gameObject.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void Artifact_discarded_talent_swaps_back_in()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, MyArtifacts.Replace("\"Skill\":[1,2,3]}", "\"Skill\":[1,2,3],\"Discarded\":[3]}"));
+
+                Launcher.Press(Artifact + "/Discarded");
+                Assert.True(game.RunUntil(() => Shown("DiscardedTalentDialog") != null
+                    && Shown("DiscardedTalentDialog").transform.Find("Using/List").childCount == 2 && Shown("DiscardedTalentDialog").transform.Find("Discarded/List").childCount == 1));
+                var dialog = Shown("DiscardedTalentDialog");
+                Assert.Equal("神器·天罚", Text(dialog, "Discarded/List/DiscardedTalentListItem/Talent/Name"));
+                Press(dialog, "Discarded/List/DiscardedTalentListItem");
+                UICamera.Notify(dialog.transform.Find("Using/List").GetChild(1).gameObject, "OnClick", null);
+                Press(dialog, "Exchange");
+                Assert.True(game.RunUntil(() => Shown("DiscardedTalentNoticeDialog") != null));
+                Assert.Equal("神器·守护", Text(Shown("DiscardedTalentNoticeDialog"), "UsingName"));
+                Assert.Equal("40", Text(Shown("DiscardedTalentNoticeDialog"), "Cost"));
+                Press(Shown("DiscardedTalentNoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/Talents/Talent1/Name") == "神器·天罚"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[1,3,3]", MyArtifact(game, 0)["Skill"].ToJsonString());
+                    Assert.Equal("[2]", MyArtifact(game, 0)["Discarded"].ToJsonString());
+                    Assert.Equal(460, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                }
+            }
+        }
     }
 }

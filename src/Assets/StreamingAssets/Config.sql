@@ -50,6 +50,8 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (16, '体力药水', 16, '恢复60点体力', '', 1, 16, 0, 60, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (19, '精力', 19, '精力', '', 1, 19, 100000, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
  (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 0, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
+ (19, '精力', 19, '精力', '', 1, 19, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
+ (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 99, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (28, '神器突破石', 28, '神器突破材料', '', 1, 28, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0);
 
@@ -130,6 +132,7 @@ INSERT INTO AltarItem VALUES (3, 1, 13, 2);
 INSERT INTO AltarItem VALUES (4, 2, 12, 1);
 INSERT INTO AltarItem VALUES (5, 2, 15, 5);
 INSERT INTO AltarItem VALUES (6, 2, 27, 1);
+INSERT INTO AltarItem VALUES (7, 2, 100201, 1);
 
 -- Arena
 CREATE TABLE Arena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
@@ -293,6 +296,7 @@ INSERT INTO Misc VALUES ('Artifact.SkillUnlock_0', '0');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_1', '1');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_2', '3');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_3', '5');
+INSERT INTO Misc VALUES ('Artifact.TalentLockPrice', '50');
 INSERT INTO Misc VALUES ('Popup.MainOdds', '0.3');
 INSERT INTO Misc VALUES ('Popup.CampaignDefeatOdds', '0.5');
 INSERT INTO Misc VALUES ('Alchemy.BatchUseCount', '10');
@@ -490,6 +494,7 @@ INSERT INTO Icon VALUES (2002, 'HeroAtlas', 'Hero_1002');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1002, '游侠', 2002, '游侠，来自青铜大陆的勇士。', '', 2, 2, 11002, 'Ranger', 1, 1, 10021, 1, 10022, 1, 10023, 2, 10024, 3, 1, 2, 3, '10|1|0', '400|40|80', '50|5|10', '10|1|2', '15|1.5|3', '15|1.5|3', '5|0.5|1', 10.0, 0.5, 1.0, 0.0, 8.0, 5.0, 1.0);
 INSERT INTO Icon VALUES (2042, 'ItemAtlas', 'SoulStone_1002');
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (11002, '游侠灵魂石', 2042, '集齐可召唤游侠', '', 3, 23, 0, 0, 2, 1, 3, '祭坛召唤', 1, 50, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (100201, '游侠', 2002, '英雄：游侠', '', 1, 33, 0, 1002, 1, 0, 0, '', 0, 0, 0, 0, 0);
 INSERT INTO Icon VALUES (2003, 'HeroAtlas', 'Hero_1003');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1003, '火焰法师', 2003, '火焰法师，来自青铜大陆的勇士。', '', 3, 4, 11003, 'Mage', 2, 1, 10031, 1, 10032, 1, 10033, 2, 10034, 3, 1, 2, 3, '10|1|0', '350|35|70', '10|1|2', '60|6|12', '10|1|2', '25|2.5|5', '5|0.5|1', 10.0, 0.3, 0.0, 1.0, 7.0, 5.0, 1.0);
 INSERT INTO Icon VALUES (2043, 'ItemAtlas', 'SoulStone_1003');
@@ -515,11 +520,11 @@ INSERT INTO Santa VALUES (1001, 1, '100|10', 2, '5|1', NULL, NULL);
 
 -- ComboSkillLevel
 CREATE TABLE ComboSkillLevel (Level INT PRIMARY KEY, Exp INT, Rating INT, Rank INT);
-INSERT INTO ComboSkillLevel VALUES (1, 0, 1, 1);
-INSERT INTO ComboSkillLevel VALUES (2, 200, 1, 2);
-INSERT INTO ComboSkillLevel VALUES (3, 600, 2, 3);
-INSERT INTO ComboSkillLevel VALUES (4, 1200, 2, 4);
-INSERT INTO ComboSkillLevel VALUES (5, 2000, 3, 5);
+INSERT INTO ComboSkillLevel VALUES (1, 200, 1, 1);
+INSERT INTO ComboSkillLevel VALUES (2, 600, 1, 2);
+INSERT INTO ComboSkillLevel VALUES (3, 1200, 2, 3);
+INSERT INTO ComboSkillLevel VALUES (4, 2000, 2, 4);
+INSERT INTO ComboSkillLevel VALUES (5, 3000, 3, 5);
 
 -- ComboSkill
 CREATE TABLE ComboSkill (ID INT PRIMARY KEY, SkillID INT, Hero1_ID INT, Hero2_ID INT, Hero3_ID INT);
