@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using BronzeKnight.Host;
+using Game;
 using GameClient;
 using UI;
 using Xunit;
@@ -392,6 +393,119 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(Mine + "/My/AllResource") == "x600"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(600, (int)Player(game)["Bag"]["7"]);
+            }
+        }
+
+        private const string Tip = "UI/Load/TextTip";
+
+        private static void KillEnemies()
+        {
+            foreach (var enemy in Enemy.enemies.ToArray())
+                enemy.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+        }
+
+        private const string Treasure = "UI/Menu/TreasureBoard";
+        private const string TrialMap = "UI/Dialog/Panel0/TrialsMapInfoDialog";
+        private const string TrialLevels = "UI/Dialog/Panel1/TrialsLevelDialog";
+        private const string TrialLevelInfo = "UI/Dialog/Panel2/GameLevelInfoDialog";
+
+        /// <summary>From the supply trials' map to the first level's info, as the player goes.</summary>
+        private static void OpenSupplyTrial(Game game)
+        {
+            MenuRootController.instance.ShowMenu(MenuType.Treasure);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure) && game.Text(Treasure + "/Maps/Map0/Name") != ""));
+            Assert.Equal("补给试炼", game.Text(Treasure + "/Maps/Map0/Name"));
+            Launcher.Press(Treasure + "/Maps/Map0");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(TrialMap)));
+            Launcher.Press(TrialMap + "/EnterButton");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(TrialLevels + "/Scroll/List/TrialsLevelItem")));
+            Assert.Equal("补给试炼 初级", game.Text(TrialLevels + "/Scroll/List/TrialsLevelItem/Title"));
+            Launcher.Press(TrialLevels + "/Scroll/List/TrialsLevelItem");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(TrialLevelInfo)));
+        }
+
+        [Fact]
+        public void Trials_enter_a_trial_fight_it_and_win()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Player"]["Level"] = 10;
+                game.EnterGame();
+                OpenSupplyTrial(game);
+                Assert.Equal("击败守卫，夺取补给金币。\n", game.Text(TrialMap + "/Describe"));
+                Assert.Equal(1, game.Find(TrialMap + "/Scroll/List").transform.childCount);
+                Assert.Equal("6", game.Text(TrialLevels + "/StaminaCost"));
+                Assert.Contains("2[-][/c]次", game.Text(TrialLevels + "/FightTimes"));
+
+                Launcher.Press(TrialLevelInfo + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/Heros/List/1001");
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                Assert.Equal(GameMode.Trial, Client.Game.Mode);
+                KillEnemies();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
+                Assert.True(game.RunUntil(() => Client.Trial[101].ClearRank > 0));
+                Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[1001,null,null]", Player(game)["Trial"]["Team"]["1"].ToJsonString());
+                    Assert.Equal(Client.Trial[101].ClearRank, (int)Player(game)["Trial"]["Info"]["101"]["ClearRank"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Trial_1_Played"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Trials_sweep_a_three_star_trial()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Player"]["Level"] = 10;
+                    Player(game)["Trial"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                }
+                game.EnterGame();
+                OpenSupplyTrial(game);
+
+                Assert.Equal("扫荡2次", game.Text(TrialLevelInfo + "/MultiSweepButton/Label"));
+                Launcher.Press(TrialLevelInfo + "/SweepButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep));
+                Assert.True(game.RunUntil(() => game.Text(TrialLevelInfo + "/SweepTicket") == "9"));
+                Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(9, (int)Player(game)["Bag"]["13"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Trial_1_Played"]);
+                    Assert.True((int)Player(game)["Bag"]["1"] >= 10000 + 1000);
+                }
+            }
+        }
+
+        [Fact]
+        public void Trials_refuse_entry_when_the_day_s_tries_are_used()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Player"]["Level"] = 10;
+                    Player(game)["Today"]["Trial_1_Played"] = 2;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Treasure);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure) && game.Text(Treasure + "/Maps/Map0/Name") != ""));
+                Launcher.Press(Treasure + "/Maps/Map0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(TrialMap)));
+                Assert.EndsWith("(今日次数已用完)", game.Text(TrialMap + "/Describe"));
+
+                Launcher.Press(TrialMap + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip)));
+                Assert.Equal("今日次数已用完", game.Text(Tip + "/Text"));
+                Assert.NotEqual(DialogType.TrialsLevel, MainNGUIController.Instance.CurrentDialogType);
             }
         }
     }

@@ -142,8 +142,8 @@ INSERT INTO TrialChapter VALUES (2, '装备试炼', '击败守卫，获得强化
 
 -- Trial
 CREATE TABLE Trial (ID INT PRIMARY KEY, ChapterID INT, IndexInChapter INT, MapName TEXT, Icon INT, EnterLevel INT, RewardPlayerExp INT, RewardHeroExp INT, SceneName TEXT, BgMusic TEXT, SkillFactor REAL, LevelBuff TEXT, LevelData TEXT, DropItems TEXT, SweepReward1_ID INT, SweepReward1_Amount INT, SweepReward2_ID INT, SweepReward2_Amount INT);
-INSERT INTO Trial VALUES (101, 1, 0, '补给试炼 初级', 1, 10, 10, 20, 'Trial_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 1000, NULL, NULL);
-INSERT INTO Trial VALUES (201, 2, 0, '装备试炼 初级', 2, 10, 10, 20, 'Trial_02', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":15,"Probability":50,"Min":1,"Max":2,"IsShow":true}]', 15, 1, NULL, NULL);
+INSERT INTO Trial VALUES (101, 1, 0, '补给试炼 初级', 1, 10, 10, 20, 'Campaign_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 1000, NULL, NULL);
+INSERT INTO Trial VALUES (201, 2, 0, '装备试炼 初级', 2, 10, 10, 20, 'Campaign_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":15,"Probability":50,"Min":1,"Max":2,"IsShow":true}]', 15, 1, NULL, NULL);
 
 -- Conquest
 CREATE TABLE Conquest (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL, ChestName TEXT, ChestPrefab TEXT, Gold INT, ConquestCoin INT);

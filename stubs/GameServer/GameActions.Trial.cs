@@ -1,0 +1,118 @@
+// Stand-in for the game's servers: the trial actions (team per chapter, start, win, sweep).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        // Player "Trial": {Team: {chapterID: [heroID, ...]}, Info: {mapID: {ClearRank}}}; today "Trial_<chapterID>_Played";
+        // Config "Trials": {mapID: {Chapter, EnterStamina, RewardPlayerExp, RewardHeroExp, SweepReward}}, "TrialPlayLimit"
+        private static void AddTrial(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            // P = [chapterID, [heroID, ...]]
+            map["Trial.SetTeam"] = (s, p) =>
+            {
+                Obj(Obj(Me(s), "Trial"), "Team")[p[0].ToString()] = p[1]?.DeepClone() ?? new JsonArray();
+                return new JsonArray();
+            };
+            // P = [mapID]; Msg = [stamina, staminaTime]
+            map["Trial.Start"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = TrialConfig(state, p[0]);
+                TrialPlayed(state, player, cfg, 1, false);
+                var stamina = Stamina(state, player);
+                if ((int)stamina["Value"] < (int)cfg["EnterStamina"])
+                    throw new ActionError("体力不足");
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
+            };
+            // P = [mapID, clearRank, gold, [[itemID, amount], ...]];
+            // Msg = [stamina, staminaTime, level, exp, [[heroLevel, heroExp] or null per team slot], gold, [[itemID, amount], ...], todayPlayed]
+            map["Trial.GameWin"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = TrialConfig(state, p[0]);
+                int played = TrialPlayed(state, player, cfg, 1, true);
+                var stamina = SpendStamina(state, player, (int)cfg["EnterStamina"]);
+                var info = Obj(Obj(Obj(player, "Trial"), "Info"), p[0].ToString());
+                info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
+                var me = player["Player"];
+                me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"];
+                var heroLevels = new JsonArray();
+                foreach (var id in Obj(Obj(player, "Trial"), "Team")[cfg["Chapter"].ToString()]?.AsArray() ?? new JsonArray())
+                {
+                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
+                    if (hero == null)
+                    {
+                        heroLevels.Add(null);
+                        continue;
+                    }
+                    hero["Exp"] = ((int?)hero["Exp"] ?? 0) + (int)cfg["RewardHeroExp"];
+                    heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
+                }
+                int gold = AddGold(player, (int)p[2]);
+                var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], heroLevels, gold, items, played);
+            };
+            // P = [mapID, count, gold, [[itemID, amount], ...]]; Msg = [stamina, staminaTime, level, exp, gold, [[itemID, amount], ...], tickets or gem, todayPlayed]
+            map["Trial.Sweep"] = (s, p) => TrialSweep(state, s, p, false);
+            map["Trial.GemSweep"] = (s, p) => TrialSweep(state, s, p, true);
+        }
+
+        private static JsonArray TrialSweep(ServerState state, Session s, JsonArray p, bool useGem)
+        {
+            var player = Me(s);
+            var cfg = TrialConfig(state, p[0]);
+            int count = (int)p[1];
+            if (((int?)Obj(Obj(Obj(player, "Trial"), "Info"), p[0].ToString())["ClearRank"] ?? 0) < 3)
+                throw new ActionError("三星通关后才能扫荡");
+            TrialPlayed(state, player, cfg, count, false);
+            var bag = Obj(player, "Bag");
+            string ticketID = state.Config["SweepTicketItemID"].ToString();
+            int paid = useGem ? PayGem(state, player, (int)state.Config["GemSweepCost"] * count) : ((int?)bag[ticketID] ?? 0) - count;
+            if (paid < 0)
+                throw new ActionError("扫荡券不足");
+            var stamina = SpendStamina(state, player, (int)cfg["EnterStamina"] * count);
+            if (!useGem)
+                bag[ticketID] = paid;
+            var me = player["Player"];
+            me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"] * count;
+            var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
+            int gold = (int)p[2];
+            foreach (var reward in cfg["SweepReward"]?.AsArray() ?? new JsonArray())
+            {
+                if (reward[0].ToString() == state.Config["GoldItemID"].ToString())
+                    gold += (int)reward[1] * count;
+                else
+                    items.Add(new JsonArray((int)reward[0], (int)reward[1] * count));
+            }
+            gold = AddGold(player, gold);
+            var changed = AddItems(player, items);
+            int played = TrialPlayed(state, player, cfg, count, true);
+            return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], gold, changed, paid, played);
+        }
+
+        private static JsonNode TrialConfig(ServerState state, JsonNode mapID)
+        {
+            var cfg = state.Config["Trials"]?[mapID.ToString()];
+            if (cfg == null)
+                throw new ActionError("关卡不存在");
+            return cfg;
+        }
+
+        /// <summary>The chapter's tries today after <paramref name="count"/> more (counted when <paramref name="add"/>); refuses past the limit.</summary>
+        private static int TrialPlayed(ServerState state, JsonObject player, JsonNode cfg, int count, bool add)
+        {
+            var today = Obj(player, "Today");
+            string key = "Trial_" + cfg["Chapter"] + "_Played";
+            int played = ((int?)today[key] ?? 0) + count;
+            if (played > (int)state.Config["TrialPlayLimit"])
+                throw new ActionError("今日挑战次数已用完");
+            if (add)
+                today[key] = played;
+            return played;
+        }
+    }
+}
