@@ -76,6 +76,75 @@ namespace GameServer
                 Obj(player, "Arena")["LastTime"] = 0L;
                 return new JsonArray(gem, bought + 1);
             };
+            // P = [enemyID]: a try and the cooldown start
+            map["Arena.Start"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = state.Config["Arena"];
+                var arena = Obj(player, "Arena");
+                var today = Obj(player, "Today");
+                int played = (int?)today["Arena_Played"] ?? 0;
+                if (played >= (int)cfg["PlayLimit"])
+                    throw new ActionError("今日挑战次数已用完");
+                if (ServerState.Now - ((long?)arena["LastTime"] ?? 0L) < (int)cfg["PlayInterval"])
+                    throw new ActionError("战斗CD未结束");
+                if (ArenaEnemy(state, p[0]) == null)
+                    throw new ActionError("对手不存在");
+                today["Arena_Played"] = played + 1;
+                arena["LastTime"] = ServerState.Now;
+                return new JsonArray();
+            };
+            // P = [enemyID, [heroID, ...]]; Msg = [ranking, [[heroLevel, heroExp] or null per slot], gem got, gem]:
+            // the winner takes the opponent's place when it is higher; a new best place pays a gem a place
+            map["Arena.Win"] = (s, p) =>
+            {
+                var player = Me(s);
+                var arena = Obj(player, "Arena");
+                var enemy = ArenaEnemy(state, p[0]);
+                if (enemy == null)
+                    throw new ActionError("对手不存在");
+                int ranking = (int?)arena["Ranking"] ?? 0;
+                int enemyRanking = (int)enemy["Ranking"];
+                if (ranking == 0 || enemyRanking < ranking)
+                {
+                    enemy["Ranking"] = ranking == 0 ? (int)state.Config["Arena"]["StartRanking"] : ranking;
+                    ranking = enemyRanking;
+                    arena["Ranking"] = ranking;
+                }
+                int best = (int?)arena["HistoryRanking"] ?? 0;
+                int gemGot = 0;
+                if (best == 0 || ranking < best)
+                {
+                    gemGot = (best == 0 ? (int)state.Config["Arena"]["StartRanking"] : best) - ranking;
+                    arena["HistoryRanking"] = ranking;
+                }
+                var bag = Obj(player, "Bag");
+                string gemID = state.Config["GemItemID"].ToString();
+                bag[gemID] = ((int?)bag[gemID] ?? 0) + gemGot;
+                var levels = new JsonArray();
+                foreach (var id in p[1]?.AsArray() ?? new JsonArray())
+                {
+                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
+                    levels.Add(hero == null ? null : new JsonArray((int)hero["Level"], (int?)hero["Exp"] ?? 0));
+                }
+                return new JsonArray(ranking, levels, gemGot, (int)bag[gemID]);
+            };
+            // P = [enemyID, [heroID, ...]]
+            map["Arena.Fail"] = (s, p) =>
+            {
+                Me(s);
+                return new JsonArray();
+            };
+        }
+
+        private static JsonNode ArenaEnemy(ServerState state, JsonNode id)
+        {
+            foreach (var enemy in state.Root["ArenaEnemies"]?.AsArray() ?? new JsonArray())
+            {
+                if (enemy["Player"]["ID"].ToString() == id?.ToString())
+                    return enemy;
+            }
+            return null;
         }
     }
 }

@@ -251,6 +251,48 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Arena_challenge_an_opponent_win_and_take_his_place()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
+                game.EnterGame();
+                OpenArena(game);
+                string enemy = Arena + "/Enemys/Enemy0";
+                Assert.Equal("1", game.Text(enemy + "/Active/Ranking"));
+
+                Launcher.Press(enemy + "/Active/FightButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Assert.Equal("开始战斗", game.Text("UI/Menu/FightPrepareBoard/SaveButton/Label"));
+                Launcher.Press("UI/Menu/FightPrepareBoard/Heros/List/1001");
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
+                Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaBestRanking), "best ranking");
+                const string Best = "UI/Dialog/Panel0/ArenaBestRankingDialog";
+                Assert.Equal("6", game.Text(Best + "/History"));
+                Assert.Equal("1", game.Text(Best + "/Now"));
+                Assert.Equal("5", game.Text(Best + "/Reward"));
+                Assert.Equal(1, Client.Arena.Ranking);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)Player(game)["Arena"]["Ranking"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Arena_Played"]);
+                    Assert.Equal(505, (int)Player(game)["Bag"]["2"]);
+                    Assert.Equal(8, (int)game.Server.State.Root["ArenaEnemies"][0]["Ranking"]);
+                }
+            }
+        }
+
         private const string Conquest = "UI/Menu/ConquestBoard";
 
         [Fact]
