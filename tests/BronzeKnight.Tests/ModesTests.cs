@@ -550,5 +550,79 @@ namespace BronzeKnight.Tests
                 Assert.NotEqual(DialogType.TrialsLevel, MainNGUIController.Instance.CurrentDialogType);
             }
         }
+
+        private const string Mercenary = "UI/Menu/MercenaryBoard";
+
+        [Fact]
+        public void Mercenary_send_a_hero_away_for_an_hour()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Hero"]["1001"]["Level"] = 10;
+                    Player(game)["Bag"]["19"] = 100;
+                }
+                game.EnterGame();
+                MercenaryBoard.Show();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/StartButton")));
+                Assert.Equal("100", game.Text(Mercenary + "/Energy"));
+
+                Launcher.Press(Mercenary + "/StartButton");
+                const string Team = "UI/Menu/MercenaryTeamBoard";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team + "/Left/List/1001")));
+                Assert.Equal(1, game.Find(Team + "/Left/List").transform.childCount); // only heroes of level 10 may go
+                Launcher.Press(Team + "/Left/List/1001");
+                Assert.Equal(1, game.Find(Team + "/Right/List").transform.childCount);
+                Launcher.Press(Team + "/SaveButton");
+
+                const string Time = "UI/Dialog/Panel0/MercenaryTimeDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Time)));
+                for (int i = 0; i < 6; i++)
+                    Launcher.Press(Time + "/AddButton");
+                Assert.Equal("1小时0分钟", game.Text(Time + "/Time"));
+                Assert.Equal("60/100", game.Text(Time + "/Energy"));
+                Launcher.Press(Time + "/OkButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("成功派出佣兵", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/EndWorkButton") && game.Text(Mercenary + "/Energy") == "40"));
+                Assert.True(Launcher.IsShown(Mercenary + "/Heros/Hero0"));
+                Assert.True(Client.Mercenary.IsWorkingHero(1001));
+                lock (game.Server.State.Sync)
+                {
+                    var sent = Player(game)["Mercenary"][0];
+                    Assert.Equal("[1001,null,null]", sent["Team"].ToJsonString());
+                    Assert.Equal(3600, (long)sent["EndTime"] - (long)sent["StartTime"]);
+                    Assert.Equal(40, (int)Player(game)["Bag"]["19"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Mercenary_collect_the_pay_when_the_heroes_are_back()
+        {
+            using (var game = new Game())
+            {
+                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                lock (game.Server.State.Sync)
+                    Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 7200) + ", \"EndTime\": " + (now - 3600) + "}]");
+                game.EnterGame();
+                MercenaryBoard.Show();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/GetRewardButton")));
+                Assert.False(Launcher.IsShown(Mercenary + "/StartButton"));
+
+                Launcher.Press(Mercenary + "/GetRewardButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("佣兵薪资奖励", UIInfo.GetItemDialogTitle);
+                Assert.Equal(600, (int)UIInfo.ShowRewardItemInfoList[0].Amount);
+                Assert.True(game.RunUntil(() => (int)Client.Me.Gold.Amount == 10600));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Empty(Player(game)["Mercenary"].AsArray());
+                    Assert.Equal(10600, (int)Player(game)["Bag"]["1"]);
+                }
+            }
+        }
     }
 }
