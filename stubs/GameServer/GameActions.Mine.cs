@@ -72,6 +72,103 @@ namespace GameServer
                 }
                 return new JsonArray(coin, end, robbed, got, 0);
             };
+            // P = [mineID]; Msg = [mine with the owner's Team, Buff, Destiny, occupied]
+            map["Mine.GetDetailInfo"] = (s, p) =>
+            {
+                Me(s);
+                var mine = MineJson(state, p[0].ToString());
+                mine["Team"] ??= new JsonArray();
+                mine["Buff"] ??= new JsonArray();
+                mine["Destiny"] ??= new JsonArray();
+                return new JsonArray(mine, mine["Player"] != null);
+            };
+            // P = [mineID, isOccupy]; Msg = [today's occupy or attack times]: the mine is locked while it is fought
+            map["Mine.Start"] = (s, p) =>
+            {
+                var today = Obj(Me(s), "Today");
+                string key = (bool)p[1] ? "MineOccupyTimes" : "MineAttackTimes";
+                int times = ((int?)today[key] ?? 0) + 1;
+                today[key] = times;
+                var mine = Obj(Obj(state.Root, "Mines"), p[0].ToString());
+                if (mine["Player"] != null)
+                    mine["LockTime"] = ServerState.Now;
+                return new JsonArray(times);
+            };
+            // P = [mineID]: take an empty mine
+            map["Mine.Occupy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var mine = Obj(Obj(state.Root, "Mines"), p[0].ToString());
+                if (mine["Player"] != null && ((long?)mine["EndTime"] ?? 0L) > ServerState.Now)
+                    throw new ActionError("该矿场已被占领");
+                MineTake(state, player, mine, p[0]);
+                MineLog(player, 0, true, null, (int)MineJson(state, p[0].ToString())["Level"], 0);
+                return new JsonArray();
+            };
+            // P = [mineID, operation (1 occupy, 2 attack)]; Msg = [mineCoin]: an attack robs the owner's income, an occupation takes the mine
+            map["Mine.Win"] = (s, p) =>
+            {
+                var player = Me(s);
+                var mine = Obj(Obj(state.Root, "Mines"), p[0].ToString());
+                int level = (int)MineJson(state, p[0].ToString())["Level"];
+                string owner = mine["Player"]?["Nickname"]?.ToString();
+                mine.Remove("LockTime");
+                var bag = Obj(player, "Bag");
+                string coinID = state.Config["MineCoinItemID"].ToString();
+                int got = 0;
+                if ((int)p[1] == 2)
+                {
+                    long now = ServerState.Now;
+                    long from = (long?)mine["LastRewardTime"] ?? 0L;
+                    long resource = (now - (from == 0 ? (long?)mine["StartTime"] ?? now : from)) / 60 * (int)state.Config["MineOutput"][level.ToString()];
+                    double rate = (double)state.Config["MineAttack"][level.ToString()];
+                    int robbed = (int?)mine["RobCount"] ?? 0;
+                    got = (int)(resource * Math.Pow(1 - rate, robbed) * rate);
+                    mine["RobCount"] = robbed + 1;
+                    bag[coinID] = ((int?)bag[coinID] ?? 0) + got;
+                }
+                else
+                {
+                    MineTake(state, player, mine, p[0]);
+                }
+                MineLog(player, (int)p[1], true, owner, level, got);
+                return new JsonArray((int?)bag[coinID] ?? 0);
+            };
+            // P = [mineID]; Msg = [mineCoin]: the income so far is paid and the mine is left
+            map["Mine.Abandon"] = (s, p) =>
+            {
+                var player = Me(s);
+                var mines = Obj(state.Root, "Mines");
+                var mine = Obj(mines, p[0].ToString());
+                int level = (int)MineJson(state, p[0].ToString())["Level"];
+                long now = ServerState.Now;
+                long from = (long?)mine["LastRewardTime"] ?? 0L;
+                int got = (int)((Math.Min(now, (long?)mine["EndTime"] ?? now) - (from == 0 ? (long?)mine["StartTime"] ?? now : from)) / 60 * (int)state.Config["MineOutput"][level.ToString()]);
+                var bag = Obj(player, "Bag");
+                string coinID = state.Config["MineCoinItemID"].ToString();
+                bag[coinID] = ((int?)bag[coinID] ?? 0) + Math.Max(0, got);
+                mines.Remove(p[0].ToString());
+                Obj(player, "Mine").Remove("ID");
+                return new JsonArray((int)bag[coinID]);
+            };
+        }
+
+        private static void MineTake(ServerState state, JsonObject player, JsonObject mine, JsonNode id)
+        {
+            long now = ServerState.Now;
+            var me = player["Player"];
+            mine["Player"] = new JsonObject { ["ID"] = me["ID"]?.ToString(), ["AvatarID"] = (int?)me["AvatarID"] ?? 1, ["Nickname"] = me["Nickname"]?.ToString(), ["Level"] = (int?)me["Level"] ?? 1 };
+            mine["Team"] = Obj(player, "Mine")["Team"]?.DeepClone();
+            mine["StartTime"] = now;
+            mine["EndTime"] = now + (int)state.Config["MineOwnTime"][MineJson(state, id.ToString())["Level"].ToString()];
+            mine["RobCount"] = 0;
+            mine.Remove("LastRewardTime");
+            Obj(player, "Mine")["ID"] = (int)id;
+        }
+
+        private static void MineLog(JsonObject player, int type, bool win, string nickname, int level, int count)
+        {
+            Arr(Obj(player, "Mine"), "Logs").Add(new JsonObject { ["Type"] = type, ["Win"] = win, ["Time"] = ServerState.Now, ["Nickname"] = nickname, ["Level"] = level, ["Count"] = count });
         }
 
         private static JsonObject MineJson(ServerState state, string id)

@@ -551,6 +551,101 @@ namespace BronzeKnight.Tests
             }
         }
 
+        private static void OpenMine(Game game)
+        {
+            MenuRootController.instance.ShowMenu(MenuType.Mine);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/Mines/Mine1/OwnerName") != ""));
+        }
+
+        [Fact]
+        public void Mine_occupy_an_empty_mine()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenMine(game);
+                Launcher.Press(Mine + "/Mines/Mine0");
+                const string Empty = "UI/Dialog/Panel0/MineEmptyInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Empty)));
+                Assert.Equal("铁矿", game.Text(Empty + "/Mine/Name"));
+                Launcher.Press(Empty + "/OccupyButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Mine && Client.Mine.MyMine != null));
+                Assert.Equal(111, Client.Mine.MyMine.ID);
+                Assert.Equal(1, Client.Mine.MineOccupyTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("10001", game.Server.State.Root["Mines"]["111"]["Player"]["ID"].ToString());
+                    Assert.Equal(111, (int)Player(game)["Mine"]["ID"]);
+                    Assert.Equal("[1001,1002,null]", Player(game)["Mine"]["Team"].ToJsonString());
+                }
+            }
+        }
+
+        [Fact]
+        public void Mine_rob_an_occupied_mine_in_battle()
+        {
+            using (var game = new Game())
+            {
+                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 7200;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Mines"]["112"]["StartTime"] = start; // out of its safe time, 120 minutes of silver (20 a minute)
+                game.EnterGame();
+                OpenMine(game);
+                Launcher.Press(Mine + "/Mines/Mine1");
+                const string Info = "UI/Dialog/Panel0/MineInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Info)));
+                Assert.Equal("铁壁", game.Text(Info + "/Owner/Name"));
+                Assert.Equal("抢 夺", game.Text(Info + "/LeftButton/Label"));
+                Assert.Equal("360", game.Text(Info + "/RobCount"));
+                Launcher.Press(Info + "/LeftButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
+                Assert.Equal(GameMode.Mine, Client.Game.Mode);
+                Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
+                Assert.True(game.RunUntil(() => (int)Client.Me.MineCoin.Amount == 360));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(360, (int)Player(game)["Bag"]["7"]);
+                    Assert.Equal(1, (int)game.Server.State.Root["Mines"]["112"]["RobCount"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["MineAttackTimes"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Mine_log_lists_the_day_s_fights()
+        {
+            using (var game = new Game())
+            {
+                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                lock (game.Server.State.Sync)
+                    Player(game)["Mine"] = JsonNode.Parse("{\"Logs\": [{\"Type\": 0, \"Win\": true, \"Time\": " + (now - 60) + ", \"Level\": 1}, {\"Type\": 3, \"Win\": false, \"Time\": " + now + ", \"Nickname\": \"铁壁\", \"Level\": 1, \"Count\": 30}]}");
+                game.EnterGame();
+                OpenMine(game);
+                Launcher.Press(Mine + "/LogButton");
+                const string Log = "UI/Dialog/Panel0/MineLogDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log) && game.Find(Log + "/Scroll/List").transform.childCount == 4));
+                Assert.False(Launcher.IsShown(Log + "/NoLogs"));
+                var rows = game.Find(Log + "/Scroll/List").GetComponentsInChildren<MineLogItem>();
+                Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("M月d日"), rows[0].labDate.text);
+                Assert.Equal("防御[FFC800]铁壁[-]的进攻失败，失去[FFC800]30[-]个魔晶石", rows[2].labLog.text);
+                Assert.Equal("成功占领[FFC800]铁矿[-]级矿场", rows[3].labLog.text);
+            }
+        }
+
         private const string Mercenary = "UI/Menu/MercenaryBoard";
 
         [Fact]

@@ -629,11 +629,11 @@ INSERT INTO MeleeBuff VALUES (9202, 1);
 -- Mine
 CREATE TABLE Mine (ID INT PRIMARY KEY, Level INT, Name TEXT, Icon INT, Attack TEXT, Output INT, OwnTime INT, SafeTime INT, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
 INSERT INTO Icon VALUES (2091, 'UI Atlas', 'Icon_UI_Mine_1');
-INSERT INTO Mine VALUES (1, 1, '铁矿', 2091, '1.0', 10, 7200, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Mine VALUES (1, 1, '铁矿', 2091, '0.1', 10, 7200, 600, 'Arena_01', 'Music_Battle', 0, 10.0);
 INSERT INTO Icon VALUES (2092, 'UI Atlas', 'Icon_UI_Mine_2');
-INSERT INTO Mine VALUES (2, 2, '银矿', 2092, '1.5', 20, 10800, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Mine VALUES (2, 2, '银矿', 2092, '0.15', 20, 10800, 600, 'Arena_01', 'Music_Battle', 0, 10.0);
 INSERT INTO Icon VALUES (2093, 'UI Atlas', 'Icon_UI_Mine_3');
-INSERT INTO Mine VALUES (3, 3, '金矿', 2093, '2.0', 30, 14400, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Mine VALUES (3, 3, '金矿', 2093, '0.2', 30, 14400, 600, 'Arena_01', 'Music_Battle', 0, 10.0);
 
 -- MineMap
 CREATE TABLE MineMap (ID INT PRIMARY KEY, Level INT, Page0 INT, Page1 INT);
