@@ -1,5 +1,6 @@
 using System.Text.Json.Nodes;
 using BronzeKnight.Host;
+using Game;
 using GameClient;
 using UI;
 using Xunit;
@@ -250,6 +251,48 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Arena_challenge_an_opponent_win_and_take_his_place()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
+                game.EnterGame();
+                OpenArena(game);
+                string enemy = Arena + "/Enemys/Enemy0";
+                Assert.Equal("1", game.Text(enemy + "/Active/Ranking"));
+
+                Launcher.Press(enemy + "/Active/FightButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Assert.Equal("开始战斗", game.Text("UI/Menu/FightPrepareBoard/SaveButton/Label"));
+                Launcher.Press("UI/Menu/FightPrepareBoard/Heros/List/1001");
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
+                Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaBestRanking), "best ranking");
+                const string Best = "UI/Dialog/Panel0/ArenaBestRankingDialog";
+                Assert.Equal("6", game.Text(Best + "/History"));
+                Assert.Equal("1", game.Text(Best + "/Now"));
+                Assert.Equal("5", game.Text(Best + "/Reward"));
+                Assert.Equal(1, Client.Arena.Ranking);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)Player(game)["Arena"]["Ranking"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Arena_Played"]);
+                    Assert.Equal(505, (int)Player(game)["Bag"]["2"]);
+                    Assert.Equal(8, (int)game.Server.State.Root["ArenaEnemies"][0]["Ranking"]);
+                }
+            }
+        }
+
         private const string Conquest = "UI/Menu/ConquestBoard";
 
         [Fact]
@@ -392,6 +435,288 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(Mine + "/My/AllResource") == "x600"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(600, (int)Player(game)["Bag"]["7"]);
+            }
+        }
+
+        private const string Tip = "UI/Load/TextTip";
+
+        private static void KillEnemies()
+        {
+            foreach (var enemy in Enemy.enemies.ToArray())
+                enemy.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+        }
+
+        private const string Treasure = "UI/Menu/TreasureBoard";
+        private const string TrialMap = "UI/Dialog/Panel0/TrialsMapInfoDialog";
+        private const string TrialLevels = "UI/Dialog/Panel1/TrialsLevelDialog";
+        private const string TrialLevelInfo = "UI/Dialog/Panel2/GameLevelInfoDialog";
+
+        /// <summary>From the supply trials' map to the first level's info, as the player goes.</summary>
+        private static void OpenSupplyTrial(Game game)
+        {
+            MenuRootController.instance.ShowMenu(MenuType.Treasure);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure) && game.Text(Treasure + "/Maps/Map0/Name") != ""));
+            Assert.Equal("补给试炼", game.Text(Treasure + "/Maps/Map0/Name"));
+            Launcher.Press(Treasure + "/Maps/Map0");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(TrialMap)));
+            Launcher.Press(TrialMap + "/EnterButton");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(TrialLevels + "/Scroll/List/TrialsLevelItem")));
+            Assert.Equal("补给试炼 初级", game.Text(TrialLevels + "/Scroll/List/TrialsLevelItem/Title"));
+            Launcher.Press(TrialLevels + "/Scroll/List/TrialsLevelItem");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(TrialLevelInfo)));
+        }
+
+        [Fact]
+        public void Trials_enter_a_trial_fight_it_and_win()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Player"]["Level"] = 10;
+                game.EnterGame();
+                OpenSupplyTrial(game);
+                Assert.Equal("击败守卫，夺取补给金币。\n", game.Text(TrialMap + "/Describe"));
+                Assert.Equal(1, game.Find(TrialMap + "/Scroll/List").transform.childCount);
+                Assert.Equal("6", game.Text(TrialLevels + "/StaminaCost"));
+                Assert.Contains("2[-][/c]次", game.Text(TrialLevels + "/FightTimes"));
+
+                Launcher.Press(TrialLevelInfo + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/Heros/List/1001");
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                Assert.Equal(GameMode.Trial, Client.Game.Mode);
+                KillEnemies();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
+                Assert.True(game.RunUntil(() => Client.Trial[101].ClearRank > 0));
+                Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("[1001,null,null]", Player(game)["Trial"]["Team"]["1"].ToJsonString());
+                    Assert.Equal(Client.Trial[101].ClearRank, (int)Player(game)["Trial"]["Info"]["101"]["ClearRank"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Trial_1_Played"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Trials_sweep_a_three_star_trial()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Player"]["Level"] = 10;
+                    Player(game)["Trial"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                }
+                game.EnterGame();
+                OpenSupplyTrial(game);
+
+                Assert.Equal("扫荡2次", game.Text(TrialLevelInfo + "/MultiSweepButton/Label"));
+                Launcher.Press(TrialLevelInfo + "/SweepButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep));
+                Assert.True(game.RunUntil(() => game.Text(TrialLevelInfo + "/SweepTicket") == "9"));
+                Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(9, (int)Player(game)["Bag"]["13"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Trial_1_Played"]);
+                    Assert.True((int)Player(game)["Bag"]["1"] >= 10000 + 1000);
+                }
+            }
+        }
+
+        [Fact]
+        public void Trials_refuse_entry_when_the_day_s_tries_are_used()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Player"]["Level"] = 10;
+                    Player(game)["Today"]["Trial_1_Played"] = 2;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Treasure);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure) && game.Text(Treasure + "/Maps/Map0/Name") != ""));
+                Launcher.Press(Treasure + "/Maps/Map0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(TrialMap)));
+                Assert.EndsWith("(今日次数已用完)", game.Text(TrialMap + "/Describe"));
+
+                Launcher.Press(TrialMap + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip)));
+                Assert.Equal("今日次数已用完", game.Text(Tip + "/Text"));
+                Assert.NotEqual(DialogType.TrialsLevel, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        private static void OpenMine(Game game)
+        {
+            MenuRootController.instance.ShowMenu(MenuType.Mine);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/Mines/Mine1/OwnerName") != ""));
+        }
+
+        [Fact]
+        public void Mine_occupy_an_empty_mine()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenMine(game);
+                Launcher.Press(Mine + "/Mines/Mine0");
+                const string Empty = "UI/Dialog/Panel0/MineEmptyInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Empty)));
+                Assert.Equal("铁矿", game.Text(Empty + "/Mine/Name"));
+                Launcher.Press(Empty + "/OccupyButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Mine && Client.Mine.MyMine != null));
+                Assert.Equal(111, Client.Mine.MyMine.ID);
+                Assert.Equal(1, Client.Mine.MineOccupyTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal("10001", game.Server.State.Root["Mines"]["111"]["Player"]["ID"].ToString());
+                    Assert.Equal(111, (int)Player(game)["Mine"]["ID"]);
+                    Assert.Equal("[1001,1002,null]", Player(game)["Mine"]["Team"].ToJsonString());
+                }
+            }
+        }
+
+        [Fact]
+        public void Mine_rob_an_occupied_mine_in_battle()
+        {
+            using (var game = new Game())
+            {
+                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 7200;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Mines"]["112"]["StartTime"] = start; // out of its safe time, 120 minutes of silver (20 a minute)
+                game.EnterGame();
+                OpenMine(game);
+                Launcher.Press(Mine + "/Mines/Mine1");
+                const string Info = "UI/Dialog/Panel0/MineInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Info)));
+                Assert.Equal("铁壁", game.Text(Info + "/Owner/Name"));
+                Assert.Equal("抢 夺", game.Text(Info + "/LeftButton/Label"));
+                Assert.Equal("360", game.Text(Info + "/RobCount"));
+                Launcher.Press(Info + "/LeftButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
+                Assert.Equal(GameMode.Mine, Client.Game.Mode);
+                Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
+                Assert.True(game.RunUntil(() => (int)Client.Me.MineCoin.Amount == 360));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(360, (int)Player(game)["Bag"]["7"]);
+                    Assert.Equal(1, (int)game.Server.State.Root["Mines"]["112"]["RobCount"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["MineAttackTimes"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Mine_log_lists_the_day_s_fights()
+        {
+            using (var game = new Game())
+            {
+                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                lock (game.Server.State.Sync)
+                    Player(game)["Mine"] = JsonNode.Parse("{\"Logs\": [{\"Type\": 0, \"Win\": true, \"Time\": " + (now - 60) + ", \"Level\": 1}, {\"Type\": 3, \"Win\": false, \"Time\": " + now + ", \"Nickname\": \"铁壁\", \"Level\": 1, \"Count\": 30}]}");
+                game.EnterGame();
+                OpenMine(game);
+                Launcher.Press(Mine + "/LogButton");
+                const string Log = "UI/Dialog/Panel0/MineLogDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log) && game.Find(Log + "/Scroll/List").transform.childCount == 4));
+                Assert.False(Launcher.IsShown(Log + "/NoLogs"));
+                var rows = game.Find(Log + "/Scroll/List").GetComponentsInChildren<MineLogItem>();
+                Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("M月d日"), rows[0].labDate.text);
+                Assert.Equal("防御[FFC800]铁壁[-]的进攻失败，失去[FFC800]30[-]个魔晶石", rows[2].labLog.text);
+                Assert.Equal("成功占领[FFC800]铁矿[-]级矿场", rows[3].labLog.text);
+            }
+        }
+
+        private const string Mercenary = "UI/Menu/MercenaryBoard";
+
+        [Fact]
+        public void Mercenary_send_a_hero_away_for_an_hour()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Hero"]["1001"]["Level"] = 10;
+                    Player(game)["Bag"]["19"] = 100;
+                }
+                game.EnterGame();
+                MercenaryBoard.Show();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/StartButton")));
+                Assert.Equal("100", game.Text(Mercenary + "/Energy"));
+
+                Launcher.Press(Mercenary + "/StartButton");
+                const string Team = "UI/Menu/MercenaryTeamBoard";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team + "/Left/List/1001")));
+                Assert.Equal(1, game.Find(Team + "/Left/List").transform.childCount); // only heroes of level 10 may go
+                Launcher.Press(Team + "/Left/List/1001");
+                Assert.Equal(1, game.Find(Team + "/Right/List").transform.childCount);
+                Launcher.Press(Team + "/SaveButton");
+
+                const string Time = "UI/Dialog/Panel0/MercenaryTimeDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Time)));
+                for (int i = 0; i < 6; i++)
+                    Launcher.Press(Time + "/AddButton");
+                Assert.Equal("1小时0分钟", game.Text(Time + "/Time"));
+                Assert.Equal("60/100", game.Text(Time + "/Energy"));
+                Launcher.Press(Time + "/OkButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("成功派出佣兵", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/EndWorkButton") && game.Text(Mercenary + "/Energy") == "40"));
+                Assert.True(Launcher.IsShown(Mercenary + "/Heros/Hero0"));
+                Assert.True(Client.Mercenary.IsWorkingHero(1001));
+                lock (game.Server.State.Sync)
+                {
+                    var sent = Player(game)["Mercenary"][0];
+                    Assert.Equal("[1001,null,null]", sent["Team"].ToJsonString());
+                    Assert.Equal(3600, (long)sent["EndTime"] - (long)sent["StartTime"]);
+                    Assert.Equal(40, (int)Player(game)["Bag"]["19"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Mercenary_collect_the_pay_when_the_heroes_are_back()
+        {
+            using (var game = new Game())
+            {
+                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                lock (game.Server.State.Sync)
+                    Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 7200) + ", \"EndTime\": " + (now - 3600) + "}]");
+                game.EnterGame();
+                MercenaryBoard.Show();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/GetRewardButton")));
+                Assert.False(Launcher.IsShown(Mercenary + "/StartButton"));
+
+                Launcher.Press(Mercenary + "/GetRewardButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("佣兵薪资奖励", UIInfo.GetItemDialogTitle);
+                Assert.Equal(600, (int)UIInfo.ShowRewardItemInfoList[0].Amount);
+                Assert.True(game.RunUntil(() => (int)Client.Me.Gold.Amount == 10600));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Empty(Player(game)["Mercenary"].AsArray());
+                    Assert.Equal(10600, (int)Player(game)["Bag"]["1"]);
+                }
             }
         }
     }

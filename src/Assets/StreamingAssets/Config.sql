@@ -145,8 +145,8 @@ INSERT INTO TrialChapter VALUES (2, '装备试炼', '击败守卫，获得强化
 
 -- Trial
 CREATE TABLE Trial (ID INT PRIMARY KEY, ChapterID INT, IndexInChapter INT, MapName TEXT, Icon INT, EnterLevel INT, RewardPlayerExp INT, RewardHeroExp INT, SceneName TEXT, BgMusic TEXT, SkillFactor REAL, LevelBuff TEXT, LevelData TEXT, DropItems TEXT, SweepReward1_ID INT, SweepReward1_Amount INT, SweepReward2_ID INT, SweepReward2_Amount INT);
-INSERT INTO Trial VALUES (101, 1, 0, '补给试炼 初级', 1, 10, 10, 20, 'Trial_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 1000, NULL, NULL);
-INSERT INTO Trial VALUES (201, 2, 0, '装备试炼 初级', 2, 10, 10, 20, 'Trial_02', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":15,"Probability":50,"Min":1,"Max":2,"IsShow":true}]', 15, 1, NULL, NULL);
+INSERT INTO Trial VALUES (101, 1, 0, '补给试炼 初级', 1, 10, 10, 20, 'Campaign_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 1000, NULL, NULL);
+INSERT INTO Trial VALUES (201, 2, 0, '装备试炼 初级', 2, 10, 10, 20, 'Campaign_01', 'Audio_Trial', 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1001,"Rank":1,"Rating":1,"Level":10,"IsShow":true,"Drop":1}]}]}', '[{"ID":15,"Probability":50,"Min":1,"Max":2,"IsShow":true}]', 15, 1, NULL, NULL);
 
 -- Conquest
 CREATE TABLE Conquest (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL, ChestName TEXT, ChestPrefab TEXT, Gold INT, ConquestCoin INT);
@@ -284,13 +284,13 @@ INSERT INTO Misc VALUES ('Friend.SendSta', '2');
 INSERT INTO Misc VALUES ('Friend.SendStaCD', '86400');
 INSERT INTO Misc VALUES ('Judge.HeroDayLimit', '3');
 INSERT INTO Misc VALUES ('Judge.PraiseLimit', '10');
-INSERT INTO Misc VALUES ('Mercenary.EnergyCost', '10');
+INSERT INTO Misc VALUES ('Mercenary.EnergyCost', '1');
 INSERT INTO Misc VALUES ('Mercenary.EnergyRate', '1');
 INSERT INTO Misc VALUES ('Mercenary.HeroRequireLevel', '10');
 INSERT INTO Misc VALUES ('Mercenary.TeamLimit', '3');
-INSERT INTO Misc VALUES ('Mercenary.TimeMin', '3600');
+INSERT INTO Misc VALUES ('Mercenary.TimeMin', '60');
 INSERT INTO Misc VALUES ('Mercenary.TipLimit', '3');
-INSERT INTO Misc VALUES ('Mercenary.TipTime', '600');
+INSERT INTO Misc VALUES ('Mercenary.TipTime', '10');
 INSERT INTO Misc VALUES ('Artifact.GoldConvert', '10');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_0', '0');
 INSERT INTO Misc VALUES ('Artifact.SkillUnlock_1', '1');
@@ -636,11 +636,11 @@ INSERT INTO MeleeBuff VALUES (9202, 1);
 -- Mine
 CREATE TABLE Mine (ID INT PRIMARY KEY, Level INT, Name TEXT, Icon INT, Attack TEXT, Output INT, OwnTime INT, SafeTime INT, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
 INSERT INTO Icon VALUES (2091, 'UI Atlas', 'Icon_UI_Mine_1');
-INSERT INTO Mine VALUES (1, 1, '铁矿', 2091, '1.0', 10, 7200, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Mine VALUES (1, 1, '铁矿', 2091, '0.1', 10, 7200, 600, 'Arena_01', 'Music_Battle', 0, 10.0);
 INSERT INTO Icon VALUES (2092, 'UI Atlas', 'Icon_UI_Mine_2');
-INSERT INTO Mine VALUES (2, 2, '银矿', 2092, '1.5', 20, 10800, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Mine VALUES (2, 2, '银矿', 2092, '0.15', 20, 10800, 600, 'Arena_01', 'Music_Battle', 0, 10.0);
 INSERT INTO Icon VALUES (2093, 'UI Atlas', 'Icon_UI_Mine_3');
-INSERT INTO Mine VALUES (3, 3, '金矿', 2093, '2.0', 30, 14400, 600, 'Mine_01', 'Music_Battle', 0, 10.0);
+INSERT INTO Mine VALUES (3, 3, '金矿', 2093, '0.2', 30, 14400, 600, 'Arena_01', 'Music_Battle', 0, 10.0);
 
 -- MineMap
 CREATE TABLE MineMap (ID INT PRIMARY KEY, Level INT, Page0 INT, Page1 INT);
