@@ -435,6 +435,7 @@ namespace GameServer
             AddHero(state, map);
             AddLua(state, map);
             AddEconomy(state, map);
+            AddBosses(state, map);
             return map;
         }
 
