@@ -22,11 +22,16 @@ namespace BronzeKnight.Tests
             Client.System.TimeOffset = new DateTime(now.Year, now.Month, now.Day, hour, minute, 0).ToTimeStamp() - Client.System.NowTimeStamp;
         }
 
+        /// <summary>The menu's background scene (where a boss model stands) has come and has ended the loading bar.</summary>
+        private static void MenuReady(Game game)
+        {
+            Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
+        }
+
         /// <summary>What the main menu's world boss entrance does.</summary>
         private static void OpenWorldBoss(Game game)
         {
-            // the menu's background scene (where the boss model stands) has come
-            Assert.True(game.RunUntil(() => LayerManager.ins != null));
+            MenuReady(game);
             UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
             UIInfo.FightClass = FightPrepareClass.WorldBoss;
             MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
@@ -83,6 +88,85 @@ namespace BronzeKnight.Tests
                     Assert.True((long)BossRoom(game, room, "10001")["DeadTime"] > 0);
                     Assert.Empty(game.Server.State.Root["BossRooms"][room]["InRoom"].AsArray());
                 }
+            }
+        }
+
+        [Fact]
+        public void World_boss_outside_its_opening_time_tells_when_the_next_one_opens()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(20, 0);
+                OpenWorldBoss(game);
+                Assert.True(game.RunUntil(() => game.Text(WorldBoss + "/Time").StartsWith("距离活动开始：")));
+
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/NoticeDialog")));
+                string[] weeks = { "一", "二", "三", "四", "五", "六", "日" };
+                string tomorrow = weeks[DateTime.Now.AddDays(1).GetDayOfWeek() - 1];
+                Assert.Equal("下一场世界Boss将在周" + tomorrow + "12:00开启！", game.Text("UI/Dialog/Panel0/NoticeDialog/Text"));
+                Assert.Equal(MenuType.WorldBoss, MainNGUIController.Instance.CurrentMenuType);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Root["BossRooms"]);
+            }
+        }
+
+        private const string GuildBoss = "UI/Menu/GuildBossBoard";
+        private const string Notice = "UI/Dialog/Panel0/NoticeDialog";
+
+        /// <summary>The player is in the seeded guild "铁血军团" with the duty, has a boss team, and opens the guild boss from the guild.</summary>
+        private static void OpenGuildBoss(Game game, GuildDuty duty)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)duty;
+                game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
+                game.Server.State.Players["10001"]["GuildBoss"] = new JsonObject { ["Team"] = new JsonArray(1001, 1002) };
+            }
+            game.EnterGame();
+            MenuReady(game);
+            Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBoss")));
+            Launcher.Press("UI/Menu/GuildBoard/GuildBoss");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(GuildBoss) && game.Text(GuildBoss + "/TimeTitle") != ""));
+        }
+
+        [Fact]
+        public void Guild_boss_an_elder_summons_it_and_fights_it()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildBoss(game, GuildDuty.Elder);
+                Assert.Equal("Boss未召唤", game.Text(GuildBoss + "/TimeTitle"));
+                Assert.Equal("300", game.Text(GuildBoss + "/Prestige"));
+
+                Launcher.Press(GuildBoss + "/BuyButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("是否花费100声望召唤公会BOSS？", game.Text(Notice + "/Text"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "成功召唤公会BOSS，快召唤小伙伴们一起挑战公会BOSS吧！"));
+                Assert.True(game.RunUntil(() => game.Text(GuildBoss + "/TimeTitle") == "剩余时间："));
+                Assert.Equal("200", game.Text(GuildBoss + "/Prestige"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(200, (int)game.Server.State.Root["Guilds"]["1001"]["Prestige"]);
+                    Assert.Equal(1101, (int)game.Server.State.Root["Guilds"]["1001"]["Boss"]["ID"]);
+                }
+
+                Launcher.Press(GuildBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null && Hero.heros[0] != null, 20), "fight");
+                Assert.Equal("GuildBoss", GameModeFakeWorldBoss.Ins.ModeName);
+                GameModeFakeWorldBoss.Ins.Boss.characterHealth.Damage(30000f, false, false, Hero.heros[0]);
+                long dealt = GameModeFakeWorldBoss.Ins.MinePlayer.DamageOnClient;
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (long?)BossRoom(game, "GuildBoss:1001", "10001")?["TotalDamage"] == dealt; }, 15), "reported");
+
+                UICamera.Notify(game.Find("UI/Menu/WorldBossPlayBoard/Play/Pause"), "OnClick", null);
+                UICamera.Notify(game.Find("UI/Dialog/Panel0/PauseDialog/Quit"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildBoss && GameManager.ins == null && Launcher.IsShown(GuildBoss), 15), "back to the guild boss");
+                Assert.True(game.RunUntil(() => game.Text(GuildBoss + "/MyRank") == "1"), "ranked");
+                Assert.Equal("总伤害：" + dealt, game.Text(GuildBoss + "/MyDamage"));
+                Assert.Equal("立即复活", game.Text(GuildBoss + "/EnterButton/Label"));
             }
         }
     }
