@@ -17,7 +17,13 @@ namespace BronzeKnight.Tests
         /// <summary>Moves the game's clock to today at the given time (the stand-in's clock stays).</summary>
         private static void SetClock(int hour, int minute)
         {
-            DateTime now = DateTime.Now;
+            SetClock(DateTime.Now.DayOfWeek, hour, minute);
+        }
+
+        /// <summary>Moves the game's clock to the day of this week at the given time.</summary>
+        private static void SetClock(DayOfWeek day, int hour, int minute)
+        {
+            DateTime now = DateTime.Now.Date.AddDays(day - DateTime.Now.DayOfWeek);
             Client.System.TimeOffset = 0;
             Client.System.TimeOffset = new DateTime(now.Year, now.Month, now.Day, hour, minute, 0).ToTimeStamp() - Client.System.NowTimeStamp;
         }
@@ -115,19 +121,26 @@ namespace BronzeKnight.Tests
         private const string GuildBoss = "UI/Menu/GuildBossBoard";
         private const string Notice = "UI/Dialog/Panel0/NoticeDialog";
 
-        /// <summary>The player is in the seeded guild "铁血军团" with the duty, has a boss team, and opens the guild boss from the guild.</summary>
-        private static void OpenGuildBoss(Game game, GuildDuty duty)
+        /// <summary>The player is in the seeded guild "铁血军团" with the duty and opens the guild as the main menu's button does.</summary>
+        private static void EnterGuild(Game game, GuildDuty duty)
         {
             lock (game.Server.State.Sync)
             {
                 game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)duty;
                 game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
-                game.Server.State.Players["10001"]["GuildBoss"] = new JsonObject { ["Team"] = new JsonArray(1001, 1002) };
             }
             game.EnterGame();
             MenuReady(game);
             Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBoss")));
+        }
+
+        /// <summary>The player is in the seeded guild "铁血军团" with the duty, has a boss team, and opens the guild boss from the guild.</summary>
+        private static void OpenGuildBoss(Game game, GuildDuty duty)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Players["10001"]["GuildBoss"] = new JsonObject { ["Team"] = new JsonArray(1001, 1002) };
+            EnterGuild(game, duty);
             Launcher.Press("UI/Menu/GuildBoard/GuildBoss");
             Assert.True(game.RunUntil(() => Launcher.IsShown(GuildBoss) && game.Text(GuildBoss + "/TimeTitle") != ""));
         }
@@ -167,6 +180,51 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(GuildBoss + "/MyRank") == "1"), "ranked");
                 Assert.Equal("总伤害：" + dealt, game.Text(GuildBoss + "/MyDamage"));
                 Assert.Equal("立即复活", game.Text(GuildBoss + "/EnterButton/Label"));
+            }
+        }
+
+        private const string GuildWar = "UI/Menu/GuildAcrossBoard";
+        private const string Prepare = "UI/Menu/FightPrepareBoard";
+
+        [Fact]
+        public void Guild_war_sign_up_a_team_then_get_matched_with_an_enemy_guild_member()
+        {
+            using (var game = new Game())
+            {
+                EnterGuild(game, GuildDuty.Member);
+                SetClock(DayOfWeek.Wednesday, 10, 0);
+                Launcher.Press("UI/Menu/GuildBoard/GuildAcross");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildWar) && game.Text(GuildWar + "/FightButton/Label") == "报 名"), "war board");
+                Assert.Equal("复\n赛", game.Text(GuildWar + "/Stage"));
+                Assert.Equal("复赛第一场：不限英雄", game.Text(GuildWar + "/Desc"));
+                Assert.Equal("参战帮会", game.Text(GuildWar + "/GuildTip"));
+                Assert.True(game.RunUntil(() => game.Find(GuildWar + "/Guilds/List").transform.childCount == 2));
+                Assert.Equal("远征军", game.Find(GuildWar + "/Guilds/List").transform.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/Heros/List/1002")), "team setup");
+                Launcher.Press(Prepare + "/Heros/List/1001");
+                Launcher.Press(Prepare + "/Heros/List/1002");
+                Launcher.Press(Prepare + "/SaveButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildAcross && game.Find(GuildWar + "/Players/List").transform.childCount == 1), "signed up");
+                Assert.Equal("本帮参与名册", game.Text(GuildWar + "/PlayerTip"));
+                Assert.Equal("测试玩家", game.Find(GuildWar + "/Players/List").transform.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.True((bool)game.Server.State.Players["10001"]["Today"]["GuildAcross"]["SignedUp"]);
+                    Assert.Equal("[1001,1002,null]", game.Server.State.Players["10001"]["GuildAcross"]["Team"].ToJsonString());
+                }
+
+                // the fight time comes: the button turns to fight and finds an enemy of another guild
+                SetClock(DayOfWeek.Wednesday, 15, 0);
+                Assert.True(game.RunUntil(() => game.Text(GuildWar + "/FightButton/Label") == "战 斗"));
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GuildAcrossTeamInfo), "matched");
+                const string Enemy = "UI/Dialog/Panel0/GuildAcrossTeamInfoDialog";
+                Assert.Equal("远征骑士", game.Text(Enemy + "/Icon/Name"));
+                Assert.Equal("远征军", game.Text(Enemy + "/Guild"));
+                Assert.True(Launcher.IsShown(Enemy + "/Heros/Hero0/Icon"));
+                Assert.False(Launcher.IsShown(Enemy + "/Heros/Hero1/Icon"));
             }
         }
     }

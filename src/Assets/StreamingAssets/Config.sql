@@ -262,6 +262,8 @@ INSERT INTO Misc VALUES ('Guild.NotOnline', '7');
 INSERT INTO Misc VALUES ('Guild.ApplyMasterCost', '100');
 INSERT INTO Misc VALUES ('GuildAcross.WinScore', '3');
 INSERT INTO Misc VALUES ('GuildAcross.FailScore', '1');
+INSERT INTO Misc VALUES ('GuildAcross.FightLimit', '10');
+INSERT INTO Misc VALUES ('GuildAcross.FailLimit', '3');
 INSERT INTO Misc VALUES ('GuildBoss.HeroReviveCD', '10');
 INSERT INTO Misc VALUES ('GuildBoss.HeroGodTime', '3');
 INSERT INTO Misc VALUES ('GuildBoss.TeamReviveCD', '30');
