@@ -77,20 +77,21 @@ namespace BronzeKnight.Tests
                 Assert.True(dealt > 1000);
                 Assert.Equal(hp, boss.HP); // the boss does not fall: what it loses comes back
                 string room = "WorldBoss:" + UIInfo.ShowWorldBossInfo.ID;
-                // the damage goes to the server every few seconds
-                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (long?)BossRoom(game, room, "10001")?["TotalDamage"] == dealt; }, 15), "reported");
-                Assert.Equal(dealt / 1000 + " k+", game.Text("UI/Menu/WorldBossPlayBoard/Play/Damage"));
+                // the damage goes to the server every few seconds (the heroes fight on by themselves meanwhile)
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return ((long?)BossRoom(game, room, "10001")?["TotalDamage"] ?? 0) >= dealt; }, 15), "reported");
+                Assert.EndsWith(" k+", game.Text("UI/Menu/WorldBossPlayBoard/Play/Damage"));
 
                 UICamera.Notify(game.Find("UI/Menu/WorldBossPlayBoard/Play/Pause"), "OnClick", null);
                 UICamera.Notify(game.Find("UI/Dialog/Panel0/PauseDialog/Quit"), "OnClick", null);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.WorldBossInfo && GameManager.ins == null && Launcher.IsShown(Room), 15), "back in the room");
                 Assert.True(game.RunUntil(() => game.Text(Room + "/MyRank") == "1"), "ranked");
-                Assert.Equal(dealt / 1000 + " k+", game.Text(Room + "/MyDamage"));
                 Assert.Equal("1", game.Text(Room + "/MyTimes"));
                 Assert.Equal("立即复活", game.Text(Room + "/StartButton/Label"));
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal(dealt, (long)game.Server.State.Root["BossRooms"][room]["TotalDamage"]);
+                    long mine = (long)BossRoom(game, room, "10001")["TotalDamage"];
+                    Assert.Equal(mine / 1000 + " k+", game.Text(Room + "/MyDamage"));
+                    Assert.Equal(mine, (long)game.Server.State.Root["BossRooms"][room]["TotalDamage"]);
                     Assert.True((long)BossRoom(game, room, "10001")["DeadTime"] > 0);
                     Assert.Empty(game.Server.State.Root["BossRooms"][room]["InRoom"].AsArray());
                 }
@@ -172,13 +173,14 @@ namespace BronzeKnight.Tests
                 Assert.Equal("GuildBoss", GameModeFakeWorldBoss.Ins.ModeName);
                 GameModeFakeWorldBoss.Ins.Boss.characterHealth.Damage(30000f, false, false, Hero.heros[0]);
                 long dealt = GameModeFakeWorldBoss.Ins.MinePlayer.DamageOnClient;
-                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (long?)BossRoom(game, "GuildBoss:1001", "10001")?["TotalDamage"] == dealt; }, 15), "reported");
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return ((long?)BossRoom(game, "GuildBoss:1001", "10001")?["TotalDamage"] ?? 0) >= dealt; }, 15), "reported");
 
                 UICamera.Notify(game.Find("UI/Menu/WorldBossPlayBoard/Play/Pause"), "OnClick", null);
                 UICamera.Notify(game.Find("UI/Dialog/Panel0/PauseDialog/Quit"), "OnClick", null);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildBoss && GameManager.ins == null && Launcher.IsShown(GuildBoss), 15), "back to the guild boss");
                 Assert.True(game.RunUntil(() => game.Text(GuildBoss + "/MyRank") == "1"), "ranked");
-                Assert.Equal("总伤害：" + dealt, game.Text(GuildBoss + "/MyDamage"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal("总伤害：" + (long)BossRoom(game, "GuildBoss:1001", "10001")["TotalDamage"], game.Text(GuildBoss + "/MyDamage"));
                 Assert.Equal("立即复活", game.Text(GuildBoss + "/EnterButton/Label"));
             }
         }
@@ -225,6 +227,47 @@ namespace BronzeKnight.Tests
                 Assert.Equal("远征军", game.Text(Enemy + "/Guild"));
                 Assert.True(Launcher.IsShown(Enemy + "/Heros/Hero0/Icon"));
                 Assert.False(Launcher.IsShown(Enemy + "/Heros/Hero1/Icon"));
+            }
+        }
+
+        [Fact]
+        public void Guild_war_fight_the_matched_enemy_win_and_score_for_the_guild()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Players["10001"]["GuildAcross"] = new JsonObject { ["Team"] = new JsonArray(1001, 1002) };
+                    game.Server.State.Players["10001"]["Today"]["GuildAcross"] = new JsonObject { ["SignedUp"] = true };
+                }
+                EnterGuild(game, GuildDuty.Member);
+                SetClock(DayOfWeek.Wednesday, 15, 0);
+                Launcher.Press("UI/Menu/GuildBoard/GuildAcross");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildWar) && game.Text(GuildWar + "/FightButton/Label") == "战 斗"), "war board");
+                Assert.Equal("帮会排名", game.Text(GuildWar + "/GuildTip"));
+                Assert.Equal("0/10", game.Text(GuildWar + "/FightTimes"));
+
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GuildAcrossTeamInfo), "matched");
+                Launcher.Press("UI/Dialog/Panel0/GuildAcrossTeamInfoDialog/FightButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null, 20), "battle started");
+                Assert.IsType<GameModeGuildAcross>(GameManager.ins.gameModeBase);
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
+                Assert.Equal(3, Client.Me.Guild.GuildAcrossFight.MyScore);
+                lock (game.Server.State.Sync)
+                {
+                    var war = game.Server.State.Players["10001"]["GuildAcross"];
+                    Assert.Equal(1, (int)war["WinCount"]);
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["GuildAcross"]["FightTimes"]);
+                    Assert.Equal("30001", (string)war["Logs"][0]["Enemy"]["ID"]);
+                    Assert.Equal("2001", (string)war["Logs"][0]["Enemy"]["GuildID"]);
+                }
             }
         }
     }
