@@ -86,7 +86,6 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.WorldBossInfo && GameManager.ins == null && Launcher.IsShown(Room), 15), "back in the room");
                 Assert.True(game.RunUntil(() => game.Text(Room + "/MyRank") == "1"), "ranked");
                 Assert.Equal("1", game.Text(Room + "/MyTimes"));
-                Assert.Equal("立即复活", game.Text(Room + "/StartButton/Label"));
                 lock (game.Server.State.Sync)
                 {
                     long mine = (long)BossRoom(game, room, "10001")["TotalDamage"];
@@ -267,6 +266,54 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["GuildAcross"]["FightTimes"]);
                     Assert.Equal("30001", (string)war["Logs"][0]["Enemy"]["ID"]);
                     Assert.Equal("2001", (string)war["Logs"][0]["Enemy"]["GuildID"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void World_boss_a_fallen_team_comes_back_at_once_for_gems()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 10);
+                string room = "WorldBoss:" + Client.WorldBoss.GetCurrentField().ID;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["BossRooms"] = JsonNode.Parse("{\"" + room + "\": {\"TotalDamage\": 5000, \"Players\": {\"10001\": {\"TotalDamage\": 5000, \"DeadTime\": " + Client.System.NowTimeStamp + ", \"PlayedTimes\": 1, \"GemRevive\": 1}}}}");
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "立即复活"), "room");
+                // the second revive costs 20 + 1 * 10 gems
+                Assert.Equal("30", game.Text(Room + "/ReliveCost"));
+
+                Launcher.Press(Room + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("是否花费30钻石立即复活？", game.Text(Notice + "/Text"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "复活成功" && game.Text(Room + "/StartButton/Label") == "开始挑战"), "revived");
+                Assert.Equal("470", game.Text("UI/Menu/TopBoard/Gem"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(470, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
+                    Assert.Equal(2, (int)BossRoom(game, room, "10001")["GemRevive"]);
+                    Assert.Equal(0, (long)BossRoom(game, room, "10001")["DeadTime"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_boss_a_plain_member_cannot_summon_it()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildBoss(game, GuildDuty.Member);
+                Launcher.Press(GuildBoss + "/BuyButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "此操作需要更高权限"));
+                Assert.False(Launcher.IsShown(Notice));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(300, (int)game.Server.State.Root["Guilds"]["1001"]["Prestige"]);
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Boss"]?["ID"]);
                 }
             }
         }

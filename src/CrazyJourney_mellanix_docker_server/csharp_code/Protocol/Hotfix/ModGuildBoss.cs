@@ -69,10 +69,10 @@ namespace GameClient {
         public GuildOperationState BuyBossState {
             get {
                 return ModGuild.CheckOperationState(
-                    GuildOperationState.NotMyGuild, Client.Me.Guild,
-                    GuildOperationState.NeedGuildInfo, Client.Me.Guild,
-                    GuildOperationState.RequireHigherDuty, Client.Me.Guild, GuildDuty.Elder,
-                    GuildOperationState.NeedPrestige, Client.Me.Guild, BuyBossCost);
+                    GuildOperationState.NotMyGuild, new object[] { Client.Me.Guild },
+                    GuildOperationState.NeedGuildInfo, new object[] { Client.Me.Guild },
+                    GuildOperationState.RequireHigherDuty, new object[] { Client.Me.Guild, GuildDuty.Elder },
+                    GuildOperationState.NeedPrestige, new object[] { Client.Me.Guild, BuyBossCost });
             }
         }
         public bool CanBuyBoss {
