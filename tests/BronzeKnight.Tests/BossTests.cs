@@ -317,5 +317,59 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        /// <summary>Signed up today (with the day's record), in the seeded guild, at the fight time; the war board is open.</summary>
+        private static void OpenGuildWarAtFightTime(Game game, string today)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Players["10001"]["GuildAcross"] = new JsonObject { ["Team"] = new JsonArray(1001, 1002) };
+                game.Server.State.Players["10001"]["Today"]["GuildAcross"] = JsonNode.Parse(today);
+            }
+            EnterGuild(game, GuildDuty.Member);
+            SetClock(DayOfWeek.Wednesday, 15, 0);
+            Launcher.Press("UI/Menu/GuildBoard/GuildAcross");
+            Assert.True(game.RunUntil(() => Launcher.IsShown(GuildWar) && game.Text(GuildWar + "/FightButton/Label") == "战 斗"), "war board");
+        }
+
+        [Fact]
+        public void Guild_war_after_three_lost_fights_a_day_no_more_challenges()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildWarAtFightTime(game, "{\"SignedUp\": true, \"FightTimes\": 3, \"FailedTimes\": 3}");
+                Assert.Equal("3/3", game.Text(GuildWar + "/FailTimes"));
+
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "已超出今日失败次数，无法再次挑战"));
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
+            }
+        }
+
+        [Fact]
+        public void Guild_war_when_the_time_is_up_the_side_with_less_health_left_loses()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildWarAtFightTime(game, "{\"SignedUp\": true}");
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GuildAcrossTeamInfo), "matched");
+                Launcher.Press("UI/Dialog/Panel0/GuildAcrossTeamInfoDialog/FightButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted, 20), "battle started");
+
+                // the knight is nearly down when the time runs out; the enemy's ranger is still whole
+                CharacterHealth knight = Hero.heros[0].characterHealth;
+                knight.Damage(knight.HP * 0.9f, false, false, global::Game.ArenaEnemy.arenaEnemies[0]);
+                GameManager.ins.AreaTime = 0.1f;
+                // a lost fight still scores GuildAcross.FailScore
+                Assert.True(game.RunUntil(() => Client.Me.Guild.GuildAcrossFight.MyScore == 1, 10), "lost");
+                Assert.Equal(1, Client.Me.Guild.GuildAcrossFight.TodayFailedTimes);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["GuildAcross"]["FightTimes"]);
+                    Assert.False((bool)game.Server.State.Players["10001"]["GuildAcross"]["Logs"][0]["Win"]);
+                }
+            }
+        }
     }
 }
