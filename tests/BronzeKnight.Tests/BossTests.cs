@@ -371,5 +371,30 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void World_boss_the_reward_tip_shows_what_the_current_ranking_earns()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 10);
+                string room = "WorldBoss:" + Client.WorldBoss.GetCurrentField().ID;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["BossRooms"] = JsonNode.Parse("{\"" + room + "\": {\"TotalDamage\": 9000, \"Players\": {\"10002\": {\"TotalDamage\": 6000}, \"10001\": {\"TotalDamage\": 3000, \"DeadTime\": 0, \"PlayedTimes\": 1, \"GemRevive\": 0}}}}");
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/MyRank") == "2"), "room");
+                Assert.True(game.RunUntil(() => game.Find(Room + "/Ranking/List").transform.childCount == 2), "leaderboard");
+
+                Launcher.Press(Room + "/RewardButton");
+                const string Tip = "UI/Dialog/Panel0/WorldBossRewardTipDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip) && game.Find(Tip + "/Scroll/List").transform.childCount == 2), "reward tip");
+                Assert.StartsWith("\n当前排名您可获得以下奖励", game.Text(Tip + "/Tip"));
+                // ranking 2: 300 gems and 80000 gold
+                Assert.Contains("300", game.Find(Tip + "/Scroll/List").transform.GetChild(0).Find("ItemIcon/Amount").GetComponent<UILabel>().text);
+                Assert.Contains("80000", game.Find(Tip + "/Scroll/List").transform.GetChild(1).Find("ItemIcon/Amount").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
