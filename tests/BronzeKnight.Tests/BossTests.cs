@@ -396,5 +396,39 @@ namespace BronzeKnight.Tests
                 Assert.Contains("80000", game.Find(Tip + "/Scroll/List").transform.GetChild(1).Find("ItemIcon/Amount").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void World_boss_buy_a_buff_with_gems_and_it_is_spent_on_the_next_fight()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 10);
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Find(Room + "/Buffs/List").transform.childCount == 2), "room");
+                Transform buff = game.Find(Room + "/Buffs/List").transform.GetChild(0);
+                Assert.Equal("鼓舞", buff.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("(拥有0个)", buff.Find("Amount").GetComponent<UILabel>().text);
+
+                UICamera.Notify(buff.Find("BuyButton").gameObject, "OnClick", null);
+                const string Buy = "UI/Dialog/Panel0/WorldBossBuyBuffDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Buy)), "buy dialog");
+                Assert.Equal("20", game.Text(Buy + "/Price"));
+                Launcher.Press(Buy + "/BuyButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "购买成功"), "bought");
+                Assert.Equal("480", game.Text("UI/Menu/TopBoard/Gem"));
+                Assert.True(game.RunUntil(() => buff.Find("Amount").GetComponent<UILabel>().text == "(拥有1个)"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
+
+                // the buff one has is switched on when the fight starts, and used up
+                Launcher.Press(Room + "/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null, 20), "fight");
+                Assert.Equal(501, ((BossInfo)Client.Game.MapInfo).ActiveBuffList[0].ID);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
+            }
+        }
     }
 }
