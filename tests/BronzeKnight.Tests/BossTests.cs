@@ -430,5 +430,35 @@ namespace BronzeKnight.Tests
                     Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
             }
         }
+
+        [Fact]
+        public void World_boss_without_a_team_the_player_sets_one_first()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["WorldBoss"]["Team"] = new JsonArray();
+                game.EnterGame();
+                SetClock(12, 10);
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "开始挑战"), "room");
+                Launcher.Press(Room + "/StartButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "请先设置出战队伍哦！"));
+                Assert.Null(GameManager.ins);
+
+                const string Team = "UI/Menu/WorldBossTeamBoard";
+                Launcher.Press(Room + "/TeamButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team) && game.Find(Team + "/Heros/List").transform.childCount == 2), "team board");
+                UICamera.Notify(game.Find(Team + "/Heros/List").transform.GetChild(1).gameObject, "OnClick", null);
+                UICamera.Notify(game.Find(Team + "/Heros/List").transform.GetChild(0).gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => game.Find(Team + "/Team/List").transform.childCount == 2));
+                Launcher.Press(Team + "/SaveButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.WorldBossInfo), "back in the room");
+                Assert.Equal(2, Client.WorldBoss.Team.ActualCount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[1002,1001]", game.Server.State.Players["10001"]["WorldBoss"]["Team"].ToJsonString());
+            }
+        }
     }
 }
