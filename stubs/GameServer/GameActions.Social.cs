@@ -14,6 +14,7 @@ namespace GameServer
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
             AddGuild(map, state);
+            AddGiftPackage(map, state);
 
             // P = [msg]; Msg = [{Player, Msg, Time}]
             map["Chat.SendPublicMsg"] = (s, p) =>
@@ -350,6 +351,87 @@ namespace GameServer
             card["ReceivedSta"] = (int?)link["ReceivedSta"] ?? 0;
             card["Gift"] = link["Gift"]?.DeepClone() ?? new JsonObject();
             return card;
+        }
+        private static void AddGiftPackage(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
+        {
+            // P = [packageID]; Msg = [currency left, [[itemID, bagAmount], ...], buy times]: a package bought with a currency
+            map["GiftPackage.Buy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var package = FindGiftPackage(state, player, p[0]);
+                if (((int?)player["Player"]["VipLevel"] ?? 0) < (int)package["VipLevel"])
+                    throw new ActionError("VIP等级不足");
+                var bag = Obj(player, "Bag");
+                string currency = package["CurrencyID"].ToString();
+                int left = ((int?)bag[currency] ?? 0) - (int)package["CurrencyAmount"];
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                return new JsonArray(left, AddItems(player, package["Items"].DeepClone().AsArray()), GiftBought(player, package, 1));
+            };
+            // P = [packageID]; Msg = [orderID, cpOrderID, price, ext]: the mall-package order at the package's price,
+            // paid only when the pay channel says so (Pay.VerifyOrder)
+            map["GiftPackage.RequestOrder"] = (s, p) =>
+            {
+                var package = FindGiftPackage(state, Me(s), p[0]);
+                foreach (var kv in state.Config["IAP"].AsObject())
+                {
+                    if (!((bool?)kv.Value["MallPackage"] ?? false) || (int)kv.Value["Price"] != (int)package["CurrencyAmount"])
+                        continue;
+                    string cpOrderID = Guid.NewGuid().ToString("N");
+                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Package"] = (int)p[0] };
+                    return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+                }
+                throw new ActionError("该价格无可用的订单");
+            };
+            // Msg = [[[packageID, buy times], ...], [[itemID, bagAmount], ...]] for the paid package orders not yet given
+            map["GiftPackage.GetReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var bought = new JsonArray();
+                var items = new JsonArray();
+                foreach (var kv in Obj(player, "Orders"))
+                {
+                    var order = kv.Value;
+                    if (order["Package"] == null || !(bool)order["Paid"] || ((bool?)order["Rewarded"] ?? false))
+                        continue;
+                    order["Rewarded"] = true;
+                    var package = FindGiftPackage(state, null, order["Package"]);
+                    bought.Add(new JsonArray((int)package["ID"], GiftBought(player, package, 1)));
+                    foreach (var item in package["Items"].AsArray())
+                        items.Add(item.DeepClone());
+                }
+                return new JsonArray(bought, AddItems(player, items));
+            };
+        }
+
+        /// <summary>
+        /// A package of the mall; with a player, one the player may still buy.
+        /// </summary>
+        private static JsonNode FindGiftPackage(ServerState state, JsonObject player, JsonNode id)
+        {
+            foreach (var package in state.Root["GiftPackages"]?.AsArray() ?? new JsonArray())
+            {
+                if ((int)package["ID"] != (int)id)
+                    continue;
+                if (player != null && (int)package["TotalBuyTimes"] > 0 && GiftBought(player, package, 0) >= (int)package["TotalBuyTimes"])
+                    throw new ActionError("当前礼包已售罄");
+                return package;
+            }
+            throw new ActionError("礼包不存在");
+        }
+
+        /// <summary>
+        /// The times the player bought a package, after adding some: per day ("Package_<id>" of Today) for a daily limit.
+        /// </summary>
+        private static int GiftBought(JsonObject player, JsonNode package, int add)
+        {
+            bool daily = (int)package["LimitType"] == 2;
+            var times = daily ? Obj(player, "Today") : Obj(player, "GiftBuyTimes");
+            string key = daily ? "Package_" + package["ID"] : package["ID"].ToString();
+            int bought = ((int?)times[key] ?? 0) + add;
+            times[key] = bought;
+            return bought;
         }
     }
 }

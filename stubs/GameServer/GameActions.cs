@@ -234,7 +234,7 @@ namespace GameServer
                 var amounts = new JsonArray();
                 foreach (var kv in Obj(player, "Orders"))
                 {
-                    if (!(bool)kv.Value["Paid"] || ((bool?)kv.Value["Rewarded"] ?? false))
+                    if (!(bool)kv.Value["Paid"] || ((bool?)kv.Value["Rewarded"] ?? false) || kv.Value["Package"] != null)
                         continue;
                     kv.Value["Rewarded"] = true;
                     string id = kv.Value["ID"].ToString();

@@ -682,5 +682,94 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        private static GiftPackageItem[] OpenGiftPackages(Game game)
+        {
+            UIInfo.ShowDiamondInfo();
+            Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.gameObject.activeInHierarchy));
+            DiamondDialog.instance.ShowPackage();
+            Assert.True(game.RunUntil(() => Rows<GiftPackageItem>(DiamondDialog.instance.giftShow.scrollContent).Length == 3));
+            Assert.Equal("礼包", DiamondDialog.instance.labTitle.text);
+            return Rows<GiftPackageItem>(DiamondDialog.instance.giftShow.scrollContent);
+        }
+
+        [Fact]
+        public void Gift_package_list_and_buying_one_with_gems()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                var rows = OpenGiftPackages(game);
+                Assert.Equal("新手礼包", rows[0].txtName.text);
+                Assert.Equal("100", rows[0].txtPrice.text);
+                Assert.Equal("限购0/1", rows[0].txtTip.text);
+                Assert.Equal("五折", rows[0].txtDiscount.text);
+                Assert.Equal("30元", rows[1].txtBuy.text);
+                Assert.True(rows[1].txtBuy.gameObject.activeSelf);
+                Assert.Equal("每日限购", rows[2].txtLimitType.text);
+
+                rows[0].ShowPackageInfo();
+                var dialog = Shown<GiftBuyDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GiftBuyItem>(dialog.scrollContent).Length == 2));
+                Assert.Equal(new[] { "金币x10000", "体力药水x2" }, Rows<GiftBuyItem>(dialog.scrollContent).Select(i => i.labName.text));
+                Press(dialog.transform.Find("BuyButton"));
+                Assert.Equal("是否确认购买“新手礼包”？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "充值成功！"));
+                Assert.True(rows[0].goSoldOut.activeSelf);
+                Assert.Equal("限购1/1", rows[0].txtTip.text);
+                Assert.Equal(400, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(1, (int)player["GiftBuyTimes"]["1"]);
+                    Assert.Equal(400, (int)player["Bag"]["2"]);
+                    Assert.Equal(20000, (int)player["Bag"]["1"]);
+                }
+
+                // a package for a VIP level the player lacks points to the VIP page
+                GiftBuyDialog.Show(Client.GiftPackage[3]);
+                Shown<GiftBuyDialog>(game).BuyPackage();
+                Assert.Equal("该礼包VIP3尊享，VIP特权等级不足！", UIInfo.NoticeText);
+            }
+        }
+
+        [Fact]
+        public void Gift_package_for_money_is_given_only_when_paid()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                var rows = OpenGiftPackages(game);
+                rows[1].ShowPackageInfo();
+                Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
+                UIInfo.NoticeOKAction();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "支付失败"));
+                game.RunUntil(() => false, 1);
+                Assert.False(Client.GiftPackage[2].IsSoldOut);
+                Assert.Equal(500, (int)Client.Me.Gem.Amount);
+
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    rows[1].ShowPackageInfo();
+                    Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
+                    UIInfo.NoticeOKAction();
+                    Assert.True(game.RunUntil(() => game.Text(Tip) == "充值成功！"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.True(Client.GiftPackage[2].IsSoldOut);
+                Assert.Equal(800, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(1, (int)player["GiftBuyTimes"]["2"]);
+                    Assert.Equal(20, (int)player["Bag"]["13"]);
+                }
+            }
+        }
     }
 }

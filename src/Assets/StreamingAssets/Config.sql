@@ -7,6 +7,7 @@ INSERT INTO Icon VALUES (4, 'ItemAtlas', 'Item_MeleeCoin');
 INSERT INTO Icon VALUES (5, 'ItemAtlas', 'Item_ConquestCoin');
 INSERT INTO Icon VALUES (6, 'ItemAtlas', 'Item_GuildCoin');
 INSERT INTO Icon VALUES (7, 'ItemAtlas', 'Item_MineCoin');
+INSERT INTO Icon VALUES (10, 'ItemAtlas', 'Item_RMB');
 INSERT INTO Icon VALUES (11, 'ItemAtlas', 'Item_CashTicket');
 INSERT INTO Icon VALUES (12, 'ItemAtlas', 'Item_GoldBar');
 INSERT INTO Icon VALUES (13, 'ItemAtlas', 'Item_SweepTicket');
@@ -43,6 +44,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (5, '远古币', 5, '远征商店货币', '', 1, 5, 0, 0, 2, 0, 0, '远征获得', 0, 0, 0, 0, 0),
  (6, '公会币', 6, '公会商店货币', '', 1, 6, 0, 0, 2, 0, 4, '公会获得', 0, 0, 0, 0, 0),
  (7, '魔晶石', 7, '矿场货币', '', 1, 7, 0, 0, 2, 0, 0, '矿场获得', 0, 0, 0, 0, 0),
+ (10, '人民币', 10, '充值货币', '', 1, 10, 0, 0, 3, 0, 0, '', 0, 0, 0, 0, 0),
  (11, '代金券', 11, '可代替人民币支付', '', 1, 11, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (12, '金条', 12, '出售可获得大量金币', '', 1, 12, 0, 0, 2, 1, 0, '', 1, 1000, 0, 0, 1),
  (13, '扫荡券', 13, '用于扫荡关卡', '', 1, 13, 0, 0, 1, 1, 0, '', 0, 0, 0, 0, 0),
@@ -693,6 +695,7 @@ INSERT INTO IAP VALUES (2, 2, 1, NULL, '300钻石', 2082, '首次购买双倍', 
 INSERT INTO IAP VALUES (3, 3, 1, NULL, '980钻石', 2083, '首次购买双倍', 98, '元', 2, 980, 2, 50, 0, 1, 1, 'com.bronzeknight.gem980');
 INSERT INTO IAP VALUES (4, 0, 2, NULL, '月卡', 2084, '立得300钻石，30天内每日领取100钻石', 25, '元', 35, 1, 2, 300, 0, 1, 0, 'com.bronzeknight.monthcard');
 INSERT INTO IAP VALUES (5, 0, 4, NULL, '成长基金', 2084, '购买后团队升级可领取钻石', 98, '元', 2, 0, 2, 0, 1, 0, 0, 'com.bronzeknight.growthfund');
+INSERT INTO IAP VALUES (6, 0, 6, NULL, '超值礼包', 2084, '商城礼包', 30, '元', 2, 0, 2, 0, 0, 0, 0, 'com.bronzeknight.package30');
 
 -- GuildLevel
 CREATE TABLE GuildLevel (Level INT PRIMARY KEY, Exp INT, MemberLimit INT, Reward_ID_1 INT, Reward_Amount_1 INT, Reward_ID_2 INT, Reward_Amount_2 INT, Reward_ID_3 INT, Reward_Amount_3 INT, Currency1_ID INT, Currency1_Amount INT, Currency2_ID INT, Currency2_Amount INT, PrayReward1_ID INT, PrayReward11_Amount INT, PrayReward12_Amount INT, PrayReward2_ID INT, PrayReward21_Amount INT, PrayReward22_Amount INT);
