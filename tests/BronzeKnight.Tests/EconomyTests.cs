@@ -449,5 +449,101 @@ namespace BronzeKnight.Tests
                 Assert.Equal("已到达购买次数上限", game.Text("UI/Load/TextTip/Text"));
             }
         }
+        [Fact]
+        public void Normal_task_completes_from_its_checker_and_its_reward_is_claimed()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Player"]["Level"] = 5;
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Task);
+                Transform row = null, vip = null;
+                Assert.True(game.RunUntil(() => (row = TaskDialog.instance?.scrollContent.transform.Find("1")) != null
+                    && (vip = TaskDialog.instance.scrollContent.transform.Find("2")) != null));
+                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
+                Assert.Equal("0/1", vip.Find("Progress").GetComponent<UILabel>().text);
+                Assert.Equal(TaskState.Doing, Client.Task[2].State);
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：初露锋芒", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "550"));
+                Assert.Equal(TaskState.Rewarded, Client.Task[1].State);
+                Assert.Equal(15000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["Task"]["Reward"]["1"]);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => TaskDialog.instance.scrollContent.transform.Find("1") == null));
+            }
+        }
+        [Fact]
+        public void Task_checkers_count_shop_buys_and_special_top_ups()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["11"] = 10;
+                game.EnterGame();
+                Assert.Equal(TaskState.Doing, Client.Task[3].State);
+                OpenStore(game);
+                UICamera.Notify(StoreBoard.instance.scrollContent.getItemList()[0].gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Client.Task[3].State == TaskState.Completed));
+
+                // a 6-yuan top-up counts for the 6-yuan special, not the 30-yuan one
+                OpenTopUpAndPress60Gems(game);
+                Assert.True(game.RunUntil(() => Client.Task[4].State == TaskState.Completed));
+                Assert.Equal(TaskState.Doing, Client.Task[5].State);
+                Assert.Equal("0/1", Client.Task[5].ProgressStr);
+                lock (game.Server.State.Sync)
+                {
+                    var stat = game.Server.State.Player(10001)["Task"]["Stat"];
+                    Assert.Equal(1, (int)stat["BuyItem"]);
+                    Assert.Equal(1, (int)stat["PaySpecial_6"]);
+                    Assert.Null(stat["PaySpecial_30"]);
+                }
+            }
+        }
+        [Fact]
+        public void Task_checkers_of_date_hour_func_config_and_combos()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["FuncConfig"]["FuncConfig"]["QQGroup"] = true;
+                game.EnterGame();
+                var stat = new NormalTaskStat();
+                var now = Client.System.NowTime;
+                var tomorrow = now.AddDays(1);
+                var today = TaskChecker.CreateChecker("AtDate", now.Month + "," + now.Day, 1, stat);
+                var otherDay = TaskChecker.CreateChecker("AtDate", tomorrow.Month + "," + tomorrow.Day, 1, stat);
+                var thisHour = TaskChecker.CreateChecker("DailyTime", "0|" + now.Hour + "|" + (now.Hour + 1), 1, stat);
+                var laterHours = TaskChecker.CreateChecker("DailyTime", "0|" + (now.Hour + 1) + "|24", 1, stat);
+                var config = TaskChecker.CreateChecker("FuncConfig", "QQGroup|false", 1, stat);
+                var unset = TaskChecker.CreateChecker("FuncConfig", "WeChat|false", 1, stat);
+                var all = TaskChecker.CreateChecker<ComboAndChecker>(string.Empty, 1, stat);
+                all.Add(today);
+                all.Add(laterHours);
+                var any = TaskChecker.CreateChecker<ComboOrChecker>(string.Empty, 1, stat);
+                any.Add(otherDay);
+                any.Add(config);
+                all.Enabled = any.Enabled = thisHour.Enabled = unset.Enabled = true;
+
+                Assert.True(today.Completed);
+                Assert.Equal("已签到", today.ProgressStr);
+                Assert.False(otherDay.Completed);
+                Assert.True(thisHour.Completed);
+                Assert.False(laterHours.Completed);
+                Assert.Equal("时间未到", laterHours.ProgressStr);
+                Assert.True(config.Completed);
+                Assert.False(unset.Completed);
+                Assert.False(all.Completed);
+                Assert.True(any.Completed);
+                Assert.Null(TaskChecker.CreateChecker("NoSuchTask", string.Empty, 1, stat));
+            }
+        }
     }
 }

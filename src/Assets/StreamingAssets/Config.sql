@@ -65,6 +65,9 @@ INSERT INTO ItemFusion VALUES (3002, 100, 3102, 10, NULL, NULL, NULL, NULL);
 CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
 INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'PlayerLevel', '', 5, 0, '[[2,50],[1,5000]]', '前往', 'Campaign', '');
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (3, '采购达人', '在商店购买1件商品', 201, 0, 'BuyItem', '', 1, 0, '[[2,20]]', '前往', 'NormalStore', '');
+INSERT INTO Task VALUES (4, '小额特惠', '单笔充值6元', 201, 0, 'PaySpecial', '6', 1, 0, '[[2,30]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (5, '大额特惠', '单笔充值30元', 201, 0, 'PaySpecial', '30', 1, 0, '[[2,60]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
 
