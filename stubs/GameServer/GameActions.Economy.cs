@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards, growth fund).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -77,6 +77,36 @@ namespace GameServer
                     throw new ActionError("奖励已领取");
                 rewarded[p[1].ToString()] = true;
                 return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
+            };
+
+            // P = [activityID, taskID]; Msg = [times exchanged, limit reached, [[costItemID, bagAmount], ...],
+            // [[itemID, bagAmount], ...]]: the task's cost items (TaskParam) for its rewards, up to TaskGoal times
+            // (a day for an activity daily task)
+            map["Activity.Exchange"] = (s, p) =>
+            {
+                var player = Me(s);
+                var task = FindActivityTask(state, p[0], p[1]);
+                var owner = ((int?)task["TaskMode"] ?? 2) == 3 ? Obj(Obj(player, "Today"), "Activity") : Obj(player, "ActivityTasks");
+                var stat = Obj(Obj(owner, p[0].ToString()), "Stat");
+                string key = p[1] + "_Exchange";
+                int times = (int?)stat[key] ?? 0;
+                if (times >= (int)task["TaskGoal"])
+                    throw new ActionError("已达兑换次数上限");
+                var bag = Obj(player, "Bag");
+                var costs = JsonNode.Parse(task["TaskParam"].ToString()).AsArray();
+                foreach (var cost in costs)
+                {
+                    if (((int?)bag[cost[0].ToString()] ?? 0) < (int)cost[1])
+                        throw new ActionError("所需物品不足");
+                }
+                var costAmounts = new JsonArray();
+                foreach (var cost in costs)
+                {
+                    bag[cost[0].ToString()] = (int)bag[cost[0].ToString()] - (int)cost[1];
+                    costAmounts.Add(new JsonArray((int)cost[0], (int)bag[cost[0].ToString()]));
+                }
+                stat[key] = ++times;
+                return new JsonArray(times, times >= (int)task["TaskGoal"], costAmounts, AddItems(player, task["Reward"].DeepClone().AsArray()));
             };
 
             // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the growth-fund order at the task's price,

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using BronzeKnight.Host;
 using UnityEngine;
 using GameClient;
@@ -543,6 +544,67 @@ namespace BronzeKnight.Tests
                 Assert.False(all.Completed);
                 Assert.True(any.Completed);
                 Assert.Null(TaskChecker.CreateChecker("NoSuchTask", string.Empty, 1, stat));
+            }
+        }
+        private static void AddSpecialSale(Game game)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Player(10001)["Bag"]["12"] = 1;
+                game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(@"{ ""ID"": 103, ""Index"": 3, ""Type"": 2, ""Version"": 1,
+                    ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""限时特卖"", ""IconID"": 201, ""StartTime"": 0, ""EndTime"": 0,
+                    ""Detail"": ""特卖与兑换"", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """", ""Task"": {
+                    ""3001"": { ""ID"": 3001, ""Name"": ""新人特惠"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""PlayerLevel"",
+                        ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[1, 3000]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" },
+                    ""3002"": { ""ID"": 3002, ""Name"": ""金条兑换"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""Exchange"",
+                        ""TaskParam"": ""[[12,1]]"", ""TaskGoal"": 2, ""Reward"": [[2, 50]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" } } }"));
+            }
+        }
+
+        [Fact]
+        public void Special_sale_claims_a_task_and_exchanges_items()
+        {
+            using (var game = new Game())
+            {
+                AddSpecialSale(game);
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.SpecialSell);
+                SpecialTaskItem task = null;
+                ExchangeTaskItem exchange = null;
+                Assert.True(game.RunUntil(() => (task = UnityEngine.Object.FindObjectOfType<SpecialTaskItem>()) != null
+                    && (exchange = UnityEngine.Object.FindObjectOfType<ExchangeTaskItem>()) != null
+                    && SpecialSellDialog.instance.scrollContent.getItemList().Length == 1));
+                var dialog = SpecialSellDialog.instance;
+                Assert.Equal("限时特卖", ((SpecialSellItem)dialog.scrollContent.getItemList()[0]).labTitle.text);
+                Assert.Equal("特卖与兑换", dialog.labDetail.text);
+                Assert.Equal("3001", task.name);
+                Assert.Equal(1f, task.sprGetRewardTag.alpha);
+                Assert.Equal("0/2", exchange.labProgress.text);
+                Assert.Equal(new[] { "x1", "x50" }, exchange.posReward.GetComponentsInChildren<CommonItemIcon>().Select(i => i.labAmount.text));
+
+                UICamera.Notify(task.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：新人特惠", GetItemDialog.instance.labTitle.text);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => task.sprCompletedTag.alpha == 1f));
+
+                exchange.ExChangeButton();
+                Assert.Equal("是否确认兑换？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "550"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => exchange.labProgress.text == "1/2"));
+                exchange.ExChangeButton();
+                Assert.Equal("所需物品不足", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(0, Bag(game, "12"));
+                Assert.Equal(13000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                {
+                    var state = game.Server.State.Player(10001)["ActivityTasks"]["103"];
+                    Assert.Equal(1, (int)state["Stat"]["3002_Exchange"]);
+                    Assert.True((bool)state["Reward"]["3001"]);
+                }
             }
         }
     }
