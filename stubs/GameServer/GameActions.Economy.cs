@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund, carnival).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -142,6 +142,48 @@ namespace GameServer
                     result.Add(new JsonArray((int)order["Activity"], (int)order["Task"], (int)stat[key] >= (int)task["TaskGoal"]));
                 }
                 return new JsonArray(result);
+            };
+
+            // P = [carnivalID, day, activityID, taskID]; Msg = [[[itemID, bagAmount], ...]]: a carnival day task's reward,
+            // kept as CarnivalTasks.Reward["day|activity|task"]
+            map["Carnival.GetTaskReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var carnival = state.Root["Carnival"];
+                JsonNode task = null;
+                foreach (var day in carnival?["Days"]?.AsArray() ?? new JsonArray())
+                {
+                    foreach (var activity in day["Activities"].AsArray())
+                    {
+                        if ((int)day["Day"] == (int)p[1] && (int)activity["ID"] == (int)p[2])
+                            task = activity["Task"]?[p[3].ToString()];
+                    }
+                }
+                if (task == null || (int)carnival["ID"] != (int)p[0])
+                    throw new ActionError("任务不存在");
+                var rewarded = Obj(Obj(player, "CarnivalTasks"), "Reward");
+                string key = p[1] + "|" + p[2] + "|" + p[3];
+                if ((bool?)rewarded[key] ?? false)
+                    throw new ActionError("奖励已领取");
+                rewarded[key] = true;
+                return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
+            };
+            // P = [carnivalID]; Msg = [[[itemID, bagAmount]]]: the carnival's main reward, once it has ended and a day task
+            // was claimed
+            map["Carnival.GetMainReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var carnival = state.Root["Carnival"];
+                if (carnival == null || (int)carnival["ID"] != (int)p[0])
+                    throw new ActionError("活动不存在");
+                var rewarded = Obj(Obj(player, "CarnivalTasks"), "Reward");
+                if ((bool?)rewarded["Main"] ?? false)
+                    throw new ActionError("奖励已领取");
+                if (ServerState.Now <= (long)carnival["EndTime"] || rewarded.Count == 0)
+                    throw new ActionError("当前无奖励可以领取");
+                rewarded["Main"] = true;
+                var reward = carnival["Reward"];
+                return new JsonArray(AddItems(player, new JsonArray(new JsonArray((int)reward[0], (int)reward[1]))));
             };
 
             // P = [buffType]; Msg = [[buff, ...]] the player's buffs (asked again when the VIP level rises)

@@ -607,5 +607,104 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        /// <summary>
+        /// An opening carnival from start to end (seconds from now): day 1 (begun) with a level task and a top-up task,
+        /// day 2 not begun yet.
+        /// </summary>
+        private static void AddCarnival(Game game, long start, long end)
+        {
+            long now = GameServer.ServerState.Now;
+            string task = @"{{ ""ID"": {0}, ""TaskMode"": 4, ""Name"": ""{1}"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""{2}"", ""TaskParam"": """",
+                ""TaskGoal"": {3}, ""Reward"": [[{4}]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" }}";
+            string activity = @"{{ ""ID"": {0}, ""Index"": {0}, ""Type"": 0, ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""{1}"",
+                ""IconID"": 201, ""StartTime"": {2}, ""EndTime"": {3}, ""Detail"": """", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """",
+                ""Task"": {{ ""{4}"": {5} }} }}";
+            string day1 = string.Format(activity, 11, "等级达人", now + start, now + end, 1, string.Format(task, 1, "等级达人", "PlayerLevel", 1, "1, 1000"))
+                + "," + string.Format(activity, 12, "充值达人", now + start, now + end, 2, string.Format(task, 2, "充值达人", "PayAmount", 6, "2, 100"));
+            string day2 = string.Format(activity, 21, "升级冲刺", now + start, now + end, 3, string.Format(task, 3, "升级冲刺", "PlayerLevel", 5, "2, 50"));
+            lock (game.Server.State.Sync)
+                game.Server.State.Root["Carnival"] = JsonNode.Parse(string.Format(@"{{ ""ID"": 1, ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0,
+                    ""Title"": ""开服狂欢"", ""StartTime"": {0}, ""EndTime"": {1}, ""Detail"": ""完成狂欢任务领取大奖"", ""Reward"": [2, 500], ""TaskGoal"": 2,
+                    ""Days"": [ {{ ""Day"": 1, ""Name"": ""第一天"", ""StartTime"": {0}, ""Activities"": [{2}] }},
+                               {{ ""Day"": 2, ""Name"": ""第二天"", ""StartTime"": {3}, ""Activities"": [{4}] }} ] }}",
+                    now + start, now + end, day1, now + start + 86400 * 2, day2));
+        }
+
+        private static CarnivalDialog OpenCarnival(Game game)
+        {
+            // what the carnival button does
+            Client.Carnival.GetCarnival(ok =>
+            {
+                if (ok && Client.Carnival.CanShow)
+                    DialogRootController.instance.ShowDialog(DialogType.Carnival, false);
+            });
+            Assert.True(game.RunUntil(() => CarnivalDialog.instance != null && CarnivalDialog.instance.gameObject.activeInHierarchy
+                && CarnivalDialog.instance.ListContent.getItemList().Length == 2));
+            return CarnivalDialog.instance;
+        }
+
+        [Fact]
+        public void Carnival_days_and_claiming_a_day_task()
+        {
+            using (var game = new Game())
+            {
+                AddCarnival(game, -3600, 6 * 86400);
+                game.EnterGame();
+                var dialog = OpenCarnival(game);
+                var days = dialog.ListContent.getItemList().Cast<CarnivalItem>().ToArray();
+                Assert.Equal("开服狂欢", dialog.txtTitle.text);
+                Assert.Equal("第一天", days[0].labTitle[0].text);
+                Assert.True(days[0].BtnThis.IsEnable);
+                Assert.False(days[1].BtnThis.IsEnable);
+                Assert.Equal("等级达人", dialog.ActivityToggles[0].txtName.text);
+                Assert.Equal("充值达人", dialog.ActivityToggles[1].txtName.text);
+                Assert.False(dialog.ActivityToggles[2].goThis.activeSelf);
+                Assert.Equal("0/2", dialog.ActivityReward.txtProgress.text);
+                AnnouncementTaskItem task = null;
+                Assert.True(game.RunUntil(() => (task = UnityEngine.Object.FindObjectOfType<AnnouncementTaskItem>()) != null));
+                Assert.Equal("1", task.name);
+                Assert.Equal(1f, task.sprGetRewardTag.alpha);
+
+                UICamera.Notify(task.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：等级达人", GetItemDialog.instance.labTitle.text);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => dialog.ActivityReward.txtProgress.text == "1/2"));
+                Assert.Equal(11000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["CarnivalTasks"]["Reward"]["1|11|1"]);
+
+                dialog.GetReward();
+                Assert.Equal("活动结束时可以领取奖励", game.Text("UI/Load/TextTip/Text"));
+                UICamera.Notify(dialog.ActivityToggles[1].gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => task.name == "2"));
+                Assert.Equal("0/6", task.labProgress.text);
+            }
+        }
+
+        [Fact]
+        public void Carnival_main_reward_is_claimed_once_it_has_ended()
+        {
+            using (var game = new Game())
+            {
+                AddCarnival(game, -7 * 86400, -3600);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["CarnivalTasks"] = JsonNode.Parse(@"{ ""Stat"": {}, ""Reward"": { ""1|11|1"": true } }");
+                game.EnterGame();
+                var dialog = OpenCarnival(game);
+                Assert.Equal("1/2", dialog.ActivityReward.txtProgress.text);
+                Assert.True(dialog.ActivityReward.RewardButton.IsEnable);
+
+                dialog.GetReward();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("开服狂欢奖励", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "1,000"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["CarnivalTasks"]["Reward"]["Main"]);
+                dialog.GetReward();
+                Assert.Equal("奖励已领取", game.Text("UI/Load/TextTip/Text"));
+            }
+        }
     }
 }
