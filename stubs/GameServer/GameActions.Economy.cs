@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund, carnival).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund, carnival, activity shops).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -186,6 +186,59 @@ namespace GameServer
                 return new JsonArray(AddItems(player, new JsonArray(new JsonArray((int)reward[0], (int)reward[1]))));
             };
 
+            // P = [shopID]; Msg = [last refresh time] of the player's goods in an activity shop
+            map["ActivityShop.GetLastRefreshTime"] = (s, p) => new JsonArray((long)PlayerActivityShop(state, Me(s), p[0])["LastTime"]);
+            // P = [shopID]; Msg = [[[itemID, amount, state, discount, totalBuyTimes, currencyID, currencyAmount, hasBuyTimes, needVip], ...],
+            // last refresh time]
+            map["ActivityShop.GetShopItem"] = (s, p) =>
+            {
+                var shop = PlayerActivityShop(state, Me(s), p[0]);
+                return new JsonArray(shop["Items"].DeepClone(), (long)shop["LastTime"]);
+            };
+            // P = [shopID, slot]; Msg = [currency left, [[itemID, bagAmount]], buy times]
+            map["ActivityShop.Buy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = FindActivityShop(state, p[0]);
+                var items = PlayerActivityShop(state, player, p[0])["Items"].AsArray();
+                int slot = (int)p[1];
+                if (slot < 0 || slot >= items.Count)
+                    throw new ActionError("商品不存在");
+                var item = items[slot];
+                if ((int)item[4] > 0 && (int)item[7] >= (int)item[4])
+                    throw new ActionError("该物品已售罄");
+                if (((int?)player["Player"]["VipLevel"] ?? 0) < (int)item[8])
+                    throw new ActionError("VIP等级不足");
+                string[] name = cfg["Name"].ToString().Split('|');
+                if (name.Length == 2 && ((int?)player["CashConsume"] ?? 0) < int.Parse(name[1]))
+                    throw new ActionError("累计充值不足");
+                var bag = Obj(player, "Bag");
+                string currency = item[5].ToString();
+                int left = ((int?)bag[currency] ?? 0) - (int)item[6];
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                item[7] = (int)item[7] + 1;
+                return new JsonArray(left, AddItems(player, new JsonArray(new JsonArray((int)item[0], (int)item[1]))), (int)item[7]);
+            };
+            // P = [shopID]; Msg = [currency left, [[itemID, amount, ...], ...]]: new goods for the shop's refresh cost
+            map["ActivityShop.RefreshShopItem"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = FindActivityShop(state, p[0]);
+                var bag = Obj(player, "Bag");
+                string currency = cfg["CurrencyID"].ToString();
+                int left = ((int?)bag[currency] ?? 0) - (int)cfg["CurrencyAmount"];
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                var shop = PlayerActivityShop(state, player, p[0]);
+                int draw = ((int?)shop["Draw"] ?? 0) + 1;
+                shop["Draw"] = draw;
+                shop["Items"] = DrawActivityShopItems(cfg, draw);
+                return new JsonArray(left, shop["Items"].DeepClone());
+            };
+
             // P = [buffType]; Msg = [[buff, ...]] the player's buffs (asked again when the VIP level rises)
             map["Buff.UpdateBuff"] = (s, p) => new JsonArray(Arr(Me(s), "Buff").DeepClone());
 
@@ -295,6 +348,54 @@ namespace GameServer
             var items = new JsonArray();
             for (int i = 0; i < (int)cfg["Slot"] && i < pool.Count; i++)
                 items.Add(new JsonArray((int)pool[(draw + i) % pool.Count], false));
+            return items;
+        }
+        private static JsonNode FindActivityShop(ServerState state, JsonNode shopID)
+        {
+            foreach (var shop in state.Root["ActivityShops"]?.AsArray() ?? new JsonArray())
+            {
+                if ((int)shop["ID"] == (int)shopID)
+                    return shop;
+            }
+            throw new ActionError("商店不存在");
+        }
+
+        /// <summary>
+        /// The player's goods of an activity shop, drawn anew when a refresh hour ("RefreshTime" "h|h") has passed
+        /// since they were drawn.
+        /// </summary>
+        private static JsonObject PlayerActivityShop(ServerState state, JsonObject player, JsonNode shopID)
+        {
+            var cfg = FindActivityShop(state, shopID);
+            var shops = Obj(player, "ActivityShops");
+            var shop = shops[shopID.ToString()]?.AsObject();
+            var now = DateTimeOffset.FromUnixTimeSeconds(ServerState.Now).ToLocalTime();
+            foreach (var hour in cfg["RefreshTime"].ToString().Split('|'))
+            {
+                var at = new DateTimeOffset(now.Year, now.Month, now.Day, int.Parse(hour), 0, 0, now.Offset);
+                if (at > now)
+                    at = at.AddDays(-1);
+                if (shop != null && (long)shop["LastTime"] < at.ToUnixTimeSeconds())
+                    shop = null;
+            }
+            if (shop == null)
+                shops[shopID.ToString()] = shop = new JsonObject { ["Items"] = DrawActivityShopItems(cfg, 0), ["LastTime"] = ServerState.Now };
+            return shop;
+        }
+
+        /// <summary>
+        /// Slot goods from the shop's pool ([itemID, amount, discount, totalBuyTimes, currencyID, currencyAmount, needVip]),
+        /// starting at a place that moves with each draw.
+        /// </summary>
+        private static JsonArray DrawActivityShopItems(JsonNode cfg, int draw)
+        {
+            var pool = cfg["Items"].AsArray();
+            var items = new JsonArray();
+            for (int i = 0; i < (int)cfg["Slot"] && i < pool.Count; i++)
+            {
+                var g = pool[(draw + i) % pool.Count];
+                items.Add(new JsonArray((int)g[0], (int)g[1], 0, (int)g[2], (int)g[3], (int)g[4], (int)g[5], 0, (int)g[6]));
+            }
             return items;
         }
     }

@@ -706,5 +706,51 @@ namespace BronzeKnight.Tests
                 Assert.Equal("奖励已领取", game.Text("UI/Load/TextTip/Text"));
             }
         }
+        [Fact]
+        public void Activity_shop_buy_an_item_and_refresh_the_goods()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var shops = game.Server.State.Root["ActivityShops"].AsArray();
+                    shops.Add(JsonNode.Parse(@"{ ""ID"": 1, ""Version"": 1, ""Name"": ""材料商店"", ""Description"": """", ""Sort"": 1, ""CurrencyID"": 2,
+                        ""CurrencyAmount"": 20, ""RefreshTime"": ""0|12"", ""Url"": """", ""Slot"": 2,
+                        ""Items"": [[15, 1, 0, 1, 1, 500, 0], [16, 1, 0, 0, 2, 10, 0], [13, 5, 0, 0, 1, 1000, 0]] }"));
+                    shops.Add(JsonNode.Parse(@"{ ""ID"": 2, ""Version"": 1, ""Name"": ""破解商店|100"", ""Description"": """", ""Sort"": 2, ""CurrencyID"": 2,
+                        ""CurrencyAmount"": 50, ""RefreshTime"": ""0"", ""Url"": """", ""Slot"": 1, ""Items"": [[28, 1, 0, 1, 2, 100, 0]] }"));
+                }
+                game.EnterGame();
+                ActivityShopInfo shop = null, crack = null;
+                Assert.True(game.RunUntil(() => (shop = Client.ActivityShop[1]) != null && (crack = Client.ActivityShop[2]) != null));
+                Assert.Equal(new[] { shop }, Client.ActivityShop.GetShopList(ActivityShopType.Mat));
+                Assert.Equal(new[] { crack }, Client.ActivityShop.GetShopList(ActivityShopType.Crack));
+                bool loaded = false;
+                shop.GetShopItem((ok, changed) => loaded = ok);
+                crack.GetShopItem();
+                Assert.True(game.RunUntil(() => loaded && crack.OnSaleItems != null));
+                Assert.Equal(new[] { 15, 16 }, shop.OnSaleItems.Select(i => i.Item.Data.ID));
+                Assert.Equal(ActivityShopBuyState.NeedCashConsum, crack.OnSaleItems[0].GetBuyState());
+
+                System.Collections.Generic.List<RewardItemInfo> got = null;
+                shop.OnSaleItems[0].Buy((ok, rewards) => got = rewards);
+                Assert.True(game.RunUntil(() => got != null));
+                Assert.Equal(ActivityShopBuyState.SoldOut, shop.OnSaleItems[0].GetBuyState());
+                Assert.Equal(TaskState.Completed, Client.Task[3].State);
+                Assert.Equal(9500, Bag(game, "1"));
+                Assert.Equal(6, Bag(game, "15"));
+
+                bool refreshed = false;
+                shop.RefreshShopItem(ok => refreshed = ok);
+                Assert.True(game.RunUntil(() => refreshed));
+                Assert.Equal(new[] { 16, 13 }, shop.OnSaleItems.Select(i => i.Item.Data.ID));
+                Assert.Equal(480, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(480, Bag(game, "2"));
+                    Assert.Equal(16, (int)game.Server.State.Player(10001)["ActivityShops"]["1"]["Items"][0][0]);
+                }
+            }
+        }
     }
 }
