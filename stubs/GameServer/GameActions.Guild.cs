@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, leave, dismiss).
+// Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, settings, salary, event log, leave, dismiss).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -278,6 +278,37 @@ namespace GameServer
                 var guild = MyGuild(state, s);
                 return new JsonArray(guild != null && GuildDuty(guild, s) >= GuildElder && Obj(guild, "Requests").Count > 0);
             };
+            // Msg = [[[itemID, bagAmount], ...]]: today's salary of the guild's level (Config.Guild.Salary)
+            map["Guild.GetDailyReward"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var today = Obj(Me(s), "Today");
+                if ((bool?)today["GetGuildReward"] ?? false)
+                    throw new ActionError("今日已领取俸禄");
+                today["GetGuildReward"] = true;
+                AddGuildLog(guild, 10, s);
+                return new JsonArray(AddItems(Me(s), state.Config["Guild"]["Salary"][guild["Level"].ToString()].DeepClone().AsArray()));
+            };
+            // Msg = [[{Type, Time, Executor, Player, Duty, Exp, Level}, ...]] the guild's events, newest first
+            map["Guild.GetEventLog"] = (s, p) =>
+            {
+                var logs = new JsonArray();
+                foreach (var log in Arr(MyGuildOrError(state, s), "Logs").Reverse())
+                    logs.Add(log.DeepClone());
+                return new JsonArray(logs);
+            };
+            // P = [iconID, joinPolicy, requireLevel]: an elder or above sets the guild's icon and join condition
+            map["Guild.ChangeSetting"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) < GuildElder)
+                    throw new ActionError("此操作需要更高权限");
+                guild["IconID"] = (int)p[0];
+                guild["JoinPolicy"] = (int)p[1];
+                guild["RequireLevel"] = (int)p[2];
+                AddGuildLog(guild, 3, s);
+                return new JsonArray();
+            };
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);
@@ -336,6 +367,7 @@ namespace GameServer
             info.Remove("Members");
             info.Remove("Requests");
             info.Remove("Campaign");
+            info.Remove("Logs");
             info["CurrentMembers"] = Obj(guild, "Members").Count;
             info["Apply"] = Obj(guild, "Requests")[s.UserID.ToString()] != null;
             return info;
@@ -353,6 +385,16 @@ namespace GameServer
             }
             info["Members"] = members;
             return info;
+        }
+        /// <summary>
+        /// A guild event (GuildLogType) done by the session's player.
+        /// </summary>
+        private static void AddGuildLog(JsonObject guild, int type, Session s)
+        {
+            Arr(guild, "Logs").Add(new JsonObject
+            {
+                ["Type"] = type, ["Time"] = ServerState.Now, ["Executor"] = Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty
+            });
         }
     }
 }

@@ -771,5 +771,188 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        [Fact]
+        public void Guild_daily_salary_is_claimed_once_a_day()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                var reward = board.GetComponentInChildren<GuildRewardButton>();
+                Assert.True(reward.redPoint.activeSelf);
+
+                Press(reward);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("成功领取", UIInfo.GetItemDialogTitle);
+                Assert.False(reward.redPoint.activeSelf);
+                Assert.Equal(20000, (int)Client.Me.Gold.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.True((bool)player["Today"]["GetGuildReward"]);
+                    Assert.Equal(100, (int)player["Bag"]["6"]);
+                }
+                DialogRootController.instance.CloseDialog();
+                Press(reward);
+                Assert.Equal("今天的俸禄已经领过了哦", game.Text(Tip));
+            }
+        }
+
+        [Fact]
+        public void Guild_event_log_lists_the_events_by_day()
+        {
+            using (var game = new Game())
+            {
+                long now = GameServer.ServerState.Now;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Logs"] = new JsonArray(
+                        new JsonObject { ["Type"] = 1, ["Time"] = now - 2 * 86400, ["Executor"] = "骑士甲" },
+                        new JsonObject { ["Type"] = 8, ["Time"] = now - 2 * 86400 + 60, ["Executor"] = "骑士甲", ["Player"] = "骑士乙" });
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Press(board.GetComponentInChildren<GuildRewardButton>());
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                DialogRootController.instance.CloseDialog();
+
+                Press(board.GetComponentInChildren<ShowGuildLogButton>());
+
+                var dialog = Shown<GuildLogDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildLogItem>(dialog.content).Length == 7));
+                var rows = Rows<GuildLogItem>(dialog.content);
+                Assert.Equal(System.DateTime.Now.ToString("M月d日"), rows[0].labDate.text);
+                Assert.True(rows[0].goTitle.activeSelf);
+                Assert.Equal("[b][c][00680F]测试玩家[-][/c][/b] 领取了公会俸禄。", rows[2].labLog.text);
+                Assert.Equal(System.DateTime.Now.AddDays(-2).ToString("M月d日"), rows[3].labDate.text);
+                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 将 [b][c][00680F]骑士乙[-][/c][/b] 踢出了公会。", rows[5].labLog.text);
+                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 创建了公会。", rows[6].labLog.text);
+            }
+        }
+
+        [Fact]
+        public void Guild_settings_change_the_icon_and_the_join_condition()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Elder);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildOptionButton>());
+                var dialog = Shown<GuildOptionDialog>(game);
+                Assert.Equal("任何人", dialog.labJoinType.text);
+                Assert.Equal("0", dialog.labJoinLevel.text);
+
+                Press(dialog.transform.Find("PolicyRight"));
+                for (int i = 0; i < 5; i++)
+                    Press(dialog.transform.Find("LevelRight"));
+                Press(dialog.transform.Find("Icon"));
+                var icons = Shown<HeadIconDialog>(game);
+                HeadIconItem goldBar = null;
+                Assert.True(game.RunUntil(() => (goldBar = Rows<HeadIconItem>(icons.scrollContent).FirstOrDefault(i => i.sprIcon.spriteName == "Item_GoldBar")) != null));
+                Press(goldBar);
+                Assert.Equal("Item_GoldBar", dialog.sprIcon.spriteName);
+                Assert.Equal("需要审核", dialog.labJoinType.text);
+                Assert.Equal("5", dialog.labJoinLevel.text);
+                Press(dialog.transform.Find("SaveButton"));
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "保存公会设置成功"));
+                Assert.Equal(GuildJoinPolicy.NeedAccept, Client.Me.Guild.JoinPolicy);
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"]["1001"];
+                    Assert.Equal(12, (int)guild["IconID"]);
+                    Assert.Equal(1, (int)guild["JoinPolicy"]);
+                    Assert.Equal(5, (int)guild["RequireLevel"]);
+                }
+            }
+        }
+        private static GuildChangePostDialog OpenMember(Game game, GuildBoard board, string name)
+        {
+            Press(board.GetComponentInChildren<GuildMemberButton>());
+            var dialog = Shown<GuildMemberManageDialog>(game);
+            Assert.True(game.RunUntil(() => Rows<GuildMemberManageItem>(dialog.scrollContent).Length == 3));
+            Press(Rows<GuildMemberManageItem>(dialog.scrollContent).First(r => r.icon.labName.text == name));
+            return Shown<GuildChangePostDialog>(game);
+        }
+
+        [Fact]
+        public void Guild_master_kicks_a_member_out()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
+
+                post.MemberLeaveButton();
+                Assert.Equal("确认将玩家“骑士丙”请离公会？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "请离玩家成功"));
+                Assert.Null(Client.Me.Guild.GetMember("10004"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
+                    Assert.Null(game.Server.State.Players["10004"]["Player"]["Guild"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_master_hands_the_guild_to_an_elder()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"] = 2;
+                }
+                var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
+                Assert.Equal("转让会长", post.labUpButton.text);
+
+                post.DutyUpButton();
+                Assert.Equal("确认将公会转让给玩家“骑士丙”？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公会转让成功"));
+                Assert.Equal(GuildDuty.Elder, Client.Me.Guild.MyDuty);
+                Assert.Equal(GuildDuty.Master, Client.Me.Guild.GetMember("10004").Duty);
+                lock (game.Server.State.Sync)
+                {
+                    var members = game.Server.State.Root["Guilds"]["1001"]["Members"];
+                    Assert.Equal(4, (int)members["10004"]);
+                    Assert.Equal(2, (int)members["10001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_master_disbands_the_guild_once_alone()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"] = new JsonObject { ["10002"] = 1 };
+                var board = EnterSeededGuild(game, GuildDuty.Master);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                var manage = Shown<GuildManageDialog>(game);
+                Assert.True(manage.goDisbandButton.activeSelf);
+                Press(manage.goDisbandButton.transform);
+                Assert.Equal("公会还有其他成员，不能解散哦", game.Text(Tip));
+
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"].AsObject().Remove("10002");
+                bool updated = false;
+                Client.Guild.GetMyGuildInfo(state => updated = true);
+                Assert.True(game.RunUntil(() => updated));
+                Press(manage.goDisbandButton.transform);
+                Assert.Equal("是否确认解散公会？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公会解散成功！"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
+                Assert.Null(Client.Me.Guild);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]);
+            }
+        }
     }
 }
