@@ -954,5 +954,39 @@ namespace BronzeKnight.Tests
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]);
             }
         }
+        [Fact]
+        public void Profile_card_of_another_player_from_a_hero_review()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Judges"] = new JsonObject
+                    {
+                        ["1001"] = new JsonArray(new JsonObject
+                        {
+                            ["Player"] = new JsonObject
+                            {
+                                ["ID"] = "10002", ["AvatarID"] = 1, ["Nickname"] = "骑士甲", ["Level"] = 12,
+                                ["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" }
+                            },
+                            ["Judgement"] = "好英雄", ["PraiseCount"] = 0, ["Timestamp"] = GameServer.ServerState.Now
+                        })
+                    };
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+                Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard")));
+                Launcher.Press("UI/Menu/CharacterBoard/Intro/JudgeButton");
+                var review = Shown<UI.HeroJudgeItem>(game);
+
+                review.BtnShowPlayerInfo();
+
+                var card = Shown<PlayerSimpleInfoDialog>(game);
+                Assert.Equal("骑士甲", card.icon.labName.text);
+                Assert.Equal("10002", card.labID.text);
+                Assert.Equal("铁血军团", card.GuildName.text);
+            }
+        }
     }
 }
