@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund, carnival, activity shops).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund, carnival, activity shops, reward boxes and month card tickets).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -237,6 +237,39 @@ namespace GameServer
                 shop["Draw"] = draw;
                 shop["Items"] = DrawActivityShopItems(cfg, draw);
                 return new JsonArray(left, shop["Items"].DeepClone());
+            };
+
+            // P = [boxID, amount]; Msg = [[[itemID, amount got], ...], [[itemID, bagAmount], ...], boxes left]: reward boxes
+            // opened for their contents (Config.RewardBoxes)
+            map["Bag.UseRewardBox"] = (s, p) =>
+            {
+                var player = Me(s);
+                var contents = state.Config["RewardBoxes"]?[p[0].ToString()];
+                var bag = Obj(player, "Bag");
+                int n = (int)p[1], left = ((int?)bag[p[0].ToString()] ?? 0) - n;
+                if (contents == null || n <= 0 || left < 0)
+                    throw new ActionError("道具数量不足");
+                bag[p[0].ToString()] = left;
+                var got = new JsonArray();
+                foreach (var item in contents.AsArray())
+                    got.Add(new JsonArray((int)item[0], (int)item[1] * n));
+                return new JsonArray(got, AddItems(player, got.DeepClone().AsArray()), left);
+            };
+            // P = [ticketID]; Msg = [month card deadline, tickets left]: a ticket adds its days (Config.MonthCardTickets) to the
+            // month card
+            map["Bag.UseMonthCardTicket"] = (s, p) =>
+            {
+                var player = Me(s);
+                var days = state.Config["MonthCardTickets"]?[p[0].ToString()];
+                var bag = Obj(player, "Bag");
+                int left = ((int?)bag[p[0].ToString()] ?? 0) - 1;
+                if (days == null || left < 0)
+                    throw new ActionError("道具数量不足");
+                bag[p[0].ToString()] = left;
+                var card = Obj(player, "MonthCard");
+                long deadLine = Math.Max((long?)card["DeadLine"] ?? 0, ServerState.Now) + (int)days * 86400L;
+                card["DeadLine"] = deadLine;
+                return new JsonArray(deadLine, left);
             };
 
             // P = [buffType]; Msg = [[buff, ...]] the player's buffs (asked again when the VIP level rises)

@@ -752,5 +752,46 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        private static void UseFromBag(Game game, int itemID)
+        {
+            MenuRootController.instance.ShowMenu(MenuType.Package, true);
+            Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
+            foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
+            {
+                UICamera.Notify(item.gameObject, "OnClick", null);
+                if (UIInfo.ShowItemInfo != null && UIInfo.ShowItemInfo.Data.ID == itemID)
+                    break;
+            }
+            Assert.Equal(itemID, UIInfo.ShowItemInfo.Data.ID);
+            UICamera.Notify(game.Find("UI/Menu/PackageBoard/Info/Get"), "OnClick", null);
+        }
+
+        [Fact]
+        public void Reward_box_and_month_card_ticket_are_used_from_the_bag()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Player(10001)["Bag"]["41"] = 1;
+                    game.Server.State.Player(10001)["Bag"]["42"] = 1;
+                }
+                game.EnterGame();
+                UseFromBag(game, 41);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("黄金宝箱", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "520"));
+                Assert.Equal(15000, Bag(game, "1"));
+                Assert.Equal(0, Bag(game, "41"));
+                DialogRootController.instance.CloseDialog();
+
+                Assert.Equal(0, Client.Me.MonthCard.RemainDays);
+                UseFromBag(game, 42);
+                Assert.True(game.RunUntil(() => Client.Me.MonthCard.RemainDays == 3));
+                Assert.Equal(0, Bag(game, "42"));
+                lock (game.Server.State.Sync)
+                    Assert.True((long)game.Server.State.Player(10001)["MonthCard"]["DeadLine"] > GameServer.ServerState.Now + 2 * 86400);
+            }
+        }
     }
 }
