@@ -793,5 +793,52 @@ namespace BronzeKnight.Tests
                     Assert.True((long)game.Server.State.Player(10001)["MonthCard"]["DeadLine"] > GameServer.ServerState.Now + 2 * 86400);
             }
         }
+        [Fact]
+        public void Activity_list_and_a_link_activity_opens_its_page()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(@"{ ""ID"": 104, ""Index"": 1, ""Type"": 0, ""Version"": 1,
+                        ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""下载有礼|扫码下载"", ""IconID"": 201, ""StartTime"": 0, ""EndTime"": 0,
+                        ""Detail"": ""下载新版本领取奖励"", ""GotoBtnText"": ""去下载"", ""GotoViewName"": ""url"",
+                        ""GotoViewArgs"": ""sc:|http://127.0.0.1/dl?p={0}&s={1}&a={2}"" }"));
+                game.EnterGame();
+                // what the activity button does
+                Client.Activity.QueryActivity(ok => DialogRootController.instance.ShowDialog(DialogType.Announcement, false));
+                Assert.True(game.RunUntil(() => AnnouncementDialog.instance != null && AnnouncementDialog.instance.gameObject.activeInHierarchy
+                    && AnnouncementDialog.instance.scrollContent.getItemList().Length == 2));
+                var dialog = AnnouncementDialog.instance;
+                var rows = dialog.scrollContent.getItemList().Cast<AnnouncementItem>().ToArray();
+                Assert.Equal("下载有礼", rows[0].labTitle.text);
+                Assert.Equal("扫码下载", rows[0].labTitleTip.text);
+                Assert.Equal("成长基金", rows[1].labTitle.text);
+                Assert.Equal("下载新版本领取奖励", dialog.labDetail.text);
+                Assert.Equal("去下载", dialog.taskGoto.labBtn.text);
+                Assert.True(Client.Activity[104].IsRead);
+
+                string opened = null;
+                Application.LogCallback log = (text, stack, type) =>
+                {
+                    if (text.StartsWith("OpenURL: "))
+                        opened = text.Substring(9);
+                };
+                Application.logMessageReceived += log;
+                try
+                {
+                    UICamera.Notify(dialog.taskGoto.gameObject, "OnClick", null);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
+                Assert.Equal("http://127.0.0.1/dl?p=MTAwMDE=&s=" + Client.Network.NowServer.UUID + "&a=104", opened);
+
+                UICamera.Notify(rows[1].gameObject, "OnClick", null);
+                Assert.Equal("购买成长基金，团队升级即可领取大量钻石", dialog.labDetail.text);
+                Assert.False(dialog.taskGoto.transform.parent.gameObject.activeSelf);
+                Assert.True(dialog.detailGoto.gameObject.activeSelf);
+            }
+        }
     }
 }
