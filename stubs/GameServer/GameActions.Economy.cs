@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards, growth fund).
+// Stand-in for the game's servers: the economy actions (pay verification, shops, sign-in, tasks, activity rewards and exchanges, growth fund, carnival, activity shops, reward boxes and month card tickets).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -79,6 +79,36 @@ namespace GameServer
                 return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
             };
 
+            // P = [activityID, taskID]; Msg = [times exchanged, limit reached, [[costItemID, bagAmount], ...],
+            // [[itemID, bagAmount], ...]]: the task's cost items (TaskParam) for its rewards, up to TaskGoal times
+            // (a day for an activity daily task)
+            map["Activity.Exchange"] = (s, p) =>
+            {
+                var player = Me(s);
+                var task = FindActivityTask(state, p[0], p[1]);
+                var owner = ((int?)task["TaskMode"] ?? 2) == 3 ? Obj(Obj(player, "Today"), "Activity") : Obj(player, "ActivityTasks");
+                var stat = Obj(Obj(owner, p[0].ToString()), "Stat");
+                string key = p[1] + "_Exchange";
+                int times = (int?)stat[key] ?? 0;
+                if (times >= (int)task["TaskGoal"])
+                    throw new ActionError("已达兑换次数上限");
+                var bag = Obj(player, "Bag");
+                var costs = JsonNode.Parse(task["TaskParam"].ToString()).AsArray();
+                foreach (var cost in costs)
+                {
+                    if (((int?)bag[cost[0].ToString()] ?? 0) < (int)cost[1])
+                        throw new ActionError("所需物品不足");
+                }
+                var costAmounts = new JsonArray();
+                foreach (var cost in costs)
+                {
+                    bag[cost[0].ToString()] = (int)bag[cost[0].ToString()] - (int)cost[1];
+                    costAmounts.Add(new JsonArray((int)cost[0], (int)bag[cost[0].ToString()]));
+                }
+                stat[key] = ++times;
+                return new JsonArray(times, times >= (int)task["TaskGoal"], costAmounts, AddItems(player, task["Reward"].DeepClone().AsArray()));
+            };
+
             // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the growth-fund order at the task's price,
             // paid only when the pay channel says so (Pay.VerifyOrder)
             map["Activity.RequestGrowthFundOrder"] = (s, p) =>
@@ -112,6 +142,134 @@ namespace GameServer
                     result.Add(new JsonArray((int)order["Activity"], (int)order["Task"], (int)stat[key] >= (int)task["TaskGoal"]));
                 }
                 return new JsonArray(result);
+            };
+
+            // P = [carnivalID, day, activityID, taskID]; Msg = [[[itemID, bagAmount], ...]]: a carnival day task's reward,
+            // kept as CarnivalTasks.Reward["day|activity|task"]
+            map["Carnival.GetTaskReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var carnival = state.Root["Carnival"];
+                JsonNode task = null;
+                foreach (var day in carnival?["Days"]?.AsArray() ?? new JsonArray())
+                {
+                    foreach (var activity in day["Activities"].AsArray())
+                    {
+                        if ((int)day["Day"] == (int)p[1] && (int)activity["ID"] == (int)p[2])
+                            task = activity["Task"]?[p[3].ToString()];
+                    }
+                }
+                if (task == null || (int)carnival["ID"] != (int)p[0])
+                    throw new ActionError("任务不存在");
+                var rewarded = Obj(Obj(player, "CarnivalTasks"), "Reward");
+                string key = p[1] + "|" + p[2] + "|" + p[3];
+                if ((bool?)rewarded[key] ?? false)
+                    throw new ActionError("奖励已领取");
+                rewarded[key] = true;
+                return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
+            };
+            // P = [carnivalID]; Msg = [[[itemID, bagAmount]]]: the carnival's main reward, once it has ended and a day task
+            // was claimed
+            map["Carnival.GetMainReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var carnival = state.Root["Carnival"];
+                if (carnival == null || (int)carnival["ID"] != (int)p[0])
+                    throw new ActionError("活动不存在");
+                var rewarded = Obj(Obj(player, "CarnivalTasks"), "Reward");
+                if ((bool?)rewarded["Main"] ?? false)
+                    throw new ActionError("奖励已领取");
+                if (ServerState.Now <= (long)carnival["EndTime"] || rewarded.Count == 0)
+                    throw new ActionError("当前无奖励可以领取");
+                rewarded["Main"] = true;
+                var reward = carnival["Reward"];
+                return new JsonArray(AddItems(player, new JsonArray(new JsonArray((int)reward[0], (int)reward[1]))));
+            };
+
+            // P = [shopID]; Msg = [last refresh time] of the player's goods in an activity shop
+            map["ActivityShop.GetLastRefreshTime"] = (s, p) => new JsonArray((long)PlayerActivityShop(state, Me(s), p[0])["LastTime"]);
+            // P = [shopID]; Msg = [[[itemID, amount, state, discount, totalBuyTimes, currencyID, currencyAmount, hasBuyTimes, needVip], ...],
+            // last refresh time]
+            map["ActivityShop.GetShopItem"] = (s, p) =>
+            {
+                var shop = PlayerActivityShop(state, Me(s), p[0]);
+                return new JsonArray(shop["Items"].DeepClone(), (long)shop["LastTime"]);
+            };
+            // P = [shopID, slot]; Msg = [currency left, [[itemID, bagAmount]], buy times]
+            map["ActivityShop.Buy"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = FindActivityShop(state, p[0]);
+                var items = PlayerActivityShop(state, player, p[0])["Items"].AsArray();
+                int slot = (int)p[1];
+                if (slot < 0 || slot >= items.Count)
+                    throw new ActionError("商品不存在");
+                var item = items[slot];
+                if ((int)item[4] > 0 && (int)item[7] >= (int)item[4])
+                    throw new ActionError("该物品已售罄");
+                if (((int?)player["Player"]["VipLevel"] ?? 0) < (int)item[8])
+                    throw new ActionError("VIP等级不足");
+                string[] name = cfg["Name"].ToString().Split('|');
+                if (name.Length == 2 && ((int?)player["CashConsume"] ?? 0) < int.Parse(name[1]))
+                    throw new ActionError("累计充值不足");
+                var bag = Obj(player, "Bag");
+                string currency = item[5].ToString();
+                int left = ((int?)bag[currency] ?? 0) - (int)item[6];
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                item[7] = (int)item[7] + 1;
+                return new JsonArray(left, AddItems(player, new JsonArray(new JsonArray((int)item[0], (int)item[1]))), (int)item[7]);
+            };
+            // P = [shopID]; Msg = [currency left, [[itemID, amount, ...], ...]]: new goods for the shop's refresh cost
+            map["ActivityShop.RefreshShopItem"] = (s, p) =>
+            {
+                var player = Me(s);
+                var cfg = FindActivityShop(state, p[0]);
+                var bag = Obj(player, "Bag");
+                string currency = cfg["CurrencyID"].ToString();
+                int left = ((int?)bag[currency] ?? 0) - (int)cfg["CurrencyAmount"];
+                if (left < 0)
+                    throw new ActionError("货币不足");
+                bag[currency] = left;
+                var shop = PlayerActivityShop(state, player, p[0]);
+                int draw = ((int?)shop["Draw"] ?? 0) + 1;
+                shop["Draw"] = draw;
+                shop["Items"] = DrawActivityShopItems(cfg, draw);
+                return new JsonArray(left, shop["Items"].DeepClone());
+            };
+
+            // P = [boxID, amount]; Msg = [[[itemID, amount got], ...], [[itemID, bagAmount], ...], boxes left]: reward boxes
+            // opened for their contents (Config.RewardBoxes)
+            map["Bag.UseRewardBox"] = (s, p) =>
+            {
+                var player = Me(s);
+                var contents = state.Config["RewardBoxes"]?[p[0].ToString()];
+                var bag = Obj(player, "Bag");
+                int n = (int)p[1], left = ((int?)bag[p[0].ToString()] ?? 0) - n;
+                if (contents == null || n <= 0 || left < 0)
+                    throw new ActionError("道具数量不足");
+                bag[p[0].ToString()] = left;
+                var got = new JsonArray();
+                foreach (var item in contents.AsArray())
+                    got.Add(new JsonArray((int)item[0], (int)item[1] * n));
+                return new JsonArray(got, AddItems(player, got.DeepClone().AsArray()), left);
+            };
+            // P = [ticketID]; Msg = [month card deadline, tickets left]: a ticket adds its days (Config.MonthCardTickets) to the
+            // month card
+            map["Bag.UseMonthCardTicket"] = (s, p) =>
+            {
+                var player = Me(s);
+                var days = state.Config["MonthCardTickets"]?[p[0].ToString()];
+                var bag = Obj(player, "Bag");
+                int left = ((int?)bag[p[0].ToString()] ?? 0) - 1;
+                if (days == null || left < 0)
+                    throw new ActionError("道具数量不足");
+                bag[p[0].ToString()] = left;
+                var card = Obj(player, "MonthCard");
+                long deadLine = Math.Max((long?)card["DeadLine"] ?? 0, ServerState.Now) + (int)days * 86400L;
+                card["DeadLine"] = deadLine;
+                return new JsonArray(deadLine, left);
             };
 
             // P = [buffType]; Msg = [[buff, ...]] the player's buffs (asked again when the VIP level rises)
@@ -223,6 +381,54 @@ namespace GameServer
             var items = new JsonArray();
             for (int i = 0; i < (int)cfg["Slot"] && i < pool.Count; i++)
                 items.Add(new JsonArray((int)pool[(draw + i) % pool.Count], false));
+            return items;
+        }
+        private static JsonNode FindActivityShop(ServerState state, JsonNode shopID)
+        {
+            foreach (var shop in state.Root["ActivityShops"]?.AsArray() ?? new JsonArray())
+            {
+                if ((int)shop["ID"] == (int)shopID)
+                    return shop;
+            }
+            throw new ActionError("商店不存在");
+        }
+
+        /// <summary>
+        /// The player's goods of an activity shop, drawn anew when a refresh hour ("RefreshTime" "h|h") has passed
+        /// since they were drawn.
+        /// </summary>
+        private static JsonObject PlayerActivityShop(ServerState state, JsonObject player, JsonNode shopID)
+        {
+            var cfg = FindActivityShop(state, shopID);
+            var shops = Obj(player, "ActivityShops");
+            var shop = shops[shopID.ToString()]?.AsObject();
+            var now = DateTimeOffset.FromUnixTimeSeconds(ServerState.Now).ToLocalTime();
+            foreach (var hour in cfg["RefreshTime"].ToString().Split('|'))
+            {
+                var at = new DateTimeOffset(now.Year, now.Month, now.Day, int.Parse(hour), 0, 0, now.Offset);
+                if (at > now)
+                    at = at.AddDays(-1);
+                if (shop != null && (long)shop["LastTime"] < at.ToUnixTimeSeconds())
+                    shop = null;
+            }
+            if (shop == null)
+                shops[shopID.ToString()] = shop = new JsonObject { ["Items"] = DrawActivityShopItems(cfg, 0), ["LastTime"] = ServerState.Now };
+            return shop;
+        }
+
+        /// <summary>
+        /// Slot goods from the shop's pool ([itemID, amount, discount, totalBuyTimes, currencyID, currencyAmount, needVip]),
+        /// starting at a place that moves with each draw.
+        /// </summary>
+        private static JsonArray DrawActivityShopItems(JsonNode cfg, int draw)
+        {
+            var pool = cfg["Items"].AsArray();
+            var items = new JsonArray();
+            for (int i = 0; i < (int)cfg["Slot"] && i < pool.Count; i++)
+            {
+                var g = pool[(draw + i) % pool.Count];
+                items.Add(new JsonArray((int)g[0], (int)g[1], 0, (int)g[2], (int)g[3], (int)g[4], (int)g[5], 0, (int)g[6]));
+            }
             return items;
         }
     }

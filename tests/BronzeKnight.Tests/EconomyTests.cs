@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.Json.Nodes;
 using BronzeKnight.Host;
 using UnityEngine;
 using GameClient;
@@ -447,6 +448,396 @@ namespace BronzeKnight.Tests
 
                 PressGrowthFundBuy(game, task);
                 Assert.Equal("已到达购买次数上限", game.Text("UI/Load/TextTip/Text"));
+            }
+        }
+        [Fact]
+        public void Normal_task_completes_from_its_checker_and_its_reward_is_claimed()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Player"]["Level"] = 5;
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Task);
+                Transform row = null, vip = null;
+                Assert.True(game.RunUntil(() => (row = TaskDialog.instance?.scrollContent.transform.Find("1")) != null
+                    && (vip = TaskDialog.instance.scrollContent.transform.Find("2")) != null));
+                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
+                Assert.Equal("0/1", vip.Find("Progress").GetComponent<UILabel>().text);
+                Assert.Equal(TaskState.Doing, Client.Task[2].State);
+
+                UICamera.Notify(row.gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：初露锋芒", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "550"));
+                Assert.Equal(TaskState.Rewarded, Client.Task[1].State);
+                Assert.Equal(15000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["Task"]["Reward"]["1"]);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => TaskDialog.instance.scrollContent.transform.Find("1") == null));
+            }
+        }
+        [Fact]
+        public void Task_checkers_count_shop_buys_and_special_top_ups()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["11"] = 10;
+                game.EnterGame();
+                Assert.Equal(TaskState.Doing, Client.Task[3].State);
+                OpenStore(game);
+                UICamera.Notify(StoreBoard.instance.scrollContent.getItemList()[0].gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Client.Task[3].State == TaskState.Completed));
+
+                // a 6-yuan top-up counts for the 6-yuan special, not the 30-yuan one
+                OpenTopUpAndPress60Gems(game);
+                Assert.True(game.RunUntil(() => Client.Task[4].State == TaskState.Completed));
+                Assert.Equal(TaskState.Doing, Client.Task[5].State);
+                Assert.Equal("0/1", Client.Task[5].ProgressStr);
+                lock (game.Server.State.Sync)
+                {
+                    var stat = game.Server.State.Player(10001)["Task"]["Stat"];
+                    Assert.Equal(1, (int)stat["BuyItem"]);
+                    Assert.Equal(1, (int)stat["PaySpecial_6"]);
+                    Assert.Null(stat["PaySpecial_30"]);
+                }
+            }
+        }
+        [Fact]
+        public void Task_checkers_of_date_hour_func_config_and_combos()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["FuncConfig"]["FuncConfig"]["QQGroup"] = true;
+                game.EnterGame();
+                var stat = new NormalTaskStat();
+                var now = Client.System.NowTime;
+                var tomorrow = now.AddDays(1);
+                var today = TaskChecker.CreateChecker("AtDate", now.Month + "," + now.Day, 1, stat);
+                var otherDay = TaskChecker.CreateChecker("AtDate", tomorrow.Month + "," + tomorrow.Day, 1, stat);
+                var thisHour = TaskChecker.CreateChecker("DailyTime", "0|" + now.Hour + "|" + (now.Hour + 1), 1, stat);
+                var laterHours = TaskChecker.CreateChecker("DailyTime", "0|" + (now.Hour + 1) + "|24", 1, stat);
+                var config = TaskChecker.CreateChecker("FuncConfig", "QQGroup|false", 1, stat);
+                var unset = TaskChecker.CreateChecker("FuncConfig", "WeChat|false", 1, stat);
+                var all = TaskChecker.CreateChecker<ComboAndChecker>(string.Empty, 1, stat);
+                all.Add(today);
+                all.Add(laterHours);
+                var any = TaskChecker.CreateChecker<ComboOrChecker>(string.Empty, 1, stat);
+                any.Add(otherDay);
+                any.Add(config);
+                all.Enabled = any.Enabled = thisHour.Enabled = unset.Enabled = true;
+
+                Assert.True(today.Completed);
+                Assert.Equal("已签到", today.ProgressStr);
+                Assert.False(otherDay.Completed);
+                Assert.True(thisHour.Completed);
+                Assert.False(laterHours.Completed);
+                Assert.Equal("时间未到", laterHours.ProgressStr);
+                Assert.True(config.Completed);
+                Assert.False(unset.Completed);
+                Assert.False(all.Completed);
+                Assert.True(any.Completed);
+                Assert.Null(TaskChecker.CreateChecker("NoSuchTask", string.Empty, 1, stat));
+            }
+        }
+        private static void AddSpecialSale(Game game)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Player(10001)["Bag"]["12"] = 1;
+                game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(@"{ ""ID"": 103, ""Index"": 3, ""Type"": 2, ""Version"": 1,
+                    ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""限时特卖"", ""IconID"": 201, ""StartTime"": 0, ""EndTime"": 0,
+                    ""Detail"": ""特卖与兑换"", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """", ""Task"": {
+                    ""3001"": { ""ID"": 3001, ""Name"": ""新人特惠"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""PlayerLevel"",
+                        ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[1, 3000]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" },
+                    ""3002"": { ""ID"": 3002, ""Name"": ""金条兑换"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""Exchange"",
+                        ""TaskParam"": ""[[12,1]]"", ""TaskGoal"": 2, ""Reward"": [[2, 50]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" } } }"));
+            }
+        }
+
+        [Fact]
+        public void Special_sale_claims_a_task_and_exchanges_items()
+        {
+            using (var game = new Game())
+            {
+                AddSpecialSale(game);
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.SpecialSell);
+                SpecialTaskItem task = null;
+                ExchangeTaskItem exchange = null;
+                Assert.True(game.RunUntil(() => (task = UnityEngine.Object.FindObjectOfType<SpecialTaskItem>()) != null
+                    && (exchange = UnityEngine.Object.FindObjectOfType<ExchangeTaskItem>()) != null
+                    && SpecialSellDialog.instance.scrollContent.getItemList().Length == 1));
+                var dialog = SpecialSellDialog.instance;
+                Assert.Equal("限时特卖", ((SpecialSellItem)dialog.scrollContent.getItemList()[0]).labTitle.text);
+                Assert.Equal("特卖与兑换", dialog.labDetail.text);
+                Assert.Equal("3001", task.name);
+                Assert.Equal(1f, task.sprGetRewardTag.alpha);
+                Assert.Equal("0/2", exchange.labProgress.text);
+                Assert.Equal(new[] { "x1", "x50" }, exchange.posReward.GetComponentsInChildren<CommonItemIcon>().Select(i => i.labAmount.text));
+
+                UICamera.Notify(task.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：新人特惠", GetItemDialog.instance.labTitle.text);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => task.sprCompletedTag.alpha == 1f));
+
+                exchange.ExChangeButton();
+                Assert.Equal("是否确认兑换？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "550"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => exchange.labProgress.text == "1/2"));
+                exchange.ExChangeButton();
+                Assert.Equal("所需物品不足", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(0, Bag(game, "12"));
+                Assert.Equal(13000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                {
+                    var state = game.Server.State.Player(10001)["ActivityTasks"]["103"];
+                    Assert.Equal(1, (int)state["Stat"]["3002_Exchange"]);
+                    Assert.True((bool)state["Reward"]["3001"]);
+                }
+            }
+        }
+        /// <summary>
+        /// An opening carnival from start to end (seconds from now): day 1 (begun) with a level task and a top-up task,
+        /// day 2 not begun yet.
+        /// </summary>
+        private static void AddCarnival(Game game, long start, long end)
+        {
+            long now = GameServer.ServerState.Now;
+            string task = @"{{ ""ID"": {0}, ""TaskMode"": 4, ""Name"": ""{1}"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""{2}"", ""TaskParam"": """",
+                ""TaskGoal"": {3}, ""Reward"": [[{4}]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" }}";
+            string activity = @"{{ ""ID"": {0}, ""Index"": {0}, ""Type"": 0, ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""{1}"",
+                ""IconID"": 201, ""StartTime"": {2}, ""EndTime"": {3}, ""Detail"": """", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """",
+                ""Task"": {{ ""{4}"": {5} }} }}";
+            string day1 = string.Format(activity, 11, "等级达人", now + start, now + end, 1, string.Format(task, 1, "等级达人", "PlayerLevel", 1, "1, 1000"))
+                + "," + string.Format(activity, 12, "充值达人", now + start, now + end, 2, string.Format(task, 2, "充值达人", "PayAmount", 6, "2, 100"));
+            string day2 = string.Format(activity, 21, "升级冲刺", now + start, now + end, 3, string.Format(task, 3, "升级冲刺", "PlayerLevel", 5, "2, 50"));
+            lock (game.Server.State.Sync)
+                game.Server.State.Root["Carnival"] = JsonNode.Parse(string.Format(@"{{ ""ID"": 1, ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0,
+                    ""Title"": ""开服狂欢"", ""StartTime"": {0}, ""EndTime"": {1}, ""Detail"": ""完成狂欢任务领取大奖"", ""Reward"": [2, 500], ""TaskGoal"": 2,
+                    ""Days"": [ {{ ""Day"": 1, ""Name"": ""第一天"", ""StartTime"": {0}, ""Activities"": [{2}] }},
+                               {{ ""Day"": 2, ""Name"": ""第二天"", ""StartTime"": {3}, ""Activities"": [{4}] }} ] }}",
+                    now + start, now + end, day1, now + start + 86400 * 2, day2));
+        }
+
+        private static CarnivalDialog OpenCarnival(Game game)
+        {
+            // what the carnival button does
+            Client.Carnival.GetCarnival(ok =>
+            {
+                if (ok && Client.Carnival.CanShow)
+                    DialogRootController.instance.ShowDialog(DialogType.Carnival, false);
+            });
+            Assert.True(game.RunUntil(() => CarnivalDialog.instance != null && CarnivalDialog.instance.gameObject.activeInHierarchy
+                && CarnivalDialog.instance.ListContent.getItemList().Length == 2));
+            return CarnivalDialog.instance;
+        }
+
+        [Fact]
+        public void Carnival_days_and_claiming_a_day_task()
+        {
+            using (var game = new Game())
+            {
+                AddCarnival(game, -3600, 6 * 86400);
+                game.EnterGame();
+                var dialog = OpenCarnival(game);
+                var days = dialog.ListContent.getItemList().Cast<CarnivalItem>().ToArray();
+                Assert.Equal("开服狂欢", dialog.txtTitle.text);
+                Assert.Equal("第一天", days[0].labTitle[0].text);
+                Assert.True(days[0].BtnThis.IsEnable);
+                Assert.False(days[1].BtnThis.IsEnable);
+                Assert.Equal("等级达人", dialog.ActivityToggles[0].txtName.text);
+                Assert.Equal("充值达人", dialog.ActivityToggles[1].txtName.text);
+                Assert.False(dialog.ActivityToggles[2].goThis.activeSelf);
+                Assert.Equal("0/2", dialog.ActivityReward.txtProgress.text);
+                AnnouncementTaskItem task = null;
+                Assert.True(game.RunUntil(() => (task = UnityEngine.Object.FindObjectOfType<AnnouncementTaskItem>()) != null));
+                Assert.Equal("1", task.name);
+                Assert.Equal(1f, task.sprGetRewardTag.alpha);
+
+                UICamera.Notify(task.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：等级达人", GetItemDialog.instance.labTitle.text);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => dialog.ActivityReward.txtProgress.text == "1/2"));
+                Assert.Equal(11000, Bag(game, "1"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["CarnivalTasks"]["Reward"]["1|11|1"]);
+
+                dialog.GetReward();
+                Assert.Equal("活动结束时可以领取奖励", game.Text("UI/Load/TextTip/Text"));
+                UICamera.Notify(dialog.ActivityToggles[1].gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => task.name == "2"));
+                Assert.Equal("0/6", task.labProgress.text);
+            }
+        }
+
+        [Fact]
+        public void Carnival_main_reward_is_claimed_once_it_has_ended()
+        {
+            using (var game = new Game())
+            {
+                AddCarnival(game, -7 * 86400, -3600);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["CarnivalTasks"] = JsonNode.Parse(@"{ ""Stat"": {}, ""Reward"": { ""1|11|1"": true } }");
+                game.EnterGame();
+                var dialog = OpenCarnival(game);
+                Assert.Equal("1/2", dialog.ActivityReward.txtProgress.text);
+                Assert.True(dialog.ActivityReward.RewardButton.IsEnable);
+
+                dialog.GetReward();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("开服狂欢奖励", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "1,000"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["CarnivalTasks"]["Reward"]["Main"]);
+                dialog.GetReward();
+                Assert.Equal("奖励已领取", game.Text("UI/Load/TextTip/Text"));
+            }
+        }
+        [Fact]
+        public void Activity_shop_buy_an_item_and_refresh_the_goods()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var shops = game.Server.State.Root["ActivityShops"].AsArray();
+                    shops.Add(JsonNode.Parse(@"{ ""ID"": 1, ""Version"": 1, ""Name"": ""材料商店"", ""Description"": """", ""Sort"": 1, ""CurrencyID"": 2,
+                        ""CurrencyAmount"": 20, ""RefreshTime"": ""0|12"", ""Url"": """", ""Slot"": 2,
+                        ""Items"": [[15, 1, 0, 1, 1, 500, 0], [16, 1, 0, 0, 2, 10, 0], [13, 5, 0, 0, 1, 1000, 0]] }"));
+                    shops.Add(JsonNode.Parse(@"{ ""ID"": 2, ""Version"": 1, ""Name"": ""破解商店|100"", ""Description"": """", ""Sort"": 2, ""CurrencyID"": 2,
+                        ""CurrencyAmount"": 50, ""RefreshTime"": ""0"", ""Url"": """", ""Slot"": 1, ""Items"": [[28, 1, 0, 1, 2, 100, 0]] }"));
+                }
+                game.EnterGame();
+                ActivityShopInfo shop = null, crack = null;
+                Assert.True(game.RunUntil(() => (shop = Client.ActivityShop[1]) != null && (crack = Client.ActivityShop[2]) != null));
+                Assert.Equal(new[] { shop }, Client.ActivityShop.GetShopList(ActivityShopType.Mat));
+                Assert.Equal(new[] { crack }, Client.ActivityShop.GetShopList(ActivityShopType.Crack));
+                bool loaded = false;
+                shop.GetShopItem((ok, changed) => loaded = ok);
+                crack.GetShopItem();
+                Assert.True(game.RunUntil(() => loaded && crack.OnSaleItems != null));
+                Assert.Equal(new[] { 15, 16 }, shop.OnSaleItems.Select(i => i.Item.Data.ID));
+                Assert.Equal(ActivityShopBuyState.NeedCashConsum, crack.OnSaleItems[0].GetBuyState());
+
+                System.Collections.Generic.List<RewardItemInfo> got = null;
+                shop.OnSaleItems[0].Buy((ok, rewards) => got = rewards);
+                Assert.True(game.RunUntil(() => got != null));
+                Assert.Equal(ActivityShopBuyState.SoldOut, shop.OnSaleItems[0].GetBuyState());
+                Assert.Equal(TaskState.Completed, Client.Task[3].State);
+                Assert.Equal(9500, Bag(game, "1"));
+                Assert.Equal(6, Bag(game, "15"));
+
+                bool refreshed = false;
+                shop.RefreshShopItem(ok => refreshed = ok);
+                Assert.True(game.RunUntil(() => refreshed));
+                Assert.Equal(new[] { 16, 13 }, shop.OnSaleItems.Select(i => i.Item.Data.ID));
+                Assert.Equal(480, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(480, Bag(game, "2"));
+                    Assert.Equal(16, (int)game.Server.State.Player(10001)["ActivityShops"]["1"]["Items"][0][0]);
+                }
+            }
+        }
+        private static void UseFromBag(Game game, int itemID)
+        {
+            MenuRootController.instance.ShowMenu(MenuType.Package, true);
+            Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
+            foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
+            {
+                UICamera.Notify(item.gameObject, "OnClick", null);
+                if (UIInfo.ShowItemInfo != null && UIInfo.ShowItemInfo.Data.ID == itemID)
+                    break;
+            }
+            Assert.Equal(itemID, UIInfo.ShowItemInfo.Data.ID);
+            UICamera.Notify(game.Find("UI/Menu/PackageBoard/Info/Get"), "OnClick", null);
+        }
+
+        [Fact]
+        public void Reward_box_and_month_card_ticket_are_used_from_the_bag()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Player(10001)["Bag"]["41"] = 1;
+                    game.Server.State.Player(10001)["Bag"]["42"] = 1;
+                }
+                game.EnterGame();
+                UseFromBag(game, 41);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("黄金宝箱", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "520"));
+                Assert.Equal(15000, Bag(game, "1"));
+                Assert.Equal(0, Bag(game, "41"));
+                DialogRootController.instance.CloseDialog();
+
+                Assert.Equal(0, Client.Me.MonthCard.RemainDays);
+                UseFromBag(game, 42);
+                Assert.True(game.RunUntil(() => Client.Me.MonthCard.RemainDays == 3));
+                Assert.Equal(0, Bag(game, "42"));
+                lock (game.Server.State.Sync)
+                    Assert.True((long)game.Server.State.Player(10001)["MonthCard"]["DeadLine"] > GameServer.ServerState.Now + 2 * 86400);
+            }
+        }
+        [Fact]
+        public void Activity_list_and_a_link_activity_opens_its_page()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(@"{ ""ID"": 104, ""Index"": 1, ""Type"": 0, ""Version"": 1,
+                        ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""下载有礼|扫码下载"", ""IconID"": 201, ""StartTime"": 0, ""EndTime"": 0,
+                        ""Detail"": ""下载新版本领取奖励"", ""GotoBtnText"": ""去下载"", ""GotoViewName"": ""url"",
+                        ""GotoViewArgs"": ""sc:|http://127.0.0.1/dl?p={0}&s={1}&a={2}"" }"));
+                game.EnterGame();
+                // what the activity button does
+                Client.Activity.QueryActivity(ok => DialogRootController.instance.ShowDialog(DialogType.Announcement, false));
+                Assert.True(game.RunUntil(() => AnnouncementDialog.instance != null && AnnouncementDialog.instance.gameObject.activeInHierarchy
+                    && AnnouncementDialog.instance.scrollContent.getItemList().Length == 2));
+                var dialog = AnnouncementDialog.instance;
+                var rows = dialog.scrollContent.getItemList().Cast<AnnouncementItem>().ToArray();
+                Assert.Equal("下载有礼", rows[0].labTitle.text);
+                Assert.Equal("扫码下载", rows[0].labTitleTip.text);
+                Assert.Equal("成长基金", rows[1].labTitle.text);
+                Assert.Equal("下载新版本领取奖励", dialog.labDetail.text);
+                Assert.Equal("去下载", dialog.taskGoto.labBtn.text);
+                Assert.True(Client.Activity[104].IsRead);
+
+                string opened = null;
+                Application.LogCallback log = (text, stack, type) =>
+                {
+                    if (text.StartsWith("OpenURL: "))
+                        opened = text.Substring(9);
+                };
+                Application.logMessageReceived += log;
+                try
+                {
+                    UICamera.Notify(dialog.taskGoto.gameObject, "OnClick", null);
+                }
+                finally
+                {
+                    Application.logMessageReceived -= log;
+                }
+                Assert.Equal("http://127.0.0.1/dl?p=MTAwMDE=&s=" + Client.Network.NowServer.UUID + "&a=104", opened);
+
+                UICamera.Notify(rows[1].gameObject, "OnClick", null);
+                Assert.Equal("购买成长基金，团队升级即可领取大量钻石", dialog.labDetail.text);
+                Assert.False(dialog.taskGoto.transform.parent.gameObject.activeSelf);
+                Assert.True(dialog.detailGoto.gameObject.activeSelf);
             }
         }
     }

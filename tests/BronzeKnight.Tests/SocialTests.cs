@@ -682,5 +682,311 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        private static GiftPackageItem[] OpenGiftPackages(Game game)
+        {
+            UIInfo.ShowDiamondInfo();
+            Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.gameObject.activeInHierarchy));
+            DiamondDialog.instance.ShowPackage();
+            Assert.True(game.RunUntil(() => Rows<GiftPackageItem>(DiamondDialog.instance.giftShow.scrollContent).Length == 3));
+            Assert.Equal("礼包", DiamondDialog.instance.labTitle.text);
+            return Rows<GiftPackageItem>(DiamondDialog.instance.giftShow.scrollContent);
+        }
+
+        [Fact]
+        public void Gift_package_list_and_buying_one_with_gems()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                var rows = OpenGiftPackages(game);
+                Assert.Equal("新手礼包", rows[0].txtName.text);
+                Assert.Equal("100", rows[0].txtPrice.text);
+                Assert.Equal("限购0/1", rows[0].txtTip.text);
+                Assert.Equal("五折", rows[0].txtDiscount.text);
+                Assert.Equal("30元", rows[1].txtBuy.text);
+                Assert.True(rows[1].txtBuy.gameObject.activeSelf);
+                Assert.Equal("每日限购", rows[2].txtLimitType.text);
+
+                rows[0].ShowPackageInfo();
+                var dialog = Shown<GiftBuyDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GiftBuyItem>(dialog.scrollContent).Length == 2));
+                Assert.Equal(new[] { "金币x10000", "体力药水x2" }, Rows<GiftBuyItem>(dialog.scrollContent).Select(i => i.labName.text));
+                Press(dialog.transform.Find("BuyButton"));
+                Assert.Equal("是否确认购买“新手礼包”？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "充值成功！"));
+                Assert.True(rows[0].goSoldOut.activeSelf);
+                Assert.Equal("限购1/1", rows[0].txtTip.text);
+                Assert.Equal(400, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(1, (int)player["GiftBuyTimes"]["1"]);
+                    Assert.Equal(400, (int)player["Bag"]["2"]);
+                    Assert.Equal(20000, (int)player["Bag"]["1"]);
+                }
+
+                // a package for a VIP level the player lacks points to the VIP page
+                GiftBuyDialog.Show(Client.GiftPackage[3]);
+                Shown<GiftBuyDialog>(game).BuyPackage();
+                Assert.Equal("该礼包VIP3尊享，VIP特权等级不足！", UIInfo.NoticeText);
+            }
+        }
+
+        [Fact]
+        public void Gift_package_for_money_is_given_only_when_paid()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                var rows = OpenGiftPackages(game);
+                rows[1].ShowPackageInfo();
+                Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
+                UIInfo.NoticeOKAction();
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "支付失败"));
+                game.RunUntil(() => false, 1);
+                Assert.False(Client.GiftPackage[2].IsSoldOut);
+                Assert.Equal(500, (int)Client.Me.Gem.Amount);
+
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    rows[1].ShowPackageInfo();
+                    Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
+                    UIInfo.NoticeOKAction();
+                    Assert.True(game.RunUntil(() => game.Text(Tip) == "充值成功！"));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.True(Client.GiftPackage[2].IsSoldOut);
+                Assert.Equal(800, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(1, (int)player["GiftBuyTimes"]["2"]);
+                    Assert.Equal(20, (int)player["Bag"]["13"]);
+                }
+            }
+        }
+        [Fact]
+        public void Guild_daily_salary_is_claimed_once_a_day()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                var reward = board.GetComponentInChildren<GuildRewardButton>();
+                Assert.True(reward.redPoint.activeSelf);
+
+                Press(reward);
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("成功领取", UIInfo.GetItemDialogTitle);
+                Assert.False(reward.redPoint.activeSelf);
+                Assert.Equal(20000, (int)Client.Me.Gold.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.True((bool)player["Today"]["GetGuildReward"]);
+                    Assert.Equal(100, (int)player["Bag"]["6"]);
+                }
+                DialogRootController.instance.CloseDialog();
+                Press(reward);
+                Assert.Equal("今天的俸禄已经领过了哦", game.Text(Tip));
+            }
+        }
+
+        [Fact]
+        public void Guild_event_log_lists_the_events_by_day()
+        {
+            using (var game = new Game())
+            {
+                long now = GameServer.ServerState.Now;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Logs"] = new JsonArray(
+                        new JsonObject { ["Type"] = 1, ["Time"] = now - 2 * 86400, ["Executor"] = "骑士甲" },
+                        new JsonObject { ["Type"] = 8, ["Time"] = now - 2 * 86400 + 60, ["Executor"] = "骑士甲", ["Player"] = "骑士乙" });
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Press(board.GetComponentInChildren<GuildRewardButton>());
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                DialogRootController.instance.CloseDialog();
+
+                Press(board.GetComponentInChildren<ShowGuildLogButton>());
+
+                var dialog = Shown<GuildLogDialog>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildLogItem>(dialog.content).Length == 7));
+                var rows = Rows<GuildLogItem>(dialog.content);
+                Assert.Equal(System.DateTime.Now.ToString("M月d日"), rows[0].labDate.text);
+                Assert.True(rows[0].goTitle.activeSelf);
+                Assert.Equal("[b][c][00680F]测试玩家[-][/c][/b] 领取了公会俸禄。", rows[2].labLog.text);
+                Assert.Equal(System.DateTime.Now.AddDays(-2).ToString("M月d日"), rows[3].labDate.text);
+                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 将 [b][c][00680F]骑士乙[-][/c][/b] 踢出了公会。", rows[5].labLog.text);
+                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 创建了公会。", rows[6].labLog.text);
+            }
+        }
+
+        [Fact]
+        public void Guild_settings_change_the_icon_and_the_join_condition()
+        {
+            using (var game = new Game())
+            {
+                var board = EnterSeededGuild(game, GuildDuty.Elder);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildOptionButton>());
+                var dialog = Shown<GuildOptionDialog>(game);
+                Assert.Equal("任何人", dialog.labJoinType.text);
+                Assert.Equal("0", dialog.labJoinLevel.text);
+
+                Press(dialog.transform.Find("PolicyRight"));
+                for (int i = 0; i < 5; i++)
+                    Press(dialog.transform.Find("LevelRight"));
+                Press(dialog.transform.Find("Icon"));
+                var icons = Shown<HeadIconDialog>(game);
+                HeadIconItem goldBar = null;
+                Assert.True(game.RunUntil(() => (goldBar = Rows<HeadIconItem>(icons.scrollContent).FirstOrDefault(i => i.sprIcon.spriteName == "Item_GoldBar")) != null));
+                Press(goldBar);
+                Assert.Equal("Item_GoldBar", dialog.sprIcon.spriteName);
+                Assert.Equal("需要审核", dialog.labJoinType.text);
+                Assert.Equal("5", dialog.labJoinLevel.text);
+                Press(dialog.transform.Find("SaveButton"));
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "保存公会设置成功"));
+                Assert.Equal(GuildJoinPolicy.NeedAccept, Client.Me.Guild.JoinPolicy);
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"]["1001"];
+                    Assert.Equal(12, (int)guild["IconID"]);
+                    Assert.Equal(1, (int)guild["JoinPolicy"]);
+                    Assert.Equal(5, (int)guild["RequireLevel"]);
+                }
+            }
+        }
+        private static GuildChangePostDialog OpenMember(Game game, GuildBoard board, string name)
+        {
+            Press(board.GetComponentInChildren<GuildMemberButton>());
+            var dialog = Shown<GuildMemberManageDialog>(game);
+            Assert.True(game.RunUntil(() => Rows<GuildMemberManageItem>(dialog.scrollContent).Length == 3));
+            Press(Rows<GuildMemberManageItem>(dialog.scrollContent).First(r => r.icon.labName.text == name));
+            return Shown<GuildChangePostDialog>(game);
+        }
+
+        [Fact]
+        public void Guild_master_kicks_a_member_out()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
+
+                post.MemberLeaveButton();
+                Assert.Equal("确认将玩家“骑士丙”请离公会？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "请离玩家成功"));
+                Assert.Null(Client.Me.Guild.GetMember("10004"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
+                    Assert.Null(game.Server.State.Players["10004"]["Player"]["Guild"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_master_hands_the_guild_to_an_elder()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"] = 2;
+                }
+                var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
+                Assert.Equal("转让会长", post.labUpButton.text);
+
+                post.DutyUpButton();
+                Assert.Equal("确认将公会转让给玩家“骑士丙”？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公会转让成功"));
+                Assert.Equal(GuildDuty.Elder, Client.Me.Guild.MyDuty);
+                Assert.Equal(GuildDuty.Master, Client.Me.Guild.GetMember("10004").Duty);
+                lock (game.Server.State.Sync)
+                {
+                    var members = game.Server.State.Root["Guilds"]["1001"]["Members"];
+                    Assert.Equal(4, (int)members["10004"]);
+                    Assert.Equal(2, (int)members["10001"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_master_disbands_the_guild_once_alone()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"] = new JsonObject { ["10002"] = 1 };
+                var board = EnterSeededGuild(game, GuildDuty.Master);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                var manage = Shown<GuildManageDialog>(game);
+                Assert.True(manage.goDisbandButton.activeSelf);
+                Press(manage.goDisbandButton.transform);
+                Assert.Equal("公会还有其他成员，不能解散哦", game.Text(Tip));
+
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Members"].AsObject().Remove("10002");
+                bool updated = false;
+                Client.Guild.GetMyGuildInfo(state => updated = true);
+                Assert.True(game.RunUntil(() => updated));
+                Press(manage.goDisbandButton.transform);
+                Assert.Equal("是否确认解散公会？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公会解散成功！"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
+                Assert.Null(Client.Me.Guild);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]);
+            }
+        }
+        [Fact]
+        public void Profile_card_of_another_player_from_a_hero_review()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Judges"] = new JsonObject
+                    {
+                        ["1001"] = new JsonArray(new JsonObject
+                        {
+                            ["Player"] = new JsonObject
+                            {
+                                ["ID"] = "10002", ["AvatarID"] = 1, ["Nickname"] = "骑士甲", ["Level"] = 12,
+                                ["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" }
+                            },
+                            ["Judgement"] = "好英雄", ["PraiseCount"] = 0, ["Timestamp"] = GameServer.ServerState.Now
+                        })
+                    };
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+                Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard")));
+                Launcher.Press("UI/Menu/CharacterBoard/Intro/JudgeButton");
+                var review = Shown<UI.HeroJudgeItem>(game);
+
+                review.BtnShowPlayerInfo();
+
+                var card = Shown<PlayerSimpleInfoDialog>(game);
+                Assert.Equal("骑士甲", card.icon.labName.text);
+                Assert.Equal("10002", card.labID.text);
+                Assert.Equal("铁血军团", card.GuildName.text);
+            }
+        }
     }
 }

@@ -7,6 +7,7 @@ INSERT INTO Icon VALUES (4, 'ItemAtlas', 'Item_MeleeCoin');
 INSERT INTO Icon VALUES (5, 'ItemAtlas', 'Item_ConquestCoin');
 INSERT INTO Icon VALUES (6, 'ItemAtlas', 'Item_GuildCoin');
 INSERT INTO Icon VALUES (7, 'ItemAtlas', 'Item_MineCoin');
+INSERT INTO Icon VALUES (10, 'ItemAtlas', 'Item_RMB');
 INSERT INTO Icon VALUES (11, 'ItemAtlas', 'Item_CashTicket');
 INSERT INTO Icon VALUES (12, 'ItemAtlas', 'Item_GoldBar');
 INSERT INTO Icon VALUES (13, 'ItemAtlas', 'Item_SweepTicket');
@@ -16,6 +17,8 @@ INSERT INTO Icon VALUES (19, 'ItemAtlas', 'Item_Energy');
 INSERT INTO Icon VALUES (27, 'ItemAtlas', 'Item_TalentLock');
 INSERT INTO Icon VALUES (28, 'ItemAtlas', 'Item_ArtifactBreachMat');
 INSERT INTO Icon VALUES (32, 'ItemAtlas', 'Item_PlayerExp');
+INSERT INTO Icon VALUES (41, 'ItemAtlas', 'Item_RewardBox');
+INSERT INTO Icon VALUES (42, 'ItemAtlas', 'Item_MonthCardTicket');
 INSERT INTO Icon VALUES (101, 'CommonAtlas', 'Frame_White');
 INSERT INTO Icon VALUES (102, 'CommonAtlas', 'Frame_White_Clip');
 INSERT INTO Icon VALUES (103, 'CommonAtlas', 'Frame_Green');
@@ -43,6 +46,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (5, '远古币', 5, '远征商店货币', '', 1, 5, 0, 0, 2, 0, 0, '远征获得', 0, 0, 0, 0, 0),
  (6, '公会币', 6, '公会商店货币', '', 1, 6, 0, 0, 2, 0, 4, '公会获得', 0, 0, 0, 0, 0),
  (7, '魔晶石', 7, '矿场货币', '', 1, 7, 0, 0, 2, 0, 0, '矿场获得', 0, 0, 0, 0, 0),
+ (10, '人民币', 10, '充值货币', '', 1, 10, 0, 0, 3, 0, 0, '', 0, 0, 0, 0, 0),
  (11, '代金券', 11, '可代替人民币支付', '', 1, 11, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (12, '金条', 12, '出售可获得大量金币', '', 1, 12, 0, 0, 2, 1, 0, '', 1, 1000, 0, 0, 1),
  (13, '扫荡券', 13, '用于扫荡关卡', '', 1, 13, 0, 0, 1, 1, 0, '', 0, 0, 0, 0, 0),
@@ -53,7 +57,9 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (19, '精力', 19, '精力', '', 1, 19, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
  (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 99, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (28, '神器突破石', 28, '神器突破材料', '', 1, 28, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
- (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0);
+ (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
+ (41, '黄金宝箱', 41, '打开可获得金币和钻石', '', 1, 31, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
+ (42, '月卡体验券', 42, '使用后获得3天月卡', '', 1, 21, 0, 3, 3, 1, 0, '', 0, 0, 0, 0, 0);
 
 -- ItemFusion
 CREATE TABLE ItemFusion (ID INT PRIMARY KEY, GoldCost INT, SubItem1_ID INT, SubItem1_Amount INT, SubItem2_ID INT, SubItem2_Amount INT, SubItem3_ID INT, SubItem3_Amount INT);
@@ -65,6 +71,9 @@ INSERT INTO ItemFusion VALUES (3002, 100, 3102, 10, NULL, NULL, NULL, NULL);
 CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
 INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'PlayerLevel', '', 5, 0, '[[2,50],[1,5000]]', '前往', 'Campaign', '');
 INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (3, '采购达人', '在商店购买1件商品', 201, 0, 'BuyItem', '', 1, 0, '[[2,20]]', '前往', 'NormalStore', '');
+INSERT INTO Task VALUES (4, '小额特惠', '单笔充值6元', 201, 0, 'PaySpecial', '6', 1, 0, '[[2,30]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (5, '大额特惠', '单笔充值30元', 201, 0, 'PaySpecial', '30', 1, 0, '[[2,60]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
 
@@ -702,6 +711,7 @@ INSERT INTO IAP VALUES (2, 2, 1, NULL, '300钻石', 2082, '首次购买双倍', 
 INSERT INTO IAP VALUES (3, 3, 1, NULL, '980钻石', 2083, '首次购买双倍', 98, '元', 2, 980, 2, 50, 0, 1, 1, 'com.bronzeknight.gem980');
 INSERT INTO IAP VALUES (4, 0, 2, NULL, '月卡', 2084, '立得300钻石，30天内每日领取100钻石', 25, '元', 35, 1, 2, 300, 0, 1, 0, 'com.bronzeknight.monthcard');
 INSERT INTO IAP VALUES (5, 0, 4, NULL, '成长基金', 2084, '购买后团队升级可领取钻石', 98, '元', 2, 0, 2, 0, 1, 0, 0, 'com.bronzeknight.growthfund');
+INSERT INTO IAP VALUES (6, 0, 6, NULL, '超值礼包', 2084, '商城礼包', 30, '元', 2, 0, 2, 0, 0, 0, 0, 'com.bronzeknight.package30');
 
 -- GuildLevel
 CREATE TABLE GuildLevel (Level INT PRIMARY KEY, Exp INT, MemberLimit INT, Reward_ID_1 INT, Reward_Amount_1 INT, Reward_ID_2 INT, Reward_Amount_2 INT, Reward_ID_3 INT, Reward_Amount_3 INT, Currency1_ID INT, Currency1_Amount INT, Currency2_ID INT, Currency2_Amount INT, PrayReward1_ID INT, PrayReward11_Amount INT, PrayReward12_Amount INT, PrayReward2_ID INT, PrayReward21_Amount INT, PrayReward22_Amount INT);
