@@ -59,6 +59,12 @@ namespace GameServer
             game.Push(userID, name, args);
         }
 
+        /// <summary>Drops every client's connection, as a network loss does (the clients connect again).</summary>
+        public void DropConnections()
+        {
+            game.CloseAll();
+        }
+
         public void Stop()
         {
             game.CloseAll();

@@ -657,5 +657,31 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        [Fact]
+        public void Update_page_shows_the_update_step_and_its_progress()
+        {
+            using (var game = new Game())
+            {
+                // at launch the update check passed; the page showed its last step, full, before the login page
+                Assert.False(Launcher.IsShown("UI/Load/UpdateProgress"));
+                Assert.Equal("正在进入游戏...", game.Text("UI/Load/UpdateProgress/Text"));
+                Assert.Equal(1f, game.Find("UI/Load/UpdateProgress/Bar").GetComponent<UIProgressBar>().value);
+            }
+        }
+        [Fact]
+        public void A_dropped_connection_reconnects_and_what_was_asked_meanwhile_goes_through()
+        {
+            using (var game = new Game())
+            {
+                EnterMainMenu(game);
+                game.Server.DropConnections();
+                Client.Me.Stamina.BuyStamina((ok) => DialogRootController.instance.ShowTipDialog(ok ? "购买体力成功" : "购买体力失败"));
+
+                Assert.True(TipShows(game, "购买体力成功"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
+            }
+        }
     }
 }
