@@ -65,8 +65,14 @@ namespace GameServer
             game.CloseAll();
         }
 
+        private bool stopped;
+
+        /// <summary>Closes the server (once; a second call does nothing).</summary>
         public void Stop()
         {
+            if (stopped)
+                return;
+            stopped = true;
             game.CloseAll();
             app.StopAsync().Wait();
             ((IDisposable)app).Dispose();

@@ -683,5 +683,18 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
             }
         }
+        [Fact]
+        public void Losing_the_server_shows_the_network_error_after_the_retries()
+        {
+            using (var game = new Game())
+            {
+                EnterMainMenu(game);
+                game.Server.Stop();
+                Assert.False(Launcher.IsShown(Notice));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice), 20));
+                Assert.Equal("网络连接失败，请检查网络设置！", game.Text(Notice + "/Text"));
+                Assert.Equal("[b]重试[/b]", game.Text(Notice + "/OK/Label"));
+            }
+        }
     }
 }

@@ -39,9 +39,10 @@ namespace BronzeKnight.Tests
             if (install != null)
                 install(persistent);
             Engine.Reset();
-            // as a new process starts: no message tips left from an earlier session, and the login manager is
+            // as a new process starts: no message or notice tips left from an earlier session, and the login manager is
             // found anew (its static keeps the first session's object otherwise)
             UIInfo.ShowMsgTipList.Clear();
+            UIInfo.ShowNoticeTipData.Clear();
             typeof(LoginManager).GetField("ins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");
