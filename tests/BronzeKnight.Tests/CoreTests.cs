@@ -27,9 +27,9 @@ namespace BronzeKnight.Tests
             return go.transform.Find(child).GetComponent<UILabel>().text;
         }
 
-        private static bool TipShows(Game game, string text)
+        private static bool TipShows(Game game, string text, float seconds = 10)
         {
-            return game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == text, 10);
+            return game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == text, seconds);
         }
 
         private static GameObject OpenOption(Game game)
@@ -694,6 +694,21 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice), 20));
                 Assert.Equal("网络连接失败，请检查网络设置！", game.Text(Notice + "/Text"));
                 Assert.Equal("[b]重试[/b]", game.Text(Notice + "/OK/Label"));
+            }
+        }
+        [Fact]
+        public void World_boss_warning_comes_when_the_boss_opens()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                const string warning = "世界BOSS来袭，快去抵抗魔族入侵吧！";
+                long opens = Client.System.WeekStart + Client.WorldBoss.GetCurrentField().OpenTime;
+                Assert.False(TipShows(game, warning, 1));
+
+                // the clock reaches the boss's opening time
+                Client.System.TimeOffset = opens - Client.System.NowTimeStamp + 1;
+                Assert.True(TipShows(game, warning));
             }
         }
     }
