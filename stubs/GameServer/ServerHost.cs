@@ -59,8 +59,20 @@ namespace GameServer
             game.Push(userID, name, args);
         }
 
+        /// <summary>Drops every client's connection, as a network loss does (the clients connect again).</summary>
+        public void DropConnections()
+        {
+            game.CloseAll();
+        }
+
+        private bool stopped;
+
+        /// <summary>Closes the server (once; a second call does nothing).</summary>
         public void Stop()
         {
+            if (stopped)
+                return;
+            stopped = true;
             game.CloseAll();
             app.StopAsync().Wait();
             ((IDisposable)app).Dispose();

@@ -27,9 +27,9 @@ namespace BronzeKnight.Tests
             return go.transform.Find(child).GetComponent<UILabel>().text;
         }
 
-        private static bool TipShows(Game game, string text)
+        private static bool TipShows(Game game, string text, float seconds = 10)
         {
-            return game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == text, 10);
+            return game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == text, seconds);
         }
 
         private static GameObject OpenOption(Game game)
@@ -655,6 +655,60 @@ namespace BronzeKnight.Tests
                     Assert.Equal(100, (int)player["Bag"]["19"]);
                     Assert.Equal(0, (int)player["Stamina"]["Value"]);
                 }
+            }
+        }
+        [Fact]
+        public void Update_page_shows_the_update_step_and_its_progress()
+        {
+            using (var game = new Game())
+            {
+                // at launch the update check passed; the page showed its last step, full, before the login page
+                Assert.False(Launcher.IsShown("UI/Load/UpdateProgress"));
+                Assert.Equal("正在进入游戏...", game.Text("UI/Load/UpdateProgress/Text"));
+                Assert.Equal(1f, game.Find("UI/Load/UpdateProgress/Bar").GetComponent<UIProgressBar>().value);
+            }
+        }
+        [Fact]
+        public void A_dropped_connection_reconnects_and_what_was_asked_meanwhile_goes_through()
+        {
+            using (var game = new Game())
+            {
+                EnterMainMenu(game);
+                game.Server.DropConnections();
+                Client.Me.Stamina.BuyStamina((ok) => DialogRootController.instance.ShowTipDialog(ok ? "购买体力成功" : "购买体力失败"));
+
+                Assert.True(TipShows(game, "购买体力成功"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
+            }
+        }
+        [Fact]
+        public void Losing_the_server_shows_the_network_error_after_the_retries()
+        {
+            using (var game = new Game())
+            {
+                EnterMainMenu(game);
+                game.Server.Stop();
+                Assert.False(Launcher.IsShown(Notice));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice), 20));
+                Assert.Equal("网络连接失败，请检查网络设置！", game.Text(Notice + "/Text"));
+                Assert.Equal("[b]重试[/b]", game.Text(Notice + "/OK/Label"));
+            }
+        }
+        [Fact]
+        public void World_boss_warning_comes_when_the_boss_opens()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                const string warning = "世界BOSS来袭，快去抵抗魔族入侵吧！";
+                long opens = Client.System.WeekStart + Client.WorldBoss.GetCurrentField().OpenTime;
+                Assert.False(TipShows(game, warning, 1));
+
+                // the clock reaches the boss's opening time
+                Client.System.TimeOffset = opens - Client.System.NowTimeStamp + 1;
+                Assert.True(TipShows(game, warning));
             }
         }
     }
