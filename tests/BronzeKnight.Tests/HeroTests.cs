@@ -859,5 +859,29 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Rune_stone_slot_equips_the_stone_from_the_bag()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/State/Equip/Equip2");
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") != null));
+                var dialog = Shown("EquipmentDialog");
+                Assert.Equal("青铜之铠", Text(dialog, "Info/Name"));
+                Assert.Equal("装备", Text(dialog, "Info/Button/Label"));
+                Press(dialog, "Info/Button");
+
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") == null));
+                Assert.Equal(RuneStoneEquipState.Equiped, UIInfo.ShowHeroInfo.RuneStones[2].GetEquipState());
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(0, (int)MyHero(game, "1001")["Equip"][2]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3003"]);
+                }
+            }
+        }
     }
 }
