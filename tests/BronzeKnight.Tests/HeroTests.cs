@@ -883,5 +883,34 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Rune_stone_slot_fuses_the_missing_stone_from_fragments()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["3102"] = 10;
+                OpenHero(game, "1002");
+                Launcher.Press(Board + "/State/Equip/Equip1");
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") != null));
+                var dialog = Shown("EquipmentDialog");
+                Assert.Equal("合成公式", Text(dialog, "Info/Button/Label"));
+
+                Press(dialog, "Info/Button");
+                Assert.Equal("青铜之盔", Text(dialog, "Product/Name"));
+                Assert.Equal("一键合成", Text(dialog, "Product/Button/Label"));
+                Assert.Equal("[c]", Text(dialog, "Product/Needs/Branch0/Amount").Substring(0, 3));
+                Press(dialog, "Product/Button");
+
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Info/Button").GetComponent<CommonButton>().IsEnable));
+                Assert.Equal("装备", Text(dialog, "Info/Button/Label"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["3002"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3102"]);
+                }
+            }
+        }
     }
 }
