@@ -912,5 +912,27 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Bag_exp_potion_levels_up_the_hero_tapped_in_the_list()
+        {
+            using (var game = new Game())
+            {
+                OpenBag(game, "15");
+                Launcher.Press("UI/Menu/PackageBoard/Info/Get");
+                Assert.True(game.RunUntil(() => Shown("HeroLvUpDialog") != null && Shown("HeroLvUpDialog").transform.Find("Scroll/List").childCount == 2));
+                var knight = Shown("HeroLvUpDialog").transform.Find("Scroll/List").GetChild(0);
+                Assert.Equal("青铜骑士", knight.Find("Name").GetComponent<UILabel>().text);
+
+                UICamera.Notify(knight.gameObject, "OnClick", null);
+
+                Assert.Equal("x1", knight.Find("Used").GetComponent<UILabel>().text);
+                Assert.True(game.RunUntil(() => knight.Find("Level").GetComponent<UILabel>().text == "Lv.2"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Level"] == 2; }));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+            }
+        }
     }
 }
