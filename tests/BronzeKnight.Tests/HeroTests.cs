@@ -789,16 +789,41 @@ namespace BronzeKnight.Tests
             }
         }
 
+        static void DrawHeroCardNext(Game game)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
+                game.Server.State.Players["10001"]["AltarDraws"] = new JsonObject { ["2"] = 3 };
+            }
+        }
+
+        [Fact]
+        public void Altar_hero_not_had_yet_joins_with_the_reveal()
+        {
+            using (var game = new Game())
+            {
+                DrawHeroCardNext(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Hero"].AsObject().Remove("1002");
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar1/Call1");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                Assert.Equal("游侠", game.Text("UI/Menu/GetHeroBoard/Name"));
+                Assert.NotNull(Client.Me.GetMyHero(1002));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)MyHero(game, "1002")["Rating"]);
+            }
+        }
+
         [Fact]
         public void Altar_hero_already_had_turns_into_soul_stones()
         {
             using (var game = new Game())
             {
-                lock (game.Server.State.Sync)
-                {
-                    game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
-                    game.Server.State.Players["10001"]["AltarDraws"] = new JsonObject { ["2"] = 3 };
-                }
+                DrawHeroCardNext(game);
                 OpenAltar(game);
 
                 Launcher.Press(Altar + "/Altar1/Call1");
@@ -932,6 +957,28 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Level"] == 2; }));
                 lock (game.Server.State.Sync)
                     Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+            }
+        }
+
+        [Fact]
+        public void Summon_without_the_gold_offers_alchemy()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["11003"] = 30;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
+
+                Launcher.Press(HeroList + "/1003");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null && Text(Shown("NoticeDialog"), "Text") == "金币不足，是否使用炼金术？"));
+                Assert.Null(Client.Me.GetMyHero(1003));
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Hero"]["1003"]);
             }
         }
     }
