@@ -981,5 +981,26 @@ namespace BronzeKnight.Tests
                     Assert.Null(game.Server.State.Players["10001"]["Hero"]["1003"]);
             }
         }
+
+        [Fact]
+        public void Altar_call_again_pays_once_the_free_call_is_used()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+                Launcher.Press(Altar + "/Altar0/Call1");
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                var dialog = Shown("AltarItemDialog");
+                Assert.Equal("10000）", Text(dialog, "Down/Again/Price"));
+
+                Press(dialog, "Down/Again");
+
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Down").gameObject.activeSelf
+                    && dialog.transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text == "体力药水"));
+                Assert.Equal(0, (int)Client.Me.Gold.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(3, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
+            }
+        }
     }
 }
