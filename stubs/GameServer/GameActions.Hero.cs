@@ -1,4 +1,5 @@
-// Stand-in for the game's servers: the hero actions (level, rank, rating, skills, rune stones) and the bag's item uses.
+// Stand-in for the game's servers: the hero actions (summon, level, rank, rating, skills, combo skills, rune stones), the
+// artifact actions (forge, breach, talents), the limited-hero event and the bag's item uses.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -87,12 +88,13 @@ namespace GameServer
                 string stoneID = cfg["HeroSoulStone"][id].ToString();
                 int stones = TakeItem(player, stoneID, (int)unlock["SoulStone"]);
                 int gold = Pay(player, GoldID, (int)unlock["Gold"], "金币不足");
-                if (hero == null)
-                    Obj(player, "Bag")[stoneID] = stones += (int)unlock["Reward"];
                 if (hero != null)
                     hero["Rating"] = rating;
                 else
+                {
                     heroes[id] = NewHero(int.Parse(id), (int)unlock["Rank"], rating);
+                    Obj(player, "Bag")[stoneID] = stones += (int)unlock["Reward"];
+                }
                 return new JsonArray(stones, gold, rating);
             };
 
