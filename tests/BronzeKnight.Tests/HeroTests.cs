@@ -1002,5 +1002,27 @@ namespace BronzeKnight.Tests
                     Assert.Equal(3, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
             }
         }
+
+        [Fact]
+        public void Artifact_forge_asks_before_eating_a_fine_artifact()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, "[{\"ID\":2,\"Index\":0,\"Level\":2,\"Exp\":200,\"MainSkill\":9102,\"Skill\":[1,2,3]},{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]}]");
+                Assert.Equal("青铜盾", game.Text(Artifact + "/txtArtifactName"));
+                Launcher.Press(Artifact + "/Intensify");
+                Assert.True(game.RunUntil(() => Shown("ArtifactIntensifierDialog") != null && Shown("ArtifactIntensifierDialog").transform.Find("Scroll/List").childCount == 1));
+                Press(Shown("ArtifactIntensifierDialog"), "Scroll/List/ArtifactBoardEatItem");
+
+                Press(Shown("ArtifactIntensifierDialog"), "Intensify");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("铸造材料中包含高品质神器，是否确定？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtNowExp") == "300/300"));
+                lock (game.Server.State.Sync)
+                    Assert.Single(game.Server.State.Players["10001"]["Artifacts"].AsArray());
+            }
+        }
     }
 }
