@@ -730,11 +730,11 @@ namespace BronzeKnight.Tests
 
         const string LimitHero = "UI/Menu/LimitHeroBoard";
 
-        static void OpenLimitHero(Game game)
+        static void OpenLimitHero(Game game, long startIn = -100)
         {
             long now = GameServer.ServerState.Now;
             lock (game.Server.State.Sync)
-                game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":1,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
+                game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":" + (startIn + 1000) + ",\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now + startIn)
                     + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[[\"第1名\",\"钻石x100\"]],"
                     + "\"Rewards\":[{\"ID\":1,\"Score\":10,\"Sprite\":1,\"Items\":[[2,50]]}],\"Pool\":[[11003,5]],\"CallScore\":10}");
             game.EnterGame();
@@ -1022,6 +1022,23 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtNowExp") == "300/300"));
                 lock (game.Server.State.Sync)
                     Assert.Single(game.Server.State.Players["10001"]["Artifacts"].AsArray());
+            }
+        }
+
+        [Fact]
+        public void Limited_hero_call_waits_for_the_event_start()
+        {
+            using (var game = new Game())
+            {
+                OpenLimitHero(game, 3 * 86400 + 3600);
+
+                Launcher.Press(LimitHero + "/BuyOne");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("活动开始后才可以购买哦", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => game.Text(LimitHero + "/LeftTime/Desc") == "活动开始时间："));
+                Assert.Equal("3", game.Text(LimitHero + "/LeftTime/Day"));
+                Assert.Equal(500, (int)Client.Me.Gem.Amount);
             }
         }
     }
