@@ -730,11 +730,11 @@ namespace BronzeKnight.Tests
 
         const string LimitHero = "UI/Menu/LimitHeroBoard";
 
-        static void OpenLimitHero(Game game)
+        static void OpenLimitHero(Game game, long startIn = -100)
         {
             long now = GameServer.ServerState.Now;
             lock (game.Server.State.Sync)
-                game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":1,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
+                game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":" + (startIn + 1000) + ",\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now + startIn)
                     + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[[\"第1名\",\"钻石x100\"]],"
                     + "\"Rewards\":[{\"ID\":1,\"Score\":10,\"Sprite\":1,\"Items\":[[2,50]]}],\"Pool\":[[11003,5]],\"CallScore\":10}");
             game.EnterGame();
@@ -789,16 +789,41 @@ namespace BronzeKnight.Tests
             }
         }
 
+        static void DrawHeroCardNext(Game game)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
+                game.Server.State.Players["10001"]["AltarDraws"] = new JsonObject { ["2"] = 3 };
+            }
+        }
+
+        [Fact]
+        public void Altar_hero_not_had_yet_joins_with_the_reveal()
+        {
+            using (var game = new Game())
+            {
+                DrawHeroCardNext(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Hero"].AsObject().Remove("1002");
+                OpenAltar(game);
+
+                Launcher.Press(Altar + "/Altar1/Call1");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                Assert.Equal("游侠", game.Text("UI/Menu/GetHeroBoard/Name"));
+                Assert.NotNull(Client.Me.GetMyHero(1002));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)MyHero(game, "1002")["Rating"]);
+            }
+        }
+
         [Fact]
         public void Altar_hero_already_had_turns_into_soul_stones()
         {
             using (var game = new Game())
             {
-                lock (game.Server.State.Sync)
-                {
-                    game.Server.State.Players["10001"]["AltarNextFree"] = new JsonObject { ["2"] = GameServer.ServerState.Now + 3600 };
-                    game.Server.State.Players["10001"]["AltarDraws"] = new JsonObject { ["2"] = 3 };
-                }
+                DrawHeroCardNext(game);
                 OpenAltar(game);
 
                 Launcher.Press(Altar + "/Altar1/Call1");
@@ -857,6 +882,163 @@ namespace BronzeKnight.Tests
                     Assert.Equal("[2]", MyArtifact(game, 0)["Discarded"].ToJsonString());
                     Assert.Equal(460, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
                 }
+            }
+        }
+
+        [Fact]
+        public void Rune_stone_slot_equips_the_stone_from_the_bag()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/State/Equip/Equip2");
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") != null));
+                var dialog = Shown("EquipmentDialog");
+                Assert.Equal("青铜之铠", Text(dialog, "Info/Name"));
+                Assert.Equal("装备", Text(dialog, "Info/Button/Label"));
+                Press(dialog, "Info/Button");
+
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") == null));
+                Assert.Equal(RuneStoneEquipState.Equiped, UIInfo.ShowHeroInfo.RuneStones[2].GetEquipState());
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(0, (int)MyHero(game, "1001")["Equip"][2]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3003"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Rune_stone_slot_fuses_the_missing_stone_from_fragments()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["3102"] = 10;
+                OpenHero(game, "1002");
+                Launcher.Press(Board + "/State/Equip/Equip1");
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") != null));
+                var dialog = Shown("EquipmentDialog");
+                Assert.Equal("合成公式", Text(dialog, "Info/Button/Label"));
+
+                Press(dialog, "Info/Button");
+                Assert.Equal("青铜之盔", Text(dialog, "Product/Name"));
+                Assert.Equal("一键合成", Text(dialog, "Product/Button/Label"));
+                Assert.Equal("[c]", Text(dialog, "Product/Needs/Branch0/Amount").Substring(0, 3));
+                Press(dialog, "Product/Button");
+
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Info/Button").GetComponent<CommonButton>().IsEnable));
+                Assert.Equal("装备", Text(dialog, "Info/Button/Label"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["3002"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3102"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Bag_exp_potion_levels_up_the_hero_tapped_in_the_list()
+        {
+            using (var game = new Game())
+            {
+                OpenBag(game, "15");
+                Launcher.Press("UI/Menu/PackageBoard/Info/Get");
+                Assert.True(game.RunUntil(() => Shown("HeroLvUpDialog") != null && Shown("HeroLvUpDialog").transform.Find("Scroll/List").childCount == 2));
+                var knight = Shown("HeroLvUpDialog").transform.Find("Scroll/List").GetChild(0);
+                Assert.Equal("青铜骑士", knight.Find("Name").GetComponent<UILabel>().text);
+
+                UICamera.Notify(knight.gameObject, "OnClick", null);
+
+                Assert.Equal("x1", knight.Find("Used").GetComponent<UILabel>().text);
+                Assert.True(game.RunUntil(() => knight.Find("Level").GetComponent<UILabel>().text == "Lv.2"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Level"] == 2; }));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+            }
+        }
+
+        [Fact]
+        public void Summon_without_the_gold_offers_alchemy()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["11003"] = 30;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
+
+                Launcher.Press(HeroList + "/1003");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null && Text(Shown("NoticeDialog"), "Text") == "金币不足，是否使用炼金术？"));
+                Assert.Null(Client.Me.GetMyHero(1003));
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Hero"]["1003"]);
+            }
+        }
+
+        [Fact]
+        public void Altar_call_again_pays_once_the_free_call_is_used()
+        {
+            using (var game = new Game())
+            {
+                OpenAltar(game);
+                Launcher.Press(Altar + "/Altar0/Call1");
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                var dialog = Shown("AltarItemDialog");
+                Assert.Equal("10000）", Text(dialog, "Down/Again/Price"));
+
+                Press(dialog, "Down/Again");
+
+                Assert.True(game.RunUntil(() => dialog.transform.Find("Down").gameObject.activeSelf
+                    && dialog.transform.Find("Items").GetChild(0).Find("Name").GetComponent<UILabel>().text == "体力药水"));
+                Assert.Equal(0, (int)Client.Me.Gold.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(3, (int)game.Server.State.Players["10001"]["Bag"]["16"]);
+            }
+        }
+
+        [Fact]
+        public void Artifact_forge_asks_before_eating_a_fine_artifact()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, "[{\"ID\":2,\"Index\":0,\"Level\":2,\"Exp\":200,\"MainSkill\":9102,\"Skill\":[1,2,3]},{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]}]");
+                Assert.Equal("青铜盾", game.Text(Artifact + "/txtArtifactName"));
+                Launcher.Press(Artifact + "/Intensify");
+                Assert.True(game.RunUntil(() => Shown("ArtifactIntensifierDialog") != null && Shown("ArtifactIntensifierDialog").transform.Find("Scroll/List").childCount == 1));
+                Press(Shown("ArtifactIntensifierDialog"), "Scroll/List/ArtifactBoardEatItem");
+
+                Press(Shown("ArtifactIntensifierDialog"), "Intensify");
+                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+                Assert.Equal("铸造材料中包含高品质神器，是否确定？", Text(Shown("NoticeDialog"), "Text"));
+                Press(Shown("NoticeDialog"), "OK");
+
+                Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtNowExp") == "300/300"));
+                lock (game.Server.State.Sync)
+                    Assert.Single(game.Server.State.Players["10001"]["Artifacts"].AsArray());
+            }
+        }
+
+        [Fact]
+        public void Limited_hero_call_waits_for_the_event_start()
+        {
+            using (var game = new Game())
+            {
+                OpenLimitHero(game, 3 * 86400 + 3600);
+
+                Launcher.Press(LimitHero + "/BuyOne");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("活动开始后才可以购买哦", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => game.Text(LimitHero + "/LeftTime/Desc") == "活动开始时间："));
+                Assert.Equal("3", game.Text(LimitHero + "/LeftTime/Day"));
+                Assert.Equal(500, (int)Client.Me.Gem.Amount);
             }
         }
     }
