@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, settings, salary, event log, leave, dismiss).
+// Stand-in for the game's servers: the guild actions (list, search, join, create, members, notice, settings, salary, event log, take over, leave, dismiss).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -308,6 +308,37 @@ namespace GameServer
                 guild["RequireLevel"] = (int)p[2];
                 AddGuildLog(guild, 3, s);
                 return new JsonArray();
+            };
+            // Msg = [gem left]: a member takes the place of a master who has not logged in for Config.Guild.NotOnline days,
+            // for Config.Guild.ApplyMasterCost gems; the master becomes a member
+            map["Guild.GuildApplyMaster"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var cfg = state.Config["Guild"];
+                string master = null;
+                foreach (var kv in Obj(guild, "Members"))
+                {
+                    if ((int)kv.Value == GuildMaster)
+                        master = kv.Key;
+                }
+                if (master == s.UserID.ToString())
+                    throw new ActionError("您已经是会长了");
+                if (master != null && ((long?)Other(state, master)["Today"]?["LoginTime"] ?? 0) > ServerState.Now - (int)cfg["NotOnline"] * 86400L)
+                    throw new ActionError("会长仍在活跃");
+                var bag = Obj(Me(s), "Bag");
+                string gemID = state.Config["GemItemID"].ToString();
+                int gem = ((int?)bag[gemID] ?? 0) - (int)cfg["ApplyMasterCost"];
+                if (gem < 0)
+                    throw new ActionError("钻石不足");
+                bag[gemID] = gem;
+                Obj(guild, "Members")[s.UserID.ToString()] = GuildMaster;
+                if (master != null)
+                {
+                    Obj(guild, "Members")[master] = GuildMember;
+                    AddGuildLog(guild, 13, s);
+                    Arr(guild, "Logs")[Arr(guild, "Logs").Count - 1]["Player"] = Other(state, master)["Player"]["Nickname"]?.ToString();
+                }
+                return new JsonArray(gem);
             };
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>

@@ -352,6 +352,7 @@ namespace GameServer
             card["Gift"] = link["Gift"]?.DeepClone() ?? new JsonObject();
             return card;
         }
+
         private static void AddGiftPackage(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
             // P = [packageID]; Msg = [currency left, [[itemID, bagAmount], ...], buy times]: a package bought with a currency

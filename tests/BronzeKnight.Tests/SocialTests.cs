@@ -988,5 +988,38 @@ namespace BronzeKnight.Tests
                 Assert.Equal("铁血军团", card.GuildName.text);
             }
         }
+        [Fact]
+        public void Guild_member_takes_over_from_a_master_gone_for_days()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10002"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 3600;
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Press(board.GetComponentInChildren<GuildManageButton>());
+                var apply = Shown<GuildManageDialog>(game).transform.Find("ApplyMaster");
+                Press(apply);
+                Assert.Equal("会长7天不登陆，才能申请会长哦", game.Text(Tip));
+
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10002"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 8 * 86400;
+                bool updated = false;
+                Client.Guild.GetMyGuildInfo(state => updated = true);
+                Assert.True(game.RunUntil(() => updated));
+                Press(apply);
+                Assert.Equal("是否花费100钻石申请成为会长？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "恭喜您已成为新的会长"));
+                Assert.Equal(GuildDuty.Master, Client.Me.Guild.MyDuty);
+                Assert.Equal(400, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var members = game.Server.State.Root["Guilds"]["1001"]["Members"];
+                    Assert.Equal(4, (int)members["10001"]);
+                    Assert.Equal(1, (int)members["10002"]);
+                }
+            }
+        }
     }
 }
