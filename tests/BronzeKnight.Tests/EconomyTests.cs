@@ -840,5 +840,29 @@ namespace BronzeKnight.Tests
                 Assert.True(dialog.detailGoto.gameObject.activeSelf);
             }
         }
+        [Fact]
+        public void Activity_tasks_open_when_the_activity_starts()
+        {
+            using (var game = new Game())
+            {
+                long now = GameServer.ServerState.Now;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(string.Format(@"{{ ""ID"": 105, ""Index"": 5, ""Type"": 0,
+                        ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""限时登录"", ""IconID"": 201, ""StartTime"": {0},
+                        ""EndTime"": {1}, ""Detail"": """", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """", ""Task"": {{
+                        ""5001"": {{ ""ID"": 5001, ""Name"": ""准时上线"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""PlayerLevel"",
+                        ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[1, 100]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" }} }} }}",
+                        now + 3, now + 3600)));
+                game.EnterGame();
+                ActivityInfo activity = null;
+                Assert.True(game.RunUntil(() => (activity = Client.Activity[105]) != null));
+                var task = activity.GetTaskInfo(5001);
+                Assert.Equal(ActivityState.Before, activity.GetState());
+                Assert.False(task.CanGetReward);
+
+                Assert.True(game.RunUntil(() => task.State == TaskState.Completed, 10));
+                Assert.Equal(ActivityState.Started, activity.GetState());
+            }
+        }
     }
 }
