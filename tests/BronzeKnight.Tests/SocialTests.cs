@@ -1021,5 +1021,26 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+        [Fact]
+        public void Guild_info_card_from_the_guild_ranking()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                UIInfo.ShowUIRankingType = UIRankingType.Guild;
+                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                var board = Shown<RankingBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildRankingItem>(board.scrollContent).Length == 2));
+
+                Press(Rows<GuildRankingItem>(board.scrollContent)[0]);
+
+                var card = Shown<GuildInfoTipDialog>(game);
+                Assert.Equal("铁血军团", card.labName.text);
+                Assert.Equal("ID：1001", card.labID.text);
+                Assert.Equal("1", card.labRanking.text);
+                Assert.Equal("2/30", card.labCount.text);
+                Assert.Equal("每天记得捐献！", card.labTip.text);
+            }
+        }
     }
 }
