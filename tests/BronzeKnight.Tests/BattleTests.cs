@@ -364,5 +364,58 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => cures.FindAll(p => p == 10f).Count >= 2, 4), "healed over time");
             }
         }
+
+        [Fact]
+        public void Stat_and_slow_skills_the_ranger_s_eagle_eye_and_gale_raise_his_critical_and_dodge_and_his_multi_shot_slows_the_troll()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1), (1002, 3));
+                StartChapterTwoLevel(game, 204);
+                Hero ranger = Hero.heros[1];
+                Enemy troll = Enemy.enemies[0];
+
+                // Skill_Ranger_3 and Skill_Ranger_4 (level 1): +5 critical, +3 dodge
+                Assert.Equal(ranger.characterAttack.originPhysicsCritical + 5f, ranger.characterAttack.physicsCritical, 2);
+                Assert.Equal(ranger.characterHealth.originDodge + 3f, ranger.characterHealth.dodge, 2);
+
+                // Skill_Ranger_2 (level 1): 20 power at 0.6 earning, 30% slower for 3 s
+                var hurts = HurtsBy(ranger, troll);
+                float shot = GameFormula.CalcDamage(ranger, 0.6f, 20f, troll);
+                float speed = troll.characterControl.originMoveSpeed;
+                Cast(game, ranger, 1, troll);
+                Assert.True(game.RunUntil(() => hurts.Exists(d => Mathf.Abs(d - shot) < 0.01f), 3), "the troll is shot");
+                Assert.True(troll.characterBuff.buffMoveSpeed.isAffect);
+                Assert.Equal(speed * 0.7f, troll.characterControl.agent.speed, 2);
+                Assert.True(game.RunUntil(() => !troll.characterBuff.buffMoveSpeed.isAffect, 4), "the slow wears off");
+                Assert.Equal(speed, troll.characterControl.agent.speed, 2);
+            }
+        }
+
+        [Fact]
+        public void Enemy_control_skills_the_troll_s_roar_taunts_the_heroes_around_and_his_sweep_knocks_them_back()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1));
+                StartChapterTwoLevel(game, 204);
+                Hero knight = Hero.heros[0];
+                Enemy troll = Enemy.enemies[0];
+                Assert.True(game.RunUntil(() => Vector3.Distance(knight.transform.position, troll.transform.position) < 4f, 10), "the knight meets the troll");
+
+                // Skill_Troll_2: the heroes within 6 must attack the troll for 3 s
+                Cast(game, troll, 1, knight);
+                Assert.True(game.RunUntil(() => knight.characterBuff.buffSarcasm.isAffect, 2), "taunted");
+                Assert.Same(troll.characterHealth, knight.characterBuff.buffSarcasm.source.characterHealth);
+                Assert.Same(troll.characterHealth, knight.characterAttack.Hatred.GetMaxHatredCharacter());
+
+                // Skill_Troll_1: the heroes within 4 are pushed away from him for 0.5 s
+                Cast(game, troll, 0, knight);
+                Assert.True(game.RunUntil(() => knight.characterBuff.buffRepel.isAffect, 2), "knocked back");
+                float distance = Vector3.Distance(knight.transform.position, troll.transform.position);
+                Assert.True(game.RunUntil(() => !knight.characterBuff.buffRepel.isAffect, 2), "lands");
+                Assert.True(Vector3.Distance(knight.transform.position, troll.transform.position) > distance);
+            }
+        }
     }
 }

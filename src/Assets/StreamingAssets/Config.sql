@@ -446,11 +446,11 @@ INSERT INTO HeroSkill VALUES (10014, '坚韧', 2014, '坚韧：生命上限提�
 INSERT INTO Icon VALUES (2015, 'SkillAtlas', 'Skill_10021');
 INSERT INTO HeroSkill VALUES (10021, '穿云箭', 2015, '穿云箭：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Ranger_1', 1.5, 0.0, '60|12');
 INSERT INTO Icon VALUES (2016, 'SkillAtlas', 'Skill_10022');
-INSERT INTO HeroSkill VALUES (10022, '多重射击', 2016, '多重射击：造成#0#点伤害', 30, '100|50', 10.0, 0, 1, 1, 'Skill_Ranger_2', 0.6, 0.0, '20|4');
+INSERT INTO HeroSkill VALUES (10022, '多重射击', 2016, '多重射击：造成#0#点伤害并减速#1#%，持续#2#秒', 30, '100|50', 10.0, 1, 1, 1, 'Skill_Ranger_2', 0.6, 0.0, '20|4_30|0_3|0');
 INSERT INTO Icon VALUES (2017, 'SkillAtlas', 'Skill_10023');
-INSERT INTO HeroSkill VALUES (10023, '鹰眼', 2017, '鹰眼：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Ranger_3', 0.0, 0.0, '5|1');
+INSERT INTO HeroSkill VALUES (10023, '鹰眼', 2017, '鹰眼：暴击提高#0#', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Ranger_3', 0.0, 0.0, '5|1');
 INSERT INTO Icon VALUES (2018, 'SkillAtlas', 'Skill_10024');
-INSERT INTO HeroSkill VALUES (10024, '疾风', 2018, '疾风：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Ranger_4', 0.0, 0.0, '3|0.5');
+INSERT INTO HeroSkill VALUES (10024, '疾风', 2018, '疾风：闪避提高#0#', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Ranger_4', 0.0, 0.0, '3|0.5');
 INSERT INTO Icon VALUES (2019, 'SkillAtlas', 'Skill_10031');
 INSERT INTO HeroSkill VALUES (10031, '火球术', 2019, '火球术：造成#0#点伤害', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Mage_1', 0.0, 1.5, '80|15');
 INSERT INTO Icon VALUES (2020, 'SkillAtlas', 'Skill_10032');
@@ -462,7 +462,7 @@ INSERT INTO HeroSkill VALUES (10034, '炽热', 2022, '炽热：造成#0#点伤�
 INSERT INTO Icon VALUES (2023, 'SkillAtlas', 'Skill_11011');
 INSERT INTO HeroSkill VALUES (11011, '横扫', 2023, '横扫：造成#0#点伤害并击退', 10, '100|50', 8.0, 1, 1, 1, 'Skill_Troll_1', 1.5, 0.0, '100|20_0.5|0');
 INSERT INTO Icon VALUES (2024, 'SkillAtlas', 'Skill_11012');
-INSERT INTO HeroSkill VALUES (11012, '怒吼', 2024, '怒吼：嘲讽周围的敌人#0#秒', 10, '100|50', 15.0, 1, 1, 1, 'Skill_Troll_2', 0.0, 0.0, '3|0');
+INSERT INTO HeroSkill VALUES (11012, '怒吼', 2024, '怒吼：嘲讽周围的敌人#0#秒', 10, '100|50', 8.0, 1, 1, 1, 'Skill_Troll_2', 0.0, 0.0, '3|0');
 INSERT INTO Icon VALUES (2025, 'SkillAtlas', 'Skill_12011');
 INSERT INTO HeroSkill VALUES (12011, '劈砍', 2025, '劈砍：造成#0#点伤害', 10, '100|50', 5.0, 1, 1, 1, 'Skill_Skeleton_1', 1.0, 0.0, '10|2');
 INSERT INTO Icon VALUES (2026, 'SkillAtlas', 'Skill_9101');
@@ -572,7 +572,7 @@ INSERT INTO Campaign VALUES (103, 1, 2, 0, '1-3 巨魔洞口', '击败巨魔首�
 INSERT INTO Campaign VALUES (201, 2, 0, 0, '2-1 迷雾小径', '穿过迷雾', 301, 6, 8, 90, 'Campaign_03', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 500, NULL, NULL);
 INSERT INTO Campaign VALUES (202, 2, 1, 0, '2-2 森林深处', '击败森林中的巨魔', 301, 6, 8, 100, 'Campaign_03', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":6,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":6,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":6,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true},{"ID":15,"Probability":30,"Min":1,"Max":1,"IsShow":true}]', 1, 550, NULL, NULL);
 INSERT INTO Campaign VALUES (203, 2, 2, 1, '2-3 守卫营地', '守住营地，击退来袭的骷髅兵', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
-INSERT INTO Campaign VALUES (204, 2, 3, 0, '2-4 巨魔营地', '击败营地里的巨魔首领', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 5.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":20,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
+INSERT INTO Campaign VALUES (204, 2, 3, 0, '2-4 巨魔营地', '击败营地里的巨魔首领', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 5.0, 0.3, 1.0, 1.0, 1.0, 0.1, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":20,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
 INSERT INTO Campaign VALUES (1101, 101, 0, 0, '精英1-1 巨魔巢穴', '获得青铜骑士灵魂石', 302, 12, 12, 120, 'Campaign_02', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1},{"ID":1201,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":5,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":11001,"Probability":50,"Min":1,"Max":1,"IsShow":true},{"ID":1,"Probability":100,"Min":200,"Max":300,"IsShow":true}]', 11001, 1, NULL, NULL);
 INSERT INTO Campaign VALUES (2101, 201, 0, 0, '巨魔首领', '与公会成员一起讨伐巨魔首领', 301, 0, 0, 0, 'Campaign_02', 'Music_Battle', 1.0, 1.0, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1101,"Rank":1,"Rating":1,"Level":10,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '', 6, 10, NULL, NULL);
 
