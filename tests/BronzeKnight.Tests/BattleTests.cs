@@ -417,5 +417,41 @@ namespace BronzeKnight.Tests
                 Assert.True(Vector3.Distance(knight.transform.position, troll.transform.position) > distance);
             }
         }
+
+        [Fact]
+        public void The_menu_background_scrolls_under_the_finger_and_tapping_a_building_opens_its_screen()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => BackGroundMovement.instance != null, 5), "menu background");
+                Transform near = game.Find("BackGround/Near").transform, far = game.Find("BackGround/Far").transform;
+                float nearX = near.localPosition.x, farX = far.localPosition.x;
+
+                // drag the background to the left
+                Engine.SetMousePosition(new Vector3(800, 300, 0));
+                Engine.SetMouseButton(0, true);
+                for (int x = 760; x >= 400; x -= 40)
+                {
+                    game.RunUntil(() => false, 0.03f);
+                    Engine.SetMousePosition(new Vector3(x, 300, 0));
+                }
+                Engine.SetMouseButton(0, false);
+                game.RunUntil(() => false, 1f);
+                Assert.True(near.localPosition.x < nearX - 1f, "the near layer follows the finger");
+                Assert.Equal((near.localPosition.x - nearX) * 0.5f, far.localPosition.x - farX, 2);
+
+                // the altar has come into view: tap it
+                Vector3 building = MenuBackGroundCamera.instance.GetComponent<Camera>().WorldToScreenPoint(game.Find("BackGround/Near/Altar").transform.position);
+                Assert.InRange(building.x, 0f, Screen.width);
+                Engine.SetMousePosition(building);
+                Engine.SetMouseButton(0, true);
+                game.RunUntil(() => false, 0.05f);
+                Engine.SetMouseButton(0, false);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Altar, 5), "altar");
+                Assert.True(game.RunUntil(() => !near.gameObject.activeSelf && !far.gameObject.activeSelf, 2), "the plain background behind other screens");
+                Assert.True(game.Find("BackGround/MenuBG").activeSelf);
+            }
+        }
     }
 }
