@@ -1,3 +1,4 @@
+using BronzeKnight.Host;
 using Game;
 using GameClient;
 using UI;
@@ -451,6 +452,37 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Altar, 5), "altar");
                 Assert.True(game.RunUntil(() => !near.gameObject.activeSelf && !far.gameObject.activeSelf, 2), "the plain background behind other screens");
                 Assert.True(game.Find("BackGround/MenuBG").activeSelf);
+            }
+        }
+
+        [Fact]
+        public void The_hero_screen_shows_the_hero_s_model_which_turns_under_the_finger_and_strikes_a_pose_when_tapped()
+        {
+            using (var game = new Game())
+            {
+                const string Board = "UI/Menu/CharacterBoard";
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+                Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+                Transform pos = game.Find(Board + "/Rotate/Show/Pos").transform;
+                Assert.True(game.RunUntil(() => pos.childCount > 0 && pos.GetChild(0).gameObject.activeSelf, 5), "the knight's model");
+                CharacterUIShow knight = pos.GetChild(0).GetComponent<CharacterUIShow>();
+                Assert.Equal("Knight(Clone)", knight.name);
+
+                // the finger presses the model and slides 200 px to the left: it turns 100 degrees
+                GameObject rotate = game.Find(Board + "/Rotate");
+                Engine.SetMousePosition(new Vector3(800, 300, 0));
+                Engine.SetMouseButton(0, true);
+                game.RunUntil(() => false, 0.05f);
+                UICamera.Notify(rotate, "OnPress", true);
+                Engine.SetMousePosition(new Vector3(600, 300, 0));
+                Assert.True(game.RunUntil(() => Mathf.Abs(pos.localEulerAngles.y - 100f) < 0.5f, 3), "turned");
+                Engine.SetMouseButton(0, false);
+                game.RunUntil(() => false, 0.05f);
+
+                UICamera.Notify(rotate, "OnClick", null);
+                Assert.True(knight.characterState.animator.GetCurrentAnimatorStateInfo(0).IsName("idle1"));
             }
         }
     }
