@@ -485,5 +485,20 @@ namespace BronzeKnight.Tests
                 Assert.True(knight.characterState.animator.GetCurrentAnimatorStateInfo(0).IsName("idle1"));
             }
         }
+
+        [Fact]
+        public void Halo_skills_the_mage_s_blazing_aura_raises_every_ally_s_attack_power()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1), (1003, 3));
+                StartLevel(game, 101);
+
+                // Skill_Mage_4 (level 1): +10% physics power to every hero, the mage too
+                foreach (Hero hero in new[] { Hero.heros[0], Hero.heros[1] })
+                    Assert.Equal(hero.characterAttack.originPhysicsPower * 1.1f, hero.characterAttack.physicsPower, 2);
+                Assert.Equal(Enemy.enemies[0].characterAttack.originPhysicsPower, Enemy.enemies[0].characterAttack.physicsPower, 2);
+            }
+        }
     }
 }

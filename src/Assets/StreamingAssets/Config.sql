@@ -458,7 +458,7 @@ INSERT INTO HeroSkill VALUES (10032, '烈焰风暴', 2020, '烈焰风暴：每#1
 INSERT INTO Icon VALUES (2021, 'SkillAtlas', 'Skill_10033');
 INSERT INTO HeroSkill VALUES (10033, '魔力涌动', 2021, '魔力涌动：为周围友军恢复#0#点生命，之后每#2#秒恢复#1#点，持续#3#秒', 30, '100|50', 8.0, 1, 1, 1, 'Skill_Mage_3', 0.0, 0.0, '60|10_10|2_1|0_3|0');
 INSERT INTO Icon VALUES (2022, 'SkillAtlas', 'Skill_10034');
-INSERT INTO HeroSkill VALUES (10034, '炽热', 2022, '炽热：造成#0#点伤害', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Mage_4', 0.0, 0.0, '3|0.5');
+INSERT INTO HeroSkill VALUES (10034, '炽热', 2022, '炽热：全体友军物理攻击提高#0#%', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Mage_4', 0.0, 0.0, '10|1');
 INSERT INTO Icon VALUES (2023, 'SkillAtlas', 'Skill_11011');
 INSERT INTO HeroSkill VALUES (11011, '横扫', 2023, '横扫：造成#0#点伤害并击退', 10, '100|50', 8.0, 1, 1, 1, 'Skill_Troll_1', 1.5, 0.0, '100|20_0.5|0');
 INSERT INTO Icon VALUES (2024, 'SkillAtlas', 'Skill_11012');
