@@ -294,14 +294,14 @@ namespace BronzeKnight.Tests
         }
 
         /// <summary>
-        /// Damage and cures the given unit takes from one hero, as the battle reports them.
+        /// Damage one unit takes from another, as the battle reports it (critical hits counted at their base value).
         /// </summary>
         private static System.Collections.Generic.List<float> HurtsBy(CharacterCom from, CharacterCom to)
         {
             var hurts = new System.Collections.Generic.List<float>();
             Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
             {
-                if (murderer.gameObject == from.gameObject && sufferer.gameObject == to.gameObject && !critical) hurts.Add(damage);
+                if (murderer.gameObject == from.gameObject && sufferer.gameObject == to.gameObject) hurts.Add(critical ? damage / 1.5f : damage);
             };
             return hurts;
         }
