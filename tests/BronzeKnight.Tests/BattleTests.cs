@@ -1,3 +1,4 @@
+using BronzeKnight.Host;
 using Game;
 using GameClient;
 using UI;
@@ -293,14 +294,14 @@ namespace BronzeKnight.Tests
         }
 
         /// <summary>
-        /// Damage and cures the given unit takes from one hero, as the battle reports them.
+        /// Damage one unit takes from another, as the battle reports it (critical hits counted at their base value).
         /// </summary>
         private static System.Collections.Generic.List<float> HurtsBy(CharacterCom from, CharacterCom to)
         {
             var hurts = new System.Collections.Generic.List<float>();
             Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
             {
-                if (murderer.gameObject == from.gameObject && sufferer.gameObject == to.gameObject && !critical) hurts.Add(damage);
+                if (murderer.gameObject == from.gameObject && sufferer.gameObject == to.gameObject) hurts.Add(critical ? damage / 1.5f : damage);
             };
             return hurts;
         }
@@ -362,6 +363,141 @@ namespace BronzeKnight.Tests
                 Cast(game, mage, 2, knight);
                 Assert.True(game.RunUntil(() => cures.Contains(60f), 2), "healed at once");
                 Assert.True(game.RunUntil(() => cures.FindAll(p => p == 10f).Count >= 2, 4), "healed over time");
+            }
+        }
+
+        [Fact]
+        public void Stat_and_slow_skills_the_ranger_s_eagle_eye_and_gale_raise_his_critical_and_dodge_and_his_multi_shot_slows_the_troll()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1), (1002, 3));
+                StartChapterTwoLevel(game, 204);
+                Hero ranger = Hero.heros[1];
+                Enemy troll = Enemy.enemies[0];
+
+                // Skill_Ranger_3 and Skill_Ranger_4 (level 1): +5 critical, +3 dodge
+                Assert.Equal(ranger.characterAttack.originPhysicsCritical + 5f, ranger.characterAttack.physicsCritical, 2);
+                Assert.Equal(ranger.characterHealth.originDodge + 3f, ranger.characterHealth.dodge, 2);
+
+                // Skill_Ranger_2 (level 1): 20 power at 0.6 earning, 30% slower for 3 s
+                var hurts = HurtsBy(ranger, troll);
+                float shot = GameFormula.CalcDamage(ranger, 0.6f, 20f, troll);
+                float speed = troll.characterControl.originMoveSpeed;
+                Cast(game, ranger, 1, troll);
+                Assert.True(game.RunUntil(() => hurts.Exists(d => Mathf.Abs(d - shot) < 0.01f), 3), "the troll is shot");
+                Assert.True(troll.characterBuff.buffMoveSpeed.isAffect);
+                Assert.Equal(speed * 0.7f, troll.characterControl.agent.speed, 2);
+                Assert.True(game.RunUntil(() => !troll.characterBuff.buffMoveSpeed.isAffect, 4), "the slow wears off");
+                Assert.Equal(speed, troll.characterControl.agent.speed, 2);
+            }
+        }
+
+        [Fact]
+        public void Enemy_control_skills_the_troll_s_roar_taunts_the_heroes_around_and_his_sweep_knocks_them_back()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1));
+                StartChapterTwoLevel(game, 204);
+                Hero knight = Hero.heros[0];
+                Enemy troll = Enemy.enemies[0];
+                Assert.True(game.RunUntil(() => Vector3.Distance(knight.transform.position, troll.transform.position) < 4f, 10), "the knight meets the troll");
+
+                // Skill_Troll_2: the heroes within 6 must attack the troll for 3 s
+                Cast(game, troll, 1, knight);
+                Assert.True(game.RunUntil(() => knight.characterBuff.buffSarcasm.isAffect, 2), "taunted");
+                Assert.Same(troll.characterHealth, knight.characterBuff.buffSarcasm.source.characterHealth);
+                Assert.Same(troll.characterHealth, knight.characterAttack.Hatred.GetMaxHatredCharacter());
+
+                // Skill_Troll_1: the heroes within 4 are pushed away from him for 0.5 s
+                Cast(game, troll, 0, knight);
+                Assert.True(game.RunUntil(() => knight.characterBuff.buffRepel.isAffect, 2), "knocked back");
+                float distance = Vector3.Distance(knight.transform.position, troll.transform.position);
+                Assert.True(game.RunUntil(() => !knight.characterBuff.buffRepel.isAffect, 2), "lands");
+                Assert.True(Vector3.Distance(knight.transform.position, troll.transform.position) > distance);
+            }
+        }
+
+        [Fact]
+        public void The_menu_background_scrolls_under_the_finger_and_tapping_a_building_opens_its_screen()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => BackGroundMovement.instance != null, 5), "menu background");
+                Transform near = game.Find("BackGround/Near").transform, far = game.Find("BackGround/Far").transform;
+                float nearX = near.localPosition.x, farX = far.localPosition.x;
+
+                // drag the background to the left
+                Engine.SetMousePosition(new Vector3(800, 300, 0));
+                Engine.SetMouseButton(0, true);
+                for (int x = 760; x >= 400; x -= 40)
+                {
+                    game.RunUntil(() => false, 0.03f);
+                    Engine.SetMousePosition(new Vector3(x, 300, 0));
+                }
+                Engine.SetMouseButton(0, false);
+                game.RunUntil(() => false, 1f);
+                Assert.True(near.localPosition.x < nearX - 1f, "the near layer follows the finger");
+                Assert.Equal((near.localPosition.x - nearX) * 0.5f, far.localPosition.x - farX, 2);
+
+                // the altar has come into view: tap it
+                Vector3 building = MenuBackGroundCamera.instance.GetComponent<Camera>().WorldToScreenPoint(game.Find("BackGround/Near/Altar").transform.position);
+                Assert.InRange(building.x, 0f, Screen.width);
+                Engine.SetMousePosition(building);
+                Engine.SetMouseButton(0, true);
+                game.RunUntil(() => false, 0.05f);
+                Engine.SetMouseButton(0, false);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Altar, 5), "altar");
+                Assert.True(game.RunUntil(() => !near.gameObject.activeSelf && !far.gameObject.activeSelf, 2), "the plain background behind other screens");
+                Assert.True(game.Find("BackGround/MenuBG").activeSelf);
+            }
+        }
+
+        [Fact]
+        public void The_hero_screen_shows_the_hero_s_model_which_turns_under_the_finger_and_strikes_a_pose_when_tapped()
+        {
+            using (var game = new Game())
+            {
+                const string Board = "UI/Menu/CharacterBoard";
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+                Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+                Transform pos = game.Find(Board + "/Rotate/Show/Pos").transform;
+                Assert.True(game.RunUntil(() => pos.childCount > 0 && pos.GetChild(0).gameObject.activeSelf, 5), "the knight's model");
+                CharacterUIShow knight = pos.GetChild(0).GetComponent<CharacterUIShow>();
+                Assert.Equal("Knight(Clone)", knight.name);
+
+                // the finger presses the model and slides 200 px to the left: it turns 100 degrees
+                GameObject rotate = game.Find(Board + "/Rotate");
+                Engine.SetMousePosition(new Vector3(800, 300, 0));
+                Engine.SetMouseButton(0, true);
+                game.RunUntil(() => false, 0.05f);
+                UICamera.Notify(rotate, "OnPress", true);
+                Engine.SetMousePosition(new Vector3(600, 300, 0));
+                Assert.True(game.RunUntil(() => Mathf.Abs(pos.localEulerAngles.y - 100f) < 0.5f, 3), "turned");
+                Engine.SetMouseButton(0, false);
+                game.RunUntil(() => false, 0.05f);
+
+                UICamera.Notify(rotate, "OnClick", null);
+                Assert.True(knight.characterState.animator.GetCurrentAnimatorStateInfo(0).IsName("idle1"));
+            }
+        }
+
+        [Fact]
+        public void Halo_skills_the_mage_s_blazing_aura_raises_every_ally_s_attack_power()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1), (1003, 3));
+                StartLevel(game, 101);
+
+                // Skill_Mage_4 (level 1): +10% physics power to every hero, the mage too
+                foreach (Hero hero in new[] { Hero.heros[0], Hero.heros[1] })
+                    Assert.Equal(hero.characterAttack.originPhysicsPower * 1.1f, hero.characterAttack.physicsPower, 2);
+                Assert.Equal(Enemy.enemies[0].characterAttack.originPhysicsPower, Enemy.enemies[0].characterAttack.physicsPower, 2);
             }
         }
     }
