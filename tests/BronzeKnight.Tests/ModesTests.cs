@@ -18,6 +18,14 @@ namespace BronzeKnight.Tests
             return game.Server.State.Players["10001"].AsObject();
         }
 
+        /// <summary>Into the game and its menu scene (a battle loaded before the menu scene has ended its loading would be ended early by it).</summary>
+        private static void EnterBattleReady(Game game)
+        {
+            game.EnterGame();
+            Assert.True(game.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MenuBGScene"));
+            game.RunUntil(() => false, 0.5f);
+        }
+
         private static void OpenAdventure(Game game)
         {
             // a fresh process has no level chosen and shows the normal chapters
@@ -258,7 +266,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
-                game.EnterGame();
+                EnterBattleReady(game);
                 OpenArena(game);
                 string enemy = Arena + "/Enemys/Enemy0";
                 Assert.Equal("1", game.Text(enemy + "/Active/Ranking"));
@@ -282,6 +290,10 @@ namespace BronzeKnight.Tests
                 Assert.Equal("6", game.Text(Best + "/History"));
                 Assert.Equal("1", game.Text(Best + "/Now"));
                 Assert.Equal("5", game.Text(Best + "/Reward"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")));
+                Launcher.Press("UI/Menu/ArenaVictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Arena), "back to the arena");
                 Assert.Equal(1, Client.Arena.Ranking);
                 lock (game.Server.State.Sync)
                 {
@@ -473,7 +485,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     Player(game)["Player"]["Level"] = 10;
-                game.EnterGame();
+                EnterBattleReady(game);
                 OpenSupplyTrial(game);
                 Assert.Equal("击败守卫，夺取补给金币。\n", game.Text(TrialMap + "/Describe"));
                 Assert.Equal(1, game.Find(TrialMap + "/Scroll/List").transform.childCount);
@@ -491,6 +503,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
                 Assert.True(game.RunUntil(() => Client.Trial[101].ClearRank > 0));
                 Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                Launcher.Press("UI/Menu/VictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Treasure), "back to the trials");
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal("[1001,null,null]", Player(game)["Trial"]["Team"]["1"].ToJsonString());
@@ -593,7 +607,7 @@ namespace BronzeKnight.Tests
                 long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 7200;
                 lock (game.Server.State.Sync)
                     game.Server.State.Root["Mines"]["112"]["StartTime"] = start; // out of its safe time, 120 minutes of silver (20 a minute)
-                game.EnterGame();
+                EnterBattleReady(game);
                 OpenMine(game);
                 Launcher.Press(Mine + "/Mines/Mine1");
                 const string Info = "UI/Dialog/Panel0/MineInfoDialog";
@@ -616,6 +630,9 @@ namespace BronzeKnight.Tests
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
                 Assert.True(game.RunUntil(() => (int)Client.Me.MineCoin.Amount == 360));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")));
+                Launcher.Press("UI/Menu/ArenaVictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Mine), "back to the mines");
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal(360, (int)Player(game)["Bag"]["7"]);
