@@ -663,6 +663,46 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Glory_match_an_opponent_fight_and_win_score()
+        {
+            const string Board = "UI/Menu/GloryBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
+                EnterBattleReady(game);
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Score") != ""));
+                Assert.Equal("积分：990", game.Text(Board + "/Integral/Score"));
+                Assert.Equal("第一赛季", game.Text(Board + "/Rank/Season"));
+                Assert.Equal("距离下一段位还差10分", game.Text(Board + "/Integral/ScoreTip"));
+
+                Assert.True(game.RunUntil(() => Client.Glory.Team != null));
+                Launcher.Press(Board + "/Rank/Map");
+                Assert.True(Launcher.IsShown(Board + "/Rank/Prepare"), Launcher.IsShown("UI/Load/TextTip") ? game.Text("UI/Load/TextTip/Text") : "");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
+                Assert.Equal(GameMode.Glory, Client.Game.Mode);
+                Assert.Equal("测试玩家", game.Text("UI/Menu/GloryPlayBoard/Play/Team0/Name"));
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.HonorgroundBestRanking, 30), "new score");
+                const string Best = "UI/Dialog/Panel0/GloryBestRankingDialog";
+                Assert.True(game.RunUntil(() => game.Text(Best + "/Now") == "1020"));
+                Assert.Equal("30", game.Text(Best + "/Add"));
+                Assert.Equal(2, (int)Client.Glory.Grade); // silver from 1000 on
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1020, (int)Player(game)["Glory"]["Score"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Glory_Played"]);
+                }
+            }
+        }
+
         private const string Mercenary = "UI/Menu/MercenaryBoard";
 
         [Fact]

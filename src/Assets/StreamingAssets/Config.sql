@@ -583,11 +583,11 @@ INSERT INTO GloryChest VALUES (3, '黄金宝箱', 'GloryChest_3');
 -- Glory
 CREATE TABLE Glory (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, Name TEXT, RoadLine INT, Camera REAL, Score INT, Icon INT, ChestID_1 INT, ChestID_2 INT, ChestID_3 INT);
 INSERT INTO Icon VALUES (2071, 'UI Atlas', 'Icon_UI_Glory_1');
-INSERT INTO Glory VALUES (1, 'Glory_01', 'Music_Battle', '青铜', 0, 10.0, 0, 2071, 1, NULL, NULL);
+INSERT INTO Glory VALUES (1, 'Arena_01', 'Music_Battle', '青铜', 0, 10.0, 0, 2071, 1, NULL, NULL);
 INSERT INTO Icon VALUES (2072, 'UI Atlas', 'Icon_UI_Glory_2');
-INSERT INTO Glory VALUES (2, 'Glory_01', 'Music_Battle', '白银', 0, 10.0, 1000, 2072, 1, 2, NULL);
+INSERT INTO Glory VALUES (2, 'Arena_01', 'Music_Battle', '白银', 0, 10.0, 1000, 2072, 1, 2, NULL);
 INSERT INTO Icon VALUES (2073, 'UI Atlas', 'Icon_UI_Glory_3');
-INSERT INTO Glory VALUES (3, 'Glory_01', 'Music_Battle', '黄金', 0, 10.0, 2000, 2073, 1, 2, 3);
+INSERT INTO Glory VALUES (3, 'Arena_01', 'Music_Battle', '黄金', 0, 10.0, 2000, 2073, 1, 2, 3);
 
 -- GloryReward
 CREATE TABLE GloryReward (Ranking INT PRIMARY KEY, Item1_ID INT, Item1_Amount INT, Item2_ID INT, Item2_Amount INT, Item3_ID INT, Item3_Amount INT, Item4_ID INT, Item4_Amount INT, Item5_ID INT, Item5_Amount INT, Item6_ID INT, Item6_Amount INT);
