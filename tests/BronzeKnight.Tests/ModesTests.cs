@@ -776,5 +776,35 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Mercenary_recall_pays_the_time_worked_and_returns_half_the_energy_left()
+        {
+            using (var game = new Game())
+            {
+                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Bag"]["19"] = 0;
+                    Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 1800) + ", \"EndTime\": " + (now + 3630) + "}]");
+                }
+                game.EnterGame();
+                MercenaryBoard.Show();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/EndWorkButton")));
+
+                Launcher.Press(Mercenary + "/EndWorkButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("紧急召回获得物品：\n（紧急召回返还30点精力）", UIInfo.GetItemDialogTip);
+                Assert.Equal(300, (int)UIInfo.ShowRewardItemInfoList[0].Amount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(30, (int)Player(game)["Bag"]["19"]);
+                    Assert.Equal(10300, (int)Player(game)["Bag"]["1"]);
+                    Assert.Empty(Player(game)["Mercenary"].AsArray());
+                }
+            }
+        }
     }
 }
