@@ -18,6 +18,14 @@ namespace BronzeKnight.Tests
             return game.Server.State.Players["10001"].AsObject();
         }
 
+        /// <summary>Into the game and its menu scene (a battle loaded before the menu scene has ended its loading would be ended early by it).</summary>
+        private static void EnterBattleReady(Game game)
+        {
+            game.EnterGame();
+            Assert.True(game.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MenuBGScene"));
+            game.RunUntil(() => false, 0.5f);
+        }
+
         private static void OpenAdventure(Game game)
         {
             // a fresh process has no level chosen and shows the normal chapters
@@ -258,7 +266,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
-                game.EnterGame();
+                EnterBattleReady(game);
                 OpenArena(game);
                 string enemy = Arena + "/Enemys/Enemy0";
                 Assert.Equal("1", game.Text(enemy + "/Active/Ranking"));
@@ -282,6 +290,10 @@ namespace BronzeKnight.Tests
                 Assert.Equal("6", game.Text(Best + "/History"));
                 Assert.Equal("1", game.Text(Best + "/Now"));
                 Assert.Equal("5", game.Text(Best + "/Reward"));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")));
+                Launcher.Press("UI/Menu/ArenaVictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Arena), "back to the arena");
                 Assert.Equal(1, Client.Arena.Ranking);
                 lock (game.Server.State.Sync)
                 {
@@ -473,7 +485,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     Player(game)["Player"]["Level"] = 10;
-                game.EnterGame();
+                EnterBattleReady(game);
                 OpenSupplyTrial(game);
                 Assert.Equal("击败守卫，夺取补给金币。\n", game.Text(TrialMap + "/Describe"));
                 Assert.Equal(1, game.Find(TrialMap + "/Scroll/List").transform.childCount);
@@ -491,6 +503,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
                 Assert.True(game.RunUntil(() => Client.Trial[101].ClearRank > 0));
                 Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                Launcher.Press("UI/Menu/VictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Treasure), "back to the trials");
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal("[1001,null,null]", Player(game)["Trial"]["Team"]["1"].ToJsonString());
@@ -593,7 +607,7 @@ namespace BronzeKnight.Tests
                 long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 7200;
                 lock (game.Server.State.Sync)
                     game.Server.State.Root["Mines"]["112"]["StartTime"] = start; // out of its safe time, 120 minutes of silver (20 a minute)
-                game.EnterGame();
+                EnterBattleReady(game);
                 OpenMine(game);
                 Launcher.Press(Mine + "/Mines/Mine1");
                 const string Info = "UI/Dialog/Panel0/MineInfoDialog";
@@ -616,6 +630,9 @@ namespace BronzeKnight.Tests
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
                 Assert.True(game.RunUntil(() => (int)Client.Me.MineCoin.Amount == 360));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")));
+                Launcher.Press("UI/Menu/ArenaVictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Mine), "back to the mines");
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal(360, (int)Player(game)["Bag"]["7"]);
@@ -643,6 +660,46 @@ namespace BronzeKnight.Tests
                 Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("M月d日"), rows[0].labDate.text);
                 Assert.Equal("防御[FFC800]铁壁[-]的进攻失败，失去[FFC800]30[-]个魔晶石", rows[2].labLog.text);
                 Assert.Equal("成功占领[FFC800]铁矿[-]级矿场", rows[3].labLog.text);
+            }
+        }
+
+        [Fact]
+        public void Glory_match_an_opponent_fight_and_win_score()
+        {
+            const string Board = "UI/Menu/GloryBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
+                EnterBattleReady(game);
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Score") != ""));
+                Assert.Equal("积分：990", game.Text(Board + "/Integral/Score"));
+                Assert.Equal("第一赛季", game.Text(Board + "/Rank/Season"));
+                Assert.Equal("距离下一段位还差10分", game.Text(Board + "/Integral/ScoreTip"));
+
+                Assert.True(game.RunUntil(() => Client.Glory.Team != null));
+                Launcher.Press(Board + "/Rank/Map");
+                Assert.True(Launcher.IsShown(Board + "/Rank/Prepare"), Launcher.IsShown("UI/Load/TextTip") ? game.Text("UI/Load/TextTip/Text") : "");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
+                Assert.Equal(GameMode.Glory, Client.Game.Mode);
+                Assert.Equal("测试玩家", game.Text("UI/Menu/GloryPlayBoard/Play/Team0/Name"));
+                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
+                {
+                    if (e != null && e.characterHealth.isAlive)
+                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                }
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.HonorgroundBestRanking, 30), "new score");
+                const string Best = "UI/Dialog/Panel0/GloryBestRankingDialog";
+                Assert.True(game.RunUntil(() => game.Text(Best + "/Now") == "1020"));
+                Assert.Equal("30", game.Text(Best + "/Add"));
+                Assert.Equal(2, (int)Client.Glory.Grade); // silver from 1000 on
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1020, (int)Player(game)["Glory"]["Score"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["Glory_Played"]);
+                }
             }
         }
 
@@ -716,6 +773,36 @@ namespace BronzeKnight.Tests
                 {
                     Assert.Empty(Player(game)["Mercenary"].AsArray());
                     Assert.Equal(10600, (int)Player(game)["Bag"]["1"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Mercenary_recall_pays_the_time_worked_and_returns_half_the_energy_left()
+        {
+            using (var game = new Game())
+            {
+                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Bag"]["19"] = 0;
+                    Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 1800) + ", \"EndTime\": " + (now + 3630) + "}]");
+                }
+                game.EnterGame();
+                MercenaryBoard.Show();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/EndWorkButton")));
+
+                Launcher.Press(Mercenary + "/EndWorkButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("紧急召回获得物品：\n（紧急召回返还30点精力）", UIInfo.GetItemDialogTip);
+                Assert.Equal(300, (int)UIInfo.ShowRewardItemInfoList[0].Amount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(30, (int)Player(game)["Bag"]["19"]);
+                    Assert.Equal(10300, (int)Player(game)["Bag"]["1"]);
+                    Assert.Empty(Player(game)["Mercenary"].AsArray());
                 }
             }
         }
