@@ -126,8 +126,9 @@ namespace GameServer
                 int wins = ((int?)g["WinCount"] ?? 0) + 1;
                 int fights = ((int?)today["FightTimes"] ?? 0) + 1;
                 g["WinCount"] = wins;
+                g["Score"] = ((int?)g["Score"] ?? 0) + (int)state.Config["GuildAcross"]["WinScore"];
                 today["FightTimes"] = fights;
-                AddGuildAcrossLog(g, p, true);
+                AddGuildAcrossLog(state, g, p, true);
                 return new JsonArray(wins, fights);
             };
             // P = [enemyID, enemyGuildID]; Msg = [todayFailedTimes, todayFightTimes]
@@ -139,7 +140,9 @@ namespace GameServer
                 int fights = ((int?)today["FightTimes"] ?? 0) + 1;
                 today["FailedTimes"] = fails;
                 today["FightTimes"] = fights;
-                AddGuildAcrossLog(Obj(player, "GuildAcross"), p, false);
+                var war = Obj(player, "GuildAcross");
+                war["Score"] = ((int?)war["Score"] ?? 0) + (int)state.Config["GuildAcross"]["FailScore"];
+                AddGuildAcrossLog(state, war, p, false);
                 return new JsonArray(fails, fights);
             };
             // Msg = [[log, ...]]
@@ -164,11 +167,18 @@ namespace GameServer
             };
         }
 
-        private static void AddGuildAcrossLog(JsonObject g, JsonArray p, bool win)
+        private static void AddGuildAcrossLog(ServerState state, JsonObject g, JsonArray p, bool win)
         {
+            // the enemy as the match gave him (name, guild), else what the client said
+            JsonNode enemy = null;
+            foreach (var el in state.Root["GuildAcrossPlayers"]?.AsArray() ?? new JsonArray())
+            {
+                if (el["Player"]?["ID"]?.ToString() == p[0]?.ToString())
+                    enemy = el["Player"].DeepClone();
+            }
             Arr(g, "Logs").Add(new JsonObject
             {
-                ["Enemy"] = new JsonObject { ["ID"] = p[0]?.ToString(), ["GuildID"] = p[1]?.ToString(), ["AvatarID"] = 1, ["Nickname"] = p[0]?.ToString(), ["Level"] = 1 },
+                ["Enemy"] = enemy ?? new JsonObject { ["ID"] = p[0]?.ToString(), ["GuildID"] = p[1]?.ToString(), ["AvatarID"] = 1, ["Nickname"] = p[0]?.ToString(), ["Level"] = 1 },
                 ["Time"] = ServerState.Now,
                 ["Win"] = win,
             });

@@ -267,6 +267,18 @@ namespace BronzeKnight.Tests
                     Assert.Equal("30001", (string)war["Logs"][0]["Enemy"]["ID"]);
                     Assert.Equal("2001", (string)war["Logs"][0]["Enemy"]["GuildID"]);
                 }
+
+                // back on the war board, the fight log shows the day and the won fight
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")), "victory shown");
+                UICamera.Notify(game.Find("UI/Menu/ArenaVictoryBoard/Back"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildAcross && game.Text(GuildWar + "/Score") == "3", 15), "back on the board");
+                Launcher.Press(GuildWar + "/LogButton");
+                const string Log = "UI/Dialog/Panel0/GuildAcrossLogDialog/Content/Scroll/List";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log) && game.Find(Log).transform.childCount == 2), "log");
+                Transform fight = game.Find(Log).transform.GetChild(1);
+                Assert.Equal("远征骑士", fight.Find("Content/Their/Name").GetComponent<UILabel>().text);
+                Assert.Equal("远征军", fight.Find("Content/TheirGuild").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Win", fight.Find("Content/MyResult").GetComponent<UISprite>().spriteName);
             }
         }
 
