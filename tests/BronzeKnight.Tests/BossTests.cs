@@ -472,5 +472,25 @@ namespace BronzeKnight.Tests
                     Assert.Equal("[1002,1001]", game.Server.State.Players["10001"]["WorldBoss"]["Team"].ToJsonString());
             }
         }
+
+        [Fact]
+        public void Guild_war_rankings_show_this_round_and_not_the_final_yet()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildWarAtFightTime(game, "{\"SignedUp\": true}");
+                Launcher.Press(GuildWar + "/RankButton");
+                const string Rank = "UI/Dialog/Panel0/GuildAcrossRankDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rank) && game.Find(Rank + "/Rank/Guilds/List").transform.childCount == 2), "rankings");
+                // our guild "铁血军团" stands second with 12 points
+                Assert.Equal("2", game.Text(Rank + "/GuildRank"));
+                Assert.Equal("12", game.Text(Rank + "/GuildScore"));
+                Assert.Equal("积分:30", game.Find(Rank + "/Rank/Guilds/List").transform.GetChild(0).Find("Score").GetComponent<UILabel>().text);
+
+                // Wednesday is the second round: the final's board is not open yet
+                Launcher.Press(Rank + "/FinalFight");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text").EndsWith("战未进行到该阶段")));
+            }
+        }
     }
 }

@@ -7,7 +7,6 @@ namespace GameClient
 {
     public class GuildAcrossLeaderInfo : GuildInfo
     {
-        public int Ranking = 0;
         private int totalPower = 0;
         public int Score = 0;
         public int joinCount = 0;
