@@ -492,5 +492,39 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text").EndsWith("战未进行到该阶段")));
             }
         }
+
+        [Fact]
+        public void World_boss_the_room_is_shared_with_the_players_already_fighting()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 10);
+                string room = "WorldBoss:" + Client.WorldBoss.GetCurrentField().ID;
+                lock (game.Server.State.Sync)
+                {
+                    // 10002 fights the boss with his ranger
+                    game.Server.State.Players["10002"]["WorldBoss"] = new JsonObject { ["Team"] = new JsonArray(1002) };
+                    game.Server.State.Players["10002"]["Hero"] = JsonNode.Parse("{\"1002\": {\"ID\": 1002, \"Rank\": 1, \"Rating\": 1, \"Level\": 3, \"Exp\": 0, \"Skill\": [1, 1, 1, 1], \"Equip\": [null, null, null, null, null, null]}}");
+                    game.Server.State.Root["BossRooms"] = JsonNode.Parse("{\"" + room + "\": {\"TotalDamage\": 0, \"InRoom\": [\"10002\"]}}");
+                }
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "开始挑战"), "room");
+                Launcher.Press(Room + "/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.OtherPlayer.Count == 1, 20), "fight");
+
+                FakeWorldBossPlayer other = GameModeFakeWorldBoss.Ins.OtherPlayer["10002"];
+                Assert.Equal(1002, other.CurrentHero.characterState.heroInfo.Data.ID);
+                Assert.NotNull(other.CurrentHero.GetComponent<WorldBossOtherHero>());
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[\"10002\",\"10001\"]", game.Server.State.Root["BossRooms"][room]["InRoom"].ToJsonString());
+
+                // he leaves: his hero goes
+                lock (game.Server.State.Sync)
+                    game.Server.State.Push(10001, "WorldBoss.OnPlayerLeave", new JsonArray(UIInfo.ShowWorldBossInfo.ID, "10002"));
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins.OtherPlayer.Count == 0 && other.CurrentHero == null), "left");
+            }
+        }
     }
 }
