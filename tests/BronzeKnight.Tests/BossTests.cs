@@ -526,5 +526,28 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins.OtherPlayer.Count == 0 && other.CurrentHero == null), "left");
             }
         }
+
+        [Fact]
+        public void Guild_war_a_team_saved_after_the_sign_up_closes_is_refused()
+        {
+            using (var game = new Game())
+            {
+                EnterGuild(game, GuildDuty.Member);
+                SetClock(DayOfWeek.Wednesday, 11, 59);
+                Launcher.Press("UI/Menu/GuildBoard/GuildAcross");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildWar) && game.Text(GuildWar + "/FightButton/Label") == "报 名"), "war board");
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/Heros/List/1001")), "team setup");
+                Launcher.Press(Prepare + "/Heros/List/1001");
+
+                // the sign-up closes at 12:00 while the player picks
+                SetClock(DayOfWeek.Wednesday, 12, 1);
+                Launcher.Press(Prepare + "/SaveButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "当前不在报名时间内！"));
+                Assert.Equal(MenuType.FightPrepare, MainNGUIController.Instance.CurrentMenuType);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Today"]["GuildAcross"]?["SignedUp"]);
+            }
+        }
     }
 }
