@@ -10,7 +10,7 @@ namespace GameServer
     {
         // Root "BossRooms": {"WorldBoss:<fieldID>" | "GuildBoss:<guildID>": {TotalDamage, InRoom: [playerID],
         //   Players: {playerID: {TotalDamage, DeadTime, PlayedTimes, GemRevive}}}}
-        // Player "WorldBoss"/"GuildBoss": {Team}; Config "Boss": {TeamReviveCD, TeamReviveGemCost_a, TeamReviveGemCost_b}
+        // Player "WorldBoss"/"GuildBoss": {Team}; Config "Boss": {TeamReviveGemCost_a, TeamReviveGemCost_b}
         private static void AddBosses(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             foreach (string mode in new[] { "WorldBoss", "GuildBoss" })
@@ -67,8 +67,6 @@ namespace GameServer
                 {
                     var r = room(s, p);
                     var me = BossMe(r, s);
-                    if (BossReviveCD(state, me) > 0)
-                        throw new ActionError("队伍复活中");
                     me["PlayedTimes"] = (int)me["PlayedTimes"] + 1;
                     var bag = Obj(Me(s), "Bag");
                     var changed = new JsonArray();
@@ -236,12 +234,6 @@ namespace GameServer
                 me["GemRevive"] = 0;
             }
             return me;
-        }
-
-        private static long BossReviveCD(ServerState state, JsonObject me)
-        {
-            long dead = (long)me["DeadTime"];
-            return dead == 0 ? 0 : dead + (int)state.Config["Boss"]["TeamReviveCD"] - ServerState.Now;
         }
 
         private static long BossAddDamage(ServerState state, string mode, JsonArray p, JsonObject room, Session s, long damage)
