@@ -45,23 +45,6 @@ namespace GameServer
                     return new JsonArray(head, Obj(r, "Players").Count, my);
                 };
                 map[m + ".Leave"] = (s, p) => new JsonArray();
-                // P = [id]; Msg = [[leader, ...], leaderUpdated]
-                map[m + ".GetLeader"] = (s, p) =>
-                {
-                    var r = room(s, p);
-                    return new JsonArray(BossLeaders(state, r), Obj(r, "Players").Count);
-                };
-                // P = [id, [playerID, ...]]; Msg = [[[playerID, damage], ...]]
-                map[m + ".GetLeaderDamage"] = (s, p) =>
-                {
-                    var players = Obj(room(s, p), "Players");
-                    var list = new JsonArray();
-                    foreach (var id in p[1].AsArray())
-                        list.Add(new JsonArray(id.ToString(), (long?)players[id.ToString()]?["TotalDamage"] ?? 0L));
-                    return new JsonArray(list);
-                };
-                // guild: Msg = [[leader, ...]]
-                map[m + ".GetLeaderBoard"] = (s, p) => new JsonArray(BossLeaders(state, room(s, p)));
                 // world: P = [id, [buffID, ...]]; guild: P = [[buffID, ...]]; Msg = [[[itemID, amount], ...]]
                 map[m + ".Start"] = (s, p) =>
                 {
@@ -142,6 +125,24 @@ namespace GameServer
                     return new JsonArray(gem - cost, times + 1);
                 };
             }
+
+            // P = [id]; Msg = [[leader, ...], leaderUpdated]
+            map["WorldBoss.GetLeader"] = (s, p) =>
+            {
+                var r = BossRoom(state, "WorldBoss", p[0].ToString());
+                return new JsonArray(BossLeaders(state, r), Obj(r, "Players").Count);
+            };
+            // P = [id, [playerID, ...]]; Msg = [[[playerID, damage], ...]]
+            map["WorldBoss.GetLeaderDamage"] = (s, p) =>
+            {
+                var players = Obj(BossRoom(state, "WorldBoss", p[0].ToString()), "Players");
+                var list = new JsonArray();
+                foreach (var id in p[1].AsArray())
+                    list.Add(new JsonArray(id.ToString(), (long?)players[id.ToString()]?["TotalDamage"] ?? 0L));
+                return new JsonArray(list);
+            };
+            // Msg = [[leader, ...]]
+            map["GuildBoss.GetLeaderBoard"] = (s, p) => new JsonArray(BossLeaders(state, BossRoom(state, "GuildBoss", GuildOf(s))));
 
             // P = [buffID, count]; Msg = [buff amount, currency amount]; Config "BossBuff": {buffID: [currencyID, price]}
             map["WorldBoss.BuyBuff"] = (s, p) =>
