@@ -577,5 +577,25 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.WorldBossInfo && GameManager.ins == null, 15), "back in the room");
             }
         }
+
+        [Fact]
+        public void Guild_war_rules_show_the_fight_limit_and_the_rewards_of_each_round()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildWarAtFightTime(game, "{\"SignedUp\": true}");
+                Launcher.Press(GuildWar + "/RuleButton");
+                const string Rule = "UI/Dialog/Panel0/GuildAcrossRuleDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rule)), "rules");
+                Assert.Equal("10 局。", game.Text(Rule + "/FightTimes"));
+                // GuildAcrossReward: the final's winner gets 500 gems, 1500 of item 6 and 2 of item 12
+                Assert.Contains("500", game.Text(Rule + "/Final/Ranking0/Item0/Amount"));
+                Assert.Contains("1500", game.Text(Rule + "/Final/Ranking0/Item1/Amount"));
+                Assert.True(Launcher.IsShown(Rule + "/Final/Ranking0/Item2"));
+                // the first round's second place: two rewards only
+                Assert.Contains("100", game.Text(Rule + "/First/Ranking1/Item0/Amount"));
+                Assert.False(Launcher.IsShown(Rule + "/First/Ranking1/Item2"));
+            }
+        }
     }
 }
