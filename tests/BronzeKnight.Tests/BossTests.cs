@@ -267,6 +267,18 @@ namespace BronzeKnight.Tests
                     Assert.Equal("30001", (string)war["Logs"][0]["Enemy"]["ID"]);
                     Assert.Equal("2001", (string)war["Logs"][0]["Enemy"]["GuildID"]);
                 }
+
+                // back on the war board, the fight log shows the day and the won fight
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")), "victory shown");
+                UICamera.Notify(game.Find("UI/Menu/ArenaVictoryBoard/Back"), "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildAcross && game.Text(GuildWar + "/Score") == "3", 15), "back on the board");
+                Launcher.Press(GuildWar + "/LogButton");
+                const string Log = "UI/Dialog/Panel0/GuildAcrossLogDialog/Content/Scroll/List";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log) && game.Find(Log).transform.childCount == 2), "log");
+                Transform fight = game.Find(Log).transform.GetChild(1);
+                Assert.Equal("远征骑士", fight.Find("Content/Their/Name").GetComponent<UILabel>().text);
+                Assert.Equal("远征军", fight.Find("Content/TheirGuild").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Win", fight.Find("Content/MyResult").GetComponent<UISprite>().spriteName);
             }
         }
 
@@ -458,6 +470,131 @@ namespace BronzeKnight.Tests
                 Assert.Equal(2, Client.WorldBoss.Team.ActualCount);
                 lock (game.Server.State.Sync)
                     Assert.Equal("[1002,1001]", game.Server.State.Players["10001"]["WorldBoss"]["Team"].ToJsonString());
+            }
+        }
+
+        [Fact]
+        public void Guild_war_rankings_show_this_round_and_not_the_final_yet()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildWarAtFightTime(game, "{\"SignedUp\": true}");
+                Launcher.Press(GuildWar + "/RankButton");
+                const string Rank = "UI/Dialog/Panel0/GuildAcrossRankDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rank) && game.Find(Rank + "/Rank/Guilds/List").transform.childCount == 2), "rankings");
+                // our guild "铁血军团" stands second with 12 points
+                Assert.Equal("2", game.Text(Rank + "/GuildRank"));
+                Assert.Equal("12", game.Text(Rank + "/GuildScore"));
+                Assert.Equal("积分:30", game.Find(Rank + "/Rank/Guilds/List").transform.GetChild(0).Find("Score").GetComponent<UILabel>().text);
+
+                // Wednesday is the second round: the final's board is not open yet
+                Launcher.Press(Rank + "/FinalFight");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text").EndsWith("战未进行到该阶段")));
+            }
+        }
+
+        [Fact]
+        public void World_boss_the_room_is_shared_with_the_players_already_fighting()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 10);
+                string room = "WorldBoss:" + Client.WorldBoss.GetCurrentField().ID;
+                lock (game.Server.State.Sync)
+                {
+                    // 10002 fights the boss with his ranger
+                    game.Server.State.Players["10002"]["WorldBoss"] = new JsonObject { ["Team"] = new JsonArray(1002) };
+                    game.Server.State.Players["10002"]["Hero"] = JsonNode.Parse("{\"1002\": {\"ID\": 1002, \"Rank\": 1, \"Rating\": 1, \"Level\": 3, \"Exp\": 0, \"Skill\": [1, 1, 1, 1], \"Equip\": [null, null, null, null, null, null]}}");
+                    game.Server.State.Root["BossRooms"] = JsonNode.Parse("{\"" + room + "\": {\"TotalDamage\": 0, \"InRoom\": [\"10002\"]}}");
+                }
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "开始挑战"), "room");
+                Launcher.Press(Room + "/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.OtherPlayer.Count == 1, 20), "fight");
+
+                FakeWorldBossPlayer other = GameModeFakeWorldBoss.Ins.OtherPlayer["10002"];
+                Assert.Equal(1002, other.CurrentHero.characterState.heroInfo.Data.ID);
+                Assert.NotNull(other.CurrentHero.GetComponent<WorldBossOtherHero>());
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[\"10002\",\"10001\"]", game.Server.State.Root["BossRooms"][room]["InRoom"].ToJsonString());
+
+                // he leaves: his hero goes
+                lock (game.Server.State.Sync)
+                    game.Server.State.Push(10001, "WorldBoss.OnPlayerLeave", new JsonArray(UIInfo.ShowWorldBossInfo.ID, "10002"));
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins.OtherPlayer.Count == 0 && other.CurrentHero == null), "left");
+            }
+        }
+
+        [Fact]
+        public void Guild_war_a_team_saved_after_the_sign_up_closes_is_refused()
+        {
+            using (var game = new Game())
+            {
+                EnterGuild(game, GuildDuty.Member);
+                SetClock(DayOfWeek.Wednesday, 11, 59);
+                Launcher.Press("UI/Menu/GuildBoard/GuildAcross");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildWar) && game.Text(GuildWar + "/FightButton/Label") == "报 名"), "war board");
+                Launcher.Press(GuildWar + "/FightButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/Heros/List/1001")), "team setup");
+                Launcher.Press(Prepare + "/Heros/List/1001");
+
+                // the sign-up closes at 12:00 while the player picks
+                SetClock(DayOfWeek.Wednesday, 12, 1);
+                Launcher.Press(Prepare + "/SaveButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "当前不在报名时间内！"));
+                Assert.Equal(MenuType.FightPrepare, MainNGUIController.Instance.CurrentMenuType);
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Players["10001"]["Today"]["GuildAcross"]?["SignedUp"]);
+            }
+        }
+
+        [Fact]
+        public void World_boss_when_the_event_closes_the_fight_ends_and_the_damage_is_kept()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 29);
+                OpenWorldBoss(game);
+                Launcher.Press(WorldBoss + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "开始挑战"), "room");
+                Launcher.Press(Room + "/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null && Hero.heros[0] != null, 20), "fight");
+                // the fight lasts until the event closes at 12:30
+                Assert.InRange(GameManager.ins.AreaTime, 1f, 60f);
+                GameModeFakeWorldBoss.Ins.Boss.characterHealth.Damage(30000f, false, false, Hero.heros[0]);
+                long dealt = GameModeFakeWorldBoss.Ins.MinePlayer.TotalDamage();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.WorldBossEnd, 90), "event over");
+                string room = "WorldBoss:" + UIInfo.ShowWorldBossInfo.ID;
+                // what was dealt goes to the server with the run's end, and the player leaves the room
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (long)BossRoom(game, room, "10001")["DeadTime"] > 0 && game.Server.State.Root["BossRooms"][room]["InRoom"].AsArray().Count == 0; }, 5), "run over");
+                lock (game.Server.State.Sync)
+                    Assert.True((long)BossRoom(game, room, "10001")["TotalDamage"] >= dealt);
+                Launcher.Press("UI/Dialog/Panel0/WorldBossEndDialog/Back");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.WorldBossInfo && GameManager.ins == null, 15), "back in the room");
+            }
+        }
+
+        [Fact]
+        public void Guild_war_rules_show_the_fight_limit_and_the_rewards_of_each_round()
+        {
+            using (var game = new Game())
+            {
+                OpenGuildWarAtFightTime(game, "{\"SignedUp\": true}");
+                Launcher.Press(GuildWar + "/RuleButton");
+                const string Rule = "UI/Dialog/Panel0/GuildAcrossRuleDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rule)), "rules");
+                Assert.Equal("10 局。", game.Text(Rule + "/FightTimes"));
+                // GuildAcrossReward: the final's winner gets 500 gems, 1500 of item 6 and 2 of item 12
+                Assert.Contains("500", game.Text(Rule + "/Final/Ranking0/Item0/Amount"));
+                Assert.Contains("1500", game.Text(Rule + "/Final/Ranking0/Item1/Amount"));
+                Assert.True(Launcher.IsShown(Rule + "/Final/Ranking0/Item2"));
+                // the first round's second place: two rewards only
+                Assert.Contains("100", game.Text(Rule + "/First/Ranking1/Item0/Amount"));
+                Assert.False(Launcher.IsShown(Rule + "/First/Ranking1/Item2"));
             }
         }
     }
