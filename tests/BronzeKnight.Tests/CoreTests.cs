@@ -395,7 +395,7 @@ namespace BronzeKnight.Tests
 
         private static Transform Building(string name)
         {
-            return BackGroundMovement.instance.transform.Find("Layer0/" + name);
+            return BackGroundMovement.instance.transform.Find("Near/" + name);
         }
 
         /// <summary>
