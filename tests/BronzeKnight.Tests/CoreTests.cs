@@ -631,10 +631,10 @@ namespace BronzeKnight.Tests
                 Assert.Equal(MenuType.Mercenary, MainNGUIController.Instance.CurrentMenuType);
                 Assert.Equal("0", Text(board, "Energy"));
                 Assert.True(board.transform.Find("Rest").gameObject.activeSelf);
-                Assert.False(board.transform.Find("EndWork").gameObject.activeSelf);
+                Assert.False(board.transform.Find("EndWorkButton").gameObject.activeSelf);
 
                 // not enough energy to send anyone: trade stamina for it
-                Press(board, "Start");
+                Press(board, "StartButton");
                 GameObject notice = Shown(game, "NoticeDialog");
                 Assert.Equal("精力值不足" + Client.Mercenary.MinEnergy + "点，是否使用体力兑换精力值？", Text(notice, "Text"));
                 Press(notice, "OKButton");
