@@ -39,6 +39,10 @@ namespace GameServer
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
                 var me = player["Player"];
                 me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
+                // the team levels up as its exp passes each level's total (Config PlayerLevelExp = table Player.Exp)
+                var teamLevels = state.Config["PlayerLevelExp"].AsArray();
+                while ((int)me["Level"] < teamLevels.Count && (int)me["Exp"] >= (int)teamLevels[(int)me["Level"] - 1])
+                    me["Level"] = (int)me["Level"] + 1;
                 var heroLevels = new JsonArray();
                 foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
                 {

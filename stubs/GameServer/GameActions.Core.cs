@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, trading stamina for energy, the scan-code download address).
+// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, trading stamina for energy, the scan-code download address, the ban of a cheating player).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -22,6 +22,12 @@ namespace GameServer
                         return new JsonArray(activity["DownloadURL"] + "?from=" + s.UserID);
                 }
                 throw new ActionError("活动不存在");
+            };
+            // the client found its protected values tampered with: the player is banned (the client then quits)
+            map["System.BanPlayerID"] = (s, p) =>
+            {
+                Me(s)["Banned"] = true;
+                return new JsonArray();
             };
             // P = [code]; Msg = [state] or, on success, [state, [[itemID, amount], ...], [[itemID, bagAmount], ...]].
             // RewardCodes.<code> = {Type, Count (uses left, -1 no limit), Items}; a player takes one code of a type.

@@ -711,5 +711,87 @@ namespace BronzeKnight.Tests
                 Assert.True(TipShows(game, warning));
             }
         }
+        [Fact]
+        public void New_function_unlocks_at_its_team_level_with_the_new_function_tip()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Player"]["Exp"] = 45;
+                game.EnterGame();
+                SystemFunc ranking = Client.Leaderboard.GetFunc();
+                Assert.False(ranking.Unlocked);
+                Launcher.Press("UI/Menu/MainMidTopBoard/Ranking");
+                Assert.True(TipShows(game, "团队等级达到2级开启"));
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+
+                // a won campaign battle brings the team past level 2's exp
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Client.Campaign[101].StartGame();
+                Assert.True(game.RunUntil(() => NewFuncTipDialog.instance != null && NewFuncTipDialog.instance.gameObject.activeInHierarchy, 60), "new function tip");
+                Assert.Equal("排行榜已解锁！", NewFuncTipDialog.instance.labName.text);
+                Assert.Equal(2, (int)Client.Me.Level);
+                Assert.True(ranking.Unlocked);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Player"]["Level"]);
+
+                Press(NewFuncTipDialog.instance.gameObject, "Close");
+                Assert.True(game.RunUntil(() => !NewFuncTipDialog.instance.gameObject.activeInHierarchy, 5));
+                Assert.Empty(UIInfo.ShowNewFuncList);
+            }
+        }
+        [Fact]
+        public void Kicked_out_of_the_guild_while_in_its_menu_goes_back_to_the_main_menu()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)GuildDuty.Member;
+                    game.Server.State.Players["10001"]["Player"]["Guild"] = new System.Text.Json.Nodes.JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
+                }
+                game.EnterGame();
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Guild, 10));
+
+                // the guild master (player 10002) kicks player 10001
+                var master = new GameServer.Session(null) { UserID = 10002 };
+                lock (game.Server.State.Sync)
+                {
+                    master.Player = game.Server.State.Player(10002);
+                    GameServer.GameActions.Create(game.Server.State)["Guild.KickoutMember"](master, new System.Text.Json.Nodes.JsonArray("10001"));
+                }
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice), 5));
+                Assert.Matches("^您被.*骑士甲.*踢出了公会.*铁血军团", game.Text(Notice + "/Text"));
+                Assert.Null(Client.Me.Guild);
+
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 5));
+                Assert.True(Launcher.IsShown("UI/Menu/TopBoard"));
+                lock (game.Server.State.Sync)
+                    Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
+            }
+        }
+        [Fact]
+        public void Cheat_on_a_protected_value_bans_the_player_and_quits_the_game()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                // a memory editor changes the stored bits of the team level
+                var field = typeof(LevelModel).GetField("Level");
+                object level = field.GetValue(Client.Me.Level);
+                var enc = typeof(XPlugin.Security.AntiCheatValue.cint).GetField("enc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                enc.SetValue(level, (int)enc.GetValue(level) ^ 0x40);
+                field.SetValue(Client.Me.Level, level);
+                Assert.False(Engine.QuitRequested);
+
+                // the next read of it finds the value broken
+                Assert.True(Client.Me.Level.Level.Value >= 0);
+                Assert.True(game.RunUntil(() => Engine.QuitRequested, 5));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Players["10001"]["Banned"]);
+            }
+        }
     }
 }

@@ -799,6 +799,7 @@ INSERT INTO QuickWords VALUES (0, '加油！');
 CREATE TABLE Guide (Name TEXT, Description TEXT, Icon INT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
 INSERT INTO Icon VALUES (2111, 'UI Atlas', 'Icon_UI_Guide_1');
 INSERT INTO Icon VALUES (2112, 'UI Atlas', 'Icon_UI_Guide_2');
+INSERT INTO Icon VALUES (2201, 'UI Atlas', 'Icon_UI_Func_LeaderBoard');
 INSERT INTO Guide VALUES ('提升等级', '挑战冒险关卡获得团队经验', 2111, '前往', 'MenuType|Adventure', '1');
 INSERT INTO Guide VALUES ('培养英雄', '升级英雄技能、装备符石', 2112, '前往', 'MenuType|Character', '0');
 INSERT INTO Guide VALUES ('竞技场', '挑战其他玩家获得竞技币', 2111, '前往', 'MenuType|Arena', '');
@@ -823,7 +824,7 @@ INSERT INTO SystemFunc VALUES ('Mine', '矿场', NULL, 1, NULL, 'PlayerLevel', '
 INSERT INTO SystemFunc VALUES ('Mercenary', '佣兵', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Melee.ResetCD', 'Melee.ResetCD', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Melee', '角斗场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
-INSERT INTO SystemFunc VALUES ('LeaderBoard', '排行榜', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('LeaderBoard', '排行榜', 2201, 1, NULL, 'PlayerLevel', '', 2, NULL, NULL, NULL, '团队等级达到2级开启');
 INSERT INTO SystemFunc VALUES ('Intensify', '强化', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Hero.UpgradeTalent', 'Hero.UpgradeTalent', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Hero.UpgradeSkill', 'Hero.UpgradeSkill', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
