@@ -712,7 +712,7 @@ namespace BronzeKnight.Tests
             }
         }
         [Fact]
-        public void New_function_unlocks_at_its_team_level_with_the_new_function_tip()
+        public void Team_level_up_from_a_won_battle_unlocks_a_new_function_with_its_tip()
         {
             using (var game = new Game())
             {
@@ -738,6 +738,12 @@ namespace BronzeKnight.Tests
                 Press(NewFuncTipDialog.instance.gameObject, "Close");
                 Assert.True(game.RunUntil(() => !NewFuncTipDialog.instance.gameObject.activeInHierarchy, 5));
                 Assert.Empty(UIInfo.ShowNewFuncList);
+                // under it the team level-up popup
+                GameObject teamUp = Shown(game, "TeamUpDialog");
+                Assert.Equal("1", Text(teamUp, "TeamLevelBefore"));
+                Assert.Equal("2", Text(teamUp, "TeamLevelAfter"));
+                Assert.Equal("62", Text(teamUp, "MaxStaminaBefore"));
+                Assert.Equal("64", Text(teamUp, "MaxStaminaAfter"));
             }
         }
         [Fact]
@@ -791,6 +797,32 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Engine.QuitRequested, 5));
                 lock (game.Server.State.Sync)
                     Assert.True((bool)game.Server.State.Players["10001"]["Banned"]);
+            }
+        }
+        [Fact]
+        public void Locked_VIP_function_tells_its_VIP_level_and_opens_that_VIP_page()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                game.EnterGame();
+                UIInfo.BattleLevel = null;
+                UIInfo.ShowChapterType = CampaignType.Normal;
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
+                Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
+                GameObject info = Shown(game, "GameLevelInfoDialog");
+
+                // sweeping many times at once opens at VIP 2
+                Press(info, "MultiSweepButton");
+                GameObject notice = Shown(game, "NoticeDialog");
+                Assert.Equal("VIP2开启\n是否查看VIP特权？", Text(notice, "Text"));
+                Press(notice, "OKButton");
+                Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.gameObject.activeInHierarchy && DiamondDialog.instance.labTitle.text == "特权", 5));
+                Assert.True(game.RunUntil(() => DiamondDialog.instance.widVIP.GetComponent<VIPInfoShow>().labNowVIPLv.text == "2", 5));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["Bag"]["13"]);
             }
         }
     }
