@@ -825,5 +825,29 @@ namespace BronzeKnight.Tests
                     Assert.Equal(10, (int)game.Server.State.Players["10001"]["Bag"]["13"]);
             }
         }
+        [Fact]
+        public void Guild_and_private_chat_messages_show_as_message_tips_outside_the_chat()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                System.Text.Json.Nodes.JsonNode from;
+                lock (game.Server.State.Sync)
+                    from = game.Server.State.Players["10002"]["Player"].DeepClone();
+                game.Server.Push(10001, "Chat.OnGuildMsg", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject
+                {
+                    ["Player"] = from.DeepClone(), ["Msg"] = "今晚八点公会BOSS，大家记得准时上线参加！", ["Time"] = GameServer.ServerState.Now
+                }));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Tip/MsgTip/Item0"), 5));
+                // a long message is cut after 20 characters
+                Assert.Equal("[c][00FF00]骑士甲[-][/c]在公会中说：“今晚八点公会BOSS，大家记得准时上线参...”", game.Text("UI/Tip/MsgTip/Item0/Text"));
+
+                game.Server.Push(10001, "Chat.OnPrivateMsg", new System.Text.Json.Nodes.JsonArray(new System.Text.Json.Nodes.JsonObject
+                {
+                    ["Player"] = from.DeepClone(), ["Msg"] = "加个好友吧", ["Time"] = GameServer.ServerState.Now
+                }));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Tip/MsgTip/Item1") && game.Text("UI/Tip/MsgTip/Item1/Text") == "[c][00FF00]骑士甲[-][/c]对您说：“加个好友吧”", 5));
+            }
+        }
     }
 }
