@@ -849,5 +849,21 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Tip/MsgTip/Item1") && game.Text("UI/Tip/MsgTip/Item1/Text") == "[c][00FF00]骑士甲[-][/c]对您说：“加个好友吧”", 5));
             }
         }
+        [Fact]
+        public void An_order_paid_while_away_is_delivered_when_the_main_menu_shows()
+        {
+            using (var game = new Game())
+            {
+                // paid at the store after the game had closed: not yet rewarded
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Orders"] = System.Text.Json.Nodes.JsonNode.Parse("{\"bk-away-1\": {\"ID\": 1, \"Paid\": true}}");
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.gameObject.activeInHierarchy, 10), "diamond page");
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560", 5));
+                Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Players["10001"]["Orders"]["bk-away-1"]["Rewarded"]);
+            }
+        }
     }
 }
