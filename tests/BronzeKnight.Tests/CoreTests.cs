@@ -865,5 +865,28 @@ namespace BronzeKnight.Tests
                     Assert.True((bool)game.Server.State.Players["10001"]["Orders"]["bk-away-1"]["Rewarded"]);
             }
         }
+        [Fact]
+        public void After_midnight_the_activities_are_fetched_again()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => LoadRootController.instance.CurrentType() == LoadType.None, 10));
+                Assert.Null(Client.Activity[106]);
+                // a notice starts on the server the next day
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Activities"].AsArray().Add(System.Text.Json.Nodes.JsonNode.Parse(
+                        "{\"ID\": 106, \"Index\": 6, \"Type\": 1, \"Version\": 1, \"ShowTimeBegin\": 0, \"ShowTimeEnd\": 0, \"Title\": \"新活动\", \"IconID\": 201, " +
+                        "\"StartTime\": 0, \"EndTime\": 0, \"Detail\": \"今天开始\"}"));
+                game.RunUntil(() => false, 1);
+                Assert.Null(Client.Activity[106]);
+
+                // the clock passes midnight and the delay (Misc QueryActivityDelay, 60 s)
+                long nextDay = DateTimeExt.GetDayStart(Client.System.NowTimeStamp) + 86400L;
+                Client.System.TimeOffset = nextDay + Client.System.QueryActivityDelay + 1 - (Client.System.NowTimeStamp - Client.System.TimeOffset);
+                Assert.True(game.RunUntil(() => Client.Activity[106] != null, 10));
+                Assert.Equal("新活动", Client.Activity[106].Title);
+            }
+        }
     }
 }
