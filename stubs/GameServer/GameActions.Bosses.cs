@@ -193,6 +193,12 @@ namespace GameServer
                 boss["EndTime"] = now + (long)cfg["OpenTime"];
                 boss["NextCanOpen"] = now + (long)cfg["CD"];
                 state.Root["BossRooms"]?.AsObject().Remove("GuildBoss:" + guild["ID"]);
+                // the other members are told: [summoner's name, bossID]
+                foreach (var member in guild["Members"].AsObject())
+                {
+                    if (member.Key != me)
+                        state.Push(int.Parse(member.Key), "Guild.OnGuildBossOpen", new JsonArray(Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty, (int)p[0]));
+                }
                 return new JsonArray(now, (long)boss["EndTime"], (int)guild["Prestige"]);
             };
         }

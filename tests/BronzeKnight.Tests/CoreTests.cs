@@ -888,5 +888,36 @@ namespace BronzeKnight.Tests
                 Assert.Equal("新活动", Client.Activity[106].Title);
             }
         }
+        [Fact]
+        public void Guild_boss_summoned_by_the_master_tells_the_members_and_takes_those_at_the_boss_in()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)GuildDuty.Member;
+                    game.Server.State.Players["10001"]["Player"]["Guild"] = new System.Text.Json.Nodes.JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
+                    game.Server.State.Players["10001"]["GuildBoss"] = new System.Text.Json.Nodes.JsonObject { ["Team"] = new System.Text.Json.Nodes.JsonArray(1001, 1002) };
+                }
+                EnterMainMenu(game);
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBoss"), 10));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBoss");
+                const string board = "UI/Menu/GuildBossBoard";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(board) && game.Text(board + "/TimeTitle") == "Boss未召唤", 10));
+
+                // the guild master (player 10002) summons the boss
+                var master = new GameServer.Session(null) { UserID = 10002 };
+                lock (game.Server.State.Sync)
+                {
+                    master.Player = game.Server.State.Player(10002);
+                    GameServer.GameActions.Create(game.Server.State)["GuildBoss.BuyBossField"](master, new System.Text.Json.Nodes.JsonArray(1101));
+                }
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Tip/MsgTip/Item0"), 5));
+                Assert.Equal("[c][00FF00]骑士甲[-][/c]开启了公会BOSS", game.Text("UI/Tip/MsgTip/Item0/Text"));
+                Assert.True(game.RunUntil(() => game.Text(board + "/TimeTitle") == "剩余时间：", 5));
+                Assert.True(game.RunUntil(() => GuildBossBoard.BossInfo != null && GuildBossBoard.BossInfo.IsEnter, 5));
+            }
+        }
     }
 }
