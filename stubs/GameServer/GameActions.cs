@@ -436,6 +436,7 @@ namespace GameServer
             AddLua(state, map);
             AddEconomy(state, map);
             AddBosses(state, map);
+            AddMelee(state, map);
             return map;
         }
 

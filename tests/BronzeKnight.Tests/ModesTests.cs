@@ -806,5 +806,111 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+    
+
+        private const string Melee = "UI/Menu/MeleePVPBoard";
+
+        /// <summary>From the main menu's arena building into the melee hub and the first field's team board.</summary>
+        private static void OpenMeleeTeam(Game game)
+        {
+            // the building tapped on the main menu
+            game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter")), "melee fields");
+            Assert.Equal("青铜角斗场", game.Text(Melee + "/Fields/List/0/Name"));
+            Launcher.Press(Melee + "/Fields/List/0/Enter");
+        }
+
+        /// <summary>Into the melee hub, the first field's team board, one hero picked and the room entered.</summary>
+        private static void EnterMeleeRoom(Game game)
+        {
+            OpenMeleeTeam(game);
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPTeamBoard/Left/List/1001")), "melee team board");
+            Assert.Equal("英雄（1-30级）", game.Text("UI/Menu/MeleePVPTeamBoard/LeftTitle"));
+            Launcher.Press("UI/Menu/MeleePVPTeamBoard/Left/List/1001");
+            Launcher.Press("UI/Menu/MeleePVPTeamBoard/EnterButton");
+            Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPRoom), "melee room");
+        }
+
+        [Fact]
+        public void Melee_brawl_against_robots_from_the_hub_to_the_reward()
+        {
+            const string Play = "UI/Menu/MeleePVPPlayBoard/Play";
+            using (var game = new Game())
+            {
+                EnterBattleReady(game);
+                EnterMeleeRoom(game);
+                Assert.Equal("测试玩家", game.Text("UI/Menu/MeleePVPRoomBoard/Player0/Info/Name"));
+                // the room fills with the three robots, then the brawl loads behind the shield help
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPRoomBoard/Player3/Info")), "room full");
+                Assert.Equal("铁壁", game.Text("UI/Menu/MeleePVPRoomBoard/Player1/Info/Name"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Help/HelpShield")), "shield help");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted), "brawl started");
+                Assert.False(Launcher.IsShown("UI/Help/HelpShield"));
+                Assert.Equal(GameMode.MeleePVP, Client.Game.Mode);
+                Assert.Equal("测试玩家", game.Text(Play + "/MyTeam/Player0/Player/Name"));
+                Assert.Equal(2, FakeMeleeEnemy.pvpEnemies.Count);
+
+                // both enemy players lose all their heroes to the knight
+                Assert.True(game.RunUntil(() =>
+                {
+                    foreach (var e in FakeMeleeEnemy.pvpEnemies.ToArray())
+                    {
+                        if (e.characterHealth.isAlive)
+                            e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                    }
+                    return MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPResult;
+                }, 60), "result board");
+                const string Result = "UI/Menu/MeleePVPResultBoard";
+                // the winning side first: the teammate, then the player with all three kills (铁壁 brought two heroes, 落叶 one)
+                Assert.Equal("测试玩家", game.Text(Result + "/Item1/Name"));
+                Assert.Equal("3", game.Text(Result + "/Item1/Kill"));
+                int total = FakeMeleePlayer.mineIns.score.Total;
+
+                Launcher.Press(Result + "/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentDialogType == DialogType.MeleePVPReward), "reward dialog");
+                Assert.Equal(MenuType.MeleePVP, MainNGUIController.Instance.CurrentMenuType);
+                const string Reward = "UI/Dialog/Panel0/MeleePVPRewardDialog";
+                Assert.Equal("100", game.Text(Reward + "/MeleeCoin"));
+                Assert.Equal("2000", game.Text(Reward + "/Gold"));
+                Assert.StartsWith(FakeMeleePlayer.mineIns.score.Score.ToString(), game.Text(Reward + "/ThisScore"));
+                Assert.Equal(total, (int)Client.Melee.TodayHighScore);
+                Assert.Equal(100, (int)Client.Me.MeleeCoin.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var today = Player(game)["Today"];
+                    Assert.Equal(1, (int)today["Melee_Played"]);
+                    Assert.Equal(total, (int)today["Melee_HighScore"]);
+                    Assert.Equal(100, (int)Player(game)["Bag"]["4"]);
+                    Assert.Equal(12000, (int)Player(game)["Bag"]["1"]);
+                }
+            }
+        }
+    
+
+        [Fact]
+        public void Melee_a_hero_fallen_today_cannot_enter_the_brawl()
+        {
+            const string Team = "UI/Menu/MeleePVPTeamBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Melee_DeadHeros"] = new JsonArray(1001);
+                EnterBattleReady(game);
+                OpenMeleeTeam(game);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team + "/Left/List/1001")));
+                Assert.True(Launcher.IsShown(Team + "/Left/List/1001/Dead"));
+                Assert.False(Launcher.IsShown(Team + "/Left/List/1002/Dead"));
+
+                Launcher.Press(Team + "/Left/List/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("该英雄已阵亡，无法出战", game.Text("UI/Load/TextTip/Text"));
+                Assert.Empty(PVPTeamBoard.instance.rightList);
+                Launcher.Find("UI/Load/TextTip").SetActive(false);
+                Launcher.Press(Team + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("请先设置上阵英雄", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(MenuType.MeleePVPTeam, MainNGUIController.Instance.CurrentMenuType);
+            }
+        }
     }
 }

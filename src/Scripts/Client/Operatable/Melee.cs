@@ -163,7 +163,7 @@ namespace GameClient
         /// </summary>
         public void RequestRobot(Action<bool> onDone = null)
         {
-            if (Client.Game.Mode != GameMode.MeleePVP)
+            if (Client.Game.Mode == GameMode.MeleePVP)
                 return;
 
             WsClient.Ins.AddPack(new PackItem()
@@ -207,7 +207,7 @@ namespace GameClient
         #region 开始游戏
         public override void StartGame(Action<bool> onDone = null)
         {
-            if (Client.Game.Mode != GameMode.MeleePVP)
+            if (Client.Game.Mode == GameMode.MeleePVP)
                 return;
 
             WsClient.Ins.AddPack(new PackItem()
