@@ -15,6 +15,7 @@ namespace GameServer
             AddTrial(state, map);
             AddMercenary(state, map);
             AddGlory(state, map);
+            AddGuildCampaign(state, map);
             // Player "Conquest": {Current, States: {id: 0 unpassed / 1 passed / 2 rewarded}, Damage: {heroID: lost}, Team, Enemies: {id: [lost, ...]}}
             // Msg = [current floor or null, [[heroID, lost], ...], team]
             map["Conquest.GetState"] = (s, p) =>

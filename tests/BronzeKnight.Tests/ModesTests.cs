@@ -806,5 +806,122 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        private const string GuildAdventure = "UI/Menu/AdventureBoard";
+
+        /// <summary>The player joins guild 1001 (a member) whose campaign stands open on chapter 201's first level.</summary>
+        private static void JoinGuildWithCampaign(Game game)
+        {
+            lock (game.Server.State.Sync)
+            {
+                var guild = game.Server.State.Root["Guilds"]["1001"];
+                guild["Members"]["10001"] = 1;
+                Player(game)["Player"]["Level"] = 10;
+                guild["Campaign"] = JsonNode.Parse("[201, 2101, [], [0, 0, 0], 0, 2, " + (GameServer.ServerState.Now + 3600) + ", 3]");
+                Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
+            }
+        }
+
+        [Fact]
+        public void Guild_campaign_enter_a_level_fight_it_and_keep_the_progress()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                EnterBattleReady(game);
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/GuildRight")), "guild campaign shown");
+                Assert.Equal("2级", game.Text(GuildAdventure + "/GuildRight/Difficulty"));
+                Assert.False(Launcher.IsShown(GuildAdventure + "/Left"));
+                Assert.Equal("公会副本 巨魔巢穴", game.Text(GuildAdventure + "/Right/SectionName"));
+                Assert.Equal("巨魔首领", game.Text(GuildAdventure + "/Right/Levels/Level0/Title"));
+                Assert.True(Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked"));
+
+                Launcher.Press(GuildAdventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                Launcher.Press(LevelInfo + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                lock (game.Server.State.Sync)
+                    Assert.Equal("10001", game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"]["Player"].ToString());
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                KillEnemies();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "result screen");
+                Assert.True(game.RunUntil(() => Client.Campaign.CurrentGuildChapter.battleTime == 1));
+                Launcher.Press("UI/Menu/VictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the guild campaign");
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked")), "the next level opens");
+                Assert.True(Launcher.IsShown(GuildAdventure + "/Right/Levels/Level0/Stars/3"));
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"]["1001"];
+                    Assert.Equal(2102, (int)guild["Campaign"][1]);
+                    Assert.Null(guild["CampaignPrepare"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["GuildCampaign_Played"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Limited_hero_result_calls_again()
+        {
+            using (var game = new Game())
+            {
+                long now = GameServer.ServerState.Now;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":900,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
+                        + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[],\"Rewards\":[],\"Pool\":[[11003,5]],\"CallScore\":10}");
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.LimitHero, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/LimitHeroBoard") && game.Text("UI/Menu/LimitHeroBoard/GemCount") != ""));
+                Launcher.Press("UI/Menu/LimitHeroBoard/BuyOne");
+                const string Result = "UI/Dialog/Panel0/LimitHrShowDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Result + "/Down/Again")));
+                Assert.Equal("再召唤一次", game.Text(Result + "/Down/Again/Label"));
+
+                Launcher.Press(Result + "/Down/Again");
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/LimitHeroBoard/GemCount") == "300"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Result + "/Down/Again")));
+                Assert.Equal(1, game.Find(Result + "/Items").transform.childCount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(22, (int)Player(game)["Bag"]["11003"]);
+                    Assert.Equal(20, (int)Player(game)["LimitHero"]["Score"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_campaign_level_held_by_another_member_shows_who_prepares()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"] = JsonNode.Parse("{\"Player\": \"10002\", \"State\": 2, \"Time\": " + GameServer.ServerState.Now + "}");
+                game.EnterGame();
+                OpenAdventure(game);
+                Launcher.Press(GuildAdventure + "/Tags/Team");
+                Assert.True(game.RunUntil(() => game.Text(GuildAdventure + "/Right/Levels/Level0/Title") == "巨魔首领"));
+                Assert.False(Launcher.IsShown(GuildAdventure + "/Left"));
+
+                Launcher.Press(GuildAdventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                Launcher.Press(LevelInfo + "/StartButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip)));
+                Assert.Equal("其他玩家正在准备，请稍后再试", game.Text(Tip + "/Text"));
+                Assert.True(Launcher.IsShown(LevelInfo + "/Player"));
+                Assert.Equal("准备中", game.Text(LevelInfo + "/Player/State"));
+                Assert.Equal("骑士甲", game.Text(LevelInfo + "/Player/Icon/Name"));
+                Assert.Equal(MenuType.Adventure, MainNGUIController.Instance.CurrentMenuType);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("10002", game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"]["Player"].ToString());
+            }
+        }
     }
 }

@@ -1,0 +1,132 @@
+// Stand-in for the game's servers: the guild campaign actions (lock a level, start, game over, cancel).
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+    public static partial class GameActions
+    {
+        private const int PrepareNone = 0, PrepareInPrepare = 2, PrepareInPlay = 3;
+
+        // Guild "Campaign" = the GetProgress answer [chapterID, mapID, [[[enemyID, life], ...] per wave], [box taken, ...], 0, difficulty, openStamp, nextBoxStar];
+        // Guild "CampaignPrepare": {Player, State, Time} (the member who holds the level); Guild "CampaignDamage": {playerID: damage};
+        // Player "Today" "GuildCampaign_Played"; Config "GuildCampaign": {PrepareTimeLimit, TimeLimit, PlayLimit}
+        private static void AddGuildCampaign(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
+        {
+            // P = [mapID]; Msg = [enemy life, prepare state (0 = the level is now the player's), the holder's card, prepare start]
+            map["GuildCampaign.EnterPrepare"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var progress = GuildCampaignAt(guild, p[0]);
+                var holder = GuildCampaignHolder(state, guild);
+                if (holder != null && holder["Player"].ToString() != s.UserID.ToString())
+                    return new JsonArray(progress[2].DeepClone(), (int)holder["State"], Card(state, holder["Player"].ToString()), (long)holder["Time"]);
+                guild["CampaignPrepare"] = new JsonObject { ["Player"] = s.UserID.ToString(), ["State"] = PrepareInPrepare, ["Time"] = ServerState.Now };
+                return new JsonArray(progress[2].DeepClone(), PrepareNone, new JsonObject(), ServerState.Now);
+            };
+            // P = [mapID]; Msg = [stamina, staminaTime]: the holder starts the fight
+            map["GuildCampaign.Start"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                GuildCampaignAt(guild, p[0]);
+                var holder = GuildCampaignHolder(state, guild);
+                if (holder == null || holder["Player"].ToString() != s.UserID.ToString())
+                    throw new ActionError("准备时间已过，请重新进入");
+                var player = Me(s);
+                if (((int?)Obj(player, "Today")["GuildCampaign_Played"] ?? 0) >= (int)state.Config["GuildCampaign"]["PlayLimit"])
+                    throw new ActionError("剩余挑战次数不足");
+                var stamina = Stamina(state, player);
+                if ((int)stamina["Value"] < ((int?)CampaignConfig(state, p[0])["EnterStamina"] ?? 0))
+                    throw new ActionError("体力不足");
+                holder["State"] = PrepareInPlay;
+                holder["Time"] = ServerState.Now;
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
+            };
+            // P = [mapID, clearRank, gold, [[itemID, amount], ...], enemy life ([] when all are dead), damage];
+            // Msg = [stamina, staminaTime, level, exp, [[heroLevel, heroExp], ...], gold, [[itemID, amount], ...], todayPlayed]
+            map["GuildCampaign.GameOver"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var progress = GuildCampaignAt(guild, p[0]);
+                var player = Me(s);
+                var cfg = CampaignConfig(state, p[0]);
+                var stamina = SpendStamina(state, player, (int?)cfg["EnterStamina"] ?? 0);
+                var life = p[4]?.AsArray() ?? new JsonArray();
+                if (life.Count == 0)
+                {
+                    // the level is cleared: on to the next level, or the last one stays with nobody alive
+                    string next = ((int)p[0] + 1).ToString();
+                    if (state.Config["Campaigns"][next] != null)
+                    {
+                        progress[1] = int.Parse(next);
+                        progress[2] = new JsonArray();
+                    }
+                    else
+                    {
+                        progress[2] = new JsonArray(new JsonArray());
+                    }
+                }
+                else
+                {
+                    progress[2] = life.DeepClone();
+                }
+                var damage = Obj(guild, "CampaignDamage");
+                string me = s.UserID.ToString();
+                damage[me] = ((long?)damage[me] ?? 0) + (long)p[5];
+                guild.Remove("CampaignPrepare");
+                var today = Obj(player, "Today");
+                int played = ((int?)today["GuildCampaign_Played"] ?? 0) + 1;
+                today["GuildCampaign_Played"] = played;
+                var info = player["Player"];
+                info["Exp"] = ((int?)info["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
+                var heroLevels = new JsonArray();
+                foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
+                {
+                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
+                    if (hero == null)
+                        continue;
+                    hero["Exp"] = ((int?)hero["Exp"] ?? 0) + ((int?)cfg["RewardHeroExp"] ?? 0);
+                    heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
+                }
+                int gold = AddGold(player, (int)p[2]);
+                var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
+                return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);
+            };
+            // the player gives the level back
+            map["GuildCampaign.CancelPrepare"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (guild["CampaignPrepare"]?["Player"]?.ToString() == s.UserID.ToString())
+                    guild.Remove("CampaignPrepare");
+                return new JsonArray();
+            };
+        }
+
+        private static JsonArray GuildCampaignAt(JsonObject guild, JsonNode mapID)
+        {
+            var progress = guild["Campaign"]?.AsArray();
+            if (progress == null || (int)progress[0] == -1)
+                throw new ActionError("公会副本未开启");
+            if ((int)progress[1] != (int)mapID)
+                throw new ActionError("此关卡尚未解锁");
+            return progress;
+        }
+
+        /// <summary>The member who holds the guild's level, or null when nobody does or his time is up.</summary>
+        private static JsonObject GuildCampaignHolder(ServerState state, JsonObject guild)
+        {
+            var holder = guild["CampaignPrepare"]?.AsObject();
+            if (holder == null)
+                return null;
+            var cfg = state.Config["GuildCampaign"];
+            int limit = (int)holder["State"] == PrepareInPlay ? (int)cfg["TimeLimit"] : (int)cfg["PrepareTimeLimit"];
+            if (ServerState.Now - (long)holder["Time"] > limit)
+            {
+                guild.Remove("CampaignPrepare");
+                return null;
+            }
+            return holder;
+        }
+    }
+}
