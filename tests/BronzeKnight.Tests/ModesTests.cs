@@ -910,6 +910,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("请先设置上阵英雄", game.Text("UI/Load/TextTip/Text"));
                 Assert.Equal(MenuType.MeleePVPTeam, MainNGUIController.Instance.CurrentMenuType);
+            }
+        }
 
         private const string GuildAdventure = "UI/Menu/AdventureBoard";
 
