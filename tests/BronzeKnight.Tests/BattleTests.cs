@@ -500,5 +500,135 @@ namespace BronzeKnight.Tests
                 Assert.Equal(Enemy.enemies[0].characterAttack.originPhysicsPower, Enemy.enemies[0].characterAttack.physicsPower, 2);
             }
         }
+
+        /// <summary>
+        /// Level 2-5, the shaman's altar (the levels before it cleared): the knight alone against the troll shaman, who is hurt at half his life.
+        /// </summary>
+        private static void StartShamanLevel(Game game, out Hero knight, out Enemy shaman)
+        {
+            SetTeam(game, (1001, 3));
+            lock (game.Server.State.Sync)
+            {
+                var player = game.Server.State.Players["10001"];
+                player["Player"]["Level"] = 5;
+                player["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}, \"103\": {\"ClearRank\": 3}, \"201\": {\"ClearRank\": 3}, \"202\": {\"ClearRank\": 3}, \"203\": {\"ClearRank\": 3}, \"204\": {\"ClearRank\": 3}}");
+            }
+            StartLevel(game, 205);
+            // the knight casts only what the test casts
+            if (GameManager.ins.AutoUseSkill)
+                UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+            knight = Hero.heros[0];
+            shaman = Enemy.enemies[0];
+            shaman.characterHealth.Damage(shaman.characterHealth.HPMax * 0.5f, false, false, knight, true);
+        }
+
+        [Fact]
+        public void Life_steal_skills_the_shaman_s_blood_bite_drains_the_knight_with_extra_damage_and_his_crush_takes_a_share_of_his_life()
+        {
+            using (var game = new Game())
+            {
+                StartShamanLevel(game, out Hero knight, out Enemy shaman);
+                var hurts = HurtsBy(shaman, knight);
+                var shares = new System.Collections.Generic.List<float>();
+                Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
+                {
+                    if (murderer.gameObject == shaman.gameObject && sufferer.gameObject == knight.gameObject) shares.Add(damage / (sufferer.characterHealth.HP + damage));
+                };
+                var cures = new System.Collections.Generic.List<float>();
+                shaman.characterHealth.doCure += (power, curer) => cures.Add(power);
+                float vampire = shaman.characterHealth.originPhysicsVampire;
+
+                // Skill_Shaman_1: 30 power at 1.0 earning, drains 50% of it + 20, 50% more as extra damage, +20 life steal for 5 s
+                float bite = GameFormula.CalcDamage(shaman, 1f, 30f, knight);
+                Cast(game, shaman, 0, knight);
+                Assert.True(game.RunUntil(() => hurts.Exists(d => Mathf.Abs(d - bite) < 0.01f) && hurts.Exists(d => Mathf.Abs(d - bite * 0.5f) < 0.01f), 3), "bitten, with extra damage");
+                Assert.Contains(cures, p => Mathf.Abs(p - (bite * 0.5f + 20f)) < 0.01f);
+                Assert.True(shaman.characterBuff.BuffPhysicsVampire.isAffect);
+                Assert.Equal(vampire + 20f, shaman.characterHealth.physicsVampire, 2);
+
+                // Skill_Shaman_2: 10% of the knight's life as he has it
+                Cast(game, shaman, 1, knight);
+                Assert.True(game.RunUntil(() => shares.Exists(r => Mathf.Abs(r - 0.1f) < 0.0001f), 3), "crushed");
+                Assert.True(knight.characterHealth.isAlive);
+            }
+        }
+
+        [Fact]
+        public void Immunity_and_cool_down_skills_the_shaman_s_stone_skin_shrugs_off_blows_and_stuns_and_his_curse_slows_the_knight_s_skills()
+        {
+            using (var game = new Game())
+            {
+                StartShamanLevel(game, out Hero knight, out Enemy shaman);
+
+                // Skill_Shaman_3: 8 s immune to physics damage and control, his cool-downs halved (and so much nearer their end) and running twice as fast
+                Cast(game, shaman, 2, knight);
+                Assert.True(game.RunUntil(() => shaman.characterBuff.buffImmunityPhysics.isAffect, 2), "stone skin");
+                Assert.Equal(100f, shaman.characterBuff.buffImmunityPhysics.value);
+                Assert.True(shaman.characterBuff.BuffImmunityControl.isAffect);
+                Assert.Equal(2f, shaman.characterBuff.buffSpeedUpCd.finalValue);
+                CharacterSkillSlot bite = shaman.characterSkill.skillSlots[0];
+                Assert.Equal(bite.originCD * 0.5f, bite.CD, 2);
+                Assert.Contains(Object.FindObjectsOfType<HUDText>(), hud => hud.gameObject.activeInHierarchy && hud.GetComponentInChildren<UILabel>().text == "物理免疫");
+                float hp = shaman.characterHealth.HP;
+                shaman.characterHealth.Damage(100f, false, false, knight);
+                Assert.Equal(hp, shaman.characterHealth.HP);
+
+                // Skill_Shaman_4, ready at once now: the heroes around get 50% longer cool-downs and can't be healed for 4 s
+                CharacterSkillSlot strike = knight.characterSkill.skillSlots[0];
+                Assert.True(game.RunUntil(() => knight.characterBuff.BuffReduceCd.isAffect, 2), "cursed");
+                Assert.Equal(strike.originCD * 1.5f, strike.CD, 2);
+                var cures = new System.Collections.Generic.List<float>();
+                knight.characterHealth.doCure += (power, curer) => cures.Add(power);
+                knight.characterHealth.Damage(100f, false, false, shaman, true);
+                knight.characterHealth.Cure(50f, knight);
+                Assert.Empty(cures);
+
+                // the knight's charge (Skill_Knight_3) neither hurts nor stuns the shaman
+                var charges = HurtsBy(knight, shaman);
+                Cast(game, knight, 2, shaman);
+                Assert.True(shaman.characterBuff.buffImmunityPhysics.isAffect);
+                float cast = Time.time;
+                Assert.True(game.RunUntil(() => Time.time > cast + 0.5f, 5));
+                Assert.False(shaman.characterBuff.buffFaint.isAffect);
+                Assert.False(shaman.characterState.IsCurrentState(CharacterFSM.State.Faint));
+                Assert.Empty(charges);
+
+                Assert.True(game.RunUntil(() => !shaman.characterBuff.buffImmunityPhysics.isAffect, 5), "the stone skin wears off");
+                Assert.Equal(bite.originCD, bite.CD, 2);
+                Assert.Equal(1f, shaman.characterBuff.buffSpeedUpCd.finalValue);
+                Assert.Equal(strike.originCD, strike.CD, 2);
+            }
+        }
+
+        [Fact]
+        public void Sprint_and_timed_skills_the_shaman_charges_and_strikes_a_moment_later_and_his_thunderstorm_hits_every_half_second()
+        {
+            using (var game = new Game())
+            {
+                StartShamanLevel(game, out Hero knight, out Enemy shaman);
+                var hurts = HurtsBy(shaman, knight);
+
+                // Skill_Shaman_5: a 0.5 s dash at speed 8 toward the knight, 40 power at 1.0 earning 0.6 s after the cast
+                float strike = GameFormula.CalcDamage(shaman, 1f, 40f, knight);
+                Cast(game, shaman, 4, knight);
+                float cast = Time.time;
+                Vector3 from = shaman.transform.position;
+                Assert.True(shaman.characterBuff.buffSprint.isAffect);
+                Assert.DoesNotContain(hurts, d => Mathf.Abs(d - strike) < 0.01f);
+                Assert.True(game.RunUntil(() => !shaman.characterBuff.buffSprint.isAffect, 2), "the dash ends");
+                Assert.True(Vector3.Distance(from, shaman.transform.position) > 2f, "dashed");
+                Assert.True(game.RunUntil(() => hurts.Exists(d => Mathf.Abs(d - strike) < 0.01f), 2), "the strike lands");
+                Assert.True(Time.time - cast >= 0.5f);
+
+                // Skill_Shaman_6: 15 power at 1.0 magic earning every 0.5 s for 2 s; 200 + his magic power back to him after 1 s
+                var cures = new System.Collections.Generic.List<float>();
+                shaman.characterHealth.doCure += (power, curer) => cures.Add(power);
+                float bolt = GameFormula.CalcDamage(shaman, 1f, 15f, knight, true);
+                float mend = GameFormula.CalcCure(shaman, 1f, 200f, shaman, true);
+                Cast(game, shaman, 5, knight);
+                Assert.True(game.RunUntil(() => cures.Exists(p => Mathf.Abs(p - mend) < 0.01f), 2), "mended");
+                Assert.True(game.RunUntil(() => hurts.FindAll(d => Mathf.Abs(d - bolt) < 0.01f).Count >= 3, 3), "struck three times");
+            }
+        }
     }
 }
