@@ -572,6 +572,10 @@ namespace BronzeKnight.Tests
                 float hp = shaman.characterHealth.HP;
                 shaman.characterHealth.Damage(100f, false, false, knight);
                 Assert.Equal(hp, shaman.characterHealth.HP);
+                Assert.Contains(Object.FindObjectsOfType<HUDText>(), hud => hud.gameObject.activeInHierarchy && hud.GetComponentInChildren<UILabel>().text == "免疫");
+                // Skill_Shaman_7 (passive): magic damage halved, then 10 less
+                shaman.characterHealth.Damage(100f, true, false, knight);
+                Assert.Equal(hp - 40f, shaman.characterHealth.HP, 2);
 
                 // Skill_Shaman_4, ready at once now: the heroes around get 50% longer cool-downs and can't be healed for 4 s
                 CharacterSkillSlot strike = knight.characterSkill.skillSlots[0];
@@ -601,7 +605,7 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Sprint_and_timed_skills_the_shaman_charges_and_strikes_a_moment_later_and_his_thunderstorm_hits_every_half_second()
+        public void Sprint_and_timed_skills_the_shaman_charges_and_strikes_a_moment_later_his_thunderstorm_hits_every_half_second_and_his_thundercloud_after_a_second()
         {
             using (var game = new Game())
             {
@@ -612,12 +616,12 @@ namespace BronzeKnight.Tests
                 float strike = GameFormula.CalcDamage(shaman, 1f, 40f, knight);
                 Cast(game, shaman, 4, knight);
                 float cast = Time.time;
+                int hurt = hurts.Count;
                 Vector3 from = shaman.transform.position;
                 Assert.True(shaman.characterBuff.buffSprint.isAffect);
-                Assert.DoesNotContain(hurts, d => Mathf.Abs(d - strike) < 0.01f);
                 Assert.True(game.RunUntil(() => !shaman.characterBuff.buffSprint.isAffect, 2), "the dash ends");
                 Assert.True(Vector3.Distance(from, shaman.transform.position) > 2f, "dashed");
-                Assert.True(game.RunUntil(() => hurts.Exists(d => Mathf.Abs(d - strike) < 0.01f), 2), "the strike lands");
+                Assert.True(game.RunUntil(() => hurts.FindIndex(hurt, d => Mathf.Abs(d - strike) < 0.01f) >= 0, 2), "the strike lands");
                 Assert.True(Time.time - cast >= 0.5f);
 
                 // Skill_Shaman_6: 15 power at 1.0 magic earning every 0.5 s for 2 s; 200 + his magic power back to him after 1 s
@@ -628,6 +632,23 @@ namespace BronzeKnight.Tests
                 Cast(game, shaman, 5, knight);
                 Assert.True(game.RunUntil(() => cures.Exists(p => Mathf.Abs(p - mend) < 0.01f), 2), "mended");
                 Assert.True(game.RunUntil(() => hurts.FindAll(d => Mathf.Abs(d - bolt) < 0.01f).Count >= 3, 3), "struck three times");
+
+                // Skill_Shaman_8: 25 power at 1.0 magic earning to every hero 1 s after the cast; 300 + his magic power back to him 1.5 s after it
+                float cloud = GameFormula.CalcDamage(shaman, 1f, 25f, knight, true);
+                float rain = GameFormula.CalcCure(shaman, 1f, 300f, shaman, true);
+                var clouds = new System.Collections.Generic.List<float>();
+                var struck = new System.Collections.Generic.List<float>();
+                var rains = new System.Collections.Generic.List<float>();
+                shaman.characterSkill.OnSkillSpawned += skill => { if (skill.name.StartsWith("Skill_Shaman_8")) clouds.Add(Time.time); };
+                Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
+                {
+                    if (murderer.gameObject == shaman.gameObject && sufferer.gameObject == knight.gameObject && Mathf.Abs((critical ? damage / 1.5f : damage) - cloud) < 0.01f) struck.Add(Time.time);
+                };
+                shaman.characterHealth.doCure += (power, curer) => { if (Mathf.Abs(power - rain) < 0.01f) rains.Add(Time.time); };
+                Cast(game, shaman, 7, knight);
+                Assert.True(game.RunUntil(() => clouds.Count > 0 && rains.Exists(t => t > clouds[0] + 1.4f), 5), "the rain mends him");
+                Assert.Contains(struck, t => t > clouds[0] + 0.95f && t < clouds[0] + 1.15f);
+                Assert.Contains(rains, t => t > clouds[0] + 1.45f && t < clouds[0] + 1.65f);
             }
         }
     }
