@@ -806,5 +806,228 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+    
+
+        private const string Melee = "UI/Menu/MeleePVPBoard";
+
+        /// <summary>From the main menu's arena building into the melee hub and the first field's team board.</summary>
+        private static void OpenMeleeTeam(Game game)
+        {
+            // the building tapped on the main menu
+            game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+            Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter")), "melee fields");
+            Assert.Equal("青铜角斗场", game.Text(Melee + "/Fields/List/0/Name"));
+            Launcher.Press(Melee + "/Fields/List/0/Enter");
+        }
+
+        /// <summary>Into the melee hub, the first field's team board, one hero picked and the room entered.</summary>
+        private static void EnterMeleeRoom(Game game)
+        {
+            OpenMeleeTeam(game);
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPTeamBoard/Left/List/1001")), "melee team board");
+            Assert.Equal("英雄（1-30级）", game.Text("UI/Menu/MeleePVPTeamBoard/LeftTitle"));
+            Launcher.Press("UI/Menu/MeleePVPTeamBoard/Left/List/1001");
+            Launcher.Press("UI/Menu/MeleePVPTeamBoard/EnterButton");
+            Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPRoom), "melee room");
+        }
+
+        [Fact]
+        public void Melee_brawl_against_robots_from_the_hub_to_the_reward()
+        {
+            const string Play = "UI/Menu/MeleePVPPlayBoard/Play";
+            using (var game = new Game())
+            {
+                EnterBattleReady(game);
+                EnterMeleeRoom(game);
+                Assert.Equal("测试玩家", game.Text("UI/Menu/MeleePVPRoomBoard/Player0/Info/Name"));
+                // the room fills with the three robots, then the brawl loads behind the shield help
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPRoomBoard/Player3/Info")), "room full");
+                Assert.Equal("铁壁", game.Text("UI/Menu/MeleePVPRoomBoard/Player1/Info/Name"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Help/HelpShield")), "shield help");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted), "brawl started");
+                Assert.False(Launcher.IsShown("UI/Help/HelpShield"));
+                Assert.Equal(GameMode.MeleePVP, Client.Game.Mode);
+                Assert.Equal("测试玩家", game.Text(Play + "/MyTeam/Player0/Player/Name"));
+                Assert.Equal(2, FakeMeleeEnemy.pvpEnemies.Count);
+
+                // both enemy players lose all their heroes to the knight
+                Assert.True(game.RunUntil(() =>
+                {
+                    foreach (var e in FakeMeleeEnemy.pvpEnemies.ToArray())
+                    {
+                        if (e.characterHealth.isAlive)
+                            e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
+                    }
+                    return MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPResult;
+                }, 60), "result board");
+                const string Result = "UI/Menu/MeleePVPResultBoard";
+                // the winning side first: the teammate, then the player with all three kills (铁壁 brought two heroes, 落叶 one)
+                Assert.Equal("测试玩家", game.Text(Result + "/Item1/Name"));
+                Assert.Equal("3", game.Text(Result + "/Item1/Kill"));
+                int total = FakeMeleePlayer.mineIns.score.Total;
+
+                Launcher.Press(Result + "/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentDialogType == DialogType.MeleePVPReward), "reward dialog");
+                Assert.Equal(MenuType.MeleePVP, MainNGUIController.Instance.CurrentMenuType);
+                const string Reward = "UI/Dialog/Panel0/MeleePVPRewardDialog";
+                Assert.Equal("100", game.Text(Reward + "/MeleeCoin"));
+                Assert.Equal("2000", game.Text(Reward + "/Gold"));
+                Assert.StartsWith(FakeMeleePlayer.mineIns.score.Score.ToString(), game.Text(Reward + "/ThisScore"));
+                Assert.Equal(total, (int)Client.Melee.TodayHighScore);
+                Assert.Equal(100, (int)Client.Me.MeleeCoin.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    var today = Player(game)["Today"];
+                    Assert.Equal(1, (int)today["Melee_Played"]);
+                    Assert.Equal(total, (int)today["Melee_HighScore"]);
+                    Assert.Equal(100, (int)Player(game)["Bag"]["4"]);
+                    Assert.Equal(12000, (int)Player(game)["Bag"]["1"]);
+                }
+            }
+        }
+    
+
+        [Fact]
+        public void Melee_a_hero_fallen_today_cannot_enter_the_brawl()
+        {
+            const string Team = "UI/Menu/MeleePVPTeamBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Melee_DeadHeros"] = new JsonArray(1001);
+                EnterBattleReady(game);
+                OpenMeleeTeam(game);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team + "/Left/List/1001")));
+                Assert.True(Launcher.IsShown(Team + "/Left/List/1001/Dead"));
+                Assert.False(Launcher.IsShown(Team + "/Left/List/1002/Dead"));
+
+                Launcher.Press(Team + "/Left/List/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("该英雄已阵亡，无法出战", game.Text("UI/Load/TextTip/Text"));
+                Assert.Empty(PVPTeamBoard.instance.rightList);
+                Launcher.Find("UI/Load/TextTip").SetActive(false);
+                Launcher.Press(Team + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("请先设置上阵英雄", game.Text("UI/Load/TextTip/Text"));
+                Assert.Equal(MenuType.MeleePVPTeam, MainNGUIController.Instance.CurrentMenuType);
+            }
+        }
+
+        private const string GuildAdventure = "UI/Menu/AdventureBoard";
+
+        /// <summary>The player joins guild 1001 (a member) whose campaign stands open on chapter 201's first level.</summary>
+        private static void JoinGuildWithCampaign(Game game)
+        {
+            lock (game.Server.State.Sync)
+            {
+                var guild = game.Server.State.Root["Guilds"]["1001"];
+                guild["Members"]["10001"] = 1;
+                Player(game)["Player"]["Level"] = 10;
+                guild["Campaign"] = JsonNode.Parse("[201, 2101, [], [0, 0, 0], 0, 2, " + (GameServer.ServerState.Now + 3600) + ", 3]");
+                Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
+            }
+        }
+
+        [Fact]
+        public void Guild_campaign_enter_a_level_fight_it_and_keep_the_progress()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                EnterBattleReady(game);
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/GuildRight")), "guild campaign shown");
+                Assert.Equal("2级", game.Text(GuildAdventure + "/GuildRight/Difficulty"));
+                Assert.False(Launcher.IsShown(GuildAdventure + "/Left"));
+                Assert.Equal("公会副本 巨魔巢穴", game.Text(GuildAdventure + "/Right/SectionName"));
+                Assert.Equal("巨魔首领", game.Text(GuildAdventure + "/Right/Levels/Level0/Title"));
+                Assert.True(Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked"));
+
+                Launcher.Press(GuildAdventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                Launcher.Press(LevelInfo + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                lock (game.Server.State.Sync)
+                    Assert.Equal("10001", game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"]["Player"].ToString());
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                KillEnemies();
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "result screen");
+                Assert.True(game.RunUntil(() => Client.Campaign.CurrentGuildChapter.battleTime == 1));
+                Launcher.Press("UI/Menu/VictoryBoard/Back");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the guild campaign");
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked")), "the next level opens");
+                Assert.True(Launcher.IsShown(GuildAdventure + "/Right/Levels/Level0/Stars/3"));
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"]["1001"];
+                    Assert.Equal(2102, (int)guild["Campaign"][1]);
+                    Assert.Null(guild["CampaignPrepare"]);
+                    Assert.Equal(1, (int)Player(game)["Today"]["GuildCampaign_Played"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Limited_hero_result_calls_again()
+        {
+            using (var game = new Game())
+            {
+                long now = GameServer.ServerState.Now;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":900,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
+                        + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[],\"Rewards\":[],\"Pool\":[[11003,5]],\"CallScore\":10}");
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.LimitHero, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/LimitHeroBoard") && game.Text("UI/Menu/LimitHeroBoard/GemCount") != ""));
+                Launcher.Press("UI/Menu/LimitHeroBoard/BuyOne");
+                const string Result = "UI/Dialog/Panel0/LimitHrShowDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Result + "/Down/Again")));
+                Assert.Equal("再召唤一次", game.Text(Result + "/Down/Again/Label"));
+
+                Launcher.Press(Result + "/Down/Again");
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/LimitHeroBoard/GemCount") == "300"));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Result + "/Down/Again")));
+                Assert.Equal(1, game.Find(Result + "/Items").transform.childCount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(22, (int)Player(game)["Bag"]["11003"]);
+                    Assert.Equal(20, (int)Player(game)["LimitHero"]["Score"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_campaign_level_held_by_another_member_shows_who_prepares()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"] = JsonNode.Parse("{\"Player\": \"10002\", \"State\": 2, \"Time\": " + GameServer.ServerState.Now + "}");
+                game.EnterGame();
+                OpenAdventure(game);
+                Launcher.Press(GuildAdventure + "/Tags/Team");
+                Assert.True(game.RunUntil(() => game.Text(GuildAdventure + "/Right/Levels/Level0/Title") == "巨魔首领"));
+                Assert.False(Launcher.IsShown(GuildAdventure + "/Left"));
+
+                Launcher.Press(GuildAdventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                Launcher.Press(LevelInfo + "/StartButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip)));
+                Assert.Equal("其他玩家正在准备，请稍后再试", game.Text(Tip + "/Text"));
+                Assert.True(Launcher.IsShown(LevelInfo + "/Player"));
+                Assert.Equal("准备中", game.Text(LevelInfo + "/Player/State"));
+                Assert.Equal("骑士甲", game.Text(LevelInfo + "/Player/Icon/Name"));
+                Assert.Equal(MenuType.Adventure, MainNGUIController.Instance.CurrentMenuType);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("10002", game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"]["Player"].ToString());
+            }
+        }
     }
 }
