@@ -25,6 +25,41 @@ namespace GameServer
                 }
                 return new JsonArray(verified);
             };
+            // P = [turntableID]; Msg = [orderID, cpOrderID, price, ext]: an order for the turn that costs money
+            map["Turn.RequestOrder"] = (s, p) =>
+            {
+                var turn = state.Root["Turntable"];
+                if (turn == null || (int)turn["ID"] != (int)p[0])
+                    throw new ActionError("活动不存在");
+                var costs = turn["Cost"].AsArray();
+                int times = TurnTimes(Me(s), turn);
+                if (times >= costs.Count)
+                    throw new ActionError("次数已用完");
+                foreach (var kv in state.Config["IAP"].AsObject())
+                {
+                    if (!((bool?)kv.Value["Turntable"] ?? false) || (int)kv.Value["Price"] != (int)costs[times][1])
+                        continue;
+                    string cpOrderID = Guid.NewGuid().ToString("N");
+                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Turntable"] = (int)p[0] };
+                    return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+                }
+                throw new ActionError("该价格无可用的订单");
+            };
+            // Msg as Turn.Turn's, for a paid turn order not yet given
+            map["Turn.GetReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var turn = state.Root["Turntable"];
+                foreach (var kv in Obj(player, "Orders"))
+                {
+                    var order = kv.Value;
+                    if (order["Turntable"] == null || !(bool)order["Paid"] || ((bool?)order["Rewarded"] ?? false) || turn == null)
+                        continue;
+                    order["Rewarded"] = true;
+                    return Spin(player, turn, (int?)Obj(player, "Bag")[turn["Cost"][TurnTimes(player, turn)][0].ToString()] ?? 0);
+                }
+                throw new ActionError("没有已支付的订单");
+            };
             // Msg = [signInCount, normalSigned, vipSigned, [[itemID, bagAmount], ...]]: today's normal sign-in, and
             // the VIP double when the day asks a VIP level the player has
             map["SignIn.SignIn"] = (s, p) =>

@@ -182,17 +182,7 @@ namespace GameServer
                 if (amount < 0)
                     throw new ActionError("货币不足");
                 bag[currency] = amount;
-                var items = turn["Items"].AsArray();
-                var prize = items[Random.Shared.Next(items.Count)];
-                string prizeID = prize[0].ToString();
-                bag[prizeID] = ((int?)bag[prizeID] ?? 0) + (int)prize[1];
-                times++;
-                if ((int?)turn["LimitType"] == 1)
-                    Obj(player, "Today")["Turn"] = times;
-                else
-                    Obj(player, "Turntable")[turn["ID"].ToString()] = times;
-                return new JsonArray((int)bag[currency], prize.DeepClone(),
-                    new JsonArray(new JsonArray((int)prize[0], (int)bag[prizeID])), times);
+                return Spin(player, turn, amount);
             };
 
             // P = [orderID]; Msg = [cpOrderID, price, ext]. The order is paid only when the pay channel says so
@@ -234,7 +224,7 @@ namespace GameServer
                 var amounts = new JsonArray();
                 foreach (var kv in Obj(player, "Orders"))
                 {
-                    if (!(bool)kv.Value["Paid"] || ((bool?)kv.Value["Rewarded"] ?? false) || kv.Value["Package"] != null)
+                    if (!(bool)kv.Value["Paid"] || ((bool?)kv.Value["Rewarded"] ?? false) || kv.Value["Package"] != null || kv.Value["Turntable"] != null)
                         continue;
                     kv.Value["Rewarded"] = true;
                     string id = kv.Value["ID"].ToString();
@@ -449,6 +439,26 @@ namespace GameServer
                 throw new ActionError("登录验证失败，请重新登录", 4);
             s.UserID = userID;
             s.Player = state.Player(userID);
+        }
+
+        /// <summary>
+        /// One paid turn: a random prize into the bag and one more turn counted.
+        /// Msg = [currency amount, [prizeID, amount], [[prizeID, bagAmount]], buy times]
+        /// </summary>
+        private static JsonArray Spin(JsonObject player, JsonNode turn, int currencyAmount)
+        {
+            var bag = Obj(player, "Bag");
+            var items = turn["Items"].AsArray();
+            var prize = items[Random.Shared.Next(items.Count)];
+            string prizeID = prize[0].ToString();
+            bag[prizeID] = ((int?)bag[prizeID] ?? 0) + (int)prize[1];
+            int times = TurnTimes(player, turn) + 1;
+            if ((int?)turn["LimitType"] == 1)
+                Obj(player, "Today")["Turn"] = times;
+            else
+                Obj(player, "Turntable")[turn["ID"].ToString()] = times;
+            return new JsonArray(currencyAmount, prize.DeepClone(),
+                new JsonArray(new JsonArray((int)prize[0], (int)bag[prizeID])), times);
         }
 
         private static int TurnTimes(JsonObject player, JsonNode turn)

@@ -343,6 +343,46 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Turntable_turn_that_costs_money_is_given_only_when_paid()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    // the third turn, which costs money, open to VIP 0
+                    game.Server.State.Player(10001)["Turntable"] = new System.Text.Json.Nodes.JsonObject { ["1"] = 2 };
+                    game.Server.State.Root["Turntable"]["VipLimit"] = "3";
+                }
+                game.EnterGame();
+                Press<TurntableButton>();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Turntable));
+                var dialog = TurntableDialog.instance;
+                Assert.Equal("6元", dialog.labRMB.text);
+
+                UICamera.Notify(dialog.transform.Find("MidButton").gameObject, "OnClick", null);
+                game.RunUntil(() => false, 1);
+                Assert.NotEqual(DialogType.GetItem, MainNGUIController.Instance.CurrentDialogType);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, (int)game.Server.State.Player(10001)["Turntable"]["1"]);
+
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    UICamera.Notify(dialog.transform.Find("MidButton").gameObject, "OnClick", null);
+                    Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
+                Assert.Equal("转盘奖励", GetItemDialog.instance.labTitle.text);
+                Assert.Equal(3, Client.Turntable.ActivityInfo.HasBuyTimes);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(3, (int)game.Server.State.Player(10001)["Turntable"]["1"]);
+            }
+        }
+
+        [Fact]
         public void First_top_up_activity_reward_is_claimed_after_a_paid_top_up()
         {
             using (var game = new Game())
