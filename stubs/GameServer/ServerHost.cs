@@ -22,24 +22,31 @@ namespace GameServer
         public static ServerHandle Start(string url, string seedPath = null)
         {
             var state = new ServerState(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            GameSocket game;
+            var app = Run(url, state, out game);
+            var addresses = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>();
+            return new ServerHandle(app, state, game, addresses.Addresses.First());
+        }
+
+        internal static WebApplication Run(string url, ServerState state, out GameSocket game)
+        {
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions { ContentRootPath = AppContext.BaseDirectory });
             builder.WebHost.UseUrls(url);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
-            var game = new GameSocket(state);
+            game = new GameSocket(state);
             app.UseWebSockets();
             AccountServer.Map(app, state);
             app.Map("/ws", game.Accept);
             app.Start();
-            var addresses = app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>();
-            return new ServerHandle(app, state, game, addresses.Addresses.First());
+            return app;
         }
     }
 
     public class ServerHandle
     {
-        private readonly WebApplication app;
-        private readonly GameSocket game;
+        private WebApplication app;
+        private GameSocket game;
 
         /// <summary>The bound address, e.g. "http://127.0.0.1:54321".</summary>
         public readonly string Url;
@@ -76,6 +83,15 @@ namespace GameServer
             game.CloseAll();
             app.StopAsync().Wait();
             ((IDisposable)app).Dispose();
+        }
+
+        /// <summary>Brings a stopped server back on the same address with the state it had, as a server that was down comes back.</summary>
+        public void Restart()
+        {
+            if (!stopped)
+                return;
+            app = ServerHost.Run(Url, State, out game);
+            stopped = false;
         }
 
         internal void WaitForShutdown()

@@ -919,5 +919,48 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GuildBossBoard.BossInfo != null && GuildBossBoard.BossInfo.IsEnter, 5));
             }
         }
+    
+        [Fact]
+        public void Server_unreached_at_start_shows_the_retry_page_and_its_OK_retries()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                game.Server.Stop();
+                Launcher.Press(Game.StartPage + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/RetryTip"), 20));
+                Assert.Equal("获取服务器配置失败！", game.Text("UI/Load/RetryTip/Text"));
+                Assert.False(Client.IsInited);
+
+                // the server is back: OK closes the page and enters the game
+                game.Server.Restart();
+                Launcher.Press("UI/Load/RetryTip/OK");
+                Assert.False(Launcher.IsShown("UI/Load/RetryTip"));
+                Assert.True(game.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "500"));
+            }
+        }
+
+        [Fact]
+        public void Back_on_the_server_list_goes_to_the_login_page()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                Launcher.Press(Game.StartPage + "/Server");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/ServerList")));
+
+                Launcher.Press("UI/Load/ServerList/Back");
+                Assert.True(Launcher.IsShown(Game.LoginPage));
+                Assert.False(Launcher.IsShown("UI/Load/ServerList"));
+                Assert.False(Launcher.IsShown(Game.StartPage));
+
+                // and in again from there
+                game.EnterGame();
+                Assert.Equal("s1", Client.Network.NowServer.UUID);
+            }
+        }
     }
 }
