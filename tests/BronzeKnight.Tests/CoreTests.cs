@@ -962,5 +962,22 @@ namespace BronzeKnight.Tests
                 Assert.Equal("s1", Client.Network.NowServer.UUID);
             }
         }
+
+        [Fact]
+        public void Notice_page_after_login_shows_the_notices_and_Close_leaves_the_start_page()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/GameNotice")));
+                Assert.Equal("[b]欢迎来到青铜骑士[/b]\n本服为测试服务器，祝您游戏愉快！", game.Text("UI/Load/GameNotice/Content"));
+                Assert.False(Launcher.IsShown("UI/Load/GameNotice/Pic"));
+
+                Launcher.Press("UI/Load/GameNotice/Close");
+                Assert.False(Launcher.IsShown("UI/Load/GameNotice"));
+                Assert.True(Launcher.IsShown(Game.StartPage));
+                Assert.Equal(LoadType.StartGame, LoadRootController.instance.CurrentType());
+            }
+        }
     }
 }
