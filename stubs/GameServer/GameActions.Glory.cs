@@ -8,7 +8,9 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Glory": {Score, HistoryScore, Team, BattlePoint}; today "Glory_Played";
-        // Config "Glory": {Season, SeasonDays, WinScore, FailScore}; opponents are drawn from "ArenaEnemies".
+        // Config "Glory": {Season, SeasonDays, WinScore, FailScore, PlayLimit, BuyTicketGemCost, BuyTicketLimit, ChestPlays: [fights today to open chest i, ...],
+        // ChestRewards: [[[itemID, amount], ...] for chest i, ...]}; today "GloryChest_{i+1}" once claimed, "Glory_BuyTimes";
+        // opponents are drawn from "ArenaEnemies".
         // The client calls the module "GloryCross" once that function is open, else "Glory": both answer alike.
         private static void AddGlory(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
@@ -20,8 +22,11 @@ namespace GameServer
                     var g = Obj(Me(s), "Glory");
                     var cfg = state.Config["Glory"];
                     long end = ServerState.Now / 86400 * 86400 + (int)cfg["SeasonDays"] * 86400;
+                    var chests = new JsonArray();
+                    for (int i = 0; i < cfg["ChestPlays"].AsArray().Count; i++)
+                        chests.Add(GloryChestState(Obj(Me(s), "Today"), cfg, i));
                     return new JsonArray((int)cfg["Season"], end, (int?)g["Score"] ?? 0, (int?)g["HistoryScore"] ?? 0,
-                        new JsonArray(), new JsonArray(), (int?)g["BattlePoint"] ?? 0);
+                        chests, new JsonArray(), (int?)g["BattlePoint"] ?? 0);
                 };
                 // Msg = [[heroID, ...]]
                 map[m + ".GetTeam"] = (s, p) =>
@@ -56,10 +61,51 @@ namespace GameServer
                     today["Glory_Played"] = played;
                     return new JsonArray(played);
                 };
+                // P = [season, chest index]; Msg = [[[itemID, amount], ...], [[itemID, amount now], ...]]
+                map[m + ".GetReward"] = (s, p) =>
+                {
+                    var player = Me(s);
+                    var cfg = state.Config["Glory"];
+                    var today = Obj(player, "Today");
+                    int i = (int)p[1];
+                    if (i < 0 || i >= cfg["ChestPlays"].AsArray().Count)
+                        throw new ActionError("宝箱不存在");
+                    int chest = GloryChestState(today, cfg, i);
+                    if (chest == 0)
+                        throw new ActionError("当前宝箱未解锁");
+                    if (chest == 2)
+                        throw new ActionError("当前奖励已领取");
+                    today["GloryChest_" + (i + 1)] = true;
+                    var rewards = cfg["ChestRewards"][i].AsArray();
+                    return new JsonArray(rewards.DeepClone(), AddItems(player, rewards));
+                };
+                // P = [season]; Msg = [gem, todayBuyTimes]
+                map[m + ".BuyTicket"] = (s, p) =>
+                {
+                    var player = Me(s);
+                    var today = Obj(player, "Today");
+                    if (((int?)today["Glory_Played"] ?? 0) < (int)state.Config["Glory"]["PlayLimit"])
+                        throw new ActionError("挑战次数有剩余，无需购买门票");
+                    int bought = (int?)today["Glory_BuyTimes"] ?? 0;
+                    if (bought >= (int)state.Config["Glory"]["BuyTicketLimit"])
+                        throw new ActionError("达到购买次数上限");
+                    int gem = PayGem(state, player, (int)state.Config["Glory"]["BuyTicketGemCost"]);
+                    today["Glory_Played"] = 0;
+                    today["Glory_BuyTimes"] = bought + 1;
+                    return new JsonArray(gem, bought + 1);
+                };
                 // P = [season, enemyID, grade]; Msg = [score]
                 map[m + ".Win"] = (s, p) => new JsonArray(GloryScore(Obj(Me(s), "Glory"), (int)state.Config["Glory"]["WinScore"]));
                 map[m + ".Fail"] = (s, p) => new JsonArray(GloryScore(Obj(Me(s), "Glory"), -(int)state.Config["Glory"]["FailScore"]));
             }
+        }
+
+        // 0 locked, 1 to claim, 2 claimed (GloryChestState)
+        private static int GloryChestState(JsonObject today, JsonNode cfg, int i)
+        {
+            if ((bool?)today["GloryChest_" + (i + 1)] == true)
+                return 2;
+            return ((int?)today["Glory_Played"] ?? 0) >= (int)cfg["ChestPlays"][i] ? 1 : 0;
         }
 
         private static int GloryScore(JsonObject g, int change)

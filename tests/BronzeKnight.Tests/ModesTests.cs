@@ -703,6 +703,40 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Glory_open_the_chest_of_today_s_fights()
+        {
+            const string Chests = "UI/Menu/GloryBoard/Integral/Chests";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 2000, \"HistoryScore\": 2000}");
+                    Player(game)["Today"]["Glory_Played"] = 3;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard") && Client.Glory.GloryChests.Count == 3 && game.Text("UI/Menu/GloryBoard/Integral/Score") != ""));
+                Assert.Equal(GloryChestState.UnLocked, Client.Glory.GloryChests[1].State);
+                Assert.Equal(GloryChestState.Locked, Client.Glory.GloryChests[2].State);
+
+                Launcher.Press(Chests + "/Chest2/Show");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("当前宝箱未解锁", game.Text("UI/Load/TextTip/Text"));
+
+                Launcher.Press(Chests + "/Chest1/Show");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem, 10));
+                Assert.Equal("恭喜获得", GetItemDialog.instance.labTitle.text);
+                Assert.Equal(GloryChestState.Rewarded, Client.Glory.GloryChests[1].State);
+                Assert.Equal(520, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.True((bool)Player(game)["Today"]["GloryChest_2"]);
+                    Assert.Equal(520, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
+
         private const string Mercenary = "UI/Menu/MercenaryBoard";
 
         [Fact]
