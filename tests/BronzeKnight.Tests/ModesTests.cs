@@ -737,6 +737,39 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Glory_buy_a_ticket_when_the_tries_are_used_up()
+        {
+            const string Board = "UI/Menu/GloryBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Glory_Played"] = 5;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Times") != "" && Client.Glory.Team != null));
+                Assert.Equal("今日剩余次数：0/5", game.Text(Board + "/Integral/Times"));
+
+                Launcher.Press(Board + "/Rank/Map");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("挑战次数已用完，是否购买荣耀场门票？", game.Text(Notice + "/Text"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text").StartsWith("这是您今天第1次购买门票。")));
+                Launcher.Press(Notice + "/OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("荣耀战场门票购买成功", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => game.Text(Board + "/Integral/Times") == "今日剩余次数：5/5"));
+                Assert.False(Launcher.IsShown(Board + "/Rank/Prepare"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)Player(game)["Today"]["Glory_BuyTimes"]);
+                    Assert.Equal(0, (int)Player(game)["Today"]["Glory_Played"]);
+                    Assert.Equal(450, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
+
         private const string Mercenary = "UI/Menu/MercenaryBoard";
 
         [Fact]
