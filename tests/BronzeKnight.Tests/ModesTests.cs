@@ -770,6 +770,37 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Glory_claimed_chest_and_bought_tickets_at_the_VIP_limit_are_refused()
+        {
+            const string Board = "UI/Menu/GloryBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
+                    Player(game)["Today"]["Glory_Played"] = 5;
+                    Player(game)["Today"]["Glory_BuyTimes"] = 1;
+                    Player(game)["Today"]["GloryChest_1"] = true;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && Client.Glory.GloryChests.Count == 3 && Client.Glory.Team != null));
+                // the bronze grade has one chest
+                Assert.False(Launcher.IsShown(Board + "/Integral/Chests/Chest1/Show"));
+                Assert.True(Launcher.IsShown(Board + "/Integral/Chests/Chest1/Locked"));
+
+                Launcher.Press(Board + "/Integral/Chests/Chest0/Show");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("当前奖励已领取", game.Text("UI/Load/TextTip/Text"));
+
+                Launcher.Press(Board + "/Rank/Map");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("挑战次数已用完，是否查看VIP？", game.Text(Notice + "/Text"));
+                Assert.False(Launcher.IsShown(Board + "/Rank/Prepare"));
+            }
+        }
+
         private const string Mercenary = "UI/Menu/MercenaryBoard";
 
         [Fact]
