@@ -703,6 +703,104 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Glory_open_the_chest_of_today_s_fights()
+        {
+            const string Chests = "UI/Menu/GloryBoard/Integral/Chests";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 2000, \"HistoryScore\": 2000}");
+                    Player(game)["Today"]["Glory_Played"] = 3;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard") && Client.Glory.GloryChests.Count == 3 && game.Text("UI/Menu/GloryBoard/Integral/Score") != ""));
+                Assert.Equal(GloryChestState.UnLocked, Client.Glory.GloryChests[1].State);
+                Assert.Equal(GloryChestState.Locked, Client.Glory.GloryChests[2].State);
+
+                Launcher.Press(Chests + "/Chest2/Show");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("当前宝箱未解锁", game.Text("UI/Load/TextTip/Text"));
+
+                Launcher.Press(Chests + "/Chest1/Show");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem, 10));
+                Assert.Equal("恭喜获得", GetItemDialog.instance.labTitle.text);
+                Assert.Equal(GloryChestState.Rewarded, Client.Glory.GloryChests[1].State);
+                Assert.Equal(520, (int)Client.Me.Gem.Amount);
+                lock (game.Server.State.Sync)
+                {
+                    Assert.True((bool)Player(game)["Today"]["GloryChest_2"]);
+                    Assert.Equal(520, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Glory_buy_a_ticket_when_the_tries_are_used_up()
+        {
+            const string Board = "UI/Menu/GloryBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Glory_Played"] = 5;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Times") != "" && Client.Glory.Team != null));
+                Assert.Equal("今日剩余次数：0/5", game.Text(Board + "/Integral/Times"));
+
+                Launcher.Press(Board + "/Rank/Map");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("挑战次数已用完，是否购买荣耀场门票？", game.Text(Notice + "/Text"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text").StartsWith("这是您今天第1次购买门票。")));
+                Launcher.Press(Notice + "/OK");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("荣耀战场门票购买成功", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(game.RunUntil(() => game.Text(Board + "/Integral/Times") == "今日剩余次数：5/5"));
+                Assert.False(Launcher.IsShown(Board + "/Rank/Prepare"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(1, (int)Player(game)["Today"]["Glory_BuyTimes"]);
+                    Assert.Equal(0, (int)Player(game)["Today"]["Glory_Played"]);
+                    Assert.Equal(450, (int)Player(game)["Bag"]["2"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Glory_claimed_chest_and_bought_tickets_at_the_VIP_limit_are_refused()
+        {
+            const string Board = "UI/Menu/GloryBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
+                    Player(game)["Today"]["Glory_Played"] = 5;
+                    Player(game)["Today"]["Glory_BuyTimes"] = 1;
+                    Player(game)["Today"]["GloryChest_1"] = true;
+                }
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && Client.Glory.GloryChests.Count == 3 && Client.Glory.Team != null));
+                // the bronze grade has one chest
+                Assert.False(Launcher.IsShown(Board + "/Integral/Chests/Chest1/Show"));
+                Assert.True(Launcher.IsShown(Board + "/Integral/Chests/Chest1/Locked"));
+
+                Launcher.Press(Board + "/Integral/Chests/Chest0/Show");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("当前奖励已领取", game.Text("UI/Load/TextTip/Text"));
+
+                Launcher.Press(Board + "/Rank/Map");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("挑战次数已用完，是否查看VIP？", game.Text(Notice + "/Text"));
+                Assert.False(Launcher.IsShown(Board + "/Rank/Prepare"));
+            }
+        }
+
         private const string Mercenary = "UI/Menu/MercenaryBoard";
 
         [Fact]
