@@ -290,6 +290,8 @@ namespace GameServer
                     got.Add(new JsonArray((int)item[0], (int)item[1] * n));
                 return new JsonArray(got, AddItems(player, got.DeepClone().AsArray()), left);
             };
+            // P = [boxID]; as Bag.UseRewardBox for one box
+            map["Bag.UseGiftBox"] = (s, p) => map["Bag.UseRewardBox"](s, new JsonArray((int)p[0], 1));
             // P = [ticketID]; Msg = [month card deadline, tickets left]: a ticket adds its days (Config.MonthCardTickets) to the
             // month card
             map["Bag.UseMonthCardTicket"] = (s, p) =>

@@ -834,6 +834,27 @@ namespace BronzeKnight.Tests
             }
         }
         [Fact]
+        public void Gift_box_used_from_the_bag_shows_what_it_gave()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Player(10001)["Bag"]["43"] = 1;
+                    game.Server.State.Player(10001)["Bag"]["13"] = 2;
+                }
+                game.EnterGame();
+                UseFromBag(game, 43);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Notice));
+                Assert.Equal("是否打开新手礼盒？", UIInfo.NoticeText);
+                UIInfo.NoticeOKAction();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal(new[] { 16, 13 }, UIInfo.ShowRewardItemInfoList.Select(r => r.Data.ID));
+                Assert.Equal(7, Bag(game, "13"));
+                Assert.Equal(0, Bag(game, "43"));
+            }
+        }
+        [Fact]
         public void Activity_list_and_a_link_activity_opens_its_page()
         {
             using (var game = new Game())

@@ -18,6 +18,7 @@ INSERT INTO Icon VALUES (27, 'ItemAtlas', 'Item_TalentLock');
 INSERT INTO Icon VALUES (28, 'ItemAtlas', 'Item_ArtifactBreachMat');
 INSERT INTO Icon VALUES (32, 'ItemAtlas', 'Item_PlayerExp');
 INSERT INTO Icon VALUES (41, 'ItemAtlas', 'Item_RewardBox');
+INSERT INTO Icon VALUES (43, 'ItemAtlas', 'Item_GiftBox');
 INSERT INTO Icon VALUES (42, 'ItemAtlas', 'Item_MonthCardTicket');
 INSERT INTO Icon VALUES (101, 'CommonAtlas', 'Frame_White');
 INSERT INTO Icon VALUES (102, 'CommonAtlas', 'Frame_White_Clip');
@@ -57,6 +58,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (28, '神器突破石', 28, '神器突破材料', '', 1, 28, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
  (41, '黄金宝箱', 41, '打开可获得金币和钻石', '', 1, 31, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
+ (43, '新手礼盒', 43, '打开可获得体力药水和扫荡券', '', 1, 30, 0, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (42, '月卡体验券', 42, '使用后获得3天月卡', '', 1, 21, 0, 3, 3, 1, 0, '', 0, 0, 0, 0, 0);
 
 -- ItemFusion
