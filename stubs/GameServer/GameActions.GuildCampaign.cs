@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the guild campaign actions (lock a level, start, game over, cancel).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -14,6 +15,28 @@ namespace GameServer
         // Player "Today" "GuildCampaign_Played"; Config "GuildCampaign": {PrepareTimeLimit, TimeLimit, PlayLimit}
         private static void AddGuildCampaign(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
+            // P = [chapterID (-1 when none is open), difficulty]; Msg = [chapterID, prestige]: an elder or the master opens the chapter again, for prestige
+            map["GuildCampaign.OpenTeamCampaign"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) < GuildElder)
+                    throw new ActionError("此操作需要更高权限");
+                var progress = guild["Campaign"]?.AsArray();
+                if (progress != null && (int)progress[0] != -1 && !GuildCampaignCleared(progress))
+                    throw new ActionError("公会副本尚未通关");
+                var cfg = state.Config["GuildCampaign"];
+                int prestige = ((int?)guild["Prestige"] ?? 0) - (int)cfg["Cost"];
+                if (prestige < 0)
+                    throw new ActionError("公会声望不足");
+                var chapters = cfg["Chapters"].AsObject();
+                string chapter = chapters[p[0].ToString()] != null ? p[0].ToString() : chapters.First().Key;
+                guild["Prestige"] = prestige;
+                guild["Campaign"] = new JsonArray(int.Parse(chapter), (int)chapters[chapter], new JsonArray(), new JsonArray(0, 0, 0), 0, (int)p[1],
+                    ServerState.Now + (long)cfg["OpenTime"], 3);
+                guild.Remove("CampaignPrepare");
+                guild.Remove("CampaignDamage");
+                return new JsonArray(int.Parse(chapter), prestige);
+            };
             // P = [mapID]; Msg = [enemy life, prepare state (0 = the level is now the player's), the holder's card, prepare start]
             map["GuildCampaign.EnterPrepare"] = (s, p) =>
             {
@@ -93,6 +116,23 @@ namespace GameServer
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);
             };
+            // Msg = [the player's rank (0 = none), [card + {ranking, Damage}, ...] by damage]
+            map["GuildCampaign.GetTeamLeaderBoard"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var list = new JsonArray();
+                int mine = 0;
+                foreach (var pair in Obj(guild, "CampaignDamage").OrderByDescending(pair => (long)pair.Value))
+                {
+                    var card = Card(state, pair.Key);
+                    card["ranking"] = list.Count + 1;
+                    card["Damage"] = (long)pair.Value;
+                    list.Add(card);
+                    if (pair.Key == s.UserID.ToString())
+                        mine = list.Count;
+                }
+                return new JsonArray(mine, list);
+            };
             // the player gives the level back
             map["GuildCampaign.CancelPrepare"] = (s, p) =>
             {
@@ -111,6 +151,13 @@ namespace GameServer
             if ((int)progress[1] != (int)mapID)
                 throw new ActionError("此关卡尚未解锁");
             return progress;
+        }
+
+        /// <summary>The last level is beaten: nobody alive in its one wave.</summary>
+        private static bool GuildCampaignCleared(JsonArray progress)
+        {
+            var life = progress[2].AsArray();
+            return life.Count == 1 && life[0].AsArray().Count == 0;
         }
 
         /// <summary>The member who holds the guild's level, or null when nobody does or his time is up.</summary>

@@ -1002,6 +1002,71 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Guild_campaign_an_elder_opens_it_for_prestige_on_a_chosen_difficulty()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = 2;
+                    Player(game)["Player"]["Level"] = 10;
+                    Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
+                }
+                EnterBattleReady(game);
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
+                UnityEngine.GameObject diff = null;
+                Assert.True(game.RunUntil(() => (diff = UnityEngine.GameObject.Find("GuildBattleDiffDialog")) != null && diff.activeInHierarchy), "difficulty dialog");
+                Assert.Equal("难度2", diff.transform.Find("Level2/Label").GetComponent<UILabel>().text);
+
+                UICamera.Notify(diff.transform.Find("Level2").gameObject, "OnClick", null);
+                UnityEngine.GameObject notice = null;
+                Assert.True(game.RunUntil(() => (notice = UnityEngine.GameObject.Find("NoticeDialog")) != null && notice.activeInHierarchy));
+                Assert.Equal("是否花费10声望开启公会副本？", notice.transform.Find("Text").GetComponent<UILabel>().text);
+                UICamera.Notify(notice.transform.Find("OK").gameObject, "OnClick", null);
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/GuildRight")), "guild campaign shown");
+                Assert.Equal("2级", game.Text(GuildAdventure + "/GuildRight/Difficulty"));
+                Assert.Equal("公会副本 巨魔巢穴", game.Text(GuildAdventure + "/Right/SectionName"));
+                Assert.Equal(290, (int)Client.Me.Guild.Prestige);
+                lock (game.Server.State.Sync)
+                {
+                    var guild = game.Server.State.Root["Guilds"]["1001"];
+                    Assert.Equal(290, (int)guild["Prestige"]);
+                    Assert.Equal(201, (int)guild["Campaign"][0]);
+                    Assert.Equal(2101, (int)guild["Campaign"][1]);
+                    Assert.Equal(2, (int)guild["Campaign"][5]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Guild_campaign_damage_ranking_lists_the_members_by_damage()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["CampaignDamage"] = JsonNode.Parse("{\"10001\": 1200, \"10002\": 5000}");
+                game.EnterGame();
+                OpenAdventure(game);
+                Launcher.Press(GuildAdventure + "/Tags/Team");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/GuildRight/Rank")));
+
+                Launcher.Press(GuildAdventure + "/GuildRight/Rank");
+                UnityEngine.GameObject rank = null;
+                Assert.True(game.RunUntil(() => (rank = UnityEngine.GameObject.Find("GuildBattleRankDialog")) != null && rank.activeInHierarchy
+                    && rank.transform.Find("Scroll/List").childCount == 2), "ranking shown");
+                Assert.Equal("2", rank.transform.Find("RankingText").GetComponent<UILabel>().text);
+                var rows = rank.transform.Find("Scroll/List");
+                Assert.Equal("骑士甲", rows.GetChild(0).Find("Icon/Name").GetComponent<UILabel>().text);
+                Assert.Equal("造成伤害：5000", rows.GetChild(0).GetComponent<PlayerRankingItem>().labScore.text);
+                Assert.Equal("造成伤害：1200", rows.GetChild(1).GetComponent<PlayerRankingItem>().labScore.text);
+            }
+        }
+
+        [Fact]
         public void Guild_campaign_level_held_by_another_member_shows_who_prepares()
         {
             using (var game = new Game())
