@@ -116,6 +116,28 @@ namespace GameServer
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);
             };
+            // P = [box number from 1]; Msg = [[[itemID, amount], ...] won, [[itemID, bag amount], ...], the next box's star (0 = none left)]
+            map["GuildCampaign.GetTeamReward"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var progress = guild["Campaign"]?.AsArray();
+                if (progress == null || (int)progress[0] == -1)
+                    throw new ActionError("公会副本未开启");
+                var cfg = state.Config["GuildCampaign"];
+                var boxes = cfg["Boxes"][progress[0].ToString()].AsArray();
+                var taken = progress[3].AsArray();
+                int box = (int)p[0] - 1;
+                if (box < 0 || box >= boxes.Count || (int)taken[box] >= 1)
+                    throw new ActionError("宝箱已领取");
+                int star = 3 * ((int)progress[1] - (int)cfg["Chapters"][progress[0].ToString()]) + (GuildCampaignCleared(progress) ? 3 : 0);
+                if (star < (int)boxes[box]["Star"])
+                    throw new ActionError("评分不足，无法领取");
+                taken[box] = 1;
+                var reward = boxes[box]["Reward"].AsArray();
+                var items = AddItems(Me(s), reward);
+                int next = box + 1 < boxes.Count ? (int)boxes[box + 1]["Star"] : 0;
+                return new JsonArray(reward.DeepClone(), items, next);
+            };
             // Msg = [the player's rank (0 = none), [card + {ranking, Damage}, ...] by damage]
             map["GuildCampaign.GetTeamLeaderBoard"] = (s, p) =>
             {

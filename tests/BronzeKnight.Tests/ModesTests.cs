@@ -1067,6 +1067,36 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Guild_campaign_chapter_chest_is_claimed_when_the_score_reaches_it()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Campaign"][1] = 2102;
+                game.EnterGame();
+                int gold;
+                lock (game.Server.State.Sync)
+                    gold = (int)Player(game)["Bag"]["1"];
+                OpenAdventure(game);
+                Launcher.Press(GuildAdventure + "/Tags/Team");
+                Assert.True(game.RunUntil(() => game.Text(GuildAdventure + "/Right/StarBox/Progress") == "3/3"));
+                Assert.True(Launcher.IsShown(GuildAdventure + "/Right/StarBox/CanGet"));
+
+                Launcher.Press(GuildAdventure + "/Right/StarBox");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("恭喜获得", GetItemDialog.instance.labTitle.text);
+                Assert.Equal("3/6", game.Text(GuildAdventure + "/Right/StarBox/Progress"));
+                Assert.False(Launcher.IsShown(GuildAdventure + "/Right/StarBox/CanGet"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(gold + 1000, (int)Player(game)["Bag"]["1"]);
+                    Assert.Equal(1, (int)game.Server.State.Root["Guilds"]["1001"]["Campaign"][3][0]);
+                }
+            }
+        }
+
+        [Fact]
         public void Guild_campaign_level_held_by_another_member_shows_who_prepares()
         {
             using (var game = new Game())
