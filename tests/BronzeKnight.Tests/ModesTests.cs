@@ -1042,6 +1042,26 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Guild_campaign_not_open_a_plain_member_is_told_an_elder_opens_it()
+        {
+            using (var game = new Game())
+            {
+                JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"].AsObject().Remove("Campaign");
+                EnterBattleReady(game);
+                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip)));
+                Assert.Equal("需要长老及以上权限开启公会副本", game.Text(Tip + "/Text"));
+                Assert.Null(UnityEngine.GameObject.Find("GuildBattleDiffDialog"));
+                Assert.Equal(MenuType.Guild, MainNGUIController.Instance.CurrentMenuType);
+            }
+        }
+
+        [Fact]
         public void Guild_campaign_damage_ranking_lists_the_members_by_damage()
         {
             using (var game = new Game())
