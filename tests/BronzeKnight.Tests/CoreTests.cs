@@ -919,5 +919,65 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GuildBossBoard.BossInfo != null && GuildBossBoard.BossInfo.IsEnter, 5));
             }
         }
+    
+        [Fact]
+        public void Server_unreached_at_start_shows_the_retry_page_and_its_OK_retries()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                game.Server.Stop();
+                Launcher.Press(Game.StartPage + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/RetryTip"), 20));
+                Assert.Equal("获取服务器配置失败！", game.Text("UI/Load/RetryTip/Text"));
+                Assert.False(Client.IsInited);
+
+                // the server is back: OK closes the page and enters the game
+                game.Server.Restart();
+                Launcher.Press("UI/Load/RetryTip/OK");
+                Assert.False(Launcher.IsShown("UI/Load/RetryTip"));
+                Assert.True(game.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "500"));
+            }
+        }
+
+        [Fact]
+        public void Back_on_the_server_list_goes_to_the_login_page()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                Launcher.Press(Game.StartPage + "/Server");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/ServerList")));
+
+                Launcher.Press("UI/Load/ServerList/Back");
+                Assert.True(Launcher.IsShown(Game.LoginPage));
+                Assert.False(Launcher.IsShown("UI/Load/ServerList"));
+                Assert.False(Launcher.IsShown(Game.StartPage));
+
+                // and in again from there
+                game.EnterGame();
+                Assert.Equal("s1", Client.Network.NowServer.UUID);
+            }
+        }
+
+        [Fact]
+        public void Notice_page_after_login_shows_the_notices_and_Close_leaves_the_start_page()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/GameNotice")));
+                Assert.Equal("[b]欢迎来到青铜骑士[/b]\n本服为测试服务器，祝您游戏愉快！", game.Text("UI/Load/GameNotice/Content"));
+                Assert.False(Launcher.IsShown("UI/Load/GameNotice/Pic"));
+
+                Launcher.Press("UI/Load/GameNotice/Close");
+                Assert.False(Launcher.IsShown("UI/Load/GameNotice"));
+                Assert.True(Launcher.IsShown(Game.StartPage));
+                Assert.Equal(LoadType.StartGame, LoadRootController.instance.CurrentType());
+            }
+        }
     }
 }
