@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the guild campaign actions (lock a level, start, game over, cancel).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -14,6 +15,28 @@ namespace GameServer
         // Player "Today" "GuildCampaign_Played"; Config "GuildCampaign": {PrepareTimeLimit, TimeLimit, PlayLimit}
         private static void AddGuildCampaign(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
+            // P = [chapterID (-1 when none is open), difficulty]; Msg = [chapterID, prestige]: an elder or the master opens the chapter again, for prestige
+            map["GuildCampaign.OpenTeamCampaign"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                if (GuildDuty(guild, s) < GuildElder)
+                    throw new ActionError("此操作需要更高权限");
+                var progress = guild["Campaign"]?.AsArray();
+                if (progress != null && (int)progress[0] != -1 && !GuildCampaignCleared(progress))
+                    throw new ActionError("公会副本尚未通关");
+                var cfg = state.Config["GuildCampaign"];
+                int prestige = ((int?)guild["Prestige"] ?? 0) - (int)cfg["Cost"];
+                if (prestige < 0)
+                    throw new ActionError("公会声望不足");
+                var chapters = cfg["Chapters"].AsObject();
+                string chapter = chapters[p[0].ToString()] != null ? p[0].ToString() : chapters.First().Key;
+                guild["Prestige"] = prestige;
+                guild["Campaign"] = new JsonArray(int.Parse(chapter), (int)chapters[chapter], new JsonArray(), new JsonArray(0, 0, 0), 0, (int)p[1],
+                    ServerState.Now + (long)cfg["OpenTime"], 3);
+                guild.Remove("CampaignPrepare");
+                guild.Remove("CampaignDamage");
+                return new JsonArray(int.Parse(chapter), prestige);
+            };
             // P = [mapID]; Msg = [enemy life, prepare state (0 = the level is now the player's), the holder's card, prepare start]
             map["GuildCampaign.EnterPrepare"] = (s, p) =>
             {
@@ -93,6 +116,45 @@ namespace GameServer
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);
             };
+            // P = [box number from 1]; Msg = [[[itemID, amount], ...] won, [[itemID, bag amount], ...], the next box's star (0 = none left)]
+            map["GuildCampaign.GetTeamReward"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var progress = guild["Campaign"]?.AsArray();
+                if (progress == null || (int)progress[0] == -1)
+                    throw new ActionError("公会副本未开启");
+                var cfg = state.Config["GuildCampaign"];
+                var boxes = cfg["Boxes"][progress[0].ToString()].AsArray();
+                var taken = progress[3].AsArray();
+                int box = (int)p[0] - 1;
+                if (box < 0 || box >= boxes.Count || (int)taken[box] >= 1)
+                    throw new ActionError("宝箱已领取");
+                int star = 3 * ((int)progress[1] - (int)cfg["Chapters"][progress[0].ToString()]) + (GuildCampaignCleared(progress) ? 3 : 0);
+                if (star < (int)boxes[box]["Star"])
+                    throw new ActionError("评分不足，无法领取");
+                taken[box] = 1;
+                var reward = boxes[box]["Reward"].AsArray();
+                var items = AddItems(Me(s), reward);
+                int next = box + 1 < boxes.Count ? (int)boxes[box + 1]["Star"] : 0;
+                return new JsonArray(reward.DeepClone(), items, next);
+            };
+            // Msg = [the player's rank (0 = none), [card + {ranking, Damage}, ...] by damage]
+            map["GuildCampaign.GetTeamLeaderBoard"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var list = new JsonArray();
+                int mine = 0;
+                foreach (var pair in Obj(guild, "CampaignDamage").OrderByDescending(pair => (long)pair.Value))
+                {
+                    var card = Card(state, pair.Key);
+                    card["ranking"] = list.Count + 1;
+                    card["Damage"] = (long)pair.Value;
+                    list.Add(card);
+                    if (pair.Key == s.UserID.ToString())
+                        mine = list.Count;
+                }
+                return new JsonArray(mine, list);
+            };
             // the player gives the level back
             map["GuildCampaign.CancelPrepare"] = (s, p) =>
             {
@@ -111,6 +173,13 @@ namespace GameServer
             if ((int)progress[1] != (int)mapID)
                 throw new ActionError("此关卡尚未解锁");
             return progress;
+        }
+
+        /// <summary>The last level is beaten: nobody alive in its one wave.</summary>
+        private static bool GuildCampaignCleared(JsonArray progress)
+        {
+            var life = progress[2].AsArray();
+            return life.Count == 1 && life[0].AsArray().Count == 0;
         }
 
         /// <summary>The member who holds the guild's level, or null when nobody does or his time is up.</summary>
