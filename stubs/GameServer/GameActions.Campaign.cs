@@ -43,15 +43,7 @@ namespace GameServer
                 var teamLevels = state.Config["PlayerLevelExp"].AsArray();
                 while ((int)me["Level"] < teamLevels.Count && (int)me["Exp"] >= (int)teamLevels[(int)me["Level"] - 1])
                     me["Level"] = (int)me["Level"] + 1;
-                var heroLevels = new JsonArray();
-                foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
-                {
-                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
-                    if (hero == null)
-                        continue;
-                    hero["Exp"] = ((int?)hero["Exp"] ?? 0) + ((int?)cfg["RewardHeroExp"] ?? 0);
-                    heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
-                }
+                var heroLevels = RewardHeroExp(player, cfg);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 int played = AddPlayed(player, p[0], 1);
@@ -157,6 +149,23 @@ namespace GameServer
             stamina["Value"] = value;
             stamina["Time"] = ServerState.Now;
             return stamina;
+        }
+
+        /// <summary>
+        /// A won level's hero exp to each hero of the campaign team; [[heroLevel, heroExp], ...]
+        /// </summary>
+        private static JsonArray RewardHeroExp(JsonObject player, JsonNode cfg)
+        {
+            var heroLevels = new JsonArray();
+            foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
+            {
+                var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
+                if (hero == null)
+                    continue;
+                hero["Exp"] = ((int?)hero["Exp"] ?? 0) + ((int?)cfg["RewardHeroExp"] ?? 0);
+                heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
+            }
+            return heroLevels;
         }
 
         private static int AddGold(JsonObject player, int amount)

@@ -103,15 +103,7 @@ namespace GameServer
                 today["GuildCampaign_Played"] = played;
                 var info = player["Player"];
                 info["Exp"] = ((int?)info["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
-                var heroLevels = new JsonArray();
-                foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
-                {
-                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
-                    if (hero == null)
-                        continue;
-                    hero["Exp"] = ((int?)hero["Exp"] ?? 0) + ((int?)cfg["RewardHeroExp"] ?? 0);
-                    heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
-                }
+                var heroLevels = RewardHeroExp(player, cfg);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);
