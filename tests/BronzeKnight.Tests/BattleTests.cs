@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class BattleTests
+    public partial class BattleTests
     {
         private const string Play = "UI/Menu/AdventurePlayBoard/Play/";
 
