@@ -504,22 +504,32 @@ namespace BronzeKnight.Tests
         /// <summary>
         /// Level 2-5, the shaman's altar (the levels before it cleared): the knight alone against the troll shaman, who is hurt at half his life.
         /// </summary>
-        private static void StartShamanLevel(Game game, out Hero knight, out Enemy shaman)
+        private static void StartShamanLevel(Game game, out Hero knight, out Enemy shaman) => StartDuelLevel(game, 205, out knight, out shaman);
+
+        /// <summary>
+        /// A chapter-2 level whose one enemy casts the skills under test (the levels before it cleared): the knight alone against him, who is hurt at half his life.
+        /// </summary>
+        private static void StartDuelLevel(Game game, int mapID, out Hero knight, out Enemy enemy)
         {
             SetTeam(game, (1001, 3));
             lock (game.Server.State.Sync)
             {
                 var player = game.Server.State.Players["10001"];
                 player["Player"]["Level"] = 5;
-                player["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}, \"103\": {\"ClearRank\": 3}, \"201\": {\"ClearRank\": 3}, \"202\": {\"ClearRank\": 3}, \"203\": {\"ClearRank\": 3}, \"204\": {\"ClearRank\": 3}}");
+                var cleared = new System.Text.Json.Nodes.JsonObject();
+                foreach (int id in new[] { 101, 102, 103 })
+                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
+                for (int id = 201; id < mapID; id++)
+                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
+                player["Campaign"]["Info"] = cleared;
             }
-            StartLevel(game, 205);
+            StartLevel(game, mapID);
             // the knight casts only what the test casts
             if (GameManager.ins.AutoUseSkill)
                 UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
             knight = Hero.heros[0];
-            shaman = Enemy.enemies[0];
-            shaman.characterHealth.Damage(shaman.characterHealth.HPMax * 0.5f, false, false, knight, true);
+            enemy = Enemy.enemies[0];
+            enemy.characterHealth.Damage(enemy.characterHealth.HPMax * 0.5f, false, false, knight, true);
         }
 
         [Fact]
