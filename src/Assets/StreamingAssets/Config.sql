@@ -894,3 +894,39 @@ INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLev
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
+
+-- battle BuffsA
+INSERT INTO Icon VALUES (2300, 'SkillAtlas', 'Skill_12101');
+INSERT INTO HeroSkill VALUES (12101, '战鼓', 2300, '战鼓：#1秒内攻速提高#2%，暴击提高#3，闪避提高#4，生命恢复提高#5%，生命上限提高#6，魔法攻击提高#7%，魔法吸血提高#8', 10, '100|50', 16.0, 1, 1, 1, 'Skill_Drummer_1', 0.0, 0.0, '3|0_50|0_20|0_15|0_100|0_200|0_50|0_10|0');
+INSERT INTO Icon VALUES (2301, 'SkillAtlas', 'Skill_12102');
+INSERT INTO HeroSkill VALUES (12102, '哀歌', 2301, '哀歌：#1秒内周围敌人攻速降低#2%，物理暴击降低#3，闪避降低#4，生命恢复降低#5%，生命上限降低#6%，物理攻击降低#7%', 10, '100|50', 20.0, 1, 1, 1, 'Skill_Drummer_2', 0.0, 0.0, '3|0_30|0_10|0_10|0_50|0_10|0_20|0');
+INSERT INTO Icon VALUES (2302, 'SkillAtlas', 'Skill_12103');
+INSERT INTO HeroSkill VALUES (12103, '回春', 2302, '回春：#3秒内每#2秒恢复#1点生命，法术收益#4倍', 10, '100|50', 24.0, 1, 1, 1, 'Skill_Drummer_3', 0.0, 0.0, '50|0_1|0_3|0_2|0');
+INSERT INTO Icon VALUES (2303, 'SkillAtlas', 'Skill_12104');
+INSERT INTO HeroSkill VALUES (12104, '狂暴', 2303, '狂暴：魔法攻击提高#1%，物理攻击降低#2点', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Drummer_4', 0.0, 0.0, '30|0_5|0');
+INSERT INTO Icon VALUES (2304, 'SkillAtlas', 'Skill_12105');
+INSERT INTO HeroSkill VALUES (12105, '专注', 2304, '专注：魔法暴击提高#1，物理暴击降低#2，闪避降低#3', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Drummer_5', 0.0, 0.0, '15|0_5|0_8|0');
+INSERT INTO Icon VALUES (2310, 'SkillAtlas', 'Skill_12111');
+INSERT INTO HeroSkill VALUES (12111, '先知之触', 2310, '先知之触：#3秒内每#2秒恢复#1点生命，法术收益#4倍', 10, '100|50', 20.0, 1, 1, 1, 'Skill_Drummer_3', 0.0, 0.0, '50|0_1|0_3|0_2|0');
+INSERT INTO Icon VALUES (2311, 'SkillAtlas', 'Skill_12112');
+INSERT INTO HeroSkill VALUES (12112, '先知之力', 2311, '先知之力：全属性提高#1%，技能冷却缩短#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddAttr|AddSkillBoost', 0.0, 0.0, '10|1');
+INSERT INTO Icon VALUES (2312, 'SkillAtlas', 'Skill_12113');
+INSERT INTO HeroSkill VALUES (12113, '石像之躯', 2312, '石像之躯：护甲和魔抗提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddArmor', 0.0, 0.0, '20|2');
+INSERT INTO Icon VALUES (2313, 'SkillAtlas', 'Skill_12114');
+INSERT INTO HeroSkill VALUES (12114, '先祖之怒', 2313, '先祖之怒：物理攻击和魔法攻击提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddPAttack|AddMAttack', 0.0, 0.0, '30|3');
+INSERT INTO Icon VALUES (2314, 'SkillAtlas', 'Skill_12115');
+INSERT INTO HeroSkill VALUES (12115, '灵魂之火', 2314, '灵魂之火：生命上限和攻击速度提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddLife|AddAttackRate', 0.0, 0.0, '50|5');
+INSERT INTO Icon VALUES (2315, 'SkillAtlas', 'Skill_12116');
+INSERT INTO HeroSkill VALUES (12116, '铁骨', 2315, '铁骨：护甲、魔抗、物理暴击和魔法暴击提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddPArmor|AddMArmor|AddPCritical|AddMCritical', 0.0, 0.0, '40|4');
+INSERT INTO Icon VALUES (2316, 'SkillAtlas', 'Skill_12117');
+INSERT INTO HeroSkill VALUES (12117, '血契', 2316, '血契：闪避、魔法吸血和物理吸血提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddDodge|AddMVampirism|AddPVampirism', 0.0, 0.0, '60|6');
+INSERT INTO Icon VALUES (2348, 'ItemAtlas', 'RuneStone_2300');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, PCritical, MCritical, PVampirism, MVampirism, Dodge) VALUES (2300, '巨魔图腾', 2348, '#PCritical#', '', 4, 24, 0, 0, 1, 0, 0, '', 0, 100, 50, 10, 0, 2300, 1, '10|1', '10|1', '10|1', '10|1', '10|1');
+INSERT INTO HeroRatingSuit VALUES (1111, 1, 2300, 3001, 3002, 3003, 3004, 3005);
+INSERT INTO Icon VALUES (2320, 'HeroAtlas', 'Hero_1111');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Skill5_ID, Skill5_UnlockRating, Skill6_ID, Skill6_UnlockRating, Skill7_ID, Skill7_UnlockRating, Skill8_ID, Skill8_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1111, '巨魔鼓手', 2320, '巨魔鼓手，以战鼓激励同伴。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 12101, 1, 12102, 1, 12103, 1, 12104, 1, 12105, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2321, 'HeroAtlas', 'Hero_1112');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Skill5_ID, Skill5_UnlockRating, Skill6_ID, Skill6_UnlockRating, Skill7_ID, Skill7_UnlockRating, Skill8_ID, Skill8_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1112, '巨魔先知', 2321, '巨魔先知，先祖之灵护佑其身。', '', 1, 1, NULL, 'TrollBoss', 1, 1111, 12111, 1, 12112, 1, 12113, 1, 12114, 1, 12115, 1, 12116, 1, 12117, 1, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2322, 'HeroAtlas', 'Hero_1113');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Skill5_ID, Skill5_UnlockRating, Skill6_ID, Skill6_UnlockRating, Skill7_ID, Skill7_UnlockRating, Skill8_ID, Skill8_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1113, '巨魔学徒', 2322, '巨魔学徒，先知的弟子。', '', 1, 1, NULL, 'TrollBoss', 1, 1111, 12111, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Campaign VALUES (206, 2, 5, 0, '2-6 战鼓营地', '击败巨魔鼓手和先知', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 30.0, 0.1, 0.3, 1.0, 1.0, 0.1, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1111,"Rank":1,"Rating":1,"Level":5,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1112,"Rank":1,"Rating":2,"Level":5,"IsShow":true,"Drop":1},{"ID":1113,"Rank":1,"Rating":2,"Level":5,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
