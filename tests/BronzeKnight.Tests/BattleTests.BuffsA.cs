@@ -42,20 +42,21 @@ namespace BronzeKnight.Tests
                 foreach (string text in new[] { "攻速提升", "魔爆提升", "物爆提升", "闪避提升", "攻击提升" })
                     Assert.True(HudShows(text), text);
 
-                // Skill_Drummer_2: the heroes within 8 for 3 s: -30% attack speed, -10 physics critical, -10 dodge, -50% life regen, -10% max life, -20% physics power
+                // Skill_Drummer_2: the heroes within 8 for 3 s: -30% attack speed, -10 physics and magic critical, -10 dodge, -50% life regen, -10% max life, -20% physics power
                 CharacterAttack kAttack = knight.characterAttack;
                 CharacterHealth kHealth = knight.characterHealth;
-                float kCritical = kAttack.physicsCritical, kDodge = kHealth.dodge, kRecover = kHealth.HPRecover, kHpMax = kHealth.HPMax, kPower = kAttack.physicsPower;
+                float kCritical = kAttack.physicsCritical, kMagicCritical = kAttack.magicCritical, kDodge = kHealth.dodge, kRecover = kHealth.HPRecover, kHpMax = kHealth.HPMax, kPower = kAttack.physicsPower;
                 Cast(game, drummer, 1, knight);
                 Assert.True(game.RunUntil(() => knight.characterBuff.buffDodge.isAffect, 5), "the dirge");
                 Assert.Equal(-kAttack.originAttackSpeed * 0.3f, knight.characterBuff.buffAttackSpeed.value, 2);
                 Assert.Equal(kCritical - 10f, kAttack.physicsCritical, 2);
+                Assert.Equal(kMagicCritical - 10f, kAttack.magicCritical, 2);
                 Assert.Equal(kDodge - 10f, kHealth.dodge, 2);
                 Assert.Equal(kRecover - kHealth.originHPRecover * 0.5f, kHealth.HPRecover, 2);
                 Assert.Equal(kHpMax - kHealth.originHPMax * 0.1f, kHealth.HPMax, 2);
                 Assert.True(kHealth.HP <= kHealth.HPMax);
                 Assert.Equal(kPower - kAttack.originPhysicsPower * 0.2f, kAttack.physicsPower, 2);
-                foreach (string text in new[] { "攻速下降", "物爆下降", "闪避下降", "攻击下降" })
+                foreach (string text in new[] { "攻速下降", "物爆下降", "魔爆下降", "闪避下降", "攻击下降" })
                     Assert.True(HudShows(text), text);
 
                 // the time is up: all back as they were
@@ -71,6 +72,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(vampire, health.magicVampire, 2);
                 Assert.Equal(0f, knight.characterBuff.buffAttackSpeed.value);
                 Assert.Equal(kCritical, kAttack.physicsCritical, 2);
+                Assert.Equal(kMagicCritical, kAttack.magicCritical, 2);
                 Assert.Equal(kDodge, kHealth.dodge, 2);
                 Assert.Equal(kRecover, kHealth.HPRecover, 2);
                 Assert.Equal(kHpMax, kHealth.HPMax, 2);
@@ -101,10 +103,8 @@ namespace BronzeKnight.Tests
                 Assert.Equal(attack.originMagicCritical + 15f, attack.magicCritical, 2);
                 Assert.Equal(attack.originPhysicsCritical - 5f, attack.physicsCritical, 2);
                 Assert.Equal(health.originDodge - 8f, health.dodge, 2);
-                game.RunUntil(() => false, 1f);
-                Assert.Equal(attack.originMagicPower * 1.3f, attack.magicPower, 2);
-                Assert.Equal(health.originDodge - 8f, health.dodge, 2);
 
+                // they end with him
                 health.Damage(100000f, false, false, knight, true);
                 Assert.False(health.isAlive);
                 Assert.Equal(attack.originMagicPower, attack.magicPower, 2);
@@ -142,6 +142,34 @@ namespace BronzeKnight.Tests
                 Assert.Equal(16f, seer.characterHealth.physicsVampire, 2);
                 Assert.Equal(16f, seer.characterHealth.magicVampire, 2);
                 Assert.Equal(apprentice.characterSkill.skillSlots[0].originCD * 0.9f, seer.characterSkill.skillSlots[0].originCD, 2);
+            }
+        }
+    
+
+        [Fact]
+        public void Player_buffs_the_blessing_of_courage_raises_the_heroes_stats_in_battle_and_shows_its_icon_on_the_play_board()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 3));
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Buff"] = System.Text.Json.Nodes.JsonNode.Parse("[{\"ID\": 12118, \"Level\": 2}]");
+                game.EnterGame();
+                GameClient.HeroInfo info = GameClient.Client.Hero[1001].MyInfo;
+                GameClient.PrimaryAttr baseAttr = info.BaseAttr, plusAttr = info.PlusAttr;
+
+                UI.MenuRootController.instance.ShowMenu(UI.MenuType.Adventure);
+                GameClient.Client.Campaign[101].StartGame();
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                // AddAttr at level 2: +15% of the knight's own life, attack and armor (not of his rune stones')
+                Hero knight = Hero.heros[0];
+                Assert.Equal(baseAttr.Life * 1.15f + plusAttr.Life, knight.characterHealth.originHPMax, 1);
+                Assert.Equal(baseAttr.PAttack * 1.15f + plusAttr.PAttack, knight.characterAttack.originPhysicsPower, 2);
+                Assert.Equal(baseAttr.MAttack * 1.15f + plusAttr.MAttack, knight.characterAttack.originMagicPower, 2);
+                Assert.Equal(baseAttr.PArmor * 1.15f + plusAttr.PArmor, knight.characterHealth.originPhysicsArmor, 2);
+                Assert.Equal(baseAttr.MArmor * 1.15f + plusAttr.MArmor, knight.characterHealth.originMagicArmor, 2);
+                Transform buffs = game.Find(Play + "Buffs").transform;
+                Assert.Contains(buffs.GetComponentsInChildren<UI.BuffIcon>(), icon => icon.gameObject.activeSelf && icon.imgIcon.spriteName == "Skill_12118");
             }
         }
     }

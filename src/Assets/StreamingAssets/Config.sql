@@ -899,7 +899,7 @@ INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'Pla
 INSERT INTO Icon VALUES (2300, 'SkillAtlas', 'Skill_12101');
 INSERT INTO HeroSkill VALUES (12101, '战鼓', 2300, '战鼓：#1秒内攻速提高#2%，暴击提高#3，闪避提高#4，生命恢复提高#5%，生命上限提高#6，魔法攻击提高#7%，魔法吸血提高#8', 10, '100|50', 16.0, 1, 1, 1, 'Skill_Drummer_1', 0.0, 0.0, '3|0_50|0_20|0_15|0_100|0_200|0_50|0_10|0');
 INSERT INTO Icon VALUES (2301, 'SkillAtlas', 'Skill_12102');
-INSERT INTO HeroSkill VALUES (12102, '哀歌', 2301, '哀歌：#1秒内周围敌人攻速降低#2%，物理暴击降低#3，闪避降低#4，生命恢复降低#5%，生命上限降低#6%，物理攻击降低#7%', 10, '100|50', 20.0, 1, 1, 1, 'Skill_Drummer_2', 0.0, 0.0, '3|0_30|0_10|0_10|0_50|0_10|0_20|0');
+INSERT INTO HeroSkill VALUES (12102, '哀歌', 2301, '哀歌：#1秒内周围敌人攻速降低#2%，物理和魔法暴击降低#3，闪避降低#4，生命恢复降低#5%，生命上限降低#6%，物理攻击降低#7%', 10, '100|50', 20.0, 1, 1, 1, 'Skill_Drummer_2', 0.0, 0.0, '3|0_30|0_10|0_10|0_50|0_10|0_20|0');
 INSERT INTO Icon VALUES (2302, 'SkillAtlas', 'Skill_12103');
 INSERT INTO HeroSkill VALUES (12103, '回春', 2302, '回春：#3秒内每#2秒恢复#1点生命，法术收益#4倍', 10, '100|50', 24.0, 1, 1, 1, 'Skill_Drummer_3', 0.0, 0.0, '50|0_1|0_3|0_2|0');
 INSERT INTO Icon VALUES (2303, 'SkillAtlas', 'Skill_12104');
@@ -920,6 +920,8 @@ INSERT INTO Icon VALUES (2315, 'SkillAtlas', 'Skill_12116');
 INSERT INTO HeroSkill VALUES (12116, '铁骨', 2315, '铁骨：护甲、魔抗、物理暴击和魔法暴击提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddPArmor|AddMArmor|AddPCritical|AddMCritical', 0.0, 0.0, '40|4');
 INSERT INTO Icon VALUES (2316, 'SkillAtlas', 'Skill_12117');
 INSERT INTO HeroSkill VALUES (12117, '血契', 2316, '血契：闪避、魔法吸血和物理吸血提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddDodge|AddMVampirism|AddPVampirism', 0.0, 0.0, '60|6');
+INSERT INTO Icon VALUES (2317, 'SkillAtlas', 'Skill_12118');
+INSERT INTO HeroSkill VALUES (12118, '勇气祝福', 2317, '勇气祝福：全体英雄全属性提高#1%', 10, '100|50', 0.0, 0, 0, 1, 'AddAttr', 0.0, 0.0, '10|5');
 INSERT INTO Icon VALUES (2348, 'ItemAtlas', 'RuneStone_2300');
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, RuneStoneID, HeroLevel, PCritical, MCritical, PVampirism, MVampirism, Dodge) VALUES (2300, '巨魔图腾', 2348, '#PCritical#', '', 4, 24, 0, 0, 1, 0, 0, '', 0, 100, 50, 10, 0, 2300, 1, '10|1', '10|1', '10|1', '10|1', '10|1');
 INSERT INTO HeroRatingSuit VALUES (1111, 1, 2300, 3001, 3002, 3003, 3004, 3005);
