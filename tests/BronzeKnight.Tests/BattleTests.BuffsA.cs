@@ -1,4 +1,3 @@
-using BronzeKnight.Host;
 using Game;
 using UnityEngine;
 using Xunit;
@@ -144,7 +143,6 @@ namespace BronzeKnight.Tests
                 Assert.Equal(apprentice.characterSkill.skillSlots[0].originCD * 0.9f, seer.characterSkill.skillSlots[0].originCD, 2);
             }
         }
-    
 
         [Fact]
         public void Player_buffs_the_blessing_of_courage_raises_the_heroes_stats_in_battle_and_shows_its_icon_on_the_play_board()
