@@ -487,6 +487,21 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void The_knight_the_ranger_and_the_mage_together_get_their_combo_skill_raising_every_hero_s_magic_power()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1), (1002, 1), (1003, 1));
+                StartLevel(game, 101);
+
+                // combo skill 1 (Skill_Combo_1, level 1): +20% magic power to every hero, spawned with the team
+                foreach (Hero hero in new[] { Hero.heros[0], Hero.heros[1], Hero.heros[2] })
+                    Assert.Equal(hero.characterAttack.originMagicPower * 1.2f, hero.characterAttack.magicPower, 2);
+                Assert.Equal(Enemy.enemies[0].characterAttack.originMagicPower, Enemy.enemies[0].characterAttack.magicPower, 2);
+            }
+        }
+
+        [Fact]
         public void Halo_skills_the_mage_s_blazing_aura_raises_every_ally_s_attack_power()
         {
             using (var game = new Game())

@@ -493,7 +493,7 @@ INSERT INTO HeroSkill VALUES (9202, '坚守', 2032, '坚守：造成#1点伤害'
 INSERT INTO Icon VALUES (2033, 'SkillAtlas', 'Skill_9203');
 INSERT INTO HeroSkill VALUES (9203, '邪恶之力', 2033, '邪恶之力：造成#1点伤害', 5, '100|50', 0.0, 0, 1, 1, 'Buff_Evil', 0.0, 0.0, '10|5');
 INSERT INTO Icon VALUES (2029, 'SkillAtlas', 'Skill_9301');
-INSERT INTO HeroSkill VALUES (9301, '三英合击', 2029, '三英合击：造成#1点伤害', 10, '100|50', 30.0, 1, 1, 1, 'Skill_Combo_1', 2.0, 2.0, '200|40');
+INSERT INTO HeroSkill VALUES (9301, '三英合击', 2029, '三英合击：全体友军魔法攻击提高#1%', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Combo_1', 0.0, 0.0, '20|2');
 
 INSERT INTO Icon VALUES (2034, 'SkillAtlas', 'Skill_11021');
 INSERT INTO HeroSkill VALUES (11021, '噬血', 2034, '噬血：造成#1点伤害并吸取#2%，追加#4%伤害，#7秒内吸血提高#6', 10, '100|50', 8.0, 1, 1, 1, 'Skill_Shaman_1', 1.0, 0.0, '30|5_50|0_20|0_50|0_100|0_20|0_5|0');
