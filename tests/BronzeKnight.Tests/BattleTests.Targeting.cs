@@ -69,6 +69,15 @@ namespace BronzeKnight.Tests
             return Object.FindObjectsOfType<Transform>().Where(t => t.name == name && t.gameObject.activeInHierarchy).ToList();
         }
 
+        /// <summary>
+        /// Lets the battle run for a while of game time.
+        /// </summary>
+        private static void Wait(Game game, float seconds)
+        {
+            float end = Time.time + seconds;
+            Assert.True(game.RunUntil(() => Time.time >= end, 30), "time passes");
+        }
+
         [Fact]
         public void Chain_skills_the_warlock_s_lightning_forks_to_one_of_the_two_heroes_and_strikes_him_a_moment_later_then_again()
         {
@@ -111,10 +120,12 @@ namespace BronzeKnight.Tests
                 CharacterCom target = null;
                 Hero nearest = null;
                 float cast = -1f;
+                Vector3 judgement = Vector3.zero;
                 warlock.characterSkill.OnSkillSpawned += skill =>
                 {
                     if (skill.name != "Skill_Warlock_2") return;
                     cast = Time.time;
+                    judgement = skill.transform.position;
                     target = warlock.characterAttack.attackTarget;
                     nearest = Vector3.Distance(knight.transform.position, skill.transform.position) < Vector3.Distance(ranger.transform.position, skill.transform.position) ? knight : ranger;
                 };
@@ -129,6 +140,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(new[] { ranger.gameObject }, struck(12f));
                 Assert.Equal(new[] { (nearest == knight ? ranger : knight).gameObject }, struck(13f));
                 Assert.Equal(new[] { (target ?? nearest).gameObject }, struck(14f));
+                Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, judgement) < 0.01f);
 
                 // Skill_Warlock_3: he takes the hex on himself and it passes to every one of his enemies: 16 power each
                 var hexes = Spawns(warlock, "Skill_Warlock_3");
@@ -178,8 +190,14 @@ namespace BronzeKnight.Tests
                 Assert.NotNull(orb);
                 Assert.True(Vector3.Distance(from + facing * new Vector3(0f, 0f, 2f), spark.position) < 0.01f);
                 Assert.True(warlock.characterBuff.buffSprint.isAffect);
+                // the spark forks to his allies within 1 of it: with none, it drops its embers (Skill_Warlock_14) at its two points
+                Wait(game, 0.05f);
+                var embers = Live("Skill_Warlock_14");
+                Assert.Equal(2, embers.Count);
+                foreach (string point in new[] { "Ember0", "Ember1" })
+                    Assert.Contains(embers, e => Vector3.Distance(e.position, spark.Find(point).position) < 0.01f);
                 Transform body = warlock.characterSkill.mountPointsDic[MountPointType.Body], head = warlock.characterSkill.mountPointsDic[MountPointType.Head];
-                game.RunUntil(() => false, 0.3f);
+                Wait(game, 0.3f);
                 Assert.True(Vector3.Distance(from, warlock.transform.position) > 0.5f, "dashed");
                 Assert.True(Vector3.Distance(body.position, orb.position) < 0.01f);
                 Assert.True(Vector3.Distance(head.position, crown.position) < 0.01f);
@@ -202,26 +220,27 @@ namespace BronzeKnight.Tests
 
                 // Skill_Warlock_6: a storm where the knight stands, 18 power to whom enters it; it forgets whom it struck after 0.5 s; it lasts 3 s and fades out in 0.5 s
                 Cast(game, warlock, 5, knight);
-                Assert.True(game.RunUntil(() => strikes() == 1, 1), "struck on entering");
+                Assert.True(game.RunUntil(() => strikes() == 1, 3), "struck on entering");
                 Rigidbody body = knight.GetComponent<Rigidbody>();
                 Assert.True(storm.rigidbodyIgnored.Contains(body));
-                Assert.True(game.RunUntil(() => !storm.rigidbodyIgnored.Contains(body), 1), "forgets him");
+                Assert.True(game.RunUntil(() => !storm.rigidbodyIgnored.Contains(body), 3), "forgets him");
                 Assert.InRange(Time.time - cast, 0.45f, 0.6f);
                 Vector3 at = storm.transform.position;
                 storm.transform.position = at + new Vector3(0f, 0f, -8f);
-                game.RunUntil(() => false, 0.1f);
+                Wait(game, 0.1f);
                 storm.transform.position = at;
-                Assert.True(game.RunUntil(() => strikes() == 2, 1), "struck again on coming back");
+                Assert.True(game.RunUntil(() => strikes() == 2, 3), "struck again on coming back");
 
                 GameObject cloud = storm.transform.Find("Cloud").gameObject;
-                Assert.True(game.RunUntil(() => !cloud.activeSelf, 3), "fades out");
+                Assert.True(game.RunUntil(() => !cloud.activeSelf, 5), "fades out");
                 Assert.InRange(Time.time - cast, 2.95f, 3.1f);
+                Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, storm.transform.position) < 0.01f);
                 Assert.False(storm.GetComponent<BoxCollider>().enabled);
                 Assert.False(storm.GetComponent<SkillAffectTriggerAlive>().enabled);
                 Assert.False(cloud.GetComponent<ParticleSystem>().enableEmission);
                 Assert.False(cloud.GetComponent<PigeonCoopToolkit.Effects.Trails.SmokeTrail>().Emit);
                 Assert.True(storm.gameObject.activeSelf);
-                Assert.True(game.RunUntil(() => !storm.gameObject.activeSelf, 1), "gone");
+                Assert.True(game.RunUntil(() => !storm.gameObject.activeSelf, 3), "gone");
                 Assert.InRange(Time.time - cast, 3.45f, 3.6f);
 
                 // Skill_Warlock_7: a missile flying north from his body at speed 10; it is gone on the wall (its face at z 11.5), with its hit effect
@@ -230,7 +249,7 @@ namespace BronzeKnight.Tests
                 warlock.characterSkill.OnSkillSpawned += skill => { if (skill.name == "Skill_Warlock_7" && missile == null) { missile = skill.transform; from = missile.position; cast = Time.time; } };
                 Cast(game, warlock, 6, knight);
                 Assert.NotNull(missile);
-                Assert.True(game.RunUntil(() => !missile.gameObject.activeSelf, 2), "ends on the wall");
+                Assert.True(game.RunUntil(() => !missile.gameObject.activeSelf, 5), "ends on the wall");
                 Assert.InRange(missile.position.z, 11f, 11.5f);
                 Assert.InRange(Time.time - cast, (11f - from.z) / 10f, (11.6f - from.z) / 10f);
                 Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, missile.position) < 0.01f);
@@ -253,7 +272,7 @@ namespace BronzeKnight.Tests
                 Cast(game, warlock, 7, knight);
                 Assert.NotNull(mark);
                 Assert.True(game.RunUntil(() => Vector3.Distance(knight.transform.position, mark.position) < 6f && Vector3.Distance(knight.transform.position, warlock.transform.position) < 5f, 10), "the knight by the mark");
-                game.RunUntil(() => false, 1f);
+                Wait(game, 1f);
                 Assert.True(mark.gameObject.activeSelf);
                 Assert.DoesNotContain(blows, b => Is(b.damage, warlock, 40f, knight));
 
@@ -261,7 +280,7 @@ namespace BronzeKnight.Tests
                 Assert.False(warlock.characterHealth.isAlive);
                 float death = Time.time;
                 Assert.Contains(blows, b => b.time == death && Is(b.damage, warlock, 50f, knight));
-                Assert.True(game.RunUntil(() => !mark.gameObject.activeSelf, 2), "the mark strikes and is gone");
+                Assert.True(game.RunUntil(() => !mark.gameObject.activeSelf, 5), "the mark strikes and is gone");
                 var marks = blows.Where(b => Is(b.damage, warlock, 40f, knight)).ToList();
                 Assert.Single(marks);
                 Assert.InRange(marks[0].time - death, 0.5f, 0.6f);
