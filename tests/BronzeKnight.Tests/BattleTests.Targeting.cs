@@ -46,6 +46,9 @@ namespace BronzeKnight.Tests
             return blows;
         }
 
+        /// <summary>
+        /// Whether a blow is the caster's magic damage of this power at 1.0 earning on that target (all the warlock's skills are).
+        /// </summary>
         private static bool Is(float damage, CharacterCom caster, float power, CharacterCom target)
         {
             return Mathf.Abs(damage - GameFormula.CalcDamage(caster, 1f, power, target, true)) < 0.01f;
