@@ -896,21 +896,21 @@ INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'Pla
 
 -- battle Targeting
 INSERT INTO Icon VALUES (2401, 'SkillAtlas', 'Skill_12301');
-INSERT INTO HeroSkill VALUES (12301, '闪电链', 2401, '闪电链：闪电分叉击中至多两名敌人，片刻后造成#0#点伤害，#1#%几率再造成#2#点伤害', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_1', 0.0, 1.0, '20|2_100|0_10|1');
+INSERT INTO HeroSkill VALUES (12301, '闪电链', 2401, '闪电链：闪电分叉击中至多两名敌人，片刻后造成#1点伤害，#2%几率再造成#3点伤害', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_1', 0.0, 1.0, '20|2_100|0_10|1');
 INSERT INTO Icon VALUES (2402, 'SkillAtlas', 'Skill_12302');
-INSERT INTO HeroSkill VALUES (12302, '审判', 2402, '审判：对生命最多的敌人造成#0#点伤害，对生命最少的造成#1#点，对最近者以外的造成#2#点，对攻击目标造成#3#点', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_2', 0.0, 1.0, '11|0_12|0_13|0_14|0');
+INSERT INTO HeroSkill VALUES (12302, '审判', 2402, '审判：对生命最多的敌人造成#1点伤害，对生命最少的造成#2点，对最近者以外的造成#3点，对攻击目标造成#4点', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_2', 0.0, 1.0, '11|0_12|0_13|0_14|0');
 INSERT INTO Icon VALUES (2403, 'SkillAtlas', 'Skill_12303');
-INSERT INTO HeroSkill VALUES (12303, '妖术', 2403, '妖术：对所有敌人造成#0#点伤害', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_3', 0.0, 1.0, '16|0');
+INSERT INTO HeroSkill VALUES (12303, '妖术', 2403, '妖术：对所有敌人造成#1点伤害', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_3', 0.0, 1.0, '16|0');
 INSERT INTO Icon VALUES (2404, 'SkillAtlas', 'Skill_12304');
-INSERT INTO HeroSkill VALUES (12304, '爆弹', 2404, '爆弹：在目标处爆炸，造成#0#点伤害，消散时恢复自身#1#点生命', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_4', 0.0, 1.0, '30|3_150|0');
+INSERT INTO HeroSkill VALUES (12304, '爆弹', 2404, '爆弹：在目标处爆炸，造成#1点伤害，消散时恢复自身#2点生命', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_4', 0.0, 1.0, '30|3_150|0');
 INSERT INTO Icon VALUES (2405, 'SkillAtlas', 'Skill_12305');
 INSERT INTO HeroSkill VALUES (12305, '灵球', 2405, '灵球：冲向目标，灵球与灵冠随身', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_5', 0.0, 1.0, '1|0');
 INSERT INTO Icon VALUES (2406, 'SkillAtlas', 'Skill_12306');
-INSERT INTO HeroSkill VALUES (12306, '风暴', 2406, '风暴：进入风暴的敌人受到#0#点伤害，持续#1#秒', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_6', 0.0, 1.0, '18|0_3|0');
+INSERT INTO HeroSkill VALUES (12306, '风暴', 2406, '风暴：进入风暴的敌人受到#1点伤害，持续#2秒', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_6', 0.0, 1.0, '18|0_3|0');
 INSERT INTO Icon VALUES (2407, 'SkillAtlas', 'Skill_12307');
-INSERT INTO HeroSkill VALUES (12307, '飞弹', 2407, '飞弹：飞向目标处，撞墙消散', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Warlock_7', 0.0, 1.0, '1|0');
+INSERT INTO HeroSkill VALUES (12307, '飞弹', 2407, '飞弹：从身上向北飞出，撞墙消散', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Warlock_7', 0.0, 1.0, '1|0');
 INSERT INTO Icon VALUES (2408, 'SkillAtlas', 'Skill_12308');
-INSERT INTO HeroSkill VALUES (12308, '死亡印记', 2408, '死亡印记：施法者死亡0.5秒后，印记周围的敌人受到#0#点伤害，尸体爆炸造成#1#点伤害', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_8', 0.0, 1.0, '40|0_50|0');
+INSERT INTO HeroSkill VALUES (12308, '死亡印记', 2408, '死亡印记：施法者死亡0.5秒后，印记周围的敌人受到#1点伤害，尸体爆炸造成#2点伤害', 10, '100|50', 12.0, 1, 1, 1, 'Skill_Warlock_8', 0.0, 1.0, '40|0_50|0');
 INSERT INTO Icon VALUES (2400, 'HeroAtlas', 'Hero_1131');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Skill5_ID, Skill5_UnlockRating, Skill6_ID, Skill6_UnlockRating, Skill7_ID, Skill7_UnlockRating, Skill8_ID, Skill8_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1131, '巨魔术士', 2400, '巨魔术士，驱使雷电与诅咒。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 12301, 1, 12302, 1, 12303, 1, 12304, 1, 12305, 1, 12306, 1, 12307, 1, 12308, 1, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 INSERT INTO Campaign VALUES (208, 2, 7, 0, '2-8 术士高台', '击败巨魔术士', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 20.0, 0.1, 0.3, 1.0, 1.0, 0.1, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1131,"Rank":1,"Rating":1,"Level":5,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
