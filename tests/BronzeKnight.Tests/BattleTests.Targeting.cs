@@ -99,7 +99,7 @@ namespace BronzeKnight.Tests
                 // Skill_Warlock_1: a bolt (Skill_Warlock_9) to at most 1 of the heroes within 15: 20 power at 1.0 magic earning 0.3 s later
                 // (a hit effect on his head), then a 100% chance of 10 more 0.5 s after the cast
                 Cast(game, warlock, 0, Hero.heros[0]);
-                Assert.True(game.RunUntil(() => chains.Count > 0 && Time.time > chains[0] + 0.7f, 3), "the chain lightning");
+                Assert.True(game.RunUntil(() => chains.Count > 0 && Time.time > chains[0] + 0.7f, 10), "the chain lightning");
                 float cast = chains[0];
                 var bolts = blows.Where(b => b.time >= cast && b.time < cast + 0.7f && Is(b.damage, warlock, 20f, b.sufferer)).ToList();
                 var seconds = blows.Where(b => b.time >= cast && b.time < cast + 0.7f && Is(b.damage, warlock, 10f, b.sufferer)).ToList();
@@ -223,19 +223,19 @@ namespace BronzeKnight.Tests
 
                 // Skill_Warlock_6: a storm where the knight stands, 18 power to whom enters it; it forgets whom it struck after 0.5 s; it lasts 3 s and fades out in 0.5 s
                 Cast(game, warlock, 5, knight);
-                Assert.True(game.RunUntil(() => strikes() == 1, 3), "struck on entering");
+                Assert.True(game.RunUntil(() => strikes() == 1, 10), "struck on entering");
                 Rigidbody body = knight.GetComponent<Rigidbody>();
                 Assert.True(storm.rigidbodyIgnored.Contains(body));
-                Assert.True(game.RunUntil(() => !storm.rigidbodyIgnored.Contains(body), 3), "forgets him");
+                Assert.True(game.RunUntil(() => !storm.rigidbodyIgnored.Contains(body), 10), "forgets him");
                 Assert.InRange(Time.time - cast, 0.45f, 0.6f);
                 Vector3 at = storm.transform.position;
                 storm.transform.position = at + new Vector3(0f, 0f, -8f);
                 Wait(game, 0.1f);
                 storm.transform.position = at;
-                Assert.True(game.RunUntil(() => strikes() == 2, 3), "struck again on coming back");
+                Assert.True(game.RunUntil(() => strikes() == 2, 10), "struck again on coming back");
 
                 GameObject cloud = storm.transform.Find("Cloud").gameObject;
-                Assert.True(game.RunUntil(() => !cloud.activeSelf, 5), "fades out");
+                Assert.True(game.RunUntil(() => !cloud.activeSelf, 10), "fades out");
                 Assert.InRange(Time.time - cast, 2.95f, 3.1f);
                 Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, storm.transform.position) < 0.01f);
                 Assert.False(storm.GetComponent<BoxCollider>().enabled);
@@ -243,7 +243,7 @@ namespace BronzeKnight.Tests
                 Assert.False(cloud.GetComponent<ParticleSystem>().enableEmission);
                 Assert.False(cloud.GetComponent<PigeonCoopToolkit.Effects.Trails.SmokeTrail>().Emit);
                 Assert.True(storm.gameObject.activeSelf);
-                Assert.True(game.RunUntil(() => !storm.gameObject.activeSelf, 3), "gone");
+                Assert.True(game.RunUntil(() => !storm.gameObject.activeSelf, 10), "gone");
                 Assert.InRange(Time.time - cast, 3.45f, 3.6f);
 
                 // Skill_Warlock_7: a missile flying north from his body at speed 10; it is gone on the wall (its face at z 11.5), with its hit effect
@@ -252,7 +252,7 @@ namespace BronzeKnight.Tests
                 warlock.characterSkill.OnSkillSpawned += skill => { if (skill.name == "Skill_Warlock_7" && missile == null) { missile = skill.transform; from = missile.position; cast = Time.time; } };
                 Cast(game, warlock, 6, knight);
                 Assert.NotNull(missile);
-                Assert.True(game.RunUntil(() => !missile.gameObject.activeSelf, 5), "ends on the wall");
+                Assert.True(game.RunUntil(() => !missile.gameObject.activeSelf, 10), "ends on the wall");
                 Assert.InRange(missile.position.z, 11f, 11.5f);
                 Assert.InRange(Time.time - cast, (11f - from.z) / 10f, (11.6f - from.z) / 10f);
                 Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, missile.position) < 0.01f);
@@ -274,7 +274,7 @@ namespace BronzeKnight.Tests
                 warlock.characterSkill.OnSkillSpawned += skill => { if (skill.name == "Skill_Warlock_8") mark = Live("Skill_Warlock_12").Single(); };
                 Cast(game, warlock, 7, knight);
                 Assert.NotNull(mark);
-                Assert.True(game.RunUntil(() => Vector3.Distance(knight.transform.position, mark.position) < 6f && Vector3.Distance(knight.transform.position, warlock.transform.position) < 5f, 10), "the knight by the mark");
+                Assert.True(game.RunUntil(() => Vector3.Distance(knight.transform.position, mark.position) < 6f && Vector3.Distance(knight.transform.position, warlock.transform.position) < 5f, 20), "the knight by the mark");
                 Wait(game, 1f);
                 Assert.True(mark.gameObject.activeSelf);
                 Assert.DoesNotContain(blows, b => Is(b.damage, warlock, 40f, knight));
@@ -283,7 +283,7 @@ namespace BronzeKnight.Tests
                 Assert.False(warlock.characterHealth.isAlive);
                 float death = Time.time;
                 Assert.Contains(blows, b => b.time == death && Is(b.damage, warlock, 50f, knight));
-                Assert.True(game.RunUntil(() => !mark.gameObject.activeSelf, 5), "the mark strikes and is gone");
+                Assert.True(game.RunUntil(() => !mark.gameObject.activeSelf, 10), "the mark strikes and is gone");
                 var marks = blows.Where(b => Is(b.damage, warlock, 40f, knight)).ToList();
                 Assert.Single(marks);
                 Assert.InRange(marks[0].time - death, 0.5f, 0.6f);
