@@ -54,8 +54,13 @@ namespace UnityEngine
         public void Play(ulong delay) { Play(); }
         public void Stop() { m_Playing = false; m_Paused = false; }
         public void Pause() { if (m_Playing) m_Paused = true; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) m_OneShots.Add(clip); }
+
+        [NonSerialized] readonly System.Collections.Generic.List<AudioClip> m_OneShots = new System.Collections.Generic.List<AudioClip>();
+
+        /// <summary>Beyond Unity's API: the clips this source has played as one-shots, in order (what was heard).</summary>
+        public System.Collections.Generic.IList<AudioClip> oneShots { get { return m_OneShots.AsReadOnly(); } }
 
         internal override void OnActiveChanged(bool active)
         {

@@ -53,6 +53,12 @@ public class MFExplosionPostFX : MonoBehaviour
         waves.Add(new Wave { center = center, param = param });
     }
 
+    // the centres of the waves still spreading, in viewport coordinates
+    public Vector2[] waveCenters
+    {
+        get { return waves.ConvertAll(w => w.center).ToArray(); }
+    }
+
     void Update()
     {
         foreach (Wave wave in waves) wave.age += Time.deltaTime;
