@@ -169,5 +169,170 @@ namespace BronzeKnight.Tests
                 Assert.True(Quaternion.Angle(Quaternion.identity, wobble.localRotation) < 0.01f);
             }
         }
+
+        [Fact]
+        public void Look_skills_the_golem_s_crystal_skin_glows_on_his_body_its_trails_sparks_and_statue_play_and_all_reset_when_it_goes()
+        {
+            using (var game = new Game())
+            {
+                StartGolemLevel(game, out Hero knight, out Enemy golem);
+                // the battle at double speed: the sparks keep to real time
+                UICamera.Notify(game.Find(Play + "SpeedUp"), "OnClick", null);
+                Assert.Equal(2f, Time.timeScale);
+                MeshRenderer body = golem.transform.Find("Body").GetComponent<MeshRenderer>();
+                CharacterSkillSlot slot = golem.characterSkill.skillSlots[4];
+
+                // Skill_Golem_5: the gather glow shows at his body for 0.3 s; his body takes level 1 of his rim settings while it lasts
+                SkillBase crystal = CastSkill(game, golem, 4, knight);
+                float cast = Time.time, realCast = Time.unscaledTime;
+                GameObject gather = slot.gatherEffect;
+                Assert.True(gather.activeSelf);
+                Material skin = body.material;
+                Assert.Equal(new Color(1f, 0.6f, 0.2f, 1f), skin.GetColor("_RimColor"));
+                Assert.Equal(2f, skin.GetFloat("_RimPower"));
+                Assert.Equal(1.5f, skin.GetFloat("_TexMovePower"));
+                Assert.Equal(0.5f, skin.GetFloat("_SpeedY"));
+                Color rimAtEnd = Color.clear;
+                float powerAtEnd = -1f;
+                crystal.doSkillDespawn += () => { rimAtEnd = body.material.GetColor("_RimColor"); powerAtEnd = body.material.GetFloat("_RimPower"); };
+
+                // the trails start afresh: the line trail is cut to nothing for 0.05 s, the streak stops for 0.1 s, the smoke emits
+                TrailRenderer line = crystal.transform.Find("Trail").GetComponent<TrailRenderer>();
+                Trail streak = crystal.transform.Find("Streak").GetComponent<Trail>(), smoke = crystal.transform.Find("Smoke").GetComponent<Trail>();
+                Assert.Equal(0f, line.time);
+                Assert.False(streak.Emit);
+                Assert.True(smoke.Emit);
+                ParticleSystem sparks = crystal.transform.Find("Sparks").GetComponent<ParticleSystem>();
+                Assert.True(sparks.isPaused);
+                Animator statue = crystal.transform.Find("Statue").GetComponent<Animator>();
+                AudioSource rumble = statue.GetComponent<AudioSource>();
+                int rumbles = rumble.oneShots.Count;
+                GameObject glint = crystal.transform.Find("Box/Glint").gameObject;
+                ParticleSystem dust = crystal.transform.Find("Box/Dust").GetComponent<ParticleSystem>();
+                Assert.True(glint.activeSelf);
+                Assert.False(dust.enableEmission);
+                Material glow = crystal.transform.Find("Glow").GetComponent<MeshRenderer>().material;
+
+                RunTo(game, cast, 0.2f);
+                Assert.Equal(0.5f, line.time);
+                Assert.True(streak.Emit);
+                Assert.Equal("Golem_Rumble", Assert.Single(System.Linq.Enumerable.Skip(rumble.oneShots, rumbles)).name);
+                RunTo(game, cast, 0.5f);
+                Assert.False(gather.activeSelf);
+                // the glow's rim and texture move as their curves go, over 1 s
+                Assert.InRange(glow.GetFloat("_RimPower"), 1.4f, 1.9f);
+                Assert.InRange(glow.GetFloat("_AllPower"), 0.4f, 0.6f);
+                // the sparks run in real time, half the game's
+                Assert.True(sparks.isPaused);
+                Assert.Equal(Time.unscaledTime - realCast, sparks.time, 3);
+                Assert.InRange(sparks.time, (Time.time - cast) * 0.5f - 0.01f, (Time.time - cast) * 0.5f + 0.01f);
+                RunTo(game, cast, 0.9f);
+                Assert.True(statue.GetCurrentAnimatorStateInfo(0).IsName("idle0"));
+                RunTo(game, cast, 1.1f);
+                Assert.Equal(3f, glow.GetFloat("_RimPower"), 3);
+                Assert.Equal(2f, glow.GetFloat("_TexMovePower"), 3);
+                Assert.Equal(1f, glow.GetFloat("_SpeedX"), 3);
+                Assert.Equal(new Color(0f, 0f, 1f, 1f), glow.GetColor("_RimColor"));
+                Assert.Equal(new Color(1f, 0.5f, 0f, 1f), glow.GetColor("_TexMoveTint"));
+                Assert.Equal(0f, glow.GetFloat("_AllPower"), 3);
+                // the statue crumbles so that its 0.5 s clip ends with the skill's 1.5 s
+                Assert.True(statue.GetCurrentAnimatorStateInfo(0).IsName("crumble"));
+
+                // at 1.5 s it goes: his body back to level 0, the box effect reset, the streak stopped, the shards fly and are gone 0.5 s later
+                Assert.True(game.RunUntil(() => !crystal.gameObject.activeSelf, 5), "the crystal skin ends");
+                Assert.Equal(new Color(0f, 0f, 0f, 1f), rimAtEnd);
+                Assert.Equal(0f, powerAtEnd);
+                Assert.False(glint.activeSelf);
+                Assert.True(dust.enableEmission);
+                Assert.False(streak.Emit);
+                System.Func<EffectAutoDespawn> shards = () => System.Linq.Enumerable.FirstOrDefault(Object.FindObjectsOfType<EffectAutoDespawn>(), e => e.name == "Effect_Golem_Shards");
+                Assert.NotNull(shards());
+                Near(crystal.transform.position, shards().transform.position, 0.001f);
+                float end = Time.time;
+                Assert.True(game.RunUntil(() => shards() == null, 5), "the shards vanish");
+                Assert.InRange(Time.time - end, 0.45f, 0.6f);
+            }
+        }
+
+        [Fact]
+        public void Screen_skills_the_golem_s_footsteps_sound_and_his_earthquake_shakes_the_camera_flashes_the_screen_red_sends_a_shock_wave_and_zooms_in_and_out()
+        {
+            using (var game = new Game())
+            {
+                StartGolemLevel(game, out Hero knight, out Enemy golem);
+                Camera cam = Camera.main;
+                float fov = cam.fieldOfView;
+                AudioSource voice = golem.GetComponent<AudioSource>();
+                CharacterSkillSlot slot = golem.characterSkill.skillSlots[5];
+
+                // Skill_Golem_6: he stamps (a footstep in the cast, heard), then the quake comes
+                SkillBase quake = null;
+                Vector3 wave = Vector3.zero;
+                golem.characterSkill.OnSkillSpawned += sb =>
+                {
+                    if (quake == null && sb.name == "Skill_Golem_6")
+                    {
+                        quake = sb;
+                        wave = cam.WorldToViewportPoint(sb.transform.position);
+                    }
+                };
+                int heard = voice.oneShots.Count;
+                bool stamped = false;
+                Assert.True(game.RunUntil(() =>
+                {
+                    if (quake == null && slot.Useable && !golem.characterState.IsCurrentState(CharacterFSM.State.Skill))
+                    {
+                        golem.characterAttack.AttackTarget(knight);
+                        golem.characterSkill.UseSkill(5, knight.transform.position, true);
+                    }
+                    if (voice.oneShots.Count > heard && golem.characterState.IsCurrentState(CharacterFSM.State.Skill)
+                        && voice.oneShots[voice.oneShots.Count - 1].name == "Golem_Step")
+                        stamped = true;
+                    heard = voice.oneShots.Count;
+                    return quake != null;
+                }, 10), "the earthquake");
+                Assert.True(stamped, "a footstep in the cast");
+                float cast = Time.time;
+
+                // a shock wave from where the quake is on the screen, for 1 s
+                Assert.Contains(MFExplosionPostFX.ins.waveCenters, c => Vector2.Distance(c, wave) < 0.05f);
+                // the screen is tinted toward red for 0.5 s, a shock ring spreads to twice the screen in 0.5 s
+                var tint = OBROBEXScreenColorMultiHolder.ins;
+                Assert.True(tint.enabled && tint.multiEffectCom.enabled);
+                Assert.True(OBROBEXScreenExplore.ins.enabled);
+                Assert.NotNull(cam.GetComponent<ThinksquirrelSoftware.Utilities.CameraShake>());
+                float reddest = 1f, ring = 0f, zoom = fov, shake = 0f, shakeLater = 0f, still = 0f;
+                Vector3 at = cam.transform.position;
+                Assert.True(game.RunUntil(() =>
+                {
+                    float moved = Vector3.Distance(at, cam.transform.position);
+                    at = cam.transform.position;
+                    float t = Time.time - cast;
+                    if (t < 0.3f) shake = Mathf.Max(shake, moved);
+                    else if (t > 0.55f && t < 0.9f) shakeLater = Mathf.Max(shakeLater, moved);
+                    else if (t > 1.2f) still = Mathf.Max(still, moved);
+                    if (tint.multiEffectCom.enabled) reddest = Mathf.Min(reddest, tint.multiEffectCom.color.g);
+                    ring = Mathf.Max(ring, OBROBEXScreenExplore.ins.range);
+                    zoom = Mathf.Min(zoom, cam.fieldOfView);
+                    if (t > 0.65f && t < 0.75f)
+                    {
+                        Assert.False(tint.enabled || tint.multiEffectCom.enabled);
+                        Assert.False(OBROBEXScreenExplore.ins.enabled);
+                        Assert.Equal(0f, OBROBEXScreenExplore.ins.range);
+                    }
+                    return t >= 1.5f;
+                }, 10));
+                Assert.InRange(reddest, 0.2f, 0.35f);
+                Assert.InRange(ring, 1.7f, 2f);
+                // the view zooms to 40 degrees and back in 1 s
+                Assert.InRange(zoom, 40f, 41f);
+                Assert.Equal(fov, cam.fieldOfView);
+                // the camera shakes at once and again 0.5 s later, then rests
+                Assert.True(shake > 0.05f, "shakes: " + shake);
+                Assert.True(shakeLater > 0.05f, "shakes again: " + shakeLater);
+                Assert.True(still < 0.02f, "rests: " + still);
+                Assert.Empty(MFExplosionPostFX.ins.waveCenters);
+            }
+        }
     }
 }
