@@ -8,29 +8,9 @@ namespace BronzeKnight.Tests
     public partial class BattleTests
     {
         /// <summary>
-        /// Level 2-10, the golem's grotto (chapters 1 and 2 cleared up to the shaman's altar): the knight alone against the
-        /// rock golem, who is hurt at half his life.
+        /// Level 2-10, the golem's grotto (the levels before it cleared): the knight alone against the rock golem, who is hurt at half his life.
         /// </summary>
-        private static void StartGolemLevel(Game game, out Hero knight, out Enemy golem)
-        {
-            SetTeam(game, (1001, 3));
-            lock (game.Server.State.Sync)
-            {
-                var player = game.Server.State.Players["10001"];
-                player["Player"]["Level"] = 5;
-                var cleared = new System.Text.Json.Nodes.JsonObject();
-                foreach (int id in new[] { 101, 102, 103, 201, 202, 203, 204, 205 })
-                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
-                player["Campaign"]["Info"] = cleared;
-            }
-            StartLevel(game, 210);
-            // the knight casts nothing
-            if (GameManager.ins.AutoUseSkill)
-                UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
-            knight = Hero.heros[0];
-            golem = Enemy.enemies[0];
-            golem.characterHealth.Damage(golem.characterHealth.HPMax * 0.5f, false, false, knight, true);
-        }
+        private static void StartGolemLevel(Game game, out Hero knight, out Enemy golem) => StartDuelLevel(game, 210, out knight, out golem);
 
         /// <summary>
         /// The golem casts a skill slot at the knight as soon as he can (or his own AI casts it first): the skill object it spawns.
@@ -264,6 +244,16 @@ namespace BronzeKnight.Tests
                 float fov = cam.fieldOfView;
                 AudioSource voice = golem.GetComponent<AudioSource>();
                 CharacterSkillSlot slot = golem.characterSkill.skillSlots[5];
+
+                // hurt by the knight, he runs at him: his heavy steps are heard
+                bool ran = false;
+                Assert.True(game.RunUntil(() =>
+                {
+                    ran |= golem.characterState.IsCurrentState(CharacterFSM.State.Run);
+                    return voice.oneShots.Count > 0;
+                }, 5), "his steps");
+                Assert.True(ran);
+                Assert.All(voice.oneShots, c => Assert.Equal("Golem_Step", c.name));
 
                 // Skill_Golem_6: he stamps (a footstep in the cast, heard), then the quake comes
                 SkillBase quake = null;
