@@ -32,7 +32,7 @@ namespace BronzeKnight.Tests
                     golem.characterSkill.UseSkill(slot, target.transform.position, true);
                 }
                 return spawned != null;
-            }, 10), skill.skillObjectName + " cast " + golem.characterState.fsm.currentState() + " " + skill.currentCD + " " + golem.characterState.animator.GetCurrentAnimatorStateInfo(0).normalizedTime);
+            }, 10), skill.skillObjectName + " cast (the golem: " + golem.characterState.fsm.currentState() + ")");
             golem.characterSkill.OnSkillSpawned -= Catch;
             return spawned;
         }
@@ -192,6 +192,14 @@ namespace BronzeKnight.Tests
                 Assert.True(glint.activeSelf);
                 Assert.False(dust.enableEmission);
                 Material glow = crystal.transform.Find("Glow").GetComponent<MeshRenderer>().material;
+
+                // hurt, his body flashes with the blink material: the next frame his glow is on that too
+                golem.characterHealth.Damage(1f, false, false, knight);
+                Material blink = body.material;
+                Assert.NotSame(skin, blink);
+                game.RunUntil(() => Time.time > cast);
+                Assert.Equal(new Color(1f, 0.6f, 0.2f, 1f), blink.GetColor("_RimColor"));
+                Assert.Equal(2f, blink.GetFloat("_RimPower"));
 
                 RunTo(game, cast, 0.2f);
                 Assert.Equal(0.5f, line.time);
