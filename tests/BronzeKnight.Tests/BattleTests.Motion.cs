@@ -160,10 +160,10 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(game.Find(Play + "SpeedUp"), "OnClick", null);
                 Assert.Equal(2f, Time.timeScale);
                 MeshRenderer body = golem.transform.Find("Body").GetComponent<MeshRenderer>();
-                CharacterSkillSlot slot = golem.characterSkill.skillSlots[4];
+                CharacterSkillSlot slot = golem.characterSkill.skillSlots[5];
 
-                // Skill_Golem_5: the gather glow shows at his body for 0.3 s; his body takes level 1 of his rim settings while it lasts
-                SkillBase crystal = CastSkill(game, golem, 4, knight);
+                // Skill_Golem_6: the gather glow shows at his body for 0.3 s; his body takes level 1 of his rim settings while it lasts
+                SkillBase crystal = CastSkill(game, golem, 5, knight);
                 float cast = Time.time, realCast = Time.unscaledTime;
                 GameObject gather = slot.gatherEffect;
                 Assert.True(gather.activeSelf);
@@ -251,7 +251,7 @@ namespace BronzeKnight.Tests
                 Camera cam = Camera.main;
                 float fov = cam.fieldOfView;
                 AudioSource voice = golem.GetComponent<AudioSource>();
-                CharacterSkillSlot slot = golem.characterSkill.skillSlots[5];
+                CharacterSkillSlot slot = golem.characterSkill.skillSlots[4];
 
                 // hurt by the knight, he runs at him: his heavy steps are heard
                 bool ran = false;
@@ -263,12 +263,12 @@ namespace BronzeKnight.Tests
                 Assert.True(ran);
                 Assert.All(voice.oneShots, c => Assert.Equal("Golem_Step", c.name));
 
-                // Skill_Golem_6: he stamps (a footstep in the cast, heard), then the quake comes
+                // Skill_Golem_5: he stamps (a footstep in the cast, heard), then the quake comes
                 SkillBase quake = null;
                 Vector3 wave = Vector3.zero;
                 golem.characterSkill.OnSkillSpawned += sb =>
                 {
-                    if (quake == null && sb.name == "Skill_Golem_6")
+                    if (quake == null && sb.name == "Skill_Golem_5")
                     {
                         quake = sb;
                         wave = cam.WorldToViewportPoint(sb.transform.position);
@@ -281,7 +281,7 @@ namespace BronzeKnight.Tests
                     if (quake == null && slot.Useable && !golem.characterState.IsCurrentState(CharacterFSM.State.Skill))
                     {
                         golem.characterAttack.AttackTarget(knight);
-                        golem.characterSkill.UseSkill(5, knight.transform.position, true);
+                        golem.characterSkill.UseSkill(4, knight.transform.position, true);
                     }
                     if (voice.oneShots.Count > heard && golem.characterState.IsCurrentState(CharacterFSM.State.Skill)
                         && voice.oneShots[voice.oneShots.Count - 1].name == "Golem_Step")
@@ -330,6 +330,7 @@ namespace BronzeKnight.Tests
                 Assert.True(shakeLater > 0.05f, "shakes again: " + shakeLater);
                 Assert.True(still < 0.02f, "rests: " + still);
                 Assert.Empty(MFExplosionPostFX.ins.waveCenters);
+                Assert.False(golem.characterState.IsCurrentState(CharacterFSM.State.Skill), "the cast is over");
             }
         }
     }
