@@ -15,7 +15,7 @@ namespace BronzeKnight.Tests
         /// <summary>
         /// The golem casts a skill slot at the knight as soon as he can (or his own AI casts it first): the skill object it spawns.
         /// </summary>
-        private static SkillBase CastSkill(Game game, Enemy golem, int slot, CharacterCom target)
+        private static SkillBase CastGolemSkill(Game game, Enemy golem, int slot, CharacterCom target)
         {
             CharacterSkillSlot skill = golem.characterSkill.skillSlots[slot];
             SkillBase spawned = null;
@@ -38,13 +38,13 @@ namespace BronzeKnight.Tests
         }
 
         /// <summary>Runs the battle until the game time given after a moment.</summary>
-        private static void RunTo(Game game, float since, float seconds)
+        private static void RunToGameTime(Game game, float since, float seconds)
         {
             Assert.True(game.RunUntil(() => Time.time >= since + seconds, 10));
         }
 
         /// <summary>How far along the square (0,0,0) (2,0,0) (2,0,2) (0,0,2) a point on it is.</summary>
-        private static float AroundSquare(Vector3 p)
+        private static float AlongSquare(Vector3 p)
         {
             Assert.True(Mathf.Abs(p.y) < 0.001f && (p.x < 0.001f || p.x > 1.999f || p.z < 0.001f || p.z > 1.999f), "on the square: " + p);
             if (p.z < 0.001f) return p.x;
@@ -53,7 +53,7 @@ namespace BronzeKnight.Tests
             return 6f + 2f - p.z;
         }
 
-        private static void Near(Vector3 expected, Vector3 actual, float tolerance)
+        private static void AssertWithin(Vector3 expected, Vector3 actual, float tolerance)
         {
             Assert.True(Vector3.Distance(expected, actual) <= tolerance, "expected " + expected + " got " + actual);
         }
@@ -67,48 +67,48 @@ namespace BronzeKnight.Tests
                 const float Frame = 0.3f;
 
                 // Skill_Golem_1: the meteor appears 8 above and 2 aside of where it is cast and falls on that spot in 1 s
-                SkillBase meteor = CastSkill(game, golem, 0, knight);
+                SkillBase meteor = CastGolemSkill(game, golem, 0, knight);
                 float cast = Time.time;
                 Vector3 ground = meteor.skillInfo.position;
-                Near(ground + new Vector3(2, 8, 0), meteor.transform.position, 0.001f);
-                RunTo(game, cast, 0.5f);
-                Near(ground + new Vector3(1, 4, 0), meteor.transform.position, Frame);
-                RunTo(game, cast, 1.2f);
-                Near(ground, meteor.transform.position, Frame);
+                AssertWithin(ground + new Vector3(2, 8, 0), meteor.transform.position, 0.001f);
+                RunToGameTime(game, cast, 0.5f);
+                AssertWithin(ground + new Vector3(1, 4, 0), meteor.transform.position, Frame);
+                RunToGameTime(game, cast, 1.2f);
+                AssertWithin(ground, meteor.transform.position, Frame);
 
                 // Skill_Golem_2, at the golem's chest: one boulder goes round a 2x2 square in 2 s, one leaps 3 ahead (2 high at
                 // the top), one drifts 1 forward turning to where it goes, one rolls 3 a second and stops after 0.5 s
                 // (the drifting, rolling and circling ones go on from where they were when it was cast before)
-                SkillBase boulders = CastSkill(game, golem, 1, knight);
+                SkillBase boulders = CastGolemSkill(game, golem, 1, knight);
                 cast = Time.time;
                 Transform orbit = boulders.transform.Find("Orbit"), arc = boulders.transform.Find("Arc");
                 Transform drift = boulders.transform.Find("Drift"), roll = boulders.transform.Find("Roll");
                 Vector3 drift0 = drift.localPosition, roll0 = roll.localPosition;
                 game.RunUntil(() => Time.time > cast);
-                float round0 = AroundSquare(orbit.localPosition), top = 0f;
+                float round0 = AlongSquare(orbit.localPosition), top = 0f;
                 Assert.True(game.RunUntil(() => { top = Mathf.Max(top, arc.localPosition.y); return Time.time >= cast + 0.5f; }, 10));
-                Assert.InRange((AroundSquare(orbit.localPosition) - round0 + 8f) % 8f, 1.7f, 2.3f);
-                RunTo(game, cast, 1.2f);
-                Assert.InRange((AroundSquare(orbit.localPosition) - round0 + 8f) % 8f, 4.2f, 4.8f);
+                Assert.InRange((AlongSquare(orbit.localPosition) - round0 + 8f) % 8f, 1.7f, 2.3f);
+                RunToGameTime(game, cast, 1.2f);
+                Assert.InRange((AlongSquare(orbit.localPosition) - round0 + 8f) % 8f, 4.2f, 4.8f);
                 Assert.InRange(top, 1.8f, 2.01f);
-                Near(new Vector3(3, 0, 0), arc.localPosition, 0.01f);
-                Near(drift0 + new Vector3(0, 0, 1), drift.localPosition, 0.07f);
+                AssertWithin(new Vector3(3, 0, 0), arc.localPosition, 0.01f);
+                AssertWithin(drift0 + new Vector3(0, 0, 1), drift.localPosition, 0.07f);
                 Assert.True(Vector3.Angle(boulders.transform.forward, drift.forward) < 1f, "the drifting boulder faces where it went");
                 Assert.False(roll.GetComponent<Move>().enabled);
-                Near(roll0 + new Vector3(0, 0, 1.5f), roll.localPosition, 0.11f);
+                AssertWithin(roll0 + new Vector3(0, 0, 1.5f), roll.localPosition, 0.11f);
                 Assert.True(game.RunUntil(() => !boulders.gameObject.activeSelf, 5), "the boulders go");
                 Assert.Equal(Vector3.zero, arc.localPosition);
 
                 // Skill_Golem_3: the soul stone flies from where it is cast back to the golem in 1 s
-                SkillBase stone = CastSkill(game, golem, 2, knight);
+                SkillBase stone = CastGolemSkill(game, golem, 2, knight);
                 cast = Time.time;
                 Vector3 from = stone.transform.position;
-                Near(stone.skillInfo.position, from, 0.001f);
-                RunTo(game, cast, 0.5f);
+                AssertWithin(stone.skillInfo.position, from, 0.001f);
+                RunToGameTime(game, cast, 0.5f);
                 float half = Vector3.Distance(stone.transform.position, golem.transform.position);
                 Assert.InRange(half, 0.1f, Vector3.Distance(from, golem.transform.position) - 0.1f);
-                RunTo(game, cast, 1.1f);
-                Near(golem.transform.position, stone.transform.position, 0.01f);
+                RunToGameTime(game, cast, 1.1f);
+                AssertWithin(golem.transform.position, stone.transform.position, 0.01f);
             }
         }
 
@@ -121,30 +121,30 @@ namespace BronzeKnight.Tests
 
                 // Skill_Golem_4: the ring grows from 1 to 4 wide in 1 s, the pulse from 1 to 3, the dome doubles in 0.5 s,
                 // the pillar turns 180 degrees about its height in 1 s, the wobble tumbles
-                SkillBase quake = CastSkill(game, golem, 3, knight);
+                SkillBase quake = CastGolemSkill(game, golem, 3, knight);
                 float cast = Time.time;
                 Transform ring = quake.transform.Find("Ring"), pulse = quake.transform.Find("Pulse"), dome = quake.transform.Find("Dome");
                 Transform pillar = quake.transform.Find("Pillar"), wobble = quake.transform.Find("Wobble");
-                RunTo(game, cast, 0.5f);
+                RunToGameTime(game, cast, 0.5f);
                 Assert.InRange(ring.localScale.x, 2.2f, 2.7f);
                 Assert.Equal(1f, ring.localScale.y, 3);
                 Assert.InRange(pulse.localScale.x, 1.85f, 2.15f);
-                RunTo(game, cast, 1.1f);
-                Near(new Vector3(4, 1, 4), ring.localScale, 0.001f);
-                Near(new Vector3(3, 3, 3), pulse.localScale, 0.001f);
-                Near(new Vector3(2, 2, 2), dome.localScale, 0.001f);
+                RunToGameTime(game, cast, 1.1f);
+                AssertWithin(new Vector3(4, 1, 4), ring.localScale, 0.001f);
+                AssertWithin(new Vector3(3, 3, 3), pulse.localScale, 0.001f);
+                AssertWithin(new Vector3(2, 2, 2), dome.localScale, 0.001f);
                 Vector3 facing = pillar.localRotation * Vector3.forward;
                 Assert.True(facing.z < -0.99f && Mathf.Abs(facing.y) < 0.001f, "the pillar turned half round: " + facing);
                 Quaternion turned = pillar.localRotation, tumbled = wobble.localRotation;
                 Assert.True(Quaternion.Angle(Quaternion.identity, tumbled) > 20f);
-                RunTo(game, cast, 1.4f);
+                RunToGameTime(game, cast, 1.4f);
                 Assert.Equal(turned, pillar.localRotation);
                 Assert.Equal(tumbled, wobble.localRotation);
 
                 // when it goes, the ring, the dome and the pillar are back as they were
                 Assert.True(game.RunUntil(() => !quake.gameObject.activeSelf, 5), "the quake ends");
-                Near(Vector3.one, ring.localScale, 0.001f);
-                Near(Vector3.one, dome.localScale, 0.001f);
+                AssertWithin(Vector3.one, ring.localScale, 0.001f);
+                AssertWithin(Vector3.one, dome.localScale, 0.001f);
                 Assert.True(Quaternion.Angle(Quaternion.identity, pillar.localRotation) < 0.01f);
                 Assert.True(Quaternion.Angle(Quaternion.identity, wobble.localRotation) < 0.01f);
             }
@@ -163,7 +163,7 @@ namespace BronzeKnight.Tests
                 CharacterSkillSlot slot = golem.characterSkill.skillSlots[5];
 
                 // Skill_Golem_6: the gather glow shows at his body for 0.3 s; his body takes level 1 of his rim settings while it lasts
-                SkillBase crystal = CastSkill(game, golem, 5, knight);
+                SkillBase crystal = CastGolemSkill(game, golem, 5, knight);
                 float cast = Time.time, realCast = Time.unscaledTime;
                 GameObject gather = slot.gatherEffect;
                 Assert.True(gather.activeSelf);
@@ -201,11 +201,11 @@ namespace BronzeKnight.Tests
                 Assert.Equal(new Color(1f, 0.6f, 0.2f, 1f), blink.GetColor("_RimColor"));
                 Assert.Equal(2f, blink.GetFloat("_RimPower"));
 
-                RunTo(game, cast, 0.2f);
+                RunToGameTime(game, cast, 0.2f);
                 Assert.Equal(0.5f, line.time);
                 Assert.True(streak.Emit);
                 Assert.Equal("Golem_Rumble", Assert.Single(System.Linq.Enumerable.Skip(rumble.oneShots, rumbles)).name);
-                RunTo(game, cast, 0.5f);
+                RunToGameTime(game, cast, 0.5f);
                 Assert.False(gather.activeSelf);
                 // the glow's rim and texture move as their curves go, over 1 s
                 Assert.InRange(glow.GetFloat("_RimPower"), 1.4f, 1.9f);
@@ -214,9 +214,9 @@ namespace BronzeKnight.Tests
                 Assert.True(sparks.isPaused);
                 Assert.Equal(Time.unscaledTime - realCast, sparks.time, 3);
                 Assert.InRange(sparks.time, (Time.time - cast) * 0.5f - 0.01f, (Time.time - cast) * 0.5f + 0.01f);
-                RunTo(game, cast, 0.9f);
+                RunToGameTime(game, cast, 0.9f);
                 Assert.True(statue.GetCurrentAnimatorStateInfo(0).IsName("idle0"));
-                RunTo(game, cast, 1.1f);
+                RunToGameTime(game, cast, 1.1f);
                 Assert.Equal(3f, glow.GetFloat("_RimPower"), 3);
                 Assert.Equal(2f, glow.GetFloat("_TexMovePower"), 3);
                 Assert.Equal(1f, glow.GetFloat("_SpeedX"), 3);
@@ -235,7 +235,7 @@ namespace BronzeKnight.Tests
                 Assert.False(streak.Emit);
                 System.Func<EffectAutoDespawn> shards = () => System.Linq.Enumerable.FirstOrDefault(Object.FindObjectsOfType<EffectAutoDespawn>(), e => e.name == "Effect_Golem_Shards");
                 Assert.NotNull(shards());
-                Near(crystal.transform.position, shards().transform.position, 0.001f);
+                AssertWithin(crystal.transform.position, shards().transform.position, 0.001f);
                 float end = Time.time;
                 Assert.True(game.RunUntil(() => shards() == null, 5), "the shards vanish");
                 Assert.InRange(Time.time - end, 0.45f, 0.6f);
