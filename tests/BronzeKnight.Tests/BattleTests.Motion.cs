@@ -66,7 +66,7 @@ namespace BronzeKnight.Tests
                 StartGolemLevel(game, out Hero knight, out Enemy golem);
                 const float Frame = 0.3f;
 
-                // Skill_Golem_1: the meteor appears 8 above and 2 aside of where it is cast and falls on that spot in 1 s
+                // Skill_Colossus_1: the meteor appears 8 above and 2 aside of where it is cast and falls on that spot in 1 s
                 SkillBase meteor = CastGolemSkill(game, golem, 0, knight);
                 float cast = Time.time;
                 Vector3 ground = meteor.skillInfo.position;
@@ -76,7 +76,7 @@ namespace BronzeKnight.Tests
                 RunToGameTime(game, cast, 1.2f);
                 AssertWithin(ground, meteor.transform.position, Frame);
 
-                // Skill_Golem_2, at the golem's chest: one boulder goes round a 2x2 square in 2 s, one leaps 3 ahead (2 high at
+                // Skill_Colossus_2, at the golem's chest: one boulder goes round a 2x2 square in 2 s, one leaps 3 ahead (2 high at
                 // the top), one drifts 1 forward turning to where it goes, one rolls 3 a second and stops after 0.5 s
                 // (the drifting, rolling and circling ones go on from where they were when it was cast before)
                 SkillBase boulders = CastGolemSkill(game, golem, 1, knight);
@@ -99,7 +99,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => !boulders.gameObject.activeSelf, 5), "the boulders go");
                 Assert.Equal(Vector3.zero, arc.localPosition);
 
-                // Skill_Golem_3: the soul stone flies from where it is cast back to the golem in 1 s
+                // Skill_Colossus_3: the soul stone flies from where it is cast back to the golem in 1 s
                 SkillBase stone = CastGolemSkill(game, golem, 2, knight);
                 cast = Time.time;
                 Vector3 from = stone.transform.position;
@@ -119,7 +119,7 @@ namespace BronzeKnight.Tests
             {
                 StartGolemLevel(game, out Hero knight, out Enemy golem);
 
-                // Skill_Golem_4: the ring grows from 1 to 4 wide in 1 s, the pulse from 1 to 3, the dome doubles in 0.5 s,
+                // Skill_Colossus_4: the ring grows from 1 to 4 wide in 1 s, the pulse from 1 to 3, the dome doubles in 0.5 s,
                 // the pillar turns 180 degrees about its height in 1 s, the wobble tumbles
                 SkillBase quake = CastGolemSkill(game, golem, 3, knight);
                 float cast = Time.time;
@@ -162,7 +162,7 @@ namespace BronzeKnight.Tests
                 MeshRenderer body = golem.transform.Find("Body").GetComponent<MeshRenderer>();
                 CharacterSkillSlot slot = golem.characterSkill.skillSlots[5];
 
-                // Skill_Golem_6: the gather glow shows at his body for 0.3 s; his body takes level 1 of his rim settings while it lasts
+                // Skill_Colossus_6: the gather glow shows at his body for 0.3 s; his body takes level 1 of his rim settings while it lasts
                 SkillBase crystal = CastGolemSkill(game, golem, 5, knight);
                 float cast = Time.time, realCast = Time.unscaledTime;
                 GameObject gather = slot.gatherEffect;
@@ -263,12 +263,12 @@ namespace BronzeKnight.Tests
                 Assert.True(ran);
                 Assert.All(voice.oneShots, c => Assert.Equal("Golem_Step", c.name));
 
-                // Skill_Golem_5: he stamps (a footstep in the cast, heard), then the quake comes
+                // Skill_Colossus_5: he stamps (a footstep in the cast, heard), then the quake comes
                 SkillBase quake = null;
                 Vector3 wave = Vector3.zero;
                 golem.characterSkill.OnSkillSpawned += sb =>
                 {
-                    if (quake == null && sb.name == "Skill_Golem_5")
+                    if (quake == null && sb.name == "Skill_Colossus_5")
                     {
                         quake = sb;
                         wave = cam.WorldToViewportPoint(sb.transform.position);

@@ -896,17 +896,17 @@ INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'Pla
 
 -- battle motion
 INSERT INTO Icon VALUES (2500, 'SkillAtlas', 'Skill_12501');
-INSERT INTO HeroSkill VALUES (12501, '陨石', 2500, '陨石：召唤陨石从天而降', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Golem_1', 0.0, 0.0, '1|0');
+INSERT INTO HeroSkill VALUES (12501, '陨石', 2500, '陨石：召唤陨石从天而降', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Colossus_1', 0.0, 0.0, '1|0');
 INSERT INTO Icon VALUES (2501, 'SkillAtlas', 'Skill_12502');
-INSERT INTO HeroSkill VALUES (12502, '滚石', 2501, '滚石：巨石环绕、弹跳、滚动', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Golem_2', 0.0, 0.0, '1|0');
+INSERT INTO HeroSkill VALUES (12502, '滚石', 2501, '滚石：巨石环绕、弹跳、滚动', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Colossus_2', 0.0, 0.0, '1|0');
 INSERT INTO Icon VALUES (2502, 'SkillAtlas', 'Skill_12503');
-INSERT INTO HeroSkill VALUES (12503, '魂石', 2502, '魂石：魂石从目标处飞回自身', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Golem_3', 0.0, 0.0, '1|0');
+INSERT INTO HeroSkill VALUES (12503, '魂石', 2502, '魂石：魂石从目标处飞回自身', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Colossus_3', 0.0, 0.0, '1|0');
 INSERT INTO Icon VALUES (2503, 'SkillAtlas', 'Skill_12504');
-INSERT INTO HeroSkill VALUES (12504, '震环', 2503, '震环：石环扩张，石柱旋转', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Golem_4', 0.0, 0.0, '1|0');
+INSERT INTO HeroSkill VALUES (12504, '震环', 2503, '震环：石环扩张，石柱旋转', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Colossus_4', 0.0, 0.0, '1|0');
 INSERT INTO Icon VALUES (2504, 'SkillAtlas', 'Skill_12505');
-INSERT INTO HeroSkill VALUES (12505, '地震', 2504, '地震：大地震动，冲击波扩散', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Golem_5', 0.0, 0.0, '1|0');
+INSERT INTO HeroSkill VALUES (12505, '地震', 2504, '地震：大地震动，冲击波扩散', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Colossus_5', 0.0, 0.0, '1|0');
 INSERT INTO Icon VALUES (2505, 'SkillAtlas', 'Skill_12506');
-INSERT INTO HeroSkill VALUES (12506, '晶化', 2505, '晶化：身体晶化发光#1秒，石像随后崩碎', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Golem_6', 0.0, 0.0, '1.5|0');
+INSERT INTO HeroSkill VALUES (12506, '晶化', 2505, '晶化：身体晶化发光#1秒，石像随后崩碎', 10, '100|50', 4.0, 1, 1, 1, 'Skill_Colossus_6', 0.0, 0.0, '1.5|0');
 INSERT INTO Icon VALUES (2506, 'HeroAtlas', 'Hero_1151');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Skill5_ID, Skill5_UnlockRating, Skill6_ID, Skill6_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1151, '岩石魔像', 2506, '岩石魔像，石窟深处的守卫。', '', 1, 1, NULL, 'Golem', 1, NULL, 12501, 1, 12502, 1, 12503, 1, 12504, 1, 12505, 1, 12506, 1, NULL, NULL, NULL, '10|1|0', '6000|600|1000', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 INSERT INTO Campaign VALUES (210, 2, 9, 0, '2-10 魔像石窟', '击败岩石魔像', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 5.0, 0.1, 0.3, 1.0, 1.0, 0.1, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1151,"Rank":1,"Rating":1,"Level":5,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
