@@ -894,3 +894,27 @@ INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLev
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
+-- battle BuffsB
+INSERT INTO Icon VALUES (2350, 'HeroAtlas', 'Hero_1121');
+INSERT INTO Icon VALUES (2351, 'HeroAtlas', 'Hero_1122');
+INSERT INTO Icon VALUES (2352, 'SkillAtlas', 'Skill_12201');
+INSERT INTO HeroSkill VALUES (12201, '石甲', 2352, '石甲：#2#秒内魔抗与护甲提高#0#%再加#1#，受到的物理伤害减少#3#%，再减少#4#点', 10, '100|50', 10.0, 1, 1, 1, 'Skill_Golem_1', 0.0, 0.0, '20|0_10|0_5|0_50|0_5|0');
+INSERT INTO Icon VALUES (2353, 'SkillAtlas', 'Skill_12202');
+INSERT INTO HeroSkill VALUES (12202, '腐蚀', 2353, '腐蚀：目标的魔抗与护甲降低#0#%再减#1#，持续#2#秒', 10, '100|50', 10.0, 1, 1, 1, 'Skill_Golem_2', 0.0, 0.0, '10|0_5|0_5|0');
+INSERT INTO Icon VALUES (2354, 'SkillAtlas', 'Skill_12203');
+INSERT INTO HeroSkill VALUES (12203, '法阵', 2354, '法阵：#0#秒内免疫魔法伤害，#1#秒内受到的魔法伤害减少#2#%', 10, '100|50', 10.0, 1, 1, 1, 'Skill_Golem_3', 0.0, 0.0, '2|0_5|0_30|0');
+INSERT INTO Icon VALUES (2355, 'SkillAtlas', 'Skill_12204');
+INSERT INTO HeroSkill VALUES (12204, '石弹', 2355, '石弹：击中目标造成#0#点伤害，碎石再造成#1#点伤害', 10, '100|50', 10.0, 1, 1, 1, 'Skill_Golem_4', 1.0, 0.0, '30|5_10|2');
+INSERT INTO Icon VALUES (2356, 'SkillAtlas', 'Skill_12205');
+INSERT INTO HeroSkill VALUES (12205, '石躯', 2356, '石躯：魔抗提高#0#%，护甲降低#1#，受到的物理伤害减少#2#%，再减少#3#点', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Golem_5', 0.0, 0.0, '50|0_10|0_20|0_2|0');
+INSERT INTO Icon VALUES (2357, 'SkillAtlas', 'Skill_12211');
+INSERT INTO HeroSkill VALUES (12211, '守护光环', 2357, '守护光环：#3#秒内全体友军护甲与魔抗提高#0#%再加#1#，生命上限与魔法攻击提高#2#%，受到的魔法伤害减少#4#%，免疫物理伤害', 10, '100|50', 6.0, 1, 1, 1, 'Skill_Warden_1', 0.0, 0.0, '20|0_10|0_10|0_3|0_50|0');
+INSERT INTO Icon VALUES (2358, 'SkillAtlas', 'Skill_12212');
+INSERT INTO HeroSkill VALUES (12212, '威压光环', 2358, '威压光环：所有敌人护甲与魔抗降低#0#，生命上限降低#1#%', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Warden_2', 0.0, 0.0, '8|0_10|0');
+INSERT INTO Icon VALUES (2359, 'SkillAtlas', 'Skill_12213');
+INSERT INTO HeroSkill VALUES (12213, '圣盾', 2359, '圣盾：免疫魔法伤害，魔抗降低#0#', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Warden_3', 0.0, 0.0, '5|0');
+INSERT INTO Icon VALUES (2360, 'SkillAtlas', 'Skill_12221');
+INSERT INTO HeroSkill VALUES (12221, '神器·石魔之心', 2360, '神器·石魔之心：对所有敌人造成#0#点伤害并晕眩#4#秒，斩杀生命低于#5#%的敌人；恢复自身#6#点生命，#8#秒内减伤#9#%，魔抗提高', 10, '100|50', 4.0, 1, 1, 1, 'Skill_GolemRelic_1', 0.0, 1.0, '20|0_1|0_30|0_1|0_1|0_30|0_50|0_0.5|0_3|0_30|0_0.1|0_0.5|0');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Skill5_ID, Skill5_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1121, '石魔像', 2350, '石魔像，回廊的守卫。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 12201, 1, 12202, 1, 12203, 1, 12204, 1, 12205, 1, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1122, '守护者', 2351, '守护者，以光环庇护同伴。', '', 3, 4, NULL, 'Mage', 1, 1, 12211, 1, 12212, 1, 12213, 1, NULL, NULL, 1, 2, 3, '10|1|0', '350|35|70', '10|1|2', '60|6|12', '10|1|2', '25|2.5|5', '5|0.5|1', 10.0, 0.3, 0.0, 1.0, 7.0, 5.0, 1.0);
+INSERT INTO Campaign VALUES (207, 2, 6, 0, '2-7 石像回廊', '击败石魔像', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 5.0, 0.1, 0.3, 1.0, 1.0, 0.1, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1121,"Rank":1,"Rating":1,"Level":5,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
