@@ -136,17 +136,19 @@ namespace BronzeKnight.Tests
                     UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
                 Hero knight = Hero.heros[0], warden = Hero.heros[1];
 
-                // Skill_Warden_3 (passive): immune to magic, 5 less magic armour
+                // Skill_Warden_3 (passive): immune to magic and physics damage, 5 less magic armour
                 Assert.Equal(100f, warden.characterBuff.buffImmunityMagic.value);
+                Assert.Equal(100f, warden.characterBuff.buffImmunityPhysics.value);
                 Assert.Equal(warden.characterHealth.originMagicArmor - 5f, warden.characterHealth.MagicArmor, 2);
-                Assert.True(Shows("魔法免疫"));
+                Assert.True(Shows("魔法免疫") && Shows("物理免疫"));
 
-                // Skill_Warden_2 (passive): every enemy, the troll too who comes after it, has 8 less armour and magic armour and 10% less life
+                // Skill_Warden_2 (passive): every enemy, the troll too who comes after it, has 8 less armour and magic armour and 10% less life and physics power
                 Enemy troll = Enemy.enemies[0];
                 CharacterHealth trollHealth = troll.characterHealth;
                 Assert.Equal(trollHealth.originPhysicsArmor - 8f, trollHealth.PhysicsArmor, 2);
                 Assert.Equal(trollHealth.originMagicArmor - 8f, trollHealth.MagicArmor, 2);
                 Assert.Equal(trollHealth.originHPMax * 0.9f, trollHealth.HPMax, 2);
+                Assert.Equal(troll.characterAttack.originPhysicsPower * 0.9f, troll.characterAttack.physicsPower, 2);
 
                 // Skill_Warden_1: for 3 s every hero gets +20% and 10 more armour and magic armour, +10% life and magic power,
                 // magic damage halved and no physics damage
@@ -185,11 +187,12 @@ namespace BronzeKnight.Tests
                 Assert.Equal(trollHealth.originPhysicsArmor, trollHealth.PhysicsArmor, 2);
                 Assert.Equal(trollHealth.originMagicArmor, trollHealth.MagicArmor, 2);
                 Assert.Equal(trollHealth.originHPMax, trollHealth.HPMax, 2);
+                Assert.Equal(troll.characterAttack.originPhysicsPower, troll.characterAttack.physicsPower, 2);
             }
         }
 
         [Fact]
-        public void Artifact_skill_the_artifact_button_strikes_every_enemy_stuns_them_when_not_outnumbered_shields_and_heals_the_hero_and_finishes_off_the_weak()
+        public void Artifact_skill_the_artifact_button_strikes_the_nearest_enemy_stuns_him_when_not_outnumbered_shields_and_heals_the_hero_and_finishes_off_the_weak()
         {
             using (var game = new Game())
             {
@@ -216,9 +219,9 @@ namespace BronzeKnight.Tests
                 knight.characterHealth.Damage(300f, false, false, golem, true);
                 float magicArmor = knight.characterHealth.MagicArmor;
 
-                // the skill at level 1: 20 + the artifact's physics attack and 30 + its magic attack to every enemy,
-                // 50 + half its life back to the hero, for 3 s 30% less damage and a tenth of its physics attack less,
-                // 1 s immune to magic, magic armour up by half its armours; no stun: two heroes against one enemy
+                // the skill at level 1: 20 + the artifact's physics attack and 30 + its magic attack to the nearest enemy,
+                // 50 + half its life back to the hero, 1 s immune to all damage, then for 3 s 30% less damage and a tenth of its
+                // physics attack less, magic armour up by half its armours; no stun: two heroes against one enemy
                 UICamera.Notify(button, "OnPress", true);
                 UICamera.Notify(button, "OnPress", false);
                 Assert.Contains(hurts, d => Mathf.Abs(d - (20f + attr.PAttack)) < 0.01f);
@@ -229,15 +232,15 @@ namespace BronzeKnight.Tests
                 Assert.Contains(hits, e => Vector3.Distance(e.transform.position, golem.transform.position + Vector3.up * 1.2f) < 0.001f);
                 Assert.Contains(hits, e => Vector3.Distance(e.transform.position, knight.transform.position + Vector3.up * 1.2f) < 0.001f);
                 Assert.Contains(cures, p => Mathf.Abs(p - (50f + attr.Life * 0.5f)) < 0.01f);
-                Assert.Equal(30f, knight.characterBuff.buffImmunityPhysics.value);
+                Assert.Equal(100f, knight.characterBuff.buffImmunityPhysics.value);
                 Assert.Equal(attr.PAttack * 0.1f, knight.characterBuff.buffImmunityPhysics.reduceDamage, 3);
                 Assert.Equal(100f, knight.characterBuff.buffImmunityMagic.value);
                 Assert.Equal(magicArmor + (attr.PArmor + attr.MArmor) * 0.5f, knight.characterHealth.MagicArmor, 2);
-                Assert.True(Shows("减少伤害") && Shows("魔法免疫") && Shows("物理减伤") && Shows("魔法护甲提升"));
+                Assert.True(new[] { "完全免疫", "减少伤害", "魔法免疫", "魔法减伤", "物理免疫", "物理减伤", "魔法护甲提升" }.All(Shows));
                 Assert.True(relicSkill.currentCD > 0f);
                 game.RunUntil(() => false, 0.1f);
                 Assert.False(button.GetComponent<BoxCollider>().enabled);
-                Assert.True(game.RunUntil(() => knight.characterBuff.buffImmunityMagic.value == 30f, 2), "the magic immunity wears off");
+                Assert.True(game.RunUntil(() => knight.characterBuff.buffImmunityMagic.value == 30f && knight.characterBuff.buffImmunityPhysics.value == 30f, 2), "the full immunity wears off");
 
                 // the ranger falls: one against one now; the golem at a quarter of his life is stunned and finished off
                 ranger.characterHealth.Damage(100000f, false, false, golem, true);
