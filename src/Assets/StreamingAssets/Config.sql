@@ -894,3 +894,33 @@ INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLev
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
+-- battle Damage
+INSERT INTO Icon VALUES (2450, 'SkillAtlas', 'Skill_12401');
+INSERT INTO HeroSkill VALUES (12401, '镜舞', 2450, '镜舞：4秒内普通攻击变为镜刃，追加#0#点伤害', 10, '100|50', 8.0, 1, 1, 1, 'Skill_Queen_1', 1.0, 0.0, '50|5');
+INSERT INTO Icon VALUES (2451, 'SkillAtlas', 'Skill_12402');
+INSERT INTO HeroSkill VALUES (12402, '三相', 2451, '三相：生命低于#0#%、#1#%、#2#%时护甲逐级提高', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Queen_2', 0.0, 0.0, '60|0_40|0_20|0');
+INSERT INTO Icon VALUES (2452, 'SkillAtlas', 'Skill_12403');
+INSERT INTO HeroSkill VALUES (12403, '重生', 2452, '重生：首次死亡时以#0#%生命加#1#点复活，#2#秒内免疫物理伤害', 10, '100|50', 0.0, 0, 1, 1, 'Skill_Queen_3', 0.0, 0.0, '50|0_100|0_3|0');
+INSERT INTO Icon VALUES (2453, 'SkillAtlas', 'Skill_12404');
+INSERT INTO HeroSkill VALUES (12404, '镜刃', 2453, '镜刃：造成#0#点魔法伤害，再加#1#点，追加#2#%伤害', 10, '100|50', 6.0, 1, 1, 1, 'Skill_Queen_4', 0.0, 1.0, '30|5_20|0_50|0');
+INSERT INTO Icon VALUES (2454, 'HeroAtlas', 'Hero_1141');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1141, '藏镜女王', 2454, '藏镜女王，镜湖深处的主人。', '', 1, 1, NULL, 'TrollBoss', 1, NULL, 12401, 1, 12402, 1, 12403, 1, 12404, 1, NULL, NULL, NULL, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2455, 'SkillAtlas', 'Skill_12411');
+INSERT INTO HeroSkill VALUES (12411, '斩杀', 2455, '斩杀：立即杀死最近的敌人', 30, '100|50', 6.0, 1, 1, 1, 'Skill_Elf_1', 1.0, 0.0, '0|0');
+INSERT INTO Icon VALUES (2456, 'SkillAtlas', 'Skill_12412');
+INSERT INTO HeroSkill VALUES (12412, '林舞', 2456, '林舞：5秒内普通攻击每次伤害提高#0#%，首领战中单次至多#1#点', 30, '100|50', 10.0, 1, 1, 1, 'Skill_Elf_2', 1.0, 0.0, '20|0_10|0');
+INSERT INTO Icon VALUES (2457, 'SkillAtlas', 'Skill_12413');
+INSERT INTO HeroSkill VALUES (12413, '新生', 2457, '新生：首次死亡时以#0#%生命加#1#点复活', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Elf_3', 0.0, 0.0, '30|0_50|0');
+INSERT INTO Icon VALUES (2458, 'SkillAtlas', 'Skill_12414');
+INSERT INTO HeroSkill VALUES (12414, '荆棘', 2458, '荆棘：受到伤害时反弹#0#%再加#1#点', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Elf_4', 0.0, 0.0, '20|0_5|0');
+INSERT INTO Icon VALUES (2459, 'HeroAtlas', 'Hero_1142');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1142, '丛林精灵', 2459, '丛林精灵，林海中的猎手。', '', 2, 2, NULL, 'Knight', 1, 1, 12411, 1, 12412, 1, 12413, 1, 12414, 1, 1, 2, 3, '10|1|0', '500|50|90', '40|4|8', '10|1|2', '20|2|4', '15|1.5|3', '5|0.5|1', 10.0, 1.0, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2460, 'SkillAtlas', 'Skill_12421');
+INSERT INTO HeroSkill VALUES (12421, '坚壁', 2460, '坚壁：3秒内单次伤害至多为生命上限的#0#%', 30, '100|50', 8.0, 1, 1, 1, 'Skill_Guardian_1', 0.0, 0.0, '10|0');
+INSERT INTO Icon VALUES (2461, 'HeroAtlas', 'Hero_1143');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1143, '南蛮卫士', 2461, '南蛮卫士，蛮荒部落的盾手。', '', 1, 1, NULL, 'Knight', 1, 1, 12421, 1, 1, 2, 3, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Icon VALUES (2462, 'SkillAtlas', 'Skill_12431');
+INSERT INTO HeroSkill VALUES (12431, '镜甲', 2462, '镜甲：不受伤害，将#0#%再加#1#点反弹给攻击者', 30, '100|50', 0.0, 0, 1, 1, 'Skill_Mirror_1', 0.0, 0.0, '50|0_10|0');
+INSERT INTO Icon VALUES (2463, 'HeroAtlas', 'Hero_1144');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1144, '镜像', 2463, '镜像，藏镜女王的倒影。', '', 1, 1, NULL, 'Knight', 1, 1, 12431, 1, 1, 2, 3, '10|1|0', '600|60|100', '40|4|8', '10|1|2', '30|3|6', '20|2|4', '5|0.5|1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Campaign VALUES (209, 2, 8, 0, '2-9 镜湖', '击败藏镜女王', 301, 6, 8, 100, 'Campaign_01', 'Music_Battle', 5.0, 0.1, 0.3, 1.0, 1.0, 0.1, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1141,"Rank":1,"Rating":1,"Level":5,"IsBoss":true,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Linq;
+using BronzeKnight.Host;
+using Game;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class BattleTests
+    {
+        /// <summary>
+        /// Level 2-9, the mirror lake (the levels before it cleared): the given heroes against the mirror queen, at full life.
+        /// </summary>
+        private static Enemy StartQueenLevel(Game game, params (int id, int rating)[] team)
+        {
+            SetTeam(game, team);
+            lock (game.Server.State.Sync)
+            {
+                var player = game.Server.State.Players["10001"];
+                player["Player"]["Level"] = 5;
+                var cleared = new System.Text.Json.Nodes.JsonObject();
+                foreach (int id in new[] { 101, 102, 103, 201, 202, 203, 204, 205, 206, 207, 208 })
+                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
+                player["Campaign"]["Info"] = cleared;
+            }
+            StartLevel(game, 209);
+            if (GameManager.ins.AutoUseSkill)
+                UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+            return Enemy.enemies[0];
+        }
+
+        private static bool Near(IEnumerable<float> values, float expected) => values.Any(d => Mathf.Abs(d - expected) < 0.01f);
+
+        [Fact]
+        public void Damage_skills_the_queen_s_mirror_dance_adds_to_her_blows_her_mirror_blade_strikes_twice_and_the_elf_s_dance_makes_each_blow_harder()
+        {
+            using (var game = new Game())
+            {
+                Enemy queen = StartQueenLevel(game, (1142, 1));
+                Hero elf = Hero.heros[0];
+                Assert.True(game.RunUntil(() => queen.characterState.IsCurrentState(CharacterFSM.State.Attack), 10), "the queen fights the elf");
+                var hurts = HurtsBy(queen, elf);
+
+                // Skill_Queen_1: for 4 s her blows are mirror blades, 50 more than her plain power (0)
+                CharacterAttackSlot blow = queen.characterAttack.AttackSlots[0];
+                Cast(game, queen, 0, elf);
+                Assert.Equal("Attack_Queen", blow.skillObject.name);
+                float blade = GameFormula.CalcDamage(queen, queen.characterAttack.physicsEarning, 0f, elf) + 50f;
+                Assert.True(game.RunUntil(() => Near(hurts, blade), 4), "a mirror blade");
+                Assert.True(game.RunUntil(() => blow.skillObject.name == "Attack_Troll", 4), "her own blows again");
+
+                // Skill_Queen_4: 30 power at 1.0 magic earning and 20 more, then 50% of the power as extra damage
+                float strike = GameFormula.CalcDamage(queen, 1f, 30f, elf, true);
+                Cast(game, queen, 3, elf);
+                Assert.True(game.RunUntil(() => Near(hurts, strike + 20f) && Near(hurts, strike * 0.5f), 3), "struck and struck again");
+
+                // Skill_Elf_2: for 5 s each of his blows (his power at 1.0 earning) is 20% harder than the one before, without bounds outside boss fights
+                var grows = new List<(float damage, int count)>();
+                Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
+                {
+                    if (murderer.gameObject == elf.gameObject && sufferer.gameObject == queen.gameObject && !direct)
+                        grows.Add((critical ? damage / 1.5f : damage, elf.characterState.GetCustomValue<int>("DamageGrow", 0)));
+                };
+                CharacterAttackSlot elfBlow = elf.characterAttack.AttackSlots[0];
+                Cast(game, elf, 1, queen);
+                Assert.Equal("Attack_Elf", elfBlow.skillObject.name);
+                float plain = GameFormula.CalcDamage(elf, elf.characterAttack.physicsEarning, 0f, queen);
+                System.Func<(float damage, int count), bool> grown = g => g.count > 0 && Mathf.Abs(g.damage - plain * Mathf.Pow(1.2f, g.count - 1)) < 0.01f;
+                Assert.True(game.RunUntil(() => grows.Where(grown).Select(g => g.count).Distinct().Count() >= 3, 5), "three ever harder blows");
+                Assert.Contains(grows, g => grown(g) && g.damage > 10f);
+                Assert.True(game.RunUntil(() => elfBlow.skillObject.name == "Attack_Knight", 5), "his own blows again");
+            }
+        }
+    }
+}
