@@ -74,5 +74,52 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => elfBlow.skillObject.name == "Attack_Knight", 5), "his own blows again");
             }
         }
+
+        [Fact]
+        public void Revive_and_execute_skills_the_queen_grows_harder_as_she_weakens_rises_once_from_the_elf_s_execution_and_the_elf_rises_once_too()
+        {
+            using (var game = new Game())
+            {
+                Enemy queen = StartQueenLevel(game, (1142, 1));
+                Hero elf = Hero.heros[0];
+                CharacterHealth health = queen.characterHealth;
+                CharacterSkillSlot stages = queen.characterSkill.skillSlots[1];
+
+                // Skill_Queen_2: below 60%, 40% and 20% of her life she spawns one more stage each (+10, +20, +40 armor), and drops them as she heals
+                float armor = health.originPhysicsArmor;
+                Assert.Equal(armor, health.PhysicsArmor, 2);
+                health.Damage(health.HPMax * 0.5f, false, false, elf, true);
+                Assert.True(game.RunUntil(() => stages.isActive, 1), "the first stage");
+                Assert.Equal(armor + 10f, health.PhysicsArmor, 2);
+                health.Damage(health.HPMax * 0.35f, false, false, elf, true);
+                Assert.True(game.RunUntil(() => health.PhysicsArmor > armor + 69f, 1), "all three stages");
+                Assert.Equal(armor + 70f, health.PhysicsArmor, 2);
+                Assert.Contains(Object.FindObjectsOfType<SkillBase>(), s => s.gameObject.activeInHierarchy && s.name == "Skill_Queen_7");
+                health.Cure(health.HPMax * 0.6f, queen);
+                Assert.True(game.RunUntil(() => !stages.isActive, 1), "healed out of every stage");
+                Assert.Equal(armor, health.PhysicsArmor, 2);
+                Assert.DoesNotContain(Object.FindObjectsOfType<SkillBase>(), s => s.gameObject.activeInHierarchy && s.name == "Skill_Queen_5");
+
+                // Skill_Elf_1 executes her; Skill_Queen_3: she rises at 50% of her life + 100, immune to physics damage for 3 s
+                Cast(game, elf, 0, queen);
+                Assert.True(game.RunUntil(() => queen.characterState.GetCustomValue("alreadyReborn", false), 5), "executed and risen");
+                Assert.True(health.isAlive);
+                Assert.Equal(health.HPMax * 0.5f + 100f, health.HP, 1);
+                Assert.True(health.characterBuff.buffImmunityPhysics.isAffect);
+                Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), p => p.gameObject.activeInHierarchy && p.name == "Queen_Reborn" && Vector3.Distance(p.transform.position, queen.transform.position) < 0.01f);
+
+                // Skill_Elf_3: the elf rises once at 30% of his life + 50, immune for 4 s
+                var elfHealth = elf.characterHealth;
+                elfHealth.Damage(elfHealth.HPMax * 2f, false, false, queen, true);
+                Assert.True(elfHealth.isAlive);
+                Assert.Equal(elfHealth.HPMax * 0.3f + 50f, elfHealth.HP, 1);
+                Assert.True(elf.characterState.GetCustomValue("alreadyReborn", false));
+                Assert.True(elf.characterBuff.buffImmunityPhysics.isAffect && elf.characterBuff.buffImmunityMagic.isAffect);
+
+                // the second time she falls for good
+                health.Damage(health.HP, false, false, elf, true);
+                Assert.False(health.isAlive);
+            }
+        }
     }
 }
