@@ -121,5 +121,44 @@ namespace BronzeKnight.Tests
                 Assert.False(health.isAlive);
             }
         }
+
+        [Fact]
+        public void Damage_cap_and_reflect_skills_the_guardian_s_ward_caps_each_blow_the_mirror_sends_every_blow_back_and_the_elf_s_thorns_a_share()
+        {
+            using (var game = new Game())
+            {
+                Enemy queen = StartQueenLevel(game, (1142, 1), (1143, 1), (1144, 1));
+                CharacterHealth elf = Hero.heros[0].characterHealth, guardian = Hero.heros[1].characterHealth, mirror = Hero.heros[2].characterHealth;
+
+                // Skill_Guardian_1: for 3 s no blow takes more than 10% of his life
+                Cast(game, guardian, 0, queen);
+                Assert.NotNull(guardian.doBeforeHurt);
+                float hp = guardian.HP;
+                guardian.Damage(guardian.HPMax * 0.5f, false, false, queen, true);
+                Assert.Equal(hp - guardian.HPMax * 0.1f, guardian.HP, 1);
+                Assert.Contains(Object.FindObjectsOfType<HUDText>(), hud => hud.gameObject.activeInHierarchy && hud.GetComponentInChildren<UILabel>().text == "伤害减免");
+                hp = guardian.HP;
+                guardian.Damage(5f, false, false, queen, true);
+                Assert.Equal(hp - 5f, guardian.HP, 1);
+                Assert.True(game.RunUntil(() => guardian.doBeforeHurt == null, 4), "the ward wears off");
+                hp = guardian.HP;
+                guardian.Damage(guardian.HPMax * 0.2f, false, false, queen, true);
+                Assert.Equal(hp - guardian.HPMax * 0.2f, guardian.HP, 1);
+
+                // Skill_Mirror_1: the mirror takes nothing and sends 50% + 10 back
+                var mirrored = HurtsBy(mirror, queen);
+                hp = mirror.HP;
+                mirror.Damage(100f, false, false, queen, true);
+                Assert.Equal(hp, mirror.HP);
+                Assert.Equal(new[] { 60f }, mirrored);
+
+                // Skill_Elf_4: the elf takes the blow and sends 20% + 5 back, which is not sent back again
+                var thorns = HurtsBy(elf, queen);
+                hp = elf.HP;
+                elf.Damage(100f, false, false, queen, true);
+                Assert.Equal(hp - 100f, elf.HP, 1);
+                Assert.Equal(new[] { 25f }, thorns);
+            }
+        }
     }
 }
