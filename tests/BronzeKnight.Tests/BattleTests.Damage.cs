@@ -160,5 +160,49 @@ namespace BronzeKnight.Tests
                 Assert.Equal(new[] { 25f }, thorns);
             }
         }
+
+        [Fact]
+        public void Damage_grow_in_a_world_boss_fight_the_elf_s_ever_harder_blows_stop_at_the_cap()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1142, 1));
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["WorldBoss"]["Team"] = new System.Text.Json.Nodes.JsonArray(1142);
+                game.EnterGame();
+                // the world boss opens at noon
+                System.DateTime now = System.DateTime.Now;
+                Client.System.TimeOffset = 0;
+                Client.System.TimeOffset = new System.DateTime(now.Year, now.Month, now.Day, 12, 10, 0).ToTimeStamp() - Client.System.NowTimeStamp;
+                Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
+                UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
+                UIInfo.FightClass = FightPrepareClass.WorldBoss;
+                MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossBoard")));
+                Launcher.Press("UI/Menu/WorldBossBoard/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossInfoBoard") && game.Text("UI/Menu/WorldBossInfoBoard/StartButton/Label") != ""), "room");
+                Launcher.Press("UI/Menu/WorldBossInfoBoard/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null && Hero.heros[0] != null, 20), "fight");
+                Hero elf = Hero.heros[0];
+                CharacterCom boss = GameModeFakeWorldBoss.Ins.Boss;
+
+                // Skill_Elf_2: each blow 20% harder than the one before (each counted on him), but in a boss fight none above 10
+                var grows = new List<(float damage, int count)>();
+                int counted = elf.characterState.GetCustomValue<int>("DamageGrow", 0);
+                Singleton<GameEvent>.Ins.onCharacterHurt += (murderer, sufferer, damage, critical, magic, direct, args) =>
+                {
+                    int count = elf.characterState.GetCustomValue<int>("DamageGrow", 0);
+                    if (murderer.gameObject == elf.gameObject && sufferer.gameObject == boss.gameObject && count != counted)
+                        grows.Add((critical ? damage / 1.5f : damage, counted = count));
+                };
+                CharacterAttackSlot elfBlow = elf.characterAttack.AttackSlots[0];
+                Cast(game, elf, 1, boss);
+                Assert.Equal("Attack_Elf", elfBlow.skillObject.name);
+                float plain = GameFormula.CalcDamage(elf, elf.characterAttack.physicsEarning, 0f, boss);
+                Assert.True(plain > 10f, "a plain blow is above the cap: " + plain);
+                Assert.True(game.RunUntil(() => grows.Count(g => g.count > 1) >= 2, 5), "ever harder blows");
+                Assert.All(grows.Where(g => g.count > 1), g => Assert.Equal(10f, g.damage, 2));
+            }
+        }
     }
 }
