@@ -35,7 +35,7 @@ namespace BronzeKnight.Tests
         private static bool Near(IEnumerable<float> values, float expected) => values.Any(d => Mathf.Abs(d - expected) < 0.01f);
 
         [Fact]
-        public void Damage_skills_the_queen_s_mirror_dance_adds_to_her_blows_her_mirror_blade_strikes_twice_and_the_elf_s_dance_makes_each_blow_harder()
+        public void Damage_skills_the_queen_s_mirror_dance_adds_to_her_blows_her_mirror_blade_strikes_three_times_and_the_elf_s_dance_makes_each_blow_harder()
         {
             using (var game = new Game())
             {
@@ -52,10 +52,11 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Near(hurts, blade), 4), "a mirror blade");
                 Assert.True(game.RunUntil(() => blow.skillObject.name == "Attack_Troll", 4), "her own blows again");
 
-                // Skill_Queen_4: 30 power at 1.0 magic earning and 20 more, then 50% of the power as extra damage
+                // Skill_Queen_4: 30 power at 1.0 magic earning and 20 more, 50% of the power as extra damage, and the power again, 50% more at each strike she has dealt
                 float strike = GameFormula.CalcDamage(queen, 1f, 30f, elf, true);
                 Cast(game, queen, 3, elf);
-                Assert.True(game.RunUntil(() => Near(hurts, strike + 20f) && Near(hurts, strike * 0.5f), 3), "struck and struck again");
+                System.Func<float> grownStrike = () => strike * Mathf.Pow(1.5f, queen.characterState.GetCustomValue<int>("DamageGrow", 0) - 1);
+                Assert.True(game.RunUntil(() => Near(hurts, strike + 20f) && Near(hurts, strike * 0.5f) && Near(hurts, grownStrike()), 3), "struck three times");
 
                 // Skill_Elf_2: for 5 s each of his blows (his power at 1.0 earning) is 20% harder than the one before, without bounds outside boss fights
                 var grows = new List<(float damage, int count)>();
@@ -116,9 +117,17 @@ namespace BronzeKnight.Tests
                 Assert.True(elf.characterState.GetCustomValue("alreadyReborn", false));
                 Assert.True(elf.characterBuff.buffImmunityPhysics.isAffect && elf.characterBuff.buffImmunityMagic.isAffect);
 
-                // the second time she falls for good
+                // the second time she falls for good, and her stages with her
+                Assert.True(game.RunUntil(() => stages.isActive, 1), "in her first stage again");
+                health.Damage(health.HPMax * 0.45f, false, false, elf, true);
+                Assert.True(game.RunUntil(() => health.PhysicsArmor > armor + 69f, 1), "all three stages again");
                 health.Damage(health.HP, false, false, elf, true);
                 Assert.False(health.isAlive);
+                Assert.DoesNotContain(Object.FindObjectsOfType<SkillBase>(), s => s.gameObject.activeInHierarchy && s.name.StartsWith("Skill_Queen_"));
+
+                // and so does the elf
+                elfHealth.Damage(elfHealth.HPMax * 2f, false, false, queen, true);
+                Assert.False(elfHealth.isAlive);
             }
         }
 
@@ -158,6 +167,17 @@ namespace BronzeKnight.Tests
                 elf.Damage(100f, false, false, queen, true);
                 Assert.Equal(hp - 100f, elf.HP, 1);
                 Assert.Equal(new[] { 25f }, thorns);
+
+                // a blow sent back is not sent back again (as between two foes who both send blows back)
+                var back = HurtsBy(mirror, elf);
+                var thornsBack = HurtsBy(elf, mirror);
+                mirror.Damage(100f, false, false, elf, true);
+                Assert.Equal(new[] { 60f }, back);
+                Assert.Equal(new[] { 0f }, thornsBack); // what the mirror took, and no thorns
+                hp = mirror.HP;
+                elf.Damage(100f, false, false, mirror, true);
+                Assert.Equal(new[] { 0f, 25f }, thornsBack);
+                Assert.Equal(hp - 25f, mirror.HP, 1);
             }
         }
 
