@@ -52,11 +52,20 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Near(hurts, blade), 4), "a mirror blade");
                 Assert.True(game.RunUntil(() => blow.skillObject.name == "Attack_Troll", 4), "her own blows again");
 
-                // Skill_Queen_4: 30 power at 1.0 magic earning and 20 more, 50% of the power as extra damage, and the power again, 50% more at each strike she has dealt
+                // Skill_Queen_4: 30 power at 1.0 magic earning and 20 more, 50% of the power as extra damage, and the power again, 10% more at each strike she has dealt
                 float strike = GameFormula.CalcDamage(queen, 1f, 30f, elf, true);
                 Cast(game, queen, 3, elf);
-                System.Func<float> grownStrike = () => strike * Mathf.Pow(1.5f, queen.characterState.GetCustomValue<int>("DamageGrow", 0) - 1);
+                System.Func<float> grownStrike = () => strike * Mathf.Pow(1.1f, queen.characterState.GetCustomValue<int>("DamageGrow", 0) - 1);
                 Assert.True(game.RunUntil(() => Near(hurts, strike + 20f) && Near(hurts, strike * 0.5f) && Near(hurts, grownStrike()), 3), "struck three times");
+
+                // a scripted battle (GameLuaInterface.OpenEnemyDirectDamage) makes her blade and its growing strike take 2% of the target's life instead
+                GameLuaInterface.OpenEnemyDirectDamage(0, 0.02f);
+                int strikes = queen.characterState.GetCustomValue<int>("DamageGrow", 0), from = hurts.Count;
+                Cast(game, queen, 3, elf);
+                Assert.True(game.RunUntil(() => queen.characterState.GetCustomValue<int>("DamageGrow", 0) > strikes && Near(hurts.Skip(from), strike * 0.5f), 4), "struck again");
+                Assert.True(Near(hurts.Skip(from), elf.characterHealth.HPMax * 0.02f));
+                Assert.False(Near(hurts.Skip(from), strike + 20f));
+                queen.characterAttack.DirectDamage = false;
 
                 // Skill_Elf_2: for 5 s each of his blows (his power at 1.0 earning) is 20% harder than the one before, without bounds outside boss fights
                 var grows = new List<(float damage, int count)>();
@@ -109,14 +118,6 @@ namespace BronzeKnight.Tests
                 Assert.True(health.characterBuff.buffImmunityPhysics.isAffect);
                 Assert.Contains(Object.FindObjectsOfType<ParticleSystem>(), p => p.gameObject.activeInHierarchy && p.name == "Queen_Reborn" && Vector3.Distance(p.transform.position, queen.transform.position) < 0.01f);
 
-                // Skill_Elf_3: the elf rises once at 30% of his life + 50, immune for 4 s
-                var elfHealth = elf.characterHealth;
-                elfHealth.Damage(elfHealth.HPMax * 2f, false, false, queen, true);
-                Assert.True(elfHealth.isAlive);
-                Assert.Equal(elfHealth.HPMax * 0.3f + 50f, elfHealth.HP, 1);
-                Assert.True(elf.characterState.GetCustomValue("alreadyReborn", false));
-                Assert.True(elf.characterBuff.buffImmunityPhysics.isAffect && elf.characterBuff.buffImmunityMagic.isAffect);
-
                 // the second time she falls for good, and her stages with her
                 Assert.True(game.RunUntil(() => stages.isActive, 1), "in her first stage again");
                 health.Damage(health.HPMax * 0.45f, false, false, elf, true);
@@ -125,7 +126,15 @@ namespace BronzeKnight.Tests
                 Assert.False(health.isAlive);
                 Assert.DoesNotContain(Object.FindObjectsOfType<SkillBase>(), s => s.gameObject.activeInHierarchy && s.name.StartsWith("Skill_Queen_"));
 
-                // and so does the elf
+                // Skill_Elf_3: the elf rises once at 30% of his life + 50, immune for 4 s
+                var elfHealth = elf.characterHealth;
+                elfHealth.Damage(elfHealth.HPMax * 2f, false, false, queen, true);
+                Assert.True(elfHealth.isAlive);
+                Assert.Equal(elfHealth.HPMax * 0.3f + 50f, elfHealth.HP, 1);
+                Assert.True(elf.characterState.GetCustomValue("alreadyReborn", false));
+                Assert.True(elf.characterBuff.buffImmunityPhysics.isAffect && elf.characterBuff.buffImmunityMagic.isAffect);
+
+                // and the second time he falls for good too
                 elfHealth.Damage(elfHealth.HPMax * 2f, false, false, queen, true);
                 Assert.False(elfHealth.isAlive);
             }
@@ -226,3 +235,4 @@ namespace BronzeKnight.Tests
         }
     }
 }
+
