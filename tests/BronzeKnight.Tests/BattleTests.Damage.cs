@@ -187,6 +187,11 @@ namespace BronzeKnight.Tests
                 elf.Damage(100f, false, false, mirror, true);
                 Assert.Equal(new[] { 0f, 25f }, thornsBack);
                 Assert.Equal(hp - 25f, mirror.HP, 1);
+
+                // so the mirror falls only to a blow sent back, and its skill goes with it
+                elf.Damage(mirror.HPMax * 5f, false, false, mirror, true);
+                Assert.False(mirror.isAlive);
+                Assert.Null(mirror.doBeforeHurt);
             }
         }
 
