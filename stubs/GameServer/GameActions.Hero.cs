@@ -429,6 +429,13 @@ namespace GameServer
                 return new JsonArray(times, gem, (int)sp["Value"], (long)sp["Time"]);
             };
 
+            // P = [heroID, skillIndex]: the skill the hero casts when he fights beside the leader
+            map["Hero.SetMainSkill"] = (s, p) =>
+            {
+                MyHero(Me(s), p[0])["MainSkill"] = (int)p[1];
+                return new JsonArray();
+            };
+
             // P = [heroID, skillIndex, times]; Msg = [skill level, gold, skill points, restore time]
             map["Hero.UpgradeSkill"] = (s, p) =>
             {
