@@ -90,5 +90,42 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Hero"]["1002"]["MainSkill"]);
             }
         }
+        [Fact]
+        public void Skill_upgrade_held_repeats_until_the_skill_points_run_out_then_offers_points_and_without_gold_alchemy()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    player["Hero"]["1001"]["Level"] = 5;
+                    player["SkillPoint"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 2, ["Time"] = GameServer.ServerState.Now };
+                    player["Bag"]["1"] = 350;
+                }
+                game.EnterGame();
+                OpenHeroScreen(game, "1001");
+                GameObject add = game.Find(HeroBoard + "/Skill/Skill0/Add");
+
+                // held: a level every 1/8 s after 0.3 s, 100 then 150 gold, until no skill point is left
+                UICamera.Notify(add, "OnPress", true);
+                Assert.True(game.RunUntil(() => GameObject.Find("NoticeDialog") != null, 3), "out of skill points");
+                UICamera.Notify(add, "OnPress", false);
+                Assert.Equal("Lv.3", game.Text(HeroBoard + "/Skill/Skill0/Lv"));
+                Assert.Equal("0/10", game.Text(HeroBoard + "/Skill/SkillPoint"));
+                Assert.Equal(100, (int)Client.Me.Gold.Amount);
+                Assert.StartsWith("您没有足够的技能点。", DialogText("NoticeDialog", "Text"));
+                UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => game.Text(HeroBoard + "/Skill/SkillPoint") == "10/10"), "points bought");
+
+                // the next level costs 200 gold
+                UICamera.Notify(add, "OnClick", null);
+                Assert.True(game.RunUntil(() => GameObject.Find("NoticeDialog") != null && DialogText("NoticeDialog", "Text") == "金币不足，是否使用炼金术？"), "alchemy offered");
+                Assert.Equal("Lv.3", game.Text(HeroBoard + "/Skill/Skill0/Lv"));
+                WsClient.Ins.AddAllWait();
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Skill"][0] == 3; }), "levels sent");
+                lock (game.Server.State.Sync)
+                    Assert.Equal(100, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+            }
+        }
     }
 }
