@@ -127,5 +127,67 @@ namespace BronzeKnight.Tests
                     Assert.Equal(100, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
             }
         }
+        [Fact]
+        public void Hero_screen_from_the_main_menu_a_framed_preview_of_the_hero_and_the_arrows_go_through_the_owned_heroes()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+
+                // the hero figure on the main menu's hero button picks one of its three idles every 5 s
+                Animator figure = game.Find("UI/Menu/BattleBottomBoard/Character/Figure").GetComponent<Animator>();
+                figure.SetInteger("IdleNum", -1);
+                Assert.True(game.RunUntil(() => figure.GetInteger("IdleNum") >= 0, 6), "an idle picked");
+                Assert.InRange(figure.GetInteger("IdleNum"), 0, 2);
+
+                Launcher.Press("UI/Menu/BattleBottomBoard/Character");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroBoard) && game.Text(HeroBoard + "/State/Lv") != ""), "hero screen");
+                Assert.Equal(MenuType.Character, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Contains("青铜骑士", game.Text(HeroBoard + "/State/Name"));
+
+                // the preview camera's viewport spans the frame's corners, its size in proportion
+                Camera preview = game.Find(HeroBoard + "/Rotate/Show/Camera").GetComponent<Camera>();
+                Camera ui = MainNGUICamera.instance.GetComponent<Camera>();
+                Vector3 topLeft = ui.WorldToScreenPoint(game.Find(HeroBoard + "/Rotate/TopLeft").transform.position);
+                Vector3 bottomRight = ui.WorldToScreenPoint(game.Find(HeroBoard + "/Rotate/BottomRight").transform.position);
+                Rect rect = preview.rect;
+                Assert.True(rect.height > 0f && rect.height < 1f, "a part of the screen");
+                Assert.Equal(topLeft.x, rect.x * Screen.width, 2);
+                Assert.Equal(topLeft.y, (rect.y + rect.height) * Screen.height, 2);
+                Assert.Equal(bottomRight.x, (rect.x + rect.width) * Screen.width, 2);
+                Assert.Equal(bottomRight.y, rect.y * Screen.height, 2);
+                Assert.Equal(3f * rect.height, preview.orthographicSize, 4);
+                // a black line along the viewport's edge
+                game.RunUntil(() => false, 0.05f);
+                Assert.Equal(545f - 1080f * rect.y, game.Find(HeroBoard + "/Rotate/Frame/Line").transform.localPosition.y, 2);
+                // it draws into the preview picture
+                UITexture picture = game.Find(HeroBoard + "/Rotate/Preview").GetComponent<UITexture>();
+                RenderTexture texture = Assert.IsType<RenderTexture>(picture.mainTexture);
+                Assert.Same(texture, preview.targetTexture);
+                Assert.Equal(400, texture.width);
+                Assert.Equal(500, texture.height);
+                Assert.Equal(RenderTextureFormat.RGB565, texture.format);
+                Assert.True(preview.gameObject.activeSelf);
+                // the backdrop turns to the camera
+                Transform backdrop = game.Find(HeroBoard + "/Rotate/Show/BK").transform;
+                Vector3 toCamera = preview.transform.position - backdrop.position;
+                toCamera.y = 0f;
+                Assert.True(Vector3.Angle(backdrop.forward, toCamera) < 0.5f, "faces the camera");
+
+                // from the hero list, the arrows skip the heroes not had
+                OpenHeroScreen(game, "1001");
+                Launcher.Press(HeroBoard + "/NextRight");
+                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
+                Assert.Equal(1002, UIInfo.ShowHeroInfo.Data.ID);
+                Launcher.Press(HeroBoard + "/NextRight");
+                Assert.Contains("青铜骑士", game.Text(HeroBoard + "/State/Name"));
+                Launcher.Press(HeroBoard + "/NextLeft");
+                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
+
+                MenuRootController.instance.ShowMenu(MenuType.Main, true);
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(HeroBoard)));
+                Assert.False(preview.gameObject.activeSelf);
+            }
+        }
     }
 }
