@@ -189,5 +189,32 @@ namespace BronzeKnight.Tests
                 Assert.False(preview.gameObject.activeSelf);
             }
         }
+        [Fact]
+        public void Main_menu_clouds_drift_over_the_town_and_the_guide_lists_what_to_do_next()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+
+                // a cloud crosses its 40 units in 40 s, in real time
+                Transform cloud = game.Find("BackGround/Far/Cloud").transform;
+                float x = cloud.localPosition.x;
+                float start = Time.realtimeSinceStartup;
+                game.RunUntil(() => false, 1f);
+                Assert.Equal(x + (Time.realtimeSinceStartup - start), cloud.localPosition.x, 1);
+                Assert.Equal(3f, cloud.localPosition.y);
+
+                // the guide list fills once the dialog has opened
+                Launcher.Press("UI/Menu/MainMidTopBoard/Guide");
+                Assert.True(game.RunUntil(() => GameObject.Find("GuideDialog") != null), "guide dialog");
+                Transform list = GameObject.Find("GuideDialog").transform.Find("List");
+                Assert.True(game.RunUntil(() => list.childCount == 3), "three entries");
+                Assert.Equal("提升等级", list.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("挑战冒险关卡获得团队经验", list.GetChild(0).Find("Describe").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Guide_2", list.GetChild(1).Find("Icon").GetComponent<UISprite>().spriteName);
+                Assert.Equal("前往", list.GetChild(1).Find("GoToButton/Label").GetComponent<UILabel>().text);
+                Assert.Equal("MenuType|Arena", list.GetChild(2).GetComponentInChildren<TaskGoToButton>().strGotoViewName);
+            }
+        }
     }
 }
