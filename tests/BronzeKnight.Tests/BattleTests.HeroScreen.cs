@@ -216,5 +216,29 @@ namespace BronzeKnight.Tests
                 Assert.Equal("MenuType|Arena", list.GetChild(2).GetComponentInChildren<TaskGoToButton>().strGotoViewName);
             }
         }
+        [Fact]
+        public void Arena_the_change_button_brings_a_new_set_of_opponents()
+        {
+            using (var game = new Game())
+            {
+                const string Arena = "UI/Menu/ArenaBoard";
+                game.EnterGame();
+                UIInfo.CanUpdateEnemy = true;
+                MenuRootController.instance.ShowMenu(MenuType.Arena, true, 1);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && !UIInfo.CanUpdateEnemy), "opponents");
+                Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name"));
+                lock (game.Server.State.Sync)
+                {
+                    var first = game.Server.State.Root["ArenaEnemies"][0];
+                    first["Player"]["Nickname"] = "新对手";
+                    first["Ranking"] = 2;
+                }
+
+                Launcher.Press(Arena + "/ChangeButton");
+
+                Assert.True(game.RunUntil(() => game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name") == "新对手"), "new opponents");
+                Assert.Equal("2", game.Text(Arena + "/Enemys/Enemy0/Active/Ranking"));
+            }
+        }
     }
 }
