@@ -240,5 +240,72 @@ namespace BronzeKnight.Tests
                 Assert.Equal("2", game.Text(Arena + "/Enemys/Enemy0/Active/Ranking"));
             }
         }
+        /// <summary>
+        /// A skill button pressed, the finger slid onto a unit and let go, as a player casts.
+        /// </summary>
+        private static void DragSkill(Game game, string button, CharacterCom target)
+        {
+            UICamera.Notify(game.Find(Play + button), "OnPress", true);
+            Engine.SetMousePosition(LTHCamera.instance.Cam.WorldToScreenPoint(target.transform.position));
+            game.RunUntil(() => false, 0.1f);
+            UICamera.Notify(game.Find(Play + button), "OnPress", false);
+        }
+
+        [Fact]
+        public void Battle_skill_buttons_a_cast_greys_the_leader_s_other_skills_a_passive_tells_its_state_and_the_assist_hero_s_skill_locks_while_cast()
+        {
+            using (var game = new Game())
+            {
+                // two guards (hero 1161/1162, the ranger's skills with a cast animation each), the second one's assist skill set to his multi-shot
+                SetTeam(game, (1161, 3), (1162, 1));
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Hero"]["1162"]["MainSkill"] = 1;
+                StartChapterTwoLevel(game, 204);
+                if (GameManager.ins.AutoUseSkill)
+                    UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+                Hero leader = Hero.heros[0], assistant = Hero.heros[1];
+                Enemy troll = Enemy.enemies[0];
+
+                // each HP bar is drawn above the ones before it
+                var depths = new System.Collections.Generic.List<int>();
+                foreach (HUDDepthSet bar in HUDRoot.instance.GetComponentsInChildren<HUDDepthSet>())
+                    depths.Add(bar.sprites[0].depth);
+                Assert.Equal(2, depths.Count); // the heroes'; the boss's is on the play board
+                Assert.Equal(1, System.Math.Abs(depths[1] - depths[0]));
+
+                // the assist skill is the one set on the hero screen
+                SkillButton assist = game.Find(Play + "Suite0Skill").GetComponent<SkillButton>();
+                Assert.Same(assistant.characterSkill.skillSlots[1], assist.skillInfo);
+                Assert.Equal(1, assist.skillIndex);
+
+                // the leader's eagle eye works by itself
+                UICamera.Notify(game.Find(Play + "Skill2"), "OnPress", true);
+                UICamera.Notify(game.Find(Play + "Skill2"), "OnPress", false);
+                Assert.Equal("被动技能，已开启", Tip(game));
+                Assert.True(game.Find(Play + "Skill2").transform.Find("Passive(Clone)").gameObject.activeSelf);
+
+                // his arrow lights up when ready; cast, it greys his other skills until its animation is over
+                CharacterSkillSlot arrow = leader.characterSkill.skillSlots[0];
+                Assert.True(game.RunUntil(() => arrow.currentCD <= 0f && game.Find(Play + "Skill0/Light").activeSelf, 5), "arrow ready");
+                Assert.True(game.Find(Play + "Skill0/Ready").activeSelf);
+                DragSkill(game, "Skill0", troll);
+                Assert.True(SkillActionCDShow.instance.isCDing, "greyed");
+                foreach (int i in new[] { 0, 1, 2 })
+                    Assert.Equal(1f, game.Find(Play + "Skill" + i + "/ActionCD").GetComponent<UISprite>().fillAmount);
+                Assert.True(game.RunUntil(() => !game.Find(Play + "Skill1").GetComponent<BoxCollider>().enabled && !game.Find(Play + "Skill0/Light").activeSelf, 0.1f), "the other skills can't be pressed");
+                Assert.True(game.RunUntil(() => !SkillActionCDShow.instance.isCDing, 5), "over");
+                Assert.True(arrow.currentCD > 0f, "cast");
+                foreach (int i in new[] { 0, 1, 2 })
+                    Assert.Equal(0f, game.Find(Play + "Skill" + i + "/ActionCD").GetComponent<UISprite>().fillAmount);
+
+                // the assist skill is locked from its cast to the end of its animation
+                CharacterSkillSlot shot = assistant.characterSkill.skillSlots[1];
+                Assert.True(game.RunUntil(() => shot.currentCD <= 0f && game.Find(Play + "Suite0Skill/Light").activeSelf, 8), "multi-shot ready");
+                DragSkill(game, "Suite0Skill", troll);
+                Assert.True(game.Find(Play + "Suite0Skill/Lock").activeSelf, "locked");
+                Assert.True(game.RunUntil(() => !game.Find(Play + "Suite0Skill/Lock").activeSelf, 5), "unlocked at the end");
+                Assert.True(shot.currentCD > 0f, "cast");
+            }
+        }
     }
 }
