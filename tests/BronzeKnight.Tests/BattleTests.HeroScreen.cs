@@ -128,7 +128,7 @@ namespace BronzeKnight.Tests
             }
         }
         [Fact]
-        public void Hero_screen_from_the_main_menu_a_framed_preview_of_the_hero_and_the_arrows_go_through_the_owned_heroes()
+        public void Hero_screen_the_arrows_go_through_the_owned_heroes_and_the_main_menu_button_brings_back_the_last_one_in_a_framed_preview()
         {
             using (var game = new Game())
             {
@@ -140,13 +140,26 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => figure.GetInteger("IdleNum") >= 0, 6), "an idle picked");
                 Assert.InRange(figure.GetInteger("IdleNum"), 0, 2);
 
-                Launcher.Press("UI/Menu/BattleBottomBoard/Character");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroBoard) && game.Text(HeroBoard + "/State/Lv") != ""), "hero screen");
-                Assert.Equal(MenuType.Character, MainNGUIController.Instance.CurrentMenuType);
+                // from the hero list, the arrows skip the heroes not had
+                OpenHeroScreen(game, "1001");
+                Launcher.Press(HeroBoard + "/NextRight");
+                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
+                Assert.Equal(1002, UIInfo.ShowHeroInfo.Data.ID);
+                Launcher.Press(HeroBoard + "/NextRight");
                 Assert.Contains("青铜骑士", game.Text(HeroBoard + "/State/Name"));
+                Launcher.Press(HeroBoard + "/NextLeft");
+                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
+                Camera preview = game.Find(HeroBoard + "/Rotate/Show/Camera").GetComponent<Camera>();
+                MenuRootController.instance.ShowMenu(MenuType.Main, true);
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(HeroBoard)));
+                Assert.False(preview.gameObject.activeSelf, "the preview camera off with the screen");
+
+                Launcher.Press("UI/Menu/BattleBottomBoard/Character");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroBoard)), "hero screen");
+                Assert.Equal(MenuType.Character, MainNGUIController.Instance.CurrentMenuType);
+                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
 
                 // the preview camera's viewport spans the frame's corners, its size in proportion
-                Camera preview = game.Find(HeroBoard + "/Rotate/Show/Camera").GetComponent<Camera>();
                 Camera ui = MainNGUICamera.instance.GetComponent<Camera>();
                 Vector3 topLeft = ui.WorldToScreenPoint(game.Find(HeroBoard + "/Rotate/TopLeft").transform.position);
                 Vector3 bottomRight = ui.WorldToScreenPoint(game.Find(HeroBoard + "/Rotate/BottomRight").transform.position);
@@ -160,7 +173,7 @@ namespace BronzeKnight.Tests
                 // a black line along the viewport's edge
                 game.RunUntil(() => false, 0.05f);
                 Assert.Equal(545f - 1080f * rect.y, game.Find(HeroBoard + "/Rotate/Frame/Line").transform.localPosition.y, 2);
-                // it draws into the preview picture
+                // it draws into the preview picture, on again with the screen
                 UITexture picture = game.Find(HeroBoard + "/Rotate/Preview").GetComponent<UITexture>();
                 RenderTexture texture = Assert.IsType<RenderTexture>(picture.mainTexture);
                 Assert.Same(texture, preview.targetTexture);
@@ -173,22 +186,9 @@ namespace BronzeKnight.Tests
                 Vector3 toCamera = preview.transform.position - backdrop.position;
                 toCamera.y = 0f;
                 Assert.True(Vector3.Angle(backdrop.forward, toCamera) < 0.5f, "faces the camera");
-
-                // from the hero list, the arrows skip the heroes not had
-                OpenHeroScreen(game, "1001");
-                Launcher.Press(HeroBoard + "/NextRight");
-                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
-                Assert.Equal(1002, UIInfo.ShowHeroInfo.Data.ID);
-                Launcher.Press(HeroBoard + "/NextRight");
-                Assert.Contains("青铜骑士", game.Text(HeroBoard + "/State/Name"));
-                Launcher.Press(HeroBoard + "/NextLeft");
-                Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
-
-                MenuRootController.instance.ShowMenu(MenuType.Main, true);
-                Assert.True(game.RunUntil(() => !Launcher.IsShown(HeroBoard)));
-                Assert.False(preview.gameObject.activeSelf);
             }
         }
+
         [Fact]
         public void Main_menu_clouds_drift_over_the_town_and_the_guide_lists_what_to_do_next()
         {
