@@ -196,13 +196,15 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
 
-                // a cloud crosses its 40 units in 40 s, in real time
-                Transform cloud = game.Find("BackGround/Far/Cloud").transform;
-                float x = cloud.localPosition.x;
+                // clouds cross their 40 units in 40 s, in real time, one to the right, one to the left, each coming back in at the other end
+                Transform right = game.Find("BackGround/Far/Cloud").transform, left = game.Find("BackGround/Far/Cloud2").transform;
+                float rightAt = (right.localPosition.x + 20f) / 40f, leftAt = (left.localPosition.x + 20f) / 40f;
                 float start = Time.realtimeSinceStartup;
                 game.RunUntil(() => false, 1f);
-                Assert.Equal(x + (Time.realtimeSinceStartup - start), cloud.localPosition.x, 1);
-                Assert.Equal(3f, cloud.localPosition.y);
+                float drift = (Time.realtimeSinceStartup - start) / 40f;
+                Assert.Equal(-20f + 40f * Mathf.Repeat(rightAt + drift, 1f), right.localPosition.x, 1);
+                Assert.Equal(-20f + 40f * Mathf.Repeat(leftAt - drift, 1f), left.localPosition.x, 1);
+                Assert.Equal(5f, left.localPosition.y);
 
                 // the guide list fills once the dialog has opened
                 Launcher.Press("UI/Menu/MainMidTopBoard/Guide");
@@ -214,6 +216,9 @@ namespace BronzeKnight.Tests
                 Assert.Equal("Icon_UI_Guide_2", list.GetChild(1).Find("Icon").GetComponent<UISprite>().spriteName);
                 Assert.Equal("前往", list.GetChild(1).Find("GoToButton/Label").GetComponent<UILabel>().text);
                 Assert.Equal("MenuType|Arena", list.GetChild(2).GetComponentInChildren<TaskGoToButton>().strGotoViewName);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => GameObject.Find("GuideDialog") == null), "closed");
+                Assert.Equal(0, list.childCount);
             }
         }
         [Fact]
