@@ -67,6 +67,7 @@ namespace UnityEngine
             CallAll("Update");
             Guard(AI.NavMeshAgent.UpdateAgents);
             Guard(Animator.UpdateAnimators);
+            Guard(ParticleSystem.UpdateSystems);
             RunInvokes();
             RunCoroutines(Coroutine.Wait.Frame);
             RunPendingStarts();
@@ -96,6 +97,7 @@ namespace UnityEngine
             Physics.ResetPhysics();
             AI.NavMeshAgent.ResetAgents();
             Animator.ResetAnimators();
+            ParticleSystem.ResetSystems();
             Input.ResetInput();
             SceneManager.ResetScenes();
             PlayerPrefs.ResetMemory();

@@ -142,6 +142,8 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
+    public class ParticleSystemRenderer : Renderer { }
+
     public class SpriteRenderer : Renderer
     {
         Sprite m_Sprite;

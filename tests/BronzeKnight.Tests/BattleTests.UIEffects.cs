@@ -1,0 +1,91 @@
+using System.Linq;
+using BronzeKnight.Host;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class BattleTests
+    {
+        private static int ClickMask()
+        {
+            return MainNGUICamera.instance.NguiCamera.eventReceiverMask;
+        }
+
+        // frames for this much game time
+        private static void Frames(Game game, float seconds)
+        {
+            for (int i = 0; i < Mathf.RoundToInt(seconds / Launcher.FrameTime); i++)
+                Launcher.Frame();
+        }
+
+        [Fact]
+        public void The_gold_dialog_pops_in_over_its_fading_background_and_takes_taps_only_once_it_stands()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.gameObject.activeInHierarchy, 5));
+                Transform dialog = GoldDialog.instance.transform;
+                var effect = dialog.GetComponent<UIEffectDialog>();
+                var background = dialog.Find("Background").GetComponent<UIWidget>();
+                Transform button = dialog.Find("VIPButton");
+
+                // while it grows, taps reach nothing
+                Assert.True(effect.IsPlaying);
+                Assert.Equal(0, ClickMask());
+                Assert.True(background.alpha < 0.7f, "background still fading in");
+                Frames(game, 0.1f);
+                Assert.InRange(dialog.localScale.x, 0.05f, 1.05f);
+
+                Assert.True(game.RunUntil(() => !effect.IsPlaying, 2), "open animation ends");
+                Assert.Equal(Vector3.one, dialog.localScale);
+                Assert.Equal(1f, dialog.GetComponent<UIWidget>().alpha);
+                Assert.NotEqual(0, ClickMask());
+                Assert.Equal(new Vector3(0, 400, 0), dialog.Find("Banner").localPosition);
+                Assert.True(game.RunUntil(() => background.alpha == 0.7f, 1), "background dimmed");
+
+                // the glow runs round the button: its corners are the button's, drawn above the button's panel
+                Assert.True(game.RunUntil(() => button.childCount > 0 && button.GetChild(0).gameObject.activeSelf, 1), "glow shown");
+                GameObject glow = button.GetChild(0).gameObject;
+                var set = glow.GetComponent<UIEffect_Button_Set>();
+                Assert.Equal(new Vector3(-80, 30, 0), set.moves[0].Polygon[0]);
+                Assert.Equal(new Vector3(80, -30, 0), set.moves[1].Polygon[0]);
+                int queue = button.GetComponent<UIWidget>().panel.startingRenderQueue + 10;
+                Assert.Equal(queue, set.trails[0].TrailData.TrailMaterial.renderQueue);
+                Assert.Equal(queue, set.particles[0].GetComponent<Renderer>().material.renderQueue);
+                Vector3 spark = set.moves[0].transform.localPosition;
+                Frames(game, 0.2f);
+                Vector3 now = set.moves[0].transform.localPosition;
+                Assert.NotEqual(spark, now);
+                Assert.True(Mathf.Abs(Mathf.Abs(now.x) - 80f) < 0.01f || Mathf.Abs(Mathf.Abs(now.y) - 30f) < 0.01f, "spark on the button's edge");
+
+                // the gold pile sparkles; the tip pops back to its size; the coins fall and go, the shine grows and fades
+                var sparkle = dialog.Find("GoldTop").GetComponent<UIEffect_Particle_Load>();
+                Assert.True(sparkle.goEffect.activeSelf);
+                Assert.Same(sparkle.goEffect.GetComponent<UIEffect_Particle_Set>(), sparkle.effectSet);
+                Assert.True(sparkle.effectSet.isPlaying);
+                Transform tip = dialog.Find("ChangeTip");
+                Assert.Equal(Vector3.one, tip.localScale);
+                Assert.True(tip.GetComponent<UIWidget>().alpha > 0.95f, "tip faded in");
+                Assert.True(game.RunUntil(() => !dialog.Find("Coins").gameObject.activeSelf && !dialog.Find("Shine").gameObject.activeSelf, 2), "coins and shine gone");
+                Assert.Equal(new Vector3(1.2f, 1.2f, 1f), dialog.Find("Shine").localScale);
+
+                // closing fades it out (no shrinking), the glow hides at once, taps wait again
+                DialogRootController.instance.CloseDialog();
+                Assert.True(effect.IsPlaying);
+                Assert.False(glow.activeSelf);
+                Assert.Equal(0, ClickMask());
+                Frames(game, 0.1f);
+                Assert.Equal(Vector3.one, dialog.localScale);
+                Assert.InRange(dialog.GetComponent<UIWidget>().alpha, 0.01f, 0.99f);
+                Assert.True(game.RunUntil(() => !dialog.gameObject.activeSelf, 2), "dialog closed");
+                Assert.Equal(0f, background.alpha);
+                Assert.NotEqual(0, ClickMask());
+            }
+        }
+    }
+}
