@@ -87,5 +87,69 @@ namespace BronzeKnight.Tests
                 Assert.NotEqual(0, ClickMask());
             }
         }
+
+        [Fact]
+        public void On_the_gem_page_the_order_lights_run_round_each_order_and_stay_inside_the_list()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                UIInfo.ShowDiamondInfo();
+                BaseListItem row = null;
+                Assert.True(game.RunUntil(() => DiamondDialog.instance != null && (row = DiamondDialog.instance.showDiamond.scrollContent.getItemList()
+                    .FirstOrDefault(r => r.transform.Find("Amount").GetComponent<UILabel>().text == "60钻石")) != null, 10), "gem orders listed");
+                Transform light = row.transform.Find("Light");
+                Assert.True(game.RunUntil(() => light.gameObject.activeSelf && light.Find("TopLeft").childCount > 0, 2), "order light loaded");
+
+                // two sparks go round the order's frame (200 x 260) from opposite corners
+                var topLeft = light.Find("TopLeft").GetComponent<MoveByPolygon>();
+                var bottomRight = light.Find("BottomRight").GetComponent<MoveByPolygon>();
+                Assert.Equal(new Vector3(-100, 130, 0), topLeft.Polygon[0]);
+                Assert.Equal(new Vector3(100, -130, 0), topLeft.Polygon[2]);
+                Assert.Equal(new Vector3(100, -130, 0), bottomRight.Polygon[0]);
+                Assert.Equal(new Vector3(-100, 130, 0), bottomRight.Polygon[2]);
+
+                // the spark's particles are drawn above the list's panel and only inside the dialog's frame (TopPos .. DownPos)
+                var fx = light.GetComponent<UIEffectDiamondLoad>();
+                var rect = fx.goEffect.GetComponent<UIEffectParticleShowRect>();
+                Assert.Same(DiamondDialog.instance.topPos, rect.topLeft);
+                Assert.Same(DiamondDialog.instance.downPos, rect.bottomRight);
+                Assert.Equal(row.transform.Find("Frame").GetComponent<UIWidget>().panel.startingRenderQueue + 2, rect.m_System.GetComponent<Renderer>().material.renderQueue);
+                var particles = new ParticleSystem.Particle[100];
+                bool hiddenAbove = false, shownBelow = false;
+                for (int i = 0; i < 90 && !(hiddenAbove && shownBelow); i++)
+                {
+                    Launcher.Frame();
+                    int n = rect.m_System.GetParticles(particles);
+                    if (n == 0)
+                        continue;
+                    bool above = rect.m_System.transform.position.y > DiamondDialog.instance.topPos.position.y + 0.0001f;
+                    bool below = rect.m_System.transform.position.y < DiamondDialog.instance.topPos.position.y - 0.0001f;
+                    if (above)
+                        hiddenAbove |= particles.Take(n).All(p => p.color.a == 0);
+                    else if (below)
+                        shownBelow |= particles.Take(n).Any(p => p.color.a > 0);
+                }
+                Assert.True(hiddenAbove, "particles above the frame's top are hidden");
+                Assert.True(shownBelow, "particles inside are drawn");
+
+                // the sparkle over the list is clipped as the list's panel clips
+                UIPanel list = DiamondDialog.instance.showDiamond.scrollContent.GetComponent<UIPanel>();
+                Material sparkle = DiamondDialog.instance.transform.Find("Diamond/DiamondInfo/Sparkle").GetComponent<Renderer>().material;
+                Vector4 cr = list.drawCallClipRange;
+                Assert.Equal(new Vector4(-cr.x / cr.z, -cr.y / cr.w, 1f / cr.z, 1f / cr.w), sparkle.GetVector("_ClipRange0"));
+
+                // scrolled up out of the list's clip, the light goes; back in, it comes again
+                var scroll = list.GetComponent<UIScrollView>();
+                scroll.MoveRelative(new Vector3(0, 500, 0));
+                Launcher.Frame();
+                Assert.False(light.gameObject.activeSelf);
+                cr = list.drawCallClipRange;
+                Assert.Equal(new Vector4(-cr.x / cr.z, -cr.y / cr.w, 1f / cr.z, 1f / cr.w), sparkle.GetVector("_ClipRange0"));
+                scroll.MoveRelative(new Vector3(0, -500, 0));
+                Launcher.Frame();
+                Assert.True(light.gameObject.activeSelf);
+            }
+        }
     }
 }
