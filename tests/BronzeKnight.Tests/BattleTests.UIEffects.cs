@@ -151,5 +151,89 @@ namespace BronzeKnight.Tests
                 Assert.True(light.gameObject.activeSelf);
             }
         }
+
+        [Fact]
+        public void Vip_frame_glow_scales_with_the_avatar_the_vip_level_up_celebrates_and_the_menu_sky_drifts()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+
+                // the town's clouds drift: their texture offset grows with time
+                var clouds = GameObject.Find("BackGround/Far/Clouds").GetComponent<Renderer>();
+                Vector2 offset = clouds.sharedMaterial.GetTextureOffset("_MainTex");
+                Frames(game, 1f);
+                Vector2 drift = clouds.sharedMaterial.GetTextureOffset("_MainTex") - offset;
+                Assert.Equal(0.05f, drift.x, 2);
+                Assert.Equal(0.01f, drift.y, 2);
+
+                // the profile's avatar (drawn at 1.5x) carries the VIP glow, its particles 1.5x their size
+                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                Transform icon = null;
+                Assert.True(game.RunUntil(() => (icon = Object.FindObjectOfType<PlayerInfoDialog>()?.transform.Find("Icon")) != null && icon.childCount > 3, 5), "vip glow loaded");
+                var glow = icon.GetComponentInChildren<UIEffect_Vip>();
+                Assert.True(glow.gameObject.activeInHierarchy);
+                Assert.Equal(1.5f * 0.8f, glow.par.startSize, 3);
+                DialogRootController.instance.CloseDialog();
+
+                // VIP level up: fireworks burst over the town while the dialog shows, its banner's light slides
+                UIInfo.ShowVIPIndex = 0;
+                DialogRootController.instance.ShowDialog(DialogType.VIPUp);
+                var fireworks = BackgroundRoot.instance.celebrateEffect;
+                Assert.True(fireworks.gameObject.activeSelf);
+                var shine = Object.FindObjectOfType<VIPUpDialog>().transform.Find("Shine").GetComponent<UITexture>();
+                Frames(game, 0.5f);
+                Assert.InRange(fireworks.transform.childCount, 4, 6);
+                foreach (Transform spark in fireworks.transform)
+                {
+                    Assert.InRange(spark.localPosition.x, -5f, 5f);
+                    Assert.InRange(spark.localPosition.y, -2f, 2f);
+                }
+                // uv from (1,1) to (-1,-1), once round a second
+                float x = shine.uvRect.x;
+                Frames(game, 0.2f);
+                Assert.Equal(x - 2f * 0.5f * 0.2f, shine.uvRect.x, 2);
+                Assert.Equal(shine.uvRect.x, shine.uvRect.y, 3);
+
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => !fireworks.gameObject.activeSelf, 2), "fireworks stop with the dialog");
+                Launcher.Frame();
+                Assert.Equal(0, fireworks.transform.childCount);
+            }
+        }
+
+        [Fact]
+        public void A_tap_sparkles_where_the_finger_lands_and_keeps_playing_while_the_battle_is_paused()
+        {
+            using (var game = new Game())
+            {
+                StartLevel(game, 101);
+                var touch = Object.FindObjectOfType<UIEffect_Touch>();
+                Assert.True(touch.particle.isStopped);
+
+                Vector3 tap = new Vector3(300, 200, 0);
+                Engine.SetMousePosition(tap);
+                Engine.SetMouseButton(0, true);
+                Launcher.Frame();
+                Engine.SetMouseButton(0, false);
+                Vector3 world = MainNGUICamera.instance.GetComponent<Camera>().ScreenToWorldPoint(tap);
+                Assert.Equal(new Vector3(world.x, world.y, 0), touch.particle.transform.position);
+                Assert.True(touch.particle.isPlaying);
+                Assert.False(touch.ignore.enabled);
+
+                // paused (time stands), the sparkle runs on real time
+                UICamera.Notify(game.Find(Play + "Pause"), "OnClick", null);
+                Launcher.Frame();
+                Assert.True(touch.ignore.enabled);
+                float t = touch.particle.time;
+                Launcher.Frame();
+                Assert.True(touch.particle.time > t, "sparkle runs while paused");
+
+                UICamera.Notify(Object.FindObjectOfType<ContinueButton>().gameObject, "OnClick", null);
+                Launcher.Frame();
+                Assert.False(touch.ignore.enabled);
+                Assert.True(touch.particle.isPlaying);
+            }
+        }
     }
 }
