@@ -181,8 +181,15 @@ namespace BronzeKnight.Tests
                 DialogRootController.instance.ShowDialog(DialogType.VIPUp);
                 var fireworks = BackgroundRoot.instance.celebrateEffect;
                 Assert.True(fireworks.gameObject.activeSelf);
-                var shine = Object.FindObjectOfType<VIPUpDialog>().transform.Find("Shine").GetComponent<UITexture>();
+                Transform vipUp = Object.FindObjectOfType<VIPUpDialog>().transform;
+                var shine = vipUp.Find("Shine").GetComponent<UITexture>();
+                // it grows in from nothing (no fading)
+                Assert.True(vipUp.GetComponent<UIEffectDialog>().IsPlaying);
+                Launcher.Frame();
+                Assert.InRange(vipUp.localScale.x, 0.01f, 0.5f);
                 Frames(game, 0.5f);
+                Assert.Equal(Vector3.one, vipUp.localScale);
+                Assert.Equal(1f, vipUp.GetComponent<UIWidget>().alpha);
                 Assert.InRange(fireworks.transform.childCount, 4, 6);
                 foreach (Transform spark in fireworks.transform)
                 {
@@ -195,8 +202,10 @@ namespace BronzeKnight.Tests
                 Assert.Equal(x - 2f * 0.5f * 0.2f, shine.uvRect.x, 2);
                 Assert.Equal(shine.uvRect.x, shine.uvRect.y, 3);
 
+                // it closes at once, and the fireworks stop with it
                 DialogRootController.instance.CloseDialog();
-                Assert.True(game.RunUntil(() => !fireworks.gameObject.activeSelf, 2), "fireworks stop with the dialog");
+                Assert.False(vipUp.gameObject.activeSelf);
+                Assert.False(fireworks.gameObject.activeSelf);
                 Launcher.Frame();
                 Assert.Equal(0, fireworks.transform.childCount);
             }
