@@ -244,5 +244,42 @@ namespace BronzeKnight.Tests
                 Assert.True(touch.particle.isPlaying);
             }
         }
+
+        // a patch update: the VIP button's glow handler, replaced, also rests the gold pile's sparkle while the dialog animates
+        private const string SparklePatch =
+            "return {\n" +
+            "    { CS.UI.UIEffect_Button_Load, 'OnUIEffectPlay', function(self, isPlay)\n" +
+            "        self.goEffect:SetActive(not isPlay)\n" +
+            "        self.transform.parent:Find('GoldTop'):GetComponent('UIEffect_Particle_Load'):Set(not isPlay)\n" +
+            "    end },\n" +
+            "}\n";
+
+        [Fact]
+        public void A_lua_patch_rests_the_gold_sparkle_while_the_gold_dialog_animates()
+        {
+            string patchFile = null;
+            using (var game = new Game(save =>
+            {
+                patchFile = System.IO.Path.Combine(save, "patch", "LuaScript", "Patches.lua");
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(patchFile));
+                System.IO.File.WriteAllText(patchFile, SparklePatch);
+            }))
+            {
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.gameObject.activeInHierarchy, 5));
+                var effect = GoldDialog.instance.GetComponent<UIEffectDialog>();
+                var sparkle = GoldDialog.instance.transform.Find("GoldTop").GetComponent<UIEffect_Particle_Load>();
+                Assert.True(game.RunUntil(() => !effect.IsPlaying, 2), "open animation ends");
+                Assert.True(sparkle.effectSet.isPlaying);
+
+                DialogRootController.instance.CloseDialog();
+                Assert.False(sparkle.effectSet.isPlaying);
+                Assert.True(game.RunUntil(() => !GoldDialog.instance.gameObject.activeSelf, 2), "dialog closed");
+                // the patch removed, a reset of the Lua module drops it
+                System.IO.File.Delete(patchFile);
+                Client.ModLua.ResetData();
+            }
+        }
     }
 }
