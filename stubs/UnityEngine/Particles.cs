@@ -68,6 +68,7 @@ namespace UnityEngine
         /// <summary>Makes count particles at the system's origin, in its start colour.</summary>
         public void Emit(int count)
         {
+            if (count > 0 && !s_Systems.Contains(this)) s_Systems.Add(this);
             for (int i = 0; i < count && m_Particles.Count < m_MaxParticles; i++)
                 m_Particles.Add(new Particle { position = Vector3.zero, color = m_StartColor, remainingLifetime = m_StartLifetime });
         }
@@ -75,10 +76,10 @@ namespace UnityEngine
         public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { foreach (ParticleSystem p in Family(withChildren)) p.m_Particles.Clear(); }
 
-        // the particles age by dt, the dead go, and the emission adds emissionRate a second
-        void Advance(float dt)
+        // the particles age by dt, the dead go, and (when emitting) the emission adds emissionRate a second
+        void Advance(float dt, bool emit)
         {
-            m_Time += dt;
+            if (emit) m_Time += dt;
             for (int i = m_Particles.Count - 1; i >= 0; i--)
             {
                 Particle pa = m_Particles[i];
@@ -86,7 +87,7 @@ namespace UnityEngine
                 if (pa.remainingLifetime <= 0f) m_Particles.RemoveAt(i);
                 else m_Particles[i] = pa;
             }
-            if (!m_EnableEmission) return;
+            if (!emit || !m_EnableEmission) return;
             m_EmitDue += m_EmissionRate * dt;
             int n = (int)m_EmitDue;
             m_EmitDue -= n;
@@ -97,8 +98,8 @@ namespace UnityEngine
         {
             s_Systems.RemoveAll(p => p.m_Destroyed);
             foreach (ParticleSystem p in s_Systems.ToArray())
-                if (p.isPlaying && p.m_GameObject != null && p.m_GameObject.m_Live && p.m_GameObject.activeInHierarchy)
-                    p.Advance(Time.deltaTime);
+                if (!p.m_Paused && p.m_GameObject != null && p.m_GameObject.m_Live && p.m_GameObject.activeInHierarchy)
+                    p.Advance(Time.deltaTime, p.m_Playing);
         }
 
         internal static void ResetSystems() { s_Systems.Clear(); }
@@ -111,7 +112,7 @@ namespace UnityEngine
             foreach (ParticleSystem p in Family(withChildren))
             {
                 if (restart) { p.m_Time = 0f; p.m_Particles.Clear(); }
-                p.Advance(t);
+                p.Advance(t, true);
                 if (!s_Systems.Contains(p)) s_Systems.Add(p);
                 p.m_Playing = false;
                 p.m_Paused = true;
