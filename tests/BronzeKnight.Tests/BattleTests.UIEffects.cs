@@ -15,7 +15,7 @@ namespace BronzeKnight.Tests
         }
 
         // frames for this much game time
-        private static void Frames(Game game, float seconds)
+        private static void Frames(float seconds)
         {
             for (int i = 0; i < Mathf.RoundToInt(seconds / Launcher.FrameTime); i++)
                 Launcher.Frame();
@@ -38,7 +38,7 @@ namespace BronzeKnight.Tests
                 Assert.True(effect.IsPlaying);
                 Assert.Equal(0, ClickMask());
                 Assert.True(background.alpha < 0.7f, "background still fading in");
-                Frames(game, 0.1f);
+                Frames(0.1f);
                 Assert.InRange(dialog.localScale.x, 0.05f, 1.05f);
 
                 Assert.True(game.RunUntil(() => !effect.IsPlaying, 2), "open animation ends");
@@ -58,7 +58,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(queue, set.trails[0].TrailData.TrailMaterial.renderQueue);
                 Assert.Equal(queue, set.particles[0].GetComponent<Renderer>().material.renderQueue);
                 Vector3 spark = set.moves[0].transform.localPosition;
-                Frames(game, 0.2f);
+                Frames(0.2f);
                 Vector3 now = set.moves[0].transform.localPosition;
                 Assert.NotEqual(spark, now);
                 Assert.True(Mathf.Abs(Mathf.Abs(now.x) - 80f) < 0.01f || Mathf.Abs(Mathf.Abs(now.y) - 30f) < 0.01f, "spark on the button's edge");
@@ -79,7 +79,7 @@ namespace BronzeKnight.Tests
                 Assert.True(effect.IsPlaying);
                 Assert.False(glow.activeSelf);
                 Assert.Equal(0, ClickMask());
-                Frames(game, 0.1f);
+                Frames(0.1f);
                 Assert.Equal(Vector3.one, dialog.localScale);
                 Assert.InRange(dialog.GetComponent<UIWidget>().alpha, 0.01f, 0.99f);
                 Assert.True(game.RunUntil(() => !dialog.gameObject.activeSelf, 2), "dialog closed");
@@ -160,12 +160,16 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
 
                 // the town's clouds drift: their texture offset grows with time
+                // (the clouds' shared material, the river its own copy)
                 var clouds = GameObject.Find("BackGround/Far/Clouds").GetComponent<Renderer>();
+                var river = GameObject.Find("BackGround/Near/River").GetComponent<Renderer>();
                 Vector2 offset = clouds.sharedMaterial.GetTextureOffset("_MainTex");
-                Frames(game, 1f);
+                Vector2 flow = river.material.GetTextureOffset("_MainTex");
+                Frames(1f);
                 Vector2 drift = clouds.sharedMaterial.GetTextureOffset("_MainTex") - offset;
                 Assert.Equal(0.05f, drift.x, 2);
                 Assert.Equal(0.01f, drift.y, 2);
+                Assert.Equal(-0.1f, river.material.GetTextureOffset("_MainTex").y - flow.y, 2);
 
                 // the profile's avatar (drawn at 1.5x) carries the VIP glow, its particles 1.5x their size
                 DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
@@ -187,7 +191,7 @@ namespace BronzeKnight.Tests
                 Assert.True(vipUp.GetComponent<UIEffectDialog>().IsPlaying);
                 Launcher.Frame();
                 Assert.InRange(vipUp.localScale.x, 0.01f, 0.5f);
-                Frames(game, 0.5f);
+                Frames(0.5f);
                 Assert.Equal(Vector3.one, vipUp.localScale);
                 Assert.Equal(1f, vipUp.GetComponent<UIWidget>().alpha);
                 Assert.InRange(fireworks.transform.childCount, 4, 6);
@@ -198,7 +202,7 @@ namespace BronzeKnight.Tests
                 }
                 // uv from (1,1) to (-1,-1), once round a second
                 float x = shine.uvRect.x;
-                Frames(game, 0.2f);
+                Frames(0.2f);
                 Assert.Equal(x - 2f * 0.5f * 0.2f, shine.uvRect.x, 2);
                 Assert.Equal(shine.uvRect.x, shine.uvRect.y, 3);
 
