@@ -894,3 +894,8 @@ INSERT INTO SystemFunc VALUES ('Alchemy', '炼金术', NULL, 0, NULL, 'PlayerLev
 INSERT INTO SystemFunc VALUES ('Chat', '聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Chat.World', '世界聊天', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 
+-- battle World
+INSERT INTO Icon VALUES (2650, 'HeroAtlas', 'Hero_1181');
+INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1181, '冰霜守卫', 2650, '冰霜守卫，守着雪原关隘的骷髅。', '', 1, 1, NULL, 'FrostGuard', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '200|20|40', '20|2|4', '5|0.5|1', '10|1|2', '10|1|2', '2|0.2|0.4', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
+INSERT INTO Campaign VALUES (213, 2, 12, 0, '2-13 雪原关隘', '穿过风雪中的关隘', 301, 6, 8, 100, 'Campaign_Snow', 'Music_Battle', 20.0, 0.1, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1181,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1181,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
+INSERT INTO Task VALUES (1181, '雪原猎手', '击败2个冰霜守卫', 201, 0, 'KillEnemy', '1181', 2, 0, '[[2,20]]', '前往', 'Campaign', '');

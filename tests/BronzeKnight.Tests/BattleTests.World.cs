@@ -1,0 +1,163 @@
+using BronzeKnight.Host;
+using Game;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class BattleTests
+    {
+        /// <summary>
+        /// Level 2-13, the snowy pass (the levels before it cleared): snow over the way in, a rock between the camera and the
+        /// start, a frost guard in each of its two areas and a fence and an ice gate between them.
+        /// </summary>
+        private static void StartSnowPass(Game game, params (int id, int rating)[] heroes)
+        {
+            SetTeam(game, heroes);
+            lock (game.Server.State.Sync)
+            {
+                var player = game.Server.State.Players["10001"];
+                player["Player"]["Level"] = 5;
+                var cleared = new System.Text.Json.Nodes.JsonObject();
+                foreach (int id in new[] { 101, 102, 103 })
+                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
+                for (int id = 201; id < 213; id++)
+                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
+                player["Campaign"]["Info"] = cleared;
+            }
+            StartLevel(game, 213);
+        }
+
+        /// <summary>
+        /// A tap (press and release) at a point of the battlefield, as the player's finger makes it.
+        /// </summary>
+        private static void Tap(Game game, Vector3 world)
+        {
+            Engine.SetMousePosition(LTHCamera.instance.Cam.WorldToScreenPoint(world));
+            Engine.SetMouseButton(0, true);
+            Launcher.Frame();
+            Engine.SetMouseButton(0, false);
+            Launcher.Frame();
+        }
+
+        [Fact]
+        public void World_objects_the_snow_stops_where_the_hero_enters_the_rock_before_the_camera_clears_and_the_gates_open_after_a_wave_and_close_behind_the_heroes()
+        {
+            using (var game = new Game())
+            {
+                StartSnowPass(game, (1001, 3), (1002, 3));
+                Hero knight = Hero.heros[0];
+                Enemy guard = Enemy.enemies[0];
+
+                // it snows on this road line (its first extra arg); the rock hides the knight from the camera: it fades
+                ParticleSystem snow = GameObject.Find("Snow/SnowMain/Flakes").GetComponent<ParticleSystem>();
+                Assert.True(snow.enableEmission);
+                Renderer rock = GameObject.Find("Wall").GetComponent<Renderer>();
+                Assert.True(game.RunUntil(() => rock.sharedMaterial.name == "RockThrough" && rock.sharedMaterial.color.a < 0.8f, 5), "the rock fades");
+
+                // the guard, left alone for 5 s, fidgets
+                Assert.True(game.RunUntil(() => guard.characterState.animator.GetCurrentAnimatorStateInfo(0).IsName("idle1"), 10), "the guard fidgets");
+                Assert.Equal(1, guard.characterIdle.nowIdleIndex);
+                Assert.True(guard.characterState.IsCurrentState(CharacterFSM.State.Idle));
+
+                // the knight walks into the snow line: it stops; the camera has the knight in sight again: the rock is solid
+                Assert.True(game.RunUntil(() => !snow.enableEmission, 10), "the snow stops");
+                Assert.Null(GameObject.Find("Snow"));
+                Assert.True(game.RunUntil(() => rock.sharedMaterial.name == "Rock", 10), "the rock is solid again");
+                Assert.Equal(1f, rock.sharedMaterial.color.a);
+
+                // the first wave falls: the fence sinks, the ice gate darkens, the heroes may walk through the gate's area
+                Assert.True(game.RunUntil(() => !GameModeCampaign.Ins.ForceMoveAfterWave, 10), "the heroes meet the guard");
+                Transform fence = GameObject.Find("RoadLines/RoadLine0/Door0/Fence").transform;
+                Renderer gate = GameObject.Find("RoadLines/RoadLine0/Door0/Gate").GetComponent<Renderer>();
+                guard.characterHealth.Damage(100000f, false, false, knight);
+                Assert.True(game.RunUntil(() => fence.position.y <= -3f && gate.material.color.r < 0.05f, 5), "the gates open");
+                Assert.Equal(1 << 3, knight.characterControl.agent.areaMask & (1 << 3));
+
+                // the knight walks through: they close behind him
+                Assert.True(game.RunUntil(() => knight.transform.position.x > 57f, 10), "through the gate");
+                Assert.True(game.RunUntil(() => fence.position.y >= 0f && gate.material.color.r > 0.95f, 5), "the gates close");
+                Assert.Equal(0f, fence.position.y, 3);
+            }
+        }
+
+        [Fact]
+        public void Player_input_a_tap_on_the_ground_walks_the_controlled_hero_there_a_tap_on_an_enemy_sets_every_hero_on_it_and_a_skill_cast_is_highlighted_in_slow_motion()
+        {
+            using (var game = new Game())
+            {
+                StartSnowPass(game, (1001, 3), (1002, 3));
+                Hero knight = Hero.heros[0], ranger = Hero.heros[1];
+                Enemy guard = Enemy.enemies[0];
+                Assert.True(game.RunUntil(() => !GameModeCampaign.Ins.ForceMoveAfterWave, 15), "the heroes meet the guard");
+
+                // a tap on the ground: the knight (controlled) runs there, the ranger fights on
+                Vector3 spot = knight.transform.position + new Vector3(-3f, 0f, -4f);
+                spot.y = 0f;
+                Tap(game, spot);
+                Assert.True(knight.characterState.IsCurrentState(CharacterFSM.State.Run));
+                Assert.Equal(spot.x, knight.characterControl.agent.destination.x, 1);
+                Assert.Equal(spot.z, knight.characterControl.agent.destination.z, 1);
+                Assert.NotEqual(spot.x, ranger.characterControl.agent.destination.x, 1);
+
+                // the finger held down and moved: he follows it
+                Vector3 further = spot + new Vector3(-2f, 0f, 0f);
+                Engine.SetMousePosition(LTHCamera.instance.Cam.WorldToScreenPoint(spot));
+                Engine.SetMouseButton(0, true);
+                Launcher.Frame();
+                Engine.SetMousePosition(LTHCamera.instance.Cam.WorldToScreenPoint(further));
+                Launcher.Frame();
+                Engine.SetMouseButton(0, false);
+                Launcher.Frame();
+                Assert.Equal(further.x, knight.characterControl.agent.destination.x, 1);
+
+                // a tap on the guard: the focus-fire ring under him, every hero goes for him
+                Tap(game, guard.transform.position + Vector3.up);
+                GameObject ring = FocusFire.Ins.gameObject;
+                Assert.True(ring.activeSelf);
+                Assert.Equal(guard.transform.position.x, ring.transform.position.x, 1);
+                Assert.Same(guard.characterHealth, knight.characterAttack.ForceAttackTarget);
+                Assert.Same(guard.characterHealth, ranger.characterAttack.ForceAttackTarget);
+                Assert.Same(guard.characterHealth, knight.characterAttack.attackTarget);
+
+                // taunted, or with the game paused, he does not listen
+                BuffSarcasm.Sarcasm(knight, guard, 2f, null);
+                Tap(game, spot);
+                Assert.NotEqual(spot.x, knight.characterControl.agent.destination.x, 1);
+                Assert.True(game.RunUntil(() => !knight.characterBuff.buffSarcasm.isAffect, 5), "the taunt wears off");
+                UICamera.Notify(game.Find(Play + "Pause"), "OnClick", null);
+                Tap(game, spot);
+                UICamera.Notify(Object.FindObjectOfType<ContinueButton>().gameObject, "OnClick", null);
+                Assert.NotEqual(spot.x, knight.characterControl.agent.destination.x, 1);
+
+                // a skill button pressed, the finger on the battlefield: the cancel zone shows until the finger lets go, and the
+                // skill is cast where it lets go; the skill highlight (when on) slows the battle and lifts the knight to its layer
+                if (GameManager.ins.AutoUseSkill)
+                    UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
+                CharacterSkillSlot strike = knight.characterSkill.skillSlots[0];
+                Assert.True(game.RunUntil(() => strike.currentCD <= 0f, 10), "strike ready");
+                GameObject button = game.Find(Play + "Skill0"), cancel = game.Find(Play + "SkillCancel/Cancel");
+                HighLightCamera.ins.Enable = true;
+                UICamera.Notify(button, "OnPress", true);
+                Engine.SetMousePosition(LTHCamera.instance.Cam.WorldToScreenPoint(guard.transform.position));
+                game.RunUntil(() => false, 0.1f);
+                Assert.True(cancel.activeSelf);
+                UICamera.Notify(button, "OnPress", false);
+                Assert.False(cancel.activeSelf);
+                int highLight = LayerManager.ToLayer(LayerManager.ins.highLight);
+                Assert.True(game.RunUntil(() => knight.gameObject.layer == highLight, 5), "highlighted");
+                Assert.True(game.RunUntil(() => Time.timeScale < 0.5f, 1), "slow motion");
+                Assert.True(HighLightCamera.ins.GetComponent<Camera>().enabled);
+                Assert.True(HighLightCamera.ins.effect.activeSelf && HighLightCamera.ins.effect.transform.parent == knight.transform);
+                Assert.True(OBROBEXScreenColorMultiHolder.ins.multiEffectCom.enabled);
+                Assert.True(game.RunUntil(() => knight.gameObject.layer != highLight, 5), "back to normal");
+                Assert.Equal(LayerManager.ToLayer(LayerManager.ins.player), knight.gameObject.layer);
+                Assert.Equal(1f, Time.timeScale);
+                Assert.False(HighLightCamera.ins.effect.activeSelf);
+                Assert.True(strike.currentCD > 0f);
+            }
+        }
+    }
+}
