@@ -159,5 +159,30 @@ namespace BronzeKnight.Tests
                 Assert.True(strike.currentCD > 0f);
             }
         }
+
+        [Fact]
+        public void Kill_enemy_task_winning_the_snowy_pass_counts_its_two_frost_guards()
+        {
+            using (var game = new Game())
+            {
+                StartSnowPass(game, (1001, 3));
+                Assert.Equal(TaskState.Doing, Client.Task[1181].State);
+                Assert.Equal("0/2", Client.Task[1181].ProgressStr);
+
+                // both waves fall: the level is won
+                Hero knight = Hero.heros[0];
+                for (int wave = 0; wave < 2; wave++)
+                {
+                    Assert.True(game.RunUntil(() => Enemy.enemies.Count > 0 && Enemy.enemies[0].characterHealth.isAlive, 10), "a guard");
+                    Enemy.enemies[0].characterHealth.Damage(100000f, false, false, knight);
+                }
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
+
+                Assert.True(game.RunUntil(() => Client.Task[1181].State == TaskState.Completed, 5), "task done");
+                Assert.Equal("2/2", Client.Task[1181].ProgressStr);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Task"]["Stat"]["KillEnemy_1181"]);
+            }
+        }
     }
 }
