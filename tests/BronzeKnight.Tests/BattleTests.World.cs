@@ -184,5 +184,105 @@ namespace BronzeKnight.Tests
                     Assert.Equal(2, (int)game.Server.State.Players["10001"]["Task"]["Stat"]["KillEnemy_1181"]);
             }
         }
+
+        /// <summary>
+        /// A battle script as the game's update puts it in the save folder: the snowy pass turned into a lesson. The level
+        /// starts in tutorial mode; when the heroes meet the first guard the enemies are held, the screen darkens, a frost
+        /// guard joins the heroes, a marker flashes where to tap, the indicator points at the enemy and a guide ring waits
+        /// for a tap; the tap lights the screen again and puts a trigger at the hero: a hero in it frees the enemies.
+        /// </summary>
+        private static void InstallSnowLesson(string save)
+        {
+            string dir = System.IO.Path.Combine(save, "patch", "LuaScript");
+            System.IO.Directory.CreateDirectory(dir);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "Init.lua"), "require 'SnowLesson'\n");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(dir, "SnowLesson.lua"),
+                "local Client, Game, V = CS.GameClient.Client, CS.Game, CS.UnityEngine.Vector3\n" +
+                "local Start = { Class = 'SnowLessonStart' }\n" +
+                "function Start:OnEvent(eventType, args)\n" +
+                "    if args[0] == 213 then Client.Game.Mode = CS.GameClient.GameMode.Tutorial end\n" +
+                "end\n" +
+                "local Lesson = { Class = 'SnowLesson' }\n" +
+                "function Lesson:OnEvent(eventType, args)\n" +
+                "    if self.Started then return end\n" +
+                "    self.Started = true\n" +
+                "    Game.GameLuaInterface.HoldAllEnemies()\n" +
+                "    Game.BlackScreen.Ins:Show()\n" +
+                "    local hero = Game.Hero.currentControledHero\n" +
+                "    local p = hero.transform.position\n" +
+                "    local go = Game.CharacterManager.InsCharacterFromPreload('FrostGuard', V(p.x, 0, p.z + 3), hero.transform.rotation)\n" +
+                "    self.Ally = CS.Tutorial.TutorialAlly.SetPrefabToTutorialAlly(go)\n" +
+                "    self.Ally.c:ApplyAttr(CS.GameClient.HeroInfo(1181, 1, 1, 1, 0), false)\n" +
+                "    self.Ring = V(p.x - 3, 0, p.z - 3)\n" +
+                "    Game.HitPoint.Ins:ShowAt(self.Ring)\n" +
+                "    Game.IndicateShowEffect.Show()\n" +
+                "    Game.GuideRing.ShowGuideRing(self.Ring, function()\n" +
+                "        self.RingTapped = true\n" +
+                "        Game.GuideRing.HideGuideRing()\n" +
+                "        Game.GuideRing.ins.clickAciton = nil\n" +
+                "        Game.BlackScreen.Ins:Hide()\n" +
+                "        local h = Game.Hero.currentControledHero.transform.position\n" +
+                "        Game.TutorialTrigger.Show(V(h.x + 1, 0, h.z), V(0, 0, 0), function()\n" +
+                "            self.Reached = true\n" +
+                "            Game.TutorialTrigger.Hide()\n" +
+                "            Game.TutorialTrigger.ins.action = nil\n" +
+                "            Game.GameLuaInterface.UnHoldAllEnemies()\n" +
+                "        end)\n" +
+                "    end)\n" +
+                "end\n" +
+                "Client.Script:RegisterTrigger(CS.GameClient.EventEnum.Game_Campaign_Start, Start)\n" +
+                "Client.Script:RegisterTrigger(CS.GameClient.EventEnum.GameScene_StartWave, Lesson)\n" +
+                "return Lesson\n");
+        }
+
+        [Fact]
+        public void Tutorial_cues_a_lesson_script_darkens_the_screen_brings_an_ally_shows_where_to_tap_and_frees_the_enemies_when_the_hero_stands_in_its_trigger()
+        {
+            using (var game = new Game(InstallSnowLesson))
+            {
+                StartSnowPass(game, (1001, 3));
+                Assert.IsType<Tutorial.GameModeTutorial>(GameManager.ins.gameModeBase);
+                Hero knight = Hero.heros[0];
+                Enemy guard = Enemy.enemies[0];
+                XLua.LuaTable lesson = (XLua.LuaTable)XPlugin.XLua.LuaApp.Ins.DoString("return require 'SnowLesson'");
+
+                // the heroes meet the guard: he is held, the screen goes dark, a friendly frost guard stands by the knight
+                Assert.True(game.RunUntil(() => GuideRing.ins != null && GuideRing.ins.gameObject.activeSelf, 15), "the guide ring");
+                Assert.True(guard.characterState.isHoldState);
+                Assert.True(BlackScreen.Ins.GetComponent<UIWidget>().enabled);
+                Tutorial.TutorialAlly ally = Object.FindObjectOfType<Tutorial.TutorialAlly>();
+                Assert.Equal(LayerManager.ins.playerTag, ally.tag);
+                Assert.Contains(CharacterManager.allCharacters[knight.characterState.union], c => c.gameObject == ally.gameObject);
+                Assert.Equal((float)ally.characterHealth.HPMax, (float)ally.characterHealth.HP);
+
+                // the marker flashes where to tap; the indicator shows up beside the knight, toward the guard
+                Vector3 ring = GuideRing.ins.transform.position;
+                Assert.True(HitPoint.Ins.gameObject.activeSelf);
+                Assert.Equal(ring, HitPoint.Ins.transform.position);
+                Assert.True(game.RunUntil(() => !HitPoint.Ins.gameObject.activeSelf, 2), "the marker fades");
+                Assert.True(IndicateShowEffect.ins.gameObject.activeSelf);
+                Vector3 met = ring + new Vector3(3f, 0f, 3f);
+                Assert.InRange(Vector3.Distance(met, IndicateShowEffect.ins.transform.position), EnemyIndicator.Ins.radius - 0.5f, EnemyIndicator.Ins.radius + 0.5f);
+                Assert.True(IndicateShowEffect.ins.transform.position.x > met.x, "toward the guard");
+                Assert.True(game.RunUntil(() => !IndicateShowEffect.ins.gameObject.activeSelf, 5), "the indicator fades");
+
+                // the tap on the ring: the screen lights up, a trigger stands where the knight is: he is in it, the enemies are free
+                var hurts = HurtsBy(ally, guard);
+                Tap(game, ring);
+                Assert.True(lesson.Get<bool>("RingTapped"));
+                Assert.False(GuideRing.ins.gameObject.activeSelf);
+                Assert.False(BlackScreen.Ins.GetComponent<UIWidget>().enabled);
+                Assert.True(game.RunUntil(() => lesson.Get<bool>("Reached"), 2), "the knight in the trigger");
+                Assert.False(TutorialTrigger.ins.gameObject.activeSelf);
+                Assert.False(guard.characterState.isHoldState);
+
+                // the ally fights the guard
+                Assert.True(game.RunUntil(() => hurts.Count > 0, 15), "the ally strikes the guard");
+
+                // the ally falls: he leaves the battle's roll
+                ally.characterHealth.Damage(100000f, false, false, guard);
+                Assert.DoesNotContain(CharacterManager.allCharacters[knight.characterState.union], c => c.gameObject == ally.gameObject);
+            }
+        }
     }
 }
