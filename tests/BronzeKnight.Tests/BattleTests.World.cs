@@ -61,6 +61,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => guard.characterState.animator.GetCurrentAnimatorStateInfo(0).IsName("idle1"), 10), "the guard fidgets");
                 Assert.Equal(1, guard.characterIdle.nowIdleIndex);
                 Assert.True(guard.characterState.IsCurrentState(CharacterFSM.State.Idle));
+                Assert.True(game.RunUntil(() => guard.characterState.animator.GetCurrentAnimatorStateInfo(0).IsName("idle0"), 3), "and stands again");
+                Assert.False(guard.characterState.animator.GetBool("idle1"));
 
                 // the knight walks into the snow line: it stops; the camera has the knight in sight again: the rock is solid
                 Assert.True(game.RunUntil(() => !snow.enableEmission, 10), "the snow stops");
@@ -157,6 +159,12 @@ namespace BronzeKnight.Tests
                 Assert.Equal(1f, Time.timeScale);
                 Assert.False(HighLightCamera.ins.effect.activeSelf);
                 Assert.True(strike.currentCD > 0f);
+
+                // an enemy's cast is not highlighted
+                Cast(game, guard, 0, knight);
+                Assert.True(game.RunUntil(() => guard.characterSkill.skillSlots[0].currentCD > 0f, 5), "the guard casts");
+                Assert.NotEqual(highLight, guard.gameObject.layer);
+                Assert.Equal(1f, Time.timeScale);
             }
         }
 
