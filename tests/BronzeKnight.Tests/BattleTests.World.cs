@@ -197,7 +197,8 @@ namespace BronzeKnight.Tests
         /// A battle script as the game's update puts it in the save folder: the snowy pass turned into a lesson. The level
         /// starts in tutorial mode; when the heroes meet the first guard the enemies are held, the screen darkens, a frost
         /// guard joins the heroes, a marker flashes where to tap, the indicator points at the enemy and a guide ring waits
-        /// for a tap; the tap lights the screen again and puts a trigger at the hero: a hero in it frees the enemies.
+        /// for a tap; the tap lights the screen again and puts a trigger at the hero: a hero in it frees the enemies, and the
+        /// ring comes back for the confirm key.
         /// </summary>
         private static void InstallSnowLesson(string save)
         {
@@ -235,6 +236,11 @@ namespace BronzeKnight.Tests
                 "            Game.TutorialTrigger.Hide()\n" +
                 "            Game.TutorialTrigger.ins.action = nil\n" +
                 "            Game.GameLuaInterface.UnHoldAllEnemies()\n" +
+                "            Game.GuideRing.ShowGuideRing(V(h.x, 0, h.z), function()\n" +
+                "                self.Confirmed = true\n" +
+                "                Game.GuideRing.HideGuideRing()\n" +
+                "                Game.GuideRing.ins.clickAciton = nil\n" +
+                "            end)\n" +
                 "        end)\n" +
                 "    end)\n" +
                 "end\n" +
@@ -278,11 +284,18 @@ namespace BronzeKnight.Tests
                 var hurts = HurtsBy(ally, guard);
                 Tap(game, ring);
                 Assert.True(lesson.Get<bool>("RingTapped"));
-                Assert.False(GuideRing.ins.gameObject.activeSelf);
                 Assert.False(BlackScreen.Ins.GetComponent<UIWidget>().enabled);
                 Assert.True(game.RunUntil(() => lesson.Get<bool>("Reached"), 2), "the knight in the trigger");
                 Assert.False(TutorialTrigger.ins.gameObject.activeSelf);
                 Assert.False(guard.characterState.isHoldState);
+
+                // the ring again, at the knight: the confirm key (a pad's, or the keyboard's) answers it too
+                Assert.True(GuideRing.ins.gameObject.activeSelf);
+                Engine.SetKey(KeyCode.Return, true);
+                Launcher.Frame();
+                Engine.SetKey(KeyCode.Return, false);
+                Assert.True(lesson.Get<bool>("Confirmed"));
+                Assert.False(GuideRing.ins.gameObject.activeSelf);
 
                 // the ally fights the guard
                 Assert.True(game.RunUntil(() => hurts.Count > 0, 15), "the ally strikes the guard");
