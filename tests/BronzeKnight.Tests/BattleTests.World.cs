@@ -23,11 +23,11 @@ namespace BronzeKnight.Tests
                 var cleared = new System.Text.Json.Nodes.JsonObject();
                 foreach (int id in new[] { 101, 102, 103 })
                     cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
-                for (int id = 201; id < 213; id++)
+                for (int id = 201; id < 211; id++)
                     cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
                 player["Campaign"]["Info"] = cleared;
             }
-            StartLevel(game, 213);
+            StartLevel(game, 211);
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace BronzeKnight.Tests
                 "local Client, Game, V = CS.GameClient.Client, CS.Game, CS.UnityEngine.Vector3\n" +
                 "local Start = { Class = 'SnowLessonStart' }\n" +
                 "function Start:OnEvent(eventType, args)\n" +
-                "    if args[0] == 213 then Client.Game.Mode = CS.GameClient.GameMode.Tutorial end\n" +
+                "    if args[0] == 211 then Client.Game.Mode = CS.GameClient.GameMode.Tutorial end\n" +
                 "end\n" +
                 "local Lesson = { Class = 'SnowLesson' }\n" +
                 "function Lesson:OnEvent(eventType, args)\n" +
