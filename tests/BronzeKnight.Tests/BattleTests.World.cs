@@ -10,7 +10,7 @@ namespace BronzeKnight.Tests
     public partial class BattleTests
     {
         /// <summary>
-        /// Level 2-13, the snowy pass (the levels before it cleared): snow over the way in, a rock between the camera and the
+        /// Level 2-11, the snowy pass (the levels before it cleared): snow over the way in, a rock between the camera and the
         /// start, a frost guard in each of its two areas and a fence and an ice gate between them.
         /// </summary>
         private static void StartSnowPass(Game game, params (int id, int rating)[] heroes)
