@@ -6,7 +6,7 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class CoreTests
+    public partial class CoreTests
     {
         private const string Notice = "UI/Tip/Notice";
 
