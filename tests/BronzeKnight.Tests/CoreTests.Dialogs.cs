@@ -37,5 +37,43 @@ namespace BronzeKnight.Tests
                 Assert.True(TipShows(game, "今日炼金术已无使用次数"));
             }
         }
+
+        [Fact]
+        public void Stamina_dialog_buys_stamina_then_points_to_vip_when_no_buys_are_left()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 5, ["Time"] = GameServer.ServerState.Now };
+                game.EnterGame();
+                DialogRootController.instance.ShowDialog(DialogType.Stamina, false);
+                GameObject dialog = Shown(game, "StaminaDialog");
+                game.RunUntil(() => false, 0.2f);
+                Assert.Equal("[41B400]5/" + (int)Client.Me.Stamina.MaxValue + "[-]", Text(dialog, "CurrentStamina"));
+                Assert.Equal("6分钟", Text(dialog, "GapTime"));
+                Assert.Equal("0/1", Text(dialog, "BuyCount"));
+                Assert.Equal("50", Text(dialog, "Cost/Label"));
+                Assert.Equal("120点体力", Text(dialog, "StaCount"));
+                Assert.Equal("购 买", Text(dialog, "BuyButton/Label"));
+                Assert.False(dialog.transform.Find("Tip").gameObject.activeSelf);
+
+                Press(dialog, "BuyButton");
+                Assert.True(TipShows(game, "成功购买120体力"));
+                Assert.False(dialog.activeInHierarchy);
+                Assert.Equal(125, Client.Me.Stamina.NowValue);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
+
+                DialogRootController.instance.ShowDialog(DialogType.Stamina, false);
+                dialog = Shown(game, "StaminaDialog");
+                game.RunUntil(() => false, 0.2f);
+                Assert.Equal("1/1", Text(dialog, "BuyCount"));
+                Assert.Equal("体力已满", Text(dialog, "NextTime"));
+                Assert.True(dialog.transform.Find("Tip").gameObject.activeSelf);
+                Assert.False(dialog.transform.Find("Cost").gameObject.activeSelf);
+                Assert.Equal("查看VIP", Text(dialog, "BuyButton/Label"));
+            }
+        }
     }
 }
