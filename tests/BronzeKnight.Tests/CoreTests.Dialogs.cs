@@ -75,5 +75,31 @@ namespace BronzeKnight.Tests
                 Assert.Equal("查看VIP", Text(dialog, "BuyButton/Label"));
             }
         }
+
+        [Fact]
+        public void Opening_the_store_with_gold_bars_offers_to_sell_them()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["12"] = 3;
+                game.EnterGame();
+                UIInfo.ShowShopType = ShopType.Normal;
+                MenuRootController.instance.ShowMenu(MenuType.NormalStore, false, 1);
+                GameObject dialog = Shown(game, "SellGoldItemDialog");
+                Assert.Equal("3000", Text(dialog, "Price"));
+                SellGoldItem row = dialog.GetComponentInChildren<SellGoldItem>();
+                Assert.Equal("金条 x3", row.labName.text);
+
+                Press(dialog, "SellButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "13,000"));
+                Assert.True(game.RunUntil(() => !dialog.activeInHierarchy, 5));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(0, (int?)game.Server.State.Players["10001"]["Bag"]["12"] ?? 0);
+                    Assert.Equal(13000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                }
+            }
+        }
     }
 }
