@@ -101,5 +101,24 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Sign_in_row_of_a_later_day_shows_its_reward()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                UICamera.Notify(new GameObject("SignInButton").AddComponent<SignInButton>().gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => SignInDialog.instance != null && SignInDialog.instance.scrollContent.getItemList().Length == 7));
+                UICamera.Notify(SignInDialog.instance.scrollContent.getItemList()[1].gameObject, "OnClick", null);
+
+                GameObject dialog = Shown(game, "SignInItemDialog");
+                Assert.Equal(DialogType.SignInItem, MainNGUIController.Instance.CurrentDialogType);
+                Assert.Equal("钻石", Text(dialog, "Name"));
+                Assert.Contains("500[-] 件", Text(dialog, "Amount"));
+                Assert.Equal("本月第2次签到可领取此奖励", Text(dialog, "Tip"));
+                Assert.Equal(0, Client.SignIn.SignInCount);
+            }
+        }
     }
 }
