@@ -120,5 +120,40 @@ namespace BronzeKnight.Tests
                 Assert.Equal(0, Client.SignIn.SignInCount);
             }
         }
+
+        [Fact]
+        public void Several_reward_boxes_are_opened_at_once_after_choosing_how_many()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["41"] = 3;
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Package, true);
+                Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
+                foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
+                {
+                    UICamera.Notify(item.gameObject, "OnClick", null);
+                    if (UIInfo.ShowItemInfo != null && UIInfo.ShowItemInfo.Data.ID == 41)
+                        break;
+                }
+                UICamera.Notify(game.Find("UI/Menu/PackageBoard/Info/Get"), "OnClick", null);
+
+                GameObject dialog = Shown(game, "UsePackageItemDialog");
+                Assert.Equal(UIData.StrColorGreen + 1 + UIData.StrColorEnd + "/3", Text(dialog, "UseAmount"));
+                Press(dialog, "Add");
+                Assert.Equal(UIData.StrColorGreen + 2 + UIData.StrColorEnd + "/3", Text(dialog, "UseAmount"));
+                Press(dialog, "Max");
+                Assert.Equal(UIData.StrColorGreen + 3 + UIData.StrColorEnd + "/3", Text(dialog, "UseAmount"));
+                Press(dialog, "UseButton");
+
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(25000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["41"]);
+                }
+            }
+        }
     }
 }
