@@ -1,3 +1,4 @@
+using BronzeKnight.Host;
 using GameClient;
 using UI;
 using UnityEngine;
@@ -153,6 +154,32 @@ namespace BronzeKnight.Tests
                     Assert.Equal(25000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
                     Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["41"]);
                 }
+            }
+        }
+
+        [Fact]
+        public void Rating_advance_ends_in_the_rating_up_dialog()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Hero"]["1001"]["Equip"] = new System.Text.Json.Nodes.JsonArray(0, 0, 0, 0, 0, 0);
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+                Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard") && game.Text("UI/Menu/CharacterBoard/State/Lv") != ""));
+                Launcher.Press("UI/Menu/CharacterBoard/State/RatingUp");
+                Press(Shown(game, "NoticeDialog"), "OK");
+
+                GameObject dialog = Shown(game, "RatingUpDialog");
+                Assert.Equal(DialogType.RatingUp, MainNGUIController.Instance.CurrentDialogType);
+                Assert.False(Launcher.IsShown("UI/Menu/CharacterBoard/RatingUpEffect"));
+                Assert.Equal(UIData.HeroFrameName + 1, dialog.transform.Find("Pos/RatingBefore").GetComponent<UISprite>().spriteName);
+                Assert.Equal(UIData.HeroFrameName + 2, dialog.transform.Find("Pos/RatingAfter").GetComponent<UISprite>().spriteName);
+                Assert.True(int.Parse(Text(dialog, "Pos/BattleAfter")) > int.Parse(Text(dialog, "Pos/BattleBefore")));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Rating"]);
             }
         }
     }
