@@ -182,5 +182,32 @@ namespace BronzeKnight.Tests
                     Assert.Equal(2, (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Rating"]);
             }
         }
+
+        [Fact]
+        public void Sweep_results_show_at_once_with_the_quick_button()
+        {
+            using (var game = new Game())
+            {
+                const string sweep = "UI/Dialog/Panel1/SweepDialog";
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                game.EnterGame();
+                UIInfo.BattleLevel = null;
+                UIInfo.ShowChapterType = CampaignType.Normal;
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
+                Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog")));
+                Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/SweepButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep && Launcher.IsShown(sweep + "/QuickButton")));
+                Assert.False(Launcher.IsShown(sweep + "/Part2"));
+
+                float pressed = Time.time;
+                Launcher.Press(sweep + "/QuickButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(sweep + "/Part2")));
+                Assert.True(Time.time - pressed < 0.2f);
+                Assert.Equal("第一战", game.Text(sweep + "/Part0/List/SweepItem(Clone)/Title"));
+            }
+        }
     }
 }
