@@ -209,5 +209,26 @@ namespace BronzeKnight.Tests
                 Assert.Equal("第一战", game.Text(sweep + "/Part0/List/SweepItem(Clone)/Title"));
             }
         }
+
+        [Fact]
+        public void Main_menu_player_icon_and_gem_plus_open_their_dialogs()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MainMidTopBoard/PlayerInfo")));
+                Assert.Equal("Lv.1", game.Text("UI/Menu/MainMidTopBoard/PlayerInfo/Level"));
+                Assert.Equal(Client.Me.Nickname, game.Text("UI/Menu/MainMidTopBoard/PlayerInfo/Name"));
+                Launcher.Press("UI/Menu/MainMidTopBoard/PlayerInfo");
+                Shown(game, "PlayerInfoDialog");
+                Assert.Equal(DialogType.PlayerInfo, MainNGUIController.Instance.CurrentDialogType);
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None));
+
+                Launcher.Press("UI/Menu/TopBoard/Gem/Add");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Diamond));
+                Assert.False(UIInfo.IsShowVIPInfo);
+            }
+        }
     }
 }
