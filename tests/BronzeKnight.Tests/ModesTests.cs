@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class ModesTests
+    public partial class ModesTests
     {
         private const string Adventure = "UI/Menu/AdventureBoard";
         private const string LevelInfo = "UI/Dialog/Panel0/GameLevelInfoDialog";
