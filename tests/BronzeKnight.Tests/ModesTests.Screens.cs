@@ -67,5 +67,35 @@ namespace BronzeKnight.Tests
                 Assert.Equal("保存修改", game.Text("UI/Menu/FightPrepareBoard/SaveButton/Label"));
             }
         }
+
+        [Fact]
+        public void Arena_and_mine_rules_show_the_player_s_rewards_and_the_mine_outputs()
+        {
+            const string Rule = "UI/Dialog/Panel0/ArenaRuleDialog/Scroll/Table";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6}");
+                game.EnterGame();
+                OpenArena(game);
+
+                Launcher.Press(Arena + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaRule));
+                Assert.Equal("你的竞技场排名是8名，保持当前的排名（第3至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.Equal("6", game.Text(Rule + "/Best/Ranking"));
+                Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
+                Assert.False(Launcher.IsShown(Rule + "/NowReward/Item3"));
+                Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item4"));
+                Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip2/Item3"));
+                DialogRootController.instance.CloseDialog();
+
+                OpenMine(game);
+                Launcher.Press(Mine + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MineRule));
+                Assert.Equal("600/小时", game.Text("UI/Dialog/Panel0/MineRuleDialog/Outputs/0"));
+                Assert.Equal("1-10 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/0"));
+                Assert.Equal("11-20 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/1"));
+            }
+        }
     }
 }
