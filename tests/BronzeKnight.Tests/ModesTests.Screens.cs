@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.Json.Nodes;
 using BronzeKnight.Host;
@@ -95,6 +96,42 @@ namespace BronzeKnight.Tests
                 Assert.Equal("600/小时", game.Text("UI/Dialog/Panel0/MineRuleDialog/Outputs/0"));
                 Assert.Equal("1-10 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/0"));
                 Assert.Equal("11-20 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/1"));
+            }
+        }
+
+        [Fact]
+        public void World_boss_auto_revive_buys_the_fallen_team_back_with_gems()
+        {
+            const string Play = "UI/Menu/WorldBossPlayBoard/Play";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DateTime now = DateTime.Now;
+                Client.System.TimeOffset = 0;
+                Client.System.TimeOffset = new DateTime(now.Year, now.Month, now.Day, 12, 10, 0).ToTimeStamp() - Client.System.NowTimeStamp;
+                Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
+                UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
+                UIInfo.FightClass = FightPrepareClass.WorldBoss;
+                MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossBoard")));
+                Launcher.Press("UI/Menu/WorldBossBoard/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossInfoBoard") && game.Text("UI/Menu/WorldBossInfoBoard/StartButton/Label") == "开始挑战"));
+                Launcher.Press("UI/Menu/WorldBossInfoBoard/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.MinePlayer != null && GameModeFakeWorldBoss.Ins.MinePlayer.CurrentHero != null, 20), "fight");
+
+                Launcher.Press(Play + "/AutoBuyLife");
+                Assert.True(Launcher.IsShown(Play + "/AutoBuyLife/Active"));
+                FakeWorldBossPlayer me = GameModeFakeWorldBoss.Ins.MinePlayer;
+                Assert.True(game.RunUntil(() =>
+                {
+                    if (me.CurrentHero != null && me.CurrentHero.characterHealth.HP > 0)
+                        me.CurrentHero.characterHealth.Damage(1e9f, false, false, GameModeFakeWorldBoss.Ins.Boss);
+                    return game.Text("UI/Load/TextTip/Text") == "自动购买复活中...";
+                }, 20), "team fallen");
+                Assert.Equal("20", game.Text(Play + "/BuyLife/Price"));
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(Play + "/BuyLife") && (int)Client.Me.Gem.Amount == 480), "bought");
+                lock (game.Server.State.Sync)
+                    Assert.Equal(480, (int)Player(game)["Bag"]["2"]);
             }
         }
     }
