@@ -7,7 +7,7 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Player "Melee": {YesterdayHighScore, YesterdayRanking, Ranking}; today "Melee_HighScore", "Melee_TotalScore", "Melee_Played",
+        // Player "Melee": {YesterdayHighScore, YesterdayRanking, Ranking, Logs: [{Time, Score, Ranking}]}; today "Melee_HighScore", "Melee_TotalScore", "Melee_Played",
         // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]}, "MeleeCoinItemID"; robots are drawn from "ArenaEnemies".
         private static void AddMelee(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
@@ -51,6 +51,8 @@ namespace GameServer
                 }
                 return new JsonArray(robots);
             };
+            // Msg = [[{Time, Score, Ranking}, ...]]
+            map["Melee.GetBattleLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "Melee"), "Logs").DeepClone());
             // P = [fieldID]
             map["Melee.Start"] = (s, p) =>
             {
@@ -68,6 +70,7 @@ namespace GameServer
                 int score = (int)p[1];
                 today["Melee_HighScore"] = Math.Max(score, (int?)today["Melee_HighScore"] ?? 0);
                 today["Melee_TotalScore"] = ((int?)today["Melee_TotalScore"] ?? 0) + score;
+                Arr(Obj(player, "Melee"), "Logs").Add(new JsonObject { ["Time"] = ServerState.Now, ["Score"] = score, ["Ranking"] = ranking });
                 var dead = Arr(today, "Melee_DeadHeros");
                 foreach (var id in p[2]?.AsArray() ?? new JsonArray())
                     dead.Add((int)id);

@@ -134,5 +134,28 @@ namespace BronzeKnight.Tests
                     Assert.Equal(480, (int)Player(game)["Bag"]["2"]);
             }
         }
+
+        [Fact]
+        public void Melee_log_lists_the_past_brawls_with_rank_and_score()
+        {
+            const string Log = "UI/Dialog/Panel0/MeleePVPLogDialog";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                lock (game.Server.State.Sync)
+                    Player(game)["Melee"] = JsonNode.Parse("{\"Logs\": [{\"Time\": " + (Client.System.NowTimeStamp - 7200) + ", \"Score\": 120, \"Ranking\": 2}, {\"Time\": " + (Client.System.NowTimeStamp - 180) + ", \"Score\": 0, \"Ranking\": 0}]}");
+                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/LogButton")));
+
+                Launcher.Press(Melee + "/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/Content") && game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList().Length == 2));
+                var rows = game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList();
+                Assert.Equal("2小时前", rows[0].transform.Find("StartTime").GetComponent<UILabel>().text);
+                Assert.Equal("第 [c][00FF00]2[-][/c] 名", rows[0].transform.Find("Rank").GetComponent<UILabel>().text);
+                Assert.Equal("120", rows[0].transform.Find("Score").GetComponent<UILabel>().text);
+                Assert.Equal("无 (中途退出)", rows[1].transform.Find("Rank").GetComponent<UILabel>().text);
+                Assert.False(Launcher.IsShown(Log + "/NoInfo"));
+            }
+        }
     }
 }
