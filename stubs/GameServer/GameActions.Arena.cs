@@ -7,7 +7,7 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Player "Arena": {Ranking, HistoryRanking, LastTime, BeLockedTime, Team, ComboSkill};
+        // Player "Arena": {Ranking, HistoryRanking, LastTime, BeLockedTime, Team, ComboSkill, Logs: [{opponent's Player fields, Win, RankingChange, Time}]};
         // today: Arena_Played, Arena_ResetCD, Arena_BuyTicket; Config "Arena": {PlayLimit, PlayInterval, ResetCDGemCost, BuyTicketGemCost, BuyTicketLimit}
         // and "ArenaEnemies": [{Player, Ranking, WinCount, Team}, ...]
         private static void AddArena(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
@@ -111,6 +111,7 @@ namespace GameServer
                     ranking = enemyRanking;
                     arena["Ranking"] = ranking;
                 }
+                ArenaLog(arena, enemy, true, (int)enemy["Ranking"] == enemyRanking ? 0 : (int)enemy["Ranking"] - ranking);
                 int best = (int?)arena["HistoryRanking"] ?? 0;
                 int gemGot = 0;
                 if (best == 0 || ranking < best)
@@ -132,9 +133,22 @@ namespace GameServer
             // P = [enemyID, [heroID, ...]]
             map["Arena.Fail"] = (s, p) =>
             {
-                Me(s);
+                var enemy = ArenaEnemy(state, p[0]);
+                if (enemy != null)
+                    ArenaLog(Obj(Me(s), "Arena"), enemy, false, 0);
                 return new JsonArray();
             };
+            // Msg = [[{opponent's Player fields, Win, RankingChange, Time}, ...]]
+            map["Arena.GetBattleLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "Arena"), "Logs").DeepClone());
+        }
+
+        private static void ArenaLog(JsonObject arena, JsonNode enemy, bool win, int rankingChange)
+        {
+            var log = enemy["Player"].DeepClone().AsObject();
+            log["Win"] = win;
+            log["RankingChange"] = rankingChange;
+            log["Time"] = ServerState.Now;
+            Arr(arena, "Logs").Add(log);
         }
 
         private static JsonNode ArenaEnemy(ServerState state, JsonNode id)

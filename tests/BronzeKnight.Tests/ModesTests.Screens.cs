@@ -157,5 +157,29 @@ namespace BronzeKnight.Tests
                 Assert.False(Launcher.IsShown(Log + "/NoInfo"));
             }
         }
+
+        [Fact]
+        public void Arena_log_lists_the_fights_with_the_places_won()
+        {
+            const string Log = "UI/Dialog/Panel0/ArenaLogDialog";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"Logs\": [{\"ID\": \"20001\", \"AvatarID\": 1, \"Nickname\": \"铁壁\", \"Level\": 5, \"Win\": true, \"RankingChange\": 4, \"Time\": " + (Client.System.NowTimeStamp - 600) + "}, {\"ID\": \"20002\", \"AvatarID\": 1, \"Nickname\": \"疾风\", \"Level\": 4, \"Win\": false, \"RankingChange\": 0, \"Time\": " + (Client.System.NowTimeStamp - 90000) + "}]}");
+                OpenArena(game);
+
+                Launcher.Press(Arena + "/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/Content") && game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList().Length == 2));
+                var rows = game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList();
+                Assert.Equal("铁壁", rows[0].transform.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Win", rows[0].transform.Find("WinIcon").GetComponent<UISprite>().spriteName);
+                Assert.Equal("4", rows[0].transform.Find("ChangeRanking").GetComponent<UILabel>().text);
+                Assert.Equal("10分前", rows[0].transform.Find("PastTime").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Defeat", rows[1].transform.Find("WinIcon").GetComponent<UISprite>().spriteName);
+                Assert.Equal(0f, rows[1].transform.Find("ChangeRanking").GetComponent<UILabel>().alpha);
+                Assert.Equal("1天前", rows[1].transform.Find("PastTime").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
