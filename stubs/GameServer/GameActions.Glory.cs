@@ -7,7 +7,7 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Player "Glory": {Score, HistoryScore, Team, BattlePoint}; today "Glory_Played";
+        // Player "Glory": {Score, HistoryScore, Team, BattlePoint, Logs: [{attacker's Player fields, Win, ScoreChange, Time}]}; today "Glory_Played";
         // Config "Glory": {Season, SeasonDays, WinScore, FailScore, PlayLimit, BuyTicketGemCost, BuyTicketLimit, ChestPlays: [fights today to open chest i, ...],
         // ChestRewards: [[[itemID, amount], ...] for chest i, ...]}; today "GloryChest_{i+1}" once claimed, "Glory_BuyTimes";
         // opponents are drawn from "ArenaEnemies".
@@ -28,6 +28,8 @@ namespace GameServer
                     return new JsonArray((int)cfg["Season"], end, (int?)g["Score"] ?? 0, (int?)g["HistoryScore"] ?? 0,
                         chests, new JsonArray(), (int?)g["BattlePoint"] ?? 0);
                 };
+                // P = [season]; Msg = [[the fights others started against me, ...]]
+                map[m + ".GetBattleLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "Glory"), "Logs").DeepClone());
                 // Msg = [[heroID, ...]]
                 map[m + ".GetTeam"] = (s, p) =>
                 {

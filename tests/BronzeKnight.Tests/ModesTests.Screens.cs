@@ -181,5 +181,31 @@ namespace BronzeKnight.Tests
                 Assert.Equal("1天前", rows[1].transform.Find("PastTime").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void Glory_log_lists_the_attacks_on_the_player_or_says_there_are_none()
+        {
+            const string Log = "UI/Dialog/Panel0/GloryLogDialog";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard/LogButton")));
+                Launcher.Press("UI/Menu/GloryBoard/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/NoInfo")));
+                Assert.False(Launcher.IsShown(Log + "/Content"));
+                DialogRootController.instance.CloseDialog();
+
+                lock (game.Server.State.Sync)
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Logs\": [{\"ID\": \"20001\", \"AvatarID\": 1, \"Nickname\": \"铁壁\", \"Level\": 5, \"Win\": false, \"ScoreChange\": -15, \"Time\": " + (Client.System.NowTimeStamp - 7200) + "}]}");
+                Launcher.Press("UI/Menu/GloryBoard/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/Content") && game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList().Length == 1));
+                var row = game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList()[0].transform;
+                Assert.Equal("铁壁", row.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_RedDown", row.Find("WinArrow").GetComponent<UISprite>().spriteName);
+                Assert.Equal("15", row.Find("ChangeScore").GetComponent<UILabel>().text);
+                Assert.Equal("2小时前", row.Find("PastTime").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
