@@ -11,6 +11,15 @@ namespace GameServer
         private const int FindLimit = 10;
         private const int LeaderBoardLimit = 50;
 
+        private static void GiftLog(JsonObject player, JsonObject friend, int logType, JsonNode gift)
+        {
+            Arr(player, "GiftLog").Add(new JsonObject
+            {
+                ["Type"] = (int)gift["Type"], ["Time"] = ServerState.Now, ["PlayerID"] = (string)friend["Player"]["ID"],
+                ["Nickname"] = (string)friend["Player"]["Nickname"], ["LogType"] = logType, ["Item"] = gift["Item"].DeepClone()
+            });
+        }
+
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
             AddGuild(map, state);
@@ -183,6 +192,7 @@ namespace GameServer
                     ["Item"] = new JsonObject { ["ID"] = int.Parse(itemID), ["Amount"] = amount }
                 };
                 gifts[giftID.ToString()] = gift;
+                GiftLog(Me(s), Other(state, id), 0, gift);
                 state.Push(int.Parse(id), "Friend.OnReceiveGift", new JsonArray(me, giftID, gift.DeepClone()));
                 return new JsonArray(left);
             };
@@ -197,9 +207,13 @@ namespace GameServer
                 gifts.Remove(p[1].ToString());
                 var item = gift["Item"];
                 var changed = AddItems(Me(s), new JsonArray(new JsonArray((int)item["ID"], (int)item["Amount"])));
+                GiftLog(Me(s), Other(state, id), 1, gift);
+                GiftLog(Other(state, id), Me(s), 2, gift);
                 state.Push(int.Parse(id), "Friend.OnGiftGet", new JsonArray(s.UserID.ToString()));
                 return new JsonArray(null, changed);
             };
+            // Msg = [[{Type, Time, PlayerID, Nickname, LogType (0 given, 1 got, 2 got by the friend), Item}, ...]] oldest first
+            map["Friend.GiftLog"] = (s, p) => new JsonArray(Arr(Me(s), "GiftLog").DeepClone());
             // Msg = [[{ID, Title, Sender, IconID, SendTime, ValidTime, AutoDestroy, IsRead}, ...]]; a player's
             // "Mail" holds these with Content and Attachment [[itemID, amount], ...]
             map["Mail.FetchMailList"] = (s, p) =>

@@ -207,5 +207,26 @@ namespace BronzeKnight.Tests
                 Assert.Equal("2小时前", row.Find("PastTime").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void Friend_gift_log_shows_the_newest_gift_first()
+        {
+            const string List = "UI/Menu/FriendBoard/GiftLog/Scroll/List";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["GiftLog"] = JsonNode.Parse("[{\"Type\": 0, \"Time\": 1700000000, \"PlayerID\": \"10002\", \"Nickname\": \"好友甲\", \"LogType\": 0, \"Item\": {\"ID\": 15, \"Amount\": 2}},"
+                        + "{\"Type\": 0, \"Time\": 1700003600, \"PlayerID\": \"10002\", \"Nickname\": \"好友甲\", \"LogType\": 2, \"Item\": {\"ID\": 15, \"Amount\": 2}}]");
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(List) && game.Find(List).GetComponent<AdvenceListContent>().getItemList().Length == 2));
+
+                var rows = game.Find(List).GetComponent<AdvenceListContent>().getItemList();
+                string potion = Client.Item[15].Name;
+                Assert.Equal("[c][6B8E23]好友甲(10002)[/c]领取了你赠送的 [c][FF8000]2[/c]个[c][1874CD]" + potion + "[/c]", rows[0].transform.Find("Des").GetComponent<UILabel>().text);
+                Assert.Equal("赠送给[c][6B8E23]好友甲(10002)[/c][c][FF8000]2[/c]个[c][1874CD]" + potion + "[/c]", rows[1].transform.Find("Des").GetComponent<UILabel>().text);
+                Assert.Equal(new DateTime(1970, 1, 1).AddSeconds(1700003600).ToLocalTime().ToString("yyyy年MM月dd日 HH时mm分ss秒"), rows[0].transform.Find("Time").GetComponent<UILabel>().text);
+            }
+        }
     }
 }
