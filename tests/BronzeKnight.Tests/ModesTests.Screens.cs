@@ -228,5 +228,40 @@ namespace BronzeKnight.Tests
                 Assert.Equal(new DateTime(1970, 1, 1).AddSeconds(1700003600).ToLocalTime().ToString("yyyy年MM月dd日 HH时mm分ss秒"), rows[0].transform.Find("Time").GetComponent<UILabel>().text);
             }
         }
+
+        [Fact]
+        public void Melee_rules_show_the_reward_of_the_live_ranking_and_the_store_sells_for_melee_coins()
+        {
+            const string Rule = "UI/Dialog/Panel0/MeleePVPRuleDialog/Scroll/Table";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Melee"] = JsonNode.Parse("{\"Ranking\": 5}");
+                    Player(game)["Bag"]["4"] = 350;
+                }
+                game.EnterGame();
+                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter") && Client.Melee.TodayRanking == 5));
+
+                Launcher.Press(Melee + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MeleeRule));
+                Assert.Equal("你的实时角斗场排名是5名，保持当前的排名（第3至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
+                Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item3"));
+                Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip1/Item3"));
+                DialogRootController.instance.CloseDialog();
+
+                Launcher.Press(Melee + "/StoreButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPStore && StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 2));
+                Assert.Equal("角斗场商店", game.Text(Store + "/Title"));
+                UICamera.Notify(StoreRow(game, "300").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/MeleePVPStoreTopBoard/Coin") == "50"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(17, (int)Player(game)["Bag"]["11003"]);
+            }
+        }
     }
 }
