@@ -263,5 +263,42 @@ namespace BronzeKnight.Tests
                     Assert.Equal(17, (int)Player(game)["Bag"]["11003"]);
             }
         }
+
+        [Fact]
+        public void Melee_heroes_fallen_today_are_shown_and_revived_for_gems()
+        {
+            const string List = "UI/Dialog/Panel0/MeleePVPFightListDialog/Scroll/List";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Melee_DeadHeros"] = new JsonArray(1001);
+                game.EnterGame();
+                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter")));
+
+                Launcher.Press(Melee + "/HerosButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(List) && game.Find(List).GetComponent<AdvenceListContent>().getItemList().Length == 2));
+                var rows = game.Find(List).GetComponent<AdvenceListContent>().getItemList();
+                Assert.True(rows[0].transform.Find("Died").gameObject.activeSelf);
+                Assert.False(rows[1].transform.Find("Died").gameObject.activeSelf);
+                Assert.False(rows[0].transform.Find("Fighting").gameObject.activeSelf);
+                DialogRootController.instance.CloseDialog();
+
+                Launcher.Press(Melee + "/ReviveButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("这是您今天第1次购买复活\n是否要支付 " + Client.Melee.ReviveGemCost + " 钻石购买复活？", game.Text(Notice + "/Text"));
+                int cost = Client.Melee.ReviveGemCost;
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "所有英雄已复活"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Empty(Player(game)["Today"]["Melee_DeadHeros"].AsArray());
+                    Assert.Equal(500 - cost, (int)Player(game)["Bag"]["2"]);
+                }
+
+                Launcher.Press(Melee + "/ReviveButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "您当前没有英雄阵亡，无需复活"));
+            }
+        }
     }
 }
