@@ -51,6 +51,27 @@ namespace GameServer
                 }
                 return new JsonArray(robots);
             };
+            // Msg = [my ranking or 0, [card + Melee {Rank, Score}, ...]] by today's high score
+            map["Melee.GetLeaderBoard"] = (s, p) =>
+            {
+                var ids = new List<string>();
+                foreach (var kv in state.Players)
+                    if (((int?)Obj(kv.Value.AsObject(), "Today")["Melee_HighScore"] ?? 0) > 0)
+                        ids.Add(kv.Key);
+                Func<string, int> score = id => (int)Obj(state.Players[id].AsObject(), "Today")["Melee_HighScore"];
+                ids.Sort((a, b) => score(b).CompareTo(score(a)));
+                var list = new JsonArray();
+                int mine = 0;
+                for (int i = 0; i < ids.Count && i < LeaderBoardLimit; i++)
+                {
+                    var card = Card(state, ids[i]);
+                    card["Melee"] = new JsonObject { ["Rank"] = i + 1, ["Score"] = score(ids[i]) };
+                    list.Add(card);
+                    if (ids[i] == s.UserID.ToString())
+                        mine = i + 1;
+                }
+                return new JsonArray(mine, list);
+            };
             // Msg = [[{Time, Score, Ranking}, ...]]
             map["Melee.GetBattleLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "Melee"), "Logs").DeepClone());
             // P = [fieldID]

@@ -300,5 +300,29 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "您当前没有英雄阵亡，无需复活"));
             }
         }
+
+        [Fact]
+        public void Melee_ranking_lists_the_players_by_today_s_high_score()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Today"]["Melee_HighScore"] = 80;
+                    game.Server.State.Players["10002"]["Today"] = JsonNode.Parse("{\"Melee_HighScore\": 150}");
+                }
+                game.EnterGame();
+                UIInfo.ShowUIRankingType = UIRankingType.Melee;
+                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                Assert.True(game.RunUntil(() => RankingBoard.instance != null && RankingBoard.instance.scrollContent.getItemList().Length == 2));
+
+                var rows = RankingBoard.instance.scrollContent.getItemList().Select(r => (MeleePVPRaningItem)r).ToArray();
+                Assert.Equal("实时角斗场排行榜", RankingBoard.instance.labTitle.text);
+                Assert.Equal("骑士甲", rows[0].playerIcon.labName.text);
+                Assert.Equal("积分：150", rows[0].labScore.text);
+                Assert.Equal("积分：80", rows[1].labScore.text);
+                Assert.Equal("2", RankingBoard.instance.labRankingText.text);
+            }
+        }
     }
 }
