@@ -1,0 +1,328 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using BronzeKnight.Host;
+using Game;
+using GameClient;
+using UI;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class ModesTests
+    {
+        private const string Store = "UI/Menu/StoreBoard";
+
+        private static UnityEngine.Component StoreRow(Game game, string price)
+        {
+            return StoreBoard.instance.scrollContent.getItemList().First(r => r.transform.Find("Price").GetComponent<UILabel>().text == price);
+        }
+
+        [Fact]
+        public void Arena_and_conquest_stores_open_from_their_boards_and_sell_for_their_coins()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Bag"]["3"] = 500;
+                    Player(game)["Bag"]["5"] = 80;
+                }
+                game.EnterGame();
+                OpenArena(game);
+
+                Launcher.Press(Arena + "/StoreButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaStore && StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 3));
+                Assert.Equal("竞技场商店", game.Text(Store + "/Title"));
+                Assert.Equal("500", game.Text("UI/Menu/ArenaStoreTopBoard/Coin"));
+                UICamera.Notify(StoreRow(game, "100").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/ArenaStoreTopBoard/Coin") == "400"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Equal(400, (int)Player(game)["Bag"]["3"]);
+                    Assert.Equal(7, (int)Player(game)["Bag"]["15"]);
+                }
+
+                MenuRootController.instance.ShowMenu(MenuType.Conquest);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Conquest) && game.Text(Conquest + "/Level") != ""));
+                Assert.Equal("80", game.Text(Conquest + "/CoinBar/Coin"));
+                Launcher.Press(Conquest + "/StoreButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ConquestStore && StoreBoard.instance.scrollContent.getItemList().Length == 2));
+                Assert.Equal("远征商店", game.Text(Store + "/Title"));
+            }
+        }
+
+        [Fact]
+        public void Arena_pressing_the_defence_team_opens_its_setup()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenArena(game);
+
+                Launcher.Press(Arena + "/Team");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.FightPrepare && Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Assert.Equal(FightPrepareClass.ArenaDefence, UIInfo.FightClass);
+                Assert.Equal("保存修改", game.Text("UI/Menu/FightPrepareBoard/SaveButton/Label"));
+            }
+        }
+
+        [Fact]
+        public void Arena_and_mine_rules_show_the_player_s_rewards_and_the_mine_outputs()
+        {
+            const string Rule = "UI/Dialog/Panel0/ArenaRuleDialog/Scroll/Table";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6}");
+                game.EnterGame();
+                OpenArena(game);
+
+                Launcher.Press(Arena + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaRule));
+                Assert.Equal("你的竞技场排名是8名，保持当前的排名（第3至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.Equal("6", game.Text(Rule + "/Best/Ranking"));
+                Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
+                Assert.False(Launcher.IsShown(Rule + "/NowReward/Item3"));
+                Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item4"));
+                Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip2/Item3"));
+                DialogRootController.instance.CloseDialog();
+
+                OpenMine(game);
+                Launcher.Press(Mine + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MineRule));
+                Assert.Equal("600/小时", game.Text("UI/Dialog/Panel0/MineRuleDialog/Outputs/0"));
+                Assert.Equal("1-10 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/0"));
+                Assert.Equal("11-20 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/1"));
+            }
+        }
+
+        [Fact]
+        public void World_boss_auto_revive_buys_the_fallen_team_back_with_gems()
+        {
+            const string Play = "UI/Menu/WorldBossPlayBoard/Play";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                DateTime now = DateTime.Now;
+                Client.System.TimeOffset = 0;
+                Client.System.TimeOffset = new DateTime(now.Year, now.Month, now.Day, 12, 10, 0).ToTimeStamp() - Client.System.NowTimeStamp;
+                Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
+                UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
+                UIInfo.FightClass = FightPrepareClass.WorldBoss;
+                MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossBoard")));
+                Launcher.Press("UI/Menu/WorldBossBoard/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossInfoBoard") && game.Text("UI/Menu/WorldBossInfoBoard/StartButton/Label") == "开始挑战"));
+                Launcher.Press("UI/Menu/WorldBossInfoBoard/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.MinePlayer != null && GameModeFakeWorldBoss.Ins.MinePlayer.CurrentHero != null, 20), "fight");
+
+                Launcher.Press(Play + "/AutoBuyLife");
+                Assert.True(Launcher.IsShown(Play + "/AutoBuyLife/Active"));
+                FakeWorldBossPlayer me = GameModeFakeWorldBoss.Ins.MinePlayer;
+                Assert.True(game.RunUntil(() =>
+                {
+                    if (me.CurrentHero != null && me.CurrentHero.characterHealth.HP > 0)
+                        me.CurrentHero.characterHealth.Damage(1e9f, false, false, GameModeFakeWorldBoss.Ins.Boss);
+                    return game.Text("UI/Load/TextTip/Text") == "自动购买复活中...";
+                }, 20), "team fallen");
+                Assert.Equal("20", game.Text(Play + "/BuyLife/Price"));
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(Play + "/BuyLife") && (int)Client.Me.Gem.Amount == 480), "bought");
+                lock (game.Server.State.Sync)
+                    Assert.Equal(480, (int)Player(game)["Bag"]["2"]);
+            }
+        }
+
+        [Fact]
+        public void Melee_log_lists_the_past_brawls_with_rank_and_score()
+        {
+            const string Log = "UI/Dialog/Panel0/MeleePVPLogDialog";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                lock (game.Server.State.Sync)
+                    Player(game)["Melee"] = JsonNode.Parse("{\"Logs\": [{\"Time\": " + (Client.System.NowTimeStamp - 7200) + ", \"Score\": 120, \"Ranking\": 2}, {\"Time\": " + (Client.System.NowTimeStamp - 180) + ", \"Score\": 0, \"Ranking\": 0}]}");
+                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/LogButton")));
+
+                Launcher.Press(Melee + "/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/Content") && game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList().Length == 2));
+                var rows = game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList();
+                Assert.Equal("2小时前", rows[0].transform.Find("StartTime").GetComponent<UILabel>().text);
+                Assert.Equal("第 [c][00FF00]2[-][/c] 名", rows[0].transform.Find("Rank").GetComponent<UILabel>().text);
+                Assert.Equal("120", rows[0].transform.Find("Score").GetComponent<UILabel>().text);
+                Assert.Equal("无 (中途退出)", rows[1].transform.Find("Rank").GetComponent<UILabel>().text);
+                Assert.False(Launcher.IsShown(Log + "/NoInfo"));
+            }
+        }
+
+        [Fact]
+        public void Arena_log_lists_the_fights_with_the_places_won()
+        {
+            const string Log = "UI/Dialog/Panel0/ArenaLogDialog";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                lock (game.Server.State.Sync)
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"Logs\": [{\"ID\": \"20001\", \"AvatarID\": 1, \"Nickname\": \"铁壁\", \"Level\": 5, \"Win\": true, \"RankingChange\": 4, \"Time\": " + (Client.System.NowTimeStamp - 600) + "}, {\"ID\": \"20002\", \"AvatarID\": 1, \"Nickname\": \"疾风\", \"Level\": 4, \"Win\": false, \"RankingChange\": 0, \"Time\": " + (Client.System.NowTimeStamp - 90000) + "}]}");
+                OpenArena(game);
+
+                Launcher.Press(Arena + "/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/Content") && game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList().Length == 2));
+                var rows = game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList();
+                Assert.Equal("铁壁", rows[0].transform.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Win", rows[0].transform.Find("WinIcon").GetComponent<UISprite>().spriteName);
+                Assert.Equal("4", rows[0].transform.Find("ChangeRanking").GetComponent<UILabel>().text);
+                Assert.Equal("10分前", rows[0].transform.Find("PastTime").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_Defeat", rows[1].transform.Find("WinIcon").GetComponent<UISprite>().spriteName);
+                Assert.Equal(0f, rows[1].transform.Find("ChangeRanking").GetComponent<UILabel>().alpha);
+                Assert.Equal("1天前", rows[1].transform.Find("PastTime").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void Glory_log_lists_the_attacks_on_the_player_or_says_there_are_none()
+        {
+            const string Log = "UI/Dialog/Panel0/GloryLogDialog";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard/LogButton")));
+                Launcher.Press("UI/Menu/GloryBoard/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/NoInfo")));
+                Assert.False(Launcher.IsShown(Log + "/Content"));
+                DialogRootController.instance.CloseDialog();
+
+                lock (game.Server.State.Sync)
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Logs\": [{\"ID\": \"20001\", \"AvatarID\": 1, \"Nickname\": \"铁壁\", \"Level\": 5, \"Win\": false, \"ScoreChange\": -15, \"Time\": " + (Client.System.NowTimeStamp - 7200) + "}]}");
+                Launcher.Press("UI/Menu/GloryBoard/LogButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/Content") && game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList().Length == 1));
+                var row = game.Find(Log + "/Content/Scroll/List").GetComponent<AdvenceListContent>().getItemList()[0].transform;
+                Assert.Equal("铁壁", row.Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("Icon_UI_RedDown", row.Find("WinArrow").GetComponent<UISprite>().spriteName);
+                Assert.Equal("15", row.Find("ChangeScore").GetComponent<UILabel>().text);
+                Assert.Equal("2小时前", row.Find("PastTime").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void Friend_gift_log_shows_the_newest_gift_first()
+        {
+            const string List = "UI/Menu/FriendBoard/GiftLog/Scroll/List";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["GiftLog"] = JsonNode.Parse("[{\"Type\": 0, \"Time\": 1700000000, \"PlayerID\": \"10002\", \"Nickname\": \"好友甲\", \"LogType\": 0, \"Item\": {\"ID\": 15, \"Amount\": 2}},"
+                        + "{\"Type\": 0, \"Time\": 1700003600, \"PlayerID\": \"10002\", \"Nickname\": \"好友甲\", \"LogType\": 2, \"Item\": {\"ID\": 15, \"Amount\": 2}}]");
+                game.EnterGame();
+                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(List) && game.Find(List).GetComponent<AdvenceListContent>().getItemList().Length == 2));
+
+                var rows = game.Find(List).GetComponent<AdvenceListContent>().getItemList();
+                string potion = Client.Item[15].Name;
+                Assert.Equal("[c][6B8E23]好友甲(10002)[/c]领取了你赠送的 [c][FF8000]2[/c]个[c][1874CD]" + potion + "[/c]", rows[0].transform.Find("Des").GetComponent<UILabel>().text);
+                Assert.Equal("赠送给[c][6B8E23]好友甲(10002)[/c][c][FF8000]2[/c]个[c][1874CD]" + potion + "[/c]", rows[1].transform.Find("Des").GetComponent<UILabel>().text);
+                Assert.Equal(new DateTime(1970, 1, 1).AddSeconds(1700003600).ToLocalTime().ToString("yyyy年MM月dd日 HH时mm分ss秒"), rows[0].transform.Find("Time").GetComponent<UILabel>().text);
+            }
+        }
+
+        [Fact]
+        public void Melee_rules_show_the_reward_of_the_live_ranking_and_the_store_sells_for_melee_coins()
+        {
+            const string Rule = "UI/Dialog/Panel0/MeleePVPRuleDialog/Scroll/Table";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Melee"] = JsonNode.Parse("{\"Ranking\": 5}");
+                    Player(game)["Bag"]["4"] = 350;
+                }
+                game.EnterGame();
+                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter") && Client.Melee.TodayRanking == 5));
+
+                Launcher.Press(Melee + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MeleeRule));
+                Assert.Equal("你的实时角斗场排名是5名，保持当前的排名（第3至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
+                Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item3"));
+                Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip1/Item3"));
+                DialogRootController.instance.CloseDialog();
+
+                Launcher.Press(Melee + "/StoreButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPStore && StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 2));
+                Assert.Equal("角斗场商店", game.Text(Store + "/Title"));
+                UICamera.Notify(StoreRow(game, "300").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.StoreBuy));
+                UICamera.Notify(UnityEngine.Object.FindObjectOfType<StoreBuyDialog>().transform.Find("BuyButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/MeleePVPStoreTopBoard/Coin") == "50"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(17, (int)Player(game)["Bag"]["11003"]);
+            }
+        }
+
+        [Fact]
+        public void Melee_heroes_fallen_today_are_shown_and_revived_for_gems()
+        {
+            const string List = "UI/Dialog/Panel0/MeleePVPFightListDialog/Scroll/List";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Melee_DeadHeros"] = new JsonArray(1001);
+                game.EnterGame();
+                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter")));
+
+                Launcher.Press(Melee + "/HerosButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(List) && game.Find(List).GetComponent<AdvenceListContent>().getItemList().Length == 2));
+                var rows = game.Find(List).GetComponent<AdvenceListContent>().getItemList();
+                Assert.True(rows[0].transform.Find("Died").gameObject.activeSelf);
+                Assert.False(rows[1].transform.Find("Died").gameObject.activeSelf);
+                Assert.False(rows[0].transform.Find("Fighting").gameObject.activeSelf);
+                DialogRootController.instance.CloseDialog();
+
+                Launcher.Press(Melee + "/ReviveButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("这是您今天第1次购买复活\n是否要支付 " + Client.Melee.ReviveGemCost + " 钻石购买复活？", game.Text(Notice + "/Text"));
+                int cost = Client.Melee.ReviveGemCost;
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "所有英雄已复活"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Empty(Player(game)["Today"]["Melee_DeadHeros"].AsArray());
+                    Assert.Equal(500 - cost, (int)Player(game)["Bag"]["2"]);
+                }
+
+                Launcher.Press(Melee + "/ReviveButton");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "您当前没有英雄阵亡，无需复活"));
+            }
+        }
+
+        [Fact]
+        public void Melee_ranking_lists_the_players_by_today_s_high_score()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Today"]["Melee_HighScore"] = 80;
+                    game.Server.State.Players["10002"]["Today"] = JsonNode.Parse("{\"Melee_HighScore\": 150}");
+                }
+                game.EnterGame();
+                UIInfo.ShowUIRankingType = UIRankingType.Melee;
+                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                Assert.True(game.RunUntil(() => RankingBoard.instance != null && RankingBoard.instance.scrollContent.getItemList().Length == 2));
+
+                var rows = RankingBoard.instance.scrollContent.getItemList().Select(r => (MeleePVPRaningItem)r).ToArray();
+                Assert.Equal("实时角斗场排行榜", RankingBoard.instance.labTitle.text);
+                Assert.Equal("骑士甲", rows[0].playerIcon.labName.text);
+                Assert.Equal("积分：150", rows[0].labScore.text);
+                Assert.Equal("积分：80", rows[1].labScore.text);
+                Assert.Equal("2", RankingBoard.instance.labRankingText.text);
+            }
+        }
+    }
+}
