@@ -8,7 +8,7 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class EconomyTests
+    public partial class EconomyTests
     {
         private static void OpenStore(Game game)
         {

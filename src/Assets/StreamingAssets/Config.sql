@@ -1030,3 +1030,15 @@ INSERT INTO Icon VALUES (2650, 'HeroAtlas', 'Hero_1181');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1181, '冰霜守卫', 2650, '冰霜守卫，守着雪原关隘的骷髅。', '', 1, 1, NULL, 'FrostGuard', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '200|20|40', '20|2|4', '5|0.5|1', '10|1|2', '10|1|2', '2|0.2|0.4', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 INSERT INTO Campaign VALUES (211, 2, 10, 0, '2-11 雪原关隘', '穿过风雪中的关隘', 301, 6, 8, 100, 'Campaign_Snow', 'Music_Battle', 20.0, 0.1, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1181,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1181,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
 INSERT INTO Task VALUES (1181, '雪原猎手', '击败2个冰霜守卫', 201, 0, 'KillEnemy', '1181', 2, 0, '[[2,20]]', '前往', 'Campaign', '');
+-- tasks checkers
+INSERT INTO Task VALUES (9001, '体力补给', '购买2次体力', 201, 0, 'BuyStamina', '', 2, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9002, '公会贡献', '公会捐献1次', 201, 0, 'GuildDonate', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9003, '屡败屡战', '战役失败1次', 201, 0, 'LoseCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9004, '竞技新秀', '参加2次竞技场', 201, 0, 'PlayArena', '', 2, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9005, '乱斗', '参加1次大乱斗', 201, 0, 'PlayMelee', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9006, '矿工', '进入1次矿场', 201, 0, 'PlayMine', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9007, '抢夺者', '抢夺矿场1次', 201, 0, 'MineAttack', '2', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9008, '讨伐', '挑战1次公会首领', 201, 0, 'PlayGuildBoss', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9009, '屠龙', '挑战1次世界首领', 201, 0, 'PlayWorldBoss', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9010, '荣耀之路', '参加1次荣耀之战', 201, 0, 'GloryTimes', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9011, '祭坛', '祭坛召唤10次', 201, 0, 'AltarCall', '', 10, 0, '[[2,10]]', '前往', '', '');

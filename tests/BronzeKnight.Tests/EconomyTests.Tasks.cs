@@ -1,0 +1,57 @@
+using BronzeKnight.Host;
+using GameClient;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class EconomyTests
+    {
+        [Fact]
+        public void Task_checkers_count_the_modes_played_and_the_actions_done()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Assert.Equal("0/2", Client.Task[9001].ProgressStr);
+                // the events as the modules send them after the action
+                Client.EventMgr.SendEvent(EventEnum.Player_BuyStamina);
+                Assert.Equal("1/2", Client.Task[9001].ProgressStr);
+                Assert.Equal(TaskState.Doing, Client.Task[9001].State);
+                Client.EventMgr.SendEvent(EventEnum.Player_BuyStamina);
+                Client.EventMgr.SendEvent(EventEnum.Guild_Donate, new object[] { 0 });
+                Client.EventMgr.SendEvent(EventEnum.Game_Campaign_Fail, 101);
+                Client.EventMgr.SendEvent(EventEnum.Game_Arena_End, true);
+                Client.EventMgr.SendEvent(EventEnum.Game_Melee_End);
+                Client.EventMgr.SendEvent(EventEnum.Game_Mine_Start);
+                Client.EventMgr.SendEvent(EventEnum.Game_Mine_End, false, MineOperationType.Attack);
+                Client.EventMgr.SendEvent(EventEnum.Game_Mine_End, true, MineOperationType.Get);
+                Client.EventMgr.SendEvent(EventEnum.Game_GuildBoss_Start, (object)null);
+                Client.EventMgr.SendEvent(EventEnum.Game_WorldBoss_Enter, 1);
+                Client.EventMgr.SendEvent(EventEnum.Game_Glory_End, false);
+                Client.EventMgr.SendEvent(EventEnum.Altar_Call_10, 1, 10);
+
+                Assert.True(game.RunUntil(() => Client.Task[9001].State == TaskState.Completed));
+                foreach (var id in new[] { 9002, 9003, 9005, 9006, 9008, 9009, 9010, 9011 })
+                    Assert.Equal(TaskState.Completed, Client.Task[id].State);
+                Assert.Equal("1/2", Client.Task[9004].ProgressStr);
+                Assert.Equal("0/1", Client.Task[9007].ProgressStr);
+                Client.EventMgr.SendEvent(EventEnum.Game_Mine_End, true, MineOperationType.Attack);
+                Assert.Equal(TaskState.Completed, Client.Task[9007].State);
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return game.Server.State.Player(10001)["Task"]?["Stat"]?["MineAttack_2"] != null;
+                }));
+                lock (game.Server.State.Sync)
+                {
+                    var stat = game.Server.State.Player(10001)["Task"]["Stat"];
+                    Assert.Equal(2, (int)stat["BuyStamina"]);
+                    Assert.Equal(1, (int)stat["GuildDonate"]);
+                    Assert.Equal(1, (int)stat["PlayArena"]);
+                    Assert.Equal(10, (int)stat["AltarCall"]);
+                    Assert.Equal(1, (int)stat["MineAttack_2"]);
+                }
+            }
+        }
+    }
+}
