@@ -53,5 +53,31 @@ namespace BronzeKnight.Tests
                 }
             }
         }
+
+        [Fact]
+        public void Task_checkers_of_hero_counts_and_cards_show_what_the_player_owns()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var hero = game.Server.State.Player(10001)["Hero"]["1002"];
+                    hero["Level"] = 10;
+                    hero["Rank"] = 3;
+                    hero["Rating"] = 2;
+                    game.Server.State.Player(10001)["MonthCard"]["DeadLine"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 5 * 86400;
+                }
+                game.EnterGame();
+                Assert.Equal("2/3", Client.Task[9020].ProgressStr);
+                Assert.Equal(TaskState.Doing, Client.Task[9020].State);
+                Assert.Equal(TaskState.Completed, Client.Task[9021].State);
+                Assert.Equal("1/2", Client.Task[9022].ProgressStr);
+                Assert.Equal(TaskState.Completed, Client.Task[9023].State);
+                Assert.StartsWith("剩余", Client.Task[9024].ProgressStr);
+                Assert.Equal("未购买", Client.Task[9025].ProgressStr);
+                Assert.Equal(TaskState.Completed, Client.Task[9026].State);
+                Assert.Equal("0/3", Client.Task[9027].ProgressStr);
+            }
+        }
     }
 }

@@ -1042,3 +1042,11 @@ INSERT INTO Task VALUES (9008, '讨伐', '挑战1次公会首领', 201, 0, 'Play
 INSERT INTO Task VALUES (9009, '屠龙', '挑战1次世界首领', 201, 0, 'PlayWorldBoss', '', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9010, '荣耀之路', '参加1次荣耀之战', 201, 0, 'GloryTimes', '', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9011, '祭坛', '祭坛召唤10次', 201, 0, 'AltarCall', '', 10, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9020, '招兵买马', '拥有3名英雄', 201, 0, 'GatherHero', '', 3, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9021, '勤学苦练', '1名英雄达到10级', 201, 0, 'HeroLevelCount', '10', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9022, '精兵', '2名英雄达到3阶', 201, 0, 'HeroRankCount', '3', 2, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9023, '将星', '1名英雄达到2星', 201, 0, 'HeroRatingCount', '2', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9024, '月卡', '月卡每日领取', 201, 0, 'MonthCard', '', 1, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9025, '至尊卡', '至尊卡每日领取', 201, 0, 'ExtremeCard', '', 1, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9026, '战力', '战斗力达到1', 201, 0, 'AtBattlePoint', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9027, 'VIP3', 'VIP等级达到3级', 201, 0, 'AtVIPLevel', '', 3, 0, '[[2,10]]', '充值', 'Diamond', '');
