@@ -79,5 +79,34 @@ namespace BronzeKnight.Tests
                 Assert.Equal("0/3", Client.Task[9027].ProgressStr);
             }
         }
+
+        [Fact]
+        public void Task_checkers_of_pay_count_a_top_up()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Bag"]["11"] = 10;
+                game.EnterGame();
+                Assert.Equal("0/6", Client.Task[9040].ProgressStr);
+                Assert.Equal("0/100", Client.Task[9041].ProgressStr);
+                OpenTopUpAndPress60Gems(game);
+                Assert.True(game.RunUntil(() => Client.Task[9040].State == TaskState.Completed));
+                Assert.Equal("60/100", Client.Task[9041].ProgressStr);
+                Assert.Equal(TaskState.Completed, Client.Task[9042].State);
+                Assert.Equal("6/6", Client.Task[9043].ProgressStr); // 6 cash tickets paid
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return game.Server.State.Player(10001)["Task"]?["Stat"]?["PayGemStatis"] != null;
+                }));
+                lock (game.Server.State.Sync)
+                {
+                    var stat = game.Server.State.Player(10001)["Task"]["Stat"];
+                    Assert.Equal(6, (int)stat["PayStatis"]);
+                    Assert.Equal(60, (int)stat["PayGemStatis"]);
+                }
+            }
+        }
     }
 }

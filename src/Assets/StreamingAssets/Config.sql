@@ -1050,3 +1050,7 @@ INSERT INTO Task VALUES (9024, '月卡', '月卡每日领取', 201, 0, 'MonthCar
 INSERT INTO Task VALUES (9025, '至尊卡', '至尊卡每日领取', 201, 0, 'ExtremeCard', '', 1, 0, '[[2,10]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (9026, '战力', '战斗力达到1', 201, 0, 'AtBattlePoint', '', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9027, 'VIP3', 'VIP等级达到3级', 201, 0, 'AtVIPLevel', '', 3, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9040, '累计充值', '累计充值6元', 201, 0, 'PayStatis', '', 6, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9041, '钻石充值', '累计充值100钻石', 201, 0, 'PayGemStatis', '', 100, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9042, '付费钻石', '付费钻石达到60', 201, 0, 'PayGem', '', 60, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9043, '元宝消耗', '消耗元宝6', 201, 0, 'CashConsume', '', 6, 0, '[[2,10]]', '充值', 'Diamond', '');
