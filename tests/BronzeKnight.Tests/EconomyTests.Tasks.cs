@@ -1,5 +1,7 @@
 using BronzeKnight.Host;
 using GameClient;
+using System.Text.Json.Nodes;
+using UI;
 using Xunit;
 
 namespace BronzeKnight.Tests
@@ -105,6 +107,44 @@ namespace BronzeKnight.Tests
                     var stat = game.Server.State.Player(10001)["Task"]["Stat"];
                     Assert.Equal(6, (int)stat["PayStatis"]);
                     Assert.Equal(60, (int)stat["PayGemStatis"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Task_checkers_of_campaigns_count_a_sweep()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Campaign"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                game.EnterGame();
+                Assert.Equal("3/6", Client.Task[9055].ProgressStr);
+                Assert.Equal("3/6", Client.Task[9056].ProgressStr);
+                UIInfo.BattleLevel = null;
+                UIInfo.ShowChapterType = CampaignType.Normal;
+                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
+                Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog")));
+                Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/SweepButton");
+
+                Assert.True(game.RunUntil(() => Client.Task[9050].State == TaskState.Completed));
+                Assert.Equal(TaskState.Completed, Client.Task[9051].State);
+                Assert.Equal("0/1", Client.Task[9052].ProgressStr);
+                Assert.Equal("0/1", Client.Task[9053].ProgressStr);
+                Assert.Equal("0/1", Client.Task[9054].ProgressStr);
+                Assert.Equal("3/6", Client.Task[9055].ProgressStr);
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return game.Server.State.Player(10001)["Task"]?["Stat"]?["FinishCampaign_101"] != null;
+                }));
+                lock (game.Server.State.Sync)
+                {
+                    var stat = game.Server.State.Player(10001)["Task"]["Stat"];
+                    Assert.Equal(1, (int)stat["PlayCampaign"]);
+                    Assert.Null(stat["PlayElite"]);
                 }
             }
         }

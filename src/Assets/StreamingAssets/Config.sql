@@ -1054,3 +1054,10 @@ INSERT INTO Task VALUES (9040, '累计充值', '累计充值6元', 201, 0, 'PayS
 INSERT INTO Task VALUES (9041, '钻石充值', '累计充值100钻石', 201, 0, 'PayGemStatis', '', 100, 0, '[[2,10]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (9042, '付费钻石', '付费钻石达到60', 201, 0, 'PayGem', '', 60, 0, '[[2,10]]', '充值', 'Diamond', '');
 INSERT INTO Task VALUES (9043, '元宝消耗', '消耗元宝6', 201, 0, 'CashConsume', '', 6, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9050, '征战', '完成1次战役', 201, 0, 'PlayCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9051, '林间小道', '完成1次1-1', 201, 0, 'FinishCampaign', '101', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9052, '废弃营地', '完成1次1-2', 201, 0, 'FinishCampaign', '102', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9053, '精英', '完成1次精英战役', 201, 0, 'PlayElite', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9054, '团队战役', '完成1次团队战役', 201, 0, 'PlayGuildCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9055, '第一章', '第一章获得6星', 201, 0, 'ChapterStarGet', '1', 6, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9056, '星数', '战役总星数达到6', 201, 0, 'TotalCampaignRank', '', 6, 0, '[[2,10]]', '前往', 'Campaign', '');
