@@ -31,12 +31,14 @@ namespace BronzeKnight.Tests
                 Client.EventMgr.SendEvent(EventEnum.Game_WorldBoss_Enter, 1);
                 Client.EventMgr.SendEvent(EventEnum.Game_Glory_End, false);
                 Client.EventMgr.SendEvent(EventEnum.Altar_Call_10, 1, 10);
+                Client.EventMgr.SendEvent(EventEnum.Mercenary_End);
 
                 Assert.True(game.RunUntil(() => Client.Task[9001].State == TaskState.Completed));
-                foreach (var id in new[] { 9002, 9003, 9005, 9006, 9008, 9009, 9010, 9011 })
+                foreach (var id in new[] { 9002, 9003, 9005, 9006, 9008, 9009, 9010, 9011, 9012 })
                     Assert.Equal(TaskState.Completed, Client.Task[id].State);
                 Assert.Equal("1/2", Client.Task[9004].ProgressStr);
                 Assert.Equal("0/1", Client.Task[9007].ProgressStr);
+                Assert.Equal("0/100", Client.Task[9013].ProgressStr);
                 Client.EventMgr.SendEvent(EventEnum.Game_Mine_End, true, MineOperationType.Attack);
                 Assert.Equal(TaskState.Completed, Client.Task[9007].State);
                 Assert.True(game.RunUntil(() =>
@@ -79,6 +81,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("未购买", Client.Task[9025].ProgressStr);
                 Assert.Equal(TaskState.Completed, Client.Task[9026].State);
                 Assert.Equal("0/3", Client.Task[9027].ProgressStr);
+                Assert.Equal("已签到", Client.Task[9028].ProgressStr);
             }
         }
 
@@ -92,11 +95,14 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Assert.Equal("0/6", Client.Task[9040].ProgressStr);
                 Assert.Equal("0/100", Client.Task[9041].ProgressStr);
+                Assert.Equal("10/10", Client.Task[9044].ProgressStr);
                 OpenTopUpAndPress60Gems(game);
                 Assert.True(game.RunUntil(() => Client.Task[9040].State == TaskState.Completed));
                 Assert.Equal("60/100", Client.Task[9041].ProgressStr);
                 Assert.Equal(TaskState.Completed, Client.Task[9042].State);
                 Assert.Equal("6/6", Client.Task[9043].ProgressStr); // 6 cash tickets paid
+                Assert.Equal("4/10", Client.Task[9044].ProgressStr);
+                Assert.Equal(TaskState.Doing, Client.Task[9044].State);
                 Assert.True(game.RunUntil(() =>
                 {
                     lock (game.Server.State.Sync)

@@ -1061,3 +1061,7 @@ INSERT INTO Task VALUES (9053, '精英', '完成1次精英战役', 201, 0, 'Play
 INSERT INTO Task VALUES (9054, '团队战役', '完成1次团队战役', 201, 0, 'PlayGuildCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
 INSERT INTO Task VALUES (9055, '第一章', '第一章获得6星', 201, 0, 'ChapterStarGet', '1', 6, 0, '[[2,10]]', '前往', 'Campaign', '');
 INSERT INTO Task VALUES (9056, '星数', '战役总星数达到6', 201, 0, 'TotalCampaignRank', '', 6, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9012, '佣兵', '雇佣1次佣兵', 201, 0, 'MercenaryTimes', '', 1, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9013, '角斗积分', '今日角斗积分达到100', 201, 0, 'MeleeTotalScore', '', 100, 0, '[[2,10]]', '前往', '', '');
+INSERT INTO Task VALUES (9028, '首日登录', '第1天登录', 201, 0, 'DaySinceEnter', '1', 1, 0, '[[2,10]]', '', '', '');
+INSERT INTO Task VALUES (9044, '代金券', '拥有10张代金券', 201, 0, 'GatherItem', '11', 10, 0, '[[2,10]]', '', '', '');
