@@ -32,6 +32,7 @@ namespace BronzeKnight.Tests
                 Client.EventMgr.SendEvent(EventEnum.Game_Glory_End, false);
                 Client.EventMgr.SendEvent(EventEnum.Altar_Call_10, 1, 10);
                 Client.EventMgr.SendEvent(EventEnum.Mercenary_End);
+                Client.EventMgr.SendEvent(EventEnum.Hero_IntensifyEquipment, new object[] { 1001, 0, 1, 3 });
 
                 Assert.True(game.RunUntil(() => Client.Task[9001].State == TaskState.Completed));
                 foreach (var id in new[] { 9002, 9003, 9005, 9006, 9008, 9009, 9010, 9011, 9012 })
@@ -39,6 +40,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("1/2", Client.Task[9004].ProgressStr);
                 Assert.Equal("0/1", Client.Task[9007].ProgressStr);
                 Assert.Equal("0/100", Client.Task[9013].ProgressStr);
+                Assert.Equal("2/3", Client.Task[9014].ProgressStr);
                 Client.EventMgr.SendEvent(EventEnum.Game_Mine_End, true, MineOperationType.Attack);
                 Assert.Equal(TaskState.Completed, Client.Task[9007].State);
                 Assert.True(game.RunUntil(() =>
@@ -53,6 +55,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)stat["GuildDonate"]);
                     Assert.Equal(1, (int)stat["PlayArena"]);
                     Assert.Equal(10, (int)stat["AltarCall"]);
+                    Assert.Equal(2, (int)stat["IntensifyRuneStone"]);
                     Assert.Equal(1, (int)stat["MineAttack_2"]);
                 }
             }

@@ -1065,3 +1065,4 @@ INSERT INTO Task VALUES (9012, '佣兵', '雇佣1次佣兵', 201, 0, 'MercenaryT
 INSERT INTO Task VALUES (9013, '角斗积分', '今日角斗积分达到100', 201, 0, 'MeleeTotalScore', '', 100, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9028, '首日登录', '第1天登录', 201, 0, 'DaySinceEnter', '1', 1, 0, '[[2,10]]', '', '', '');
 INSERT INTO Task VALUES (9044, '代金券', '拥有10张代金券', 201, 0, 'GatherItem', '11', 10, 0, '[[2,10]]', '', '', '');
+INSERT INTO Task VALUES (9014, '强化符石', '符石强化3级', 201, 0, 'IntensifyRuneStone', '', 3, 0, '[[2,10]]', '前往', '', '');
