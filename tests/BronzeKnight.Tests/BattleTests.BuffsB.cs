@@ -21,17 +21,7 @@ namespace BronzeKnight.Tests
         /// </summary>
         private static void StartGolemLevel(Game game, out Hero knight, out Enemy golem, params (int id, int rating)[] team)
         {
-            SetTeam(game, team);
-            lock (game.Server.State.Sync)
-            {
-                var player = game.Server.State.Players["10001"];
-                player["Player"]["Level"] = 5;
-                var cleared = new JsonObject();
-                foreach (int id in new[] { 101, 102, 103, 201, 202, 203, 204, 205, 206 })
-                    cleared[id.ToString()] = JsonNode.Parse("{\"ClearRank\": 3}");
-                player["Campaign"]["Info"] = cleared;
-            }
-            StartLevel(game, 207);
+            StartClearedLevel(game, 207, team);
             // the heroes cast only what the test casts
             if (GameManager.ins.AutoUseSkill)
                 UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);

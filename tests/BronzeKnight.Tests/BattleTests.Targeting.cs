@@ -15,17 +15,7 @@ namespace BronzeKnight.Tests
         /// </summary>
         private static Enemy StartWarlockLevel(Game game, params (int id, int rating)[] team)
         {
-            SetTeam(game, team);
-            lock (game.Server.State.Sync)
-            {
-                var player = game.Server.State.Players["10001"];
-                player["Player"]["Level"] = 5;
-                var cleared = new System.Text.Json.Nodes.JsonObject();
-                foreach (int id in new[] { 101, 102, 103, 201, 202, 203, 204, 205, 206, 207 })
-                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
-                player["Campaign"]["Info"] = cleared;
-            }
-            StartLevel(game, 208);
+            StartClearedLevel(game, 208, team);
             if (GameManager.ins.AutoUseSkill)
                 UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
             Enemy warlock = Enemy.enemies[0];

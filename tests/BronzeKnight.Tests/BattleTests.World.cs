@@ -15,19 +15,7 @@ namespace BronzeKnight.Tests
         /// </summary>
         private static void StartSnowPass(Game game, params (int id, int rating)[] heroes)
         {
-            SetTeam(game, heroes);
-            lock (game.Server.State.Sync)
-            {
-                var player = game.Server.State.Players["10001"];
-                player["Player"]["Level"] = 5;
-                var cleared = new System.Text.Json.Nodes.JsonObject();
-                foreach (int id in new[] { 101, 102, 103 })
-                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
-                for (int id = 201; id < 211; id++)
-                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
-                player["Campaign"]["Info"] = cleared;
-            }
-            StartLevel(game, 211);
+            StartClearedLevel(game, 211, heroes);
         }
 
         /// <summary>

@@ -522,11 +522,11 @@ namespace BronzeKnight.Tests
         private static void StartShamanLevel(Game game, out Hero knight, out Enemy shaman) => StartDuelLevel(game, 205, out knight, out shaman);
 
         /// <summary>
-        /// A chapter-2 level whose one enemy casts the skills under test (the levels before it cleared): the knight alone against him, who is hurt at half his life.
+        /// A chapter-2 level for a level-5 player with the given team, the levels before it cleared.
         /// </summary>
-        private static void StartDuelLevel(Game game, int mapID, out Hero knight, out Enemy enemy)
+        private static void StartClearedLevel(Game game, int mapID, params (int id, int rating)[] team)
         {
-            SetTeam(game, (1001, 3));
+            SetTeam(game, team);
             lock (game.Server.State.Sync)
             {
                 var player = game.Server.State.Players["10001"];
@@ -539,6 +539,14 @@ namespace BronzeKnight.Tests
                 player["Campaign"]["Info"] = cleared;
             }
             StartLevel(game, mapID);
+        }
+
+        /// <summary>
+        /// A chapter-2 level whose one enemy casts the skills under test (the levels before it cleared): the knight alone against him, who is hurt at half his life.
+        /// </summary>
+        private static void StartDuelLevel(Game game, int mapID, out Hero knight, out Enemy enemy)
+        {
+            StartClearedLevel(game, mapID, (1001, 3));
             // the knight casts only what the test casts
             if (GameManager.ins.AutoUseSkill)
                 UICamera.Notify(game.Find(Play + "Auto"), "OnClick", null);
