@@ -393,38 +393,20 @@ namespace BronzeKnight.Tests
             Assert.True(game.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10));
         }
 
-        private static Transform Building(string name)
-        {
-            return BackGroundMovement.instance.transform.Find("Near/" + name);
-        }
-
-        /// <summary>
-        /// A finger down and up on a building of the menu background.
-        /// </summary>
-        private static void Tap(string building)
-        {
-            Camera camera = MenuBackGroundCamera.instance.GetComponent<Camera>();
-            Engine.SetMousePosition(camera.WorldToScreenPoint(Building(building).position));
-            Engine.SetMouseButton(0, true);
-            Launcher.Frame();
-            Engine.SetMouseButton(0, false);
-            Launcher.Frame();
-        }
-
         [Fact]
         public void Tapping_a_building_opens_its_menu_or_tells_it_is_locked()
         {
             using (var game = new Game())
             {
                 EnterMainMenu(game);
-                Assert.Equal((Color)new Color32(200, 200, 200, 255), Building("GuildPVP/Name").GetComponent<SpriteRenderer>().color);
-                Assert.Equal((Color)new Color32(255, 238, 105, 255), Building("Adventure/Name").GetComponent<SpriteRenderer>().color);
+                Assert.Equal((Color)new Color32(200, 200, 200, 255), Game.Building("GuildPVP/Name").GetComponent<SpriteRenderer>().color);
+                Assert.Equal((Color)new Color32(255, 238, 105, 255), Game.Building("Adventure/Name").GetComponent<SpriteRenderer>().color);
 
-                Tap("Expedition");
+                Game.Tap("Expedition");
                 Assert.True(TipShows(game, "该功能尚未开启"));
                 Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
 
-                Tap("Adventure");
+                Game.Tap("Adventure");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure, 5));
                 Assert.True(Launcher.IsShown("UI/Menu/AdventureBoard"));
             }
@@ -461,7 +443,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Mail"] = new System.Text.Json.Nodes.JsonArray();
                 EnterMainMenu(game);
-                SpriteRenderer dot = Building("Mail/Name/RedPoint").GetComponent<SpriteRenderer>();
+                SpriteRenderer dot = Game.Building("Mail/Name/RedPoint").GetComponent<SpriteRenderer>();
                 Assert.True(game.RunUntil(() => dot.color == Color.clear, 5));
 
                 lock (game.Server.State.Sync)
@@ -476,7 +458,7 @@ namespace BronzeKnight.Tests
                 Assert.True(TipShows(game, "收到新的邮件，请注意查收"));
                 Assert.Equal(Color.white, dot.color);
 
-                Tap("Mail");
+                Game.Tap("Mail");
                 Assert.True(game.RunUntil(() => MailListDialog.instance != null && MailListDialog.instance.scrollContent.GetComponentsInChildren<MailListItem>().Length == 1, 5));
                 UICamera.Notify(MailListDialog.instance.scrollContent.GetComponentInChildren<MailListItem>().gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => MailDialog.instance != null && MailDialog.instance.labBody.text == "感谢耐心等待。", 5));
@@ -626,7 +608,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 100, ["Time"] = GameServer.ServerState.Now };
                 EnterMainMenu(game);
-                Tap("Mercenary");
+                Game.Tap("Mercenary");
                 GameObject board = Shown(game, "MercenaryBoard");
                 Assert.Equal(MenuType.Mercenary, MainNGUIController.Instance.CurrentMenuType);
                 Assert.Equal("0", Text(board, "Energy"));

@@ -71,6 +71,24 @@ namespace BronzeKnight.Tests
                 Launcher.Find("UI/Load/TextTip").SetActive(false);
         }
 
+        public static Transform Building(string name)
+        {
+            return BackGroundMovement.instance.transform.Find("Near/" + name);
+        }
+
+        /// <summary>
+        /// A finger down and up on a building of the menu background.
+        /// </summary>
+        public static void Tap(string building)
+        {
+            Camera camera = MenuBackGroundCamera.instance.GetComponent<Camera>();
+            Engine.SetMousePosition(camera.WorldToScreenPoint(Building(building).position));
+            Engine.SetMouseButton(0, true);
+            Launcher.Frame();
+            Engine.SetMouseButton(0, false);
+            Launcher.Frame();
+        }
+
         public bool RunUntil(Func<bool> done, float seconds = 30)
         {
             return Launcher.RunUntil(done, seconds);

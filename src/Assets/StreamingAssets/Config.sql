@@ -864,6 +864,7 @@ INSERT INTO SystemFunc VALUES ('Game.BoostFight', 'Game.BoostFight', NULL, 0, NU
 INSERT INTO SystemFunc VALUES ('Game.AutoFight', 'Game.AutoFight', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('EvilArena', '恶魔竞技场', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Carnival', '开服狂欢', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
+INSERT INTO SystemFunc VALUES ('Conquest', '远征', NULL, 1, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Campaign.ResetElite', 'Campaign.ResetElite', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
 INSERT INTO SystemFunc VALUES ('Buff.VipBuff', 'Buff.VipBuff', NULL, 0, NULL, 'VIPLevel', '', 1, NULL, NULL, NULL, 'VIP1开启');
 INSERT INTO SystemFunc VALUES ('BotArean.BuyTicket', 'BotArean.BuyTicket', NULL, 0, NULL, 'PlayerLevel', '', 1, NULL, NULL, NULL, '团队等级达到1级开启');
