@@ -51,7 +51,53 @@ namespace GameServer
                 return new JsonArray();
             };
 
-            // Player "EvilArena": {IsChampion, PlayTimes}; P = [enemyID]; Msg = [playTimes]
+            // Player "EvilArena": {IsChampion, PlayTimes, Team, ComboSkill}; "EvilArenaDefender" and "EvilArenaChampion": {Player fields, ReignTime(, Team)}
+            // Msg = [isChampion, playTimes, previous champion, [{IsChampion, PlayTimes}, ...] of every player who took part]
+            map["EvilArena.GetState"] = (s, p) =>
+            {
+                var e = Obj(Me(s), "EvilArena");
+                var challengers = new JsonArray();
+                foreach (var player in state.Players)
+                {
+                    var other = player.Value["EvilArena"];
+                    if (other != null)
+                        challengers.Add(new JsonObject { ["IsChampion"] = (bool?)other["IsChampion"] ?? false, ["PlayTimes"] = (int?)other["PlayTimes"] ?? 3 });
+                }
+                return new JsonArray((bool?)e["IsChampion"] ?? false, (int?)e["PlayTimes"] ?? 3, state.Root["EvilArenaChampion"].DeepClone(), challengers);
+            };
+            // Msg = [[heroID, ...], comboSkillID or null]
+            map["EvilArena.GetTeam"] = (s, p) =>
+            {
+                var e = Obj(Me(s), "EvilArena");
+                return new JsonArray(Arr(e, "Team").DeepClone(), e["ComboSkill"]?.DeepClone());
+            };
+            // P = [[heroID, ...], comboSkillID or ""]
+            map["EvilArena.SetTeam"] = (s, p) =>
+            {
+                var e = Obj(Me(s), "EvilArena");
+                e["Team"] = p[0]?.DeepClone() ?? new JsonArray();
+                e["ComboSkill"] = p.Count > 1 && p[1]?.ToString() != "" ? p[1].DeepClone() : null;
+                return new JsonArray();
+            };
+            // Msg = [[defender]]
+            map["EvilArena.RefreshEnemy"] = (s, p) =>
+            {
+                Me(s);
+                return new JsonArray(new JsonArray(state.Root["EvilArenaDefender"].DeepClone()));
+            };
+            // P = [type]; Msg = [[champion, ...]]: the previous champion and the players who are champions now
+            map["EvilArena.GetLeaderBoard"] = (s, p) =>
+            {
+                Me(s);
+                var list = new JsonArray(state.Root["EvilArenaChampion"].DeepClone());
+                foreach (var player in state.Players)
+                {
+                    if ((bool?)player.Value["EvilArena"]?["IsChampion"] ?? false)
+                        list.Add(player.Value["Player"].DeepClone());
+                }
+                return new JsonArray(list);
+            };
+            // P = [enemyID]; Msg = [playTimes]
             map["EvilArena.Start"] = (s, p) =>
             {
                 var e = Obj(Me(s), "EvilArena");
