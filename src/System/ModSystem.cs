@@ -246,6 +246,7 @@ namespace GameClient
             Client.Guild.QueryNewRequest();
             Client.GuildBoss.GetState();
             Client.Mercenary.RefreshInfo();
+            Client.EvilArena.RefreshInfo();
             Client.Activity.QueryActivity();
             Client.LimitHero.Query();
             Client.Carnival.GetCarnival();

@@ -7,6 +7,7 @@ INSERT INTO Icon VALUES (4, 'ItemAtlas', 'Item_MeleeCoin');
 INSERT INTO Icon VALUES (5, 'ItemAtlas', 'Item_ConquestCoin');
 INSERT INTO Icon VALUES (6, 'ItemAtlas', 'Item_GuildCoin');
 INSERT INTO Icon VALUES (7, 'ItemAtlas', 'Item_MineCoin');
+INSERT INTO Icon VALUES (8, 'ItemAtlas', 'Item_BotCoin');
 INSERT INTO Icon VALUES (10, 'ItemAtlas', 'Item_RMB');
 INSERT INTO Icon VALUES (11, 'ItemAtlas', 'Item_CashTicket');
 INSERT INTO Icon VALUES (12, 'ItemAtlas', 'Item_GoldBar');
@@ -47,6 +48,7 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (5, '远古币', 5, '远征商店货币', '', 1, 5, 0, 0, 2, 0, 0, '远征获得', 0, 0, 0, 0, 0),
  (6, '公会币', 6, '公会商店货币', '', 1, 6, 0, 0, 2, 0, 4, '公会获得', 0, 0, 0, 0, 0),
  (7, '魔晶石', 7, '矿场货币', '', 1, 7, 0, 0, 2, 0, 0, '矿场获得', 0, 0, 0, 0, 0),
+ (8, '恶魔币', 8, '恶魔竞技场货币', '', 1, 8, 0, 0, 2, 0, 0, '恶魔竞技场获得', 0, 0, 0, 0, 0),
  (10, '人民币', 10, '充值货币', '', 1, 10, 0, 0, 3, 0, 0, '', 0, 0, 0, 0, 0),
  (11, '代金券', 11, '可代替人民币支付', '', 1, 11, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (12, '金条', 12, '出售可获得大量金币', '', 1, 12, 0, 0, 2, 1, 0, '', 1, 1000, 0, 0, 1),
@@ -165,11 +167,11 @@ INSERT INTO Conquest VALUES (3, 'Conquest_01', 'Audio_Conquest', 0, 10.0, '黄�
 
 -- EvilArena
 CREATE TABLE EvilArena (ID INT PRIMARY KEY, SceneName TEXT, BgMusic TEXT, RoadLine INT, Camera REAL);
-INSERT INTO EvilArena VALUES (1, 'EvilArena_01', 'Audio_Arena', 0, 10.0);
+INSERT INTO EvilArena VALUES (1, 'Arena_01', 'Audio_Arena', 0, 10.0);
 
 -- EvilArenaInfo
 CREATE TABLE EvilArenaInfo (IsChampion BOOL, PlayTimes INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);
-INSERT INTO EvilArenaInfo VALUES (0, 3, 1, 5000, 2, 50, NULL, NULL);
+INSERT INTO EvilArenaInfo VALUES (0, 3, 8, 100, 1, 5000, 2, 50);
 
 -- ChallengersInfo
 CREATE TABLE ChallengersInfo (IsChampion BOOL, PlayTimes INT, Reward1_ID INT, Reward1_Amount INT, Reward2_ID INT, Reward2_Amount INT, Reward3_ID INT, Reward3_Amount INT);

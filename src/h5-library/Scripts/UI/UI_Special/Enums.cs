@@ -419,6 +419,7 @@ namespace UI {
 		GloryTeamBoard,
 		GloryVictoryBoard,
 		GloryDefeatBoard,
+		EvilArenaBoard,
 		LimitHeroBoard,
 		GuildAcrossBoard,
 		MineBoard,

@@ -223,6 +223,15 @@ namespace UI
                         }
                     });
                     break;
+                case MenuType.EvilArenaTeam:
+                    GameClient.Client.EvilArena.SaveDefenceTeam(teamInfo, (ret) =>
+                    {
+                        if (ret)
+                        {
+                            MainNGUIController.Instance.BackTo(MenuType.EvilArena, DialogType.None);
+                        }
+                    });
+                    break;
                 default:
                     break;
             }
