@@ -200,6 +200,7 @@ namespace Game
                     break;
                 case GameMode.Arena:
                 case GameMode.Mine:
+                case GameMode.EvilArena:
                     logic = new GameModeArena();
                     break;
                 case GameMode.GuildAcross:

@@ -175,6 +175,7 @@ namespace Game
             switch (GameManager.ins.GameMode)
             {
                 case GameMode.Arena:
+                case GameMode.EvilArena:
                 case GameMode.MeleePVP:
                 case GameMode.WorldBoss:
                 case GameMode.Tutorial:

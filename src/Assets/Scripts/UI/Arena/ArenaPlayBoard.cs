@@ -58,7 +58,13 @@ namespace UI
 
         public void IniHeroInfo()
         {
-            if (Client.Game.Mode != GameMode.Mine)
+            if (Client.Game.Mode == GameMode.EvilArena)
+            {
+                IniTeamInfo(0, Client.Me, Client.EvilArena.EvilArenaInfo.BattleTeam);
+                IniTeamInfo(1, Client.EvilArena.EnemyPlayers, Client.EvilArena.EnemyPlayers.Team);
+                InitEnemyBuff(Client.EvilArena.EnemyPlayers.Team);
+            }
+            else if (Client.Game.Mode != GameMode.Mine)
             {
                 IniTeamInfo(0, Client.Me, Client.Arena.ArenaInfo.BattleTeam);
                 IniTeamInfo(1, Client.Arena.ArenaInfo.EnemyPlayer, Client.Arena.ArenaInfo.EnemyPlayer.Team);

@@ -414,6 +414,7 @@ namespace UI
                 case GameMode.Arena:
                 case GameMode.GuildAcross:
                 case GameMode.Mine:
+                case GameMode.EvilArena:
                     MenuRootController.instance.ShowMenu(MenuType.ArenaPlay);
                     break;
                 case GameMode.MeleePVP:
@@ -470,6 +471,7 @@ namespace UI
                 case GameMode.Conquest:
                 case GameMode.GuildAcross:
                 case GameMode.Mine:
+                case GameMode.EvilArena:
                     MenuRootController.instance.ShowMenu(MenuType.ArenaVictory);
                     break;
                 case GameMode.Glory:
@@ -626,6 +628,7 @@ namespace UI
                 case GameMode.Arena:
                 case GameMode.GuildAcross:
                 case GameMode.Mine:
+                case GameMode.EvilArena:
                     LoadRootController.instance.ShowLoad(LoadType.Loading, true);
                     StartCoroutine(ExitGameToUI(type, Client.Game.Mode, ngui));
                     break;
@@ -755,6 +758,10 @@ namespace UI
                     break;
                 case GameMode.Mine:
                     MainNGUIController.Instance.BackToMainMenu(MenuType.Mine, DialogType.None);
+                    Client.Game.CloseGame();
+                    break;
+                case GameMode.EvilArena:
+                    MainNGUIController.Instance.BackToMainMenu(MenuType.EvilArena, DialogType.None);
                     Client.Game.CloseGame();
                     break;
                 default:
