@@ -14,7 +14,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 GameObject gold = Shown(game, "GoldDialog");
                 Press(gold, "ContinueButton");
                 GameObject ask = Shown(game, "GoldContinueDialog");
@@ -47,7 +47,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 5, ["Time"] = GameServer.ServerState.Now };
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Stamina, false);
+                Launcher.Press("UI/Menu/TopBoard/Stamina/Add");
                 GameObject dialog = Shown(game, "StaminaDialog");
                 game.RunUntil(() => false, 0.2f);
                 Assert.Equal("[41B400]5/" + (int)Client.Me.Stamina.MaxValue + "[-]", Text(dialog, "CurrentStamina"));
@@ -66,7 +66,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
 
-                DialogRootController.instance.ShowDialog(DialogType.Stamina, false);
+                Launcher.Press("UI/Menu/TopBoard/Stamina/Add");
                 dialog = Shown(game, "StaminaDialog");
                 game.RunUntil(() => false, 0.2f);
                 Assert.Equal("1/1", Text(dialog, "BuyCount"));
@@ -85,8 +85,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Bag"]["12"] = 3;
                 game.EnterGame();
-                UIInfo.ShowShopType = ShopType.Normal;
-                MenuRootController.instance.ShowMenu(MenuType.NormalStore, false, 1);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Store");
                 GameObject dialog = Shown(game, "SellGoldItemDialog");
                 Assert.Equal("3000", Text(dialog, "Price"));
                 SellGoldItem row = dialog.GetComponentInChildren<SellGoldItem>();
@@ -109,7 +108,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                UICamera.Notify(new GameObject("SignInButton").AddComponent<SignInButton>().gameObject, "OnClick", null);
+                Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
                 Assert.True(game.RunUntil(() => SignInDialog.instance != null && SignInDialog.instance.scrollContent.getItemList().Length == 7));
                 UICamera.Notify(SignInDialog.instance.scrollContent.getItemList()[1].gameObject, "OnClick", null);
 
@@ -130,7 +129,8 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Bag"]["41"] = 3;
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Package, true);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Change");
+                Launcher.Press("UI/Menu/BattleBottomBoard/Menu/Package");
                 Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
                 foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
                 {
@@ -165,7 +165,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Hero"]["1001"]["Equip"] = new System.Text.Json.Nodes.JsonArray(0, 0, 0, 0, 0, 0);
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Hero");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
                 Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard") && game.Text("UI/Menu/CharacterBoard/State/Lv") != ""));
@@ -191,13 +191,9 @@ namespace BronzeKnight.Tests
                 const string sweep = "UI/Dialog/Panel1/SweepDialog";
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
-                game.EnterGame();
-                UIInfo.BattleLevel = null;
-                UIInfo.ShowChapterType = CampaignType.Normal;
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
-                Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog")));
+                EnterMainMenu(game);
+                OpenFirstLevel(game);
+                Assert.True(Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog"));
                 Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/SweepButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep && Launcher.IsShown(sweep + "/QuickButton")));
                 Assert.False(Launcher.IsShown(sweep + "/Part2"));

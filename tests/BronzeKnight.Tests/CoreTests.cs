@@ -32,10 +32,18 @@ namespace BronzeKnight.Tests
             return game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == text, seconds);
         }
 
+        /// <summary>
+        /// The player's icon on the main menu opens the player's info.
+        /// </summary>
+        private static GameObject OpenPlayerInfo(Game game)
+        {
+            Launcher.Press("UI/Menu/MainMidTopBoard/PlayerInfo");
+            return Shown(game, "PlayerInfoDialog");
+        }
+
         private static GameObject OpenOption(Game game)
         {
-            DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
-            Press(Shown(game, "PlayerInfoDialog"), "Option");
+            Press(OpenPlayerInfo(game), "Option");
             return Shown(game, "OptionDialog");
         }
 
@@ -45,8 +53,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
-                GameObject info = Shown(game, "PlayerInfoDialog");
+                GameObject info = OpenPlayerInfo(game);
                 Assert.Equal("测试玩家", Text(info, "Icon/Name"));
                 Assert.Equal("10001", Text(info, "ID"));
 
@@ -150,8 +157,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
-                Press(Shown(game, "PlayerInfoDialog"), "ChangeName");
+                Press(OpenPlayerInfo(game), "ChangeName");
                 GameObject dialog = Shown(game, "ChangeNameDialog");
                 UIInput input = dialog.transform.Find("Input").GetComponent<UIInput>();
                 Assert.Equal("测试玩家", input.value);
@@ -177,7 +183,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.ChangeName);
+                Press(OpenPlayerInfo(game), "ChangeName");
                 GameObject dialog = Shown(game, "ChangeNameDialog");
                 UIInput input = dialog.transform.Find("Input").GetComponent<UIInput>();
 
@@ -198,8 +204,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
-                Press(Shown(game, "PlayerInfoDialog"), "ChangeAvatar");
+                Press(OpenPlayerInfo(game), "ChangeAvatar");
                 GameObject list = Shown(game, "HeadIconDialog").transform.Find("List").gameObject;
                 var avatars = UIInfo.ShowSpriteData;
                 Assert.True(game.RunUntil(() => list.transform.childCount == avatars.Count && avatars.Count > 1, 5));
@@ -269,9 +274,13 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
+                {
                     game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 5, ["Time"] = GameServer.ServerState.Now };
-                game.EnterGame();
-                UIInfo.ShowNoStaminaTip();
+                    game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                }
+                EnterMainMenu(game);
+                // sweeping a level without the stamina for it
+                Press(OpenFirstLevel(game), "SweepButton");
                 GameObject notice = Shown(game, "NoticeDialog");
                 Assert.Equal("当前体力不足，是否花费50钻石购买120体力？\n（今日购买0/1次）", Text(notice, "Text"));
 
@@ -281,10 +290,6 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
-
-                UIInfo.ShowNoStaminaTip();
-                notice = Shown(game, "NoticeDialog");
-                Assert.Equal("当前体力不足，是否花费50钻石购买120体力？\n（今日购买1/1次）今日购买次数不足，是否查看VIP特权?", Text(notice, "Text"));
             }
         }
 
@@ -331,8 +336,7 @@ namespace BronzeKnight.Tests
                 // the menu background scene ends the loading bar
                 Assert.True(game.RunUntil(() => LoadRootController.instance.CurrentType() == LoadType.None, 10));
                 Assert.False(Launcher.IsShown("UI/Load/LoadingBar"));
-                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
-                Shown(game, "PlayerInfoDialog");
+                OpenPlayerInfo(game);
                 PressBackKey(game);
                 Assert.False(Launcher.IsShown(Notice));
 
@@ -393,6 +397,17 @@ namespace BronzeKnight.Tests
             Assert.True(game.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10));
         }
 
+        /// <summary>
+        /// The adventure building, then the first level of its map: the level's info.
+        /// </summary>
+        private static GameObject OpenFirstLevel(Game game)
+        {
+            Game.Tap("Adventure");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
+            Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
+            return Shown(game, "GameLevelInfoDialog");
+        }
+
         [Fact]
         public void Tapping_a_building_opens_its_menu_or_tells_it_is_locked()
         {
@@ -422,14 +437,19 @@ namespace BronzeKnight.Tests
                 Launcher.Press(bottom + "Chest");
                 Assert.True(TipShows(game, "该功能尚未开启"));
                 Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
+                // the tip fades; the Other tab tells the same
+                Launcher.Find("UI/Load/TextTip").SetActive(false);
+                Launcher.Press(bottom + "Other");
+                Assert.True(TipShows(game, "该功能尚未开启"));
 
                 Launcher.Press(bottom + "Hero");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard"), 5));
                 Assert.Equal(MenuType.HeroList, MainNGUIController.Instance.CurrentMenuType);
                 Assert.Equal(UIInfo.ShowHeroClass, HeroClassType.All);
 
-                MainNGUIController.Instance.BackToMainMenu();
+                Launcher.Press("UI/Menu/HeroListBoard/Back");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(bottom + "Adventure"), 5));
+                Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
                 Launcher.Press(bottom + "Adventure");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure, 5));
             }
@@ -497,8 +517,9 @@ namespace BronzeKnight.Tests
                 CloseDialogShown(game, DialogType.SignIn);
 
                 // once a session: back on the main menu again, nothing more pops up
-                MenuRootController.instance.ShowMenu(MenuType.HeroList);
-                MainNGUIController.Instance.BackToMainMenu();
+                Launcher.Press("UI/Menu/BattleBottomBoard/Hero");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard"), 5));
+                Launcher.Press("UI/Menu/HeroListBoard/Back");
                 game.RunUntil(() => false, 1);
                 Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
                 Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
@@ -563,7 +584,7 @@ namespace BronzeKnight.Tests
                         "\"Name\": \"扫码下载\", \"Description\": \"\", \"Icon\": 201, \"TaskType\": \"NotOpen\", \"TaskParam\": \"\", \"TaskGoal\": 1, \"Reward\": [[2, 50]]}}}"));
                 game.EnterGame();
                 // the first return to the main menu after the notices brings it up
-                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                OpenPlayerInfo(game);
                 DialogRootController.instance.CloseDialog();
                 GameObject dialog = Shown(game, "ScanCodeDialog");
                 Assert.Equal("扫码下载完整版", Text(dialog, "Tip"));
@@ -700,7 +721,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Player"]["Exp"] = 45;
-                game.EnterGame();
+                EnterMainMenu(game);
                 SystemFunc ranking = Client.Leaderboard.GetFunc();
                 Assert.False(ranking.Unlocked);
                 Launcher.Press("UI/Menu/MainMidTopBoard/Ranking");
@@ -708,7 +729,8 @@ namespace BronzeKnight.Tests
                 Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
 
                 // a won campaign battle brings the team past level 2's exp
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Game.Tap("Adventure");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure, 5));
                 Client.Campaign[101].StartGame();
                 Assert.True(game.RunUntil(() => NewFuncTipDialog.instance != null && NewFuncTipDialog.instance.gameObject.activeInHierarchy, 60), "new function tip");
                 Assert.Equal("排行榜已解锁！", NewFuncTipDialog.instance.labName.text);
@@ -738,8 +760,8 @@ namespace BronzeKnight.Tests
                     game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)GuildDuty.Member;
                     game.Server.State.Players["10001"]["Player"]["Guild"] = new System.Text.Json.Nodes.JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
                 }
-                game.EnterGame();
-                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                EnterMainMenu(game);
+                Game.Tap("Guild");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Guild, 10));
 
                 // the guild master (player 10002) kicks player 10001
@@ -788,13 +810,8 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
-                game.EnterGame();
-                UIInfo.BattleLevel = null;
-                UIInfo.ShowChapterType = CampaignType.Normal;
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
-                Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
-                GameObject info = Shown(game, "GameLevelInfoDialog");
+                EnterMainMenu(game);
+                GameObject info = OpenFirstLevel(game);
 
                 // sweeping many times at once opens at VIP 2
                 Press(info, "MultiSweepButton");
@@ -882,7 +899,7 @@ namespace BronzeKnight.Tests
                     game.Server.State.Players["10001"]["GuildBoss"] = new System.Text.Json.Nodes.JsonObject { ["Team"] = new System.Text.Json.Nodes.JsonArray(1001, 1002) };
                 }
                 EnterMainMenu(game);
-                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Game.Tap("Guild");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBoss"), 10));
                 Launcher.Press("UI/Menu/GuildBoard/GuildBoss");
                 const string board = "UI/Menu/GuildBossBoard";

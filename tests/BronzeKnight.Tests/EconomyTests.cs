@@ -199,22 +199,13 @@ namespace BronzeKnight.Tests
             }
         }
 
-        /// <summary>
-        /// Presses a button of the given kind, as it sits on the main menu.
-        /// </summary>
-        private static void Press<T>() where T : MonoBehaviour
-        {
-            var button = new GameObject(typeof(T).Name).AddComponent<T>();
-            UICamera.Notify(button.gameObject, "OnClick", null);
-        }
-
         [Fact]
         public void Monthly_sign_in_gives_todays_reward()
         {
             using (var game = new Game())
             {
                 game.EnterGame();
-                Press<SignInButton>();
+                Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn
                     && SignInDialog.instance.scrollContent.getItemList().Length == 7));
                 Assert.Equal(System.DateTime.Now.Month + "月签到奖励", SignInDialog.instance.labTitle.text);
@@ -237,7 +228,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                Press<SignInButton>();
+                Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
                 SignInDialog.instance.TodySiginButton();
                 Assert.True(game.RunUntil(() => Client.Task[101].State == TaskState.Completed));
@@ -300,7 +291,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                Press<ShowVIPButton>();
+                Launcher.Press("UI/Menu/MainMidTopBoard/VIP");
                 Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.labTitle.text == "特权"));
                 var vip = DiamondDialog.instance.widVIP.GetComponent<VIPInfoShow>();
                 Assert.True(vip.gameObject.activeInHierarchy);
@@ -323,7 +314,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                Press<TurntableButton>();
+                Launcher.Press("UI/Menu/MainMidTopBoard/Turntable");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Turntable));
                 var dialog = TurntableDialog.instance;
                 Assert.Equal("2/2", dialog.labRemainTimes.text);
@@ -354,7 +345,7 @@ namespace BronzeKnight.Tests
                     game.Server.State.Root["Turntable"]["VipLimit"] = "3";
                 }
                 game.EnterGame();
-                Press<TurntableButton>();
+                Launcher.Press("UI/Menu/MainMidTopBoard/Turntable");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Turntable));
                 var dialog = TurntableDialog.instance;
                 Assert.Equal("6元", dialog.labRMB.text);
