@@ -207,7 +207,7 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Main_menu_player_icon_and_gem_plus_open_their_dialogs()
+        public void Main_menu_player_icon_and_gem_plus_open_their_dialogs_and_the_player_info_the_guild()
         {
             using (var game = new Game())
             {
@@ -224,6 +224,12 @@ namespace BronzeKnight.Tests
                 Launcher.Press("UI/Menu/TopBoard/Gem/Add");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Diamond));
                 Assert.False(UIInfo.IsShowVIPInfo);
+                DialogRootController.instance.CloseDialog();
+
+                // with no guild, the player's info offers to find one
+                Press(OpenPlayerInfo(game), "NoGuild");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildEnter));
+                Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
             }
         }
     }

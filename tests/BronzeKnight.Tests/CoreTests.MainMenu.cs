@@ -114,8 +114,9 @@ namespace BronzeKnight.Tests
                 Assert.True(Launcher.IsShown(TopRight + "SystemInfo/Wifi"));
                 Assert.Equal(1f, game.Find(TopRight + "SystemInfo/Power").GetComponent<UIProgressBar>().value);
 
-                // the button folds it away and opens it again
+                // the button folds it away (with a click) and opens it again
                 Launcher.Press(TopRight + "Button");
+                Assert.Equal("Audio_Normal_Button", game.Find("Client/Audio/Shot").GetComponent<AudioSource>().oneShots.Last().name);
                 Assert.True(game.RunUntil(() => !task.enabled, 5));
                 Assert.Equal(0f, task.GetComponent<UISprite>().alpha);
                 Assert.Equal(1f, game.Find(TopRight + "Button/RedPoint").GetComponent<UISprite>().alpha);

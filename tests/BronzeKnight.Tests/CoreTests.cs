@@ -247,7 +247,7 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Switch_account_goes_back_to_the_login_page()
+        public void Switch_account_and_logout_go_back_to_the_login_page()
         {
             using (var game = new Game())
             {
@@ -265,6 +265,13 @@ namespace BronzeKnight.Tests
                 // and in again
                 game.EnterGame();
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "500"));
+
+                // logging out takes the player there too
+                Press(OpenOption(game), "Logout");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "是否确定注销登录？"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                Assert.False(Client.Ins.Inited);
             }
         }
 
@@ -941,6 +948,39 @@ namespace BronzeKnight.Tests
             }
         }
 
+        /// <summary>
+        /// The address the press opens in the browser.
+        /// </summary>
+        private static string OpenedUrl(System.Action press)
+        {
+            string opened = null;
+            Application.LogCallback log = (text, stack, type) =>
+            {
+                if (text.StartsWith("OpenURL: "))
+                    opened = text.Substring(9);
+            };
+            Application.logMessageReceived += log;
+            try
+            {
+                press();
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
+            }
+            return opened;
+        }
+
+        [Fact]
+        public void Reset_password_link_on_the_login_page_opens_the_reset_page()
+        {
+            using (var game = new Game())
+            {
+                string opened = OpenedUrl(() => Launcher.Press(Game.LoginPage + "/ResetPassword"));
+                Assert.Equal(game.Server.Url + "/resetpwd", opened);
+            }
+        }
+
         [Fact]
         public void Back_on_the_server_list_goes_to_the_login_page()
         {
@@ -967,10 +1007,14 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Notices[0]["content"] = "祝您游戏愉快！[url=https://bk.example/news]官网[/url]";
                 game.Login("test", "123456");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/GameNotice")));
-                Assert.Equal("[b]欢迎来到青铜骑士[/b]\n本服为测试服务器，祝您游戏愉快！", game.Text("UI/Load/GameNotice/Content"));
+                Assert.Equal("[b]欢迎来到青铜骑士[/b]\n祝您游戏愉快！[url=https://bk.example/news]官网[/url]", game.Text("UI/Load/GameNotice/Content"));
                 Assert.False(Launcher.IsShown("UI/Load/GameNotice/Pic"));
+                // a link in the text opens its page
+                Assert.Equal("https://bk.example/news", OpenedUrl(() => Launcher.Press("UI/Load/GameNotice/Content")));
 
                 Launcher.Press("UI/Load/GameNotice/Close");
                 Assert.False(Launcher.IsShown("UI/Load/GameNotice"));
