@@ -16,7 +16,7 @@ namespace BronzeKnight.Tests
         /// </summary>
         private static void OpenHeroScreen(Game game, string id)
         {
-            MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+            HeroTests.OpenHeroList(game);
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/" + id)));
             Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/" + id);
             Assert.True(game.RunUntil(() => Launcher.IsShown(HeroBoard) && UIInfo.ShowHeroInfo.Data.ID.ToString() == id && game.Text(HeroBoard + "/State/Lv") != ""));
@@ -48,6 +48,9 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(info, "OnPress", true);
                 Assert.Equal(DialogType.SkillInfoTip, MainNGUIController.Instance.CurrentDialogType);
                 Assert.Same(UIInfo.ShowHeroInfo.Skills[0], UIInfo.ShowTipSkillInfo);
+                Assert.True(game.RunUntil(() => GameObject.Find("SkillInfoTipDialog") != null), "skill tip");
+                Assert.Equal("重击", DialogText("SkillInfoTipDialog", "Tip/Name"));
+                Assert.Equal(UIInfo.ShowHeroInfo.Skills[0].GetDescription(), DialogText("SkillInfoTipDialog", "Tip/Description"));
                 UICamera.Notify(info, "OnPress", false);
                 Assert.Equal(DialogType.None, MainNGUIController.Instance.CurrentDialogType);
 
@@ -77,7 +80,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") == null));
 
                 // the ranger's multi-shot becomes the skill he casts beside the leader
-                OpenHeroScreen(game, "1002");
+                Launcher.Press(HeroBoard + "/NextRight");
+                Assert.Equal(1002, UIInfo.ShowHeroInfo.Data.ID);
                 UICamera.Notify(game.Find(HeroBoard + "/Skill/Skill1/Icon"), "OnClick", null);
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") != null), "skill dialog");
                 Assert.Equal("多重射击", DialogText("SetMainSkillDialog", "Name"));
@@ -228,8 +232,7 @@ namespace BronzeKnight.Tests
             {
                 const string Arena = "UI/Menu/ArenaBoard";
                 game.EnterGame();
-                UIInfo.CanUpdateEnemy = true;
-                MenuRootController.instance.ShowMenu(MenuType.Arena, true, 1);
+                HeroTests.TapBuilding(game, "Arena");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && !UIInfo.CanUpdateEnemy), "opponents");
                 Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name"));
                 lock (game.Server.State.Sync)

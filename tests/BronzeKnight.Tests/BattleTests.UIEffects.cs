@@ -14,6 +14,26 @@ namespace BronzeKnight.Tests
             return MainNGUICamera.instance.NguiCamera.eventReceiverMask;
         }
 
+        // the alchemy dialog, as the altar offers it when the gold is short for ten calls
+        private static void OpenGoldDialog(Game game)
+        {
+            HeroTests.TapBuilding(game, "Altar");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AltarBoard"), 5), "altar");
+            Launcher.Press("UI/Menu/AltarBoard/Altar0/Call10");
+            Assert.True(game.RunUntil(() => GameObject.Find("NoticeDialog") != null, 5), "alchemy offered");
+            UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+        }
+
+        // the gem page from the top bar's gem button, and its 60-gem order
+        private static BaseListItem GemOrder(Game game)
+        {
+            Launcher.Press("UI/Menu/TopBoard/Gem/Add");
+            BaseListItem row = null;
+            Assert.True(game.RunUntil(() => DiamondDialog.instance != null && (row = DiamondDialog.instance.showDiamond.scrollContent.getItemList()
+                .FirstOrDefault(r => r.transform.Find("Amount").GetComponent<UILabel>().text == "60钻石")) != null, 10), "gem orders listed");
+            return row;
+        }
+
         // frames for this much game time
         private static void Frames(float seconds)
         {
@@ -27,7 +47,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                OpenGoldDialog(game);
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.gameObject.activeInHierarchy, 5));
                 Transform dialog = GoldDialog.instance.transform;
                 var effect = dialog.GetComponent<UIEffectDialog>();
@@ -94,10 +114,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                UIInfo.ShowDiamondInfo();
-                BaseListItem row = null;
-                Assert.True(game.RunUntil(() => DiamondDialog.instance != null && (row = DiamondDialog.instance.showDiamond.scrollContent.getItemList()
-                    .FirstOrDefault(r => r.transform.Find("Amount").GetComponent<UILabel>().text == "60钻石")) != null, 10), "gem orders listed");
+                BaseListItem row = GemOrder(game);
                 Transform light = row.transform.Find("Light");
                 Assert.True(game.RunUntil(() => light.gameObject.activeSelf && light.Find("TopLeft").childCount > 0, 2), "order light loaded");
 
@@ -172,7 +189,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(-0.1f, river.material.GetTextureOffset("_MainTex").y - flow.y, 2);
 
                 // the profile's avatar (drawn at 1.5x) carries the VIP glow, its particles 1.5x their size
-                DialogRootController.instance.ShowDialog(DialogType.PlayerInfo);
+                Launcher.Press("UI/Menu/MainMidTopBoard/PlayerInfo");
                 Transform icon = null;
                 Assert.True(game.RunUntil(() => (icon = Object.FindObjectOfType<PlayerInfoDialog>()?.transform.Find("Icon")) != null && icon.childCount > 3, 5), "vip glow loaded");
                 var glow = icon.GetComponentInChildren<UIEffect_Vip>();
@@ -181,8 +198,16 @@ namespace BronzeKnight.Tests
                 DialogRootController.instance.CloseDialog();
 
                 // VIP level up: fireworks burst over the town while the dialog shows, its banner's light slides
-                UIInfo.ShowVIPIndex = 0;
-                DialogRootController.instance.ShowDialog(DialogType.VIPUp);
+                com.cyvezo.SDKManager.SetPaidForTests(true);
+                try
+                {
+                    UICamera.Notify(GemOrder(game).gameObject, "OnClick", null);
+                    Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp, 10), "vip up");
+                }
+                finally
+                {
+                    com.cyvezo.SDKManager.SetPaidForTests(false);
+                }
                 var fireworks = BackgroundRoot.instance.celebrateEffect;
                 Assert.True(fireworks.gameObject.activeSelf);
                 Transform vipUp = Object.FindObjectOfType<VIPUpDialog>().transform;
@@ -270,7 +295,7 @@ namespace BronzeKnight.Tests
             }))
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                OpenGoldDialog(game);
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.gameObject.activeInHierarchy, 5));
                 var effect = GoldDialog.instance.GetComponent<UIEffectDialog>();
                 var sparkle = GoldDialog.instance.transform.Find("GoldTop").GetComponent<UIEffect_Particle_Load>();

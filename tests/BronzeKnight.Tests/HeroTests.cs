@@ -27,10 +27,44 @@ namespace BronzeKnight.Tests
             UICamera.Notify(root.transform.Find(path).gameObject, "OnClick", null);
         }
 
+        /// <summary>
+        /// The hero list, from the main menu's bottom tab.
+        /// </summary>
+        internal static void OpenHeroList(Game game)
+        {
+            Launcher.Press("UI/Menu/BattleBottomBoard/Hero");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard")));
+        }
+
+        /// <summary>
+        /// A tap on a building of the town, once the town shows.
+        /// </summary>
+        internal static void TapBuilding(Game game, string building)
+        {
+            Assert.True(game.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10));
+            Game.Tap(building);
+        }
+
+        /// <summary>
+        /// The team screen before the first level, from the town's adventure building.
+        /// </summary>
+        internal static void OpenFightPrepare(Game game)
+        {
+            // a fresh process has no level chosen and shows the normal chapters
+            UIInfo.BattleLevel = null;
+            UIInfo.ShowChapterType = CampaignType.Normal;
+            TapBuilding(game, "Adventure");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
+            Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog")));
+            Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+        }
+
         static void OpenHero(Game game, string id)
         {
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+            OpenHeroList(game);
             Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/" + id)));
             Launcher.Press(HeroList + "/" + id);
             Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/State/Lv") != ""));
@@ -42,7 +76,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                OpenHeroList(game);
 
                 Assert.True(game.RunUntil(() => game.Find(HeroList).transform.childCount >= 2 && game.Text(HeroList + "/1001/Infos/Name") != ""));
                 Assert.Equal("青铜骑士", game.Text(HeroList + "/1001/Infos/Name"));
@@ -62,6 +96,54 @@ namespace BronzeKnight.Tests
                 Assert.Equal("1", game.Text(Board + "/State/Lv"));
                 Assert.Equal("0/100", game.Text(Board + "/State/Exp"));
                 Assert.Equal("重击", game.Text(Board + "/Skill/Skill0/Name"));
+
+                // held, a talent tells what it gives; let go, the tip goes
+                GameObject talent = game.Find(Board + "/Attribute/Talent0");
+                UICamera.Notify(talent, "OnPress", true);
+                Assert.True(game.RunUntil(() => Shown("TalentInfoTipDialog") != null));
+                Assert.Equal("坚韧", Text(Shown("TalentInfoTipDialog"), "Tip/Name"));
+                Assert.Equal("每级生命+2%", Text(Shown("TalentInfoTipDialog"), "Tip/Description"));
+                UICamera.Notify(talent, "OnPress", false);
+                Assert.True(game.RunUntil(() => Shown("TalentInfoTipDialog") == null));
+            }
+        }
+
+        [Fact]
+        public void Hero_details_dialog_lists_stats_stones_skills_and_talents_and_a_stone_opens_its_own()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1001");
+
+                Launcher.Press(Board + "/Attribute/Details");
+
+                Assert.True(game.RunUntil(() => Shown("HeroInfoDetailsDialog") != null));
+                var dialog = Shown("HeroInfoDetailsDialog");
+                Assert.Equal(UIInfo.ShowHeroInfo.GetAttributeString(), Text(dialog, "Attr"));
+                Assert.Equal("Lv.1", Text(dialog, "Hero/Level"));
+                Assert.Equal("重击", Text(dialog, "Skills/Skill0/Name"));
+                Assert.Equal("Lv.1", Text(dialog, "Skills/Skill0/Amount"));
+                Assert.Equal("坚韧", Text(dialog, "Talents/Talent0/Name"));
+
+                Press(dialog, "Equips/Equip2");
+                Assert.True(game.RunUntil(() => Shown("EquipmentDialog") != null));
+                Assert.Equal("青铜之铠", Text(Shown("EquipmentDialog"), "Info/Name"));
+            }
+        }
+
+        [Fact]
+        public void Talents_of_a_hero_not_summoned_yet_tell_so()
+        {
+            using (var game = new Game())
+            {
+                OpenHero(game, "1003");
+                Assert.False(UIInfo.ShowHeroInfo.IsUnlocked);
+
+                Launcher.Press(Board + "/Toggles/Lock");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("该英雄还未被召唤", game.Text("UI/Load/TextTip/Text"));
+                Assert.True(Launcher.IsShown(Board + "/Toggles/Lock"));
             }
         }
 
@@ -148,17 +230,32 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Talent_upgrade_spends_soul_stones()
+        public void Talent_upgrade_spends_soul_stones_a_level_a_tap_and_held_until_the_cap()
         {
             using (var game = new Game())
             {
+                lock (game.Server.State.Sync)
+                {
+                    MyHero(game, "1001")["Rank"] = 3;
+                    game.Server.State.Players["10001"]["Bag"]["11001"] = 30;
+                }
                 OpenHero(game, "1001");
+                GameObject add = game.Find(Board + "/TalentPage/Talent0/Add");
 
                 Launcher.Press(Board + "/TalentPage/Talent0/Add");
-
                 Assert.Equal("Lv.1", game.Text(Board + "/TalentPage/Talent0/Level"));
+
+                // held: a level every 1/8 s after 0.3 s, up to the cap of 3 stars, and no more once let go
+                UICamera.Notify(add, "OnPress", true);
+                Assert.True(game.RunUntil(() => game.Text(Board + "/TalentPage/Talent0/Level") == "Lv.3", 2));
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip"), 2));
+                Assert.Equal("当前星级天赋已是最高级", game.Text("UI/Load/TextTip/Text"));
+                UICamera.Notify(add, "OnPress", false);
+                game.Find("UI/Load/TextTip").SetActive(false);
+                Assert.False(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip"), 0.5f));
+
                 WsClient.Ins.AddAllWait();
-                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Talent"][0] == 1; }));
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Talent"][0] == 3; }));
                 lock (game.Server.State.Sync)
                     Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
             }
@@ -335,7 +432,7 @@ namespace BronzeKnight.Tests
         static void OpenAltar(Game game)
         {
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.Altar, true);
+            TapBuilding(game, "Altar");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Altar)));
         }
 
@@ -403,13 +500,17 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
                 const string Enchant = "UI/Menu/EnchantBoard";
-                UIInfo.ShowEnchantHeroInfo = Client.Me.GetMyHero(1001);
-                UIInfo.ShowEnchantEquipmentInfo = UIInfo.ShowEnchantHeroInfo.RuneStones[0];
-                MenuRootController.instance.ShowMenu(MenuType.Enchant, true);
+                TapBuilding(game, "Enchant");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Enchant)));
-                Assert.Equal("青铜之剑", game.Text(Enchant + "/InfoText/Name"));
+                Assert.Equal("选择英雄", game.Text(Enchant + "/Hero/Button"));
+                Launcher.Press(Enchant + "/Tip");
+                Assert.True(game.RunUntil(() => Shown("EnchantHeroDialog") != null && Shown("EnchantHeroDialog").transform.Find("Scroll/List").childCount == 2));
+                UICamera.Notify(Shown("EnchantHeroDialog").transform.Find("Scroll/List").GetChild(0).gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Shown("EnchantHeroDialog") == null));
+                Assert.StartsWith("青铜骑士", game.Text(Enchant + "/Hero/Name"));
 
-                Launcher.Press(Enchant + "/ItemList/Choose");
+                Launcher.Press(Enchant + "/Equipment/Item0");
+                Assert.Equal("青铜之剑", game.Text(Enchant + "/InfoText/Name"));
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Enchant + "/ItemList/Scroll/List/EnchantListItem")));
                 Launcher.Press(Enchant + "/ItemList/Scroll/List/EnchantListItem");
                 Assert.Equal("1/1", game.Text(Enchant + "/ItemList/Scroll/List/EnchantListItem/Amount"));
@@ -479,13 +580,8 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                lock (game.Server.State.Sync)
-                    game.Server.State.Players["10001"]["Artifacts"] = JsonNode.Parse(
-                        "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":2,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9102,\"Skill\":[1,2,3]}]");
-                game.EnterGame();
-                const string Artifact = "UI/Menu/ArtifactBoard";
-                MenuRootController.instance.ShowMenu(MenuType.Artifact, true);
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact) && game.Find(Artifact + "/Scroll/List").transform.childCount == 2));
+                OpenArtifacts(game, "[{\"ID\":1,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1,2,3]},{\"ID\":2,\"Index\":0,\"Level\":1,\"Exp\":0,\"MainSkill\":9102,\"Skill\":[1,2,3]}]");
+                Assert.True(game.RunUntil(() => game.Find(Artifact + "/Scroll/List").transform.childCount == 2));
                 Launcher.Press(Artifact + "/Scroll/List/ArtifactBoardSelectItem");
                 string name = game.Text(Artifact + "/txtArtifactName");
                 Assert.False(Launcher.IsShown(Artifact + "/ActiveTag"));
@@ -510,7 +606,7 @@ namespace BronzeKnight.Tests
                     game.Server.State.Players["10001"]["Bag"]["1"] = 25000;
                 }
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                OpenHeroList(game);
                 Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
                 Assert.Equal("可召唤", game.Text(HeroList + "/1003/Infos/Chip/Text"));
 
@@ -608,9 +704,15 @@ namespace BronzeKnight.Tests
         static void OpenArtifacts(Game game, string artifacts)
         {
             lock (game.Server.State.Sync)
-                game.Server.State.Players["10001"]["Artifacts"] = JsonNode.Parse(artifacts);
+            {
+                var player = game.Server.State.Players["10001"];
+                player["Artifacts"] = JsonNode.Parse(artifacts);
+                // the first is the active one: the team screen shows it, the way to the artifact board
+                player["Player"]["Artifact"] = player["Artifacts"][0].DeepClone();
+            }
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.Artifact, true);
+            OpenFightPrepare(game);
+            Launcher.Press("UI/Menu/FightPrepareBoard/Artifact");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Artifact) && game.Text(Artifact + "/txtArtifactName") != ""));
         }
 
@@ -725,6 +827,24 @@ namespace BronzeKnight.Tests
                 Assert.Equal(450, (int)Client.Me.Gem.Amount);
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["27"]);
+            }
+        }
+
+        [Fact]
+        public void Artifact_rules_and_the_talent_lock_shop_open_from_the_board()
+        {
+            using (var game = new Game())
+            {
+                OpenArtifacts(game, MyArtifacts);
+
+                Launcher.Press(Artifact + "/Rule");
+                Assert.True(game.RunUntil(() => Shown("ArtifactRuleDialog") != null));
+                DialogRootController.instance.CloseDialog();
+                Assert.True(game.RunUntil(() => Shown("ArtifactRuleDialog") == null));
+
+                Launcher.Press(Artifact + "/txtTaltentLockNum/Add");
+                Assert.True(game.RunUntil(() => Shown("ArtifactBuyLockDialog") != null));
+                Assert.Equal("50", Text(Shown("ArtifactBuyLockDialog"), "TotalPrice"));
             }
         }
 
@@ -968,7 +1088,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Bag"]["11003"] = 30;
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                OpenHeroList(game);
                 Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
 
                 Launcher.Press(HeroList + "/1003");

@@ -53,7 +53,7 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Assert.Equal(1L, MenuCounter().Get<long>("Entered"));
 
-                MenuRootController.instance.ShowMenu(MenuType.Character);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Character");
 
                 Assert.Equal(2L, MenuCounter().Get<long>("Entered"));
                 Assert.Equal(MenuType.Character, MenuCounter().Get<MenuType>("Menu"));
@@ -75,7 +75,7 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
 
-                MenuRootController.instance.ShowMenu(MenuType.Character);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Character");
 
                 Assert.Equal(1L, ((LuaTable)LuaApp.Ins.DoString("return require 'Once'")).Get<long>("Count"));
             }
@@ -235,7 +235,7 @@ namespace BronzeKnight.Tests
             lock (game.Server.State.Sync)
                 game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"] = talents;
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+            HeroTests.OpenHeroList(game);
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
             Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard/TalentPage/Reset")));
@@ -295,8 +295,8 @@ namespace BronzeKnight.Tests
                 "return Tutorial\n")))
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
-                Client.Campaign[101].StartGame();
+                HeroTests.OpenFightPrepare(game);
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
 
                 global::Game.CharacterCom target = null;
                 Assert.True(game.RunUntil(() => (target = ((LuaTable)LuaApp.Ins.DoString("return require 'Tutorial'")).Get<global::Game.CharacterCom>("Target")) != null));
@@ -312,8 +312,8 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
-                Client.Campaign[101].StartGame();
+                HeroTests.OpenFightPrepare(game);
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
 
                 Assert.True(game.RunUntil(() => global::Game.GameManager.ins != null && global::Game.GameManager.ins.gameIsOver, 40));
 
