@@ -1,28 +1,17 @@
 using GameClient;
-using UnityEngine;
 
 namespace UI
 {
     /// <summary>
-    /// 按住天赋图标时的天赋提示，显示在图标处
+    /// 按住天赋图标时的天赋提示
     /// </summary>
-    public class TalentInfoTipDialog : MonoBehaviour
+    public class TalentInfoTipDialog : InfoTipDialog
     {
-        public Transform tip;
-        public UILabel labName;
-        public UILabel labLevel;
-        public UILabel labDescription;
-
         void OnEnable()
         {
             TalentInfo info = UIInfo.ShowTipTalentInfo;
-            if (info == null)
-                return;
-            if (UIInfo.ShowTipInfoPos != null)
-                tip.position = UIInfo.ShowTipInfoPos.position;
-            labName.text = info.Data.Name;
-            labLevel.text = "Lv." + info.Level;
-            labDescription.text = info.Data.Description;
+            if (info != null)
+                Show(info.Data.Name, info.Level, info.Data.Description);
         }
     }
 }
