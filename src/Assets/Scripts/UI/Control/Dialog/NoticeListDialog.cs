@@ -66,7 +66,7 @@ namespace UI
             {
                 if (!isInited)
                 {
-                    ShowIndex = 0;
+                    ShowIndex = -1;
                     goSelect.SetActive(Notices.Count > 1);
 
                     InitItems();
@@ -140,9 +140,9 @@ namespace UI
 
         private void ShowPics()
         {
-            ShowPicByIndex(ShowIndex);
-
             ShowIndex++;
+
+            ShowPicByIndex(ShowIndex);
         }
 
         public void ShowNextPic()
