@@ -146,19 +146,7 @@ namespace GameServer
 
             // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the growth-fund order at the task's price,
             // paid only when the pay channel says so (Pay.VerifyOrder)
-            map["Activity.RequestGrowthFundOrder"] = (s, p) =>
-            {
-                var task = FindActivityTask(state, p[0], p[1]);
-                foreach (var kv in state.Config["IAP"].AsObject())
-                {
-                    if (!((bool?)kv.Value["GrowthFund"] ?? false) || kv.Value["Price"].ToString() != task["TaskParam"]?.ToString())
-                        continue;
-                    string cpOrderID = Guid.NewGuid().ToString("N");
-                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Activity"] = (int)p[0], ["Task"] = (int)p[1] };
-                    return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
-                }
-                throw new ActionError("该价格无可用的订单");
-            };
+            map["Activity.RequestGrowthFundOrder"] = (s, p) => ActivityOrder(state, s, p, "GrowthFund");
             // Msg = [[[activityID, taskID, bought up], ...]] for the paid growth-fund orders not yet counted
             map["Activity.GetGrowthFundReward"] = (s, p) =>
             {
@@ -177,6 +165,33 @@ namespace GameServer
                     result.Add(new JsonArray((int)order["Activity"], (int)order["Task"], (int)stat[key] >= (int)task["TaskGoal"]));
                 }
                 return new JsonArray(result);
+            };
+
+            // P = [activityID, taskID]; Msg as Activity.RequestGrowthFundOrder's: the order of an activity's gift package
+            map["Activity.RequestGiftPackageOrder"] = (s, p) => ActivityOrder(state, s, p, "GiftPackage");
+            // Msg = [{activityID: {taskID: [times bought, bought up]}}, [[itemID, bagAmount], ...]]: the paid gift-package
+            // orders not yet counted, each giving its task's rewards
+            map["Activity.GetGiftPackageReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var bought = new JsonObject();
+                var items = new JsonArray();
+                foreach (var kv in Obj(player, "Orders"))
+                {
+                    var order = kv.Value;
+                    if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Counted"] ?? false)
+                        || !((bool?)state.Config["IAP"][order["ID"].ToString()]["GiftPackage"] ?? false))
+                        continue;
+                    order["Counted"] = true;
+                    var task = FindActivityTask(state, order["Activity"], order["Task"]);
+                    var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");
+                    string key = order["Task"] + "_GiftPackage";
+                    stat[key] = ((int?)stat[key] ?? 0) + 1;
+                    Obj(bought, order["Activity"].ToString())[order["Task"].ToString()] = new JsonArray((int)stat[key], (int)stat[key] >= (int)task["TaskGoal"]);
+                    foreach (var item in AddItems(player, task["Reward"].DeepClone().AsArray()))
+                        items.Add(item.DeepClone());
+                }
+                return new JsonArray(bought, items);
             };
 
             // P = [carnivalID, day, activityID, taskID]; Msg = [[[itemID, bagAmount], ...]]: a carnival day task's reward,
@@ -354,6 +369,22 @@ namespace GameServer
                 Obj(Obj(player, "Today"), "ShopRefresh")[p[0].ToString()] = times + 1;
                 return new JsonArray(left, shop["Items"].DeepClone(), times + 1);
             };
+        }
+
+        // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the order (of the IAP rows marked by kind) at the
+        // task's price, paid only when the pay channel says so (Pay.VerifyOrder)
+        private static JsonArray ActivityOrder(ServerState state, Session s, JsonArray p, string kind)
+        {
+            var task = FindActivityTask(state, p[0], p[1]);
+            foreach (var kv in state.Config["IAP"].AsObject())
+            {
+                if (!((bool?)kv.Value[kind] ?? false) || kv.Value["Price"].ToString() != task["TaskParam"]?.ToString())
+                    continue;
+                string cpOrderID = Guid.NewGuid().ToString("N");
+                Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Activity"] = (int)p[0], ["Task"] = (int)p[1] };
+                return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+            }
+            throw new ActionError("该价格无可用的订单");
         }
 
         private static JsonNode FindActivityTask(ServerState state, JsonNode activityID, JsonNode taskID)

@@ -736,6 +736,7 @@ INSERT INTO IAP VALUES (4, 0, 2, NULL, '月卡', 2084, '立得300钻石，30天�
 INSERT INTO IAP VALUES (5, 0, 4, NULL, '成长基金', 2084, '购买后团队升级可领取钻石', 98, '元', 2, 0, 2, 0, 1, 0, 0, 'com.bronzeknight.growthfund');
 INSERT INTO IAP VALUES (6, 0, 6, NULL, '超值礼包', 2084, '商城礼包', 30, '元', 2, 0, 2, 0, 0, 0, 0, 'com.bronzeknight.package30');
 INSERT INTO IAP VALUES (7, 0, 7, NULL, '幸运转盘', 2084, '转盘转一次', 6, '元', 2, 0, 2, 0, 0, 0, 0, 'com.bronzeknight.turn6');
+INSERT INTO IAP VALUES (8, 0, 5, NULL, '活动礼包', 2084, '活动礼包', 6, '元', 2, 0, 2, 0, 0, 0, 0, 'com.bronzeknight.gift6');
 
 -- GuildLevel
 CREATE TABLE GuildLevel (Level INT PRIMARY KEY, Exp INT, MemberLimit INT, Reward_ID_1 INT, Reward_Amount_1 INT, Reward_ID_2 INT, Reward_Amount_2 INT, Reward_ID_3 INT, Reward_Amount_3 INT, Currency1_ID INT, Currency1_Amount INT, Currency2_ID INT, Currency2_Amount INT, PrayReward1_ID INT, PrayReward11_Amount INT, PrayReward12_Amount INT, PrayReward2_ID INT, PrayReward21_Amount INT, PrayReward22_Amount INT);

@@ -36,7 +36,7 @@ namespace GameClient
 		public GiftPackageState GetGiftPackageState()
 		{
 			if (__Hitfix0_GetGiftPackageState != null){ return (global::GameClient.GiftPackageState)__Hitfix0_GetGiftPackageState.Invoke(this);}
-			if(Info.State == TaskState.Doing)
+			if(Info.State == TaskState.Locked)
 				return GiftPackageState.Locked;
 			if(TaskProgress >= TaskGoal)
 				return GiftPackageState.Limited;
