@@ -10,11 +10,41 @@ namespace BronzeKnight.Tests
 {
     public partial class EconomyTests
     {
+        private const string Icons = "UI/Menu/MainMidTopBoard/";
+
+        /// <summary>
+        /// A tap on an object a screen holds.
+        /// </summary>
+        private static void Press(Component screen, string child)
+        {
+            UICamera.Notify(screen.transform.Find(child).gameObject, "OnClick", null);
+        }
+
+        /// <summary>
+        /// OK on the notice dialog that asks.
+        /// </summary>
+        private static void PressNoticeOK(Game game)
+        {
+            NoticeDialog notice = null;
+            Assert.True(game.RunUntil(() => (notice = UnityEngine.Object.FindObjectOfType<NoticeDialog>()) != null));
+            UICamera.Notify(notice.butOK, "OnClick", null);
+        }
+
+        /// <summary>
+        /// Waits for the dialog of what was got and closes it with its OK.
+        /// </summary>
+        private static void CloseGetItem(Game game)
+        {
+            Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+            Press(GetItemDialog.instance, "OKButton");
+            Assert.NotEqual(DialogType.GetItem, MainNGUIController.Instance.CurrentDialogType);
+        }
+
         private static void OpenStore(Game game)
         {
-            UIInfo.ShowShopType = ShopType.Normal;
-            MenuRootController.instance.ShowMenu(MenuType.NormalStore, false, 1);
-            Assert.True(game.RunUntil(() => StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 6));
+            Launcher.Press("UI/Menu/BattleBottomBoard/Store");
+            Assert.True(game.RunUntil(() => StoreBoard.instance != null && StoreBoard.instance.gameObject.activeInHierarchy
+                && StoreBoard.instance.scrollContent.getItemList().Length == 6));
         }
 
         private static int Bag(Game game, string itemID)
@@ -123,7 +153,7 @@ namespace BronzeKnight.Tests
 
         private static GameObject OpenTopUpAndPress60Gems(Game game)
         {
-            UIInfo.ShowDiamondInfo();
+            Launcher.Press("UI/Menu/TopBoard/Gem/Add");
             BaseListItem row = null;
             Assert.True(game.RunUntil(() => DiamondDialog.instance != null && (row = DiamondDialog.instance.showDiamond.scrollContent.getItemList()
                 .FirstOrDefault(r => r.transform.Find("Amount").GetComponent<UILabel>().text == "60钻石")) != null));
@@ -210,8 +240,13 @@ namespace BronzeKnight.Tests
                     && SignInDialog.instance.scrollContent.getItemList().Length == 7));
                 Assert.Equal(System.DateTime.Now.Month + "月签到奖励", SignInDialog.instance.labTitle.text);
                 Assert.True(SignInDialog.instance.butTodySigin.IsEnable);
+                // today's reward shows what it is
+                Press(SignInDialog.instance, "Today/ItemIcon");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInItem));
+                Assert.Equal("本月第1次签到可领取此奖励", UnityEngine.Object.FindObjectOfType<SignInItemDialog>().transform.Find("Tip").GetComponent<UILabel>().text);
+                DialogRootController.instance.CloseDialog();
 
-                SignInDialog.instance.TodySiginButton();
+                Press(SignInDialog.instance, "Today/SignInButton");
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInGet));
                 Assert.Contains("x1000", UnityEngine.Object.FindObjectOfType<SignInGetDialog>().labName.text);
@@ -230,12 +265,12 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
-                SignInDialog.instance.TodySiginButton();
+                Press(SignInDialog.instance, "Today/SignInButton");
                 Assert.True(game.RunUntil(() => Client.Task[101].State == TaskState.Completed));
                 DialogRootController.instance.CloseDialog();
                 DialogRootController.instance.CloseDialog();
 
-                DialogRootController.instance.ShowDialog(DialogType.DailyTask);
+                Launcher.Press("UI/Menu/TopRightBoard/List/DailyTask");
                 Transform row = null;
                 Assert.True(game.RunUntil(() => (row = DailyTaskDialog.instance?.scrollContent.transform.Find("101")) != null));
                 Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
@@ -253,7 +288,7 @@ namespace BronzeKnight.Tests
                 }
 
                 // claiming it completes "finish 1 daily task"; the claim-all button takes that one
-                DialogRootController.instance.CloseDialog();
+                CloseGetItem(game);
                 Assert.True(game.RunUntil(() => Client.Task[102].State == TaskState.Completed));
                 UICamera.Notify(DailyTaskDialog.instance.transform.Find("GetAllButton").gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => Client.Task[102].State == TaskState.Rewarded && MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
@@ -267,11 +302,11 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labGemCount.text == "10"));
                 Assert.Contains("10/10", GoldDialog.instance.labLimitCount.text);
 
-                GoldDialog.instance.UseOne();
+                Press(GoldDialog.instance, "VIPButton");
 
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "20,000"));
                 var log = GoldDialog.instance.scrollAlchemy.GetComponentInChildren<AlchemyItem>();
@@ -300,11 +335,14 @@ namespace BronzeKnight.Tests
                 Assert.False(vip.goLeftButton.activeSelf);
                 Assert.Equal("0/60", DiamondDialog.instance.labPastDiamond.text);
 
-                vip.ShowNextVIP();
+                Press(vip, "RightButton");
                 Assert.Equal("2", vip.labNowVIPLv.text);
                 Assert.StartsWith("每日可购买体力", vip.labNowInfo.text);
                 Assert.NotEqual("每日可购买体力2次\n技能点上限11", vip.labNowInfo.text);
                 Assert.True(vip.goLeftButton.activeSelf);
+                Press(vip, "LeftButton");
+                Assert.Equal("1", vip.labNowVIPLv.text);
+                Assert.Equal("每日可购买体力2次\n技能点上限11", vip.labNowInfo.text);
             }
         }
 
@@ -379,16 +417,12 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                ActivityInfo first = null;
-                Assert.True(game.RunUntil(() => (first = Client.Activity.GetActivityByType(ActivityType.FirstPay)) != null));
-                FirstRechargeDialog.Show(first);
+                Launcher.Press(Icons + "FirstRecharge");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge));
                 var dialog = UnityEngine.Object.FindObjectOfType<FirstRechargeDialog>();
                 Assert.False(dialog.goRewardButton.activeSelf);
                 Assert.Equal("去充值", dialog.gotoBtn.labBtn.text);
                 Assert.Equal(3, dialog.posReward.childCount);
-                dialog.getRewardBtn();
-                Assert.Equal("任务尚未完成", game.Text("UI/Load/TextTip/Text"));
 
                 com.cyvezo.SDKManager.SetPaidForTests(true);
                 try
@@ -405,7 +439,7 @@ namespace BronzeKnight.Tests
                 DialogRootController.instance.CloseDialog();
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge && dialog.goRewardButton.activeSelf));
 
-                dialog.getRewardBtn();
+                Press(dialog, "RewardButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("完成任务：首充礼包", GetItemDialog.instance.labTitle.text);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "660"));
@@ -427,24 +461,27 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Today"]["Alchemy"] = 10;
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Gold, false);
+                Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labLimitCount.text.Contains("/10")));
                 Assert.True(GoldDialog.instance.goVIPTip.activeSelf);
                 Assert.False(GoldDialog.instance.goChangeTip.activeSelf);
 
-                GoldDialog.instance.UseOne();
+                Press(GoldDialog.instance, "VIPButton");
 
                 Assert.Equal("今日炼金术已无使用次数", game.Text("UI/Load/TextTip/Text"));
                 Assert.Equal(500, Bag(game, "2"));
             }
         }
 
-        private static void PressGrowthFundBuy(Game game, TaskInfo task)
+        /// <summary>
+        /// The activities' icon, then the activity shown first.
+        /// </summary>
+        private static AnnouncementDialog OpenActivities(Game game, int rows)
         {
-            var button = new GameObject("Goto").AddComponent<TaskGoToButton>();
-            button.SetData(task.Data.GotoViewName, task.Data.GotoViewArgs, task.Data.GotoBtnText);
-            button.SetChecker(task.TaskChecker);
-            UICamera.Notify(button.gameObject, "OnClick", null);
+            Launcher.Press(Icons + "Announcement");
+            Assert.True(game.RunUntil(() => AnnouncementDialog.instance != null && AnnouncementDialog.instance.gameObject.activeInHierarchy
+                && AnnouncementDialog.instance.scrollContent.getItemList().Length == rows));
+            return AnnouncementDialog.instance;
         }
 
         [Fact]
@@ -457,15 +494,17 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => (fund = Client.Activity[102]) != null));
                 var task = fund.GetTaskInfo(2001);
                 Assert.Equal(GrowthFundState.CanBuy, ((GrowthFundChecker)task.TaskChecker).GetGrowthFundState());
+                var buy = OpenActivities(game, 1).detailGoto;
+                Assert.True(buy.gameObject.activeInHierarchy);
 
-                PressGrowthFundBuy(game, task);
+                UICamera.Notify(buy.gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "购买失败"));
                 Assert.Equal(0, task.Progress);
 
                 com.cyvezo.SDKManager.SetPaidForTests(true);
                 try
                 {
-                    PressGrowthFundBuy(game, task);
+                    UICamera.Notify(buy.gameObject, "OnClick", null);
                     Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "购买成功"));
                 }
                 finally
@@ -477,8 +516,8 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Player(10001)["ActivityTasks"]["102"]["Stat"]["2001_GrowthFund"]);
 
-                PressGrowthFundBuy(game, task);
-                Assert.Equal("已到达购买次数上限", game.Text("UI/Load/TextTip/Text"));
+                // bought up: the buy button goes
+                Assert.True(game.RunUntil(() => !buy.gameObject.activeInHierarchy));
             }
         }
         [Fact]
@@ -489,7 +528,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Player"]["Level"] = 5;
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.Task);
+                Launcher.Press("UI/Menu/TopRightBoard/List/Task");
                 Transform row = null, vip = null;
                 Assert.True(game.RunUntil(() => (row = TaskDialog.instance?.scrollContent.transform.Find("1")) != null
                     && (vip = TaskDialog.instance.scrollContent.transform.Find("2")) != null));
@@ -506,7 +545,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(15000, Bag(game, "1"));
                 lock (game.Server.State.Sync)
                     Assert.True((bool)game.Server.State.Player(10001)["Task"]["Reward"]["1"]);
-                DialogRootController.instance.CloseDialog();
+                CloseGetItem(game);
                 Assert.True(game.RunUntil(() => TaskDialog.instance.scrollContent.transform.Find("1") == null));
             }
         }
@@ -589,6 +628,10 @@ namespace BronzeKnight.Tests
                         ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[1, 3000]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" },
                     ""3002"": { ""ID"": 3002, ""Name"": ""金条兑换"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""Exchange"",
                         ""TaskParam"": ""[[12,1]]"", ""TaskGoal"": 2, ""Reward"": [[2, 50]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" } } }"));
+                // an activity whose page leads to the sale
+                game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(@"{ ""ID"": 106, ""Index"": 0, ""Type"": 0, ""Version"": 1,
+                    ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""特卖开启"", ""IconID"": 201, ""StartTime"": 0, ""EndTime"": 0, ""Detail"": """",
+                    ""GotoBtnText"": ""去看看"", ""GotoViewName"": ""DialogType|SpecialSell"", ""GotoViewArgs"": """" }"));
             }
         }
 
@@ -599,7 +642,9 @@ namespace BronzeKnight.Tests
             {
                 AddSpecialSale(game);
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.SpecialSell);
+                var page = OpenActivities(game, 2);
+                Assert.Equal("去看看", page.taskGoto.labBtn.text);
+                UICamera.Notify(page.taskGoto.gameObject, "OnClick", null);
                 SpecialTaskItem task = null;
                 ExchangeTaskItem exchange = null;
                 Assert.True(game.RunUntil(() => (task = UnityEngine.Object.FindObjectOfType<SpecialTaskItem>()) != null
@@ -616,17 +661,16 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(task.gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("完成任务：新人特惠", GetItemDialog.instance.labTitle.text);
-                DialogRootController.instance.CloseDialog();
+                CloseGetItem(game);
                 Assert.True(game.RunUntil(() => task.sprCompletedTag.alpha == 1f));
 
-                exchange.ExChangeButton();
+                Press(exchange, "ExButton");
                 Assert.Equal("是否确认兑换？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                PressNoticeOK(game);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "550"));
-                DialogRootController.instance.CloseDialog();
+                CloseGetItem(game);
                 Assert.True(game.RunUntil(() => exchange.labProgress.text == "1/2"));
-                exchange.ExChangeButton();
+                Press(exchange, "ExButton");
                 Assert.Equal("所需物品不足", game.Text("UI/Load/TextTip/Text"));
                 Assert.Equal(0, Bag(game, "12"));
                 Assert.Equal(13000, Bag(game, "1"));
@@ -663,12 +707,7 @@ namespace BronzeKnight.Tests
 
         private static CarnivalDialog OpenCarnival(Game game)
         {
-            // what the carnival button does
-            Client.Carnival.GetCarnival(ok =>
-            {
-                if (ok && Client.Carnival.CanShow)
-                    DialogRootController.instance.ShowDialog(DialogType.Carnival, false);
-            });
+            Launcher.Press(Icons + "Carnival");
             Assert.True(game.RunUntil(() => CarnivalDialog.instance != null && CarnivalDialog.instance.gameObject.activeInHierarchy
                 && CarnivalDialog.instance.ListContent.getItemList().Length == 2));
             return CarnivalDialog.instance;
@@ -699,13 +738,13 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(task.gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("完成任务：等级达人", GetItemDialog.instance.labTitle.text);
-                DialogRootController.instance.CloseDialog();
+                CloseGetItem(game);
                 Assert.True(game.RunUntil(() => dialog.ActivityReward.txtProgress.text == "1/2"));
                 Assert.Equal(11000, Bag(game, "1"));
                 lock (game.Server.State.Sync)
                     Assert.True((bool)game.Server.State.Player(10001)["CarnivalTasks"]["Reward"]["1|11|1"]);
 
-                dialog.GetReward();
+                Press(dialog, "Infos/Reward/RewardButton");
                 Assert.Equal("活动结束时可以领取奖励", game.Text("UI/Load/TextTip/Text"));
                 UICamera.Notify(dialog.ActivityToggles[1].gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => task.name == "2"));
@@ -726,14 +765,15 @@ namespace BronzeKnight.Tests
                 Assert.Equal("1/2", dialog.ActivityReward.txtProgress.text);
                 Assert.True(dialog.ActivityReward.RewardButton.IsEnable);
 
-                dialog.GetReward();
+                Press(dialog, "Infos/Reward/RewardButton");
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("开服狂欢奖励", GetItemDialog.instance.labTitle.text);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "1,000"));
                 lock (game.Server.State.Sync)
                     Assert.True((bool)game.Server.State.Player(10001)["CarnivalTasks"]["Reward"]["Main"]);
-                dialog.GetReward();
+                CloseGetItem(game);
+                Press(OpenCarnival(game), "Infos/Reward/RewardButton");
                 Assert.Equal("奖励已领取", game.Text("UI/Load/TextTip/Text"));
             }
         }
@@ -785,7 +825,11 @@ namespace BronzeKnight.Tests
         }
         private static void UseFromBag(Game game, int itemID)
         {
-            MenuRootController.instance.ShowMenu(MenuType.Package, true);
+            if (!Launcher.IsShown("UI/Menu/PackageBoard"))
+            {
+                Launcher.Press("UI/Menu/BattleBottomBoard/Change");
+                Launcher.Press("UI/Menu/BattleBottomBoard/Menu/Package");
+            }
             Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
             foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
             {
@@ -814,7 +858,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "520"));
                 Assert.Equal(15000, Bag(game, "1"));
                 Assert.Equal(0, Bag(game, "41"));
-                DialogRootController.instance.CloseDialog();
+                CloseGetItem(game);
 
                 Assert.Equal(0, Client.Me.MonthCard.RemainDays);
                 UseFromBag(game, 42);
@@ -838,7 +882,7 @@ namespace BronzeKnight.Tests
                 UseFromBag(game, 43);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Notice));
                 Assert.Equal("是否打开新手礼盒？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                PressNoticeOK(game);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal(new[] { 16, 13 }, UIInfo.ShowRewardItemInfoList.Select(r => r.Data.ID));
                 Assert.Equal(7, Bag(game, "13"));
@@ -856,11 +900,7 @@ namespace BronzeKnight.Tests
                         ""Detail"": ""下载新版本领取奖励"", ""GotoBtnText"": ""去下载"", ""GotoViewName"": ""url"",
                         ""GotoViewArgs"": ""sc:|http://127.0.0.1/dl?p={0}&s={1}&a={2}"" }"));
                 game.EnterGame();
-                // what the activity button does
-                Client.Activity.QueryActivity(ok => DialogRootController.instance.ShowDialog(DialogType.Announcement, false));
-                Assert.True(game.RunUntil(() => AnnouncementDialog.instance != null && AnnouncementDialog.instance.gameObject.activeInHierarchy
-                    && AnnouncementDialog.instance.scrollContent.getItemList().Length == 2));
-                var dialog = AnnouncementDialog.instance;
+                var dialog = OpenActivities(game, 2);
                 var rows = dialog.scrollContent.getItemList().Cast<AnnouncementItem>().ToArray();
                 Assert.Equal("下载有礼", rows[0].labTitle.text);
                 Assert.Equal("扫码下载", rows[0].labTitleTip.text);
