@@ -41,6 +41,8 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             if (deltaTime < 0f) deltaTime = 0f;
+            // what was destroyed since the last frame (input, the host) is gone before this frame's messages
+            RunDestroys();
             Time.Advance(deltaTime);
 
             List<Action> starts = new List<Action>(s_FrameStartActions);
