@@ -131,13 +131,16 @@ namespace GameServer
             return played;
         }
 
-        /// <summary>The player's stamina {Value, Time}; a player without one has the full amount.</summary>
+        /// <summary>
+        /// The player's stamina {Value, Time} as the client reckons it (MeInfo.Stamina): the team level's MaxStamina times the
+        /// VIP level's rate, a point back every Stamina.RestoreTime seconds (times the VIP rate) below it; full when absent.
+        /// </summary>
         private static JsonObject Stamina(ServerState state, JsonObject player)
         {
-            var stamina = player["Stamina"]?.AsObject();
-            if (stamina == null)
-                player["Stamina"] = stamina = new JsonObject { ["Value"] = (int)state.Config["MaxStamina"], ["Time"] = 0L };
-            return stamina;
+            var levels = state.Config["MaxStamina"].AsArray();
+            int level = Math.Min((int)player["Player"]["Level"], levels.Count);
+            return Restored(player, "Stamina", (int)((int)levels[level - 1] * Vip(state, player, "MaxStamina")),
+                (int)((int)state.Config["Stamina"]["RestoreTime"] * Vip(state, player, "StaRestoreRate")));
         }
 
         private static JsonObject SpendStamina(ServerState state, JsonObject player, int cost)
@@ -147,8 +150,37 @@ namespace GameServer
             if (value < 0)
                 throw new ActionError("体力不足");
             stamina["Value"] = value;
-            stamina["Time"] = ServerState.Now;
             return stamina;
+        }
+
+        /// <summary>
+        /// A value that comes back a point every restoreTime seconds below max ({Value, Time}, as the client's AutoRestoreValue
+        /// reads it), brought up to now: Time is when the last point came back, or now when full; full when absent.
+        /// </summary>
+        private static JsonObject Restored(JsonObject player, string key, int max, int restoreTime)
+        {
+            long now = ServerState.Now;
+            var node = player[key]?.AsObject();
+            if (node == null)
+                player[key] = node = new JsonObject { ["Value"] = max, ["Time"] = now };
+            int value = (int)node["Value"];
+            long time = (long?)node["Time"] ?? now;
+            if (value < max && restoreTime > 0)
+            {
+                long back = Math.Min((now - time) / restoreTime, max - value);
+                value += (int)back;
+                time += back * restoreTime;
+            }
+            node["Value"] = value;
+            node["Time"] = value >= max ? now : time;
+            return node;
+        }
+
+        /// <summary>The player's VIP level's value in a column of the VIP table (Config Vip).</summary>
+        private static double Vip(ServerState state, JsonObject player, string column)
+        {
+            var values = state.Config["Vip"][column].AsArray();
+            return (double)values[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, values.Count - 1)];
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, trading stamina for energy, the scan-code download address, the ban of a cheating player).
+// Stand-in for the game's servers: the core actions (redeem codes, buying stamina, the scan-code download address, the ban of a cheating player).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -56,25 +56,6 @@ namespace GameServer
                 return new JsonArray(CodeSuccess, items, AddItems(player, items.DeepClone().AsArray()));
             };
 
-            // P = [stamina]; Msg = [stamina value, stamina time, energy]: stamina traded for energy (EnergyItemID),
-            // Config Mercenary.EnergyRate energy a stamina point
-            map["Mercenary.BuyEnergy"] = (s, p) =>
-            {
-                var player = Me(s);
-                int cost = (int)p[0];
-                var stamina = Obj(player, "Stamina");
-                int value = (int?)stamina["Value"] ?? 0;
-                if (cost <= 0 || cost > value)
-                    throw new ActionError("体力不足");
-                stamina["Value"] = value - cost;
-                stamina["Time"] = (long?)stamina["Time"] ?? ServerState.Now;
-                var bag = Obj(player, "Bag");
-                string energyID = (state.Config["EnergyItemID"] ?? 19).ToString();
-                int energy = ((int?)bag[energyID] ?? 0) + cost * ((int?)state.Config["Mercenary"]?["EnergyRate"] ?? 1);
-                bag[energyID] = energy;
-                return new JsonArray(value - cost, (long)stamina["Time"], energy);
-            };
-
             // Msg = [today's buy times, gem, stamina value, stamina time]. Config Stamina = {GemCost_a, GemCost_b,
             // GemCost_Max, Amount, BuyLimit (by VIP level)}
             map["Stamina.BuyStamina"] = (s, p) =>
@@ -95,9 +76,8 @@ namespace GameServer
                     throw new ActionError("钻石不足");
                 bag[gemID] = gem - cost;
                 today["BuyStamina"] = times + 1;
-                var stamina = Obj(player, "Stamina");
-                stamina["Value"] = ((int?)stamina["Value"] ?? 0) + (int)cfg["Amount"];
-                stamina["Time"] = (long?)stamina["Time"] ?? ServerState.Now;
+                var stamina = Stamina(state, player);
+                stamina["Value"] = (int)stamina["Value"] + (int)cfg["Amount"];
                 return new JsonArray(times + 1, gem - cost, (int)stamina["Value"], (long)stamina["Time"]);
             };
         }

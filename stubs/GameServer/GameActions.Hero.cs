@@ -65,9 +65,8 @@ namespace GameServer
             {
                 var player = Me(s);
                 int left = TakeItem(player, p[0].ToString(), 1);
-                var stamina = Obj(player, "Stamina");
-                stamina["Value"] = ((int?)stamina["Value"] ?? 0) + (int)cfg["StaminaPotion"][p[0].ToString()];
-                stamina["Time"] = (long?)stamina["Time"] ?? ServerState.Now;
+                var stamina = Stamina(state, player);
+                stamina["Value"] = (int)stamina["Value"] + (int)cfg["StaminaPotion"][p[0].ToString()];
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], left);
             };
 
@@ -421,7 +420,7 @@ namespace GameServer
                 var today = Obj(player, "Today");
                 int times = (int?)today["BuySkillPoint"] ?? 0;
                 var sp = SkillPoint(state, player);
-                if ((int)sp["Value"] + (int)buy["Amount"] > (int)cfg["SkillPointMax"])
+                if ((int)sp["Value"] + (int)buy["Amount"] > (int)Vip(state, player, "SkillPointMax"))
                     throw new ActionError("剩余技能点过多，请多消耗一些技能点");
                 int gem = Pay(player, cfg["GemItemID"].ToString(), (int)buy["Cost_a"] << (times / (int)buy["Cost_b"]), "钻石不足");
                 today["BuySkillPoint"] = ++times;
@@ -452,8 +451,6 @@ namespace GameServer
                 for (int i = 0; i < times; i++)
                     cost += (int)costs[0] + (level + i - 1) * (int)costs[1];
                 int gold = Pay(player, GoldID, cost, "金币不足");
-                if ((int)sp["Value"] >= (int)cfg["SkillPointMax"])
-                    sp["Time"] = ServerState.Now;
                 sp["Value"] = (int)sp["Value"] - times;
                 skills[index] = level + times;
                 return new JsonArray(level + times, gold, (int)sp["Value"], (long)sp["Time"]);
@@ -571,13 +568,14 @@ namespace GameServer
             return have - amount;
         }
 
-        /// <summary>The player's skill points {Value, Time}, full when never used.</summary>
+        /// <summary>
+        /// The player's skill points {Value, Time} as the client reckons them (ModHero.SkillPoint): up to the VIP level's
+        /// SkillPointMax, a point back every SpRestoreTime seconds (times the VIP rate); full when never used.
+        /// </summary>
         private static JsonObject SkillPoint(ServerState state, JsonObject player)
         {
-            var sp = player["SkillPoint"]?.AsObject();
-            if (sp == null)
-                player["SkillPoint"] = sp = new JsonObject { ["Value"] = (int)state.Config["SkillPointMax"], ["Time"] = 0L };
-            return sp;
+            return Restored(player, "SkillPoint", (int)Vip(state, player, "SkillPointMax"),
+                (int)((int)state.Config["SpRestoreTime"] * Vip(state, player, "SpRestoreRate")));
         }
     }
 }

@@ -318,7 +318,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
-                    game.Server.State.Players["10001"]["Stamina"] = new JsonObject { ["Value"] = 10, ["Time"] = 0L };
+                    game.Server.State.Players["10001"]["Stamina"] = new JsonObject { ["Value"] = 10, ["Time"] = GameServer.ServerState.Now };
                 OpenBag(game, "16");
                 Assert.Equal("使用", game.Text("UI/Menu/PackageBoard/Info/Get/Label"));
 
