@@ -52,6 +52,9 @@ namespace GameServer
             int userID = 10001;
             foreach (var node in Accounts)
                 userID = Math.Max(userID, (int)node["user_id"] + 1);
+            // a seeded player has no account: its id is not free
+            while (Players[userID.ToString()] != null)
+                userID++;
             var account = new JsonObject
             {
                 ["user_id"] = userID,
