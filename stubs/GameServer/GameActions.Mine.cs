@@ -7,7 +7,8 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Root "Mines": {mineID: {Level, Player?, StartTime, EndTime, LastRewardTime}}; player "Mine": {ID (own mine), Team, BattlePoint, Logs};
+        // Root "Mines": {mineID: {Level, Player? (the owner: {Player: {ID, AvatarID, Nickname, Level, Robot, GuildID, GuildName}, ZoneID, Team}),
+        // StartTime, EndTime, LastRewardTime}}; player "Mine": {ID (own mine), Team, BattlePoint, Logs};
         // Config "MineOutput": {level: output per minute}, "MineCoinItemID"
         private static void AddMine(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
@@ -52,11 +53,8 @@ namespace GameServer
                 if (mine == null)
                     throw new ActionError("当前无资源可收取");
                 long now = ServerState.Now;
-                long end = Math.Min(now, (long?)mine["EndTime"] ?? now);
-                long from = (long?)mine["LastRewardTime"] ?? 0L;
-                if (from == 0)
-                    from = (long?)mine["StartTime"] ?? now;
-                int got = (int)((end - from) / 60 * (int)state.Config["MineOutput"][mine["Level"].ToString()]);
+                long end = MineEnd(mine);
+                int got = (int)MineIncome(state, mine, (int)mine["Level"]);
                 if (got <= 0)
                     throw new ActionError("当前无资源可收取");
                 var bag = Obj(player, "Bag");
@@ -77,7 +75,7 @@ namespace GameServer
             {
                 Me(s);
                 var mine = MineJson(state, p[0].ToString());
-                mine["Team"] ??= new JsonArray();
+                mine["Team"] ??= mine["Player"]?["Team"]?.DeepClone() ?? new JsonArray();
                 mine["Buff"] ??= new JsonArray();
                 mine["Destiny"] ??= new JsonArray();
                 return new JsonArray(mine, mine["Player"] != null);
@@ -94,16 +92,16 @@ namespace GameServer
                     mine["LockTime"] = ServerState.Now;
                 return new JsonArray(times);
             };
-            // P = [mineID]: take an empty mine
+            // P = [mineID]; Msg = [mine]: take an empty mine
             map["Mine.Occupy"] = (s, p) =>
             {
                 var player = Me(s);
                 var mine = Obj(Obj(state.Root, "Mines"), p[0].ToString());
                 if (mine["Player"] != null && ((long?)mine["EndTime"] ?? 0L) > ServerState.Now)
                     throw new ActionError("该矿场已被占领");
-                MineTake(state, player, mine, p[0]);
+                MineTake(state, s, mine, p[0]);
                 MineLog(player, 0, true, null, (int)MineJson(state, p[0].ToString())["Level"], 0);
-                return new JsonArray();
+                return new JsonArray(MineJson(state, p[0].ToString()));
             };
             // P = [mineID, operation (1 occupy, 2 attack)]; Msg = [mineCoin]: an attack robs the owner's income, an occupation takes the mine
             map["Mine.Win"] = (s, p) =>
@@ -111,16 +109,14 @@ namespace GameServer
                 var player = Me(s);
                 var mine = Obj(Obj(state.Root, "Mines"), p[0].ToString());
                 int level = (int)MineJson(state, p[0].ToString())["Level"];
-                string owner = mine["Player"]?["Nickname"]?.ToString();
+                string owner = mine["Player"]?["Player"]?["Nickname"]?.ToString();
                 mine.Remove("LockTime");
                 var bag = Obj(player, "Bag");
                 string coinID = state.Config["MineCoinItemID"].ToString();
                 int got = 0;
                 if ((int)p[1] == 2)
                 {
-                    long now = ServerState.Now;
-                    long from = (long?)mine["LastRewardTime"] ?? 0L;
-                    long resource = (now - (from == 0 ? (long?)mine["StartTime"] ?? now : from)) / 60 * (int)state.Config["MineOutput"][level.ToString()];
+                    long resource = MineIncome(state, mine, level);
                     double rate = (double)state.Config["MineAttack"][level.ToString()];
                     int robbed = (int?)mine["RobCount"] ?? 0;
                     got = (int)(resource * Math.Pow(1 - rate, robbed) * rate);
@@ -129,7 +125,7 @@ namespace GameServer
                 }
                 else
                 {
-                    MineTake(state, player, mine, p[0]);
+                    MineTake(state, s, mine, p[0]);
                 }
                 MineLog(player, (int)p[1], true, owner, level, got);
                 return new JsonArray((int?)bag[coinID] ?? 0);
@@ -141,9 +137,7 @@ namespace GameServer
                 var mines = Obj(state.Root, "Mines");
                 var mine = Obj(mines, p[0].ToString());
                 int level = (int)MineJson(state, p[0].ToString())["Level"];
-                long now = ServerState.Now;
-                long from = (long?)mine["LastRewardTime"] ?? 0L;
-                int got = (int)((Math.Min(now, (long?)mine["EndTime"] ?? now) - (from == 0 ? (long?)mine["StartTime"] ?? now : from)) / 60 * (int)state.Config["MineOutput"][level.ToString()]);
+                int got = (int)MineIncome(state, mine, level);
                 var bag = Obj(player, "Bag");
                 string coinID = state.Config["MineCoinItemID"].ToString();
                 bag[coinID] = ((int?)bag[coinID] ?? 0) + Math.Max(0, got);
@@ -153,17 +147,44 @@ namespace GameServer
             };
         }
 
-        private static void MineTake(ServerState state, JsonObject player, JsonObject mine, JsonNode id)
+        private static void MineTake(ServerState state, Session s, JsonObject mine, JsonNode id)
         {
             long now = ServerState.Now;
+            var player = s.Player;
             var me = player["Player"];
-            mine["Player"] = new JsonObject { ["ID"] = me["ID"]?.ToString(), ["AvatarID"] = (int?)me["AvatarID"] ?? 1, ["Nickname"] = me["Nickname"]?.ToString(), ["Level"] = (int?)me["Level"] ?? 1 };
-            mine["Team"] = Obj(player, "Mine")["Team"]?.DeepClone();
+            mine["Player"] = new JsonObject
+            {
+                ["Player"] = new JsonObject
+                {
+                    ["ID"] = me["ID"]?.ToString(), ["AvatarID"] = (int?)me["AvatarID"] ?? 1, ["Nickname"] = me["Nickname"]?.ToString(), ["Level"] = (int?)me["Level"] ?? 1,
+                    ["Robot"] = false, ["GuildID"] = me["Guild"]?["ID"]?.DeepClone(), ["GuildName"] = me["Guild"]?["Name"]?.DeepClone(),
+                },
+                ["ZoneID"] = s.ServerID,
+                ["Team"] = Obj(player, "Mine")["Team"]?.DeepClone(),
+            };
             mine["StartTime"] = now;
             mine["EndTime"] = now + (int)state.Config["MineOwnTime"][MineJson(state, id.ToString())["Level"].ToString()];
             mine["RobCount"] = 0;
             mine.Remove("LastRewardTime");
             Obj(player, "Mine")["ID"] = (int)id;
+        }
+
+        private static long MineEnd(JsonObject mine)
+        {
+            long end = (long?)mine["EndTime"] ?? 0L;
+            return end == 0 || end > ServerState.Now ? ServerState.Now : end;
+        }
+
+        /// <summary>
+        /// The income piled up in a mine (the client's MineInfo.NowResourceCount): the level's output a minute from the last
+        /// collection (or the start) up to now, or up to its end once its time is up.
+        /// </summary>
+        private static long MineIncome(ServerState state, JsonObject mine, int level)
+        {
+            long from = (long?)mine["LastRewardTime"] ?? 0L;
+            if (from == 0)
+                from = (long?)mine["StartTime"] ?? ServerState.Now;
+            return (MineEnd(mine) - from) / 60 * (int)state.Config["MineOutput"][level.ToString()];
         }
 
         private static void MineLog(JsonObject player, int type, bool win, string nickname, int level, int count)

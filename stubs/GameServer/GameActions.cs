@@ -432,12 +432,14 @@ namespace GameServer
 
         private static void Bind(ServerState state, Session s, JsonArray p)
         {
-            if (p.Count < 3 || state.FindServer(p[0]?.ToString()) == null)
+            var server = p.Count < 3 ? null : state.FindServer(p[0]?.ToString());
+            if (server == null)
                 throw new ActionError("服务器不存在");
             int userID;
             if (!int.TryParse(p[1]?.ToString(), out userID) || !state.CheckToken(userID, p[2]?.ToString()))
                 throw new ActionError("登录验证失败，请重新登录", 4);
             s.UserID = userID;
+            s.ServerID = (int)server["ID"];
             s.Player = state.Player(userID);
         }
 

@@ -110,6 +110,8 @@ namespace GameServer
     {
         public readonly WebSocket Socket;
         public int UserID;
+        /// <summary>The ID of the server (zone) the session logged in to.</summary>
+        public int ServerID;
         public JsonObject Player;
         private readonly SemaphoreSlim sendLock = new SemaphoreSlim(1, 1);
 

@@ -181,6 +181,7 @@ namespace GameClient
                                         if (pack2.Success)
                                         {
                                             Client.EventMgr.SendEvent(EventEnum.Game_Mine_Start);
+                                            InitInfo(pack2.Msg[0].AsObject());
                                             SetToMe();
                                         }
                                         if (onDone != null)
