@@ -34,16 +34,43 @@ namespace GameServer
                 arena["ComboSkill"] = p.Count > 1 ? p[1]?.DeepClone() : null;
                 return new JsonArray();
             };
-            // Msg = [[enemy, ...]]: up to three opponents ranked above the player
+            // Msg = [[enemy, ...]]: three of the opponents ranked above the player (any while unranked), in ranking order,
+            // the next three at each refresh
             map["Arena.RefreshEnemy"] = (s, p) =>
             {
-                Me(s);
-                var all = state.Root["ArenaEnemies"]?.AsArray() ?? new JsonArray();
+                var arena = Obj(Me(s), "Arena");
+                int ranking = (int?)arena["Ranking"] ?? 0;
+                var above = new List<JsonNode>();
+                foreach (var enemy in state.Root["ArenaEnemies"]?.AsArray() ?? new JsonArray())
+                {
+                    if (ranking == 0 || (int)enemy["Ranking"] < ranking)
+                        above.Add(enemy);
+                }
+                above.Sort((l, r) => ((int)l["Ranking"]).CompareTo((int)r["Ranking"]));
+                int refreshed = (int?)arena["Refreshed"] ?? 0;
+                arena["Refreshed"] = refreshed + 1;
                 var list = new JsonArray();
-                int start = all.Count > 3 ? Random.Shared.Next(all.Count - 2) : 0;
-                for (int i = start; i < all.Count && list.Count < 3; i++)
-                    list.Add(all[i].DeepClone());
+                for (int i = 0; i < above.Count && i < 3; i++)
+                    list.Add(above[(refreshed * 3 + i) % above.Count].DeepClone());
                 return new JsonArray(list);
+            };
+            // Msg = [my ranking, [{Player, Ranking, WinCount}, ...]]: the opponents and the ranked players by ranking
+            map["Arena.GetLeaderBoard"] = (s, p) =>
+            {
+                var all = new List<JsonNode>();
+                foreach (var enemy in state.Root["ArenaEnemies"]?.AsArray() ?? new JsonArray())
+                    all.Add(new JsonObject { ["Player"] = enemy["Player"].DeepClone(), ["Ranking"] = (int)enemy["Ranking"], ["WinCount"] = enemy["WinCount"]?.DeepClone() });
+                foreach (var kv in state.Players)
+                {
+                    int ranking = (int?)kv.Value["Arena"]?["Ranking"] ?? 0;
+                    if (ranking > 0)
+                        all.Add(new JsonObject { ["Player"] = Card(state, kv.Key), ["Ranking"] = ranking });
+                }
+                all.Sort((l, r) => ((int)l["Ranking"]).CompareTo((int)r["Ranking"]));
+                var list = new JsonArray();
+                for (int i = 0; i < all.Count && i < LeaderBoardLimit; i++)
+                    list.Add(all[i]);
+                return new JsonArray((int?)Obj(Me(s), "Arena")["Ranking"] ?? 0, list);
             };
             // Msg = [gem, todayResetCD]
             map["Arena.ResetCD"] = (s, p) =>
