@@ -1,6 +1,7 @@
-// Stand-in for the game's servers: account, update check, notices and server list over HTTP.
+// Stand-in for the game's servers: account, update check and patch files, notices and server list over HTTP.
 using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
@@ -48,7 +49,35 @@ namespace GameServer
                 return LoginResult(state, account);
             });
             MapForm(app, "/device", state, form => new JsonObject { ["errCode"] = 1 });
-            MapForm(app, "/update", state, form => new JsonObject { ["Type"] = "None", ["IsInReview"] = false });
+            // form: VersionCode, PatchVersionCode, User, Platform, Channel, Access; the patches' files under /patch/<Name>
+            app.MapPost("/update", (RequestDelegate)(async ctx =>
+            {
+                IFormCollection form = ctx.Request.HasFormContentType ? await ctx.Request.ReadFormAsync() : FormCollection.Empty;
+                JsonNode reply;
+                lock (state.Sync)
+                {
+                    reply = Update(state, form, "http://" + ctx.Request.Host);
+                }
+                await Write(ctx, reply);
+            }));
+            app.MapGet("/patch/{**name}", (RequestDelegate)(ctx =>
+            {
+                string text = null;
+                lock (state.Sync)
+                {
+                    foreach (var patch in state.Root["Update"]["Patches"].AsArray())
+                    {
+                        if (patch["Name"].ToString() == (string)ctx.Request.RouteValues["name"])
+                            text = patch["Text"].ToString();
+                    }
+                }
+                if (text == null)
+                {
+                    ctx.Response.StatusCode = 404;
+                    return Task.CompletedTask;
+                }
+                return ctx.Response.WriteAsync(text);
+            }));
             // form: access, cid, v, server; answer {"Config": {key: value}, "FuncConfig": {func: bool}}
             MapForm(app, "/funcconfig", state, form => state.Root["FuncConfig"].DeepClone());
             MapForm(app, "/notice", state, form =>
@@ -119,6 +148,31 @@ namespace GameServer
         private static JsonObject Fail(string message)
         {
             return new JsonObject { ["errCode"] = 0, ["errMessage"] = message };
+        }
+
+        /// <summary>
+        /// The update check's answer from Update = {VersionCode, Url, Info, PatchInfo, Patches: [{Name, Version, Text}]}: an older
+        /// package goes to the full package (Url); a package of this version gets the patches newer than the one it has.
+        /// </summary>
+        private static JsonObject Update(ServerState state, IFormCollection form, string host)
+        {
+            var update = state.Root["Update"];
+            int version = Int(form["VersionCode"]);
+            if (version < (int)update["VersionCode"])
+                return new JsonObject { ["Type"] = "Main", ["Info"] = update["Info"]?.DeepClone(), ["Url"] = update["Url"]?.DeepClone() };
+            var patches = new JsonArray();
+            long size = 0;
+            foreach (var patch in update["Patches"].AsArray())
+            {
+                if (version > (int)update["VersionCode"] || (int)patch["Version"] <= Int(form["PatchVersionCode"]))
+                    continue;
+                int bytes = Encoding.UTF8.GetByteCount(patch["Text"].ToString());
+                size += bytes;
+                patches.Add(new JsonObject { ["Name"] = patch["Name"].ToString(), ["Version"] = (int)patch["Version"], ["Url"] = host + "/patch/" + patch["Name"], ["Size"] = bytes });
+            }
+            if (patches.Count == 0)
+                return new JsonObject { ["Type"] = "None", ["IsInReview"] = false };
+            return new JsonObject { ["Type"] = "Patch", ["Info"] = update["PatchInfo"]?.DeepClone(), ["Size"] = size / 1024f, ["Patches"] = patches };
         }
 
         private static JsonObject LoginResult(ServerState state, JsonObject account)

@@ -26,9 +26,13 @@ namespace BronzeKnight.Tests
         }
 
         /// <param name="install">called with the save folder before launch, to put there what an earlier run left</param>
-        public Game(Action<string> install)
+        /// <param name="serve">called with the server's state before launch, to set what the stand-in serves at launch</param>
+        public Game(Action<string> install, Action<GameServer.ServerState> serve = null)
         {
             Server = ServerHost.Start("http://127.0.0.1:0");
+            if (serve != null)
+                lock (Server.State.Sync)
+                    serve(Server.State);
             Environment.SetEnvironmentVariable("BK_SERVER", Server.Url);
             string persistent = Path.Combine(Path.GetTempPath(), "bk-test-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("BK_PERSISTENT_PATH", persistent);

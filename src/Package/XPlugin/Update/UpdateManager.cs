@@ -11,7 +11,7 @@ using XPlugin.Data.Json;
 namespace XPlugin.Update
 {
     // 版本更新检查与补丁下载
-    // 检查：POST 表单 VersionCode, User, Platform, Channel, Access 到更新地址，应答 JSON：
+    // 检查：POST 表单 VersionCode, PatchVersionCode(已安装的补丁版本), User, Platform, Channel, Access 到更新地址，应答 JSON：
     //   {"Type":"None","IsInReview":false}            无更新 → OnPassUpdate(应答)
     //   {"Type":"Main","Info":"..."}                  主包更新 → OnFindMainUpdate(Info)，GoToMainUpdate 打开 "Url"
     //   {"Type":"Patch","Info":"...","Size":KB,"Patches":[{"Name","Version","Url","Size"}]}
@@ -60,6 +60,7 @@ namespace XPlugin.Update
             answer = null;
             Dictionary<string, string> form = new Dictionary<string, string>();
             form["VersionCode"] = versionCode.ToString();
+            form["PatchVersionCode"] = PatchVersionCode.ToString();
             if (args != null)
             {
                 foreach (KeyValuePair<object, object> kv in args)
@@ -172,7 +173,21 @@ namespace XPlugin.Update
                     listener.OnPatchDownloadFail(task.Exception != null ? task.Exception.GetBaseException().Message : "canceled");
                     yield break;
                 }
-                File.WriteAllBytes(PatchDir + patch.Name, task.Result);
+                string error = null;
+                try
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(PatchDir + patch.Name));
+                    File.WriteAllBytes(PatchDir + patch.Name, task.Result);
+                }
+                catch (Exception e)
+                {
+                    error = e.Message;
+                }
+                if (error != null)
+                {
+                    listener.OnPatchDownloadFail(error);
+                    yield break;
+                }
                 listener.OnPatchDownloadProgress(patch.Name, 1, i + 1, patches.Count);
             }
             listener.OnPatchDownloadFinish();
