@@ -176,8 +176,12 @@ namespace BronzeKnight.Tests
 
                 Assert.True(game.RunUntil(() => Client.Task[1181].State == TaskState.Completed, 5), "task done");
                 Assert.Equal("2/2", Client.Task[1181].ProgressStr);
-                lock (game.Server.State.Sync)
-                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Task"]["Stat"]["KillEnemy_1181"]);
+                // the client's count reaches the server a moment later (Task.SetTaskStat)
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return (int?)game.Server.State.Players["10001"]["Task"]["Stat"]["KillEnemy_1181"] == 2;
+                }, 5), "the server's count");
             }
         }
 
