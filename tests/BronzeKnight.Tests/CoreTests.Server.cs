@@ -1,0 +1,140 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json.Nodes;
+using BronzeKnight.Host;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class CoreTests
+    {
+        [Fact]
+        public void Update_on_a_fresh_install_downloads_the_served_patch_applies_it_and_goes_on_to_the_login_page()
+        {
+            const string patch = "return {\n    { CS.GameClient.ModUpdate, 'get_CurrentVersion', function(self) return 'lua-9.9' end },\n}\n";
+            using (var game = new Game(null, state => state.Root["Update"]["Patches"].AsArray().Add(
+                new JsonObject { ["Name"] = "LuaScript/Patches.lua", ["Version"] = 1, ["Text"] = patch })))
+            {
+                // the login page is shown (the launch waited for it) with the patched version
+                Assert.Contains("版本：lua-9.9 ", game.Text("UI/Load/Home/Version"));
+                string file = Path.Combine(Application.persistentDataPath, "patch", "LuaScript", "Patches.lua");
+                Assert.Equal(patch, File.ReadAllText(file));
+                Assert.Equal(1, XPlugin.Update.UpdateManager.Ins.PatchVersionCode);
+                // the hotfix goes with the patch before the Lua state does
+                File.Delete(file);
+                Client.ModLua.ResetData();
+            }
+        }
+
+        [Fact]
+        public void Registering_a_new_account_takes_an_id_no_seeded_player_has()
+        {
+            using (var game = new Game())
+            {
+                Launcher.Type(Game.LoginPage + "/UserName", "newknight");
+                Launcher.Type(Game.LoginPage + "/Password", "654321");
+                Launcher.Press(Game.LoginPage + "/RegisterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                Launcher.Press(Game.StartPage + "/StartButton");
+                Assert.True(game.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60));
+
+                Assert.Equal("10005", Client.Me.PlayerID);
+                Assert.Equal(1, (int)Client.Me.Level);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("骑士甲", game.Server.State.Players["10002"]["Player"]["Nickname"].ToString());
+            }
+        }
+
+        [Fact]
+        public void Switching_account_runs_nothing_of_the_boards_it_destroys()
+        {
+            var errors = new List<string>();
+            Application.LogCallback onLog = (text, stack, type) =>
+            {
+                if (type == LogType.Exception)
+                    errors.Add(text);
+            };
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Application.logMessageReceived += onLog;
+                try
+                {
+                    Launcher.Press("UI/Menu/MainMidTopBoard/PlayerInfo");
+                    Press(Shown(game, "PlayerInfoDialog"), "Option");
+                    Press(Shown(game, "OptionDialog"), "ChangeID");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                    Launcher.Press(Notice + "/OK");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                }
+                finally
+                {
+                    Application.logMessageReceived -= onLog;
+                }
+                Assert.Empty(errors);
+            }
+        }
+
+        [Fact]
+        public void Stamina_never_used_is_full_at_the_team_level_s_maximum_and_trades_for_energy()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Player"]["Level"] = 15;
+                game.EnterGame();
+                Game.Tap("Mercenary");
+                GameObject board = Shown(game, "MercenaryBoard");
+                Press(board, "StartButton");
+                Press(Shown(game, "NoticeDialog"), "OKButton");
+                GameObject dialog = Shown(game, "EnergyDialog");
+                Press(dialog, "Max");
+                Assert.Equal("90/90", Text(dialog, "Stamina"));
+                Press(dialog, "OK");
+
+                Assert.True(TipShows(game, "成功兑换精力"));
+                Assert.Equal(0, Client.Me.Stamina.NowValue);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(90, (int)player["Bag"]["19"]);
+                    Assert.Equal(0, (int)player["Stamina"]["Value"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void Skill_points_come_back_with_time_and_the_server_takes_them_for_an_upgrade()
+        {
+            const string board = "UI/Menu/CharacterBoard";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    player["Hero"]["1001"]["Level"] = 2;
+                    // none left ten minutes ago: a point comes back every 5 minutes
+                    player["SkillPoint"] = new JsonObject { ["Value"] = 0, ["Time"] = GameServer.ServerState.Now - 610 };
+                }
+                game.EnterGame();
+                Launcher.Press("UI/Menu/BattleBottomBoard/Hero");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
+                Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(board) && game.Text(board + "/State/Lv") != ""));
+                Assert.Equal("2/10", game.Text(board + "/Skill/SkillPoint"));
+
+                Launcher.Press(board + "/Skill/Skill0/Add");
+                Assert.Equal("1/10", game.Text(board + "/Skill/SkillPoint"));
+                // leaving the hero screen sends the upgrades (CharacterBoard.OnDisable)
+                WsClient.Ins.AddAllWait();
+                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Skill"][0] == 2; }, 5));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["SkillPoint"]["Value"]);
+                Assert.Equal("Lv.2", game.Text(board + "/Skill/Skill0/Lv"));
+            }
+        }
+    }
+}
