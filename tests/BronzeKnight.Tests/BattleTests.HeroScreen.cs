@@ -227,22 +227,20 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 const string Arena = "UI/Menu/ArenaBoard";
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Arena"] = System.Text.Json.Nodes.JsonNode.Parse("{\"Ranking\": 6}");
                 game.EnterGame();
                 UIInfo.CanUpdateEnemy = true;
                 MenuRootController.instance.ShowMenu(MenuType.Arena, true, 1);
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && !UIInfo.CanUpdateEnemy), "opponents");
                 Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name"));
-                lock (game.Server.State.Sync)
-                {
-                    var first = game.Server.State.Root["ArenaEnemies"][0];
-                    first["Player"]["Nickname"] = "新对手";
-                    first["Ranking"] = 2;
-                }
 
                 Launcher.Press(Arena + "/ChangeButton");
 
-                Assert.True(game.RunUntil(() => game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name") == "新对手"), "new opponents");
-                Assert.Equal("2", game.Text(Arena + "/Enemys/Enemy0/Active/Ranking"));
+                // the next three of those ranked above the player (6th): the third goes round to the first
+                Assert.True(game.RunUntil(() => game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name") == "寒霜"), "new opponents");
+                Assert.Equal("5", game.Text(Arena + "/Enemys/Enemy1/Active/Ranking"));
+                Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy2/Active/Icon/Name"));
             }
         }
         /// <summary>

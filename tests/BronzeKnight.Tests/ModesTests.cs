@@ -592,7 +592,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(1, Client.Mine.MineOccupyTimes);
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal("10001", game.Server.State.Root["Mines"]["111"]["Player"]["ID"].ToString());
+                    Assert.Equal("10001", game.Server.State.Root["Mines"]["111"]["Player"]["Player"]["ID"].ToString());
                     Assert.Equal(111, (int)Player(game)["Mine"]["ID"]);
                     Assert.Equal("[1001,1002,null]", Player(game)["Mine"]["Team"].ToJsonString());
                 }
