@@ -85,7 +85,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                     game.Server.State.Player(10001)["Player"]["Level"] = 15;
-                game.EnterGame();
+                EnterMainMenu(game);
                 Game.Tap("Mercenary");
                 GameObject board = Shown(game, "MercenaryBoard");
                 Press(board, "StartButton");

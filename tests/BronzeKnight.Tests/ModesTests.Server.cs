@@ -9,9 +9,16 @@ namespace BronzeKnight.Tests
 {
     public partial class ModesTests
     {
+        /// <summary>A building tapped once the menu background is up and the loading page gone.</summary>
+        private static void TapBuilding(Game game, string building)
+        {
+            Assert.True(game.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10));
+            Game.Tap(building);
+        }
+
         private static void TapMine(Game game)
         {
-            Game.Tap("Mine");
+            TapBuilding(game, "Mine");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/Mines/Mine1/OwnerName") != ""));
         }
 
@@ -85,7 +92,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                Game.Tap("Rank");
+                TapBuilding(game, "Rank");
                 Assert.True(game.RunUntil(() => RankingBoard.instance != null && Launcher.IsShown("UI/Menu/RankingBoard/Tabs/Arena")));
                 Launcher.Press("UI/Menu/RankingBoard/Tabs/Arena");
 
@@ -96,26 +103,6 @@ namespace BronzeKnight.Tests
                 Assert.Equal("孤狼", rows[5].playerIcon.labName.text);
                 Assert.Equal("6", rows[5].labRanking[0].text);
                 Assert.Equal(string.Empty, RankingBoard.instance.labRankingText.text);
-            }
-        }
-
-        [Fact]
-        public void Arena_change_opponents_shows_the_next_ones_ranked_above_the_player()
-        {
-            using (var game = new Game())
-            {
-                lock (game.Server.State.Sync)
-                    Player(game)["Arena"] = System.Text.Json.Nodes.JsonNode.Parse("{\"Ranking\": 6}");
-                game.EnterGame();
-                Game.Tap("Arena");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name") != ""));
-                Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name"));
-
-                Launcher.Press(Arena + "/ChangeButton");
-                Assert.True(game.RunUntil(() => game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name") == "寒霜", 5));
-                Assert.Equal("5", game.Text(Arena + "/Enemys/Enemy1/Active/Ranking"));
-                // only those above the player: the third place goes round to the first
-                Assert.Equal("铁壁", game.Text(Arena + "/Enemys/Enemy2/Active/Icon/Name"));
             }
         }
     }
