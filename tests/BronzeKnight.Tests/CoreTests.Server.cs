@@ -79,34 +79,6 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Stamina_never_used_is_full_at_the_team_level_s_maximum_and_trades_for_energy()
-        {
-            using (var game = new Game())
-            {
-                lock (game.Server.State.Sync)
-                    game.Server.State.Player(10001)["Player"]["Level"] = 15;
-                EnterMainMenu(game);
-                Game.Tap("Mercenary");
-                GameObject board = Shown(game, "MercenaryBoard");
-                Press(board, "StartButton");
-                Press(Shown(game, "NoticeDialog"), "OKButton");
-                GameObject dialog = Shown(game, "EnergyDialog");
-                Press(dialog, "Max");
-                Assert.Equal("90/90", Text(dialog, "Stamina"));
-                Press(dialog, "OK");
-
-                Assert.True(TipShows(game, "成功兑换精力"));
-                Assert.Equal(0, Client.Me.Stamina.NowValue);
-                lock (game.Server.State.Sync)
-                {
-                    var player = game.Server.State.Players["10001"];
-                    Assert.Equal(90, (int)player["Bag"]["19"]);
-                    Assert.Equal(0, (int)player["Stamina"]["Value"]);
-                }
-            }
-        }
-
-        [Fact]
         public void Skill_points_come_back_with_time_and_the_server_takes_them_for_an_upgrade()
         {
             const string board = "UI/Menu/CharacterBoard";

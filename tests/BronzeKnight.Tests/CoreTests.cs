@@ -605,8 +605,9 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // stamina never used: full at the team level's maximum, 90 at level 15, on the server as on screen
                 lock (game.Server.State.Sync)
-                    game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 100, ["Time"] = GameServer.ServerState.Now };
+                    game.Server.State.Player(10001)["Player"]["Level"] = 15;
                 EnterMainMenu(game);
                 Game.Tap("Mercenary");
                 GameObject board = Shown(game, "MercenaryBoard");
@@ -623,18 +624,18 @@ namespace BronzeKnight.Tests
                 GameObject dialog = Shown(game, "EnergyDialog");
                 Assert.Equal("（1点体力可兑换1点精力）", Text(dialog, "Tip"));
                 Press(dialog, "Max");
-                Assert.Equal("100/100", Text(dialog, "Stamina"));
-                Assert.Equal("100", Text(dialog, "Energy"));
+                Assert.Equal("90/90", Text(dialog, "Stamina"));
+                Assert.Equal("90", Text(dialog, "Energy"));
                 Press(dialog, "OK");
 
                 Assert.True(TipShows(game, "成功兑换精力"));
-                Assert.Equal(100, (int)Client.Me.Energy.Amount);
+                Assert.Equal(90, (int)Client.Me.Energy.Amount);
                 Assert.Equal(0, Client.Me.Stamina.NowValue);
-                Assert.True(game.RunUntil(() => Text(board, "Energy") == "100", 5));
+                Assert.True(game.RunUntil(() => Text(board, "Energy") == "90", 5));
                 lock (game.Server.State.Sync)
                 {
                     var player = game.Server.State.Players["10001"];
-                    Assert.Equal(100, (int)player["Bag"]["19"]);
+                    Assert.Equal(90, (int)player["Bag"]["19"]);
                     Assert.Equal(0, (int)player["Stamina"]["Value"]);
                 }
             }

@@ -590,9 +590,14 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Mine && Client.Mine.MyMine != null));
                 Assert.Equal(111, Client.Mine.MyMine.ID);
                 Assert.Equal(1, Client.Mine.MineOccupyTimes);
+                // just taken (the reply's start time): nothing piled up yet, the safe time running
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/My/NowResource") == "0", 5));
+                Assert.NotEqual("已结束", game.Text(Mine + "/My/SafeTime"));
                 lock (game.Server.State.Sync)
                 {
+                    // the owner in the shape MineEnemy.InitInfo reads, from the zone logged in to
                     Assert.Equal("10001", game.Server.State.Root["Mines"]["111"]["Player"]["Player"]["ID"].ToString());
+                    Assert.Equal(1, (int)game.Server.State.Root["Mines"]["111"]["Player"]["ZoneID"]);
                     Assert.Equal(111, (int)Player(game)["Mine"]["ID"]);
                     Assert.Equal("[1001,1002,null]", Player(game)["Mine"]["Team"].ToJsonString());
                 }
@@ -604,9 +609,13 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 7200;
+                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 54000;
                 lock (game.Server.State.Sync)
-                    game.Server.State.Root["Mines"]["112"]["StartTime"] = start; // out of its safe time, 120 minutes of silver (20 a minute)
+                {
+                    // ten hours ago for three hours: the income up to its end, 180 minutes of silver (20 a minute)
+                    game.Server.State.Root["Mines"]["112"]["StartTime"] = start;
+                    game.Server.State.Root["Mines"]["112"]["EndTime"] = start + 10800;
+                }
                 EnterBattleReady(game);
                 OpenMine(game);
                 Launcher.Press(Mine + "/Mines/Mine1");
@@ -614,7 +623,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Info)));
                 Assert.Equal("铁壁", game.Text(Info + "/Owner/Name"));
                 Assert.Equal("抢 夺", game.Text(Info + "/LeftButton/Label"));
-                Assert.Equal("360", game.Text(Info + "/RobCount"));
+                Assert.Equal("540", game.Text(Info + "/RobCount"));
                 Launcher.Press(Info + "/LeftButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
@@ -629,13 +638,13 @@ namespace BronzeKnight.Tests
                 }
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
-                Assert.True(game.RunUntil(() => (int)Client.Me.MineCoin.Amount == 360));
+                Assert.True(game.RunUntil(() => (int)Client.Me.MineCoin.Amount == 540));
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")));
                 Launcher.Press("UI/Menu/ArenaVictoryBoard/Back");
                 Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Mine), "back to the mines");
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal(360, (int)Player(game)["Bag"]["7"]);
+                    Assert.Equal(540, (int)Player(game)["Bag"]["7"]);
                     Assert.Equal(1, (int)game.Server.State.Root["Mines"]["112"]["RobCount"]);
                     Assert.Equal(1, (int)Player(game)["Today"]["MineAttackTimes"]);
                 }
