@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Text.Json.Nodes;
 using BronzeKnight.Host;
@@ -45,36 +44,6 @@ namespace BronzeKnight.Tests
                 Assert.Equal(1, (int)Client.Me.Level);
                 lock (game.Server.State.Sync)
                     Assert.Equal("骑士甲", game.Server.State.Players["10002"]["Player"]["Nickname"].ToString());
-            }
-        }
-
-        [Fact]
-        public void Switching_account_runs_nothing_of_the_boards_it_destroys()
-        {
-            var errors = new List<string>();
-            Application.LogCallback onLog = (text, stack, type) =>
-            {
-                if (type == LogType.Exception)
-                    errors.Add(text);
-            };
-            using (var game = new Game())
-            {
-                game.EnterGame();
-                Application.logMessageReceived += onLog;
-                try
-                {
-                    Launcher.Press("UI/Menu/MainMidTopBoard/PlayerInfo");
-                    Press(Shown(game, "PlayerInfoDialog"), "Option");
-                    Press(Shown(game, "OptionDialog"), "ChangeID");
-                    Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
-                    Launcher.Press(Notice + "/OK");
-                    Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
-                }
-                finally
-                {
-                    Application.logMessageReceived -= onLog;
-                }
-                Assert.Empty(errors);
             }
         }
 

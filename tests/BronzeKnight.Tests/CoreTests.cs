@@ -251,8 +251,18 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
 
+                // nothing of the boards the logout destroys runs after it (the top bar read the cleared player)
+                var errors = new System.Collections.Generic.List<string>();
+                Application.LogCallback onLog = (text, stack, type) =>
+                {
+                    if (type == LogType.Exception)
+                        errors.Add(text);
+                };
+                Application.logMessageReceived += onLog;
                 Launcher.Press(Notice + "/OK");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                Application.logMessageReceived -= onLog;
+                Assert.Empty(errors);
                 Assert.False(Client.Ins.Inited);
                 Assert.Equal(0, LoginManager.Ins.UserID);
                 Assert.False(Launcher.IsShown("UI/Menu/TopBoard"));
