@@ -256,8 +256,18 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
 
+                // nothing of the boards the logout destroys runs after it (the top bar read the cleared player)
+                var errors = new System.Collections.Generic.List<string>();
+                Application.LogCallback onLog = (text, stack, type) =>
+                {
+                    if (type == LogType.Exception)
+                        errors.Add(text);
+                };
+                Application.logMessageReceived += onLog;
                 Launcher.Press(Notice + "/OK");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                Application.logMessageReceived -= onLog;
+                Assert.Empty(errors);
                 Assert.False(Client.Ins.Inited);
                 Assert.Equal(0, LoginManager.Ins.UserID);
                 Assert.False(Launcher.IsShown("UI/Menu/TopBoard"));
@@ -633,8 +643,9 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // stamina never used: full at the team level's maximum, 90 at level 15, on the server as on screen
                 lock (game.Server.State.Sync)
-                    game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 100, ["Time"] = GameServer.ServerState.Now };
+                    game.Server.State.Player(10001)["Player"]["Level"] = 15;
                 EnterMainMenu(game);
                 Game.Tap("Mercenary");
                 GameObject board = Shown(game, "MercenaryBoard");
@@ -651,18 +662,18 @@ namespace BronzeKnight.Tests
                 GameObject dialog = Shown(game, "EnergyDialog");
                 Assert.Equal("（1点体力可兑换1点精力）", Text(dialog, "Tip"));
                 Press(dialog, "Max");
-                Assert.Equal("100/100", Text(dialog, "Stamina"));
-                Assert.Equal("100", Text(dialog, "Energy"));
+                Assert.Equal("90/90", Text(dialog, "Stamina"));
+                Assert.Equal("90", Text(dialog, "Energy"));
                 Press(dialog, "OK");
 
                 Assert.True(TipShows(game, "成功兑换精力"));
-                Assert.Equal(100, (int)Client.Me.Energy.Amount);
+                Assert.Equal(90, (int)Client.Me.Energy.Amount);
                 Assert.Equal(0, Client.Me.Stamina.NowValue);
-                Assert.True(game.RunUntil(() => Text(board, "Energy") == "100", 5));
+                Assert.True(game.RunUntil(() => Text(board, "Energy") == "90", 5));
                 lock (game.Server.State.Sync)
                 {
                     var player = game.Server.State.Players["10001"];
-                    Assert.Equal(100, (int)player["Bag"]["19"]);
+                    Assert.Equal(90, (int)player["Bag"]["19"]);
                     Assert.Equal(0, (int)player["Stamina"]["Value"]);
                 }
             }
