@@ -20,6 +20,19 @@ namespace GameServer
             });
         }
 
+        // A gift (type 0 item, 1 artifact) from the player to a friend's gifts; the friend is told (Friend.OnReceiveGift)
+        private static void Give(ServerState state, Session s, string id, int type, JsonNode item)
+        {
+            var gifts = Obj(Obj(Obj(Other(state, id), "Friends"), s.UserID.ToString()), "Gift");
+            int giftID = 1;
+            foreach (var kv in gifts)
+                giftID = Math.Max(giftID, int.Parse(kv.Key) + 1);
+            var gift = new JsonObject { ["Type"] = type, ["Time"] = ServerState.Now, ["Item"] = item };
+            gifts[giftID.ToString()] = gift;
+            GiftLog(Me(s), Other(state, id), 0, gift);
+            state.Push(int.Parse(id), "Friend.OnReceiveGift", new JsonArray(s.UserID.ToString(), giftID, gift.DeepClone()));
+        }
+
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
             AddGuild(map, state);
@@ -173,7 +186,7 @@ namespace GameServer
             // P = [friendID, itemID, amount]; Msg = [my amount left]; the friend is told (Friend.OnReceiveGift)
             map["Friend.GiveItem"] = (s, p) =>
             {
-                string me = s.UserID.ToString(), id = p[0]?.ToString(), itemID = p[1].ToString();
+                string id = p[0]?.ToString(), itemID = p[1].ToString();
                 if (Obj(Me(s), "Friends")[id] == null)
                     throw new ActionError("对方不是你的好友");
                 int amount = (int)p[2];
@@ -182,18 +195,7 @@ namespace GameServer
                 if (amount <= 0 || left < 0)
                     throw new ActionError("物品数量不足");
                 bag[itemID] = left;
-                var gifts = Obj(Obj(Obj(Other(state, id), "Friends"), me), "Gift");
-                int giftID = 1;
-                foreach (var kv in gifts)
-                    giftID = Math.Max(giftID, int.Parse(kv.Key) + 1);
-                var gift = new JsonObject
-                {
-                    ["Type"] = 0, ["Time"] = ServerState.Now,
-                    ["Item"] = new JsonObject { ["ID"] = int.Parse(itemID), ["Amount"] = amount }
-                };
-                gifts[giftID.ToString()] = gift;
-                GiftLog(Me(s), Other(state, id), 0, gift);
-                state.Push(int.Parse(id), "Friend.OnReceiveGift", new JsonArray(me, giftID, gift.DeepClone()));
+                Give(state, s, id, 0, new JsonObject { ["ID"] = int.Parse(itemID), ["Amount"] = amount });
                 return new JsonArray(left);
             };
             // P = [friendID, giftID]; Msg = [cost currency amount or null, [[itemID, amount now]]]; the giver is told (Friend.OnGiftGet)
@@ -211,6 +213,31 @@ namespace GameServer
                 GiftLog(Other(state, id), Me(s), 2, gift);
                 state.Push(int.Parse(id), "Friend.OnGiftGet", new JsonArray(s.UserID.ToString()));
                 return new JsonArray(null, changed);
+            };
+            // P = [friendID, artifactID, index]: the artifact leaves the player for the friend's gifts (Friend.OnReceiveGift)
+            map["Friend.GiveArtifact"] = (s, p) =>
+            {
+                string id = p[0]?.ToString();
+                if (Obj(Me(s), "Friends")[id] == null)
+                    throw new ActionError("对方不是你的好友");
+                var artifacts = Arr(Me(s), "Artifacts");
+                JsonNode artifact = null;
+                foreach (var a in artifacts)
+                    if ((int)a["ID"] == (int)p[1] && ((int?)a["Index"] ?? 0) == (int)p[2])
+                        artifact = a;
+                if (artifact == null)
+                    throw new ActionError("神器不存在");
+                artifacts.Remove(artifact);
+                Give(state, s, id, 1, artifact);
+                return new JsonArray();
+            };
+            // P = [friendID, giftID]: the gift is thrown away
+            map["Friend.DeleteGift"] = (s, p) =>
+            {
+                var gifts = Obj(Obj(Obj(Me(s), "Friends"), p[0]?.ToString() ?? string.Empty), "Gift");
+                if (!gifts.Remove(p[1].ToString()))
+                    throw new ActionError("礼物不存在");
+                return new JsonArray();
             };
             // Msg = [[{Type, Time, PlayerID, Nickname, LogType (0 given, 1 got, 2 got by the friend), Item}, ...]] oldest first
             map["Friend.GiftLog"] = (s, p) => new JsonArray(Arr(Me(s), "GiftLog").DeepClone());

@@ -129,6 +129,9 @@ INSERT INTO Icon VALUES (1123, 'ItemAtlas', 'Artifact_Stone');
 INSERT INTO Artifact VALUES (1, '青铜剑', '远古骑士的佩剑', 1121, 'Artifact/Sword', 2, 0, '100|20', '30|6|1', '10|2', '15|3', '15|3');
 INSERT INTO Artifact VALUES (2, '青铜盾', '远古骑士的盾牌', 1122, 'Artifact/Shield', 3, 0, '200|40|1', '10|2', '10|2', '30|6', '30|6');
 INSERT INTO Artifact VALUES (3, '神器碎石', '只能作为强化材料', 1123, 'Artifact/Stone', 1, 1, '0|0', '0|0', '0|0', '0|0', '0|0');
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive, GiveCostID, GiveCostAmount) VALUES (4001, '青铜剑', 1121, '神器：青铜剑', '', 0, 41, 0, 1, 2, 0, 0, '', 0, 0, 0, 0, 1, 1, 1000),
+ (4002, '青铜盾', 1122, '神器：青铜盾', '', 0, 41, 0, 2, 3, 0, 0, '', 0, 0, 0, 0, 0, NULL, NULL),
+ (4003, '神器碎石', 1123, '神器：神器碎石', '', 0, 41, 0, 3, 1, 0, 0, '', 0, 0, 0, 0, 0, NULL, NULL);
 
 -- Altar
 CREATE TABLE Altar (ID INT PRIMARY KEY, "Index" INT, Name TEXT, CurrencyID INT, Call1Cost INT, Call1Discount INT, Call10Cost INT, Call10Discount INT, Call10Tip TEXT, FreeLimit INT, FreeCD INT);
