@@ -218,7 +218,9 @@ namespace BronzeKnight.Tests
                     Player(game)["GiftLog"] = JsonNode.Parse("[{\"Type\": 0, \"Time\": 1700000000, \"PlayerID\": \"10002\", \"Nickname\": \"好友甲\", \"LogType\": 0, \"Item\": {\"ID\": 15, \"Amount\": 2}},"
                         + "{\"Type\": 0, \"Time\": 1700003600, \"PlayerID\": \"10002\", \"Nickname\": \"好友甲\", \"LogType\": 2, \"Item\": {\"ID\": 15, \"Amount\": 2}}]");
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
+                Launcher.Press("UI/Menu/TopRightBoard/List/Friend");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FriendBoard")));
+                Launcher.Press("UI/Menu/FriendBoard/Tabs/Log");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(List) && game.Find(List).GetComponent<AdvenceListContent>().getItemList().Length == 2));
 
                 var rows = game.Find(List).GetComponent<AdvenceListContent>().getItemList();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class SocialTests
+    public partial class SocialTests
     {
         private const string ChatBoard = "UI/Menu/ChatBoard(Clone)";
 
@@ -68,22 +68,21 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
-                Assert.True(game.RunUntil(() => Object.FindObjectOfType<MyFriendWindow>() != null
-                    && Rows<FriendListItem>(Object.FindObjectOfType<MyFriendWindow>().friendList).Length == 1));
-                var window = Object.FindObjectOfType<MyFriendWindow>();
+                var window = OpenFriends(game);
                 var row = Rows<FriendListItem>(window.friendList)[0];
                 Assert.Equal("好友数量：1/20", window.labCount.text);
                 Assert.Equal("骑士甲", row.icon.labName.text);
                 Assert.Equal("x2", row.labStaminaCount.text);
 
-                window.AllGetButton();
+                Launcher.Press(Friends + "MyFriend/AllGet");
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "成功领取2点体力"));
                 Assert.Equal("x0", row.labStaminaCount.text);
-                window.AllSendButton();
+                Launcher.Press(Friends + "MyFriend/AllSend");
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "体力赠送成功"));
-                window.AllSendButton();
+                Launcher.Press(Friends + "MyFriend/AllSend");
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "没有可赠送体力"));
+                Press(row.sprIcon);
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "今日体力已经送过啦"));
                 lock (game.Server.State.Sync)
                 {
                     var players = game.Server.State.Players;
@@ -101,19 +100,20 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
-                Assert.True(game.RunUntil(() => Object.FindObjectOfType<FriendRequestWindow>() != null
-                    && Rows<FriendRequestListItem>(Object.FindObjectOfType<FriendRequestWindow>().friendList).Length == 1));
-                var requests = Object.FindObjectOfType<FriendRequestWindow>();
-                var friends = Object.FindObjectOfType<MyFriendWindow>();
+                var requests = OpenRequests(game);
+                Assert.False(Launcher.IsShown(Friends + "MyFriend"));
+                Assert.False(Launcher.IsShown(Friends + "Find"));
                 Assert.Equal("骑士乙", Rows<FriendRequestListItem>(requests.friendList)[0].icon.labName.text);
 
-                requests.AllAgreeButton();
+                Launcher.Press(Friends + "Request/AllAgree");
 
+                Assert.True(game.RunUntil(() => !Rows<FriendRequestListItem>(requests.friendList)[0].butAgree.IsEnable));
+                Assert.Empty(Client.Friend.RequestList);
+                Launcher.Press(Friends + "Tabs/My");
+                Assert.False(Launcher.IsShown(Friends + "Request"));
+                var friends = Shown<MyFriendWindow>(game);
                 Assert.True(game.RunUntil(() => Rows<FriendListItem>(friends.friendList).Length == 2));
                 Assert.Equal("好友数量：2/20", friends.labCount.text);
-                Assert.False(Rows<FriendRequestListItem>(requests.friendList)[0].butAgree.IsEnable);
-                Assert.Empty(Client.Friend.RequestList);
                 lock (game.Server.State.Sync)
                 {
                     var players = game.Server.State.Players;
@@ -130,18 +130,18 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
-                Assert.True(game.RunUntil(() => Object.FindObjectOfType<FindFriendWindow>() != null
-                    && Rows<FriendFindListItem>(Object.FindObjectOfType<FindFriendWindow>().playerList).Length == 2));
-                var find = Object.FindObjectOfType<FindFriendWindow>();
+                OpenFriends(game);
+                Launcher.Press(Friends + "Tabs/Find");
+                var find = Shown<FindFriendWindow>(game);
+                Assert.True(game.RunUntil(() => Rows<FriendFindListItem>(find.playerList).Length == 2));
                 Assert.Equal("10001", find.labMyId.text);
 
-                find.input.value = "丙";
-                find.FindFriendList();
+                Launcher.Type(Friends + "Find/Input", "丙");
+                Launcher.Press(Friends + "Find/Search");
                 Assert.True(game.RunUntil(() => Rows<FriendFindListItem>(find.playerList).Length == 1));
                 var row = Rows<FriendFindListItem>(find.playerList)[0];
                 Assert.Equal("骑士丙", row.icon.labName.text);
-                row.RequestButton();
+                Press(row.butRequest);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "申请发送成功"));
                 lock (game.Server.State.Sync)
@@ -154,7 +154,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                DialogRootController.instance.ShowDialog(DialogType.MailList);
+                Game.Tap("Mail");
                 Assert.True(game.RunUntil(() => MailListDialog.instance != null
                     && Rows<MailListItem>(MailListDialog.instance.scrollContent).Length == 2));
                 var row = Rows<MailListItem>(MailListDialog.instance.scrollContent)[0];
@@ -202,7 +202,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                Game.Tap("Guild");
                 var enter = Shown<GuildEnterBoard>(game);
                 Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
                 var rows = Rows<GuildInfoListItem>(enter.scrollContent);
@@ -238,17 +238,16 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                Game.Tap("Guild");
                 var search = Shown<GuildSearchBoard>(game);
-                var input = search.widInput.GetComponent<UIInput>();
 
-                input.value = "星辰";
-                search.SearchGuild();
+                Launcher.Type(Enter + "Search/Input", "星辰");
+                Launcher.Press(Enter + "Search/Button");
                 Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(search.scrollContent).Length == 1));
                 Assert.Equal("星辰", Rows<GuildInfoListItem>(search.scrollContent)[0].labName.text);
 
-                input.value = "9999";
-                search.SearchGuild();
+                Launcher.Type(Enter + "Search/Input", "9999");
+                Launcher.Press(Enter + "Search/Button");
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "未找到指定公会"));
             }
         }
@@ -261,15 +260,21 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Player"]["Level"] = 10;
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                Game.Tap("Guild");
                 var create = Shown<GuildCreateBoard>(game);
                 Assert.Equal("200", create.labCost.text);
 
-                create.inputName.value = "青铜 之光";
-                create.inputNotice.value = "欢迎加入";
-                create.CreateGuildButton();
+                Launcher.Type(Enter + "Create/Name", "青铜 之光");
+                Launcher.Type(Enter + "Create/Notice", "欢迎加入");
+                Launcher.Press(Enter + "Create/Icon");
+                var icons = Shown<HeadIconDialog>(game);
+                HeadIconItem goldBar = null;
+                Assert.True(game.RunUntil(() => (goldBar = Rows<HeadIconItem>(icons.scrollContent).FirstOrDefault(i => i.sprIcon.spriteName == "Item_GoldBar")) != null));
+                Press(goldBar);
+                Assert.Equal("Item_GoldBar", create.sprIcon.spriteName);
+                Launcher.Press(Enter + "Create/Button");
                 Assert.Equal(DialogType.Notice, MainNGUIController.Instance.CurrentDialogType);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 var board = Shown<GuildBoard>(game);
                 Assert.Equal("公会创建成功", game.Text(Tip));
@@ -281,6 +286,7 @@ namespace BronzeKnight.Tests
                 {
                     var guild = game.Server.State.Root["Guilds"][Client.Me.Guild.ID];
                     Assert.Equal("青铜之光", (string)guild["Name"]);
+                    Assert.Equal(12, (int)guild["IconID"]);
                     Assert.Equal(4, (int)guild["Members"]["10001"]);
                     Assert.Equal(300, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
                 }
@@ -293,12 +299,12 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.GuildEnter);
+                Game.Tap("Guild");
                 var create = Shown<GuildCreateBoard>(game);
                 Assert.Equal("（创建公会需要团队等级达到10级）", create.labDescribe.text);
 
-                create.inputName.value = "青铜之光";
-                create.CreateGuildButton();
+                Launcher.Type(Enter + "Create/Name", "青铜之光");
+                Launcher.Press(Enter + "Create/Button");
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "团队等级不足"));
                 Assert.Null(Client.Me.Guild);
@@ -320,7 +326,7 @@ namespace BronzeKnight.Tests
                 Assert.False(manage.goDisbandButton.activeSelf);
                 Press(manage.goExitButton.transform);
                 Assert.Equal("是否确认退出公会？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "退出公会成功"));
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
@@ -329,7 +335,7 @@ namespace BronzeKnight.Tests
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
             }
         }
-        /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild as the main menu's button does.</summary>
+        /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild by its building.</summary>
         private static GuildBoard EnterSeededGuild(Game game, GuildDuty duty)
         {
             lock (game.Server.State.Sync)
@@ -338,7 +344,7 @@ namespace BronzeKnight.Tests
                 game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
             }
             game.EnterGame();
-            Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+            Game.Tap("Guild");
             return Shown<GuildBoard>(game);
         }
 
@@ -383,14 +389,13 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                EnterSeededGuild(game, GuildDuty.Member);
-                DialogRootController.instance.ShowDialog(DialogType.GuildDonateDialog);
+                Press(EnterSeededGuild(game, GuildDuty.Member).transform.Find("Donate"));
                 var dialog = Shown<GuildDonateDialog>(game);
                 Assert.Equal("0/3", dialog.labTime.text);
                 Assert.Equal("10000", dialog.DonateInfos[0].Cost.text);
                 Assert.Equal("20", dialog.DonateInfos[0].Items[0].Num.text);
 
-                dialog.DonateInfos[0].DonateClick();
+                Press(dialog.transform.Find("Donate1/Donate"));
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("恭喜获得", UIInfo.GetItemDialogTitle);
@@ -403,7 +408,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1520, (int)game.Server.State.Root["Guilds"]["1001"]["Exp"]);
                 }
 
-                dialog.DonateInfos[0].DonateClick();
+                Press(dialog.transform.Find("Donate1/Donate"));
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "金币数量不足"));
             }
         }
@@ -413,9 +418,9 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                UIInfo.ShowUIRankingType = UIRankingType.Level;
-                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                Game.Tap("Rank");
                 var board = Shown<RankingBoard>(game);
+                Press(board.transform.Find("Tabs/Level"));
                 Assert.True(game.RunUntil(() => Rows<PlayerRankingItem>(board.scrollContent).Length == 4));
                 var players = Rows<PlayerRankingItem>(board.scrollContent);
                 Assert.Equal("团队等级排行榜", board.labTitle.text);
@@ -440,12 +445,12 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                SocialDialog.Show();
+                Launcher.Press(Icons + "Social");
                 var dialog = Shown<SocialDialog>(game);
                 Assert.Equal("点赞", dialog.labButtonText.text);
                 Assert.True(dialog.redLike.goRedPoint.activeSelf);
 
-                dialog.BtnLike();
+                Press(dialog.transform.Find("PraiseShare/Button"));
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "收到新的邮件，请注意查收"));
                 Assert.True(Client.Social.LikeInfo.IsLike);
@@ -464,13 +469,12 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                // what the invite-code button does
-                Client.Invite.GetState(ret => DialogRootController.instance.ShowDialog(DialogType.InviteCode));
+                Launcher.Press(Icons + "Invite");
                 var dialog = Shown<InviteCodeDialog>(game);
                 Assert.True(game.RunUntil(() => dialog.myCode.value == "BK10001"));
 
                 dialog.inputCode.value = "BK10002";
-                dialog.SendCode();
+                Press(dialog.transform.Find("Send"));
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "成功兑换邀请码"));
                 lock (game.Server.State.Sync)
@@ -488,19 +492,15 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
-                var window = Shown<MyFriendWindow>(game);
-                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
-                Rows<FriendListItem>(window.friendList)[0].SendGiftButton();
-                var dialog = Shown<SendGiftDialog>(game);
-                Assert.True(game.RunUntil(() => Rows<SendGiftItem>(dialog.scrollitem).Length > 0));
+                var dialog = OpenSendGift(game);
                 var potion = Rows<SendGiftItem>(dialog.scrollitem).First(i => i.itemIcon.data.ID == 15);
                 Assert.Equal("请选择物品", dialog.labItem.text);
 
                 Press(potion);
                 Assert.Equal("经验药水", dialog.labItem.text);
-                dialog.ChangeBuyAmount(1);
-                dialog.SendButton();
+                Press(dialog.transform.Find("Plus"));
+                Assert.Equal("[c][6B8E23]2[-][/c]/5", dialog.Num.text);
+                Press(dialog.transform.Find("Send"));
 
                 Assert.True(game.RunUntil(() => game.Text(Tip).Contains("赠送物品")));
                 Assert.Contains("骑士甲", game.Text(Tip));
@@ -522,10 +522,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
-                var window = Shown<MyFriendWindow>(game);
-                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
-                var row = Rows<FriendListItem>(window.friendList)[0];
+                var row = Rows<FriendListItem>(OpenFriends(game).friendList)[0];
                 Assert.False(row.sprGetGiftBut.gameObject.activeSelf);
 
                 game.Server.Push(10001, "Friend.OnReceiveGift", new JsonArray("10002", 1, new JsonObject
@@ -557,7 +554,7 @@ namespace BronzeKnight.Tests
                 }
                 game.EnterGame();
 
-                NoticeListDialog.Show(true);
+                Launcher.Press(Icons + "NoticeList");
 
                 var dialog = Shown<NoticeListDialog>(game);
                 var items = dialog.GetComponentsInChildren<NoticeListItem>().Where(i => i.gameObject.activeSelf).ToArray();
@@ -570,43 +567,17 @@ namespace BronzeKnight.Tests
                 Assert.True(Client.Activity[902].IsRead);
             }
         }
-
-        [Fact]
-        public void Without_notices_the_notice_button_shows_the_tip()
-        {
-            using (var game = new Game())
-            {
-                game.EnterGame();
-
-                NoticeListDialog.Show(true);
-
-                Assert.True(game.RunUntil(() => game.Text(Tip) == "当前无公告"));
-                Assert.NotEqual(DialogType.NoticeList, MainNGUIController.Instance.CurrentDialogType);
-            }
-        }
         [Fact]
         public void Guild_elder_accepts_a_join_request()
         {
             using (var game = new Game())
             {
-                lock (game.Server.State.Sync)
-                {
-                    game.Server.State.Player(10005)["Player"]["Nickname"] = "骑士丁";
-                    game.Server.State.Root["Guilds"]["1001"]["Requests"]["10005"] = GameServer.ServerState.Now;
-                }
-                var board = EnterSeededGuild(game, GuildDuty.Elder);
-                var manageButton = board.GetComponentInChildren<GuildManageButton>();
-                Assert.True(Client.Guild.NewRequestMark.IsNotify);
-                Press(manageButton);
-                Press(Shown<GuildManageDialog>(game).GetComponentInChildren<GuildRequestListButton>());
-                var dialog = Shown<GuildApplyRecordDialog>(game);
-                Assert.True(game.RunUntil(() => Rows<GuildApplyRecordItem>(dialog.scrollContent).Length == 1));
-                var row = Rows<GuildApplyRecordItem>(dialog.scrollContent)[0];
+                var row = OpenJoinRequest(game);
                 Assert.Equal("骑士丁", row.icon.labName.text);
 
-                row.AgreeButton();
+                Press(row.transform.Find("Buttons/Agree"));
                 Assert.Equal("是否同意“骑士丁”的入会申请？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "已同意申请"));
                 Assert.Equal("已同意请求", row.labButtonText.text);
@@ -637,9 +608,9 @@ namespace BronzeKnight.Tests
                 var post = Shown<GuildChangePostDialog>(game);
                 Assert.Equal("升为长老", post.labUpButton.text);
 
-                post.DutyUpButton();
+                Press(post.transform.Find("Up"));
                 Assert.Equal("确认将玩家“骑士丙”升职为长老？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "升级职位成功"));
                 Assert.Equal("长老", post.labDuty.text);
@@ -660,17 +631,13 @@ namespace BronzeKnight.Tests
                         ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 2 }
                     };
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Friend);
-                var window = Shown<MyFriendWindow>(game);
-                Assert.True(game.RunUntil(() => Rows<FriendListItem>(window.friendList).Length == 1));
-                Rows<FriendListItem>(window.friendList)[0].GetGiftButton();
-                var dialog = Shown<GetGiftDialog>(game);
+                var dialog = OpenGifts(game);
                 Assert.True(game.RunUntil(() => Rows<GetGiftItem>(dialog.scrollContent).Length == 1));
                 var row = Rows<GetGiftItem>(dialog.scrollContent)[0];
                 Assert.Equal("金条", row.labName.text);
                 Assert.Equal("2", row.labNum.text);
 
-                row.GetGift();
+                Press(row.transform.Find("Get"));
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("领取礼物", UIInfo.GetItemDialogTitle);
@@ -881,9 +848,9 @@ namespace BronzeKnight.Tests
                     game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
                 var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
 
-                post.MemberLeaveButton();
+                Press(post.transform.Find("Kickout"));
                 Assert.Equal("确认将玩家“骑士丙”请离公会？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "请离玩家成功"));
                 Assert.Null(Client.Me.Guild.GetMember("10004"));
@@ -908,9 +875,9 @@ namespace BronzeKnight.Tests
                 var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
                 Assert.Equal("转让会长", post.labUpButton.text);
 
-                post.DutyUpButton();
+                Press(post.transform.Find("Up"));
                 Assert.Equal("确认将公会转让给玩家“骑士丙”？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "公会转让成功"));
                 Assert.Equal(GuildDuty.Elder, Client.Me.Guild.MyDuty);
@@ -945,7 +912,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => updated));
                 Press(manage.goDisbandButton.transform);
                 Assert.Equal("是否确认解散公会？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "公会解散成功！"));
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
@@ -973,14 +940,14 @@ namespace BronzeKnight.Tests
                         })
                     };
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Hero");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
                 Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard")));
                 Launcher.Press("UI/Menu/CharacterBoard/Intro/JudgeButton");
                 var review = Shown<UI.HeroJudgeItem>(game);
 
-                review.BtnShowPlayerInfo();
+                Press(review.Nickname);
 
                 var card = Shown<PlayerSimpleInfoDialog>(game);
                 Assert.Equal("骑士甲", card.icon.labName.text);
@@ -1008,7 +975,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => updated));
                 Press(apply);
                 Assert.Equal("是否花费100钻石申请成为会长？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "恭喜您已成为新的会长"));
                 Assert.Equal(GuildDuty.Master, Client.Me.Guild.MyDuty);
@@ -1027,9 +994,9 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                UIInfo.ShowUIRankingType = UIRankingType.Guild;
-                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                Game.Tap("Rank");
                 var board = Shown<RankingBoard>(game);
+                Press(board.transform.Find("Tabs/Guild"));
                 Assert.True(game.RunUntil(() => Rows<GuildRankingItem>(board.scrollContent).Length == 2));
 
                 Press(Rows<GuildRankingItem>(board.scrollContent)[0]);
