@@ -28,24 +28,38 @@ namespace GameServer
             // P = [msg]; Msg = [{Player, Msg, Time}]
             map["Chat.SendPublicMsg"] = (s, p) =>
             {
-                string text = p[0]?.ToString();
-                if (string.IsNullOrEmpty(text))
-                    throw new ActionError("请输入内容");
-                var msg = new JsonObject
-                {
-                    ["Player"] = Me(s)["Player"].DeepClone(),
-                    ["Msg"] = text,
-                    ["Time"] = ServerState.Now
-                };
-                var list = Arr(state.Root, "PublicChat");
-                list.Add(msg.DeepClone());
-                while (list.Count > PublicChatLimit)
-                    list.RemoveAt(0);
+                var msg = ChatMsg(s, p[0]);
+                KeepChat(Arr(state.Root, "PublicChat"), msg);
                 foreach (var kv in state.Players)
                 {
                     if (kv.Key != s.UserID.ToString())
                         state.Push(int.Parse(kv.Key), "Chat.OnPublicMsg", new JsonArray(msg.DeepClone()));
                 }
+                return new JsonArray(msg);
+            };
+            // P = [msg]; Msg = [{Player, Msg, Time}], kept as the guild's "Chat" and pushed to its other members
+            map["Chat.SendGuildMsg"] = (s, p) =>
+            {
+                var guild = MyGuildOrError(state, s);
+                var msg = ChatMsg(s, p[0]);
+                KeepChat(Arr(guild, "Chat"), msg);
+                foreach (var kv in Obj(guild, "Members"))
+                {
+                    if (kv.Key != s.UserID.ToString())
+                        state.Push(int.Parse(kv.Key), "Chat.OnGuildMsg", new JsonArray(msg.DeepClone()));
+                }
+                return new JsonArray(msg);
+            };
+            // P = [playerID, msg]; Msg = [{Player, Msg, Time}], kept as the other player's "PrivateChat" and pushed to him
+            map["Chat.SendPrivateMsg"] = (s, p) =>
+            {
+                string id = p[0]?.ToString();
+                if (id == s.UserID.ToString())
+                    throw new ActionError("不能和自己聊天");
+                var other = Other(state, id);
+                var msg = ChatMsg(s, p[1]);
+                KeepChat(Arr(other, "PrivateChat"), msg);
+                state.Push(int.Parse(id), "Chat.OnPrivateMsg", new JsonArray(msg.DeepClone()));
                 return new JsonArray(msg);
             };
 
@@ -340,6 +354,20 @@ namespace GameServer
             mail["IsRead"] = true;
             if ((bool?)mail["AutoDestroy"] == true)
                 Arr(Me(s), "Mail").Remove(mail);
+        }
+
+        private static JsonObject ChatMsg(Session s, JsonNode text)
+        {
+            if (string.IsNullOrEmpty(text?.ToString()))
+                throw new ActionError("请输入内容");
+            return new JsonObject { ["Player"] = Me(s)["Player"].DeepClone(), ["Msg"] = text.ToString(), ["Time"] = ServerState.Now };
+        }
+
+        private static void KeepChat(JsonArray list, JsonObject msg)
+        {
+            list.Add(msg.DeepClone());
+            while (list.Count > PublicChatLimit)
+                list.RemoveAt(0);
         }
 
         private static JsonObject Other(ServerState state, string id)

@@ -1,4 +1,5 @@
-// Replacement for NGUI (a paid asset no registry serves): a callback kept in a list, run by Execute.
+// Replacement for NGUI (a paid asset no registry serves): a callback kept in a list, run by Execute; a view's callback
+// may take parameters, each a field or property of an object (as a send button passes an input's value).
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -11,7 +12,28 @@ public class EventDelegate
     // Set by a view: the behaviour and the name of its method to call.
     [SerializeField] MonoBehaviour mTarget;
     [SerializeField] string mMethodName;
+    [SerializeField] Parameter[] mParameters;
     public bool oneShot = false;
+
+    [System.Serializable]
+    public class Parameter
+    {
+        public Object obj;
+        public string field;
+
+        public object value
+        {
+            get
+            {
+                if (obj == null || string.IsNullOrEmpty(this.field)) return obj;
+                const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+                PropertyInfo property = obj.GetType().GetProperty(this.field, flags);
+                if (property != null) return property.GetValue(obj, null);
+                FieldInfo info = obj.GetType().GetField(this.field, flags);
+                return info != null ? info.GetValue(obj) : null;
+            }
+        }
+    }
 
     Callback mCachedCallback;
 
@@ -26,11 +48,16 @@ public class EventDelegate
             return true;
         }
         if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
-        MethodInfo method = mTarget.GetType().GetMethod(mMethodName,
-            BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-        if (method == null) return false;
-        method.Invoke(mTarget, null);
-        return true;
+        int count = mParameters == null ? 0 : mParameters.Length;
+        foreach (MethodInfo method in mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            if (method.Name != mMethodName || method.GetParameters().Length != count) continue;
+            object[] args = new object[count];
+            for (int i = 0; i < count; i++) args[i] = mParameters[i].value;
+            method.Invoke(mTarget, args);
+            return true;
+        }
+        return false;
     }
 
     public static void Execute(List<EventDelegate> list)

@@ -8,9 +8,9 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class SocialTests
+    public partial class SocialTests
     {
-        private const string ChatBoard = "UI/Menu/ChatBoard(Clone)";
+        private const string ChatBoard = "UI/Menu/ChatBoard";
 
         [Fact]
         public void World_chat_send_shows_the_message()
@@ -18,12 +18,12 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Chat);
+                Launcher.Press(ChatTicker);
                 Assert.True(game.RunUntil(() => Object.FindObjectOfType<WorldChat>() != null));
                 var chat = Object.FindObjectOfType<WorldChat>();
 
-                chat.inputChat.value = "大家好";
-                chat.SendMsg(chat.inputChat.value);
+                Launcher.Type(ChatBoard + "/WorldChat/Input", "大家好");
+                Launcher.Press(ChatBoard + "/WorldChat/Send");
 
                 Assert.True(game.RunUntil(() => chat.inputChat.value == string.Empty));
                 var rows = chat.table.GetComponentsInChildren<ChatItem>();
