@@ -69,7 +69,10 @@ namespace GameServer
             };
             map["EvilArena.Fail"] = (s, p) => new JsonArray();
 
-            // Player "GuildAcross": {IsPromoted, Score, WinCount, Team, Logs}; today "GuildAcross": {SignedUp, FightTimes, FailedTimes}
+            // Player "GuildAcross": {IsPromoted, Score, WinCount, FailCount, Scores: [by stage], Team, Logs}; today "GuildAcross":
+            // {SignedUp, FightTimes, FailedTimes}. "GuildAcrossGuilds": the guilds in the war, Scores [by stage reached], a guild
+            // of this server under its own ID; "GuildAcrossPlayers": the other servers' players ("s<zone>_<id>"), matched as enemies.
+            // A guild and its members fight in the last stage the guild has reached.
             // Msg = [info]
             map["GuildAcross.GetInfo"] = (s, p) =>
             {
@@ -92,7 +95,7 @@ namespace GameServer
                     ["FightStartTime"] = "12:00",
                     ["FightEndTime"] = "23:59",
                     ["Team"] = Arr(g, "Team").DeepClone(),
-                    ["Guilds"] = state.Root["GuildAcrossGuilds"]?.DeepClone() ?? new JsonArray(),
+                    ["Guilds"] = WarGuilds(state, WarStage(WarGuild(state, player))),
                     ["Players"] = players,
                 });
             };
@@ -104,12 +107,33 @@ namespace GameServer
                 Obj(Obj(player, "Today"), "GuildAcross")["SignedUp"] = true;
                 return new JsonArray();
             };
-            // P = [stage]; Msg = [[guild, ...], [player, ...]]
+            // P = [stage]; Msg = [[guild, ...], [player, ...]]: those that reached the stage, by their score in it
             map["GuildAcross.GetLeaderBoard"] = (s, p) =>
             {
                 Me(s);
-                return new JsonArray(state.Root["GuildAcrossGuilds"]?.DeepClone() ?? new JsonArray(),
-                    state.Root["GuildAcrossPlayers"]?.DeepClone() ?? new JsonArray());
+                int stage = (int)p[0];
+                var players = new List<JsonObject>();
+                foreach (var el in state.Root["GuildAcrossPlayers"]?.AsArray() ?? new JsonArray())
+                {
+                    if (InStage(el, stage))
+                        players.Add(el.DeepClone().AsObject());
+                }
+                foreach (var kv in state.Players)
+                {
+                    var war = kv.Value["GuildAcross"]?.AsObject();
+                    var guild = WarGuild(state, kv.Value.AsObject());
+                    if (war == null || guild == null || !InStage(war, stage))
+                        continue;
+                    var card = Card(state, kv.Key);
+                    card["GuildID"] = guild["ID"]?.DeepClone();
+                    card["GuildName"] = guild["Name"]?.DeepClone();
+                    players.Add(new JsonObject
+                    {
+                        ["Player"] = card, ["ZoneID"] = guild["ZoneID"]?.DeepClone(), ["WinCount"] = (int?)war["WinCount"] ?? 0,
+                        ["FailCount"] = (int?)war["FailCount"] ?? 0, ["Scores"] = war["Scores"].DeepClone(),
+                    });
+                }
+                return new JsonArray(WarGuilds(state, stage), RankByStage(players, stage));
             };
             // Msg = [enemy]
             map["GuildAcross.GetEnemy"] = (s, p) =>
@@ -123,34 +147,32 @@ namespace GameServer
             // P = [enemyID, enemyGuildID]; Msg = [winCount, todayFightTimes]
             map["GuildAcross.Win"] = (s, p) =>
             {
-                var player = Me(s);
-                var g = Obj(player, "GuildAcross");
-                var today = Obj(Obj(player, "Today"), "GuildAcross");
-                int wins = ((int?)g["WinCount"] ?? 0) + 1;
-                int fights = ((int?)today["FightTimes"] ?? 0) + 1;
-                g["WinCount"] = wins;
-                g["Score"] = ((int?)g["Score"] ?? 0) + (int)state.Config["GuildAcross"]["WinScore"];
-                today["FightTimes"] = fights;
-                AddGuildAcrossLog(state, g, p, true);
-                return new JsonArray(wins, fights);
+                var g = GuildAcrossResult(state, Me(s), p, true);
+                return new JsonArray((int)g["WinCount"], (int)s.Player["Today"]["GuildAcross"]["FightTimes"]);
             };
             // P = [enemyID, enemyGuildID]; Msg = [todayFailedTimes, todayFightTimes]
             map["GuildAcross.Fail"] = (s, p) =>
             {
-                var player = Me(s);
-                var today = Obj(Obj(player, "Today"), "GuildAcross");
-                int fails = ((int?)today["FailedTimes"] ?? 0) + 1;
-                int fights = ((int?)today["FightTimes"] ?? 0) + 1;
-                today["FailedTimes"] = fails;
-                today["FightTimes"] = fights;
-                var war = Obj(player, "GuildAcross");
-                war["Score"] = ((int?)war["Score"] ?? 0) + (int)state.Config["GuildAcross"]["FailScore"];
-                AddGuildAcrossLog(state, war, p, false);
-                return new JsonArray(fails, fights);
+                GuildAcrossResult(state, Me(s), p, false);
+                var today = s.Player["Today"]["GuildAcross"];
+                return new JsonArray((int)today["FailedTimes"], (int)today["FightTimes"]);
             };
-            // Msg = [[log, ...]]
+            // Msg = [[log, ...]]: mine; the guild's: every member's, with his PlayerID
             map["GuildAcross.GetMyFightLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "GuildAcross"), "Logs").DeepClone());
-            map["GuildAcross.GetFightLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "GuildAcross"), "Logs").DeepClone());
+            map["GuildAcross.GetFightLog"] = (s, p) =>
+            {
+                var logs = new JsonArray();
+                foreach (var member in Obj(MyGuildOrError(state, s), "Members"))
+                {
+                    foreach (var log in state.Players[member.Key]?["GuildAcross"]?["Logs"]?.AsArray() ?? new JsonArray())
+                    {
+                        var el = log.DeepClone().AsObject();
+                        el["PlayerID"] = member.Key;
+                        logs.Add(el);
+                    }
+                }
+                return new JsonArray(logs);
+            };
         }
 
         // {ID, State, EnemyInfo: {Nickname, Team, Damage}}
@@ -170,8 +192,23 @@ namespace GameServer
             };
         }
 
-        private static void AddGuildAcrossLog(ServerState state, JsonObject g, JsonArray p, bool win)
+        /// <summary>A fought match: the day's counts, the player's record and scores, his guild's score in its stage, the log.</summary>
+        private static JsonObject GuildAcrossResult(ServerState state, JsonObject player, JsonArray p, bool win)
         {
+            var g = Obj(player, "GuildAcross");
+            var today = Obj(Obj(player, "Today"), "GuildAcross");
+            string result = win ? "WinCount" : "FailCount";
+            g[result] = ((int?)g[result] ?? 0) + 1;
+            today["FightTimes"] = ((int?)today["FightTimes"] ?? 0) + 1;
+            if (!win)
+                today["FailedTimes"] = ((int?)today["FailedTimes"] ?? 0) + 1;
+            int score = (int)state.Config["GuildAcross"][win ? "WinScore" : "FailScore"];
+            g["Score"] = ((int?)g["Score"] ?? 0) + score;
+            var guild = WarGuild(state, player);
+            int stage = WarStage(guild);
+            AddWarScore(g, stage, score);
+            if (guild != null)
+                AddWarScore(guild, stage, score);
             // the enemy as the match gave him (name, guild), else what the client said
             JsonNode enemy = null;
             foreach (var el in state.Root["GuildAcrossPlayers"]?.AsArray() ?? new JsonArray())
@@ -185,6 +222,66 @@ namespace GameServer
                 ["Time"] = ServerState.Now,
                 ["Win"] = win,
             });
+            return g;
+        }
+
+        /// <summary>The war entry of the player's guild, or null when it is not in the war.</summary>
+        private static JsonObject WarGuild(ServerState state, JsonObject player)
+        {
+            string id = player["Player"]["Guild"]?["ID"]?.ToString();
+            foreach (var guild in state.Root["GuildAcrossGuilds"]?.AsArray() ?? new JsonArray())
+            {
+                if (id != null && guild["ID"]?.ToString() == id)
+                    return guild.AsObject();
+            }
+            return null;
+        }
+
+        /// <summary>The stage a guild fights in: the last it has a score for.</summary>
+        private static int WarStage(JsonObject guild)
+        {
+            return guild == null ? 0 : Math.Max(0, Arr(guild, "Scores").Count - 1);
+        }
+
+        private static void AddWarScore(JsonObject war, int stage, int score)
+        {
+            var scores = Arr(war, "Scores");
+            while (scores.Count <= stage)
+                scores.Add(null);
+            scores[stage] = ((int?)scores[stage] ?? 0) + score;
+        }
+
+        /// <summary>Whether a guild or player has a score in the stage (has fought in it).</summary>
+        private static bool InStage(JsonNode war, int stage)
+        {
+            var scores = war["Scores"]?.AsArray();
+            return scores != null && scores.Count > stage && scores[stage] != null;
+        }
+
+        private static JsonArray WarGuilds(ServerState state, int stage)
+        {
+            var guilds = new List<JsonObject>();
+            foreach (var el in state.Root["GuildAcrossGuilds"]?.AsArray() ?? new JsonArray())
+            {
+                if (InStage(el, stage))
+                    guilds.Add(el.DeepClone().AsObject());
+            }
+            return RankByStage(guilds, stage);
+        }
+
+        /// <summary>The entries with their Score in the stage and Ranking, best first.</summary>
+        private static JsonArray RankByStage(List<JsonObject> entries, int stage)
+        {
+            foreach (var el in entries)
+                el["Score"] = (int)el["Scores"][stage];
+            entries.Sort((a, b) => ((int)b["Score"]).CompareTo((int)a["Score"]));
+            var list = new JsonArray();
+            foreach (var el in entries)
+            {
+                el["Ranking"] = list.Count + 1;
+                list.Add(el);
+            }
+            return list;
         }
     }
 }

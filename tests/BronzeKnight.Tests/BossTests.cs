@@ -9,7 +9,7 @@ using Xunit;
 
 namespace BronzeKnight.Tests
 {
-    public class BossTests
+    public partial class BossTests
     {
         private const string WorldBoss = "UI/Menu/WorldBossBoard";
         private const string Room = "UI/Menu/WorldBossInfoBoard";
@@ -264,8 +264,8 @@ namespace BronzeKnight.Tests
                     var war = game.Server.State.Players["10001"]["GuildAcross"];
                     Assert.Equal(1, (int)war["WinCount"]);
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["GuildAcross"]["FightTimes"]);
-                    Assert.Equal("30001", (string)war["Logs"][0]["Enemy"]["ID"]);
-                    Assert.Equal("2001", (string)war["Logs"][0]["Enemy"]["GuildID"]);
+                    Assert.Equal("s2_30001", (string)war["Logs"][0]["Enemy"]["ID"]);
+                    Assert.Equal("s2_2001", (string)war["Logs"][0]["Enemy"]["GuildID"]);
                 }
 
                 // back on the war board, the fight log shows the day and the won fight

@@ -58,7 +58,14 @@ namespace UI
 
         public void IniHeroInfo()
         {
-            if (Client.Game.Mode != GameMode.Mine)
+            if (Client.Game.Mode == GameMode.GuildAcross)
+            {
+                GuildAcrossFightInfo fight = Client.Me.Guild.GuildAcrossFight.GuildAcrossFightInfo;
+                IniTeamInfo(0, Client.Me, fight.BattleTeam);
+                IniTeamInfo(1, fight.EnemyPlayer, fight.EnemyPlayer.Team);
+                InitEnemyBuff(fight.EnemyPlayer.Team);
+            }
+            else if (Client.Game.Mode != GameMode.Mine)
             {
                 IniTeamInfo(0, Client.Me, Client.Arena.ArenaInfo.BattleTeam);
                 IniTeamInfo(1, Client.Arena.ArenaInfo.EnemyPlayer, Client.Arena.ArenaInfo.EnemyPlayer.Team);

@@ -276,6 +276,8 @@ namespace GameClient
                         {
                             var player = new GuildAcrossPlayerInfo();
                             player.InitInfo(el.AsObject());
+                            // 按排名先后给出，名次即位置
+                            player.Ranking = PlayerLeaders.Count + 1;
                             PlayerLeaders.Add(player);
                         }
                     }
