@@ -1,4 +1,4 @@
-// Stand-in for the game's servers: the actions behind the lua area's screens (talent reset, melee revive).
+// Stand-in for the game's servers: the actions behind the lua area's screens (talent reset, melee revive for gems or free).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -49,6 +49,22 @@ namespace GameServer
                 today["Melee_DeadHeros"] = new JsonArray();
                 today["Melee_PayRevive"] = paid + 1;
                 return new JsonArray(paid + 1, gem);
+            };
+            // Msg = [today's free revives]. The heroes dead in today's melee come back free as many times a day as the
+            // VIP level gives (MeleeFreeRevive by VIP level, the VIP table's FreeMeleeRevive).
+            map["Melee.ReviveHerosFree"] = (s, p) =>
+            {
+                var player = Me(s);
+                var today = Obj(player, "Today");
+                if (Arr(today, "Melee_DeadHeros").Count == 0)
+                    throw new ActionError("没有阵亡的英雄");
+                var limits = cfg["MeleeFreeRevive"].AsArray();
+                int free = (int?)today["Melee_FreeRevive"] ?? 0;
+                if (free >= (int)limits[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, limits.Count - 1)])
+                    throw new ActionError("免费复活次数不足");
+                today["Melee_DeadHeros"] = new JsonArray();
+                today["Melee_FreeRevive"] = free + 1;
+                return new JsonArray(free + 1);
             };
         }
     }
