@@ -102,14 +102,33 @@ namespace GameServer
             map["Task.GetTaskReward"] = (s, p) => TaskReward(state, Me(s), Obj(Me(s), "Task"), p[0]);
             map["Task.GetDailyTaskReward"] = (s, p) => TaskReward(state, Me(s), Obj(Obj(Me(s), "Today"), "DailyTask"), p[0]);
 
-            // P = [activityID, taskID]; Msg = [[[itemID, bagAmount], ...]]
+            // P = [activityID, taskID]; Msg = [[[itemID, bagAmount], ...]]. Refused as the client's checkers refuse: before the
+            // goal is reached (the player's level, or the count the task's checker keeps: TaskType, TaskType_TaskParam), and
+            // in an activity with a growth fund, before the fund is bought.
             map["Activity.GetTaskReward"] = (s, p) =>
             {
                 var player = Me(s);
                 var task = FindActivityTask(state, p[0], p[1]);
-                var rewarded = Obj(Obj(Obj(player, "ActivityTasks"), p[0].ToString()), "Reward");
+                var tasks = Obj(Obj(player, "ActivityTasks"), p[0].ToString());
+                var rewarded = Obj(tasks, "Reward");
                 if ((bool?)rewarded[p[1].ToString()] ?? false)
                     throw new ActionError("奖励已领取");
+                var stat = Obj(tasks, "Stat");
+                foreach (var activity in state.Root["Activities"].AsArray())
+                {
+                    if ((int)activity["ID"] != (int)p[0])
+                        continue;
+                    foreach (var kv in activity["Task"].AsObject())
+                    {
+                        if (kv.Value["TaskType"].ToString() == "GrowthFund" && ((int?)stat[kv.Key + "_GrowthFund"] ?? 0) < (int)kv.Value["TaskGoal"])
+                            throw new ActionError("请先购买成长基金");
+                    }
+                }
+                string type = task["TaskType"].ToString(), param = task["TaskParam"]?.ToString();
+                int progress = type == "PlayerLevel" ? (int)player["Player"]["Level"]
+                    : (int?)stat[string.IsNullOrEmpty(param) ? type : type + "_" + param] ?? 0;
+                if (progress < (int)task["TaskGoal"])
+                    throw new ActionError("任务尚未完成");
                 rewarded[p[1].ToString()] = true;
                 return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
             };
