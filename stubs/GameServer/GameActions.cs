@@ -213,7 +213,7 @@ namespace GameServer
                 return new JsonArray(tickets);
             };
             // Msg = [[[orderID, paidTimes], ...], vipLevel, vipPaidGem, [[itemID, amount], ...], cashConsume] for the
-            // paid orders not yet rewarded
+            // paid orders not yet rewarded; the first purchase of an IsDouble order gives double
             map["Pay.GetReward"] = (s, p) =>
             {
                 var player = Me(s);
@@ -230,9 +230,10 @@ namespace GameServer
                     string id = kv.Value["ID"].ToString();
                     var order = state.Config["IAP"][id];
                     string itemID = order["Item"].ToString();
-                    bag[itemID] = ((int?)bag[itemID] ?? 0) + (int)order["Amount"];
-                    amounts.Add(new JsonArray(int.Parse(itemID), (int)bag[itemID]));
                     int times = ((int?)Obj(iapList, id)["Ticket"] ?? 0) + 1;
+                    bool first = times == 1 && ((bool?)order["IsDouble"] ?? false);
+                    bag[itemID] = ((int?)bag[itemID] ?? 0) + (int)order["Amount"] * (first ? 2 : 1);
+                    amounts.Add(new JsonArray(int.Parse(itemID), (int)bag[itemID]));
                     iapList[id]["Ticket"] = times;
                     paid.Add(new JsonArray(int.Parse(id), times));
                     if (itemID == state.Config["GemItemID"].ToString())

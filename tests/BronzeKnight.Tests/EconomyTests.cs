@@ -159,10 +159,10 @@ namespace BronzeKnight.Tests
                 OpenTopUpAndPress60Gems(game);
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "充值成功！"));
-                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "620"));
                 Assert.Equal(4, Client.Item.FindItemByType(ItemType.CashTicket).NowAmount);
                 Assert.Equal(4, Bag(game, "11"));
-                Assert.Equal(560, Bag(game, "2"));
+                Assert.Equal(620, Bag(game, "2"));
             }
         }
 
@@ -183,8 +183,8 @@ namespace BronzeKnight.Tests
                 {
                     com.cyvezo.SDKManager.SetPaidForTests(false);
                 }
-                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
-                Assert.Equal(560, Bag(game, "2"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "620"));
+                Assert.Equal(620, Bag(game, "2"));
                 Assert.Equal(1, Client.IAP[1].PaiedTimes);
                 Assert.True(game.RunUntil(() => DiamondDialog.instance.labNowVIPLv.text == "1"));
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp));
@@ -403,7 +403,7 @@ namespace BronzeKnight.Tests
                 try
                 {
                     OpenTopUpAndPress60Gems(game);
-                    Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560"));
+                    Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "620"));
                 }
                 finally
                 {
@@ -417,7 +417,7 @@ namespace BronzeKnight.Tests
                 dialog.getRewardBtn();
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("完成任务：首充礼包", GetItemDialog.instance.labTitle.text);
-                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "660"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "720"));
                 Assert.Equal(30000, Bag(game, "1"));
                 lock (game.Server.State.Sync)
                 {
