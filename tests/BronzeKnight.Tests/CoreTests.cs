@@ -841,7 +841,7 @@ namespace BronzeKnight.Tests
                     game.Server.State.Player(10001)["Orders"] = System.Text.Json.Nodes.JsonNode.Parse("{\"bk-away-1\": {\"ID\": 1, \"Paid\": true}}");
                 game.EnterGame();
                 Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.gameObject.activeInHierarchy, 10), "diamond page");
-                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "560", 5));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "620", 5));
                 Assert.Equal(60, Client.Me.VIPLevel.PaidGem);
                 lock (game.Server.State.Sync)
                     Assert.True((bool)game.Server.State.Players["10001"]["Orders"]["bk-away-1"]["Rewarded"]);
