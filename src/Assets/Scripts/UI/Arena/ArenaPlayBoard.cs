@@ -64,6 +64,13 @@ namespace UI
                 IniTeamInfo(1, Client.EvilArena.EnemyPlayers, Client.EvilArena.EnemyPlayers.Team);
                 InitEnemyBuff(Client.EvilArena.EnemyPlayers.Team);
             }
+            else if (Client.Game.Mode == GameMode.GuildAcross)
+            {
+                GuildAcrossFightInfo fight = Client.Me.Guild.GuildAcrossFight.GuildAcrossFightInfo;
+                IniTeamInfo(0, Client.Me, fight.BattleTeam);
+                IniTeamInfo(1, fight.EnemyPlayer, fight.EnemyPlayer.Team);
+                InitEnemyBuff(fight.EnemyPlayer.Team);
+            }
             else if (Client.Game.Mode != GameMode.Mine)
             {
                 IniTeamInfo(0, Client.Me, Client.Arena.ArenaInfo.BattleTeam);
