@@ -127,7 +127,8 @@ namespace GameServer
                 string type = task["TaskType"].ToString(), param = task["TaskParam"]?.ToString();
                 int progress = type == "PlayerLevel" ? (int)player["Player"]["Level"]
                     : (int?)stat[string.IsNullOrEmpty(param) ? type : type + "_" + param] ?? 0;
-                if (progress < (int)task["TaskGoal"])
+                // a NotOpen task has no checker that counts: the client completes it itself (the scan-code dialog)
+                if (type != "NotOpen" && progress < (int)task["TaskGoal"])
                     throw new ActionError("任务尚未完成");
                 rewarded[p[1].ToString()] = true;
                 return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));

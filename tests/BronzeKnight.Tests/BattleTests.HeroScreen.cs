@@ -154,9 +154,11 @@ namespace BronzeKnight.Tests
                 Launcher.Press(HeroBoard + "/NextLeft");
                 Assert.Contains("游侠", game.Text(HeroBoard + "/State/Name"));
                 Camera preview = game.Find(HeroBoard + "/Rotate/Show/Camera").GetComponent<Camera>();
-                MenuRootController.instance.ShowMenu(MenuType.Main, true);
+                Launcher.Press(HeroBoard + "/Back");
                 Assert.True(game.RunUntil(() => !Launcher.IsShown(HeroBoard)));
                 Assert.False(preview.gameObject.activeSelf, "the preview camera off with the screen");
+                Launcher.Press("UI/Menu/HeroListBoard/Back");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
 
                 Launcher.Press("UI/Menu/BattleBottomBoard/Character");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(HeroBoard)), "hero screen");

@@ -362,7 +362,7 @@ namespace BronzeKnight.Tests
 
                 Assert.Equal("Lv.2", game.Text(Board + "/Skill/Skill0/Lv"));
                 Assert.Equal("9/10", game.Text(Board + "/Skill/SkillPoint"));
-                MenuRootController.instance.ShowMenu(MenuType.Main, true);
+                Launcher.Press(Board + "/Back");
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Skill"][0] == 2; }));
                 lock (game.Server.State.Sync)
                 {
@@ -375,7 +375,8 @@ namespace BronzeKnight.Tests
         static void OpenBag(Game game, string itemID)
         {
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.Package, true);
+            Launcher.Press("UI/Menu/BattleBottomBoard/Change");
+            Launcher.Press("UI/Menu/BattleBottomBoard/Menu/Package");
             Assert.True(game.RunUntil(() => game.Find("UI/Menu/PackageBoard/Scroll/List").transform.childCount == Client.Bag.GetItems(ItemClass.All).Count));
             foreach (Transform item in game.Find("UI/Menu/PackageBoard/Scroll/List").transform)
             {
@@ -858,7 +859,7 @@ namespace BronzeKnight.Tests
                     + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[[\"第1名\",\"钻石x100\"]],"
                     + "\"Rewards\":[{\"ID\":1,\"Score\":10,\"Sprite\":1,\"Items\":[[2,50]]}],\"Pool\":[[11003,5]],\"CallScore\":10}");
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.LimitHero, true);
+            Launcher.Press("UI/Menu/MainMidTopBoard/LimitHero");
             Assert.True(game.RunUntil(() => Launcher.IsShown(LimitHero) && game.Text(LimitHero + "/GemCount") != ""));
         }
 
