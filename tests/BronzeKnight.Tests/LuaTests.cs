@@ -203,7 +203,8 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.Login("test", "123456");
-                Assert.True(game.RunUntil(() => BronzeKnight.Host.Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                // the start page's own requests are answered (their waiting window closed) before the player presses
+                Assert.True(game.RunUntil(() => BronzeKnight.Host.Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null && !ClientGUI.Ins.ShowGUI));
                 float alpha = ClientGUI.Ins.BlackAlpha;
 
                 BronzeKnight.Host.Launcher.Press(Game.StartPage + "/Server");
