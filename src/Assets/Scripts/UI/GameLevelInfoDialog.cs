@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 using GameClient;
 
 namespace UI
 {
     /// <summary>
-    /// 关卡信息界面：扫荡券数量、精英关购买次数、公会副本中占用关卡的玩家
+    /// 关卡信息界面：关卡敌人与掉落、扫荡券数量、精英关购买次数、公会副本中占用关卡的玩家
     /// </summary>
     public class GameLevelInfoDialog : MonoBehaviour
     {
@@ -12,6 +13,9 @@ namespace UI
 
         public UILabel labSweepTicket;                  // 扫荡券数量
         public GuildBattlePlayerItem playerInfo;        // 正在准备/战斗的其他玩家
+        public UITable tableEnemys;                     // 关卡敌人头像
+        public AdvenceListContent scrollContent;        // 关卡掉落
+        public GameObject goTeam;                       // 战役队伍（英雄、调整阵容），仅普通/精英战役
 
         private void Awake()
         {
@@ -22,6 +26,33 @@ namespace UI
         {
             UpdateSweepTicket();
             playerInfo.SetData(null, CampaignPrepareState.None);
+            goTeam.SetActive(UIInfo.BattleLevel.GetType() == typeof(CampaignInfo));
+            MapData data = ((MapInfo)UIInfo.BattleLevel).Data;
+            SetEnemyList(data.GetDisplayEnemyTeam());
+            List<object> itemList = new List<object>();
+            foreach (var item in data.GetDisplayDropItems())
+            {
+                itemList.Add(item);
+            }
+            scrollContent.setData(itemList);
+        }
+
+        private void OnDisable()
+        {
+            scrollContent.ClearData();
+        }
+
+        //刷新敌人头像，按下头像显示敌人信息
+        private void SetEnemyList(List<EnemyDef> _list)
+        {
+            List<EnemyItemIcon> canUseList = UITools.GetCanUseItemList<EnemyItemIcon>(tableEnemys.gameObject);
+            GameObject prefab = MainNGUIController.Instance.LoadMenuAsObject(null, ListItemName.EnemyItemIcon) as GameObject;
+            foreach (var enemy in _list)
+            {
+                UITools.GetNewItemObj(canUseList, tableEnemys.gameObject, prefab).SetEnemyIconData(enemy);
+            }
+            UITools.UnActiveUnuseItem(canUseList);
+            tableEnemys.repositionNow = true;
         }
 
         /// <summary>
