@@ -156,7 +156,7 @@ namespace BronzeKnight.Tests
                 GameClient.HeroInfo info = GameClient.Client.Hero[1001].MyInfo;
                 GameClient.PrimaryAttr baseAttr = info.BaseAttr, plusAttr = info.PlusAttr;
 
-                UI.MenuRootController.instance.ShowMenu(UI.MenuType.Adventure);
+                Game.Tap("Adventure");
                 GameClient.Client.Campaign[101].StartGame();
                 Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
                 // AddAttr at level 2: +15% of the knight's own life, attack and armor (not of his rune stones')

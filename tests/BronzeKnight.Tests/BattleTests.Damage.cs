@@ -199,9 +199,7 @@ namespace BronzeKnight.Tests
                 Client.System.TimeOffset = 0;
                 Client.System.TimeOffset = new System.DateTime(now.Year, now.Month, now.Day, 12, 10, 0).ToTimeStamp() - Client.System.NowTimeStamp;
                 Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
-                UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
-                UIInfo.FightClass = FightPrepareClass.WorldBoss;
-                MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
+                Game.Tap("WorldBoss");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossBoard")));
                 Launcher.Press("UI/Menu/WorldBossBoard/EnterButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossInfoBoard") && game.Text("UI/Menu/WorldBossInfoBoard/StartButton/Label") != ""), "room");

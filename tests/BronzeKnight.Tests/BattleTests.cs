@@ -28,7 +28,7 @@ namespace BronzeKnight.Tests
         private static void StartLevel(Game game, int mapID)
         {
             game.EnterGame();
-            MenuRootController.instance.ShowMenu(MenuType.Adventure);
+            Launcher.Press("UI/Menu/BattleBottomBoard/Adventure");
             Client.Campaign[mapID].StartGame();
             Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
         }
@@ -462,7 +462,7 @@ namespace BronzeKnight.Tests
             {
                 const string Board = "UI/Menu/CharacterBoard";
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.HeroList, true);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Hero");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
                 Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
                 Transform pos = game.Find(Board + "/Rotate/Show/Pos").transform;

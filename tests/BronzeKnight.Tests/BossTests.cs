@@ -34,13 +34,11 @@ namespace BronzeKnight.Tests
             Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
         }
 
-        /// <summary>What the main menu's world boss entrance does.</summary>
+        /// <summary>The main menu's world boss building tapped.</summary>
         private static void OpenWorldBoss(Game game)
         {
             MenuReady(game);
-            UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
-            UIInfo.FightClass = FightPrepareClass.WorldBoss;
-            MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
+            Game.Tap("WorldBoss");
             Assert.True(game.RunUntil(() => Launcher.IsShown(WorldBoss)));
         }
 
@@ -98,6 +96,36 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void World_boss_rules_list_the_ranking_rewards_and_a_held_reward_shows_its_tip()
+        {
+            const string Rule = "UI/Dialog/Panel0/WorldBossRuleDialog/Scroll/Table";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                SetClock(12, 10);
+                OpenWorldBoss(game);
+                // a tap on the boss: it falls or stirs
+                Animator boss = null;
+                Assert.True(game.RunUntil(() => (boss = game.Find(WorldBoss + "/Boss/Pos").GetComponentInChildren<Animator>()) != null));
+                Launcher.Press(WorldBoss + "/Boss");
+                Assert.True(game.RunUntil(() => boss.GetCurrentAnimatorStateInfo(0).IsName("death") || boss.GetCurrentAnimatorStateInfo(0).IsName("idle1"), 3));
+
+                Launcher.Press(WorldBoss + "/RuleButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rule + "/Tip3")));
+                Assert.Equal("钻石", game.Text(Rule + "/Tip0/Item0/Name"));
+                Assert.Equal("x500", game.Text(Rule + "/Tip0/Item0/Amount"));
+                Assert.Equal("x10000", game.Text(Rule + "/Tip3/Item1/Amount"));
+
+                UICamera.Notify(game.Find(Rule + "/Tip3/Item1"), "OnPress", true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/ItemInfoTipDialog")));
+                Assert.Equal("金币", game.Text("UI/Dialog/Panel1/ItemInfoTipDialog/Icon/Name"));
+                Assert.Equal("通用货币", game.Text("UI/Dialog/Panel1/ItemInfoTipDialog/Description"));
+                UICamera.Notify(game.Find(Rule + "/Tip3/Item1"), "OnPress", false);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.WorldBossRule));
+            }
+        }
+
+        [Fact]
         public void World_boss_outside_its_opening_time_tells_when_the_next_one_opens()
         {
             using (var game = new Game())
@@ -121,7 +149,7 @@ namespace BronzeKnight.Tests
         private const string GuildBoss = "UI/Menu/GuildBossBoard";
         private const string Notice = "UI/Dialog/Panel0/NoticeDialog";
 
-        /// <summary>The player is in the seeded guild "铁血军团" with the duty and opens the guild as the main menu's button does.</summary>
+        /// <summary>The player is in the seeded guild "铁血军团" with the duty and taps the main menu's guild building.</summary>
         private static void EnterGuild(Game game, GuildDuty duty)
         {
             lock (game.Server.State.Sync)
@@ -131,7 +159,7 @@ namespace BronzeKnight.Tests
             }
             game.EnterGame();
             MenuReady(game);
-            Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+            Game.Tap("Guild");
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBoss")));
         }
 
@@ -327,6 +355,23 @@ namespace BronzeKnight.Tests
                     Assert.Equal(300, (int)game.Server.State.Root["Guilds"]["1001"]["Prestige"]);
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Boss"]?["ID"]);
                 }
+            }
+        }
+
+        [Fact]
+        public void Guild_boss_rules_list_the_ranking_rewards()
+        {
+            const string Rule = "UI/Dialog/Panel0/GuildBossRuleDialog/Scroll/Table";
+            using (var game = new Game())
+            {
+                OpenGuildBoss(game, GuildDuty.Member);
+                Launcher.Press(GuildBoss + "/Boss");
+                Launcher.Press(GuildBoss + "/RuleButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rule + "/Tip2")));
+                Assert.Equal("公会币", game.Text(Rule + "/Tip0/Item0/Name"));
+                Assert.Equal("x500", game.Text(Rule + "/Tip0/Item0/Amount"));
+                Assert.Equal("x50", game.Text(Rule + "/Tip1/Item1/Amount"));
+                Assert.False(Launcher.IsShown(Rule + "/Tip2/Item1"));
             }
         }
 

@@ -130,9 +130,7 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Assert.Equal("3/6", Client.Task[9055].ProgressStr);
                 Assert.Equal("3/6", Client.Task[9056].ProgressStr);
-                UIInfo.BattleLevel = null;
-                UIInfo.ShowChapterType = CampaignType.Normal;
-                MenuRootController.instance.ShowMenu(MenuType.Adventure);
+                Game.Tap("Adventure");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
                 Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog")));

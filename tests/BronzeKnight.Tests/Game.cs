@@ -43,6 +43,7 @@ namespace BronzeKnight.Tests
             // found anew (its static keeps the first session's object otherwise)
             UIInfo.ShowMsgTipList.Clear();
             UIInfo.ShowNoticeTipData.Clear();
+            BackGroundMovement.cachedPosition = -1; // the menu background where it starts, not where the last session scrolled it
             typeof(LoginManager).GetField("ins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");
@@ -81,6 +82,8 @@ namespace BronzeKnight.Tests
         /// </summary>
         public static void Tap(string building)
         {
+            // once the menu's background scene stands and the loading has ended, as the player sees it
+            Assert(Launcher.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10), "menu background");
             Camera camera = MenuBackGroundCamera.instance.GetComponent<Camera>();
             Engine.SetMousePosition(camera.WorldToScreenPoint(Building(building).position));
             Engine.SetMouseButton(0, true);

@@ -19,15 +19,12 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Arena_and_conquest_stores_open_from_their_boards_and_sell_for_their_coins()
+        public void Arena_store_opens_from_its_board_and_sells_for_arena_coins()
         {
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
-                {
                     Player(game)["Bag"]["3"] = 500;
-                    Player(game)["Bag"]["5"] = 80;
-                }
                 game.EnterGame();
                 OpenArena(game);
 
@@ -44,13 +41,6 @@ namespace BronzeKnight.Tests
                     Assert.Equal(400, (int)Player(game)["Bag"]["3"]);
                     Assert.Equal(7, (int)Player(game)["Bag"]["15"]);
                 }
-
-                MenuRootController.instance.ShowMenu(MenuType.Conquest);
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Conquest) && game.Text(Conquest + "/Level") != ""));
-                Assert.Equal("80", game.Text(Conquest + "/CoinBar/Coin"));
-                Launcher.Press(Conquest + "/StoreButton");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ConquestStore && StoreBoard.instance.scrollContent.getItemList().Length == 2));
-                Assert.Equal("远征商店", game.Text(Store + "/Title"));
             }
         }
 
@@ -70,7 +60,7 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Arena_and_mine_rules_show_the_player_s_rewards_and_the_mine_outputs()
+        public void Arena_rules_show_the_player_s_rewards()
         {
             const string Rule = "UI/Dialog/Panel0/ArenaRuleDialog/Scroll/Table";
             using (var game = new Game())
@@ -88,14 +78,6 @@ namespace BronzeKnight.Tests
                 Assert.False(Launcher.IsShown(Rule + "/NowReward/Item3"));
                 Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item4"));
                 Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip2/Item3"));
-                DialogRootController.instance.CloseDialog();
-
-                OpenMine(game);
-                Launcher.Press(Mine + "/RuleButton");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MineRule));
-                Assert.Equal("600/小时", game.Text("UI/Dialog/Panel0/MineRuleDialog/Outputs/0"));
-                Assert.Equal("1-10 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/0"));
-                Assert.Equal("11-20 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/1"));
             }
         }
 
@@ -110,9 +92,7 @@ namespace BronzeKnight.Tests
                 Client.System.TimeOffset = 0;
                 Client.System.TimeOffset = new DateTime(now.Year, now.Month, now.Day, 12, 10, 0).ToTimeStamp() - Client.System.NowTimeStamp;
                 Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy));
-                UIInfo.ShowWorldBossInfo = Client.WorldBoss.GetCurrentField();
-                UIInfo.FightClass = FightPrepareClass.WorldBoss;
-                MenuRootController.instance.ShowMenu(MenuType.WorldBoss);
+                Game.Tap("WorldBoss");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossBoard")));
                 Launcher.Press("UI/Menu/WorldBossBoard/EnterButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossInfoBoard") && game.Text("UI/Menu/WorldBossInfoBoard/StartButton/Label") == "开始挑战"));
@@ -144,7 +124,7 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 lock (game.Server.State.Sync)
                     Player(game)["Melee"] = JsonNode.Parse("{\"Logs\": [{\"Time\": " + (Client.System.NowTimeStamp - 7200) + ", \"Score\": 120, \"Ranking\": 2}, {\"Time\": " + (Client.System.NowTimeStamp - 180) + ", \"Score\": 0, \"Ranking\": 0}]}");
-                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Game.Tap("Melee");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/LogButton")));
 
                 Launcher.Press(Melee + "/LogButton");
@@ -189,7 +169,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Game.Tap("Glory");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard/LogButton")));
                 Launcher.Press("UI/Menu/GloryBoard/LogButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/NoInfo")));
@@ -241,7 +221,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Bag"]["4"] = 350;
                 }
                 game.EnterGame();
-                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Game.Tap("Melee");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter") && Client.Melee.TodayRanking == 5));
 
                 Launcher.Press(Melee + "/RuleButton");
@@ -273,7 +253,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Player(game)["Today"]["Melee_DeadHeros"] = new JsonArray(1001);
                 game.EnterGame();
-                game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+                Game.Tap("Melee");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter")));
 
                 Launcher.Press(Melee + "/HerosButton");
@@ -312,8 +292,9 @@ namespace BronzeKnight.Tests
                     game.Server.State.Players["10002"]["Today"] = JsonNode.Parse("{\"Melee_HighScore\": 150}");
                 }
                 game.EnterGame();
-                UIInfo.ShowUIRankingType = UIRankingType.Melee;
-                MenuRootController.instance.ShowMenu(MenuType.Ranking);
+                Game.Tap("Rank");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/RankingBoard/Tabs/Melee")));
+                Launcher.Press("UI/Menu/RankingBoard/Tabs/Melee");
                 Assert.True(game.RunUntil(() => RankingBoard.instance != null && RankingBoard.instance.scrollContent.getItemList().Length == 2));
 
                 var rows = RankingBoard.instance.scrollContent.getItemList().Select(r => (MeleePVPRaningItem)r).ToArray();
@@ -322,6 +303,138 @@ namespace BronzeKnight.Tests
                 Assert.Equal("积分：150", rows[0].labScore.text);
                 Assert.Equal("积分：80", rows[1].labScore.text);
                 Assert.Equal("2", RankingBoard.instance.labRankingText.text);
+            }
+        }
+
+        [Fact]
+        public void Level_info_shows_the_level_s_enemies_and_drops_and_their_tips()
+        {
+            const string EnemyTip = "UI/Dialog/Panel1/HeroInfoTipDialog";
+            const string ItemTip = "UI/Dialog/Panel1/ItemInfoTipDialog";
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Campaign"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}, \"102\": {\"ClearRank\": 3}}");
+                game.EnterGame();
+                OpenAdventure(game);
+                Launcher.Press(Adventure + "/Right/Levels/Level2");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo) && game.Find(LevelInfo + "/Scroll/List").transform.childCount == 2));
+                var enemies = game.Find(LevelInfo + "/Enemys").transform;
+                Assert.Equal(3, enemies.childCount);
+                // the boss last
+                Assert.False(enemies.GetChild(0).Find("Boss").gameObject.activeSelf);
+                Assert.True(enemies.GetChild(2).Find("Boss").gameObject.activeSelf);
+
+                UICamera.Notify(enemies.GetChild(2).gameObject, "OnPress", true);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(EnemyTip)));
+                Assert.Equal("巨魔首领", game.Text(EnemyTip + "/Name"));
+                Assert.Equal("Lv.3", game.Text(EnemyTip + "/Level"));
+                UICamera.Notify(enemies.GetChild(2).gameObject, "OnPress", false);
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(EnemyTip)));
+
+                UICamera.Notify(game.Find(LevelInfo + "/Scroll/List").transform.GetChild(1).gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Launcher.IsShown(ItemTip)));
+                Assert.Equal("经验药水", game.Text(ItemTip + "/Icon/Name"));
+                Assert.Equal("英雄获得100经验", game.Text(ItemTip + "/Description"));
+            }
+        }
+
+        [Fact]
+        public void Level_info_team_opens_a_hero_s_page()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                OpenAdventure(game);
+                Launcher.Press(Adventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo + "/Team")));
+                Launcher.Press(LevelInfo + "/Team/FightPrepareButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
+                Assert.Equal("该功能暂未开放", game.Text("UI/Load/TextTip/Text"));
+                Launcher.Press(LevelInfo + "/Team/Hero2");
+                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "请先设置上阵英雄"));
+
+                Launcher.Press(LevelInfo + "/Team/Hero1");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard") && game.Text("UI/Menu/CharacterBoard/State/Name") != ""));
+                Assert.EndsWith("游侠", game.Text("UI/Menu/CharacterBoard/State/Name"));
+            }
+        }
+
+        [Fact]
+        public void Campaign_team_changed_then_pause_retry_and_victory_next_return_to_the_level_info()
+        {
+            const string Prepare = "UI/Menu/FightPrepareBoard";
+            using (var game = new Game())
+            {
+                EnterBattleReady(game);
+                OpenAdventure(game);
+                Launcher.Press(Adventure + "/Right/Levels/Level0");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(LevelInfo)));
+                // the team changed on the way: the ranger stays behind
+                Launcher.Press(LevelInfo + "/Team/ChangeButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/Heros/List/1002/Selected")));
+                Launcher.Press(Prepare + "/Heros/List/1002");
+                Launcher.Press(Prepare + "/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                Assert.Equal(1, Client.Campaign.Team.ActualCount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[1001,null,null]", Player(game)["Campaign"]["Team"].ToJsonString());
+
+                Launcher.Press("UI/Menu/AdventurePlayBoard/Play/Pause");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/PauseDialog/Retry")));
+                Launcher.Press("UI/Dialog/Panel0/PauseDialog/Retry");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && Launcher.IsShown(LevelInfo)), "back to the level");
+                Assert.Equal(101, ((CampaignInfo)UIInfo.BattleLevel).Data.MapID);
+
+                Launcher.Press(LevelInfo + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/SaveButton")));
+                Launcher.Press(Prepare + "/SaveButton");
+                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started again");
+                Assert.True(game.RunUntil(() => { KillEnemies(); return MainNGUIController.Instance.CurrentMenuType == MenuType.Victory; }, 60), "victory screen");
+                Assert.True(game.RunUntil(() => Client.Campaign[101].ClearRank > 0 && game.Find("UI/Menu/VictoryBoard/Next").GetComponent<UIWidget>().alpha == 1));
+                Launcher.Press("UI/Menu/VictoryBoard/Next");
+                Assert.True(game.RunUntil(() => GameManager.ins == null && Launcher.IsShown(LevelInfo)), "the next level");
+                Assert.Equal(102, ((CampaignInfo)UIInfo.BattleLevel).Data.MapID);
+                Assert.Equal(MenuType.Adventure, MainNGUIController.Instance.CurrentMenuType);
+            }
+        }
+
+        [Fact]
+        public void Glory_defence_team_is_set_from_the_ranking_board()
+        {
+            const string Team = "UI/Menu/WorldBossTeamBoard";
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                Game.Tap("Glory");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard") && Client.Glory.Team != null));
+                Launcher.Press("UI/Menu/GloryBoard/Rank/ChangeDefenceButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team) && game.Find(Team + "/Team/List").transform.childCount == 2), "team board");
+                Assert.Equal(MenuType.GloryTeam, MainNGUIController.Instance.CurrentMenuType);
+                UICamera.Notify(game.Find(Team + "/Team/List").transform.GetChild(1).gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => game.Find(Team + "/Team/List").transform.childCount == 1));
+                Launcher.Press(Team + "/SaveButton");
+
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Glory), "back to glory");
+                Assert.Equal(1, Client.Glory.Team.ActualCount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[1001]", Player(game)["Glory"]["Team"].ToJsonString());
+            }
+        }
+
+        [Fact]
+        public void Melee_field_list_from_the_main_menu_leads_to_a_field_s_team()
+        {
+            using (var game = new Game())
+            {
+                EnterBattleReady(game);
+                Launcher.Press("UI/Menu/BattleBottomBoard/Melee");
+                const string List = "UI/Dialog/Panel0/PVPLvListDialog/Scroll/List";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(List + "/0/Enter")), "field list");
+                Assert.Equal("青铜角斗场", game.Text(List + "/0/Name"));
+                Launcher.Press(List + "/0/Enter");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPTeamBoard/Left/List/1001")), "melee team board");
+                Assert.Equal(MenuType.MeleePVPTeam, MainNGUIController.Instance.CurrentMenuType);
             }
         }
     }

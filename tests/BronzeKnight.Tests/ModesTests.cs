@@ -28,10 +28,7 @@ namespace BronzeKnight.Tests
 
         private static void OpenAdventure(Game game)
         {
-            // a fresh process has no level chosen and shows the normal chapters
-            UIInfo.BattleLevel = null;
-            UIInfo.ShowChapterType = CampaignType.Normal;
-            MenuRootController.instance.ShowMenu(MenuType.Adventure);
+            Game.Tap("Adventure");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Adventure) && game.Text(Adventure + "/Right/Levels/Level0/Title") != ""));
         }
 
@@ -148,8 +145,7 @@ namespace BronzeKnight.Tests
 
         private static void OpenArena(Game game)
         {
-            UIInfo.CanUpdateEnemy = true; // what the main menu's arena button does
-            MenuRootController.instance.ShowMenu(MenuType.Arena, true, 1);
+            Game.Tap("Arena");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && !UIInfo.CanUpdateEnemy));
         }
 
@@ -172,6 +168,14 @@ namespace BronzeKnight.Tests
                 Assert.Equal("3", game.Text(Arena + "/Enemys/Enemy2/Active/Ranking"));
                 Assert.True(Launcher.IsShown(Arena + "/ChangeButton"));
                 Assert.False(Launcher.IsShown(Arena + "/TicketButton"));
+
+                Launcher.Press(Arena + "/Enemys/Enemy0");
+                const string Team = "UI/Dialog/Panel0/TeamInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Team)));
+                Assert.Equal("1", game.Text(Team + "/Ranking"));
+                Assert.Equal("铁壁", game.Text(Team + "/Player/Name"));
+                Assert.Equal("未加入公会", game.Text(Team + "/Guild"));
+                Assert.True(Launcher.IsShown(Team + "/Heros/Hero0/Icon"));
             }
         }
 
@@ -278,6 +282,8 @@ namespace BronzeKnight.Tests
                 Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
                 Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
                 Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
+                Launcher.Press("UI/Menu/ArenaPlayBoard/Play/Team1/Hero0");
+                Assert.Same(global::Game.ArenaEnemy.arenaEnemies[0], LTHCamera.instance.targetCharacter);
                 foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
                 {
                     if (e != null && e.characterHealth.isAlive)
@@ -314,13 +320,14 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                 {
+                    Player(game)["Bag"]["5"] = 80;
                     Player(game)["Player"]["VipLevel"] = 3;
                     Player(game)["Player"]["VipPaidGem"] = 600;
                     Player(game)["Conquest"] = JsonNode.Parse("{\"Current\": 1, \"States\": {\"1\": 2}}");
                 }
                 game.EnterGame();
 
-                MenuRootController.instance.ShowMenu(MenuType.Conquest);
+                Game.Tap("Conquest");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Conquest) && game.Text(Conquest + "/Level") != ""));
                 Assert.Equal("第二阶", game.Text(Conquest + "/Level"));
                 Assert.Equal("远古守卫2", game.Text(Conquest + "/Enemy/Nickname"));
@@ -338,6 +345,12 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)Player(game)["Today"]["Conquest_Reset"]);
                     Assert.Equal(1, (int)Player(game)["Conquest"]["Current"]);
                 }
+
+                // its store sells for the conquest coins
+                Assert.Equal("80", game.Text(Conquest + "/CoinBar/Coin"));
+                Launcher.Press(Conquest + "/StoreButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ConquestStore && StoreBoard.instance.scrollContent.getItemList().Length == 2));
+                Assert.Equal("远征商店", game.Text(Store + "/Title"));
             }
         }
 
@@ -347,7 +360,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Conquest);
+                Game.Tap("Conquest");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Conquest) && game.Text(Conquest + "/Level") == "第一阶"));
                 Assert.Equal("0", game.Text(Conquest + "/ResetTimes"));
 
@@ -410,7 +423,7 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
 
-                MenuRootController.instance.ShowMenu(MenuType.Mine);
+                Game.Tap("Mine");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/MineName") != ""));
                 Assert.Equal("第一矿区", game.Text(Mine + "/MineName"));
                 Assert.Equal("铁矿", game.Text(Mine + "/Mines/Mine0/Name"));
@@ -422,6 +435,12 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Mine + "/CollectButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("当前无资源可收取", game.Text("UI/Load/TextTip/Text"));
+
+                Launcher.Press(Mine + "/RuleButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MineRule));
+                Assert.Equal("600/小时", game.Text("UI/Dialog/Panel0/MineRuleDialog/Outputs/0"));
+                Assert.Equal("1-10 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/0"));
+                Assert.Equal("11-20 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/1"));
             }
         }
 
@@ -437,7 +456,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Mine"] = JsonNode.Parse("{\"ID\": 111}");
                 }
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Mine);
+                Game.Tap("Mine");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/My/Name") == "铁矿"));
                 Assert.Equal("600", game.Text(Mine + "/My/NowResource"));
 
@@ -447,6 +466,12 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(Mine + "/My/AllResource") == "x600"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(600, (int)Player(game)["Bag"]["7"]);
+
+                Launcher.Press(Mine + "/My");
+                const string Info = "UI/Dialog/Panel0/MineInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Info) && game.Text(Info + "/Owner/Name") != ""));
+                Assert.Equal("铁矿", game.Text(Info + "/Mine/Name"));
+                Assert.Equal("测试玩家", game.Text(Info + "/Owner/Name"));
             }
         }
 
@@ -466,7 +491,7 @@ namespace BronzeKnight.Tests
         /// <summary>From the supply trials' map to the first level's info, as the player goes.</summary>
         private static void OpenSupplyTrial(Game game)
         {
-            MenuRootController.instance.ShowMenu(MenuType.Treasure);
+            Game.Tap("Treasere");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure) && game.Text(Treasure + "/Maps/Map0/Name") != ""));
             Assert.Equal("补给试炼", game.Text(Treasure + "/Maps/Map0/Name"));
             Launcher.Press(Treasure + "/Maps/Map0");
@@ -528,6 +553,7 @@ namespace BronzeKnight.Tests
                 OpenSupplyTrial(game);
 
                 Assert.Equal("扫荡2次", game.Text(TrialLevelInfo + "/MultiSweepButton/Label"));
+                Assert.False(Launcher.IsShown(TrialLevelInfo + "/Team")); // the campaign's team is not the trial's
                 Launcher.Press(TrialLevelInfo + "/SweepButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep));
                 Assert.True(game.RunUntil(() => game.Text(TrialLevelInfo + "/SweepTicket") == "9"));
@@ -552,7 +578,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Today"]["Trial_1_Played"] = 2;
                 }
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Treasure);
+                Game.Tap("Treasere");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure) && game.Text(Treasure + "/Maps/Map0/Name") != ""));
                 Launcher.Press(Treasure + "/Maps/Map0");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(TrialMap)));
@@ -567,7 +593,7 @@ namespace BronzeKnight.Tests
 
         private static void OpenMine(Game game)
         {
-            MenuRootController.instance.ShowMenu(MenuType.Mine);
+            Game.Tap("Mine");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/Mines/Mine1/OwnerName") != ""));
         }
 
@@ -672,7 +698,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
                 EnterBattleReady(game);
-                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Game.Tap("Glory");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Score") != ""));
                 Assert.Equal("积分：990", game.Text(Board + "/Integral/Score"));
                 Assert.Equal("第一赛季", game.Text(Board + "/Rank/Season"));
@@ -715,7 +741,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Today"]["Glory_Played"] = 3;
                 }
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Game.Tap("Glory");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GloryBoard") && Client.Glory.GloryChests.Count == 3 && game.Text("UI/Menu/GloryBoard/Integral/Score") != ""));
                 Assert.Equal(GloryChestState.UnLocked, Client.Glory.GloryChests[1].State);
                 Assert.Equal(GloryChestState.Locked, Client.Glory.GloryChests[2].State);
@@ -727,6 +753,15 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Chests + "/Chest1/Show");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem, 10));
                 Assert.Equal("恭喜获得", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => GetItemDialog.instance.transform.Find("List").childCount > 0));
+                UnityEngine.GameObject reward = GetItemDialog.instance.transform.Find("List").GetChild(0).gameObject;
+                UICamera.Notify(reward, "OnPress", true);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ItemInfoTip));
+                Assert.Equal("金币", UnityEngine.Object.FindObjectOfType<ItemInfoTipDialog>().itemIcon.labName.text);
+                UICamera.Notify(reward, "OnPress", false);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                UICamera.Notify(GetItemDialog.instance.transform.Find("OK").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None));
                 Assert.Equal(GloryChestState.Rewarded, Client.Glory.GloryChests[1].State);
                 Assert.Equal(520, (int)Client.Me.Gem.Amount);
                 lock (game.Server.State.Sync)
@@ -746,7 +781,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Player(game)["Today"]["Glory_Played"] = 5;
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Game.Tap("Glory");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Times") != "" && Client.Glory.Team != null));
                 Assert.Equal("今日剩余次数：0/5", game.Text(Board + "/Integral/Times"));
 
@@ -784,7 +819,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Today"]["GloryChest_1"] = true;
                 }
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.Glory);
+                Game.Tap("Glory");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && Client.Glory.GloryChests.Count == 3 && Client.Glory.Team != null));
                 // the bronze grade has one chest
                 Assert.False(Launcher.IsShown(Board + "/Integral/Chests/Chest1/Show"));
@@ -814,7 +849,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Bag"]["19"] = 100;
                 }
                 game.EnterGame();
-                MercenaryBoard.Show();
+                Game.Tap("Mercenary");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/StartButton")));
                 Assert.Equal("100", game.Text(Mercenary + "/Energy"));
 
@@ -858,7 +893,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 7200) + ", \"EndTime\": " + (now - 3600) + "}]");
                 game.EnterGame();
-                MercenaryBoard.Show();
+                Game.Tap("Mercenary");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/GetRewardButton")));
                 Assert.False(Launcher.IsShown(Mercenary + "/StartButton"));
 
@@ -887,7 +922,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 1800) + ", \"EndTime\": " + (now + 3630) + "}]");
                 }
                 game.EnterGame();
-                MercenaryBoard.Show();
+                Game.Tap("Mercenary");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Mercenary + "/EndWorkButton")));
 
                 Launcher.Press(Mercenary + "/EndWorkButton");
@@ -911,8 +946,7 @@ namespace BronzeKnight.Tests
         /// <summary>From the main menu's arena building into the melee hub and the first field's team board.</summary>
         private static void OpenMeleeTeam(Game game)
         {
-            // the building tapped on the main menu
-            game.Find("BackGround/Near/Melee").GetComponent<DisplayEntrance>().Enter();
+            Game.Tap("Melee");
             Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter")), "melee fields");
             Assert.Equal("青铜角斗场", game.Text(Melee + "/Fields/List/0/Name"));
             Launcher.Press(Melee + "/Fields/List/0/Enter");
@@ -938,6 +972,13 @@ namespace BronzeKnight.Tests
                 EnterBattleReady(game);
                 EnterMeleeRoom(game);
                 Assert.Equal("测试玩家", game.Text("UI/Menu/MeleePVPRoomBoard/Player0/Info/Name"));
+                const string Room = "UI/Menu/MeleePVPRoomBoard";
+                Launcher.Press(Room + "/PhraseButton");
+                Assert.True(game.RunUntil(() => game.Find(Room + "/Phrases/Scroll/List").transform.childCount == 4));
+                UICamera.Notify(game.Find(Room + "/Phrases/Scroll/List").transform.GetChild(1).gameObject, "OnClick", null);
+                Assert.False(Launcher.IsShown(Room + "/Phrases"));
+                Assert.Equal(1, game.Find(Room + "/Chat/Table").transform.childCount);
+                Assert.EndsWith("我：[-]准备好了吗？", game.Find(Room + "/Chat/Table").transform.GetChild(0).GetComponent<UILabel>().text);
                 // the room fills with the three robots, then the brawl loads behind the shield help
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPRoomBoard/Player3/Info")), "room full");
                 Assert.Equal("铁壁", game.Text("UI/Menu/MeleePVPRoomBoard/Player1/Info/Name"));
@@ -1033,7 +1074,7 @@ namespace BronzeKnight.Tests
             {
                 JoinGuildWithCampaign(game);
                 EnterBattleReady(game);
-                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Game.Tap("Guild");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
                 Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/GuildRight")), "guild campaign shown");
@@ -1111,7 +1152,7 @@ namespace BronzeKnight.Tests
                     Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
                 }
                 EnterBattleReady(game);
-                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Game.Tap("Guild");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
                 Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
                 UnityEngine.GameObject diff = null;
@@ -1148,7 +1189,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Root["Guilds"]["1001"].AsObject().Remove("Campaign");
                 EnterBattleReady(game);
-                Client.Guild.GetMyGuildInfo(state => MenuRootController.instance.ShowMenu(MenuType.Guild));
+                Game.Tap("Guild");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
                 Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
 
