@@ -130,6 +130,7 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Assert.Equal("3/6", Client.Task[9055].ProgressStr);
                 Assert.Equal("3/6", Client.Task[9056].ProgressStr);
+                Assert.True(game.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10));
                 Game.Tap("Adventure");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
                 Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");

@@ -43,7 +43,8 @@ namespace BronzeKnight.Tests
             // found anew (its static keeps the first session's object otherwise)
             UIInfo.ShowMsgTipList.Clear();
             UIInfo.ShowNoticeTipData.Clear();
-            BackGroundMovement.cachedPosition = -1; // the menu background where it starts, not where the last session scrolled it
+            // nor the town's scroll position an earlier session left (a building tapped then may be off screen now)
+            BackGroundMovement.cachedPosition = -1f;
             typeof(LoginManager).GetField("ins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");

@@ -428,7 +428,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 EnterBattleReady(game);
-                Launcher.Press("UI/Menu/BattleBottomBoard/Melee");
+                Launcher.Press("UI/Menu/BattleBottomBoard/Battle/Melee");
                 const string List = "UI/Dialog/Panel0/PVPLvListDialog/Scroll/List";
                 Assert.True(game.RunUntil(() => Launcher.IsShown(List + "/0/Enter")), "field list");
                 Assert.Equal("青铜角斗场", game.Text(List + "/0/Name"));

@@ -760,7 +760,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("金币", UnityEngine.Object.FindObjectOfType<ItemInfoTipDialog>().itemIcon.labName.text);
                 UICamera.Notify(reward, "OnPress", false);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
-                UICamera.Notify(GetItemDialog.instance.transform.Find("OK").gameObject, "OnClick", null);
+                UICamera.Notify(GetItemDialog.instance.transform.Find("OKButton").gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None));
                 Assert.Equal(GloryChestState.Rewarded, Client.Glory.GloryChests[1].State);
                 Assert.Equal(520, (int)Client.Me.Gem.Amount);
