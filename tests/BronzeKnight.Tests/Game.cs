@@ -87,6 +87,8 @@ namespace BronzeKnight.Tests
         /// </summary>
         public static void Tap(string building)
         {
+            // once the menu's background scene stands and the loading has ended, as the player sees it
+            Assert(Launcher.RunUntil(() => BackGroundMovement.instance != null && LoadRootController.instance.CurrentType() == LoadType.None, 10), "menu background");
             Camera camera = MenuBackGroundCamera.instance.GetComponent<Camera>();
             Engine.SetMousePosition(camera.WorldToScreenPoint(Building(building).position));
             Engine.SetMouseButton(0, true);
