@@ -1129,7 +1129,7 @@ namespace BronzeKnight.Tests
                     game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\":1,\"Version\":900,\"ShowTimeBegin\":" + (now - 100) + ",\"ShowTimeEnd\":0,\"StartTime\":" + (now - 100)
                         + ",\"EndTime\":0,\"OnceCost\":100,\"TenCost\":900,\"RankReward\":[],\"Rewards\":[],\"Pool\":[[11003,5]],\"CallScore\":10}");
                 game.EnterGame();
-                MenuRootController.instance.ShowMenu(MenuType.LimitHero, true);
+                Launcher.Press("UI/Menu/MainMidTopBoard/LimitHero");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/LimitHeroBoard") && game.Text("UI/Menu/LimitHeroBoard/GemCount") != ""));
                 Launcher.Press("UI/Menu/LimitHeroBoard/BuyOne");
                 const string Result = "UI/Dialog/Panel0/LimitHrShowDialog";
