@@ -50,6 +50,24 @@ namespace GameServer
                 Obj(Me(s), "Conquest")["Team"] = p[1]?.DeepClone();
                 return new JsonArray();
             };
+            // P = [id, [[heroID, lost], ...]]; Msg = [[[level, exp] or null per team slot]]
+            map["Conquest.Win"] = (s, p) =>
+            {
+                var player = Me(s);
+                var c = ConquestEnd(player, p);
+                Obj(c, "States")[p[0].ToString()] = 1;
+                Obj(c, "Enemies")[p[0].ToString()] = new JsonArray(1f, 1f, 1f);
+                var heroes = new JsonArray();
+                foreach (var id in Arr(c, "Team"))
+                    heroes.Add(id == null ? null : new JsonArray((int)MyHero(player, id)["Level"], (int)MyHero(player, id)["Exp"]));
+                return new JsonArray(heroes);
+            };
+            // P = [id, [[heroID, lost], ...], [enemy lost, ...]]
+            map["Conquest.Fail"] = (s, p) =>
+            {
+                Obj(ConquestEnd(Me(s), p), "Enemies")[p[0].ToString()] = p[2]?.DeepClone();
+                return new JsonArray();
+            };
 
             // Player "EvilArena": {IsChampion, PlayTimes}; P = [enemyID]; Msg = [playTimes]
             map["EvilArena.Start"] = (s, p) =>
@@ -151,6 +169,15 @@ namespace GameServer
             // Msg = [[log, ...]]
             map["GuildAcross.GetMyFightLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "GuildAcross"), "Logs").DeepClone());
             map["GuildAcross.GetFightLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "GuildAcross"), "Logs").DeepClone());
+        }
+
+        // the team's life lost kept after a conquest fight
+        private static JsonObject ConquestEnd(JsonObject player, JsonArray p)
+        {
+            var c = Obj(player, "Conquest");
+            foreach (var el in p[1]?.AsArray() ?? new JsonArray())
+                Obj(c, "Damage")[el[0].ToString()] = (float)el[1];
+            return c;
         }
 
         // {ID, State, EnemyInfo: {Nickname, Team, Damage}}
