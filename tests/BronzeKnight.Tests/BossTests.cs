@@ -15,7 +15,7 @@ namespace BronzeKnight.Tests
         private const string Room = "UI/Menu/WorldBossInfoBoard";
 
         /// <summary>Moves the game's clock to today at the given time (the stand-in's clock stays).</summary>
-        private static void SetClock(int hour, int minute)
+        internal static void SetClock(int hour, int minute)
         {
             SetClock(DateTime.Now.DayOfWeek, hour, minute);
         }
