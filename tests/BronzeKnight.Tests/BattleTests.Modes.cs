@@ -174,6 +174,11 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Conquest + "/StartButton");
                 Fight(game, "UI/Menu/ConquestPlayBoard");
                 Assert.Equal(2, GameModeConquest.Ins.enemies.Count);
+                // a tap on a guard sets the heroes on him under the focus-fire ring
+                var target = GameModeConquest.Ins.enemies[1];
+                Tap(game, target.transform.position + Vector3.up);
+                Assert.True(FocusFire.Ins.gameObject.activeSelf);
+                Assert.Same(target.characterHealth, Hero.heros[0].characterAttack.ForceAttackTarget);
 
                 EndsOn(game, MenuType.ArenaVictory);
                 lock (game.Server.State.Sync)
