@@ -87,6 +87,12 @@ namespace BronzeKnight.Tests
                 EndsOn(game, MenuType.Victory);
                 lock (game.Server.State.Sync)
                     Assert.True((int)game.Server.State.Players["10001"]["Campaign"]["Info"]["103"]["ClearRank"] > 0);
+                // the drop chest opens and lays what dropped on the board, the gold among it
+                var drops = Client.Game.GameInfo.Reward.GetDroppedItemsList();
+                Transform items = game.Find("UI/Menu/VictoryBoard/Items").transform;
+                Assert.True(game.RunUntil(() => !Launcher.IsShown("UI/Menu/VictoryBoard/Box") && items.childCount == drops.Count, 10), "drops laid out");
+                Assert.Contains(items.GetComponentsInChildren<VictoryGoodsItem>(), item => item.labName.text == "金币"
+                    && item.itemIcon.labAmount.text == "x" + drops.Find(drop => drop.Data.ID == 1).Amount);
                 Back(game, "UI/Menu/VictoryBoard", MenuType.Adventure);
             }
         }
