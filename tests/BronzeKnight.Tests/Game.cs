@@ -43,6 +43,8 @@ namespace BronzeKnight.Tests
             // found anew (its static keeps the first session's object otherwise)
             UIInfo.ShowMsgTipList.Clear();
             UIInfo.ShowNoticeTipData.Clear();
+            // nor the town's scroll position an earlier session left (a building tapped then may be off screen now)
+            BackGroundMovement.cachedPosition = -1f;
             typeof(LoginManager).GetField("ins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");
