@@ -21,6 +21,9 @@ public abstract class UITweener : MonoBehaviour
     public int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
+    // the tween whose onFinished is running: a tween played again from its own handler ends at once without re-entering it
+    public static UITweener current;
+
     bool mStarted;
     float mDelayLeft;
     float mSign = 1f;
@@ -75,7 +78,13 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            EventDelegate.Execute(onFinished);
+            if (current != this)
+            {
+                UITweener before = current;
+                current = this;
+                EventDelegate.Execute(onFinished);
+                current = before;
+            }
         }
         else Sample(mFactor, false);
     }
@@ -96,6 +105,10 @@ public abstract class UITweener : MonoBehaviour
     {
         mSign = forward ? 1f : -1f;
         enabled = true;
+        // played again from its own onFinished: it runs at once (as NGUI's Play does), so a tween already at that end
+        // finishes there without calling its handler again
+        if (current == this)
+            Update();
     }
 
     // Back to the start of the current direction, with the start value applied.

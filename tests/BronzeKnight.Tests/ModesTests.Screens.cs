@@ -329,8 +329,8 @@ namespace BronzeKnight.Tests
 
                 UICamera.Notify(enemies.GetChild(2).gameObject, "OnPress", true);
                 Assert.True(game.RunUntil(() => Launcher.IsShown(EnemyTip)));
-                Assert.Equal("巨魔首领", game.Text(EnemyTip + "/Name"));
-                Assert.Equal("Lv.3", game.Text(EnemyTip + "/Level"));
+                Assert.Equal("巨魔首领", game.Text(EnemyTip + "/Tip/Name"));
+                Assert.Equal("Lv.3", game.Text(EnemyTip + "/Tip/Level"));
                 UICamera.Notify(enemies.GetChild(2).gameObject, "OnPress", false);
                 Assert.True(game.RunUntil(() => !Launcher.IsShown(EnemyTip)));
 

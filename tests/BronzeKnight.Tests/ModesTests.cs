@@ -432,6 +432,16 @@ namespace BronzeKnight.Tests
                 Assert.False(Launcher.IsShown(Mine + "/Mines/Mine0/Owner"));
                 Assert.Equal("未占领任何矿场", game.Text(Mine + "/My/Name"));
 
+                // the page arrows turn the map's pages (the page's fade ends before the next turn)
+                Assert.True(game.RunUntil(() => !MinePageController.Ins.IsTweenAlphaActive));
+                Launcher.Press(Mine + "/Pages/NextButton");
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/MineName") == "第二矿区"));
+                Assert.True(Launcher.IsShown(Mine + "/Pages/PreButton"));
+                Assert.True(game.RunUntil(() => !MinePageController.Ins.IsTweenAlphaActive));
+                Launcher.Press(Mine + "/Pages/PreButton");
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/MineName") == "第一矿区"));
+                Assert.Equal("铁壁[s1_1区]", game.Text(Mine + "/Mines/Mine1/OwnerName"));
+
                 Launcher.Press(Mine + "/CollectButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("当前无资源可收取", game.Text("UI/Load/TextTip/Text"));
