@@ -72,6 +72,25 @@ namespace GameServer
                     list.Add(all[i]);
                 return new JsonArray((int?)Obj(Me(s), "Arena")["Ranking"] ?? 0, list);
             };
+            // P = [playerID]; Msg = [[hero, ...], {ID, Level} or null]: an opponent's defence team, or a ranked player's
+            // defence heroes and combo skill
+            map["Arena.GetPlayerDetail"] = (s, p) =>
+            {
+                Me(s);
+                var enemy = ArenaEnemy(state, p[0]);
+                if (enemy != null)
+                    return new JsonArray(enemy["Team"]?.DeepClone() ?? new JsonArray(), enemy["ComboSkill"]?.DeepClone());
+                var player = Other(state, p[0]?.ToString());
+                var arena = Obj(player, "Arena");
+                var heroes = new JsonArray();
+                foreach (var id in Arr(arena, "Team"))
+                    heroes.Add(id == null ? null : Obj(player, "Hero")[id.ToString()]?.DeepClone());
+                var combo = arena["ComboSkill"];
+                return new JsonArray(heroes, combo == null ? null : new JsonObject
+                {
+                    ["ID"] = (int)combo, ["Level"] = (int?)Obj(player, "ComboSkill")[combo.ToString()]?["Level"] ?? 1
+                });
+            };
             // Msg = [gem, todayResetCD]
             map["Arena.ResetCD"] = (s, p) =>
             {

@@ -8,7 +8,7 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Root "BossRooms": {"WorldBoss:<fieldID>" | "GuildBoss:<guildID>": {TotalDamage, InRoom: [playerID],
+        // Root "BossRooms": {"WorldBoss:<fieldID>" | "GuildBoss:<guildID>": {TotalDamage, Time (world: the last damage's), InRoom: [playerID],
         //   Players: {playerID: {TotalDamage, DeadTime, PlayedTimes, GemRevive}}}}
         // Player "WorldBoss"/"GuildBoss": {Team}; Config "Boss": {TeamReviveGemCost_a, TeamReviveGemCost_b}
         private static void AddBosses(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
@@ -141,6 +141,23 @@ namespace GameServer
                     list.Add(new JsonArray(id.ToString(), (long?)players[id.ToString()]?["TotalDamage"] ?? 0L));
                 return new JsonArray(list);
             };
+            // Msg = [fieldID, its last fight's time, totalDamage, my damage, my ranking, [leader, ...]] of the world boss field
+            // fought last, [null] when none was
+            map["WorldBoss.GetLeaderBoard"] = (s, p) =>
+            {
+                string last = null;
+                foreach (var kv in Obj(state.Root, "BossRooms"))
+                {
+                    if (kv.Key.StartsWith("WorldBoss:") && kv.Value["Time"] != null && (last == null || (long)kv.Value["Time"] > (long)state.Root["BossRooms"][last]["Time"]))
+                        last = kv.Key;
+                }
+                if (last == null)
+                    return new JsonArray((JsonNode)null);
+                var r = state.Root["BossRooms"][last].AsObject();
+                string me = s.UserID.ToString();
+                return new JsonArray(int.Parse(last.Substring("WorldBoss:".Length)), (long)r["Time"], (long)r["TotalDamage"],
+                    (long?)Obj(r, "Players")[me]?["TotalDamage"] ?? 0L, BossRanking(r, me), BossLeaders(state, r));
+            };
             // Msg = [[leader, ...]]
             map["GuildBoss.GetLeaderBoard"] = (s, p) => new JsonArray(BossLeaders(state, BossRoom(state, "GuildBoss", GuildOf(s))));
 
@@ -250,6 +267,7 @@ namespace GameServer
             room["TotalDamage"] = (long)room["TotalDamage"] + damage;
             if (mode == "WorldBoss")
             {
+                room["Time"] = ServerState.Now;
                 // the world boss tells its players their new rankings and that the leaderboard moved
                 var order = BossOrder(room);
                 for (int i = 0; i < order.Count; i++)

@@ -64,6 +64,14 @@ namespace GameServer
                 today["Campaign_" + p[0] + "_Played"] = 0;
                 return new JsonArray(gem, times + 1);
             };
+            // Msg = [my ranking or 0, [card + Ranking, CampaignRank, ...]] by the stars of the cleared levels
+            map["Campaign.GetLeaderBoard"] = (s, p) => RankPlayers(state, s, player =>
+            {
+                int stars = 0;
+                foreach (var kv in player["Campaign"]?["Info"]?.AsObject() ?? new JsonObject())
+                    stars += (int?)kv.Value["ClearRank"] ?? 0;
+                return stars > 0 ? stars : (int?)null;
+            }, (card, player, stars) => card["CampaignRank"] = stars);
         }
 
         private static JsonArray Sweep(ServerState state, Session s, JsonArray p, bool useGem)

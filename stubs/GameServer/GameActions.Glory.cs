@@ -7,7 +7,7 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Player "Glory": {Score, HistoryScore, Team, BattlePoint, Logs: [{attacker's Player fields, Win, ScoreChange, Time}]}; today "Glory_Played";
+        // Player "Glory": {Score, HistoryScore, WinCount, Team, BattlePoint, Logs: [{attacker's Player fields, Win, ScoreChange, Time}]}; today "Glory_Played";
         // Config "Glory": {Season, SeasonDays, WinScore, FailScore, PlayLimit, BuyTicketGemCost, BuyTicketLimit, ChestPlays: [fights today to open chest i, ...],
         // ChestRewards: [[[itemID, amount], ...] for chest i, ...]}; today "GloryChest_{i+1}" once claimed, "Glory_BuyTimes";
         // opponents are drawn from "ArenaEnemies".
@@ -26,8 +26,10 @@ namespace GameServer
                     for (int i = 0; i < cfg["ChestPlays"].AsArray().Count; i++)
                         chests.Add(GloryChestState(Obj(Me(s), "Today"), cfg, i));
                     return new JsonArray((int)cfg["Season"], end, (int?)g["Score"] ?? 0, (int?)g["HistoryScore"] ?? 0,
-                        chests, new JsonArray(), (int?)g["BattlePoint"] ?? 0);
+                        chests, GloryRanks(state, s)[1].DeepClone(), (int?)g["BattlePoint"] ?? 0);
                 };
+                // P = [season]; Msg = [my ranking or 0, [card + Ranking, Score, WinCount, ZoneID, ...]]
+                map[m + ".GetLeaderBoard"] = (s, p) => GloryRanks(state, s);
                 // P = [season]; Msg = [[the fights others started against me, ...]]
                 map[m + ".GetBattleLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "Glory"), "Logs").DeepClone());
                 // Msg = [[heroID, ...]]
@@ -97,7 +99,12 @@ namespace GameServer
                     return new JsonArray(gem, bought + 1);
                 };
                 // P = [season, enemyID, grade]; Msg = [score]
-                map[m + ".Win"] = (s, p) => new JsonArray(GloryScore(Obj(Me(s), "Glory"), (int)state.Config["Glory"]["WinScore"]));
+                map[m + ".Win"] = (s, p) =>
+                {
+                    var g = Obj(Me(s), "Glory");
+                    g["WinCount"] = ((int?)g["WinCount"] ?? 0) + 1;
+                    return new JsonArray(GloryScore(g, (int)state.Config["Glory"]["WinScore"]));
+                };
                 map[m + ".Fail"] = (s, p) => new JsonArray(GloryScore(Obj(Me(s), "Glory"), -(int)state.Config["Glory"]["FailScore"]));
             }
         }
@@ -108,6 +115,45 @@ namespace GameServer
             if ((bool?)today["GloryChest_" + (i + 1)] == true)
                 return 2;
             return ((int?)today["Glory_Played"] ?? 0) >= (int)cfg["ChestPlays"][i] ? 1 : 0;
+        }
+
+        // [my ranking or 0, the players who took part (have a score) by score, as cards with Ranking, Score, WinCount and ZoneID]
+        private static JsonArray GloryRanks(ServerState state, Session s)
+        {
+            return RankPlayers(state, s, player => (int?)player["Glory"]?["Score"], (card, player, score) =>
+            {
+                card["Score"] = score;
+                card["WinCount"] = (int?)player["Glory"]["WinCount"] ?? 0;
+                card["ZoneID"] = s.ServerID;
+            });
+        }
+
+        /// <summary>
+        /// A leaderboard: [my ranking or 0, [card + Ranking and what fill adds (card, player, score), ...]] of the players
+        /// that score gives a value, highest first.
+        /// </summary>
+        private static JsonArray RankPlayers(ServerState state, Session s, Func<JsonObject, int?> score, Action<JsonObject, JsonObject, int> fill)
+        {
+            var ranked = new List<KeyValuePair<string, int>>();
+            foreach (var kv in state.Players)
+            {
+                int? value = score(kv.Value.AsObject());
+                if (value != null)
+                    ranked.Add(new KeyValuePair<string, int>(kv.Key, value.Value));
+            }
+            ranked.Sort((a, b) => b.Value.CompareTo(a.Value));
+            var list = new JsonArray();
+            int mine = 0;
+            for (int i = 0; i < ranked.Count && i < LeaderBoardLimit; i++)
+            {
+                var card = Card(state, ranked[i].Key);
+                card["Ranking"] = i + 1;
+                fill(card, state.Players[ranked[i].Key].AsObject(), ranked[i].Value);
+                list.Add(card);
+                if (ranked[i].Key == s.UserID.ToString())
+                    mine = i + 1;
+            }
+            return new JsonArray(mine, list);
         }
 
         private static int GloryScore(JsonObject g, int change)

@@ -355,6 +355,10 @@ namespace GameServer
                 Me(s)["Player"]["ArtifactBattlePower"] = (int)p[0];
                 return new JsonArray();
             };
+            // Msg = [my ranking or 0, [card + Ranking, with its main Artifact's BattlePower, ...]] by the synced battle power
+            map["Artifact.GetBattlePowerBoard"] = (s, p) => RankPlayers(state, s,
+                player => player["Player"]["Artifact"] == null ? null : (int?)player["Player"]["ArtifactBattlePower"] ?? 0,
+                (card, player, power) => card["Artifact"]["BattlePower"] = power);
 
             // P = [amount]; Msg = [gem, talentLock]
             map["Artifact.BuyTalentLock"] = (s, p) =>

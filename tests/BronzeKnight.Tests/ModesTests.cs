@@ -734,6 +734,7 @@ namespace BronzeKnight.Tests
                 {
                     Assert.Equal(1020, (int)Player(game)["Glory"]["Score"]);
                     Assert.Equal(1, (int)Player(game)["Today"]["Glory_Played"]);
+                    Assert.Equal(1, (int)Player(game)["Glory"]["WinCount"]);
                 }
             }
         }

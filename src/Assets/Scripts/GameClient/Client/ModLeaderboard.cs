@@ -221,7 +221,7 @@ namespace GameClient
                             list.Add(info);
                         }
 
-                        list.Sort();
+                        list.Sort((l, r) => ((IComparable<IPlayerLeader>)l).CompareTo(r));
                         foreach (var p in list)
                         {
                             if (p.Player.IsMe)
