@@ -33,6 +33,23 @@ namespace GameServer
             state.Push(int.Parse(id), "Friend.OnReceiveGift", new JsonArray(s.UserID.ToString(), giftID, gift.DeepClone()));
         }
 
+        // The gift (of the type) from a friend (P = [friendID, giftID]): take its item (the answer), then it leaves the
+        // player's gifts for the logs and the giver is told (Friend.OnGiftGet)
+        private static JsonArray TakeGift(ServerState state, Session s, JsonArray p, int type, Func<JsonNode, JsonArray> take)
+        {
+            string id = p[0]?.ToString();
+            var gifts = Obj(Obj(Obj(Me(s), "Friends"), id ?? string.Empty), "Gift");
+            var gift = gifts[p[1].ToString()];
+            if (gift == null || (int)gift["Type"] != type)
+                throw new ActionError("礼物不存在");
+            var answer = take(gift["Item"]);
+            gifts.Remove(p[1].ToString());
+            GiftLog(Me(s), Other(state, id), 1, gift);
+            GiftLog(Other(state, id), Me(s), 2, gift);
+            state.Push(int.Parse(id), "Friend.OnGiftGet", new JsonArray(s.UserID.ToString()));
+            return answer;
+        }
+
         private static void AddSocial(Dictionary<string, Func<Session, JsonArray, JsonArray>> map, ServerState state)
         {
             AddGuild(map, state);
@@ -213,21 +230,24 @@ namespace GameServer
                 return new JsonArray(left);
             };
             // P = [friendID, giftID]; Msg = [cost currency amount or null, [[itemID, amount now]]]; the giver is told (Friend.OnGiftGet)
-            map["Friend.GetItem"] = (s, p) =>
+            map["Friend.GetItem"] = (s, p) => TakeGift(state, s, p, 0, item =>
+                new JsonArray(null, AddItems(Me(s), new JsonArray(new JsonArray((int)item["ID"], (int)item["Amount"])))));
+            // P = [friendID, giftID]; Msg = [cost currency left or null, its index among mine]: a gifted artifact joins the
+            // player's Artifacts for its give cost (Config Artifact.<id>.GiveCost [itemID, amount]); the giver is told (Friend.OnGiftGet)
+            map["Friend.GetArtifact"] = (s, p) => TakeGift(state, s, p, 1, item =>
             {
-                string id = p[0]?.ToString();
-                var gifts = Obj(Obj(Obj(Me(s), "Friends"), id ?? string.Empty), "Gift");
-                var gift = gifts[p[1].ToString()];
-                if (gift == null || (int)gift["Type"] != 0)
-                    throw new ActionError("礼物不存在");
-                gifts.Remove(p[1].ToString());
-                var item = gift["Item"];
-                var changed = AddItems(Me(s), new JsonArray(new JsonArray((int)item["ID"], (int)item["Amount"])));
-                GiftLog(Me(s), Other(state, id), 1, gift);
-                GiftLog(Other(state, id), Me(s), 2, gift);
-                state.Push(int.Parse(id), "Friend.OnGiftGet", new JsonArray(s.UserID.ToString()));
-                return new JsonArray(null, changed);
-            };
+                var cost = state.Config["Artifact"][item["ID"].ToString()]?["GiveCost"];
+                int? left = cost == null ? null : Pay(Me(s), cost[0].ToString(), (int)cost[1], "领取所需货币不足");
+                var artifacts = Arr(Me(s), "Artifacts");
+                int index = 0;
+                foreach (var a in artifacts)
+                    if ((int)a["ID"] == (int)item["ID"])
+                        index = Math.Max(index, ((int?)a["Index"] ?? 0) + 1);
+                var artifact = item.DeepClone().AsObject();
+                artifact["Index"] = index;
+                artifacts.Add(artifact);
+                return new JsonArray(left, index);
+            });
             // P = [friendID, artifactID, index]: the artifact leaves the player for the friend's gifts (Friend.OnReceiveGift)
             map["Friend.GiveArtifact"] = (s, p) =>
             {
