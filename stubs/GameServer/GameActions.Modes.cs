@@ -16,7 +16,8 @@ namespace GameServer
             AddMercenary(state, map);
             AddGlory(state, map);
             AddGuildCampaign(state, map);
-            // Player "Conquest": {Current, States: {id: 0 unpassed / 1 passed / 2 rewarded}, Damage: {heroID: lost}, Team, Enemies: {id: [lost, ...]}}
+            // Player "Conquest": {Current, States: {id: 0 unpassed / 1 passed / 2 rewarded}, Damage: {heroID: lost}, Team, Enemies: {id: [lost, ...]}};
+            // Config "Conquest": {id: the chest's [[itemID, amount], ...]}; Root "ConquestEnemyTeam": the guards' heroes
             // Msg = [current floor or null, [[heroID, lost], ...], team]
             map["Conquest.GetState"] = (s, p) =>
             {
@@ -33,6 +34,17 @@ namespace GameServer
             };
             // P = [id]; Msg = [floor]
             map["Conquest.GetInfo"] = (s, p) => new JsonArray(ConquestFloor(state, Obj(Me(s), "Conquest"), (int)p[0]));
+            // P = [id]; Msg = [[[itemID, amount], ...], [[itemID, amount now], ...]]: a passed floor's chest (Config "Conquest": {id: items})
+            map["Conquest.GetReward"] = (s, p) =>
+            {
+                var player = Me(s);
+                var states = Obj(Obj(player, "Conquest"), "States");
+                if (((int?)states[p[0].ToString()] ?? 0) != 1)
+                    throw new ActionError("该关卡奖励不可领取");
+                states[p[0].ToString()] = 2;
+                var items = state.Config["Conquest"][p[0].ToString()].AsArray();
+                return new JsonArray(items.DeepClone(), AddItems(player, items));
+            };
             // Msg = [todayResetTimes, first floor]
             map["Conquest.Reset"] = (s, p) =>
             {
