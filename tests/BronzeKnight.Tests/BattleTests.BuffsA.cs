@@ -156,9 +156,7 @@ namespace BronzeKnight.Tests
                 GameClient.HeroInfo info = GameClient.Client.Hero[1001].MyInfo;
                 GameClient.PrimaryAttr baseAttr = info.BaseAttr, plusAttr = info.PlusAttr;
 
-                Game.Tap("Adventure");
-                GameClient.Client.Campaign[101].StartGame();
-                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+                PlayLevel(game, 101);
                 // AddAttr at level 2: +15% of the knight's own life, attack and armor (not of his rune stones')
                 Hero knight = Hero.heros[0];
                 Assert.Equal(baseAttr.Life * 1.15f + plusAttr.Life, knight.characterHealth.originHPMax, 1);

@@ -28,9 +28,57 @@ namespace BronzeKnight.Tests
         private static void StartLevel(Game game, int mapID)
         {
             game.EnterGame();
+            PlayLevel(game, mapID);
+        }
+
+        /// <summary>
+        /// From the main menu, a campaign level started as a player starts it.
+        /// </summary>
+        internal static void PlayLevel(Game game, int mapID)
+        {
+            // the menu's background scene has come (a battle loaded before it would be ended by it)
+            Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy), "menu scene");
+            // the map: the level's chapter in the chapter list, the level, its start, the team as it is
             Launcher.Press("UI/Menu/BattleBottomBoard/Adventure");
-            Client.Campaign[mapID].StartGame();
+            Transform chapters = game.Find("UI/Menu/AdventureBoard/Left/List").transform;
+            Assert.True(game.RunUntil(() => chapters.childCount >= mapID / 100), "chapters");
+            string chapter = "第" + CommonUtil.GetChineseNum(mapID / 100) + "章";
+            foreach (Transform item in chapters)
+            {
+                if (item.Find("Name").GetComponent<UILabel>().text.StartsWith(chapter))
+                    UICamera.Notify(item.gameObject, "OnClick", null);
+            }
+            string level = "UI/Menu/AdventureBoard/Right/Levels/Level" + (mapID % 100 - 1);
+            Assert.True(game.RunUntil(() => Launcher.IsShown(level) && game.Text(level + "/Title").StartsWith(mapID / 100 + "-" + mapID % 100 + " ")), "level " + mapID);
+            Launcher.Press(level);
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton")), "level info");
+            Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/SaveButton")), "team");
+            Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+            // a team under three asks whether to go on: the player does
+            if (game.RunUntil(() => GameManager.ins != null || GameObject.Find("NoticeDialog") != null, 10) && GameManager.ins == null)
+                UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
             Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
+        }
+
+        [Fact]
+        public void Tapping_a_hero_portrait_in_battle_takes_control_of_that_hero()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 1), (1002, 1));
+                StartLevel(game, 101);
+                Assert.True(Hero.heros[0].isControled);
+                Assert.True(Launcher.IsShown(Play + "Hero/Light"));
+
+                // once the team has run up to the first wave (no switching while it runs there)
+                Assert.True(game.RunUntil(() => !GameModeCampaign.Ins.ForceMoveAfterWave, 20), "at the wave");
+                Launcher.Press(Play + "Suite0");
+                Assert.True(Hero.heros[1].isControled);
+                Assert.True(Launcher.IsShown(Play + "Suite0/Light"));
+                Assert.False(Launcher.IsShown(Play + "Hero/Light"));
+                Assert.Equal(HUDProgressBase.Green, game.Find(Play + "HP1/Fore").GetComponent<UISprite>().color);
+            }
         }
 
         [Fact]
@@ -86,7 +134,7 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
                 Client.Game.TimeLimit = 1;
-                Client.Campaign[101].StartGame();
+                PlayLevel(game, 101);
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.TimeUp, 20), "time-up notice");
                 Assert.True(GameManager.ins.gameIsOver);

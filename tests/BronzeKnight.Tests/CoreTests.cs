@@ -747,9 +747,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(MenuType.Main, MainNGUIController.Instance.CurrentMenuType);
 
                 // a won campaign battle brings the team past level 2's exp
-                Game.Tap("Adventure");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure, 5));
-                Client.Campaign[101].StartGame();
+                BattleTests.PlayLevel(game, 101);
                 Assert.True(game.RunUntil(() => NewFuncTipDialog.instance != null && NewFuncTipDialog.instance.gameObject.activeInHierarchy, 60), "new function tip");
                 Assert.Equal("排行榜已解锁！", NewFuncTipDialog.instance.labName.text);
                 Assert.Equal(2, (int)Client.Me.Level);

@@ -49,6 +49,9 @@ namespace BronzeKnight.Tests
             UIInfo.ShowNoticeTipData.Clear();
             // nor the town's scroll position an earlier session left (a building tapped then may be off screen now)
             BackGroundMovement.cachedPosition = -1f;
+            // nor the map's chapter kind and level an earlier session chose
+            UIInfo.ShowChapterType = CampaignType.Normal;
+            UIInfo.BattleLevel = null;
             typeof(LoginManager).GetField("ins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Launcher.Boot();
             Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");

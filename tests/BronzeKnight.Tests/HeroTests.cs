@@ -50,9 +50,6 @@ namespace BronzeKnight.Tests
         /// </summary>
         internal static void OpenFightPrepare(Game game)
         {
-            // a fresh process has no level chosen and shows the normal chapters
-            UIInfo.BattleLevel = null;
-            UIInfo.ShowChapterType = CampaignType.Normal;
             TapBuilding(game, "Adventure");
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard") && game.Text("UI/Menu/AdventureBoard/Right/Levels/Level0/Title") != ""));
             Launcher.Press("UI/Menu/AdventureBoard/Right/Levels/Level0");
