@@ -65,7 +65,7 @@ namespace BronzeKnight.Tests
                 Assert.False(GameObject.Find("SetMainSkillDialog").transform.Find("Set").GetComponent<CommonButton>().IsEnable);
                 UICamera.Notify(GameObject.Find("SetMainSkillDialog").transform.Find("Set").gameObject, "OnClick", null);
                 Assert.Equal("该技能尚未解锁", Tip(game));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("SetMainSkillDialog");
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") == null));
 
                 // his shield wall works by itself
@@ -76,7 +76,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("无", DialogText("SetMainSkillDialog", "Class"));
                 UICamera.Notify(GameObject.Find("SetMainSkillDialog").transform.Find("Set").gameObject, "OnClick", null);
                 Assert.Equal("被动技能无法设置为默认辅助技能", Tip(game));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("SetMainSkillDialog");
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") == null));
 
                 // the ranger's multi-shot becomes the skill he casts beside the leader
@@ -222,7 +222,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("Icon_UI_Guide_2", list.GetChild(1).Find("Icon").GetComponent<UISprite>().spriteName);
                 Assert.Equal("前往", list.GetChild(1).Find("GoToButton/Label").GetComponent<UILabel>().text);
                 Assert.Equal("MenuType|Arena", list.GetChild(2).GetComponentInChildren<TaskGoToButton>().strGotoViewName);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("GuideDialog");
                 Assert.True(game.RunUntil(() => GameObject.Find("GuideDialog") == null), "closed");
                 Assert.Equal(0, list.childCount);
             }

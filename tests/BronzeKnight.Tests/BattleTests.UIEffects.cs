@@ -95,7 +95,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(new Vector3(1.2f, 1.2f, 1f), dialog.Find("Shine").localScale);
 
                 // closing fades it out (no shrinking), the glow hides at once, taps wait again
-                DialogRootController.instance.CloseDialog();
+                Game.Back("GoldDialog");
                 Assert.True(effect.IsPlaying);
                 Assert.False(glow.activeSelf);
                 Assert.Equal(0, ClickMask());
@@ -195,7 +195,7 @@ namespace BronzeKnight.Tests
                 var glow = icon.GetComponentInChildren<UIEffect_Vip>();
                 Assert.True(glow.gameObject.activeInHierarchy);
                 Assert.Equal(1.5f * 0.8f, glow.par.startSize, 3);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("PlayerInfoDialog");
 
                 // VIP level up: fireworks burst over the town while the dialog shows, its banner's light slides
                 com.cyvezo.SDKManager.SetPaidForTests(true);
@@ -232,7 +232,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(shine.uvRect.x, shine.uvRect.y, 3);
 
                 // it closes at once, and the fireworks stop with it
-                DialogRootController.instance.CloseDialog();
+                Game.Back("VIPUpDialog");
                 Assert.False(vipUp.gameObject.activeSelf);
                 Assert.False(fireworks.gameObject.activeSelf);
                 Launcher.Frame();
@@ -302,7 +302,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => !effect.IsPlaying, 2), "open animation ends");
                 Assert.True(sparkle.effectSet.isPlaying);
 
-                DialogRootController.instance.CloseDialog();
+                Game.Back("GoldDialog");
                 Assert.False(sparkle.effectSet.isPlaying);
                 Assert.True(game.RunUntil(() => !GoldDialog.instance.gameObject.activeSelf, 2), "dialog closed");
                 // the patch removed, a reset of the Lua module drops it

@@ -218,13 +218,13 @@ namespace BronzeKnight.Tests
                 Launcher.Press("UI/Menu/MainMidTopBoard/PlayerInfo");
                 Shown(game, "PlayerInfoDialog");
                 Assert.Equal(DialogType.PlayerInfo, MainNGUIController.Instance.CurrentDialogType);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("PlayerInfoDialog");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None));
 
                 Launcher.Press("UI/Menu/TopBoard/Gem/Add");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Diamond));
                 Assert.False(UIInfo.IsShowVIPInfo);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("DiamondDialog");
 
                 // with no guild, the player's info offers to find one
                 Press(OpenPlayerInfo(game), "NoGuild");

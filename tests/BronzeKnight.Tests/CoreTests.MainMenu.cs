@@ -24,7 +24,7 @@ namespace BronzeKnight.Tests
         {
             Launcher.Press(path);
             Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == dialog, 5), path + " opens " + dialog);
-            DialogRootController.instance.CloseAllDialog();
+            Game.Back(dialog + "Dialog");
         }
 
         private static void PressOpens(Game game, string path, MenuType menu)
@@ -34,11 +34,11 @@ namespace BronzeKnight.Tests
         }
 
         /// <summary>
-        /// Back a step, as a menu's back button does (the boards opened here have none yet).
+        /// The board's Back pressed: on the main menu again.
         /// </summary>
-        private static void BackToMain(Game game)
+        private static void BackToMain(Game game, string board)
         {
-            MenuRootController.instance.BackMenu();
+            Launcher.Press("UI/Menu/" + board + "/Back");
             Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 5));
         }
 
@@ -127,15 +127,15 @@ namespace BronzeKnight.Tests
                 PressOpens(game, TopRight + "List/DailyTask", DialogType.DailyTask);
                 PressOpens(game, TopRight + "List/Friend", MenuType.Friend);
                 Assert.True(Launcher.IsShown("UI/Menu/FriendBoard"));
-                BackToMain(game);
+                BackToMain(game, "FriendBoard");
                 PressOpens(game, TopRight + "List/Chat", MenuType.Chat);
                 Assert.True(Launcher.IsShown("UI/Menu/ChatBoard"));
-                BackToMain(game);
+                BackToMain(game, "ChatBoard");
                 PressOpens(game, TopRight + "List/Artifact", MenuType.Artifact);
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArtifactBoard")));
 
                 // on the hero list it starts folded; open, the dark cover behind it folds it when tapped
-                BackToMain(game);
+                BackToMain(game, "ArtifactBoard");
                 PressOpens(game, Bottom + "Hero", MenuType.HeroList);
                 Assert.True(game.RunUntil(() => !task.enabled, 5));
                 Launcher.Press(TopRight + "Button");
@@ -158,21 +158,21 @@ namespace BronzeKnight.Tests
                 Assert.True(TipShows(game, "该功能尚未开启"));
                 PressOpens(game, Bottom + "Battle/Arena", MenuType.Arena);
                 Assert.True(Launcher.IsShown("UI/Menu/ArenaBoard"));
-                BackToMain(game);
+                BackToMain(game, "ArenaBoard");
                 PressOpens(game, Bottom + "Battle/Adventure", MenuType.Adventure);
-                BackToMain(game);
+                BackToMain(game, "AdventureBoard");
 
                 Launcher.Press(Bottom + "Change");
                 Assert.False(Launcher.IsShown(Bottom + "Battle"));
                 Assert.True(Launcher.IsShown(Bottom + "Menu/Package"));
                 PressOpens(game, Bottom + "Menu/Package", MenuType.Package);
                 Assert.True(Launcher.IsShown("UI/Menu/PackageBoard"));
-                BackToMain(game);
+                BackToMain(game, "PackageBoard");
                 PressOpens(game, Bottom + "Menu/Store", MenuType.NormalStore);
                 Assert.Equal(ShopType.Normal, UIInfo.ShowShopType);
-                BackToMain(game);
+                BackToMain(game, "StoreBoard");
                 PressOpens(game, Bottom + "Menu/Guild", MenuType.GuildEnter);
-                BackToMain(game);
+                BackToMain(game, "GuildEnterBoard");
                 PressOpens(game, Bottom + "Menu/HeroList", MenuType.HeroList);
                 Launcher.Press("UI/Menu/HeroListBoard/Back");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 5));

@@ -357,7 +357,7 @@ namespace BronzeKnight.Tests
                 PressBackKey(game);
                 Assert.False(Launcher.IsShown(Notice));
 
-                DialogRootController.instance.CloseDialog();
+                Game.Back("PlayerInfoDialog");
                 PressBackKey(game);
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice), 5));
                 Assert.Equal("是否确认退出游戏？", game.Text(Notice + "/Text"));
@@ -501,7 +501,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MailDialog.instance != null && MailDialog.instance.labBody.text == "感谢耐心等待。", 5));
                 Assert.Equal(Color.white, dot.color);
 
-                DialogRootController.instance.CloseAllDialog();
+                Press(MailDialog.instance.gameObject, "Button");
+                Game.Back("MailListDialog");
                 Assert.True(game.RunUntil(() => dot.gameObject.activeInHierarchy && dot.color == Color.clear, 5));
                 lock (game.Server.State.Sync)
                     Assert.True((bool)game.Server.State.Players["10001"]["Mail"][0]["IsRead"]);
@@ -510,7 +511,7 @@ namespace BronzeKnight.Tests
         private static void CloseDialogShown(Game game, DialogType type)
         {
             Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == type, 5), type + " shown");
-            DialogRootController.instance.CloseDialog();
+            Game.Back(type + "Dialog");
         }
 
         [Fact]
@@ -528,7 +529,7 @@ namespace BronzeKnight.Tests
                 UITexture picture = NoticeListDialog.instance.GetComponentInChildren<NoticeListItem>().rawPicture;
                 Assert.True(game.RunUntil(() => notice.NoticePic.Pic != null && picture.mainTexture == notice.NoticePic.Pic && picture.gameObject.activeInHierarchy, 5));
 
-                DialogRootController.instance.CloseDialog();
+                Game.Back("NoticeListDialog");
                 CloseDialogShown(game, DialogType.FirstRecharge);
                 CloseDialogShown(game, DialogType.Announcement);
                 CloseDialogShown(game, DialogType.SignIn);
@@ -602,7 +603,7 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 // the first return to the main menu after the notices brings it up
                 OpenPlayerInfo(game);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("PlayerInfoDialog");
                 GameObject dialog = Shown(game, "ScanCodeDialog");
                 Assert.Equal("扫码下载完整版", Text(dialog, "Tip"));
                 Assert.True(game.RunUntil(() => dialog.transform.Find("Code").gameObject.activeSelf, 5));

@@ -31,7 +31,7 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(dialog.giftShow.scrollContent.getItemList()[0].gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GiftBuy));
                 Assert.Equal("新手礼包", Object.FindObjectOfType<GiftBuyDialog>().txtName.text);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("GiftBuyDialog");
 
                 Press(dialog, "Tabs/Diamond");
                 Assert.Equal("充值", dialog.labTitle.text);
@@ -156,7 +156,6 @@ namespace BronzeKnight.Tests
                         ""Detail"": ""扫码下载完整版"", ""DownloadURL"": ""https://bk.example/apk"", ""Task"": { ""5001"": { ""ID"": 5001,
                         ""Name"": ""扫码下载"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""NotOpen"", ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[2, 50]] } } }"));
                 game.EnterGame();
-                DialogRootController.instance.CloseAllDialog();
                 Launcher.Press(Icons + "ScanCode");
                 ScanCodeDialog dialog = null;
                 Assert.True(game.RunUntil(() => (dialog = Object.FindObjectOfType<ScanCodeDialog>()) != null && dialog.gameObject.activeInHierarchy));

@@ -244,7 +244,7 @@ namespace BronzeKnight.Tests
                 Press(SignInDialog.instance, "Today/ItemIcon");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInItem));
                 Assert.Equal("本月第1次签到可领取此奖励", UnityEngine.Object.FindObjectOfType<SignInItemDialog>().transform.Find("Tip").GetComponent<UILabel>().text);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("SignInItemDialog");
 
                 Press(SignInDialog.instance, "Today/SignInButton");
 
@@ -267,8 +267,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
                 Press(SignInDialog.instance, "Today/SignInButton");
                 Assert.True(game.RunUntil(() => Client.Task[101].State == TaskState.Completed));
-                DialogRootController.instance.CloseDialog();
-                DialogRootController.instance.CloseDialog();
+                Game.Back("SignInGetDialog");
+                Game.Back("SignInDialog");
 
                 Launcher.Press("UI/Menu/TopRightBoard/List/DailyTask");
                 Transform row = null;
@@ -435,8 +435,8 @@ namespace BronzeKnight.Tests
                     com.cyvezo.SDKManager.SetPaidForTests(false);
                 }
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.VIPUp));
-                DialogRootController.instance.CloseDialog();
-                DialogRootController.instance.CloseDialog();
+                Game.Back("VIPUpDialog");
+                Game.Back("DiamondDialog");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.FirstRecharge && dialog.goRewardButton.activeSelf));
 
                 Press(dialog, "RewardButton");

@@ -97,6 +97,19 @@ namespace BronzeKnight.Tests
             Launcher.Frame();
         }
 
+        /// <summary>
+        /// A press on the way back of the shown board or dialog of that name: its Back, or a dialog's Close (the panel a
+        /// dialog stands on depends on how many are open).
+        /// </summary>
+        public static void Back(string view)
+        {
+            GameObject go = GameObject.Find(view);
+            Assert(go != null, "view " + view);
+            Transform back = go.transform.Find("Back") ?? go.transform.Find("Close");
+            Assert(back != null, "way back of " + view);
+            UICamera.Notify(back.gameObject, "OnClick", null);
+        }
+
         public bool RunUntil(Func<bool> done, float seconds = 30)
         {
             return Launcher.RunUntil(done, seconds);

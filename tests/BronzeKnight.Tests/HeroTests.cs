@@ -214,7 +214,7 @@ namespace BronzeKnight.Tests
 
                 Assert.Equal("2", Text(dialog, "Lv"));
                 Assert.Equal("4", Text(dialog, "Potions/Potion0/Amount"));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("CharacterLvUpDialog");
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)game.Server.State.Players["10001"]["Hero"]["1001"]["Level"] == 2; }));
                 lock (game.Server.State.Sync)
                 {
@@ -840,7 +840,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Artifact + "/Rule");
                 Assert.True(game.RunUntil(() => Shown("ArtifactRuleDialog") != null));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("ArtifactRuleDialog");
                 Assert.True(game.RunUntil(() => Shown("ArtifactRuleDialog") == null));
 
                 Launcher.Press(Artifact + "/txtTaltentLockNum/Add");
@@ -1074,7 +1074,7 @@ namespace BronzeKnight.Tests
 
                 Assert.Equal("x1", knight.Find("Used").GetComponent<UILabel>().text);
                 Assert.True(game.RunUntil(() => knight.Find("Level").GetComponent<UILabel>().text == "Lv.2"));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("HeroLvUpDialog");
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Level"] == 2; }));
                 lock (game.Server.State.Sync)
                     Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);

@@ -174,7 +174,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press("UI/Menu/GloryBoard/LogButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Log + "/NoInfo")));
                 Assert.False(Launcher.IsShown(Log + "/Content"));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("GloryLogDialog");
 
                 lock (game.Server.State.Sync)
                     Player(game)["Glory"] = JsonNode.Parse("{\"Logs\": [{\"ID\": \"20001\", \"AvatarID\": 1, \"Nickname\": \"铁壁\", \"Level\": 5, \"Win\": false, \"ScoreChange\": -15, \"Time\": " + (Client.System.NowTimeStamp - 7200) + "}]}");
@@ -232,7 +232,7 @@ namespace BronzeKnight.Tests
                 Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
                 Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item3"));
                 Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip1/Item3"));
-                DialogRootController.instance.CloseDialog();
+                Game.Back("MeleePVPRuleDialog");
 
                 Launcher.Press(Melee + "/StoreButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.MeleePVPStore && StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 2));
@@ -264,7 +264,7 @@ namespace BronzeKnight.Tests
                 Assert.True(rows[0].transform.Find("Died").gameObject.activeSelf);
                 Assert.False(rows[1].transform.Find("Died").gameObject.activeSelf);
                 Assert.False(rows[0].transform.Find("Fighting").gameObject.activeSelf);
-                DialogRootController.instance.CloseDialog();
+                Game.Back("MeleePVPFightListDialog");
 
                 Launcher.Press(Melee + "/ReviveButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));

@@ -296,9 +296,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("6", game.Text(Best + "/History"));
                 Assert.Equal("1", game.Text(Best + "/Now"));
                 Assert.Equal("5", game.Text(Best + "/Reward"));
-                DialogRootController.instance.CloseDialog();
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/ArenaVictoryBoard/Back")));
-                Launcher.Press("UI/Menu/ArenaVictoryBoard/Back");
+                Launcher.Press(Best + "/Back");
                 Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Arena), "back to the arena");
                 Assert.Equal(1, Client.Arena.Ranking);
                 lock (game.Server.State.Sync)

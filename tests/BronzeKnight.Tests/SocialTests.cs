@@ -759,7 +759,7 @@ namespace BronzeKnight.Tests
                     Assert.True((bool)player["Today"]["GetGuildReward"]);
                     Assert.Equal(100, (int)player["Bag"]["6"]);
                 }
-                DialogRootController.instance.CloseDialog();
+                Press(GetItemDialog.instance.transform.Find("OKButton"));
                 Press(reward);
                 Assert.Equal("今天的俸禄已经领过了哦", game.Text(Tip));
             }
@@ -778,7 +778,7 @@ namespace BronzeKnight.Tests
                 var board = EnterSeededGuild(game, GuildDuty.Member);
                 Press(board.GetComponentInChildren<GuildRewardButton>());
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
-                DialogRootController.instance.CloseDialog();
+                Press(GetItemDialog.instance.transform.Find("OKButton"));
 
                 Press(board.GetComponentInChildren<ShowGuildLogButton>());
 
