@@ -1,4 +1,3 @@
-using BronzeKnight.Host;
 using Game;
 using UI;
 using UnityEngine;
