@@ -451,6 +451,14 @@ namespace BronzeKnight.Tests
                 // ranking 2: 300 gems and 80000 gold
                 Assert.Contains("300", game.Find(Tip + "/Scroll/List").transform.GetChild(0).Find("ItemIcon/Amount").GetComponent<UILabel>().text);
                 Assert.Contains("80000", game.Find(Tip + "/Scroll/List").transform.GetChild(1).Find("ItemIcon/Amount").GetComponent<UILabel>().text);
+
+                // closing the tip leaves the player in the room
+                Launcher.Press(Tip + "/Close");
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(Tip)), "tip closed");
+                game.RunUntil(() => false, 0.5f);
+                Assert.Equal(MenuType.WorldBossInfo, MainNGUIController.Instance.CurrentMenuType);
+                Assert.True(UIInfo.ShowWorldBossInfo.IsEnter);
+                Assert.Equal(2, game.Find(Room + "/Ranking/List").transform.childCount);
             }
         }
 

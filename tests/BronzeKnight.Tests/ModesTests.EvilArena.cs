@@ -71,6 +71,9 @@ namespace BronzeKnight.Tests
                 Assert.True(Launcher.IsShown("UI/Menu/DefeatBoard"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)Player(game)["EvilArena"]["PlayTimes"]);
+                // the defeat board's way back leads to the evil arena board
+                Launcher.Press("UI/Menu/DefeatBoard/Back");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.EvilArena && Launcher.IsShown(Evil), 15), "back to the evil arena");
             }
         }
     }
