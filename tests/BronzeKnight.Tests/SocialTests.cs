@@ -651,9 +651,9 @@ namespace BronzeKnight.Tests
         }
         private static GiftPackageItem[] OpenGiftPackages(Game game)
         {
-            UIInfo.ShowDiamondInfo();
+            Launcher.Press("UI/Menu/TopBoard/Gem/Add");
             Assert.True(game.RunUntil(() => DiamondDialog.instance != null && DiamondDialog.instance.gameObject.activeInHierarchy));
-            DiamondDialog.instance.ShowPackage();
+            Press(DiamondDialog.instance.transform.Find("Tabs/Package"));
             Assert.True(game.RunUntil(() => Rows<GiftPackageItem>(DiamondDialog.instance.giftShow.scrollContent).Length == 3));
             Assert.Equal("礼包", DiamondDialog.instance.labTitle.text);
             return Rows<GiftPackageItem>(DiamondDialog.instance.giftShow.scrollContent);
@@ -674,15 +674,14 @@ namespace BronzeKnight.Tests
                 Assert.True(rows[1].txtBuy.gameObject.activeSelf);
                 Assert.Equal("每日限购", rows[2].txtLimitType.text);
 
-                rows[0].ShowPackageInfo();
+                Press(rows[0].transform);
                 var dialog = Shown<GiftBuyDialog>(game);
                 Assert.True(game.RunUntil(() => Rows<GiftBuyItem>(dialog.scrollContent).Length == 2));
                 Assert.Equal(new[] { "金币x10000", "体力药水x2" }, Rows<GiftBuyItem>(dialog.scrollContent).Select(i => i.labName.text));
                 Press(dialog.transform.Find("BuyButton"));
-                Assert.Equal("是否确认购买“新手礼包”？", UIInfo.NoticeText);
-                UIInfo.NoticeOKAction();
 
-                Assert.True(game.RunUntil(() => game.Text(Tip) == "充值成功！"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("新手礼包", UIInfo.GetItemDialogTitle);
                 Assert.True(rows[0].goSoldOut.activeSelf);
                 Assert.Equal("限购1/1", rows[0].txtTip.text);
                 Assert.Equal(400, (int)Client.Me.Gem.Amount);
@@ -695,8 +694,11 @@ namespace BronzeKnight.Tests
                 }
 
                 // a package for a VIP level the player lacks points to the VIP page
-                GiftBuyDialog.Show(Client.GiftPackage[3]);
-                Shown<GiftBuyDialog>(game).BuyPackage();
+                Press(GetItemDialog.instance.transform.Find("OKButton"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Diamond));
+                Press(rows[2].transform);
+                Assert.Equal(Client.GiftPackage[3].Name, Shown<GiftBuyDialog>(game).txtName.text);
+                Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
                 Assert.Equal("该礼包VIP3尊享，VIP特权等级不足！", UIInfo.NoticeText);
             }
         }
@@ -708,10 +710,9 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
                 var rows = OpenGiftPackages(game);
-                rows[1].ShowPackageInfo();
+                Press(rows[1].transform);
                 Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
-                UIInfo.NoticeOKAction();
-                Assert.True(game.RunUntil(() => game.Text(Tip) == "支付失败"));
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "购买商城礼包失败"));
                 game.RunUntil(() => false, 1);
                 Assert.False(Client.GiftPackage[2].IsSoldOut);
                 Assert.Equal(500, (int)Client.Me.Gem.Amount);
@@ -719,10 +720,8 @@ namespace BronzeKnight.Tests
                 com.cyvezo.SDKManager.SetPaidForTests(true);
                 try
                 {
-                    rows[1].ShowPackageInfo();
                     Press(Shown<GiftBuyDialog>(game).transform.Find("BuyButton"));
-                    UIInfo.NoticeOKAction();
-                    Assert.True(game.RunUntil(() => game.Text(Tip) == "充值成功！"));
+                    Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 }
                 finally
                 {
