@@ -243,7 +243,8 @@ namespace BronzeKnight.Tests
                 Cast(game, warlock, 6, knight);
                 Assert.NotNull(missile);
                 Assert.True(game.RunUntil(() => !missile.gameObject.activeSelf, 10), "ends on the wall");
-                Assert.InRange(missile.position.z, 11f, 11.5f);
+                // (the frame it reaches the wall may carry it up to one frame's flight past the face)
+                Assert.InRange(missile.position.z, 11f, 11.5f + 10f * BronzeKnight.Host.Launcher.FrameTime);
                 Assert.InRange(Time.time - cast, (11f - from.z) / 10f, (11.6f - from.z) / 10f);
                 Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, missile.position) < 0.01f);
             }

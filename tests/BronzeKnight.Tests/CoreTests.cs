@@ -961,7 +961,7 @@ namespace BronzeKnight.Tests
         /// <summary>
         /// The address the press opens in the browser.
         /// </summary>
-        private static string OpenedUrl(System.Action press)
+        internal static string OpenedUrl(System.Action press)
         {
             string opened = null;
             Application.LogCallback log = (text, stack, type) =>

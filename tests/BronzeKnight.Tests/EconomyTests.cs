@@ -909,21 +909,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("去下载", dialog.taskGoto.labBtn.text);
                 Assert.True(Client.Activity[104].IsRead);
 
-                string opened = null;
-                Application.LogCallback log = (text, stack, type) =>
-                {
-                    if (text.StartsWith("OpenURL: "))
-                        opened = text.Substring(9);
-                };
-                Application.logMessageReceived += log;
-                try
-                {
-                    UICamera.Notify(dialog.taskGoto.gameObject, "OnClick", null);
-                }
-                finally
-                {
-                    Application.logMessageReceived -= log;
-                }
+                string opened = CoreTests.OpenedUrl(() => UICamera.Notify(dialog.taskGoto.gameObject, "OnClick", null));
                 Assert.Equal("http://127.0.0.1/dl?p=MTAwMDE=&s=" + Client.Network.NowServer.UUID + "&a=104", opened);
 
                 UICamera.Notify(rows[1].gameObject, "OnClick", null);
