@@ -271,7 +271,8 @@ namespace BronzeKnight.Tests
                     if (quake == null && sb.name == "Skill_Colossus_5")
                     {
                         quake = sb;
-                        wave = cam.WorldToViewportPoint(sb.transform.position);
+                        // where the main camera of the moment (the skill asks it too) shows the quake
+                        wave = Camera.main.WorldToViewportPoint(sb.transform.position);
                     }
                 };
                 int heard = voice.oneShots.Count;
