@@ -20,20 +20,23 @@ namespace GameServer
                 return new JsonArray((int?)arena["Ranking"] ?? 0, (int?)arena["HistoryRanking"] ?? 0,
                     (int?)Obj(player, "Today")["Arena_Played"] ?? 0, (long?)arena["LastTime"] ?? 0L, (long?)arena["BeLockedTime"] ?? 0L);
             };
-            // Msg = [[heroID, ...], comboSkillID or null]
-            map["Arena.GetTeam"] = (s, p) =>
+            foreach (string m in new[] { "Arena", "EvilArena" })
             {
-                var arena = Obj(Me(s), "Arena");
-                return new JsonArray(Arr(arena, "Team").DeepClone(), arena["ComboSkill"]?.DeepClone());
-            };
-            // P = [[heroID, ...], comboSkillID or null]
-            map["Arena.SetTeam"] = (s, p) =>
-            {
-                var arena = Obj(Me(s), "Arena");
-                arena["Team"] = p[0]?.DeepClone() ?? new JsonArray();
-                arena["ComboSkill"] = p.Count > 1 ? p[1]?.DeepClone() : null;
-                return new JsonArray();
-            };
+                // Msg = [[heroID, ...], comboSkillID or null]
+                map[m + ".GetTeam"] = (s, p) =>
+                {
+                    var arena = Obj(Me(s), m);
+                    return new JsonArray(Arr(arena, "Team").DeepClone(), arena["ComboSkill"]?.DeepClone());
+                };
+                // P = [[heroID, ...], comboSkillID, or null (arena) / "" (evil arena) for none]
+                map[m + ".SetTeam"] = (s, p) =>
+                {
+                    var arena = Obj(Me(s), m);
+                    arena["Team"] = p[0]?.DeepClone() ?? new JsonArray();
+                    arena["ComboSkill"] = p.Count > 1 && p[1]?.ToString() != "" ? p[1]?.DeepClone() : null;
+                    return new JsonArray();
+                };
+            }
             // Msg = [[enemy, ...]]: three of the opponents ranked above the player (any while unranked), in ranking order,
             // the next three at each refresh
             map["Arena.RefreshEnemy"] = (s, p) =>

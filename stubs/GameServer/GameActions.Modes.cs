@@ -95,20 +95,6 @@ namespace GameServer
                 }
                 return new JsonArray((bool?)e["IsChampion"] ?? false, (int?)e["PlayTimes"] ?? 3, state.Root["EvilArenaChampion"].DeepClone(), challengers);
             };
-            // Msg = [[heroID, ...], comboSkillID or null]
-            map["EvilArena.GetTeam"] = (s, p) =>
-            {
-                var e = Obj(Me(s), "EvilArena");
-                return new JsonArray(Arr(e, "Team").DeepClone(), e["ComboSkill"]?.DeepClone());
-            };
-            // P = [[heroID, ...], comboSkillID or ""]
-            map["EvilArena.SetTeam"] = (s, p) =>
-            {
-                var e = Obj(Me(s), "EvilArena");
-                e["Team"] = p[0]?.DeepClone() ?? new JsonArray();
-                e["ComboSkill"] = p.Count > 1 && p[1]?.ToString() != "" ? p[1].DeepClone() : null;
-                return new JsonArray();
-            };
             // Msg = [[defender]]
             map["EvilArena.RefreshEnemy"] = (s, p) =>
             {

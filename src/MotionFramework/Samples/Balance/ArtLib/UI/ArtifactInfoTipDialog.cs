@@ -1,24 +1,20 @@
 using GameClient;
-using UnityEngine;
 
 namespace UI
 {
     /// <summary>
     /// 按住神器图标时的神器提示，显示在图标处
     /// </summary>
-    public class ArtifactInfoTipDialog : MonoBehaviour
+    public class ArtifactInfoTipDialog : InfoTipDialog
     {
-        public Transform tip;
         public CommonArtifactIcon icon;
-        public UILabel labName;
 
         void OnEnable()
         {
             ArtifactInfo info = UIInfo.ShowTipArtifactInfo;
             if (info == null)
                 return;
-            if (UIInfo.ShowTipInfoPos != null)
-                tip.position = UIInfo.ShowTipInfoPos.position;
+            Place();
             icon.SetData(info);
             labName.text = info.Data.Name;
         }

@@ -14,11 +14,19 @@ namespace UI
 
         protected void Show(string name, int level, string description)
         {
-            if (UIInfo.ShowTipInfoPos != null)
-                tip.position = UIInfo.ShowTipInfoPos.position;
+            Place();
             labName.text = name;
             labLevel.text = "Lv." + level;
             labDescription.text = description;
+        }
+
+        /// <summary>
+        /// 提示移到按住的图标处
+        /// </summary>
+        protected void Place()
+        {
+            if (UIInfo.ShowTipInfoPos != null)
+                tip.position = UIInfo.ShowTipInfoPos.position;
         }
     }
 }
