@@ -170,20 +170,9 @@ namespace GameServer
             // Msg = [[[activityID, taskID, bought up], ...]] for the paid growth-fund orders not yet counted
             map["Activity.GetGrowthFundReward"] = (s, p) =>
             {
-                var player = Me(s);
                 var result = new JsonArray();
-                foreach (var kv in Obj(player, "Orders"))
-                {
-                    var order = kv.Value;
-                    if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Rewarded"] ?? false))
-                        continue;
-                    order["Rewarded"] = true;
-                    var task = FindActivityTask(state, order["Activity"], order["Task"]);
-                    var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");
-                    string key = order["Task"] + "_GrowthFund";
-                    stat[key] = ((int?)stat[key] ?? 0) + 1;
-                    result.Add(new JsonArray((int)order["Activity"], (int)order["Task"], (int)stat[key] >= (int)task["TaskGoal"]));
-                }
+                CountActivityOrders(state, Me(s), "GrowthFund", (order, task, times) =>
+                    result.Add(new JsonArray((int)order["Activity"], (int)order["Task"], times >= (int)task["TaskGoal"])));
                 return new JsonArray(result);
             };
 
@@ -196,21 +185,12 @@ namespace GameServer
                 var player = Me(s);
                 var bought = new JsonObject();
                 var items = new JsonArray();
-                foreach (var kv in Obj(player, "Orders"))
+                CountActivityOrders(state, player, "GiftPackage", (order, task, times) =>
                 {
-                    var order = kv.Value;
-                    if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Counted"] ?? false)
-                        || !((bool?)state.Config["IAP"][order["ID"].ToString()]["GiftPackage"] ?? false))
-                        continue;
-                    order["Counted"] = true;
-                    var task = FindActivityTask(state, order["Activity"], order["Task"]);
-                    var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");
-                    string key = order["Task"] + "_GiftPackage";
-                    stat[key] = ((int?)stat[key] ?? 0) + 1;
-                    Obj(bought, order["Activity"].ToString())[order["Task"].ToString()] = new JsonArray((int)stat[key], (int)stat[key] >= (int)task["TaskGoal"]);
+                    Obj(bought, order["Activity"].ToString())[order["Task"].ToString()] = new JsonArray(times, times >= (int)task["TaskGoal"]);
                     foreach (var item in AddItems(player, task["Reward"].DeepClone().AsArray()))
                         items.Add(item.DeepClone());
-                }
+                });
                 return new JsonArray(bought, items);
             };
 
@@ -389,6 +369,25 @@ namespace GameServer
                 Obj(Obj(player, "Today"), "ShopRefresh")[p[0].ToString()] = times + 1;
                 return new JsonArray(left, shop["Items"].DeepClone(), times + 1);
             };
+        }
+
+        // Each paid order of an activity not yet counted whose IAP row is marked by kind (GrowthFund, GiftPackage) is counted
+        // once in its task's Stat "<task>_<kind>"; counted gets the order, its task and the times bought. (Pay.GetReward
+        // gives the order's own amount apart.)
+        private static void CountActivityOrders(ServerState state, JsonObject player, string kind, Action<JsonNode, JsonNode, int> counted)
+        {
+            foreach (var kv in Obj(player, "Orders"))
+            {
+                var order = kv.Value;
+                if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Counted"] ?? false)
+                    || !((bool?)state.Config["IAP"][order["ID"].ToString()][kind] ?? false))
+                    continue;
+                order["Counted"] = true;
+                var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");
+                string key = order["Task"] + "_" + kind;
+                stat[key] = ((int?)stat[key] ?? 0) + 1;
+                counted(order, FindActivityTask(state, order["Activity"], order["Task"]), (int)stat[key]);
+            }
         }
 
         // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the order (of the IAP rows marked by kind) at the
