@@ -122,6 +122,13 @@ namespace BronzeKnight.Tests
                 Press(sword);
                 Assert.Equal("青铜剑", dialog.labItem.text);
                 Assert.True(sword.selected.activeSelf);
+                // holding the chosen artifact's icon shows its tip
+                var icon = dialog.transform.Find("ArtifactIcon").gameObject;
+                UICamera.Notify(icon, "OnPress", true);
+                var tip = Shown<ArtifactInfoTipDialog>(game);
+                Assert.Equal("青铜剑", tip.labName.text);
+                UICamera.Notify(icon, "OnPress", false);
+                Assert.True(game.RunUntil(() => !tip.gameObject.activeInHierarchy));
                 Press(dialog.transform.Find("Send"));
 
                 Assert.True(game.RunUntil(() => game.Text(Tip).Contains("赠送神器")));
