@@ -33,6 +33,10 @@ namespace BronzeKnight.Tests
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("领取礼物", UIInfo.GetItemDialogTitle);
+                Assert.True(game.RunUntil(() => Rows<RewardListItem>(GetItemDialog.instance.scrollContent).Length == 1));
+                var reward = Rows<RewardListItem>(GetItemDialog.instance.scrollContent)[0];
+                Assert.Equal("青铜剑", reward.item.labName.text);
+                Assert.True(reward.sprRating.gameObject.activeSelf);
                 Assert.Equal(3, (int)Client.Artifact.GetInfo(1, 1).Level.Level);
                 Assert.Equal(9000, (int)Client.Me.Gold.Amount);
                 Assert.False(Client.Friend["10002"].HasGift);

@@ -112,7 +112,7 @@ namespace UI
                                 List<RewardItemInfo> Olist = new List<RewardItemInfo>();
                                 if (info.Type == FriendGiftType.Artifact)
                                 {
-                                    Olist.Add(new RewardItemInfo(info.ArtifactInfo.Data.ID, 1));
+                                    Olist.Add(new RewardItemInfo(info.ArtifactInfo.Data.FindRewardData(), 1));
                                 }
                                 else
                                 {
