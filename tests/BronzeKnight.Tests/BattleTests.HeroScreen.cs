@@ -118,7 +118,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("0/10", game.Text(HeroBoard + "/Skill/SkillPoint"));
                 Assert.Equal(100, (int)Client.Me.Gold.Amount);
                 Assert.StartsWith("您没有足够的技能点。", DialogText("NoticeDialog", "Text"));
-                UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+                UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OKButton").gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => game.Text(HeroBoard + "/Skill/SkillPoint") == "10/10"), "points bought");
 
                 // the next level costs 200 gold

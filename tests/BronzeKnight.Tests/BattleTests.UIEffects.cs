@@ -21,7 +21,7 @@ namespace BronzeKnight.Tests
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AltarBoard"), 5), "altar");
             Launcher.Press("UI/Menu/AltarBoard/Altar0/Call10");
             Assert.True(game.RunUntil(() => GameObject.Find("NoticeDialog") != null, 5), "alchemy offered");
-            UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+            UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OKButton").gameObject, "OnClick", null);
         }
 
         // the gem page from the top bar's gem button, and its 60-gem order

@@ -57,7 +57,7 @@ namespace BronzeKnight.Tests
             Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
             // a team under three asks whether to go on: the player does
             if (game.RunUntil(() => GameManager.ins != null || GameObject.Find("NoticeDialog") != null, 10) && GameManager.ins == null)
-                UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+                UICamera.Notify(GameObject.Find("NoticeDialog").transform.Find("OKButton").gameObject, "OnClick", null);
             Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
         }
 

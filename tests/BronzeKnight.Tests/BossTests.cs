@@ -185,7 +185,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(GuildBoss + "/BuyButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否花费100声望召唤公会BOSS？", game.Text(Notice + "/Text"));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip") && game.Text("UI/Load/TextTip/Text") == "成功召唤公会BOSS，快召唤小伙伴们一起挑战公会BOSS吧！"));
                 Assert.True(game.RunUntil(() => game.Text(GuildBoss + "/TimeTitle") == "剩余时间："));
                 Assert.Equal("200", game.Text(GuildBoss + "/Prestige"));
@@ -329,7 +329,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Room + "/StartButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否花费30钻石立即复活？", game.Text(Notice + "/Text"));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "复活成功" && game.Text(Room + "/StartButton/Label") == "开始挑战"), "revived");
                 Assert.Equal("470", game.Text("UI/Menu/TopBoard/Gem"));
                 lock (game.Server.State.Sync)

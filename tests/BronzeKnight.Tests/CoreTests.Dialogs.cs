@@ -170,7 +170,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard") && game.Text("UI/Menu/CharacterBoard/State/Lv") != ""));
                 Launcher.Press("UI/Menu/CharacterBoard/State/RatingUp");
-                Press(Shown(game, "NoticeDialog"), "OK");
+                Press(Shown(game, "NoticeDialog"), "OKButton");
 
                 GameObject dialog = Shown(game, "RatingUpDialog");
                 Assert.Equal(DialogType.RatingUp, MainNGUIController.Instance.CurrentDialogType);

@@ -270,7 +270,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Board + "/State/Conjure");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
                 Assert.Equal("进化需要花费10000金币，是否确认继续？", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => Shown("RankUpDialog") != null));
                 Assert.True(Shown("RankUpDialog").transform.Find("After/Stars/Star1").gameObject.activeSelf);
@@ -307,7 +307,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Board + "/State/RatingUp");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => game.Text(Board + "/State/RatingUp/Label") == "进阶"));
                 lock (game.Server.State.Sync)
@@ -330,7 +330,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Board + "/State/RatingUp");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
                 Assert.Equal("进阶需要花费5000金币，是否确认继续？", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Board + "/RatingUpEffect")));
                 Assert.Equal(2, (int)UIInfo.ShowHeroInfo.Rating);
@@ -538,7 +538,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Board + "/Skill/BuyPoint");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
                 Assert.Equal("您没有足够的技能点。\n购买10点技能点需要花费 20 钻石\n是否购买？（今日已购买0次）", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => game.Text(Board + "/Skill/SkillPoint") == "10/10"));
                 Assert.Equal(480, (int)Client.Me.Gem.Amount);
@@ -611,7 +611,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(HeroList + "/1003");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
                 Assert.Equal("花费20000金币召唤英雄：火焰法师？", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard")));
                 Assert.Equal(MenuType.GetHero, MainNGUIController.Instance.CurrentMenuType);
@@ -816,7 +816,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Artifact + "/Talents/Talent0/LockButton");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
                 Assert.Equal("当前天赋锁不足，是否购买天赋锁？", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
                 Assert.True(game.RunUntil(() => Shown("ArtifactBuyLockDialog") != null));
                 Assert.Equal("50", Text(Shown("ArtifactBuyLockDialog"), "TotalPrice"));
                 Press(Shown("ArtifactBuyLockDialog"), "Buy");
@@ -1091,7 +1091,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(HeroList + "/1003");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null && Text(Shown("NoticeDialog"), "Text") == "金币不足，是否使用炼金术？"));
                 Assert.Null(Client.Me.GetMyHero(1003));
@@ -1135,7 +1135,7 @@ namespace BronzeKnight.Tests
                 Press(Shown("ArtifactIntensifierDialog"), "Intensify");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
                 Assert.Equal("铸造材料中包含高品质神器，是否确定？", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => game.Text(Artifact + "/txtNowExp") == "300/300"));
                 lock (game.Server.State.Sync)

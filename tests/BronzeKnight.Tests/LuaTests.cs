@@ -228,7 +228,7 @@ namespace BronzeKnight.Tests
 
         private static void PressNoticeOK()
         {
-            UICamera.Notify(Shown("NoticeDialog").transform.Find("OK").gameObject, "OnClick", null);
+            UICamera.Notify(Shown("NoticeDialog").transform.Find("OKButton").gameObject, "OnClick", null);
         }
 
         private static void OpenTalents(Game game, JsonArray talents)

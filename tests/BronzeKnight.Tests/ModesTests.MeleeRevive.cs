@@ -26,7 +26,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Melee + "/ReviveButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否确定复活所有英雄？", game.Text(Notice + "/Text"));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "所有英雄已复活"));
                 Assert.Equal(0, Client.Melee.RemainFreeReviveTimes);
                 lock (game.Server.State.Sync)

@@ -270,7 +270,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("这是您今天第1次购买复活\n是否要支付 " + Client.Melee.ReviveGemCost + " 钻石购买复活？", game.Text(Notice + "/Text"));
                 int cost = Client.Melee.ReviveGemCost;
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "所有英雄已复活"));
                 lock (game.Server.State.Sync)
                 {

@@ -107,7 +107,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(LevelInfo + "/SweepButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/NoticeDialog")));
                 Assert.Equal("是否支付1钻石扫荡关卡1次？", game.Text("UI/Dialog/Panel1/NoticeDialog/Text"));
-                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OK");
+                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OKButton");
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep));
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "499"));
@@ -194,7 +194,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Arena + "/TicketButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.StartsWith("这是您今天第1次购买门票。", game.Text(Notice + "/Text"));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("竞技场门票购买成功", game.Text("UI/Load/TextTip/Text"));
@@ -222,7 +222,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Arena + "/ResetButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("战斗CD重置成功", game.Text("UI/Load/TextTip/Text"));
@@ -334,7 +334,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Conquest + "/ResetButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("是否重置远古遗迹？", game.Text(Notice + "/Text"));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
 
                 Assert.True(game.RunUntil(() => game.Text(Conquest + "/Level") == "第一阶" && game.Text(Conquest + "/Enemy/Nickname") == "远古守卫1"));
                 Assert.Equal("0", game.Text(Conquest + "/ResetTimes"));
@@ -364,7 +364,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Conquest + "/ResetButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "重置次数不足，提升VIP等级增加重置次数。"));
                 lock (game.Server.State.Sync)
@@ -398,7 +398,7 @@ namespace BronzeKnight.Tests
                 Launcher.Press(LevelInfo + "/BuyCountButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/NoticeDialog")));
                 Assert.Equal("这是您今天第1次重置该关卡。\n是否要支付 50 钻石重置挑战次数？", game.Text("UI/Dialog/Panel1/NoticeDialog/Text"));
-                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OK");
+                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("重置成功", game.Text("UI/Load/TextTip/Text"));
@@ -806,9 +806,9 @@ namespace BronzeKnight.Tests
                 Launcher.Press(Board + "/Rank/Map");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
                 Assert.Equal("挑战次数已用完，是否购买荣耀场门票？", game.Text(Notice + "/Text"));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text").StartsWith("这是您今天第1次购买门票。")));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("荣耀战场门票购买成功", game.Text("UI/Load/TextTip/Text"));
@@ -945,7 +945,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Mercenary + "/EndWorkButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
-                Launcher.Press(Notice + "/OK");
+                Launcher.Press(Notice + "/OKButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("紧急召回获得物品：\n（紧急召回返还30点精力）", UIInfo.GetItemDialogTip);
                 Assert.Equal(300, (int)UIInfo.ShowRewardItemInfoList[0].Amount);
@@ -1181,7 +1181,7 @@ namespace BronzeKnight.Tests
                 UnityEngine.GameObject notice = null;
                 Assert.True(game.RunUntil(() => (notice = UnityEngine.GameObject.Find("NoticeDialog")) != null && notice.activeInHierarchy));
                 Assert.Equal("是否花费10声望开启公会副本？", notice.transform.Find("Text").GetComponent<UILabel>().text);
-                UICamera.Notify(notice.transform.Find("OK").gameObject, "OnClick", null);
+                UICamera.Notify(notice.transform.Find("OKButton").gameObject, "OnClick", null);
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/GuildRight")), "guild campaign shown");
                 Assert.Equal("2级", game.Text(GuildAdventure + "/GuildRight/Difficulty"));

@@ -56,7 +56,7 @@ namespace BronzeKnight.Tests
         /// </summary>
         private static void Confirm(Game game)
         {
-            Press(Shown<NoticeDialog>(game).transform.Find("OK"));
+            Press(Shown<NoticeDialog>(game).transform.Find("OKButton"));
         }
 
         /// <summary>
