@@ -212,9 +212,22 @@ namespace BronzeKnight.Tests
                 Assert.Equal("分享", dialog.labButtonText.text);
                 Assert.Equal("每日首次分享成功可获得奖励，通过邮件发送", dialog.labRewardTip.text);
                 Press(dialog.transform.Find("PraiseShare/Button"));
-                // the share card; no share service on this platform, so no share button
+                // the share card: its share button opens the share dialog on the captured card, whose share is logged
                 var card = Shown<ShareObjectSwitch>(game);
-                Assert.False(card.btnShare.gameObject.activeSelf);
+                Press(card.btnShare);
+                var share = Shown<ShareDialog>(game);
+                Assert.True(card.transform.Find("Logo").gameObject.activeSelf);
+                Assert.Equal("测试玩家", share.labName.text);
+                Assert.Equal("1区 青铜骑士", share.labServer.text);
+                Assert.True(game.RunUntil(() => share.texScreenShot.mainTexture != null && share.transform.Find("Share").gameObject.activeSelf));
+                string shared = null;
+                Application.LogCallback log = (text, stack, type) => shared = text.StartsWith("[Share]") ? text : shared;
+                Application.logMessageReceived += log;
+                Press(share.transform.Find("Share"));
+                Application.logMessageReceived -= log;
+                Assert.Equal("[Share] Share screen shot", shared);
+                Press(share.transform.Find("Back"));
+                Assert.True(game.RunUntil(() => card.btnShare.gameObject.activeSelf));
                 Press(card.transform.Find("Back"));
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Social));
 

@@ -2,12 +2,12 @@ using UnityEngine;
 
 namespace XPlugin.Share
 {
-    // 分享：截屏给分享界面；分享本身由手机系统的分享服务完成，本环境没有，只输出日志
+    // 分享：截屏给分享界面；分享本身由手机系统的分享服务（设备）完成，这里是它的替身：总是支持，分享只输出日志
     public static class ShareManager
     {
         public static bool IsSupportShare()
         {
-            return Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
+            return true;
         }
 
         public static Texture2D SimpleCaptureScreen()
@@ -19,7 +19,7 @@ namespace XPlugin.Share
 
         public static void Share(object content)
         {
-            Debug.Log("[Share] Share " + (content ?? "screen shot") + (IsSupportShare() ? string.Empty : " (no share service on this platform)"));
+            Debug.Log("[Share] Share " + (content ?? "screen shot"));
         }
     }
 }
