@@ -133,7 +133,8 @@ namespace GameServer
 
             // Player "GuildAcross": {IsPromoted, Score, WinCount, FailCount, Scores: [by stage], Team, Logs}; today "GuildAcross":
             // {SignedUp, FightTimes, FailedTimes}. "GuildAcrossGuilds": the guilds in the war, Scores [by stage reached], a guild
-            // of this server under its own ID; "GuildAcrossPlayers": the other servers' players ("s<zone>_<id>"), matched as enemies.
+            // of this server under its own ID (Count: its members signed up today); "GuildAcrossPlayers": the other servers'
+            // players ("s<zone>_<id>"), matched as enemies.
             // A guild and its members fight in the last stage the guild has reached.
             // Msg = [info]
             map["GuildAcross.GetInfo"] = (s, p) =>
@@ -141,9 +142,6 @@ namespace GameServer
                 var player = Me(s);
                 var g = Obj(player, "GuildAcross");
                 var today = Obj(Obj(player, "Today"), "GuildAcross");
-                var players = new JsonArray();
-                if ((bool?)today["SignedUp"] ?? false)
-                    players.Add(player["Player"]["ID"]?.ToString());
                 return new JsonArray(new JsonObject
                 {
                     ["IsPromoted"] = (bool?)g["IsPromoted"] ?? true,
@@ -158,7 +156,7 @@ namespace GameServer
                     ["FightEndTime"] = "23:59",
                     ["Team"] = Arr(g, "Team").DeepClone(),
                     ["Guilds"] = WarGuilds(state, WarStage(WarGuild(state, player))),
-                    ["Players"] = players,
+                    ["Players"] = SignedUpMembers(state, player["Player"]["Guild"]?["ID"]?.ToString()),
                 });
             };
             // P = [team]
@@ -334,10 +332,26 @@ namespace GameServer
             var guilds = new List<JsonObject>();
             foreach (var el in state.Root["GuildAcrossGuilds"]?.AsArray() ?? new JsonArray())
             {
-                if (InStage(el, stage))
-                    guilds.Add(el.DeepClone().AsObject());
+                if (!InStage(el, stage))
+                    continue;
+                var guild = el.DeepClone().AsObject();
+                if (state.Root["Guilds"][guild["ID"].ToString()] != null)
+                    guild["Count"] = SignedUpMembers(state, guild["ID"].ToString()).Count;
+                guilds.Add(guild);
             }
             return RankByStage(guilds, stage);
+        }
+
+        /// <summary>The IDs of the members of a guild of this server who signed up for the war today.</summary>
+        private static JsonArray SignedUpMembers(ServerState state, string guildID)
+        {
+            var list = new JsonArray();
+            foreach (var kv in state.Root["Guilds"][guildID ?? string.Empty]?["Members"]?.AsObject() ?? new JsonObject())
+            {
+                if ((bool?)state.Players[kv.Key]?["Today"]?["GuildAcross"]?["SignedUp"] ?? false)
+                    list.Add(kv.Key);
+            }
+            return list;
         }
 
         /// <summary>The entries with their Score in the stage and Ranking, best first.</summary>

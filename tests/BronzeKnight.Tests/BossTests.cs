@@ -220,24 +220,31 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // 骑士甲 of the same guild signed up already
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10002"]["Today"] = new JsonObject { ["GuildAcross"] = new JsonObject { ["SignedUp"] = true } };
                 EnterGuild(game, GuildDuty.Member);
                 SetClock(DayOfWeek.Wednesday, 10, 0);
                 Launcher.Press("UI/Menu/GuildBoard/GuildAcross");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(GuildWar) && game.Text(GuildWar + "/FightButton/Label") == "报 名"), "war board");
+                Transform roster = game.Find(GuildWar + "/Players/List").transform, guilds = game.Find(GuildWar + "/Guilds/List").transform;
                 Assert.Equal("复\n赛", game.Text(GuildWar + "/Stage"));
                 Assert.Equal("复赛第一场：不限英雄", game.Text(GuildWar + "/Desc"));
                 Assert.Equal("参战帮会", game.Text(GuildWar + "/GuildTip"));
-                Assert.True(game.RunUntil(() => game.Find(GuildWar + "/Guilds/List").transform.childCount == 2));
-                Assert.Equal("远征军", game.Find(GuildWar + "/Guilds/List").transform.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.True(game.RunUntil(() => guilds.childCount == 2 && roster.childCount == 1));
+                Assert.Equal("远征军", guilds.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("1/30", guilds.GetChild(1).Find("Count").GetComponent<UILabel>().text);
+                Assert.Equal("骑士甲", roster.GetChild(0).Find("Name").GetComponent<UILabel>().text);
 
                 Launcher.Press(GuildWar + "/FightButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/Heros/List/1002")), "team setup");
                 Launcher.Press(Prepare + "/Heros/List/1001");
                 Launcher.Press(Prepare + "/Heros/List/1002");
                 Launcher.Press(Prepare + "/SaveButton");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildAcross && game.Find(GuildWar + "/Players/List").transform.childCount == 1), "signed up");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.GuildAcross && roster.childCount == 2), "signed up");
                 Assert.Equal("本帮参与名册", game.Text(GuildWar + "/PlayerTip"));
-                Assert.Equal("测试玩家", game.Find(GuildWar + "/Players/List").transform.GetChild(0).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("测试玩家", roster.GetChild(1).Find("Name").GetComponent<UILabel>().text);
+                Assert.Equal("2/30", guilds.GetChild(1).Find("Count").GetComponent<UILabel>().text);
                 lock (game.Server.State.Sync)
                 {
                     Assert.True((bool)game.Server.State.Players["10001"]["Today"]["GuildAcross"]["SignedUp"]);
