@@ -58,6 +58,7 @@ namespace GameServer
                 if (policy == JoinEveryOne)
                 {
                     JoinGuild(state, guild, s.UserID.ToString(), GuildMember);
+                    AddGuildLog(guild, 4, s);
                     return new JsonArray(true);
                 }
                 if (policy != JoinNeedAccept)
@@ -100,6 +101,7 @@ namespace GameServer
                 };
                 guilds[id.ToString()] = guild;
                 JoinGuild(state, guild, s.UserID.ToString(), GuildMaster);
+                AddGuildLog(guild, 1, s);
                 return new JsonArray(gem, id.ToString());
             };
             // P = [notice]
@@ -109,6 +111,7 @@ namespace GameServer
                 if (GuildDuty(guild, s) < GuildElder)
                     throw new ActionError("此操作需要更高权限");
                 guild["Notice"] = p[0]?.ToString() ?? string.Empty;
+                AddGuildLog(guild, 2, s);
                 return new JsonArray();
             };
             map["Guild.LeaveGuild"] = (s, p) =>
@@ -117,6 +120,7 @@ namespace GameServer
                 if (GuildDuty(guild, s) == GuildMaster)
                     throw new ActionError("职位太高");
                 LeaveGuild(state, guild, s.UserID.ToString());
+                AddGuildLog(guild, 7, s);
                 return new JsonArray();
             };
             map["Guild.DismissGuild"] = (s, p) =>
@@ -159,6 +163,7 @@ namespace GameServer
                         guild["Exp"] = (int)guild["Exp"] + (int)item[1];
                         guild["Prestige"] = ((int?)guild["Prestige"] ?? 0) + (int)item[1];
                         changed.Add(new JsonArray((int)item[0], (int)guild["Exp"], (int)guild["Level"]));
+                        AddGuildLog(guild, 11, s)["Exp"] = (int)item[1];
                     }
                     else
                         items.Add(item.DeepClone());
@@ -217,6 +222,7 @@ namespace GameServer
                     throw new ActionError("对方已加入其他公会");
                 }
                 JoinGuild(state, guild, id, GuildMember);
+                AddGuildLog(guild, 5, s, state, id);
                 var card = Card(state, id);
                 card["Duty"] = GuildMember;
                 var master = Obj(guild, "Members").FirstOrDefault(kv => (int)kv.Value == GuildMaster).Key;
@@ -241,6 +247,7 @@ namespace GameServer
                 if (duty < GuildMember || duty >= mine || old >= mine)
                     throw new ActionError("此操作需要更高权限");
                 Obj(guild, "Members")[id] = duty;
+                AddGuildLog(guild, 6, s, state, id)["Duty"] = duty;
                 state.Push(int.Parse(id), "Guild.OnDutyChange", new JsonArray(id, Other(state, id)["Player"]["Nickname"].ToString(),
                     old, duty, Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
                 return new JsonArray();
@@ -254,6 +261,7 @@ namespace GameServer
                     throw new ActionError("此操作需要更高权限");
                 Obj(guild, "Members")[id] = GuildMaster;
                 Obj(guild, "Members")[s.UserID.ToString()] = GuildElder;
+                AddGuildLog(guild, 9, s, state, id);
                 state.Push(int.Parse(id), "Guild.OnMasterChange", new JsonArray(id, Other(state, id)["Player"]["Nickname"].ToString(),
                     s.UserID.ToString(), Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
                 return new JsonArray();
@@ -269,6 +277,7 @@ namespace GameServer
                 if (duty >= GuildDuty(guild, s))
                     throw new ActionError("此操作需要更高权限");
                 LeaveGuild(state, guild, id);
+                AddGuildLog(guild, 8, s, state, id);
                 state.Push(int.Parse(id), "Guild.OnKickout", new JsonArray(Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty));
                 return new JsonArray();
             };
@@ -335,8 +344,7 @@ namespace GameServer
                 if (master != null)
                 {
                     Obj(guild, "Members")[master] = GuildMember;
-                    AddGuildLog(guild, 13, s);
-                    Arr(guild, "Logs")[Arr(guild, "Logs").Count - 1]["Player"] = Other(state, master)["Player"]["Nickname"]?.ToString();
+                    AddGuildLog(guild, 13, s, state, master);
                 }
                 return new JsonArray(gem);
             };
@@ -418,14 +426,18 @@ namespace GameServer
             return info;
         }
         /// <summary>
-        /// A guild event (GuildLogType) done by the session's player.
+        /// A guild event (GuildLogType) done by the session's player, to the player of that ID if one is given; the log.
         /// </summary>
-        private static void AddGuildLog(JsonObject guild, int type, Session s)
+        private static JsonObject AddGuildLog(JsonObject guild, int type, Session s, ServerState state = null, string playerID = null)
         {
-            Arr(guild, "Logs").Add(new JsonObject
+            var log = new JsonObject
             {
                 ["Type"] = type, ["Time"] = ServerState.Now, ["Executor"] = Me(s)["Player"]["Nickname"]?.ToString() ?? string.Empty
-            });
+            };
+            if (playerID != null)
+                log["Player"] = Other(state, playerID)["Player"]["Nickname"]?.ToString();
+            Arr(guild, "Logs").Add(log);
+            return log;
         }
     }
 }

@@ -290,6 +290,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(4, (int)guild["Members"]["10001"]);
                     Assert.Equal(300, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
                 }
+                Assert.Equal("测试玩家 创建了公会。", LastGuildLog(game, Client.Me.Guild.ID));
             }
         }
 
@@ -333,6 +334,7 @@ namespace BronzeKnight.Tests
                 Assert.Null(Client.Me.Guild);
                 lock (game.Server.State.Sync)
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
+                Assert.Equal("测试玩家 离开了公会，太遗憾了！", LastGuildLog(game, "1001"));
             }
         }
         /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild by its building.</summary>
@@ -346,6 +348,16 @@ namespace BronzeKnight.Tests
             game.EnterGame();
             Game.Tap("Guild");
             return Shown<GuildBoard>(game);
+        }
+
+        /// <summary>The last event of the guild's log on the stand-in, as the log board words it (no colours).</summary>
+        private static string LastGuildLog(Game game, string guildID)
+        {
+            lock (game.Server.State.Sync)
+            {
+                string log = game.Server.State.Root["Guilds"][guildID]["Logs"].AsArray().Last().ToJsonString();
+                return System.Text.RegularExpressions.Regex.Replace(new GuildLog(XPlugin.Data.Json.JToken.Parse(log).AsObject()).GetDescription(""), @"\[[^\]]*\]", "");
+            }
         }
 
         [Fact]
@@ -367,6 +379,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("周末一起打Boss", Client.Me.Guild.Notice);
                 lock (game.Server.State.Sync)
                     Assert.Equal("周末一起打Boss", (string)game.Server.State.Root["Guilds"]["1001"]["Notice"]);
+                Assert.Equal("测试玩家 更改了公告。", LastGuildLog(game, "1001"));
             }
         }
 
@@ -589,6 +602,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10005"]);
                     Assert.Equal("1001", (string)game.Server.State.Players["10005"]["Player"]["Guild"]["ID"]);
                 }
+                Assert.Equal("测试玩家 同意了 骑士丁 的入会申请。", LastGuildLog(game, "1001"));
             }
         }
         [Fact]
@@ -617,6 +631,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(GuildDuty.Elder, Client.Me.Guild.GetMember("10004").Duty);
                 lock (game.Server.State.Sync)
                     Assert.Equal(2, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
+                Assert.Equal("骑士丙 的职位被 测试玩家 调整为：长老。", LastGuildLog(game, "1001"));
             }
         }
         [Fact]
@@ -774,22 +789,36 @@ namespace BronzeKnight.Tests
                     game.Server.State.Root["Guilds"]["1001"]["Logs"] = new JsonArray(
                         new JsonObject { ["Type"] = 1, ["Time"] = now - 2 * 86400, ["Executor"] = "骑士甲" },
                         new JsonObject { ["Type"] = 8, ["Time"] = now - 2 * 86400 + 60, ["Executor"] = "骑士甲", ["Player"] = "骑士乙" });
-                var board = EnterSeededGuild(game, GuildDuty.Member);
+                // today the player joins the open guild, takes the salary and donates
+                game.EnterGame();
+                Game.Tap("Guild");
+                var enter = Shown<GuildEnterBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
+                Press(Rows<GuildInfoListItem>(enter.scrollContent)[0].joinButton);
+                var board = Shown<GuildBoard>(game);
                 Press(board.GetComponentInChildren<GuildRewardButton>());
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Press(GetItemDialog.instance.transform.Find("OKButton"));
+                Press(board.transform.Find("Donate"));
+                var donate = Shown<GuildDonateDialog>(game);
+                Press(donate.transform.Find("Donate1/Donate"));
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Press(GetItemDialog.instance.transform.Find("OKButton"));
+                Press(donate.transform.Find("Close"));
 
                 Press(board.GetComponentInChildren<ShowGuildLogButton>());
 
                 var dialog = Shown<GuildLogDialog>(game);
-                Assert.True(game.RunUntil(() => Rows<GuildLogItem>(dialog.content).Length == 7));
+                Assert.True(game.RunUntil(() => Rows<GuildLogItem>(dialog.content).Length == 9));
                 var rows = Rows<GuildLogItem>(dialog.content);
                 Assert.Equal(System.DateTime.Now.ToString("M月d日"), rows[0].labDate.text);
                 Assert.True(rows[0].goTitle.activeSelf);
-                Assert.Equal("[b][c][00680F]测试玩家[-][/c][/b] 领取了公会俸禄。", rows[2].labLog.text);
-                Assert.Equal(System.DateTime.Now.AddDays(-2).ToString("M月d日"), rows[3].labDate.text);
-                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 将 [b][c][00680F]骑士乙[-][/c][/b] 踢出了公会。", rows[5].labLog.text);
-                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 创建了公会。", rows[6].labLog.text);
+                Assert.Equal("[b][c][00680F]测试玩家[-][/c][/b] 为公会贡献了 [b][c][00680F]20[-][/c][/b] 点声望。", rows[2].labLog.text);
+                Assert.Equal("[b][c][00680F]测试玩家[-][/c][/b] 领取了公会俸禄。", rows[3].labLog.text);
+                Assert.Equal("[b][c][00680F]测试玩家[-][/c][/b] 加入了本公会，成为了我们的小伙伴。", rows[4].labLog.text);
+                Assert.Equal(System.DateTime.Now.AddDays(-2).ToString("M月d日"), rows[5].labDate.text);
+                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 将 [b][c][00680F]骑士乙[-][/c][/b] 踢出了公会。", rows[7].labLog.text);
+                Assert.Equal("[b][c][00680F]骑士甲[-][/c][/b] 创建了公会。", rows[8].labLog.text);
             }
         }
 
@@ -858,6 +887,7 @@ namespace BronzeKnight.Tests
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
                     Assert.Null(game.Server.State.Players["10004"]["Player"]["Guild"]);
                 }
+                Assert.Equal("测试玩家 将 骑士丙 踢出了公会。", LastGuildLog(game, "1001"));
             }
         }
 
@@ -887,6 +917,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(4, (int)members["10004"]);
                     Assert.Equal(2, (int)members["10001"]);
                 }
+                Assert.Equal("测试玩家 将会长转交给了 骑士丙 。", LastGuildLog(game, "1001"));
             }
         }
 
