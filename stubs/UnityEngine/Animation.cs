@@ -223,10 +223,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>An animator that has played nothing yet enters its default state when its object comes active.</summary>
+        /// <summary>As Unity's, an animator is reset when its object comes active again: its parameters are cleared and
+        /// it enters its default state from the start.</summary>
         internal override void OnActiveChanged(bool active)
         {
-            if (active && m_State == null && FindClip(DefaultState) != null) Play(DefaultState);
+            if (!active) return;
+            m_Params.Clear();
+            if (FindClip(DefaultState) != null) Play(DefaultState);
         }
 
         internal static void UpdateAnimators()
