@@ -84,7 +84,7 @@ namespace GameServer
                 var hero = heroes[id]?.AsObject();
                 if (hero != null && (int)hero["Rating"] >= rating)
                     throw new ActionError("已拥有此英雄");
-                string stoneID = cfg["HeroSoulStone"][id].ToString();
+                string stoneID = SoulStoneID(cfg, id, rating);
                 int stones = TakeItem(player, stoneID, (int)unlock["SoulStone"]);
                 int gold = Pay(player, GoldID, (int)unlock["Gold"], "金币不足");
                 if (hero != null)
@@ -466,14 +466,24 @@ namespace GameServer
         }
 
         /// <summary>
+        /// The soul stone of a hero at a rating, as the client's HeroData.GetSoulStone takes it from the Hero row: the
+        /// purple (7) or orange (11) one, else the hero's own.
+        /// </summary>
+        private static string SoulStoneID(JsonNode cfg, string heroID, int rating)
+        {
+            return (cfg["HeroSoulStoneByRating"][rating.ToString()]?[heroID] ?? cfg["HeroSoulStone"][heroID]).ToString();
+        }
+
+        /// <summary>
         /// Adds drawn items as AddItems does, except hero cards (HeroCards): the first of a hero not had yet brings the
-        /// hero, each other one its soul stones (HeroUnlock.Convert); their entry is [cardID, cards, soul stones].
+        /// hero, each other one its soul stones of the card's rating (HeroUnlock.Convert); their entry, one a card,
+        /// is [cardID, cards drawn, soul stones].
         /// </summary>
         private static JsonArray AddItems(ServerState state, JsonObject player, JsonArray items)
         {
             var cfg = state.Config;
             var rest = new JsonArray();
-            var cards = new JsonArray();
+            var cards = new Dictionary<string, JsonArray>();
             foreach (var item in items)
             {
                 var card = cfg["HeroCards"]?[item[0].ToString()];
@@ -484,7 +494,7 @@ namespace GameServer
                 }
                 string heroID = card["Hero"].ToString();
                 var unlock = cfg["HeroUnlock"][heroID];
-                string stoneID = cfg["HeroSoulStone"][heroID].ToString();
+                string stoneID = SoulStoneID(cfg, heroID, (int)card["Rating"]);
                 var heroes = Obj(player, "Hero");
                 var bag = Obj(player, "Bag");
                 for (int i = 0; i < (int)item[1]; i++)
@@ -498,11 +508,12 @@ namespace GameServer
                         bag[stoneID] = ((int?)bag[stoneID] ?? 0) + (int)unlock["Convert"];
                     }
                 }
-                cards.Add(new JsonArray((int)item[0], (int)item[1], (int?)bag[stoneID] ?? 0));
+                int drawn = cards.TryGetValue(item[0].ToString(), out var entry) ? (int)entry[1] : 0;
+                cards[item[0].ToString()] = new JsonArray((int)item[0], drawn + (int)item[1], (int?)bag[stoneID] ?? 0);
             }
             var changed = AddItems(player, rest);
-            foreach (var card in cards)
-                changed.Add(card.DeepClone());
+            foreach (var card in cards.Values)
+                changed.Add(card);
             return changed;
         }
 
