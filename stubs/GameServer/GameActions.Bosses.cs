@@ -295,7 +295,7 @@ namespace GameServer
             int ranking = 0;
             foreach (var kv in BossOrder(room))
             {
-                var card = state.Players[kv.Key]["Player"].DeepClone().AsObject();
+                var card = PlayerInfo(state.Players[kv.Key].AsObject());
                 card["Ranking"] = ++ranking;
                 card["TotalDamage"] = kv.Value;
                 list.Add(card);

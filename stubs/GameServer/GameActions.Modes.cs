@@ -109,7 +109,7 @@ namespace GameServer
                 foreach (var player in state.Players)
                 {
                     if ((bool?)player.Value["EvilArena"]?["IsChampion"] ?? false)
-                        list.Add(player.Value["Player"].DeepClone());
+                        list.Add(PlayerInfo(player.Value.AsObject()));
                 }
                 return new JsonArray(list);
             };

@@ -407,7 +407,7 @@ namespace GameServer
         {
             if (string.IsNullOrEmpty(text?.ToString()))
                 throw new ActionError("请输入内容");
-            return new JsonObject { ["Player"] = Me(s)["Player"].DeepClone(), ["Msg"] = text.ToString(), ["Time"] = ServerState.Now };
+            return new JsonObject { ["Player"] = PlayerInfo(Me(s)), ["Msg"] = text.ToString(), ["Time"] = ServerState.Now };
         }
 
         private static void KeepChat(JsonArray list, JsonObject msg)
@@ -429,7 +429,7 @@ namespace GameServer
         private static JsonObject Card(ServerState state, string id)
         {
             var player = Other(state, id);
-            var card = player["Player"].DeepClone().AsObject();
+            var card = PlayerInfo(player);
             card["LoginTime"] = (long?)player["Today"]?["LoginTime"] ?? 0L;
             return card;
         }

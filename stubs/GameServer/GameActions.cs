@@ -20,7 +20,9 @@ namespace GameServer
                 if (today == null)
                     player["Today"] = today = new JsonObject();
                 today["LoginTime"] = ServerState.Now;
-                return new JsonArray(player.DeepClone());
+                var answer = player.DeepClone().AsObject();
+                answer["Player"] = PlayerInfo(player);
+                return new JsonArray(answer);
             };
             // P = [serverUUID, userID, token]
             map["System.ReConnect"] = (s, p) =>
@@ -335,19 +337,14 @@ namespace GameServer
             map["Altar.Call_1"] = (s, p) => AltarCall(state, Me(s), p[0], 1, "Call1Cost");
             map["Altar.Call_10"] = (s, p) => AltarCall(state, Me(s), p[0], 10, "Call10Cost");
 
-            // P = [artifactID, index]: the main artifact (Player.Artifact) becomes that one of Artifacts
+            // P = [artifactID, index]: the main artifact (Player.Artifact) becomes that one of Artifacts, named by its ID
+            // and Index (its one record stays in Artifacts, which forge, breach and talents change; see PlayerInfo)
             map["Artifact.SetMain"] = (s, p) =>
             {
                 var player = Me(s);
-                foreach (var artifact in Arr(player, "Artifacts"))
-                {
-                    if ((int)artifact["ID"] == (int)p[0] && ((int?)artifact["Index"] ?? 0) == (int)p[1])
-                    {
-                        player["Player"]["Artifact"] = artifact.DeepClone();
-                        return new JsonArray();
-                    }
-                }
-                throw new ActionError("神器不存在");
+                MyArtifact(player, p[0], p[1]);
+                player["Player"]["Artifact"] = new JsonObject { ["ID"] = (int)p[0], ["Index"] = (int)p[1] };
+                return new JsonArray();
             };
             // P = [battlePower]
             map["Artifact.SyncBattlePower"] = (s, p) =>
@@ -496,6 +493,22 @@ namespace GameServer
             if (node == null)
                 parent[key] = node = new JsonArray();
             return node;
+        }
+
+        /// <summary>
+        /// A copy of the player's Player fields, as the login answer and the cards others see give them: the main
+        /// artifact is the record of Artifacts that Player.Artifact names (or Player.Artifact itself where none is).
+        /// </summary>
+        private static JsonObject PlayerInfo(JsonObject player)
+        {
+            var info = player["Player"].DeepClone().AsObject();
+            var main = info["Artifact"];
+            foreach (var artifact in main == null ? new JsonArray() : player["Artifacts"]?.AsArray() ?? new JsonArray())
+            {
+                if ((int)artifact["ID"] == (int)main["ID"] && ((int?)artifact["Index"] ?? 0) == ((int?)main["Index"] ?? 0))
+                    info["Artifact"] = artifact.DeepClone();
+            }
+            return info;
         }
 
         private static JsonObject FindAltar(ServerState state, JsonNode id)
