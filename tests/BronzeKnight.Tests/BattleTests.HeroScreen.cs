@@ -42,6 +42,7 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
                 OpenHeroScreen(game, "1001");
+                HeroTests.PressTab(game, "Skill", "Skill");
 
                 // held: the skill's tip, gone when let go
                 GameObject info = game.Find(HeroBoard + "/Skill/Skill0/Info");
@@ -67,6 +68,8 @@ namespace BronzeKnight.Tests
                 Assert.Equal("该技能尚未解锁", Tip(game));
                 Game.Back("SetMainSkillDialog");
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") == null));
+                // a way back turns the hero screen to its intro tab (MenuBackButton)
+                HeroTests.PressTab(game, "Skill", "Skill");
 
                 // his shield wall works by itself
                 UICamera.Notify(game.Find(HeroBoard + "/Skill/Skill1/Icon"), "OnClick", null);
@@ -78,6 +81,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("被动技能无法设置为默认辅助技能", Tip(game));
                 Game.Back("SetMainSkillDialog");
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") == null));
+                HeroTests.PressTab(game, "Skill", "Skill");
 
                 // the ranger's multi-shot becomes the skill he casts beside the leader
                 Launcher.Press(HeroBoard + "/NextRight");
@@ -108,6 +112,7 @@ namespace BronzeKnight.Tests
                 }
                 game.EnterGame();
                 OpenHeroScreen(game, "1001");
+                HeroTests.PressTab(game, "Skill", "Skill");
                 GameObject add = game.Find(HeroBoard + "/Skill/Skill0/Add");
 
                 // held: a level every 1/8 s after 0.3 s, 100 then 150 gold, until no skill point is left

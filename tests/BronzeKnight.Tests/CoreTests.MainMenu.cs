@@ -194,6 +194,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
                 PressOpens(game, "UI/Menu/HeroListBoard/Scroll/List/1001", MenuType.Character);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/CharacterBoard/Skill/Skill0/Lv") == "Lv.1"));
+                HeroTests.PressTab(game, "Skill", "Skill");
 
                 // a skill level is kept back while the player stays on the hero screen
                 Launcher.Press("UI/Menu/CharacterBoard/Skill/Skill0/Add");

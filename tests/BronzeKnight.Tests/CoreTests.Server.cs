@@ -67,6 +67,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(board) && game.Text(board + "/State/Lv") != ""));
                 Assert.Equal("2/10", game.Text(board + "/Skill/SkillPoint"));
 
+                HeroTests.PressTab(game, "Skill", "Skill");
                 Launcher.Press(board + "/Skill/Skill0/Add");
                 Assert.Equal("1/10", game.Text(board + "/Skill/SkillPoint"));
                 // leaving the hero screen sends the upgrades (CharacterBoard.OnDisable)

@@ -58,6 +58,19 @@ namespace BronzeKnight.Tests
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
         }
 
+        /// <summary>
+        /// A tab of the hero screen pressed once its first page (the hero's intro) stands alone: the tab's page shows
+        /// and the intro goes.
+        /// </summary>
+        internal static void PressTab(Game game, string tab, string page)
+        {
+            Assert.True(game.RunUntil(() => !Launcher.IsShown(Board + "/" + page) && Launcher.IsShown(Board + "/Intro")));
+            Launcher.Press(Board + "/Toggles/" + tab);
+            Assert.True(Launcher.IsShown(Board + "/" + page));
+            Assert.False(Launcher.IsShown(Board + "/Intro"));
+            Assert.False(Launcher.IsShown(Board + "/Attribute"));
+        }
+
         static void OpenHero(Game game, string id)
         {
             game.EnterGame();
@@ -237,6 +250,8 @@ namespace BronzeKnight.Tests
                     game.Server.State.Players["10001"]["Bag"]["11001"] = 30;
                 }
                 OpenHero(game, "1001");
+                PressTab(game, "Talent", "TalentPage");
+                Assert.False(Launcher.IsShown(Board + "/Skill"));
                 GameObject add = game.Find(Board + "/TalentPage/Talent0/Add");
 
                 Launcher.Press(Board + "/TalentPage/Talent0/Add");
@@ -353,12 +368,17 @@ namespace BronzeKnight.Tests
                     MyHero(game, "1001")["Exp"] = 100;
                 }
                 OpenHero(game, "1001");
+                PressTab(game, "Skill", "Skill");
+                Assert.False(Launcher.IsShown(Board + "/TalentPage"));
                 Assert.Equal("10/10", game.Text(Board + "/Skill/SkillPoint"));
 
                 Launcher.Press(Board + "/Skill/Skill0/Add");
 
                 Assert.Equal("Lv.2", game.Text(Board + "/Skill/Skill0/Lv"));
                 Assert.Equal("9/10", game.Text(Board + "/Skill/SkillPoint"));
+                Launcher.Press(Board + "/Toggles/Intro");
+                Assert.True(Launcher.IsShown(Board + "/Attribute") && Launcher.IsShown(Board + "/Intro"));
+                Assert.False(Launcher.IsShown(Board + "/Skill"));
                 Launcher.Press(Board + "/Back");
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Skill"][0] == 2; }));
                 lock (game.Server.State.Sync)
@@ -385,24 +405,24 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Bag_sells_an_item_for_gold()
+        public void Bag_sells_a_rune_stone_for_its_price()
         {
             using (var game = new Game())
             {
-                OpenBag(game, "15");
-                Assert.Equal("经验药水", game.Text("UI/Menu/PackageBoard/Info/Name"));
+                OpenBag(game, "3003");
+                Assert.Equal("青铜之铠", game.Text("UI/Menu/PackageBoard/Info/Name"));
 
                 Launcher.Press("UI/Menu/PackageBoard/Info/Sale");
                 Assert.True(game.RunUntil(() => Shown("SellDialog") != null));
-                Assert.Equal("50", Text(Shown("SellDialog"), "TotalPrice"));
+                Assert.Equal("100", Text(Shown("SellDialog"), "TotalPrice"));
                 Press(Shown("SellDialog"), "OK");
 
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/TextTip")));
                 Assert.Equal("出售成功", game.Text("UI/Load/TextTip/Text"));
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
-                    Assert.Equal(10050, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["3003"]);
+                    Assert.Equal(10100, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
                 }
             }
         }
@@ -533,6 +553,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["SkillPoint"] = new JsonObject { ["Value"] = 0, ["Time"] = GameServer.ServerState.Now };
                 OpenHero(game, "1001");
+                PressTab(game, "Skill", "Skill");
                 Assert.True(Launcher.IsShown(Board + "/Skill/BuyPoint"));
 
                 Launcher.Press(Board + "/Skill/BuyPoint");
@@ -593,42 +614,98 @@ namespace BronzeKnight.Tests
             }
         }
 
+        /// <summary>What the game logs of that kind while the steps run.</summary>
+        internal static System.Collections.Generic.List<string> Logged(LogType type, System.Action steps)
+        {
+            var logged = new System.Collections.Generic.List<string>();
+            Application.LogCallback log = (text, stack, t) =>
+            {
+                if (t == type)
+                    logged.Add(text);
+            };
+            Application.logMessageReceived += log;
+            try
+            {
+                steps();
+            }
+            finally
+            {
+                Application.logMessageReceived -= log;
+            }
+            return logged;
+        }
+
+        /// <summary>
+        /// The reveal of a summoned hero: the altar's light, then the hero's model strikes its pose (idle1) and stands
+        /// again, and its OK leads on.
+        /// </summary>
+        internal static void Reveal(Game game, string name, string model)
+        {
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show") && game.Text("UI/Menu/GetHeroBoard/Name") == name));
+            Assert.Equal(MenuType.GetHero, MainNGUIController.Instance.CurrentMenuType);
+            Transform hero = game.Find("UI/Menu/GetHeroBoard/Altar/HeroPos").transform.GetChild(0);
+            Assert.Equal(model, hero.name);
+            Animator animator = hero.GetComponent<Animator>();
+            Assert.True(game.RunUntil(() => animator.GetCurrentAnimatorStateInfo(0).IsName("idle1"), 10));
+            Assert.True(game.RunUntil(() => animator.GetCurrentAnimatorStateInfo(0).IsName("idle0")));
+            Launcher.Press("UI/Menu/GetHeroBoard/Show/OK");
+        }
+
+        static void Summon(Game game, string item, string question)
+        {
+            Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.HeroList && Launcher.IsShown(HeroList + "/" + item)));
+            Assert.Equal("可召唤", game.Text(HeroList + "/" + item + "/Infos/Chip/Text"));
+            Launcher.Press(HeroList + "/" + item);
+            Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
+            Assert.Equal(question, Text(Shown("NoticeDialog"), "Text"));
+            Press(Shown("NoticeDialog"), "OK");
+        }
+
         [Fact]
-        public void Summon_a_hero_from_soul_stones_shows_the_reveal()
+        public void Summons_from_soul_stones_show_their_reveals_one_after_another_and_a_purple_card_takes_its_own_stones()
         {
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
                 {
-                    game.Server.State.Players["10001"]["Bag"]["11003"] = 30;
-                    game.Server.State.Players["10001"]["Bag"]["1"] = 25000;
+                    var bag = game.Server.State.Players["10001"]["Bag"];
+                    bag["11003"] = 30;
+                    bag["1100107"] = 10;
+                    bag["1100211"] = 10;
+                    bag["1"] = 35000;
                 }
                 game.EnterGame();
                 OpenHeroList(game);
-                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003")));
-                Assert.Equal("可召唤", game.Text(HeroList + "/1003/Infos/Chip/Text"));
 
-                Launcher.Press(HeroList + "/1003");
-                Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
-                Assert.Equal("花费20000金币召唤英雄：火焰法师？", Text(Shown("NoticeDialog"), "Text"));
-                Press(Shown("NoticeDialog"), "OK");
+                var thrown = Logged(LogType.Exception, () =>
+                {
+                    Summon(game, "1003", "花费20000金币召唤英雄：火焰法师？");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                    Assert.StartsWith("恭喜召唤出英雄“火焰法师”，并获得灵魂石30个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                    Reveal(game, "火焰法师", "Mage(Clone)");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003/Infos/Has")));
 
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard")));
-                Assert.Equal(MenuType.GetHero, MainNGUIController.Instance.CurrentMenuType);
-                Assert.Equal("火焰法师", game.Text("UI/Menu/GetHeroBoard/Name"));
-                Assert.Equal("Mage(Clone)", game.Find("UI/Menu/GetHeroBoard/Altar/HeroPos").transform.GetChild(0).name);
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
-                Assert.StartsWith("恭喜召唤出英雄“火焰法师”，并获得灵魂石30个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                    // the purple knight card and the orange ranger card, each of its own soul stones
+                    Summon(game, "100107", "花费5000金币召唤英雄：青铜骑士？");
+                    Reveal(game, "青铜骑士", "Knight(Clone)");
+                    Summon(game, "100211", "花费5000金币召唤英雄：游侠？");
+                    Reveal(game, "游侠", "Ranger(Clone)");
+                    Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.HeroList));
+                });
+
+                Assert.Empty(thrown);
+                Assert.Equal(7, (int)Client.Me.GetMyHero(1001).Rating);
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal(2, (int)MyHero(game, "1003")["Rank"]);
-                    Assert.Equal(30, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
-                    Assert.Equal(5000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
+                    Assert.Equal(7, (int)MyHero(game, "1001")["Rating"]);
+                    Assert.Equal(11, (int)MyHero(game, "1002")["Rating"]);
+                    var bag = game.Server.State.Players["10001"]["Bag"];
+                    Assert.Equal(30, (int)bag["11003"]);
+                    Assert.Equal(0, (int)bag["1100107"]);
+                    Assert.Equal(0, (int)bag["1100211"]);
+                    Assert.Equal(5000, (int)bag["1"]);
                 }
-
-                Launcher.Press("UI/Menu/GetHeroBoard/Show/OK");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.HeroList));
-                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003/Infos/Has")));
             }
         }
 
@@ -802,6 +879,18 @@ namespace BronzeKnight.Tests
                     Assert.Equal(2, (int)MyArtifact(game, 0)["Level"]);
                     Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["28"]);
                 }
+
+                // the artifact ranking shows the main artifact at its new level
+                UICamera.Notify(Shown("ArtifactResultDialog"), "OnClick", null);
+                // back from the artifact board, the team screen, the level's dialog and the adventure board to the town
+                foreach (var back in new[] { Artifact + "/Back", "UI/Menu/FightPrepareBoard/Back", "UI/Dialog/Panel0/GameLevelInfoDialog/Close", "UI/Menu/AdventureBoard/Back" })
+                {
+                    Assert.True(game.RunUntil(() => Launcher.IsShown(back)), back);
+                    Launcher.Press(back);
+                }
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Main));
+                var rows = ModesTests.OpenRanking<ArtifactRankingItem>(game, "Artifact", 1);
+                Assert.Equal("Lv.2", rows[0].ArtifactIcon.labLevel.text);
             }
         }
 
@@ -885,6 +974,30 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Limited_hero_ten_draw_lands_ten_cards_then_offers_close_and_again()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["2"] = 1000;
+                OpenLimitHero(game);
+
+                Launcher.Press(LimitHero + "/BuyTen");
+
+                Assert.True(game.RunUntil(() => Shown("LimitHrShowDialog") != null && Shown("LimitHrShowDialog").transform.Find("Down").gameObject.activeSelf, 20));
+                var dialog = Shown("LimitHrShowDialog");
+                Assert.Equal(10, dialog.transform.Find("Items").childCount);
+                Assert.Equal("火焰法师灵魂石", dialog.transform.Find("Items").GetChild(9).Find("Name").GetComponent<UILabel>().text);
+                Assert.False(dialog.transform.Find("NoClick").gameObject.activeSelf);
+                Assert.True(dialog.transform.Find("Down/Again").gameObject.activeInHierarchy);
+                Press(dialog, "Down/Close");
+                Assert.True(game.RunUntil(() => Shown("LimitHrShowDialog") == null && Launcher.IsShown(LimitHero)));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(62, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
+            }
+        }
+
+        [Fact]
         public void Limited_hero_score_chest_gives_its_reward()
         {
             using (var game = new Game())
@@ -951,6 +1064,33 @@ namespace BronzeKnight.Tests
                 Assert.StartsWith("已拥有此英雄，1星英雄转化为灵魂石5个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(5, (int)game.Server.State.Players["10001"]["Bag"]["11002"]);
+            }
+        }
+
+        [Fact]
+        public void Altar_ten_draw_with_two_copies_of_a_hero_reveals_each_and_closes()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Bag"]["2"] = 3000;
+                OpenAltar(game);
+
+                var errors = Logged(LogType.Error, () =>
+                {
+                    Launcher.Press(Altar + "/Altar1/Call10");
+                    Reveal(game, "游侠", "Ranger(Clone)");
+                    Reveal(game, "游侠", "Ranger(Clone)");
+                    Assert.True(game.RunUntil(() => Shown("AltarItemDialog") != null && Shown("AltarItemDialog").transform.Find("Down").gameObject.activeSelf));
+                });
+
+                Assert.Empty(errors);
+                Assert.Equal(10, Shown("AltarItemDialog").transform.Find("Items").childCount);
+                Assert.Equal(10, Client.Me.GetMyHero(1002).NowSoulStone);
+                Press(Shown("AltarItemDialog"), "Down/Close");
+                Assert.True(game.RunUntil(() => Shown("AltarItemDialog") == null && Launcher.IsShown(Altar)));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["Bag"]["11002"]);
             }
         }
 

@@ -239,7 +239,8 @@ namespace BronzeKnight.Tests
             HeroTests.OpenHeroList(game);
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
             Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
-            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard/TalentPage/Reset")));
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard")));
+            HeroTests.PressTab(game, "Talent", "TalentPage");
         }
 
         [Fact]

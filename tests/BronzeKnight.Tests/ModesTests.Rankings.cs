@@ -15,7 +15,7 @@ namespace BronzeKnight.Tests
         private const string RankTabs = "UI/Menu/RankingBoard/Tabs/";
 
         /// <summary>The rankings board from its building, on a tab, once it lists count rows of the tab's kind.</summary>
-        private static T[] OpenRanking<T>(Game game, string tab, int count) where T : BaseListItem
+        internal static T[] OpenRanking<T>(Game game, string tab, int count) where T : BaseListItem
         {
             Game.Tap("Rank");
             Assert.True(game.RunUntil(() => RankingBoard.instance != null && Launcher.IsShown(RankTabs + tab)));
