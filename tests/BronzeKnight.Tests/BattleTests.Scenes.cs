@@ -1,0 +1,82 @@
+using BronzeKnight.Host;
+using Game;
+using GameClient;
+using UI;
+using UnityEngine;
+using Xunit;
+
+namespace BronzeKnight.Tests
+{
+    public partial class BattleTests
+    {
+        /// <summary>
+        /// A chapter-1 level (the ones before it cleared, so the map opens on chapter 1) for the knight and the ranger.
+        /// </summary>
+        private static void StartChapterOneLevel(Game game, int mapID)
+        {
+            SetTeam(game, (1001, 3), (1002, 3));
+            lock (game.Server.State.Sync)
+            {
+                var cleared = new System.Text.Json.Nodes.JsonObject();
+                for (int id = 101; id < mapID; id++)
+                    cleared[id.ToString()] = System.Text.Json.Nodes.JsonNode.Parse("{\"ClearRank\": 3}");
+                game.Server.State.Players["10001"]["Campaign"]["Info"] = cleared;
+            }
+            StartLevel(game, mapID);
+        }
+
+        /// <summary>
+        /// The player's taps, auto fight off: on the ground the controlled hero walks there; on an enemy the focus-fire ring
+        /// shows under him and every hero goes for him.
+        /// </summary>
+        private static void TapGroundThenEnemy(Game game, string playBoard, CharacterCom enemy)
+        {
+            if (GameManager.ins.AutoUseSkill)
+                Launcher.Press(playBoard + "/Play/Auto");
+            Hero hero = Hero.currentControledHero;
+            Vector3 spot = hero.transform.position + new Vector3(1f, 0f, 2f);
+            spot.y = 0f;
+            Tap(game, spot);
+            Assert.Equal(spot.x, hero.characterControl.agent.destination.x, 1);
+            Assert.Equal(spot.z, hero.characterControl.agent.destination.z, 1);
+
+            Tap(game, enemy.transform.position + Vector3.up);
+            Assert.True(FocusFire.Ins.gameObject.activeSelf);
+            foreach (Hero each in Hero.heros)
+                if (each != null)
+                    Assert.Same(enemy.characterHealth, each.characterAttack.ForceAttackTarget);
+        }
+
+        [Fact]
+        public void Campaign_scene_a_tap_walks_the_controlled_hero_and_a_tap_on_a_skeleton_focuses_fire()
+        {
+            using (var game = new Game())
+            {
+                StartChapterOneLevel(game, 101);
+                Assert.Equal("Campaign_01", Client.Game.MapData.SceneName);
+                Assert.True(game.RunUntil(() => !GameModeCampaign.Ins.ForceMoveAfterWave, 15), "the heroes meet the skeleton");
+                TapGroundThenEnemy(game, "UI/Menu/AdventurePlayBoard", Enemy.enemies[0]);
+            }
+        }
+
+        [Fact]
+        public void Boss_scene_in_the_world_boss_fight_a_tap_walks_the_hero_and_a_tap_on_the_boss_focuses_fire()
+        {
+            using (var game = new Game())
+            {
+                SetTeam(game, (1001, 3));
+                game.EnterGame();
+                BossTests.SetClock(12, 10);
+                Assert.True(game.RunUntil(() => LayerManager.ins != null && !LoadingBar.instance.gameObject.activeInHierarchy), "menu scene");
+                Game.Tap("WorldBoss");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossBoard/EnterButton")), "world boss");
+                Launcher.Press("UI/Menu/WorldBossBoard/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/WorldBossInfoBoard/StartButton")), "room");
+                Launcher.Press("UI/Menu/WorldBossInfoBoard/StartButton");
+                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null && GameManager.ins.gameStarted && Launcher.IsShown("UI/Menu/WorldBossPlayBoard/Play/Auto"), 20), "fight");
+                Assert.Equal("Boss_01", Client.Game.MapData.SceneName);
+                TapGroundThenEnemy(game, "UI/Menu/WorldBossPlayBoard", GameModeFakeWorldBoss.Ins.Boss);
+            }
+        }
+    }
+}
