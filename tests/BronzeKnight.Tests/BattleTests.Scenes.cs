@@ -78,5 +78,29 @@ namespace BronzeKnight.Tests
                 TapGroundThenEnemy(game, "UI/Menu/WorldBossPlayBoard", GameModeFakeWorldBoss.Ins.Boss);
             }
         }
+
+        [Fact]
+        public void Door_trigger_past_the_door_the_second_wave_s_boss_shows_his_bar_and_the_wave_timer_starts_again()
+        {
+            using (var game = new Game())
+            {
+                StartChapterOneLevel(game, 103);
+                GameObject bar = game.Find(Play + "BossHP");
+                if (!GameManager.ins.AutoUseSkill)
+                    Launcher.Press(Play + "Auto");
+                Assert.True(game.RunUntil(() => game.Text(Play + "Wave") == "2/2", 60), "second wave");
+                // the troll chief stands behind the door: his bar waits, the wave timer stands still
+                Assert.Single(Boss.bossList);
+                Assert.False(bar.activeSelf);
+                float left = GameManager.ins.AreaTime;
+                Assert.True(left < Client.Game.TimeLimit);
+
+                Assert.True(game.RunUntil(() => bar.activeSelf, 20), "boss bar");
+                Assert.Contains(Hero.heros, hero => hero != null && hero.transform.position.x > 12f);
+                Assert.Equal(Boss.bossList[0].enmeyCom.enemyDef.HeroData.Name, game.Text(Play + "BossHP/Name"));
+                Assert.True(GameManager.ins.AreaTime > left);
+                Assert.True(Enemy.enemies[0].characterAi.AutoFindPath);
+            }
+        }
     }
 }
