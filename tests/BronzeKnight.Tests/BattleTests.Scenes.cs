@@ -102,5 +102,29 @@ namespace BronzeKnight.Tests
                 Assert.True(Enemy.enemies[0].characterAi.AutoFindPath);
             }
         }
+
+        [Fact]
+        public void Defense_level_2_3_is_won_by_the_player_s_taps_on_each_wave_without_auto_fight()
+        {
+            using (var game = new Game())
+            {
+                StartClearedLevel(game, 203, (1001, 3), (1002, 3));
+                Assert.IsType<GameModeDefense>(GameManager.ins.gameModeBase);
+                if (GameManager.ins.AutoUseSkill)
+                    Launcher.Press(Play + "Auto");
+                Assert.False(GameManager.ins.AutoFindPath);
+                // each wave's skeleton tapped: the heroes go for him, the second one behind the opened door too
+                foreach (string wave in new[] { "1/2", "2/2" })
+                {
+                    Assert.True(game.RunUntil(() => game.Text(Play + "Wave") == wave && Enemy.enemies.Count > 0, 10), "wave " + wave);
+                    Enemy skeleton = Enemy.enemies[0];
+                    Tap(game, skeleton.transform.position + Vector3.up);
+                    Assert.True(game.RunUntil(() => !skeleton.characterHealth.isAlive, 30), "the skeleton falls in wave " + wave);
+                }
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory");
+                lock (game.Server.State.Sync)
+                    Assert.True((int)game.Server.State.Players["10001"]["Campaign"]["Info"]["203"]["ClearRank"] > 0);
+            }
+        }
     }
 }
