@@ -2,6 +2,7 @@ using BronzeKnight.Host;
 using GameClient;
 using System.Text.Json.Nodes;
 using UI;
+using UnityEngine;
 using Xunit;
 
 namespace BronzeKnight.Tests
@@ -154,6 +155,44 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)stat["PlayCampaign"]);
                     Assert.Null(stat["PlayElite"]);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The task list's row of a task, once its list stands.
+        /// </summary>
+        private static Transform TaskRow(Game game, string id)
+        {
+            Launcher.Press("UI/Menu/TopRightBoard/List/Task");
+            Transform row = null;
+            Assert.True(game.RunUntil(() => (row = TaskDialog.instance?.scrollContent.transform.Find(id)) != null), "task " + id);
+            return row;
+        }
+
+        [Fact]
+        public void Task_go_to_buttons_open_the_screens_their_rows_name()
+        {
+            using (var game = new Game())
+            {
+                game.EnterGame();
+                // 充值 of "VIP level 1": the top-up page on its VIP privileges
+                var vip = TaskRow(game, "2").Find("GoToButton");
+                Assert.Equal("充值", vip.Find("Label").GetComponent<UILabel>().text);
+                UICamera.Notify(vip.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Diamond && DiamondDialog.instance.labTitle.text == "特权"));
+                Game.Back("DiamondDialog");
+                Game.Back("TaskDialog");
+
+                // 前往 of "buy 1 item in the shop": the normal store
+                UICamera.Notify(TaskRow(game, "3").Find("GoToButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => StoreBoard.instance != null && StoreBoard.instance.gameObject.activeInHierarchy));
+                Assert.Equal(ShopType.Normal, UIInfo.ShowShopType);
+                Game.Back("StoreBoard");
+
+                // 前往 of "team level 5": the adventure map of the normal chapters
+                UICamera.Notify(TaskRow(game, "1").Find("GoToButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard")));
+                Assert.Equal(CampaignType.Normal, UIInfo.ShowChapterType);
             }
         }
     }

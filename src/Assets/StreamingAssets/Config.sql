@@ -73,11 +73,11 @@ INSERT INTO ItemFusion VALUES (3002, 100, 3102, 10, NULL, NULL, NULL, NULL);
 
 -- Task
 CREATE TABLE Task (ID INT PRIMARY KEY, Name TEXT, Description TEXT, Icon INT, TaskMode INT, TaskType TEXT, TaskParam TEXT, TaskGoal INT, RequireLevel INT, Reward TEXT, GotoBtnText TEXT, GotoViewName TEXT, GotoViewArgs TEXT);
-INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'PlayerLevel', '', 5, 0, '[[2,50],[1,5000]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (3, '采购达人', '在商店购买1件商品', 201, 0, 'BuyItem', '', 1, 0, '[[2,20]]', '前往', 'NormalStore', '');
-INSERT INTO Task VALUES (4, '小额特惠', '单笔充值6元', 201, 0, 'PaySpecial', '6', 1, 0, '[[2,30]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (5, '大额特惠', '单笔充值30元', 201, 0, 'PaySpecial', '30', 1, 0, '[[2,60]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (1, '初露锋芒', '团队等级达到5级', 201, 0, 'PlayerLevel', '', 5, 0, '[[2,50],[1,5000]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (2, 'VIP特权', 'VIP等级达到1级', 201, 0, 'VIPLevel', '', 1, 0, '[[2,100]]', '充值', 'DialogType|Diamond', 'true');
+INSERT INTO Task VALUES (3, '采购达人', '在商店购买1件商品', 201, 0, 'BuyItem', '', 1, 0, '[[2,20]]', '前往', 'MenuType|NormalStore', '1');
+INSERT INTO Task VALUES (4, '小额特惠', '单笔充值6元', 201, 0, 'PaySpecial', '6', 1, 0, '[[2,30]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (5, '大额特惠', '单笔充值30元', 201, 0, 'PaySpecial', '30', 1, 0, '[[2,60]]', '充值', 'DialogType|Diamond', 'false');
 INSERT INTO Task VALUES (101, '积少成多', '今日获得1000金币', 202, 1, 'GatherGold', '', 1000, 0, '[[2,10]]', NULL, NULL, NULL);
 INSERT INTO Task VALUES (102, '勤勉', '完成1个每日任务', 202, 1, 'FinishDailyTask', '', 1, 0, '[[1,2000]]', NULL, NULL, NULL);
 
@@ -1054,11 +1054,11 @@ INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, So
 INSERT INTO Icon VALUES (2650, 'HeroAtlas', 'Hero_1181');
 INSERT INTO Hero (ID, Name, HeroIcon, Description, Story, CareerID, HeroType, SoulStoneID, Prefab, InitRank, RatingsID, Skill1_ID, Skill1_UnlockRating, Skill2_ID, Skill2_UnlockRating, Skill3_ID, Skill3_UnlockRating, Skill4_ID, Skill4_UnlockRating, Talent1_ID, Talent2_ID, Talent3_ID, GoldReward, Life, PAttack, MAttack, PArmor, MArmor, LifeHealing, BaseHatred, AttackHatred, PEarnings, MEarnings, AttackRange, MoveSpeed, AttackRate) VALUES (1181, '冰霜守卫', 2650, '冰霜守卫，守着雪原关隘的骷髅。', '', 1, 1, NULL, 'FrostGuard', 1, NULL, 12011, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, '10|1|0', '200|20|0.1', '20|2|0.1', '5|0.5|0.1', '10|1|0.1', '10|1|0.1', '2|0.2|0.1', 10.0, 1.5, 1.0, 0.0, 3.0, 5.0, 1.0);
 INSERT INTO Campaign VALUES (211, 2, 10, 0, '2-11 雪原关隘', '穿过风雪中的关隘', 301, 6, 8, 100, 'Campaign_Snow', 'Music_Battle', 20.0, 0.1, 1.0, 1.0, 1.0, 1.0, '', '{"RoadLine":0,"EnemyGroups":[{"Camera":10,"Enemys":[{"ID":1181,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]},{"Camera":10,"Enemys":[{"ID":1181,"Rank":1,"Rating":1,"Level":1,"IsShow":true,"Drop":1}]}]}', '[{"ID":1,"Probability":100,"Min":100,"Max":200,"IsShow":true}]', 1, 550, NULL, NULL);
-INSERT INTO Task VALUES (1181, '雪原猎手', '击败2个冰霜守卫', 201, 0, 'KillEnemy', '1181', 2, 0, '[[2,20]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (1181, '雪原猎手', '击败2个冰霜守卫', 201, 0, 'KillEnemy', '1181', 2, 0, '[[2,20]]', '前往', 'MenuType|Adventure', '1');
 -- tasks checkers
 INSERT INTO Task VALUES (9001, '体力补给', '购买2次体力', 201, 0, 'BuyStamina', '', 2, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9002, '公会贡献', '公会捐献1次', 201, 0, 'GuildDonate', '', 1, 0, '[[2,10]]', '前往', '', '');
-INSERT INTO Task VALUES (9003, '屡败屡战', '战役失败1次', 201, 0, 'LoseCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9003, '屡败屡战', '战役失败1次', 201, 0, 'LoseCampaign', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
 INSERT INTO Task VALUES (9004, '竞技新秀', '参加2次竞技场', 201, 0, 'PlayArena', '', 2, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9005, '乱斗', '参加1次大乱斗', 201, 0, 'PlayMelee', '', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9006, '矿工', '进入1次矿场', 201, 0, 'PlayMine', '', 1, 0, '[[2,10]]', '前往', '', '');
@@ -1071,21 +1071,21 @@ INSERT INTO Task VALUES (9020, '招兵买马', '拥有3名英雄', 201, 0, 'Gath
 INSERT INTO Task VALUES (9021, '勤学苦练', '1名英雄达到10级', 201, 0, 'HeroLevelCount', '10', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9022, '精兵', '2名英雄达到3阶', 201, 0, 'HeroRankCount', '3', 2, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9023, '将星', '1名英雄达到2星', 201, 0, 'HeroRatingCount', '2', 1, 0, '[[2,10]]', '前往', '', '');
-INSERT INTO Task VALUES (9024, '月卡', '月卡每日领取', 201, 0, 'MonthCard', '', 1, 0, '[[2,10]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (9025, '至尊卡', '至尊卡每日领取', 201, 0, 'ExtremeCard', '', 1, 0, '[[2,10]]', '充值', 'Diamond', '');
+INSERT INTO Task VALUES (9024, '月卡', '月卡每日领取', 201, 0, 'MonthCard', '', 1, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9025, '至尊卡', '至尊卡每日领取', 201, 0, 'ExtremeCard', '', 1, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
 INSERT INTO Task VALUES (9026, '战力', '战斗力达到1', 201, 0, 'AtBattlePoint', '', 1, 0, '[[2,10]]', '前往', '', '');
-INSERT INTO Task VALUES (9027, 'VIP3', 'VIP等级达到3级', 201, 0, 'AtVIPLevel', '', 3, 0, '[[2,10]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (9040, '累计充值', '累计充值6元', 201, 0, 'PayStatis', '', 6, 0, '[[2,10]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (9041, '钻石充值', '累计充值100钻石', 201, 0, 'PayGemStatis', '', 100, 0, '[[2,10]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (9042, '付费钻石', '付费钻石达到60', 201, 0, 'PayGem', '', 60, 0, '[[2,10]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (9043, '元宝消耗', '消耗元宝6', 201, 0, 'CashConsume', '', 6, 0, '[[2,10]]', '充值', 'Diamond', '');
-INSERT INTO Task VALUES (9050, '征战', '完成1次战役', 201, 0, 'PlayCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (9051, '林间小道', '完成1次1-1', 201, 0, 'FinishCampaign', '101', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (9052, '废弃营地', '完成1次1-2', 201, 0, 'FinishCampaign', '102', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (9053, '精英', '完成1次精英战役', 201, 0, 'PlayElite', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (9054, '团队战役', '完成1次团队战役', 201, 0, 'PlayGuildCampaign', '', 1, 0, '[[2,10]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (9055, '第一章', '第一章获得6星', 201, 0, 'ChapterStarGet', '1', 6, 0, '[[2,10]]', '前往', 'Campaign', '');
-INSERT INTO Task VALUES (9056, '星数', '战役总星数达到6', 201, 0, 'TotalCampaignRank', '', 6, 0, '[[2,10]]', '前往', 'Campaign', '');
+INSERT INTO Task VALUES (9027, 'VIP3', 'VIP等级达到3级', 201, 0, 'AtVIPLevel', '', 3, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'true');
+INSERT INTO Task VALUES (9040, '累计充值', '累计充值6元', 201, 0, 'PayStatis', '', 6, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9041, '钻石充值', '累计充值100钻石', 201, 0, 'PayGemStatis', '', 100, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9042, '付费钻石', '付费钻石达到60', 201, 0, 'PayGem', '', 60, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9043, '元宝消耗', '消耗元宝6', 201, 0, 'CashConsume', '', 6, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9050, '征战', '完成1次战役', 201, 0, 'PlayCampaign', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (9051, '林间小道', '完成1次1-1', 201, 0, 'FinishCampaign', '101', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (9052, '废弃营地', '完成1次1-2', 201, 0, 'FinishCampaign', '102', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (9053, '精英', '完成1次精英战役', 201, 0, 'PlayElite', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '2');
+INSERT INTO Task VALUES (9054, '团队战役', '完成1次团队战役', 201, 0, 'PlayGuildCampaign', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (9055, '第一章', '第一章获得6星', 201, 0, 'ChapterStarGet', '1', 6, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (9056, '星数', '战役总星数达到6', 201, 0, 'TotalCampaignRank', '', 6, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
 INSERT INTO Task VALUES (9012, '佣兵', '雇佣1次佣兵', 201, 0, 'MercenaryTimes', '', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9013, '角斗积分', '今日角斗积分达到100', 201, 0, 'MeleeTotalScore', '', 100, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9028, '首日登录', '第1天登录', 201, 0, 'DaySinceEnter', '1', 1, 0, '[[2,10]]', '', '', '');
