@@ -124,14 +124,11 @@ namespace GameServer
                             throw new ActionError("请先购买成长基金");
                     }
                 }
-                string type = task["TaskType"].ToString(), param = task["TaskParam"]?.ToString();
-                int progress = type == "PlayerLevel" ? (int)player["Player"]["Level"]
-                    : (int?)stat[string.IsNullOrEmpty(param) ? type : type + "_" + param] ?? 0;
                 // a NotOpen task has no checker that counts: the client completes it itself (the scan-code dialog)
-                if (type != "NotOpen" && progress < (int)task["TaskGoal"])
+                if (task["TaskType"].ToString() != "NotOpen" && TaskProgress(player, stat, task) < (int)task["TaskGoal"])
                     throw new ActionError("任务尚未完成");
                 rewarded[p[1].ToString()] = true;
-                return new JsonArray(AddItems(player, task["Reward"].DeepClone().AsArray()));
+                return new JsonArray(AddItems(state, player, task["Reward"].DeepClone().AsArray()));
             };
 
             // P = [activityID, taskID]; Msg = [times exchanged, limit reached, [[costItemID, bagAmount], ...],
@@ -318,10 +315,7 @@ namespace GameServer
                 if (days == null || left < 0)
                     throw new ActionError("道具数量不足");
                 bag[p[0].ToString()] = left;
-                var card = Obj(player, "MonthCard");
-                long deadLine = Math.Max((long?)card["DeadLine"] ?? 0, ServerState.Now) + (int)days * 86400L;
-                card["DeadLine"] = deadLine;
-                return new JsonArray(deadLine, left);
+                return new JsonArray(ExtendMonthCard(player, (int)days), left);
             };
 
             // P = [buffType]; Msg = [[buff, ...]] the player's buffs (asked again when the VIP level rises)
@@ -416,16 +410,100 @@ namespace GameServer
             throw new ActionError("任务不存在");
         }
 
+        /// <summary>
+        /// The days a month-card reward item (ItemType RewardMonthCard in the client's Item table) gives; 0 for another item.
+        /// </summary>
+        private static int MonthCardDays(ServerState state, JsonNode itemID)
+        {
+            foreach (var row in state.Table("Item"))
+            {
+                if ((int)row["ID"] == (int)itemID && (int)row["ItemType"] == 35)
+                    return (int)row["ItemParam"];
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Adds days to the player's month card, from now if it has run out; the new deadline.
+        /// </summary>
+        private static long ExtendMonthCard(JsonObject player, int days)
+        {
+            var card = Obj(player, "MonthCard");
+            long deadLine = Math.Max((long?)card["DeadLine"] ?? 0, ServerState.Now) + days * 86400L;
+            card["DeadLine"] = deadLine;
+            return deadLine;
+        }
+
+        /// <summary>
+        /// The reward of a row of the client's Task table, refused before its goal is reached.
+        /// </summary>
         private static JsonArray TaskReward(ServerState state, JsonObject player, JsonObject tasks, JsonNode taskID)
         {
-            var rewards = state.Config["TaskRewards"]?[taskID.ToString()];
-            if (rewards == null)
+            JsonNode task = null;
+            foreach (var row in state.Table("Task"))
+            {
+                if ((int)row["ID"] == (int)taskID)
+                    task = row;
+            }
+            if (task == null)
                 throw new ActionError("任务不存在");
             var rewarded = Obj(tasks, "Reward");
             if ((bool?)rewarded[taskID.ToString()] ?? false)
                 throw new ActionError("奖励已领取");
+            if (TaskProgress(player, Obj(tasks, "Stat"), task) < (int)task["TaskGoal"])
+                throw new ActionError("任务尚未完成");
             rewarded[taskID.ToString()] = true;
-            return new JsonArray(AddItems(player, rewards.DeepClone().AsArray()));
+            return new JsonArray(AddItems(state, player, JsonNode.Parse(task["Reward"].ToString()).AsArray()));
+        }
+
+        /// <summary>
+        /// A task's progress as the client's checker of its TaskType counts it: from the player's state for the types that
+        /// read it, else the count the checker keeps in <paramref name="stat"/> (TaskType, or TaskType_TaskParam).
+        /// </summary>
+        private static int TaskProgress(JsonObject player, JsonObject stat, JsonNode task)
+        {
+            string type = task["TaskType"].ToString(), param = task["TaskParam"]?.ToString();
+            var info = player["Player"];
+            int count = 0;
+            switch (type)
+            {
+                case "PlayerLevel":
+                    return (int)info["Level"];
+                case "VIPLevel":
+                    return (int?)info["VipLevel"] ?? 0;
+                case "AtVIPLevel":
+                    return ((int?)info["VipLevel"] ?? 0) == (int)task["TaskGoal"] ? (int)task["TaskGoal"] : 0;
+                case "PayGem":
+                    return (int?)info["VipPaidGem"] ?? 0;
+                case "CashConsume":
+                    return (int?)player["CashConsume"] ?? 0;
+                case "MonthCard":
+                case "ExtremeCard":
+                    long left = ((long?)player[type]?["DeadLine"] ?? 0) - ServerState.Now;
+                    return left > 0 ? (int)((left + 86399) / 86400) : 0;
+                case "GatherItem":
+                    return (int?)player["Bag"]?[param] ?? 0;
+                case "GatherHero":
+                    return Obj(player, "Hero").Count;
+                case "HeroLevelCount":
+                case "HeroRankCount":
+                case "HeroRatingCount":
+                    string key = type.Substring(4, type.Length - 9);
+                    foreach (var hero in Obj(player, "Hero"))
+                        count += (int)hero.Value[key] >= int.Parse(param) ? 1 : 0;
+                    return count;
+                case "FinishDailyTask":
+                    foreach (var done in Obj(Obj(Obj(player, "Today"), "DailyTask"), "Reward"))
+                        count += (bool)done.Value ? 1 : 0;
+                    return count;
+                case "TotalCampaignRank":
+                    foreach (var level in Obj(Obj(player, "Campaign"), "Info"))
+                        count += (int?)level.Value["ClearRank"] ?? 0;
+                    return count;
+                case "MeleeTotalScore":
+                    return (int?)Obj(player, "Today")["Melee_TotalScore"] ?? 0;
+            }
+            return (int?)stat[string.IsNullOrEmpty(param) ? type : type + "_" + param] ?? 0;
         }
 
         private static int ManualRefreshes(JsonObject player, JsonNode shopID)

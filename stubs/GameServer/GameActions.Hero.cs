@@ -476,6 +476,12 @@ namespace GameServer
             var cards = new JsonArray();
             foreach (var item in items)
             {
+                int days = MonthCardDays(state, item[0]);
+                if (days > 0)
+                {
+                    cards.Add(new JsonArray((int)item[0], (int)item[1], ExtendMonthCard(player, days * (int)item[1])));
+                    continue;
+                }
                 var card = cfg["HeroCards"]?[item[0].ToString()];
                 if (card == null)
                 {

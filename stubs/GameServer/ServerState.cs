@@ -13,7 +13,7 @@ namespace GameServer
     /// All the stand-in knows: accounts, notices, servers, the players' game data and the lists the
     /// game server hands out. Lock <see cref="Sync"/> around reads and changes made from outside.
     /// </summary>
-    public class ServerState
+    public partial class ServerState
     {
         public static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions
         {

@@ -422,7 +422,7 @@ namespace BronzeKnight.Tests
                 var dialog = UnityEngine.Object.FindObjectOfType<FirstRechargeDialog>();
                 Assert.False(dialog.goRewardButton.activeSelf);
                 Assert.Equal("去充值", dialog.gotoBtn.labBtn.text);
-                Assert.Equal(3, dialog.posReward.childCount);
+                Assert.Equal(4, dialog.posReward.childCount);
 
                 com.cyvezo.SDKManager.SetPaidForTests(true);
                 try
@@ -449,7 +449,23 @@ namespace BronzeKnight.Tests
                     var state = game.Server.State.Player(10001)["ActivityTasks"]["101"];
                     Assert.Equal(6, (int)state["Stat"]["PayAmount"]);
                     Assert.True((bool)state["Reward"]["1001"]);
+                    Assert.True((long)game.Server.State.Player(10001)["MonthCard"]["DeadLine"] > GameServer.ServerState.Now + 29 * 86400);
                 }
+
+                // the month card it gave: its daily claim pays the row's reward
+                Assert.Equal(30, Client.Me.MonthCard.RemainDays);
+                CloseGetItem(game);
+                Game.Back("FirstRechargeDialog");
+                Launcher.Press("UI/Menu/TopRightBoard/List/DailyTask");
+                Transform row = null;
+                Assert.True(game.RunUntil(() => (row = DailyTaskDialog.instance?.scrollContent.transform.Find("9024")) != null));
+                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：月卡", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "730"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["Today"]["DailyTask"]["Reward"]["9024"]);
             }
         }
 
@@ -569,6 +585,11 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Client.Task[4].State == TaskState.Completed));
                 Assert.Equal(TaskState.Doing, Client.Task[5].State);
                 Assert.Equal("0/1", Client.Task[5].ProgressStr);
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return game.Server.State.Player(10001)["Task"]["Stat"]["PaySpecial_6"] != null;
+                }));
                 lock (game.Server.State.Sync)
                 {
                     var stat = game.Server.State.Player(10001)["Task"]["Stat"];

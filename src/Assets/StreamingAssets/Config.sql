@@ -1071,8 +1071,8 @@ INSERT INTO Task VALUES (9020, '招兵买马', '拥有3名英雄', 201, 0, 'Gath
 INSERT INTO Task VALUES (9021, '勤学苦练', '1名英雄达到10级', 201, 0, 'HeroLevelCount', '10', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9022, '精兵', '2名英雄达到3阶', 201, 0, 'HeroRankCount', '3', 2, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9023, '将星', '1名英雄达到2星', 201, 0, 'HeroRatingCount', '2', 1, 0, '[[2,10]]', '前往', '', '');
-INSERT INTO Task VALUES (9024, '月卡', '月卡每日领取', 201, 0, 'MonthCard', '', 1, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
-INSERT INTO Task VALUES (9025, '至尊卡', '至尊卡每日领取', 201, 0, 'ExtremeCard', '', 1, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9024, '月卡', '月卡每日领取', 201, 1, 'MonthCard', '', 1, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
+INSERT INTO Task VALUES (9025, '至尊卡', '至尊卡每日领取', 201, 1, 'ExtremeCard', '', 1, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
 INSERT INTO Task VALUES (9026, '战力', '战斗力达到1', 201, 0, 'AtBattlePoint', '', 1, 0, '[[2,10]]', '前往', '', '');
 INSERT INTO Task VALUES (9027, 'VIP3', 'VIP等级达到3级', 201, 0, 'AtVIPLevel', '', 3, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'true');
 INSERT INTO Task VALUES (9040, '累计充值', '累计充值6元', 201, 0, 'PayStatis', '', 6, 0, '[[2,10]]', '充值', 'DialogType|Diamond', 'false');
