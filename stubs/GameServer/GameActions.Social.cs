@@ -338,7 +338,8 @@ namespace GameServer
             // Msg = [my invite code ("BK" + player ID), invited already?]
             map["Invite.GetState"] = (s, p) =>
                 new JsonArray("BK" + s.UserID, (bool?)Obj(Me(s), "Invite")["IsInvited"] ?? false);
-            // P = [code]: once per player; both players get their rewards by mail, the inviter counts one more invite
+            // P = [code]: once per player; both players get their rewards (the client's InviteReward rows) by mail, the
+            // inviter counts one more invite and gets by mail the invite page's reward (SocialInviteReward) of the count reached
             map["Invite.UseInviteCode"] = (s, p) =>
             {
                 var invite = Obj(Me(s), "Invite");
@@ -354,9 +355,17 @@ namespace GameServer
                 invite["Inviter"] = inviter;
                 var social = Obj(Other(state, inviter), "Social");
                 social["InviteCount"] = ((int?)social["InviteCount"] ?? 0) + 1;
-                var rewards = state.Config["InviteReward"];
-                SendMail(state, s.UserID, "邀请奖励", "成功使用邀请码，获得以下奖励。", rewards["Invited"].AsArray());
-                SendMail(state, int.Parse(inviter), "邀请奖励", "您邀请的好友已加入游戏，获得以下奖励。", rewards["Inviter"].AsArray());
+                var rewards = new[] { new JsonArray(), new JsonArray(), new JsonArray() };
+                foreach (var row in state.Table("InviteReward"))
+                    rewards[(int)row["Type"]].Add(new JsonArray((int)row["ItemID"], (int)row["Amount"]));
+                SendMail(state, s.UserID, "邀请奖励", "成功使用邀请码，获得以下奖励。", rewards[2]);
+                SendMail(state, int.Parse(inviter), "邀请奖励", "您邀请的好友已加入游戏，获得以下奖励。", rewards[1]);
+                foreach (var row in state.Table("SocialInviteReward"))
+                {
+                    if ((int)row["Count"] == (int)social["InviteCount"])
+                        SendMail(state, int.Parse(inviter), "邀请奖励", "已成功邀请" + row["Count"] + "人，获得以下奖励。",
+                            new JsonArray(new JsonArray((int)row["ItemID"], (int)row["Amount"])));
+                }
                 return new JsonArray();
             };
             // the first like sends the reward by mail (Mail.OnNewMail)

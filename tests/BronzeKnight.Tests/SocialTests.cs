@@ -468,6 +468,9 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // the friend's fifth invite: the invite page's "邀请5人：钻石x200" comes too
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10002)["Social"] = new JsonObject { ["InviteCount"] = 4 };
                 game.EnterGame();
                 Launcher.Press(Icons + "Invite");
                 var dialog = Shown<InviteCodeDialog>(game);
@@ -481,8 +484,13 @@ namespace BronzeKnight.Tests
                 {
                     var players = game.Server.State.Players;
                     Assert.True((bool)players["10001"]["Invite"]["IsInvited"]);
-                    Assert.Equal(1, (int)players["10002"]["Social"]["InviteCount"]);
-                    Assert.Equal("邀请奖励", (string)players["10002"]["Mail"].AsArray().Last()["Title"]);
+                    Assert.Equal(5, (int)players["10002"]["Social"]["InviteCount"]);
+                    // as the invite rules show: the invitee 金币x10000, the inviter 钻石x100
+                    Assert.Equal("[[1,10000]]", players["10001"]["Mail"].AsArray().Last()["Attachment"].ToJsonString());
+                    var mails = players["10002"]["Mail"].AsArray().TakeLast(2).ToArray();
+                    Assert.Equal("[[2,100]]", mails[0]["Attachment"].ToJsonString());
+                    Assert.Equal("已成功邀请5人，获得以下奖励。", (string)mails[1]["Content"]);
+                    Assert.Equal("[[2,200]]", mails[1]["Attachment"].ToJsonString());
                 }
             }
         }
