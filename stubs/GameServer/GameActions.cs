@@ -248,9 +248,12 @@ namespace GameServer
                 return new JsonArray(paid, (int?)info["VipLevel"] ?? 0, (int?)info["VipPaidGem"] ?? 0, amounts, (int?)player["CashConsume"] ?? 0);
             };
 
-            // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]
+            // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]: a use is a crit (its gold times
+            // Alchemy.CritTimes, else crit 0) at the rate of the client's Misc row Alchemy.CritRate
             map["Alchemy.UseAlchemy"] = (s, p) =>
             {
+                double critRate = double.Parse(state.Misc("Alchemy.CritRate"), System.Globalization.CultureInfo.InvariantCulture);
+                int critTimes = int.Parse(state.Misc("Alchemy.CritTimes"));
                 var player = Me(s);
                 var cfg = state.Config["Alchemy"];
                 var today = Obj(player, "Today");
@@ -267,8 +270,10 @@ namespace GameServer
                     if (gem < cost)
                         throw new ActionError("钻石不足");
                     gem -= cost;
-                    gold += (int)cfg["GoldReward"];
-                    logs.Add(new JsonArray(cost, (int)cfg["GoldReward"], 0));
+                    int crit = Random.Shared.NextDouble() < critRate ? critTimes : 0;
+                    int got = (int)cfg["GoldReward"] * Math.Max(crit, 1);
+                    gold += got;
+                    logs.Add(new JsonArray(cost, got, crit));
                 }
                 today["Alchemy"] = used;
                 bag[gemID] = gem;

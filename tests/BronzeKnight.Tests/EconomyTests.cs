@@ -47,6 +47,15 @@ namespace BronzeKnight.Tests
                 && StoreBoard.instance.scrollContent.getItemList().Length == 6));
         }
 
+        /// <summary>
+        /// The alchemy crit rate of the client's Misc row as the stand-in reads it.
+        /// </summary>
+        internal static void SetAlchemyCritRate(Game game, string rate)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Table("Misc").First(r => (string)r["Key"] == "Alchemy.CritRate")["Value"] = rate;
+        }
+
         private static int Bag(Game game, string itemID)
         {
             lock (game.Server.State.Sync)
@@ -301,6 +310,8 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // the config's crit rate set to always: the use crits with the config's times (x2)
+                SetAlchemyCritRate(game, "1");
                 game.EnterGame();
                 Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labGemCount.text == "10"));
@@ -308,15 +319,17 @@ namespace BronzeKnight.Tests
 
                 Press(GoldDialog.instance, "VIPButton");
 
-                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "20,000"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "30,000"));
                 var log = GoldDialog.instance.scrollAlchemy.GetComponentInChildren<AlchemyItem>();
                 Assert.Equal("10", log.labGemCount.text);
-                Assert.Equal("10000", log.labGoldCount.text);
-                Assert.Equal("获得金钱：10000", GoldDialog.instance.widGold.labGold.text);
+                Assert.Equal("20000", log.labGoldCount.text);
+                Assert.Equal("暴击x2", log.labCritCount.text);
+                Assert.Equal("获得金钱：20000", GoldDialog.instance.widGold.labGold.text);
+                Assert.Equal("暴击x2", GoldDialog.instance.widCrit.labCrit.text);
                 Assert.True(game.RunUntil(() => GoldDialog.instance.labLimitCount.text.Contains("9/10")));
                 Assert.Equal("490", game.Text("UI/Menu/TopBoard/Gem"));
                 Assert.Equal(490, Bag(game, "2"));
-                Assert.Equal(20000, Bag(game, "1"));
+                Assert.Equal(30000, Bag(game, "1"));
             }
         }
 
