@@ -47,6 +47,15 @@ namespace BronzeKnight.Tests
                 && StoreBoard.instance.scrollContent.getItemList().Length == 6));
         }
 
+        /// <summary>
+        /// The alchemy crit rate of the client's Misc row as the stand-in reads it.
+        /// </summary>
+        internal static void SetAlchemyCritRate(Game game, string rate)
+        {
+            lock (game.Server.State.Sync)
+                game.Server.State.Table("Misc").First(r => (string)r["Key"] == "Alchemy.CritRate")["Value"] = rate;
+        }
+
         private static int Bag(Game game, string itemID)
         {
             lock (game.Server.State.Sync)
@@ -301,6 +310,8 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // the config's crit rate set to always: the use crits with the config's times (x2)
+                SetAlchemyCritRate(game, "1");
                 game.EnterGame();
                 Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labGemCount.text == "10"));
@@ -308,15 +319,17 @@ namespace BronzeKnight.Tests
 
                 Press(GoldDialog.instance, "VIPButton");
 
-                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "20,000"));
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "30,000"));
                 var log = GoldDialog.instance.scrollAlchemy.GetComponentInChildren<AlchemyItem>();
                 Assert.Equal("10", log.labGemCount.text);
-                Assert.Equal("10000", log.labGoldCount.text);
-                Assert.Equal("获得金钱：10000", GoldDialog.instance.widGold.labGold.text);
+                Assert.Equal("20000", log.labGoldCount.text);
+                Assert.Equal("暴击x2", log.labCritCount.text);
+                Assert.Equal("获得金钱：20000", GoldDialog.instance.widGold.labGold.text);
+                Assert.Equal("暴击x2", GoldDialog.instance.widCrit.labCrit.text);
                 Assert.True(game.RunUntil(() => GoldDialog.instance.labLimitCount.text.Contains("9/10")));
                 Assert.Equal("490", game.Text("UI/Menu/TopBoard/Gem"));
                 Assert.Equal(490, Bag(game, "2"));
-                Assert.Equal(20000, Bag(game, "1"));
+                Assert.Equal(30000, Bag(game, "1"));
             }
         }
 
@@ -422,7 +435,7 @@ namespace BronzeKnight.Tests
                 var dialog = UnityEngine.Object.FindObjectOfType<FirstRechargeDialog>();
                 Assert.False(dialog.goRewardButton.activeSelf);
                 Assert.Equal("去充值", dialog.gotoBtn.labBtn.text);
-                Assert.Equal(3, dialog.posReward.childCount);
+                Assert.Equal(4, dialog.posReward.childCount);
 
                 com.cyvezo.SDKManager.SetPaidForTests(true);
                 try
@@ -449,7 +462,23 @@ namespace BronzeKnight.Tests
                     var state = game.Server.State.Player(10001)["ActivityTasks"]["101"];
                     Assert.Equal(6, (int)state["Stat"]["PayAmount"]);
                     Assert.True((bool)state["Reward"]["1001"]);
+                    Assert.True((long)game.Server.State.Player(10001)["MonthCard"]["DeadLine"] > GameServer.ServerState.Now + 29 * 86400);
                 }
+
+                // the month card it gave: its daily claim pays the row's reward
+                Assert.Equal(30, Client.Me.MonthCard.RemainDays);
+                CloseGetItem(game);
+                Game.Back("FirstRechargeDialog");
+                Launcher.Press("UI/Menu/TopRightBoard/List/DailyTask");
+                Transform row = null;
+                Assert.True(game.RunUntil(() => (row = DailyTaskDialog.instance?.scrollContent.transform.Find("9024")) != null));
+                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
+                UICamera.Notify(row.gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
+                Assert.Equal("完成任务：月卡", GetItemDialog.instance.labTitle.text);
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "730"));
+                lock (game.Server.State.Sync)
+                    Assert.True((bool)game.Server.State.Player(10001)["Today"]["DailyTask"]["Reward"]["9024"]);
             }
         }
 
@@ -569,6 +598,11 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Client.Task[4].State == TaskState.Completed));
                 Assert.Equal(TaskState.Doing, Client.Task[5].State);
                 Assert.Equal("0/1", Client.Task[5].ProgressStr);
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return game.Server.State.Player(10001)["Task"]["Stat"]["PaySpecial_6"] != null;
+                }));
                 lock (game.Server.State.Sync)
                 {
                     var stat = game.Server.State.Player(10001)["Task"]["Stat"];
