@@ -415,12 +415,8 @@ namespace GameServer
         /// </summary>
         private static int MonthCardDays(ServerState state, JsonNode itemID)
         {
-            foreach (var row in state.Table("Item"))
-            {
-                if ((int)row["ID"] == (int)itemID && (int)row["ItemType"] == 35)
-                    return (int)row["ItemParam"];
-            }
-            return 0;
+            var row = state.Row("Item", itemID);
+            return row != null && (int)row["ItemType"] == 35 ? (int)row["ItemParam"] : 0;
         }
 
         /// <summary>
@@ -439,12 +435,7 @@ namespace GameServer
         /// </summary>
         private static JsonArray TaskReward(ServerState state, JsonObject player, JsonObject tasks, JsonNode taskID)
         {
-            JsonNode task = null;
-            foreach (var row in state.Table("Task"))
-            {
-                if ((int)row["ID"] == (int)taskID)
-                    task = row;
-            }
+            JsonNode task = state.Row("Task", taskID);
             if (task == null)
                 throw new ActionError("任务不存在");
             var rewarded = Obj(tasks, "Reward");

@@ -35,8 +35,9 @@ namespace GameServer
             map["Bag.SellItem"] = (s, p) =>
             {
                 var player = Me(s);
-                var price = cfg["SellingPrice"][p[0].ToString()];
-                if (price == null)
+                var item = state.Row("Item", p[0]);
+                var price = item?["SellingPrice"];
+                if (!((bool?)item?["CanSell"] ?? false) || price == null)
                     throw new ActionError("该物品不可出售");
                 int left = TakeItem(player, p[0].ToString(), (int)p[1]);
                 var bag = Obj(player, "Bag");
@@ -84,7 +85,7 @@ namespace GameServer
                 var hero = heroes[id]?.AsObject();
                 if (hero != null && (int)hero["Rating"] >= rating)
                     throw new ActionError("已拥有此英雄");
-                string stoneID = SoulStoneID(cfg, id, rating);
+                string stoneID = SoulStoneID(state, id, rating);
                 int stones = TakeItem(player, stoneID, (int)unlock["SoulStone"]);
                 int gold = Pay(player, GoldID, (int)unlock["Gold"], "金币不足");
                 if (hero != null)
@@ -469,9 +470,10 @@ namespace GameServer
         /// The soul stone of a hero at a rating, as the client's HeroData.GetSoulStone takes it from the Hero row: the
         /// purple (7) or orange (11) one, else the hero's own.
         /// </summary>
-        private static string SoulStoneID(JsonNode cfg, string heroID, int rating)
+        private static string SoulStoneID(ServerState state, string heroID, int rating)
         {
-            return (cfg["HeroSoulStoneByRating"][rating.ToString()]?[heroID] ?? cfg["HeroSoulStone"][heroID]).ToString();
+            var hero = state.Row("Hero", JsonValue.Create(long.Parse(heroID)));
+            return (rating == 7 ? hero["SoulStonePurpleID"] : rating == 11 ? hero["SoulStoneOrangeID"] : hero["SoulStoneID"]).ToString();
         }
 
         /// <summary>
@@ -489,7 +491,7 @@ namespace GameServer
                 int days = MonthCardDays(state, item[0]);
                 if (days > 0)
                 {
-                    cards.Add(new JsonArray((int)item[0], (int)item[1], ExtendMonthCard(player, days * (int)item[1])));
+                    cards[item[0].ToString()] = new JsonArray((int)item[0], (int)item[1], ExtendMonthCard(player, days * (int)item[1]));
                     continue;
                 }
                 var card = cfg["HeroCards"]?[item[0].ToString()];
@@ -500,7 +502,7 @@ namespace GameServer
                 }
                 string heroID = card["Hero"].ToString();
                 var unlock = cfg["HeroUnlock"][heroID];
-                string stoneID = SoulStoneID(cfg, heroID, (int)card["Rating"]);
+                string stoneID = SoulStoneID(state, heroID, (int)card["Rating"]);
                 var heroes = Obj(player, "Hero");
                 var bag = Obj(player, "Bag");
                 for (int i = 0; i < (int)item[1]; i++)

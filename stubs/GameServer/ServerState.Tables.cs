@@ -21,6 +21,17 @@ namespace GameServer
             return tables[name].AsArray();
         }
 
+        /// <summary>The row of a client config table with the given ID, or null.</summary>
+        public JsonNode Row(string name, JsonNode id)
+        {
+            foreach (var row in Table(name))
+            {
+                if ((long)row["ID"] == (long)id)
+                    return row;
+            }
+            return null;
+        }
+
         /// <summary>The value of a key of the client's Misc table.</summary>
         public string Misc(string key)
         {
