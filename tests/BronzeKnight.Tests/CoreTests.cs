@@ -251,12 +251,8 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                EnterMainMenu(game);
-                Press(OpenOption(game), "ChangeID");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
-                Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
-
-                // nothing of the boards the logout destroys runs after it (the top bar read the cleared player)
+                // nothing of what the logout resets or destroys runs after it (the top bar read the cleared player; the
+                // modules not yet loaded on the start page)
                 var errors = new System.Collections.Generic.List<string>();
                 Application.LogCallback onLog = (text, stack, type) =>
                 {
@@ -264,6 +260,20 @@ namespace BronzeKnight.Tests
                         errors.Add(text);
                 };
                 Application.logMessageReceived += onLog;
+                // on the start page, before entering the game
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                Launcher.Press(Game.StartPage + "/ChangeID");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "是否需要切换账号？"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                Assert.Equal(0, LoginManager.Ins.UserID);
+
+                // and from the game
+                EnterMainMenu(game);
+                Press(OpenOption(game), "ChangeID");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
                 Launcher.Press(Notice + "/OK");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
                 Application.logMessageReceived -= onLog;

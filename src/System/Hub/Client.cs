@@ -51,6 +51,9 @@ namespace GameClient
 
         protected JObject infoJson;
         protected Dictionary<Type, ClientModule> modules = new Dictionary<Type, ClientModule>();
+        // 已载入配置表（InitData）和登陆数据（InitInfo）的模块：重置时只重置这些
+        protected HashSet<ClientModule> dataInited = new HashSet<ClientModule>();
+        protected HashSet<ClientModule> infoInited = new HashSet<ClientModule>();
 
         protected static T GetModule<T>() where T : ClientModule
         {
@@ -91,10 +94,16 @@ namespace GameClient
                 using (DbAccess db = OpenConfigDb())
                 {
                     foreach (var module in all)
+                    {
                         module.InitData(db);
+                        dataInited.Add(module);
+                    }
                 }
                 foreach (var module in all)
+                {
                     module.InitInfo(infoJson);
+                    infoInited.Add(module);
+                }
                 foreach (var module in all)
                     module.InitEnd();
                 Inited = true;
@@ -110,15 +119,17 @@ namespace GameClient
         }
 
         /// <summary>
-        /// 重置所有模块（登出或重新初始化）
+        /// 重置已初始化的模块（登出或重新初始化）：未进入游戏时没有要重置的
         /// </summary>
         public void Reset()
         {
             Inited = false;
             foreach (var module in GetComponents<ClientModule>())
             {
-                module.ResetInfo();
-                module.ResetData();
+                if (infoInited.Remove(module))
+                    module.ResetInfo();
+                if (dataInited.Remove(module))
+                    module.ResetData();
             }
             EventMgr.Reset();
         }
