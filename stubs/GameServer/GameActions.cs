@@ -16,6 +16,7 @@ namespace GameServer
             {
                 Bind(state, s, p);
                 var player = s.Player;
+                NewDay(state, player);
                 var today = player["Today"]?.AsObject();
                 if (today == null)
                     player["Today"] = today = new JsonObject();
@@ -473,6 +474,24 @@ namespace GameServer
             if ((int?)turn["LimitType"] == 1)
                 return (int?)Obj(player, "Today")["Turn"] ?? 0;
             return (int?)Obj(player, "Turntable")[turn["ID"].ToString()] ?? 0;
+        }
+
+        /// <summary>
+        /// A new Today (the new player's, fresh counts) when the player's falls before the last day line (Misc DaytimeLine,
+        /// the hour the client's day changes at); a Today without a time is the seed's, this day's.
+        /// </summary>
+        public static void NewDay(ServerState state, JsonObject player)
+        {
+            long time = (long?)player["Today"]?["LoginTime"] ?? 0;
+            DateTime now = DateTime.Now;
+            DateTime line = now.Date.AddHours((int)state.Config["DaytimeLine"]);
+            if (now < line)
+                line = line.AddDays(-1);
+            if (time == 0 || time >= new DateTimeOffset(line).ToUnixTimeSeconds())
+                return;
+            var today = state.Root["NewPlayer"]["Today"].DeepClone();
+            today["LoginTime"] = ServerState.Now;
+            player["Today"] = today;
         }
 
         private static JsonObject Me(Session s)

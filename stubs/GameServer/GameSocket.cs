@@ -75,6 +75,9 @@ namespace GameServer
                 reply["Code"] = 0;
                 lock (state.Sync)
                 {
+                    // a request after the day line starts the player's new day
+                    if (session.Player != null)
+                        GameActions.NewDay(state, session.Player);
                     reply["Msg"] = action(session, args);
                 }
             }

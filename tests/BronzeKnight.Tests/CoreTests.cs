@@ -304,6 +304,9 @@ namespace BronzeKnight.Tests
                 {
                     game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 5, ["Time"] = GameServer.ServerState.Now };
                     game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                    // the buy of the day before (the last login a day and more ago): this login starts a new day
+                    game.Server.State.Players["10001"]["Today"]["BuyStamina"] = 1;
+                    game.Server.State.Players["10001"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 86400 - 3600;
                 }
                 EnterMainMenu(game);
                 // sweeping a level without the stamina for it
@@ -343,6 +346,14 @@ namespace BronzeKnight.Tests
                 Assert.Equal(0, Client.Me.Stamina.TodayBuyTimes);
                 game.RunUntil(() => false, 3);
                 Assert.Equal(1, overDays);
+
+                // the server's day changes at the same line (its Today is of the day before now): the next buy is the new day's first
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 86400 - 3600;
+                Client.Me.Stamina.BuyStamina();
+                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
             }
         }
 
