@@ -151,8 +151,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The update check's answer from Update = {VersionCode, Url, Info, PatchInfo, Patches: [{Name, Version, Text}]}: an older
-        /// package goes to the full package (Url); a package of this version gets the patches newer than the one it has.
+        /// The update check's answer from Update = {VersionCode, Url, Info, PatchInfo, Patches: [{Name, Version, Text}], IsInReview}: an older
+        /// package goes to the full package (Url); a package of this version gets the patches newer than the one it has, or
+        /// none and whether the version is in review (its players log in by quick login).
         /// </summary>
         private static JsonObject Update(ServerState state, IFormCollection form, string host)
         {
@@ -171,7 +172,7 @@ namespace GameServer
                 patches.Add(new JsonObject { ["Name"] = patch["Name"].ToString(), ["Version"] = (int)patch["Version"], ["Url"] = host + "/patch/" + patch["Name"], ["Size"] = bytes });
             }
             if (patches.Count == 0)
-                return new JsonObject { ["Type"] = "None", ["IsInReview"] = false };
+                return new JsonObject { ["Type"] = "None", ["IsInReview"] = (bool?)update["IsInReview"] ?? false };
             return new JsonObject { ["Type"] = "Patch", ["Info"] = update["PatchInfo"]?.DeepClone(), ["Size"] = size / 1024f, ["Patches"] = patches };
         }
 

@@ -48,6 +48,21 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Review_mode_logs_in_a_new_guest_by_quick_login_and_reaches_the_main_menu()
+        {
+            using (var game = new Game(null, state => state.Root["Update"]["IsInReview"] = true))
+            {
+                // no login page: the start page comes with the quick login's account
+                Assert.False(Launcher.IsShown(Game.LoginPage));
+                game.StartGame();
+                Assert.Equal("10005", Client.Me.PlayerID);
+                lock (game.Server.State.Sync)
+                    Assert.Equal("guest10005", game.Server.State.FindAccount("user_id", "10005")["username"].ToString());
+                Assert.Equal("guest10005", LoginManager.Ins.CachedUserName);
+            }
+        }
+
+        [Fact]
         public void Skill_points_come_back_with_time_and_the_server_takes_them_for_an_upgrade()
         {
             const string board = "UI/Menu/CharacterBoard";

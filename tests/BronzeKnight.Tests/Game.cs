@@ -54,7 +54,8 @@ namespace BronzeKnight.Tests
             UIInfo.BattleLevel = null;
             typeof(LoginManager).GetField("ins", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Launcher.Boot();
-            Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage), 30), "login page");
+            // (the start page, when the login needs no page: review mode's quick login, a channel SDK's login)
+            Assert(Launcher.RunUntil(() => Launcher.IsShown(LoginPage) || Launcher.IsShown(StartPage), 30), "login page");
         }
 
         public void Login(string user, string password)
@@ -70,6 +71,14 @@ namespace BronzeKnight.Tests
         public void EnterGame(string user = "test", string password = "123456")
         {
             Login(user, password);
+            StartGame();
+        }
+
+        /// <summary>
+        /// From the start page (logged in) to the main menu.
+        /// </summary>
+        public void StartGame()
+        {
             Assert(Launcher.RunUntil(() => Launcher.IsShown(StartPage) && Client.Network.NowServer != null, 30), "start page");
             Launcher.Press(StartPage + "/StartButton");
             Assert(Launcher.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60), "main menu");
