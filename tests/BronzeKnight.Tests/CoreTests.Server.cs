@@ -63,6 +63,38 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Channel_SDK_login_reaches_the_main_menu_and_after_a_logout_its_login_page_logs_in_again()
+        {
+            // the channel SDK's login turned on in the Config the client reads at launch
+            string config = Path.Combine(Application.streamingAssetsPath, ModConfig.FileName);
+            string text = File.ReadAllText(config);
+            try
+            {
+                using (var game = new Game(_ => File.WriteAllText(config, text.Replace("\"IsThirdLogin\": false", "\"IsThirdLogin\": true"))))
+                {
+                    // no login page: the SDK answered with its account, the server's account of that openid
+                    Assert.False(Launcher.IsShown(Game.LoginPage));
+                    game.StartGame();
+                    int user = LoginManager.Ins.UserID;
+                    lock (game.Server.State.Sync)
+                        Assert.Equal(SystemInfo.deviceUniqueIdentifier, game.Server.State.FindAccount("user_id", user.ToString())["openid"].ToString());
+
+                    Press(OpenOption(game), "Logout");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "是否确定注销登录？"));
+                    Launcher.Press(Notice + "/OK");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/SDKLoginPage"), 30));
+                    Launcher.Press("UI/Load/SDKLoginPage/LoginButton");
+                    game.StartGame();
+                    Assert.Equal(user, LoginManager.Ins.UserID);
+                }
+            }
+            finally
+            {
+                File.WriteAllText(config, text);
+            }
+        }
+
+        [Fact]
         public void Skill_points_come_back_with_time_and_the_server_takes_them_for_an_upgrade()
         {
             const string board = "UI/Menu/CharacterBoard";

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace UI
 {
     /// <summary>
-    /// SDK登陆页的登陆按钮：显示登陆页，点击后关闭页面并开始SDK登陆
+    /// SDK登陆页的登陆按钮：显示登陆页，点击后关闭页面并开始SDK登陆（选择登陆页上的：直接SDK登陆）
     /// </summary>
     public class SDKLoginButton : MonoBehaviour
     {
@@ -22,7 +22,12 @@ namespace UI
             Action action = onLogin;
             onLogin = null;
             if (action != null)
+            {
                 action();
+                return;
+            }
+            MainNGUIController.Instance.ShowWaiting();
+            SDKManager.Login();
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Java side of the channel SDK (com.cyvezo.SDKManager: login, pay, device) that the game
-// reaches through AndroidJavaObject. There is no channel account or store here: SDK login and logout answer
-// through the user callback, and an order is never paid unless a test itself calls SetPaidForTests(true);
+// reaches through AndroidJavaObject. There is no channel account or store here: SDK login answers through the
+// user callback with this device's id as the channel account (the account server's openid), logout too, and
+// an order is never paid unless a test itself calls SetPaidForTests(true);
 // such an order is then held as paid (getPaidOrder: [channel, {cpOrderID: productID}]) until consumed.
 using System.Collections.Generic;
 using System.Text.Json;
@@ -19,6 +20,7 @@ namespace com.cyvezo
         private string orderObject;
         private string orderMethod;
         private string clipboard;
+        private bool logined;
         private readonly JsonObject paidOrders = new JsonObject();
 
         public static SDKManager getInstance()
@@ -72,19 +74,21 @@ namespace com.cyvezo
 
         public bool isSupport(string method) { return method == "GetPaidOrder" || method == "ConsumeOrder"; }
 
-        public bool isLogined() { return false; }
+        public bool isLogined() { return logined; }
 
         public string getValue(string key, string def) { return def; }
 
         public void login()
         {
-            Log("login: no channel account service");
-            Send(userObject, userMethod, "LoginFailed", "no channel account service");
+            Log("login: the device's account");
+            logined = true;
+            Send(userObject, userMethod, "LoginSuccess", getDeviceID());
         }
 
         public void logout()
         {
             Log("logout");
+            logined = false;
             Send(userObject, userMethod, "LogoutSuccess", string.Empty);
         }
 
