@@ -286,8 +286,10 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "500"));
 
-                // logging out takes the player there too
-                Press(OpenOption(game), "Logout");
+                // logging out (the button says so) takes the player there too
+                GameObject option = OpenOption(game);
+                Assert.Equal("注销登录", Text(option, "Logout/Label"));
+                Press(option, "Logout");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "是否确定注销登录？"));
                 Launcher.Press(Notice + "/OK");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
