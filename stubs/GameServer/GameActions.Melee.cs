@@ -7,7 +7,7 @@ namespace GameServer
 {
     public static partial class GameActions
     {
-        // Player "Melee": {YesterdayHighScore, YesterdayRanking, Ranking, Logs: [{Time, Score, Ranking}]}; today "Melee_HighScore", "Melee_TotalScore", "Melee_Played",
+        // Player "Melee": {YesterdayHighScore, YesterdayRanking, Logs: [{Time, Score, Ranking}]}; today "Melee_HighScore", "Melee_TotalScore", "Melee_Played",
         // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]}, "MeleeCoinItemID"; robots are drawn from "ArenaEnemies".
         private static void AddMelee(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
@@ -19,8 +19,12 @@ namespace GameServer
                 return new JsonArray((int?)m["YesterdayHighScore"] ?? 0, (int?)m["YesterdayRanking"] ?? 0,
                     (int?)Obj(player, "Today")["Melee_HighScore"] ?? 0);
             };
-            // Msg = [today's ranking, 0 for none]
-            map["Melee.GetNowRanking"] = (s, p) => new JsonArray((int?)Obj(Me(s), "Melee")["Ranking"] ?? 0);
+            // Msg = [today's ranking by today's high score, 0 for none]
+            map["Melee.GetNowRanking"] = (s, p) =>
+            {
+                Me(s);
+                return new JsonArray(MeleeRanked(state).IndexOf(s.UserID.ToString()) + 1);
+            };
             // P = [[heroID, ...]]; Msg = [all alive, [dead heroID, ...]]
             map["Melee.CheckHero"] = (s, p) =>
             {
@@ -54,12 +58,8 @@ namespace GameServer
             // Msg = [my ranking or 0, [card + Melee {Rank, Score}, ...]] by today's high score
             map["Melee.GetLeaderBoard"] = (s, p) =>
             {
-                var ids = new List<string>();
-                foreach (var kv in state.Players)
-                    if (((int?)Obj(kv.Value.AsObject(), "Today")["Melee_HighScore"] ?? 0) > 0)
-                        ids.Add(kv.Key);
+                var ids = MeleeRanked(state);
                 Func<string, int> score = id => (int)Obj(state.Players[id].AsObject(), "Today")["Melee_HighScore"];
-                ids.Sort((a, b) => score(b).CompareTo(score(a)));
                 var list = new JsonArray();
                 int mine = 0;
                 for (int i = 0; i < ids.Count && i < LeaderBoardLimit; i++)
@@ -104,6 +104,18 @@ namespace GameServer
                 bag[goldID] = ((int?)bag[goldID] ?? 0) + gold;
                 return new JsonArray((int)today["Melee_HighScore"], coin, (int)bag[coinID], gold, (int)bag[goldID], (int)today["Melee_TotalScore"]);
             };
+        }
+
+        /// <summary>The players with a high score today, the best first.</summary>
+        private static List<string> MeleeRanked(ServerState state)
+        {
+            var ids = new List<string>();
+            foreach (var kv in state.Players)
+                if (((int?)Obj(kv.Value.AsObject(), "Today")["Melee_HighScore"] ?? 0) > 0)
+                    ids.Add(kv.Key);
+            Func<string, int> score = id => (int)Obj(state.Players[id].AsObject(), "Today")["Melee_HighScore"];
+            ids.Sort((a, b) => score(b).CompareTo(score(a)));
+            return ids;
         }
     }
 }

@@ -219,16 +219,20 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                 {
-                    Player(game)["Melee"] = JsonNode.Parse("{\"Ranking\": 5}");
+                    // today's best brawl scored 50, a player above with 150, one below with 20: the live ranking is 2nd
+                    Player(game)["Today"]["Melee_HighScore"] = 50;
+                    game.Server.State.Players["10002"]["Today"]["Melee_HighScore"] = 150;
+                    game.Server.State.Players["10003"]["Today"]["Melee_HighScore"] = 20;
                     Player(game)["Bag"]["4"] = 350;
                 }
                 game.EnterGame();
                 Game.Tap("Melee");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter") && Client.Melee.TodayRanking == 5));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter") && Client.Melee.TodayRanking == 2));
 
                 Launcher.Press(Melee + "/RuleButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.MeleeRule));
-                Assert.Equal("你的实时角斗场排名是5名，保持当前的排名（第3至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.Equal("你的实时角斗场排名是2名，保持当前的排名（第2名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.Equal("50", game.Text(Rule + "/Best/Score"));
                 Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
                 Assert.True(Launcher.IsShown(Rule + "/Rewards/Tip0/Item3"));
                 Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip1/Item3"));

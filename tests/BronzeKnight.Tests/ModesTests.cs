@@ -643,13 +643,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 54000;
-                lock (game.Server.State.Sync)
-                {
-                    // ten hours ago for three hours: the income up to its end, 180 minutes of silver (20 a minute)
-                    game.Server.State.Root["Mines"]["112"]["StartTime"] = start;
-                    game.Server.State.Root["Mines"]["112"]["EndTime"] = start + 10800;
-                }
+                // the seeded silver mine was held for its three hours: the income up to its end, 180 minutes of silver (20 a minute)
                 EnterBattleReady(game);
                 OpenMine(game);
                 Launcher.Press(Mine + "/Mines/Mine1");
