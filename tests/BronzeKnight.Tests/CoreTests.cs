@@ -251,12 +251,8 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                EnterMainMenu(game);
-                Press(OpenOption(game), "ChangeID");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
-                Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
-
-                // nothing of the boards the logout destroys runs after it (the top bar read the cleared player)
+                // nothing of what the logout resets or destroys runs after it (the top bar read the cleared player; the
+                // modules not yet loaded on the start page)
                 var errors = new System.Collections.Generic.List<string>();
                 Application.LogCallback onLog = (text, stack, type) =>
                 {
@@ -264,6 +260,20 @@ namespace BronzeKnight.Tests
                         errors.Add(text);
                 };
                 Application.logMessageReceived += onLog;
+                // on the start page, before entering the game
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                Launcher.Press(Game.StartPage + "/ChangeID");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "是否需要切换账号？"));
+                Launcher.Press(Notice + "/OK");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
+                Assert.Equal(0, LoginManager.Ins.UserID);
+
+                // and from the game
+                EnterMainMenu(game);
+                Press(OpenOption(game), "ChangeID");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Notice)));
+                Assert.Equal("是否需要切换账号？", game.Text(Notice + "/Text"));
                 Launcher.Press(Notice + "/OK");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
                 Application.logMessageReceived -= onLog;
@@ -276,8 +286,10 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "500"));
 
-                // logging out takes the player there too
-                Press(OpenOption(game), "Logout");
+                // logging out (the button says so) takes the player there too
+                GameObject option = OpenOption(game);
+                Assert.Equal("注销登录", Text(option, "Logout/Label"));
+                Press(option, "Logout");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Notice) && game.Text(Notice + "/Text") == "是否确定注销登录？"));
                 Launcher.Press(Notice + "/OK");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Game.LoginPage), 30));
@@ -294,6 +306,9 @@ namespace BronzeKnight.Tests
                 {
                     game.Server.State.Player(10001)["Stamina"] = new System.Text.Json.Nodes.JsonObject { ["Value"] = 5, ["Time"] = GameServer.ServerState.Now };
                     game.Server.State.Players["10001"]["Campaign"]["Info"] = System.Text.Json.Nodes.JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                    // the buy of the day before (the last login a day and more ago): this login starts a new day
+                    game.Server.State.Players["10001"]["Today"]["BuyStamina"] = 1;
+                    game.Server.State.Players["10001"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 86400 - 3600;
                 }
                 EnterMainMenu(game);
                 // sweeping a level without the stamina for it
@@ -333,6 +348,14 @@ namespace BronzeKnight.Tests
                 Assert.Equal(0, Client.Me.Stamina.TodayBuyTimes);
                 game.RunUntil(() => false, 3);
                 Assert.Equal(1, overDays);
+
+                // the server's day changes at the same line (its Today is of the day before now): the next buy is the new day's first
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 86400 - 3600;
+                Client.Me.Stamina.BuyStamina();
+                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
             }
         }
 
