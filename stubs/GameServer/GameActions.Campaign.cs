@@ -23,9 +23,10 @@ namespace GameServer
                 var player = Me(s);
                 var cfg = CampaignConfig(state, p[0]);
                 CheckPlayLimit(player, cfg, p[0], 1);
-                var stamina = Stamina(state, player);
-                if ((int)stamina["Value"] < (int?)cfg["EnterStamina"])
+                int enter = (int?)cfg["EnterStamina"] ?? 0;
+                if ((int)Stamina(state, player)["Value"] < enter)
                     throw new ActionError("体力不足");
+                var stamina = SpendStamina(state, player, enter - WinStamina(enter));
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
             };
             // P = [mapID, clearRank, gold, [[itemID, amount], ...]];
@@ -34,7 +35,7 @@ namespace GameServer
             {
                 var player = Me(s);
                 var cfg = CampaignConfig(state, p[0]);
-                var stamina = SpendStamina(state, player, (int?)cfg["EnterStamina"] ?? 0);
+                var stamina = SpendStamina(state, player, WinStamina((int?)cfg["EnterStamina"] ?? 0));
                 var info = Obj(Obj(Obj(player, "Campaign"), "Info"), p[0].ToString());
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
                 var me = player["Player"];
@@ -43,7 +44,7 @@ namespace GameServer
                 var teamLevels = state.Config["PlayerLevelExp"].AsArray();
                 while ((int)me["Level"] < teamLevels.Count && (int)me["Exp"] >= (int)teamLevels[(int)me["Level"] - 1])
                     me["Level"] = (int)me["Level"] + 1;
-                var heroLevels = RewardHeroExp(player, cfg);
+                var heroLevels = RewardHeroExp(state, player, Arr(Obj(player, "Campaign"), "Team"), (int?)cfg["RewardHeroExp"] ?? 0);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 int played = AddPlayed(player, p[0], 1);
@@ -192,20 +193,25 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A won level's hero exp to each hero of the campaign team; [[heroLevel, heroExp], ...]
+        /// A won level's hero exp to each hero of the team, who levels up by it; [[heroLevel, heroExp] or null per team slot]
         /// </summary>
-        private static JsonArray RewardHeroExp(JsonObject player, JsonNode cfg)
+        private static JsonArray RewardHeroExp(ServerState state, JsonObject player, JsonArray team, int exp)
         {
             var heroLevels = new JsonArray();
-            foreach (var id in Arr(Obj(player, "Campaign"), "Team"))
+            foreach (var id in team)
             {
                 var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
-                if (hero == null)
-                    continue;
-                hero["Exp"] = ((int?)hero["Exp"] ?? 0) + ((int?)cfg["RewardHeroExp"] ?? 0);
-                heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
+                heroLevels.Add(hero == null ? null : AddHeroExp(state, player, hero, exp));
             }
             return heroLevels;
+        }
+
+        /// <summary>
+        /// The part of a level's stamina taken at the win, as the client takes it (CampaignInfo.GameWin); the rest is taken at the start.
+        /// </summary>
+        private static int WinStamina(int enterStamina)
+        {
+            return enterStamina * 5 / 6;
         }
 
         private static int AddGold(JsonObject player, int amount)

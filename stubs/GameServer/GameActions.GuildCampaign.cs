@@ -103,7 +103,7 @@ namespace GameServer
                 today["GuildCampaign_Played"] = played;
                 var info = player["Player"];
                 info["Exp"] = ((int?)info["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
-                var heroLevels = RewardHeroExp(player, cfg);
+                var heroLevels = RewardHeroExp(state, player, Arr(Obj(player, "Campaign"), "Team"), (int?)cfg["RewardHeroExp"] ?? 0);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);

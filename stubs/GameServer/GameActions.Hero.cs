@@ -20,15 +20,8 @@ namespace GameServer
                 var player = Me(s);
                 var hero = MyHero(player, p[1]);
                 int left = TakeItem(player, p[0].ToString(), (int)p[2]);
-                var levels = cfg["HeroLevelExp"].AsArray();
-                int maxLevel = Math.Max((int)player["Player"]["Level"], 10);
-                int exp = Math.Min((int)hero["Exp"] + (int)p[2] * (int)cfg["ExpPotion"][p[0].ToString()], (int)levels[maxLevel - 1]);
-                int level = 1;
-                while (level < maxLevel && exp >= (int)levels[level - 1])
-                    level++;
-                hero["Exp"] = exp;
-                hero["Level"] = level;
-                return new JsonArray(level, left, exp);
+                var gained = AddHeroExp(state, player, hero, (int)p[2] * (int)cfg["ExpPotion"][p[0].ToString()]);
+                return new JsonArray((int)gained[0], left, (int)gained[1]);
             };
 
             // P = [itemID, amount]; Msg = [items left, gold]
@@ -576,6 +569,23 @@ namespace GameServer
         {
             return Restored(player, "SkillPoint", (int)Vip(state, player, "SkillPointMax"),
                 (int)((int)state.Config["SpRestoreTime"] * Vip(state, player, "SpRestoreRate")));
+        }
+
+        /// <summary>
+        /// Exp to a hero, as the client's HeroLevel takes it: up to the hero level cap (the team level, at least 10), his level
+        /// raised as his exp passes each level's total (Config HeroLevelExp = table HeroLevel.Exp); [level, exp]
+        /// </summary>
+        private static JsonArray AddHeroExp(ServerState state, JsonObject player, JsonNode hero, int exp)
+        {
+            var levels = state.Config["HeroLevelExp"].AsArray();
+            int maxLevel = Math.Max((int)player["Player"]["Level"], 10);
+            int total = Math.Min(((int?)hero["Exp"] ?? 0) + exp, (int)levels[maxLevel - 1]);
+            int level = (int)hero["Level"];
+            while (level < maxLevel && total >= (int)levels[level - 1])
+                level++;
+            hero["Exp"] = total;
+            hero["Level"] = level;
+            return new JsonArray(level, total);
         }
     }
 }

@@ -23,9 +23,10 @@ namespace GameServer
                 var player = Me(s);
                 var cfg = TrialConfig(state, p[0]);
                 TrialPlayed(state, player, cfg, 1, false);
-                var stamina = Stamina(state, player);
-                if ((int)stamina["Value"] < (int)cfg["EnterStamina"])
+                int enter = (int)cfg["EnterStamina"];
+                if ((int)Stamina(state, player)["Value"] < enter)
                     throw new ActionError("体力不足");
+                var stamina = SpendStamina(state, player, enter - WinStamina(enter));
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"]);
             };
             // P = [mapID, clearRank, gold, [[itemID, amount], ...]];
@@ -35,23 +36,12 @@ namespace GameServer
                 var player = Me(s);
                 var cfg = TrialConfig(state, p[0]);
                 int played = TrialPlayed(state, player, cfg, 1, true);
-                var stamina = SpendStamina(state, player, (int)cfg["EnterStamina"]);
+                var stamina = SpendStamina(state, player, WinStamina((int)cfg["EnterStamina"]));
                 var info = Obj(Obj(Obj(player, "Trial"), "Info"), p[0].ToString());
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
                 var me = player["Player"];
                 me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"];
-                var heroLevels = new JsonArray();
-                foreach (var id in Obj(Obj(player, "Trial"), "Team")[cfg["Chapter"].ToString()]?.AsArray() ?? new JsonArray())
-                {
-                    var hero = Obj(player, "Hero")[id?.ToString() ?? ""];
-                    if (hero == null)
-                    {
-                        heroLevels.Add(null);
-                        continue;
-                    }
-                    hero["Exp"] = ((int?)hero["Exp"] ?? 0) + (int)cfg["RewardHeroExp"];
-                    heroLevels.Add(new JsonArray((int)hero["Level"], (int)hero["Exp"]));
-                }
+                var heroLevels = RewardHeroExp(state, player, Obj(Obj(player, "Trial"), "Team")[cfg["Chapter"].ToString()]?.AsArray() ?? new JsonArray(), (int)cfg["RewardHeroExp"]);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], heroLevels, gold, items, played);
