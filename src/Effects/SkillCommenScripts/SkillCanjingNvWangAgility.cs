@@ -25,6 +25,7 @@ namespace Game
             {
                 item.skillObject = specilAttackSkill;
                 item.args = new float?[2]{0,appendDamage.Value(skillBase)};
+                item.skillInfo.args = item.args; // a blow prepared before the dance strikes as a mirror blade too
             }
         }
 
