@@ -72,27 +72,56 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Campaign_level_1_3_is_won_in_auto_fight_and_the_victory_board_leads_back_to_the_map()
+        public void Campaign_level_2_5_is_won_in_auto_fight_the_knight_levels_up_and_the_victory_board_shows_the_gains_and_leads_back_to_the_map()
         {
             using (var game = new Game())
             {
-                Train(game, 5, 101, 102);
+                lock (game.Server.State.Sync)
+                {
+                    // the knight 50 exp short of level 6 (HeroLevel 5: 2500), the ranger at the start of level 5
+                    game.Server.State.Players["10001"]["Hero"]["1001"]["Exp"] = 2450;
+                    game.Server.State.Players["10001"]["Hero"]["1002"]["Exp"] = 1600;
+                }
+                Train(game, 5, 101, 102, 103, 201, 202, 203, 204);
                 Game.Tap("Adventure");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Adventure + "/Right/Levels/Level2") && game.Text(Adventure + "/Right/Levels/Level2/Title") == "1-3 巨魔洞口"));
-                Launcher.Press(Adventure + "/Right/Levels/Level2");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Adventure + "/Right/Levels/Level4") && game.Text(Adventure + "/Right/Levels/Level4/Title") == "2-5 萨满祭坛"));
+                Assert.Equal("普通", game.Text(Adventure + "/Tags/Normal/Label"));
+                Assert.Equal("精英", game.Text(Adventure + "/Tags/Elite/Label"));
+                Launcher.Press(Adventure + "/Right/Levels/Level4");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton")));
                 Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton");
                 Fight(game, "UI/Menu/AdventurePlayBoard");
+                Assert.Equal("1/1", game.Text("UI/Menu/AdventurePlayBoard/Play/Wave"));
 
                 EndsOn(game, MenuType.Victory);
+                Assert.True(game.Find("UI/Menu/VictoryBoard/Stars/Star0").activeSelf);
                 lock (game.Server.State.Sync)
-                    Assert.True((int)game.Server.State.Players["10001"]["Campaign"]["Info"]["103"]["ClearRank"] > 0);
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(Client.Campaign[205].ClearRank, (int)player["Campaign"]["Info"]["205"]["ClearRank"]);
+                    Assert.True(Client.Campaign[205].ClearRank > 0);
+                    // the level's 6 stamina: a sixth at the start, the rest at the win
+                    Assert.Equal((int)Client.Me.Stamina.MaxValue - 6, (int)player["Stamina"]["Value"]);
+                    Assert.Equal(6, (int)player["Hero"]["1001"]["Level"]);
+                    Assert.Equal(2550, (int)player["Hero"]["1001"]["Exp"]);
+                }
+                Assert.Equal((int)Client.Me.Stamina.MaxValue - 6, Client.Me.Stamina.NowValue);
+                Assert.Equal(6, (int)Client.Hero[1001].MyInfo.Level);
                 // the drop chest opens and lays what dropped on the board, the gold among it
                 var drops = Client.Game.GameInfo.Reward.GetDroppedItemsList();
                 Transform items = game.Find("UI/Menu/VictoryBoard/Items").transform;
                 Assert.True(game.RunUntil(() => !Launcher.IsShown("UI/Menu/VictoryBoard/Box") && items.childCount == drops.Count, 10), "drops laid out");
                 Assert.Contains(items.GetComponentsInChildren<VictoryGoodsItem>(), item => item.labName.text == "金币"
                     && item.itemIcon.labAmount.text == "x" + drops.Find(drop => drop.Data.ID == 1).Amount);
+                // then the team's and the heroes' gains count up: the level's 8 team exp and 100 hero exp, the gold, the knight's new level
+                const string Board = "UI/Menu/VictoryBoard/";
+                Assert.True(game.RunUntil(() => game.Text(Board + "Heros/Hero0/AddExp") == "+100", 5), "gains shown");
+                Assert.Equal("+8", game.Text(Board + "AddExp"));
+                Assert.Equal("+" + (int)Client.Game.GameInfo.Reward.GoldReward, game.Text(Board + "AddGold"));
+                Assert.Equal("+100", game.Text(Board + "Heros/Hero1/AddExp"));
+                Assert.Equal("6", game.Text(Board + "Heros/Hero0/Level"));
+                Assert.True(Launcher.IsShown(Board + "Heros/Hero0/LvUp"));
+                Assert.Equal("5", game.Text(Board + "Heros/Hero1/Level"));
                 Back(game, "UI/Menu/VictoryBoard", MenuType.Adventure);
             }
         }
@@ -127,19 +156,39 @@ namespace BronzeKnight.Tests
             const string Arena = "UI/Menu/ArenaBoard";
             using (var game = new Game())
             {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
                 Train(game, 20);
                 Game.Tap("Arena");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/Enemys/Enemy0/Active") && game.Text(Arena + "/Enemys/Enemy0/Active/Icon/Name") == "铁壁"));
+                Assert.Equal("1", game.Text(Arena + "/Enemys/Enemy0/Active/Ranking"));
                 Launcher.Press(Arena + "/Enemys/Enemy0/Active/FightButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Prepare + "/SaveButton/Label")));
+                Assert.Equal("开始战斗", game.Text(Prepare + "/SaveButton/Label"));
                 Fight(game, "UI/Menu/ArenaPlayBoard");
+                // the opponent's portrait turns the camera to his hero
+                Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
+                Launcher.Press("UI/Menu/ArenaPlayBoard/Play/Team1/Hero0");
+                Assert.Same(global::Game.ArenaEnemy.arenaEnemies[0], LTHCamera.instance.targetCharacter);
 
                 EndsOn(game, MenuType.ArenaVictory);
+                const string Best = "UI/Dialog/Panel0/ArenaBestRankingDialog";
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaBestRanking), "best ranking");
-                Assert.Equal("1", game.Text("UI/Dialog/Panel0/ArenaBestRankingDialog/Now"));
-                lock (game.Server.State.Sync)
-                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Arena"]["Ranking"]);
-                Back(game, "UI/Dialog/Panel0/ArenaBestRankingDialog", MenuType.Arena);
+                Assert.Equal("6", game.Text(Best + "/History"));
+                Assert.Equal("1", game.Text(Best + "/Now"));
+                Assert.Equal("5", game.Text(Best + "/Reward"));
+                Back(game, Best, MenuType.Arena);
                 Assert.True(game.RunUntil(() => game.Text(Arena + "/Ranking") == "1"));
+                Assert.Equal(1, Client.Arena.Ranking);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(1, (int)player["Arena"]["Ranking"]);
+                    Assert.Equal(1, (int)player["Today"]["Arena_Played"]);
+                    Assert.Equal(505, (int)player["Bag"]["2"]);
+                    // the beaten opponent takes the player's old place
+                    Assert.Equal(8, (int)game.Server.State.Root["ArenaEnemies"][0]["Ranking"]);
+                }
             }
         }
 
@@ -147,24 +196,38 @@ namespace BronzeKnight.Tests
         public void Trials_the_supply_trial_is_won_in_auto_fight_and_the_victory_board_leads_back_to_the_trials()
         {
             const string Treasure = "UI/Menu/TreasureBoard";
+            const string Map = "UI/Dialog/Panel0/TrialsMapInfoDialog";
+            const string Levels = "UI/Dialog/Panel1/TrialsLevelDialog";
             using (var game = new Game())
             {
                 Train(game, 12);
                 Game.Tap("Treasere");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Treasure + "/Maps/Map0") && game.Text(Treasure + "/Maps/Map0/Name") == "补给试炼"));
                 Launcher.Press(Treasure + "/Maps/Map0");
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/TrialsMapInfoDialog/EnterButton")));
-                Launcher.Press("UI/Dialog/Panel0/TrialsMapInfoDialog/EnterButton");
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/TrialsLevelDialog/Scroll/List/TrialsLevelItem")));
-                Launcher.Press("UI/Dialog/Panel1/TrialsLevelDialog/Scroll/List/TrialsLevelItem");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Map + "/EnterButton")));
+                Assert.Equal("击败守卫，夺取补给金币。\n", game.Text(Map + "/Describe"));
+                Assert.Equal(1, game.Find(Map + "/Scroll/List").transform.childCount);
+                Launcher.Press(Map + "/EnterButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Levels + "/Scroll/List/TrialsLevelItem")));
+                Assert.Equal("6", game.Text(Levels + "/StaminaCost"));
+                Assert.Contains("2[-][/c]次", game.Text(Levels + "/FightTimes"));
+                Launcher.Press(Levels + "/Scroll/List/TrialsLevelItem");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel2/GameLevelInfoDialog/StartButton")));
                 Launcher.Press("UI/Dialog/Panel2/GameLevelInfoDialog/StartButton");
                 Fight(game, "UI/Menu/AdventurePlayBoard");
+                Assert.Equal(GameMode.Trial, Client.Game.Mode);
 
                 EndsOn(game, MenuType.Victory);
-                lock (game.Server.State.Sync)
-                    Assert.True((int)game.Server.State.Players["10001"]["Trial"]["Info"]["101"]["ClearRank"] > 0);
+                Assert.True(game.RunUntil(() => Client.Trial[101].ClearRank > 0));
+                Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
                 Back(game, "UI/Menu/VictoryBoard", MenuType.Treasure);
+                lock (game.Server.State.Sync)
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal("[1001,1002,null]", player["Trial"]["Team"]["1"].ToJsonString());
+                    Assert.Equal(Client.Trial[101].ClearRank, (int)player["Trial"]["Info"]["101"]["ClearRank"]);
+                    Assert.Equal(1, (int)player["Today"]["Trial_1_Played"]);
+                }
             }
         }
 
@@ -200,19 +263,32 @@ namespace BronzeKnight.Tests
             const string Glory = "UI/Menu/GloryBoard";
             using (var game = new Game())
             {
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
                 Train(game, 20);
                 Game.Tap("Glory");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Glory) && game.Text(Glory + "/Integral/Score") == "积分：0" && Client.Glory.Team != null));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Glory) && game.Text(Glory + "/Integral/Score") == "积分：990" && Client.Glory.Team != null));
+                Assert.Equal("第一赛季", game.Text(Glory + "/Rank/Season"));
+                Assert.Equal("距离下一段位还差10分", game.Text(Glory + "/Integral/ScoreTip"));
                 Launcher.Press(Glory + "/Rank/Map");
                 AutoFight(game, "UI/Menu/GloryPlayBoard");
+                Assert.Equal(GameMode.Glory, Client.Game.Mode);
+                Assert.Equal("测试玩家", game.Text("UI/Menu/GloryPlayBoard/Play/Team0/Name"));
 
                 EndsOn(game, MenuType.GloryVictory);
                 const string Best = "UI/Dialog/Panel0/GloryBestRankingDialog";
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.HonorgroundBestRanking && game.Text(Best + "/Now") == "30"), "new score");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.HonorgroundBestRanking && game.Text(Best + "/Now") == "1020"), "new score");
+                Assert.Equal("30", game.Text(Best + "/Add"));
+                Assert.Equal(2, (int)Client.Glory.Grade); // silver from 1000 on
                 lock (game.Server.State.Sync)
-                    Assert.Equal(30, (int)game.Server.State.Players["10001"]["Glory"]["Score"]);
+                {
+                    var player = game.Server.State.Players["10001"];
+                    Assert.Equal(1020, (int)player["Glory"]["Score"]);
+                    Assert.Equal(1, (int)player["Today"]["Glory_Played"]);
+                    Assert.Equal(1, (int)player["Glory"]["WinCount"]);
+                }
                 Back(game, Best, MenuType.Glory);
-                Assert.True(game.RunUntil(() => game.Text(Glory + "/Integral/Score") == "积分：30"));
+                Assert.True(game.RunUntil(() => game.Text(Glory + "/Integral/Score") == "积分：1020"));
             }
         }
 
@@ -316,12 +392,22 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "开始挑战"), "room");
                 Launcher.Press(Room + "/StartButton");
                 AutoFight(game, "UI/Menu/WorldBossPlayBoard");
+                // the fight lasts until the event closes at 12:30
+                Assert.InRange(GameManager.ins.AreaTime, 1f, 60f);
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.WorldBossEnd, 90), "event over");
                 long dealt = GameModeFakeWorldBoss.Ins.MinePlayer.TotalDamage();
                 Assert.True(dealt > 0);
                 string room = "WorldBoss:" + UIInfo.ShowWorldBossInfo.ID;
-                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (long?)game.Server.State.Root["BossRooms"][room]["Players"]["10001"]["TotalDamage"] >= dealt; }, 5), "damage sent");
+                // what was dealt goes to the server with the run's end, and the player leaves the room
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                    {
+                        var boss = game.Server.State.Root["BossRooms"][room];
+                        return (long?)boss["Players"]["10001"]["TotalDamage"] >= dealt && (long)boss["Players"]["10001"]["DeadTime"] > 0 && boss["InRoom"].AsArray().Count == 0;
+                    }
+                }, 5), "damage sent, run over");
                 Back(game, "UI/Dialog/Panel0/WorldBossEndDialog", MenuType.WorldBossInfo);
                 Assert.True(game.RunUntil(() => game.Text(Room + "/MyRank") == "1"), "ranked");
             }

@@ -82,29 +82,6 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Enter_a_campaign_level_fight_it_and_win()
-        {
-            using (var game = new Game())
-            {
-                StartLevel(game, 101);
-                Assert.Equal("1/2", game.Text(Play + "Wave"));
-
-                Assert.True(game.RunUntil(() => GameManager.ins.gameIsOver, 30), "battle over");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
-                Assert.True(Client.Campaign[101].ClearRank > 0);
-                Assert.True(game.Find("UI/Menu/VictoryBoard/Stars/Star0").activeSelf);
-                lock (game.Server.State.Sync)
-                {
-                    var info = game.Server.State.Players["10001"]["Campaign"]["Info"]["101"];
-                    Assert.Equal(Client.Campaign[101].ClearRank, (int)info["ClearRank"]);
-                }
-
-                UICamera.Notify(game.Find("UI/Menu/VictoryBoard/Back"), "OnClick", null);
-                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the map");
-            }
-        }
-
-        [Fact]
         public void Damage_goes_through_armor_and_killing_the_last_enemy_opens_the_next_wave()
         {
             using (var game = new Game())
@@ -140,8 +117,13 @@ namespace BronzeKnight.Tests
                 Assert.True(GameManager.ins.gameIsOver);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Defeat, 10), "defeat screen");
                 Assert.Equal(0, Client.Campaign[101].ClearRank);
+                // the lost level has cost the sixth of its 6 stamina taken at the start
+                Assert.Equal((int)Client.Me.Stamina.MaxValue - 1, Client.Me.Stamina.NowValue);
                 lock (game.Server.State.Sync)
+                {
                     Assert.Null(game.Server.State.Players["10001"]["Campaign"]["Info"]["101"]);
+                    Assert.Equal(Client.Me.Stamina.NowValue, (int)game.Server.State.Players["10001"]["Stamina"]["Value"]);
+                }
             }
         }
 
@@ -681,6 +663,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => !shaman.characterBuff.buffImmunityPhysics.isAffect, 5), "the stone skin wears off");
                 Assert.Equal(bite.originCD, bite.CD, 2);
                 Assert.Equal(1f, shaman.characterBuff.buffSpeedUpCd.finalValue);
+                // (the curse, ready again meanwhile at the faster cool-down, may outlast the skin by its 4 s)
+                Assert.True(game.RunUntil(() => !knight.characterBuff.BuffReduceCd.isAffect, 5), "the curse wears off");
                 Assert.Equal(strike.originCD, strike.CD, 2);
             }
         }

@@ -604,34 +604,6 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void World_boss_when_the_event_closes_the_fight_ends_and_the_damage_is_kept()
-        {
-            using (var game = new Game())
-            {
-                game.EnterGame();
-                SetClock(12, 29);
-                OpenWorldBoss(game);
-                Launcher.Press(WorldBoss + "/EnterButton");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Room) && game.Text(Room + "/StartButton/Label") == "开始挑战"), "room");
-                Launcher.Press(Room + "/StartButton");
-                Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null && Hero.heros[0] != null, 20), "fight");
-                // the fight lasts until the event closes at 12:30
-                Assert.InRange(GameManager.ins.AreaTime, 1f, 60f);
-                GameModeFakeWorldBoss.Ins.Boss.characterHealth.Damage(30000f, false, false, Hero.heros[0]);
-                long dealt = GameModeFakeWorldBoss.Ins.MinePlayer.TotalDamage();
-
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.WorldBossEnd, 90), "event over");
-                string room = "WorldBoss:" + UIInfo.ShowWorldBossInfo.ID;
-                // what was dealt goes to the server with the run's end, and the player leaves the room
-                Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (long)BossRoom(game, room, "10001")["DeadTime"] > 0 && game.Server.State.Root["BossRooms"][room]["InRoom"].AsArray().Count == 0; }, 5), "run over");
-                lock (game.Server.State.Sync)
-                    Assert.True((long)BossRoom(game, room, "10001")["TotalDamage"] >= dealt);
-                Launcher.Press("UI/Dialog/Panel0/WorldBossEndDialog/Back");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.WorldBossInfo && GameManager.ins == null, 15), "back in the room");
-            }
-        }
-
-        [Fact]
         public void Guild_war_rules_show_the_fight_limit_and_the_rewards_of_each_round()
         {
             using (var game = new Game())

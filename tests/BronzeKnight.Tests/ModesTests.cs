@@ -263,52 +263,6 @@ namespace BronzeKnight.Tests
             }
         }
 
-        [Fact]
-        public void Arena_challenge_an_opponent_win_and_take_his_place()
-        {
-            using (var game = new Game())
-            {
-                lock (game.Server.State.Sync)
-                    Player(game)["Arena"] = JsonNode.Parse("{\"Ranking\": 8, \"HistoryRanking\": 6, \"Team\": [1001, 1002]}");
-                EnterBattleReady(game);
-                OpenArena(game);
-                string enemy = Arena + "/Enemys/Enemy0";
-                Assert.Equal("1", game.Text(enemy + "/Active/Ranking"));
-
-                Launcher.Press(enemy + "/Active/FightButton");
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
-                Assert.Equal("开始战斗", game.Text("UI/Menu/FightPrepareBoard/SaveButton/Label"));
-                Launcher.Press("UI/Menu/FightPrepareBoard/Heros/List/1001");
-                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
-                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
-                Assert.Equal("铁壁", game.Text("UI/Menu/ArenaPlayBoard/Play/Team1/Name"));
-                Launcher.Press("UI/Menu/ArenaPlayBoard/Play/Team1/Hero0");
-                Assert.Same(global::Game.ArenaEnemy.arenaEnemies[0], LTHCamera.instance.targetCharacter);
-                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
-                {
-                    if (e != null && e.characterHealth.isAlive)
-                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
-                }
-
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.ArenaVictory, 30), "victory screen");
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaBestRanking), "best ranking");
-                const string Best = "UI/Dialog/Panel0/ArenaBestRankingDialog";
-                Assert.Equal("6", game.Text(Best + "/History"));
-                Assert.Equal("1", game.Text(Best + "/Now"));
-                Assert.Equal("5", game.Text(Best + "/Reward"));
-                Launcher.Press(Best + "/Back");
-                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Arena), "back to the arena");
-                Assert.Equal(1, Client.Arena.Ranking);
-                lock (game.Server.State.Sync)
-                {
-                    Assert.Equal(1, (int)Player(game)["Arena"]["Ranking"]);
-                    Assert.Equal(1, (int)Player(game)["Today"]["Arena_Played"]);
-                    Assert.Equal(505, (int)Player(game)["Bag"]["2"]);
-                    Assert.Equal(8, (int)game.Server.State.Root["ArenaEnemies"][0]["Ranking"]);
-                }
-            }
-        }
-
         private const string Conquest = "UI/Menu/ConquestBoard";
 
         [Fact]
@@ -512,42 +466,6 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Trials_enter_a_trial_fight_it_and_win()
-        {
-            using (var game = new Game())
-            {
-                lock (game.Server.State.Sync)
-                    Player(game)["Player"]["Level"] = 10;
-                EnterBattleReady(game);
-                OpenSupplyTrial(game);
-                Assert.Equal("击败守卫，夺取补给金币。\n", game.Text(TrialMap + "/Describe"));
-                Assert.Equal(1, game.Find(TrialMap + "/Scroll/List").transform.childCount);
-                Assert.Equal("6", game.Text(TrialLevels + "/StaminaCost"));
-                Assert.Contains("2[-][/c]次", game.Text(TrialLevels + "/FightTimes"));
-
-                Launcher.Press(TrialLevelInfo + "/StartButton");
-                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
-                Launcher.Press("UI/Menu/FightPrepareBoard/Heros/List/1001");
-                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
-                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
-                Assert.Equal(GameMode.Trial, Client.Game.Mode);
-                KillEnemies();
-
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "victory screen");
-                Assert.True(game.RunUntil(() => Client.Trial[101].ClearRank > 0));
-                Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
-                Launcher.Press("UI/Menu/VictoryBoard/Back");
-                Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Treasure), "back to the trials");
-                lock (game.Server.State.Sync)
-                {
-                    Assert.Equal("[1001,null,null]", Player(game)["Trial"]["Team"]["1"].ToJsonString());
-                    Assert.Equal(Client.Trial[101].ClearRank, (int)Player(game)["Trial"]["Info"]["101"]["ClearRank"]);
-                    Assert.Equal(1, (int)Player(game)["Today"]["Trial_1_Played"]);
-                }
-            }
-        }
-
-        [Fact]
         public void Trials_sweep_a_three_star_trial()
         {
             using (var game = new Game())
@@ -703,47 +621,6 @@ namespace BronzeKnight.Tests
                 Assert.Equal(System.DateTimeOffset.FromUnixTimeSeconds(now).ToLocalTime().ToString("M月d日"), rows[0].labDate.text);
                 Assert.Equal("防御[FFC800]铁壁[-]的进攻失败，失去[FFC800]30[-]个魔晶石", rows[2].labLog.text);
                 Assert.Equal("成功占领[FFC800]铁矿[-]级矿场", rows[3].labLog.text);
-            }
-        }
-
-        [Fact]
-        public void Glory_match_an_opponent_fight_and_win_score()
-        {
-            const string Board = "UI/Menu/GloryBoard";
-            using (var game = new Game())
-            {
-                lock (game.Server.State.Sync)
-                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 990, \"HistoryScore\": 990}");
-                EnterBattleReady(game);
-                Game.Tap("Glory");
-                Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Score") != ""));
-                Assert.Equal("积分：990", game.Text(Board + "/Integral/Score"));
-                Assert.Equal("第一赛季", game.Text(Board + "/Rank/Season"));
-                Assert.Equal("距离下一段位还差10分", game.Text(Board + "/Integral/ScoreTip"));
-
-                Assert.True(game.RunUntil(() => Client.Glory.Team != null));
-                Launcher.Press(Board + "/Rank/Map");
-                Assert.True(Launcher.IsShown(Board + "/Rank/Prepare"), Launcher.IsShown("UI/Load/TextTip") ? game.Text("UI/Load/TextTip/Text") : "");
-                Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && global::Game.ArenaEnemy.arenaEnemies[0] != null), "battle started");
-                Assert.Equal(GameMode.Glory, Client.Game.Mode);
-                Assert.Equal("测试玩家", game.Text("UI/Menu/GloryPlayBoard/Play/Team0/Name"));
-                foreach (var e in global::Game.ArenaEnemy.arenaEnemies)
-                {
-                    if (e != null && e.characterHealth.isAlive)
-                        e.characterHealth.Damage(1000000f, false, false, Hero.heros[0]);
-                }
-
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.HonorgroundBestRanking, 30), "new score");
-                const string Best = "UI/Dialog/Panel0/GloryBestRankingDialog";
-                Assert.True(game.RunUntil(() => game.Text(Best + "/Now") == "1020"));
-                Assert.Equal("30", game.Text(Best + "/Add"));
-                Assert.Equal(2, (int)Client.Glory.Grade); // silver from 1000 on
-                lock (game.Server.State.Sync)
-                {
-                    Assert.Equal(1020, (int)Player(game)["Glory"]["Score"]);
-                    Assert.Equal(1, (int)Player(game)["Today"]["Glory_Played"]);
-                    Assert.Equal(1, (int)Player(game)["Glory"]["WinCount"]);
-                }
             }
         }
 
