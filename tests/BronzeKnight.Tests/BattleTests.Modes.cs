@@ -87,6 +87,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Adventure + "/Right/Levels/Level4") && game.Text(Adventure + "/Right/Levels/Level4/Title") == "2-5 萨满祭坛"));
                 Assert.Equal("普通", game.Text(Adventure + "/Tags/Normal/Label"));
                 Assert.Equal("精英", game.Text(Adventure + "/Tags/Elite/Label"));
+                Assert.Equal("公会副本", game.Text(Adventure + "/Tags/Team/Label"));
                 Launcher.Press(Adventure + "/Right/Levels/Level4");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton")));
                 Launcher.Press("UI/Dialog/Panel0/GameLevelInfoDialog/StartButton");
