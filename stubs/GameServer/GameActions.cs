@@ -75,7 +75,7 @@ namespace GameServer
                 var list = state.Root["SignIn"]?.DeepClone().AsObject();
                 if (list == null)
                     return new JsonArray((JsonNode)null);
-                var now = DateTime.Now;
+                var now = ServerState.LocalNow;
                 list["Year"] = now.Year;
                 list["Month"] = now.Month;
                 if ((int)p[0] == (int)list["Version"] && (int)p[1] == now.Year && (int)p[2] == now.Month)
@@ -87,7 +87,7 @@ namespace GameServer
             {
                 var player = Me(s);
                 var today = Obj(player, "Today");
-                return new JsonArray(DateTime.Now.Month, (int?)Obj(player, "SignIn")["Count"] ?? 0,
+                return new JsonArray(ServerState.LocalNow.Month, (int?)Obj(player, "SignIn")["Count"] ?? 0,
                     (bool?)today["SignIn_Normal"] ?? false, (bool?)today["SignIn_VIP"] ?? false);
             };
 
@@ -485,8 +485,8 @@ namespace GameServer
         public static void NewDay(ServerState state, JsonObject player)
         {
             long time = (long?)player["Today"]?["LoginTime"] ?? 0;
-            DateTime now = DateTime.Now;
-            DateTime line = now.Date.AddHours((int)state.Config["DaytimeLine"]);
+            DateTime now = ServerState.LocalNow;
+            DateTime line = now.Date.AddHours(int.Parse(state.Misc("DaytimeLine")));
             if (now < line)
                 line = line.AddDays(-1);
             if (time == 0 || time >= new DateTimeOffset(line).ToUnixTimeSeconds())

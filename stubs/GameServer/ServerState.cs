@@ -109,9 +109,18 @@ namespace GameServer
             return player;
         }
 
+        /// <summary>How far the stand-in's clock runs from the machine's, in seconds (a test session sets it).</summary>
+        public static long ClockShift;
+
         public static long Now
         {
-            get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+            get { return DateTimeOffset.UtcNow.ToUnixTimeSeconds() + ClockShift; }
+        }
+
+        /// <summary>The stand-in's clock as the machine's local time.</summary>
+        public static DateTime LocalNow
+        {
+            get { return DateTimeOffset.FromUnixTimeSeconds(Now).LocalDateTime; }
         }
 
         public static string MD5(string text)

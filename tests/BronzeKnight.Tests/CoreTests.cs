@@ -339,11 +339,11 @@ namespace BronzeKnight.Tests
                 Assert.Equal(0, overDays);
 
                 // the clock passes the next 5 o'clock (Misc DaytimeLine)
-                System.DateTime now = System.DateTime.Now;
+                System.DateTime now = Client.System.NowTime;
                 System.DateTime line = now.Date.AddHours(5);
                 if (now >= line)
                     line = line.AddDays(1);
-                Client.System.TimeOffset = (long)(line - now).TotalSeconds + 60;
+                Client.System.TimeOffset += (long)(line - now).TotalSeconds + 60;
                 Assert.True(game.RunUntil(() => overDays == 1, 10));
                 Assert.Equal(0, Client.Me.Stamina.TodayBuyTimes);
                 game.RunUntil(() => false, 3);
@@ -752,7 +752,7 @@ namespace BronzeKnight.Tests
                 Assert.False(TipShows(game, warning, 1));
 
                 // the clock reaches the boss's opening time
-                Client.System.TimeOffset = opens - Client.System.NowTimeStamp + 1;
+                Client.System.TimeOffset += opens - Client.System.NowTimeStamp + 1;
                 Assert.True(TipShows(game, warning));
             }
         }

@@ -73,7 +73,7 @@ namespace BronzeKnight.Tests
                     hero["Level"] = 10;
                     hero["Rank"] = 3;
                     hero["Rating"] = 2;
-                    game.Server.State.Player(10001)["MonthCard"]["DeadLine"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 5 * 86400;
+                    game.Server.State.Player(10001)["MonthCard"]["DeadLine"] = GameServer.ServerState.Now + 5 * 86400;
                 }
                 game.EnterGame();
                 Assert.Equal("2/3", Client.Task[9020].ProgressStr);

@@ -29,6 +29,9 @@ namespace BronzeKnight.Tests
         /// <param name="serve">called with the server's state before launch, to set what the stand-in serves at launch</param>
         public Game(Action<string> install, Action<GameServer.ServerState> serve = null)
         {
+            // the session's clock, the stand-in's that the game takes at login: today at 10:30, so that what comes at an hour
+            // of the day (the world boss's noon opening and its tip, the day line at 5) comes only where a test moves the clock
+            GameServer.ServerState.ClockShift = (long)(DateTime.Today.AddHours(10.5) - DateTime.Now).TotalSeconds;
             Server = ServerHost.Start("http://127.0.0.1:0");
             if (serve != null)
                 lock (Server.State.Sync)

@@ -214,7 +214,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
-                    Player(game)["Arena"] = new JsonObject { ["LastTime"] = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 60 };
+                    Player(game)["Arena"] = new JsonObject { ["LastTime"] = GameServer.ServerState.Now - 60 };
                 game.EnterGame();
                 OpenArena(game);
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Arena + "/ResetButton") && Launcher.IsShown(Arena + "/NextTime")));
@@ -411,7 +411,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                long start = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3600;
+                long start = GameServer.ServerState.Now - 3600;
                 lock (game.Server.State.Sync)
                 {
                     game.Server.State.Root["Mines"]["111"] = JsonNode.Parse("{\"Level\": 1, \"Player\": {\"ID\": \"10001\", \"AvatarID\": 1, \"Nickname\": \"测试玩家\", \"Level\": 1}, \"StartTime\": " + start + ", \"EndTime\": " + (start + 7200) + "}");
@@ -602,7 +602,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                long now = GameServer.ServerState.Now;
                 lock (game.Server.State.Sync)
                     Player(game)["Mine"] = JsonNode.Parse("{\"Logs\": [{\"Type\": 0, \"Win\": true, \"Time\": " + (now - 60) + ", \"Level\": 1}, {\"Type\": 3, \"Win\": false, \"Time\": " + now + ", \"Nickname\": \"铁壁\", \"Level\": 1, \"Count\": 30}]}");
                 game.EnterGame();
@@ -778,7 +778,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                long now = GameServer.ServerState.Now;
                 lock (game.Server.State.Sync)
                     Player(game)["Mercenary"] = JsonNode.Parse("[{\"ID\": 1, \"Team\": [1001], \"BattlePoint\": 100, \"StartTime\": " + (now - 7200) + ", \"EndTime\": " + (now - 3600) + "}]");
                 game.EnterGame();
@@ -804,7 +804,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                long now = System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                long now = GameServer.ServerState.Now;
                 lock (game.Server.State.Sync)
                 {
                     Player(game)["Bag"]["19"] = 0;
