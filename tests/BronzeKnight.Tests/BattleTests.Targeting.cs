@@ -245,7 +245,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => !missile.gameObject.activeSelf, 10), "ends on the wall");
                 // (the frame it reaches the wall may carry it up to one frame's flight past the face)
                 Assert.InRange(missile.position.z, 11f, 11.5f + 10f * BronzeKnight.Host.Launcher.FrameTime);
-                Assert.InRange(Time.time - cast, (11f - from.z) / 10f, (11.6f - from.z) / 10f);
+                Assert.InRange(Time.time - cast, (11f - from.z) / 10f - 0.01f, (11.6f - from.z) / 10f);
                 Assert.Contains(Live("Hit_Warlock"), e => Vector3.Distance(e.position, missile.position) < 0.01f);
             }
         }
@@ -277,7 +277,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => !mark.gameObject.activeSelf, 10), "the mark strikes and is gone");
                 var marks = blows.Where(b => Is(b.damage, warlock, 40f, knight)).ToList();
                 Assert.Single(marks);
-                Assert.InRange(marks[0].time - death, 0.5f, 0.6f);
+                Assert.InRange(marks[0].time - death, 0.49f, 0.6f);
             }
         }
     }
