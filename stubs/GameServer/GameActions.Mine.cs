@@ -44,7 +44,7 @@ namespace GameServer
             };
             // Msg = [[log, ...]]
             map["Mine.GetLog"] = (s, p) => new JsonArray(Arr(Obj(Me(s), "Mine"), "Logs").DeepClone());
-            // Msg = [mineCoin, lastRewardTime, robCount, got, lost]
+            // Msg = [mineCoin, lastRewardTime, robCount, got, lost]: the income less what each rob took
             map["Mine.GetOccupyReward"] = (s, p) =>
             {
                 var player = Me(s);
@@ -54,21 +54,24 @@ namespace GameServer
                     throw new ActionError("当前无资源可收取");
                 long now = ServerState.Now;
                 long end = MineEnd(mine);
-                int got = (int)MineIncome(state, mine, (int)mine["Level"]);
-                if (got <= 0)
+                int level = (int)MineJson(state, own)["Level"];
+                long income = MineIncome(state, mine, level);
+                if (income <= 0)
                     throw new ActionError("当前无资源可收取");
+                int robbed = (int?)mine["RobCount"] ?? 0;
+                int lost = MineLost(state, mine, income, level);
+                int got = (int)income - lost;
                 var bag = Obj(player, "Bag");
                 string coinID = state.Config["MineCoinItemID"].ToString();
                 int coin = ((int?)bag[coinID] ?? 0) + got;
                 bag[coinID] = coin;
                 mine["LastRewardTime"] = end;
-                int robbed = (int?)mine["RobCount"] ?? 0;
                 if ((long?)mine["EndTime"] <= now)
                 {
                     Obj(state.Root, "Mines").Remove(own);
                     Obj(player, "Mine").Remove("ID");
                 }
-                return new JsonArray(coin, end, robbed, got, 0);
+                return new JsonArray(coin, end, robbed, got, lost);
             };
             // P = [mineID]; Msg = [mine with the owner's Team, Buff, Destiny, occupied]
             map["Mine.GetDetailInfo"] = (s, p) =>
@@ -116,10 +119,8 @@ namespace GameServer
                 int got = 0;
                 if ((int)p[1] == 2)
                 {
-                    long resource = MineIncome(state, mine, level);
-                    double rate = (double)state.Config["MineAttack"][level.ToString()];
                     int robbed = (int?)mine["RobCount"] ?? 0;
-                    got = (int)(resource * Math.Pow(1 - rate, robbed) * rate);
+                    got = MineRobAmount(state, MineIncome(state, mine, level), level, robbed);
                     mine["RobCount"] = robbed + 1;
                     bag[coinID] = ((int?)bag[coinID] ?? 0) + got;
                 }
@@ -130,14 +131,15 @@ namespace GameServer
                 MineLog(player, (int)p[1], true, owner, level, got);
                 return new JsonArray((int?)bag[coinID] ?? 0);
             };
-            // P = [mineID]; Msg = [mineCoin]: the income so far is paid and the mine is left
+            // P = [mineID]; Msg = [mineCoin]: the income so far, less what was robbed, is paid and the mine is left
             map["Mine.Abandon"] = (s, p) =>
             {
                 var player = Me(s);
                 var mines = Obj(state.Root, "Mines");
                 var mine = Obj(mines, p[0].ToString());
                 int level = (int)MineJson(state, p[0].ToString())["Level"];
-                int got = (int)MineIncome(state, mine, level);
+                long income = MineIncome(state, mine, level);
+                int got = (int)income - MineLost(state, mine, income, level);
                 var bag = Obj(player, "Bag");
                 string coinID = state.Config["MineCoinItemID"].ToString();
                 bag[coinID] = ((int?)bag[coinID] ?? 0) + Math.Max(0, got);
@@ -185,6 +187,25 @@ namespace GameServer
             if (from == 0)
                 from = (long?)mine["StartTime"] ?? ServerState.Now;
             return (MineEnd(mine) - from) / 60 * (int)state.Config["MineOutput"][level.ToString()];
+        }
+
+        /// <summary>
+        /// What the rob after the given number of robs takes of a mine's income (the client's MineInfo.ExpectRobProfit): the
+        /// level's attack rate of what the earlier robs left.
+        /// </summary>
+        private static int MineRobAmount(ServerState state, long income, int level, int robbed)
+        {
+            double rate = (double)state.Config["MineAttack"][level.ToString()];
+            return (int)(income * Math.Pow(1 - rate, robbed) * rate);
+        }
+
+        /// <summary>What the robs of a mine so far took of its income (the client's MineInfo.ExpectNowLoss), each rob as it robbed.</summary>
+        private static int MineLost(ServerState state, JsonObject mine, long income, int level)
+        {
+            int lost = 0;
+            for (int i = 0; i < ((int?)mine["RobCount"] ?? 0); i++)
+                lost += MineRobAmount(state, income, level, i);
+            return lost;
         }
 
         private static void MineLog(JsonObject player, int type, bool win, string nickname, int level, int count)

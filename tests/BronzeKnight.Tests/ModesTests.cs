@@ -552,6 +552,32 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Root["Mines"]["111"]["Player"]["ZoneID"]);
                     Assert.Equal(111, (int)Player(game)["Mine"]["ID"]);
                     Assert.Equal("[1001,1002,null]", Player(game)["Mine"]["Team"].ToJsonString());
+                    // robbed twice while the hour passes
+                    game.Server.State.Root["Mines"]["111"]["RobCount"] = 2;
+                }
+                GameServer.ServerState.ClockShift += 3600;
+                Client.System.TimeOffset += 3600;
+
+                // an hour of iron (600) less the two robs of its attack rate (60, then 54 of the 540 left)
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/My/NowResource") == "600"));
+                Launcher.Press(Mine + "/CollectButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip)));
+                Assert.Equal("成功收取 " + UIData.StrColorBrightGreen + "486" + UIData.StrColorEnd + " 个魔晶石，被抢夺 " + UIData.StrColorLightRed + "2" + UIData.StrColorEnd
+                    + " 次，损失 " + UIData.StrColorLightRed + "114" + UIData.StrColorEnd + " 个魔晶石", game.Text(Tip + "/Text"));
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/My/AllResource") == "x486"));
+
+                Launcher.Press(Mine + "/My");
+                const string Info = "UI/Dialog/Panel0/MineInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Info) && game.Text(Info + "/Owner/Name") != ""));
+                Launcher.Press(Info + "/LeftButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel1/NoticeDialog")));
+                Launcher.Press("UI/Dialog/Panel1/NoticeDialog/OKButton");
+                Assert.True(game.RunUntil(() => Client.Mine.MyMine == null && !Launcher.IsShown(Info)));
+                Assert.True(game.RunUntil(() => game.Text(Mine + "/My/Name") == "未占领任何矿场"));
+                lock (game.Server.State.Sync)
+                {
+                    Assert.Null(game.Server.State.Root["Mines"]["111"]);
+                    Assert.Equal(486, (int)Player(game)["Bag"]["7"]);
                 }
             }
         }
