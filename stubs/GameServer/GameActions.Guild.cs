@@ -135,7 +135,8 @@ namespace GameServer
                 return new JsonArray();
             };
             // P = [index 1..]; Msg = [today's donations, cost currency amount now, [[itemID, amount now] or
-            // [guild prestige item, guild exp, guild level], ...]]
+            // [guild prestige item, guild exp, guild level], ...]]: the donation of the guild level's row (GuildLevel
+            // Currency<index>_*, PrayReward1_ID/PrayReward1<index>_Amount, PrayReward2_*); the guild rises by the rows' Exp
             map["Guild.GuildDonate"] = (s, p) =>
             {
                 var guild = MyGuildOrError(state, s);
@@ -144,26 +145,35 @@ namespace GameServer
                 int times = (int?)today["GuildDonateTime"] ?? 0;
                 if (times >= (int)cfg["DonateTime"])
                     throw new ActionError("公会捐赠已达上限");
-                var donate = cfg["Donate"][guild["Level"].ToString()]?[(int)p[0] - 1];
-                if (donate == null)
+                var row = GuildLevelRow(state, (int)guild["Level"]);
+                string index = p[0].ToString();
+                if (row?["Currency" + index + "_ID"] == null)
                     throw new ActionError("捐赠不存在");
                 var bag = Obj(Me(s), "Bag");
-                string costID = donate[0][0].ToString();
-                int left = ((int?)bag[costID] ?? 0) - (int)donate[0][1];
+                string costID = row["Currency" + index + "_ID"].ToString();
+                int left = ((int?)bag[costID] ?? 0) - (int)row["Currency" + index + "_Amount"];
                 if (left < 0)
                     throw new ActionError("数量不足");
                 bag[costID] = left;
                 today["GuildDonateTime"] = ++times;
                 var items = new JsonArray();
                 var changed = new JsonArray();
-                foreach (var item in donate[1].AsArray())
+                foreach (var item in new[] { new JsonArray((int)row["PrayReward1_ID"], (int)row["PrayReward1" + index + "_Amount"]),
+                    new JsonArray((int)row["PrayReward2_ID"], (int)row["PrayReward2" + index + "_Amount"]) })
                 {
                     if ((int)item[0] == (int)cfg["ExpItemID"])
                     {
-                        guild["Exp"] = (int)guild["Exp"] + (int)item[1];
+                        int exp = (int)guild["Exp"] + (int)item[1];
+                        guild["Exp"] = exp;
                         guild["Prestige"] = ((int?)guild["Prestige"] ?? 0) + (int)item[1];
-                        changed.Add(new JsonArray((int)item[0], (int)guild["Exp"], (int)guild["Level"]));
                         AddGuildLog(guild, 11, s)["Exp"] = (int)item[1];
+                        int level = (int)guild["Level"];
+                        while (GuildLevelRow(state, level + 1) != null && exp >= (int)GuildLevelRow(state, level)["Exp"])
+                        {
+                            guild["Level"] = ++level;
+                            AddGuildLog(guild, 12, s)["Level"] = level;
+                        }
+                        changed.Add(new JsonArray((int)item[0], exp, level));
                     }
                     else
                         items.Add(item.DeepClone());
@@ -287,7 +297,7 @@ namespace GameServer
                 var guild = MyGuild(state, s);
                 return new JsonArray(guild != null && GuildDuty(guild, s) >= GuildElder && Obj(guild, "Requests").Count > 0);
             };
-            // Msg = [[[itemID, bagAmount], ...]]: today's salary of the guild's level (Config.Guild.Salary)
+            // Msg = [[[itemID, bagAmount], ...]]: today's salary of the guild's level (GuildLevel Reward_ID_*/Reward_Amount_*)
             map["Guild.GetDailyReward"] = (s, p) =>
             {
                 var guild = MyGuildOrError(state, s);
@@ -296,7 +306,14 @@ namespace GameServer
                     throw new ActionError("今日已领取俸禄");
                 today["GetGuildReward"] = true;
                 AddGuildLog(guild, 10, s);
-                return new JsonArray(AddItems(Me(s), state.Config["Guild"]["Salary"][guild["Level"].ToString()].DeepClone().AsArray()));
+                var row = GuildLevelRow(state, (int)guild["Level"]);
+                var salary = new JsonArray();
+                for (int i = 1; i <= 3; i++)
+                {
+                    if (row["Reward_ID_" + i] != null)
+                        salary.Add(new JsonArray((int)row["Reward_ID_" + i], (int)row["Reward_Amount_" + i]));
+                }
+                return new JsonArray(AddItems(Me(s), salary));
             };
             // Msg = [[{Type, Time, Executor, Player, Duty, Exp, Level}, ...]] the guild's events, newest first
             map["Guild.GetEventLog"] = (s, p) =>
@@ -351,6 +368,12 @@ namespace GameServer
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);
+        }
+
+        /// <summary>The client's GuildLevel row of a guild level, or null past the last level.</summary>
+        private static JsonNode GuildLevelRow(ServerState state, int level)
+        {
+            return state.Table("GuildLevel").FirstOrDefault(row => (int)row["Level"] == level);
         }
 
         private static JsonObject MyGuild(ServerState state, Session s)

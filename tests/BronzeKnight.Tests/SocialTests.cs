@@ -402,9 +402,17 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                Press(EnterSeededGuild(game, GuildDuty.Member).transform.Find("Donate"));
+                // 10 short of level 2's exp (GuildLevel 4000), gold for two donations
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Guilds"]["1001"]["Exp"] = 3990;
+                    game.Server.State.Players["10001"]["Bag"]["1"] = 20000;
+                }
+                var board = EnterSeededGuild(game, GuildDuty.Member);
+                Press(board.transform.Find("Donate"));
                 var dialog = Shown<GuildDonateDialog>(game);
                 Assert.Equal("0/3", dialog.labTime.text);
+                Assert.Equal("2级公会", dialog.labLevel.text);
                 Assert.Equal("10000", dialog.DonateInfos[0].Cost.text);
                 Assert.Equal("20", dialog.DonateInfos[0].Items[0].Num.text);
 
@@ -413,13 +421,26 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem));
                 Assert.Equal("恭喜获得", UIInfo.GetItemDialogTitle);
                 Assert.Equal("1/3", dialog.labTime.text);
-                Assert.Equal(0, (int)Client.Me.Gold.Amount);
-                Assert.Equal(1520, (int)Client.Me.Guild.Level.Exp);
+                Assert.Equal(10000, (int)Client.Me.Gold.Amount);
+                Assert.Equal(4010, (int)Client.Me.Guild.Level.Exp);
+                // the guild has reached level 3 (its exp on to 9000), and donates by level 3's row
+                Assert.Equal("3级公会", dialog.labLevel.text);
+                Assert.Equal("10/5000", dialog.labExp.text);
+                Assert.Equal("3级公会", board.labLevel.text);
+                Assert.Equal("30", dialog.DonateInfos[0].Items[0].Num.text);
+                Assert.Equal("太好了！我们的公会等级已经提升到 3 级！", LastGuildLog(game, "1001"));
+                Press(GetItemDialog.instance.transform.Find("OKButton"));
+
+                Press(dialog.transform.Find("Donate1/Donate"));
+                Assert.True(game.RunUntil(() => dialog.labTime.text == "2/3"));
+                Assert.Equal(4040, (int)Client.Me.Guild.Level.Exp);
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal(20, (int)game.Server.State.Players["10001"]["Bag"]["6"]);
-                    Assert.Equal(1520, (int)game.Server.State.Root["Guilds"]["1001"]["Exp"]);
+                    Assert.Equal(50, (int)game.Server.State.Players["10001"]["Bag"]["6"]);
+                    Assert.Equal(4040, (int)game.Server.State.Root["Guilds"]["1001"]["Exp"]);
+                    Assert.Equal(3, (int)game.Server.State.Root["Guilds"]["1001"]["Level"]);
                 }
+                Press(GetItemDialog.instance.transform.Find("OKButton"));
 
                 Press(dialog.transform.Find("Donate1/Donate"));
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "金币数量不足"));
