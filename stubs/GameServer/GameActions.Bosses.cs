@@ -161,19 +161,19 @@ namespace GameServer
             // Msg = [[leader, ...]]
             map["GuildBoss.GetLeaderBoard"] = (s, p) => new JsonArray(BossLeaders(state, BossRoom(state, "GuildBoss", GuildOf(s))));
 
-            // P = [buffID, count]; Msg = [buff amount, currency amount]; Config "BossBuff": {buffID: [currencyID, price]}
+            // P = [buffID, count]; Msg = [buff amount, currency amount]: priced by the client's WorldBossBuff or EvilBuff row (CurrencyID, CurrencyAmount)
             map["WorldBoss.BuyBuff"] = (s, p) =>
             {
-                var price = state.Config["BossBuff"]?[p[0].ToString()]?.AsArray();
+                var price = state.Row("WorldBossBuff", p[0]) ?? state.Row("EvilBuff", p[0]);
                 if (price == null)
                     throw new ActionError("物品不存在");
                 var bag = Obj(Me(s), "Bag");
                 int count = (int)p[1];
-                string currency = price[0].ToString();
+                string currency = price["CurrencyID"].ToString();
                 int money = (int?)bag[currency] ?? 0;
-                if (money < (int)price[1] * count)
+                if (money < (int)price["CurrencyAmount"] * count)
                     throw new ActionError("钻石不足");
-                bag[currency] = money - (int)price[1] * count;
+                bag[currency] = money - (int)price["CurrencyAmount"] * count;
                 int amount = ((int?)bag[p[0].ToString()] ?? 0) + count;
                 bag[p[0].ToString()] = amount;
                 return new JsonArray(amount, (int)bag[currency]);

@@ -487,19 +487,23 @@ namespace BronzeKnight.Tests
                 const string Buy = "UI/Dialog/Panel0/WorldBossBuyBuffDialog";
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Buy)), "buy dialog");
                 Assert.Equal("20", game.Text(Buy + "/Price"));
+                // two of them, within the item's MaxAmount
+                Launcher.Press(Buy + "/Add");
+                Assert.Equal("2", game.Text(Buy + "/BuyAmount"));
+                Assert.Equal("40", game.Text(Buy + "/Price"));
                 Launcher.Press(Buy + "/BuyButton");
                 Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "购买成功"), "bought");
-                Assert.Equal("480", game.Text("UI/Menu/TopBoard/Gem"));
-                Assert.True(game.RunUntil(() => buff.Find("Amount").GetComponent<UILabel>().text == "(拥有1个)"));
+                Assert.Equal("460", game.Text("UI/Menu/TopBoard/Gem"));
+                Assert.True(game.RunUntil(() => buff.Find("Amount").GetComponent<UILabel>().text == "(拥有2个)"));
                 lock (game.Server.State.Sync)
-                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
 
-                // the buff one has is switched on when the fight starts, and used up
+                // the buff one has is switched on when the fight starts, and one of them used up
                 Launcher.Press(Room + "/StartButton");
                 Assert.True(game.RunUntil(() => GameModeFakeWorldBoss.Ins != null && GameModeFakeWorldBoss.Ins.Boss != null, 20), "fight");
                 Assert.Equal(501, ((BossInfo)Client.Game.MapInfo).ActiveBuffList[0].ID);
                 lock (game.Server.State.Sync)
-                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
+                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Bag"]["501"]);
             }
         }
 

@@ -26,9 +26,21 @@ namespace BronzeKnight.Tests
                 Assert.Equal("守擂者", game.Text(Evil + "/Defender/Name"));
                 Assert.Equal("02:00:00", game.Text(Evil + "/Defender/Time"));
                 Assert.Equal("3", game.Text(Evil + "/ChallengeTimes"));
-                Assert.Equal("邪恶之力", game.Find(Evil + "/Buff/Scroll/List").GetComponentInChildren<WorldBossBuffItem>().labName.text);
+                var buff = game.Find(Evil + "/Buff/Scroll/List").GetComponentInChildren<WorldBossBuffItem>();
+                Assert.Equal("邪恶之力", buff.labName.text);
                 Assert.Equal(1f, game.Find(Evil + "/Buff").GetComponent<UIWidget>().alpha);
                 Assert.Equal(0f, game.Find(Evil + "/Reward").GetComponent<UIWidget>().alpha);
+
+                // the evil buff sells at its EvilBuff row's price
+                UICamera.Notify(buff.transform.Find("BuyButton").gameObject, "OnClick", null);
+                const string Buy = "UI/Dialog/Panel0/WorldBossBuyBuffDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Buy)), "buy dialog");
+                Assert.Equal("20", game.Text(Buy + "/Price"));
+                Launcher.Press(Buy + "/BuyButton");
+                Assert.True(game.RunUntil(() => game.Text(Tip + "/Text") == "购买成功"), "bought");
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "480"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)Player(game)["Bag"]["511"]);
 
                 Launcher.Press(Evil + "/TeamButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Team) && game.Find(Team + "/Heros/List").transform.childCount == 2), "team board");

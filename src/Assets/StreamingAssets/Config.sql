@@ -611,9 +611,9 @@ INSERT INTO Icon VALUES (2053, 'ItemAtlas', 'RuneStone_3');
 INSERT INTO Icon VALUES (2054, 'ItemAtlas', 'RuneStone_4');
 INSERT INTO Icon VALUES (2055, 'ItemAtlas', 'RuneStone_5');
 INSERT INTO Icon VALUES (2056, 'ItemAtlas', 'RuneStone_6');
-INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (501, '鼓舞', 2061, '世界Boss战中攻击提升', '', 0, 22, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
-INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (502, '坚守', 2062, '世界Boss战中防御提升', '', 0, 22, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
-INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (511, '邪恶之力', 2063, '恶魔竞技场中攻击提升', '', 0, 22, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (501, '鼓舞', 2061, '世界Boss战中攻击提升', '', 0, 22, 99, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (502, '坚守', 2062, '世界Boss战中防御提升', '', 0, 22, 99, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
+INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (511, '邪恶之力', 2063, '恶魔竞技场中攻击提升', '', 0, 22, 99, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (40, '公会声望', 6, '提升公会等级', '', 1, 40, 0, 0, 2, 0, 0, '', 0, 0, 0, 0, 0);
 INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAmount, ItemParam, Rating, InBag, GetWay, GetWayDesc, CanSell, SellingPrice, IntensifyExp, IntensifyGold, CanGive) VALUES (35, '月卡', 2084, '30天内每日领取钻石', '', 1, 35, 0, 30, 3, 0, 0, '', 0, 0, 0, 0, 0);
 
