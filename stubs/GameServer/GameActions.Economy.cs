@@ -61,17 +61,18 @@ namespace GameServer
                 throw new ActionError("没有已支付的订单");
             };
             // Msg = [signInCount, normalSigned, vipSigned, [[itemID, bagAmount], ...]]: today's normal sign-in, and
-            // the VIP double when the day asks a VIP level the player has
+            // the VIP double when the day asks a VIP level the player has; the count is this month's
             map["SignIn.SignIn"] = (s, p) =>
             {
                 var player = Me(s);
                 var today = Obj(player, "Today");
                 var signIn = Obj(player, "SignIn");
-                int count = (int?)signIn["Count"] ?? 0;
+                var month = SignInDay(state);
+                int count = SignInCount(player, month);
                 bool normal = (bool?)today["SignIn_Normal"] ?? false;
                 bool vip = (bool?)today["SignIn_VIP"] ?? false;
                 JsonNode day = null;
-                foreach (var d in state.Root["SignIn"]["List"].AsArray())
+                foreach (var d in SignInDays(state, month))
                 {
                     if ((int)d[0] == (normal ? count : count + 1))
                         day = d;
@@ -82,6 +83,8 @@ namespace GameServer
                 if (!normal)
                 {
                     signIn["Count"] = ++count;
+                    signIn["Year"] = month.Year;
+                    signIn["Month"] = month.Month;
                     today["SignIn_Normal"] = normal = true;
                     rewards.Add(new JsonArray((int)day[1], (int)day[2]));
                 }

@@ -68,14 +68,15 @@ namespace GameServer
                 return new JsonArray();
             };
 
-            // P = [version, year, month]; Msg = [] unchanged, [null] none, [list]
+            // P = [version, year, month]; Msg = [] unchanged, [null] none, [list]: the seed's rows, one a day of this month
             map["SignIn.GetData"] = (s, p) =>
             {
                 Me(s);
                 var list = state.Root["SignIn"]?.DeepClone().AsObject();
                 if (list == null)
                     return new JsonArray((JsonNode)null);
-                var now = ServerState.LocalNow;
+                var now = SignInDay(state);
+                list["List"] = SignInDays(state, now);
                 list["Year"] = now.Year;
                 list["Month"] = now.Month;
                 if ((int)p[0] == (int)list["Version"] && (int)p[1] == now.Year && (int)p[2] == now.Month)
@@ -87,7 +88,8 @@ namespace GameServer
             {
                 var player = Me(s);
                 var today = Obj(player, "Today");
-                return new JsonArray(ServerState.LocalNow.Month, (int?)Obj(player, "SignIn")["Count"] ?? 0,
+                var day = SignInDay(state);
+                return new JsonArray(day.Month, SignInCount(player, day),
                     (bool?)today["SignIn_Normal"] ?? false, (bool?)today["SignIn_VIP"] ?? false);
             };
 
@@ -494,6 +496,33 @@ namespace GameServer
             var today = state.Root["NewPlayer"]["Today"].DeepClone();
             today["LoginTime"] = ServerState.Now;
             player["Today"] = today;
+        }
+
+        /// <summary>The day the player's Today counts: the date of the last day line (Misc DaytimeLine); its month is the sign-in month.</summary>
+        private static DateTime SignInDay(ServerState state)
+        {
+            return ServerState.LocalNow.AddHours(-int.Parse(state.Misc("DaytimeLine"))).Date;
+        }
+
+        /// <summary>The sign-in rows of the day's month: the seed's SignIn rows, one a day of that month.</summary>
+        private static JsonArray SignInDays(ServerState state, DateTime day)
+        {
+            var days = new JsonArray();
+            foreach (var d in state.Root["SignIn"]["List"].AsArray())
+            {
+                if ((int)d[0] <= DateTime.DaysInMonth(day.Year, day.Month))
+                    days.Add(d.DeepClone());
+            }
+            return days;
+        }
+
+        /// <summary>The player's sign-ins in the day's month: the count is kept with its month and starts again in a new one.</summary>
+        private static int SignInCount(JsonObject player, DateTime day)
+        {
+            var signIn = Obj(player, "SignIn");
+            if ((int?)signIn["Year"] != day.Year || (int?)signIn["Month"] != day.Month)
+                return 0;
+            return (int?)signIn["Count"] ?? 0;
         }
 
         private static JsonObject Me(Session s)

@@ -110,7 +110,7 @@ namespace BronzeKnight.Tests
             {
                 game.EnterGame();
                 Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
-                Assert.True(game.RunUntil(() => SignInDialog.instance != null && SignInDialog.instance.scrollContent.getItemList().Length == 7));
+                Assert.True(game.RunUntil(() => SignInDialog.instance != null && SignInDialog.instance.scrollContent.getItemList().Length == System.DateTime.DaysInMonth(System.DateTime.Today.Year, System.DateTime.Today.Month)));
                 UICamera.Notify(SignInDialog.instance.scrollContent.getItemList()[1].gameObject, "OnClick", null);
 
                 GameObject dialog = Shown(game, "SignInItemDialog");

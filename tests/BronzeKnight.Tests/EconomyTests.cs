@@ -239,20 +239,25 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Monthly_sign_in_gives_todays_reward()
+        public void Monthly_sign_in_gives_the_day_s_reward_past_the_seventh_and_starts_again_in_a_new_month()
         {
             using (var game = new Game())
             {
+                // eight sign-ins this month; the page holds a row for each day of the month
+                System.DateTime today = System.DateTime.Today;
+                lock (game.Server.State.Sync)
+                    game.Server.State.Players["10001"]["SignIn"] = new JsonObject { ["Count"] = 8, ["Year"] = today.Year, ["Month"] = today.Month };
                 game.EnterGame();
                 Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn
-                    && SignInDialog.instance.scrollContent.getItemList().Length == 7));
-                Assert.Equal(System.DateTime.Now.Month + "月签到奖励", SignInDialog.instance.labTitle.text);
+                    && SignInDialog.instance.scrollContent.getItemList().Length == System.DateTime.DaysInMonth(today.Year, today.Month)));
+                Assert.Equal(today.Month + "月签到奖励", SignInDialog.instance.labTitle.text);
+                Assert.Equal("本月已累计签到 [c][f50602]8[-][/c] 次", SignInDialog.instance.labListTitle.text);
                 Assert.True(SignInDialog.instance.butTodySigin.IsEnable);
                 // today's reward shows what it is
                 Press(SignInDialog.instance, "Today/ItemIcon");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInItem));
-                Assert.Equal("本月第1次签到可领取此奖励", UnityEngine.Object.FindObjectOfType<SignInItemDialog>().transform.Find("Tip").GetComponent<UILabel>().text);
+                Assert.Equal("本月第9次签到可领取此奖励", UnityEngine.Object.FindObjectOfType<SignInItemDialog>().transform.Find("Tip").GetComponent<UILabel>().text);
                 Game.Back("SignInItemDialog");
 
                 Press(SignInDialog.instance, "Today/SignInButton");
@@ -260,9 +265,18 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignInGet));
                 Assert.Contains("x1000", UnityEngine.Object.FindObjectOfType<SignInGetDialog>().labName.text);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "11,000"));
-                Assert.Equal(1, Client.SignIn.SignInCount);
+                Assert.Equal(9, Client.SignIn.SignInCount);
                 Assert.False(Client.SignIn.CanSignIn);
                 Assert.Equal(11000, Bag(game, "1"));
+
+                // the stand-in's clock on the next month's first day: back on the page, its rows and count start again
+                System.DateTime next = today.AddDays(1 - today.Day).AddMonths(1);
+                GameServer.ServerState.ClockShift += (long)(next - today).TotalSeconds;
+                Game.Back("SignInGetDialog");
+                Assert.True(game.RunUntil(() => SignInDialog.instance.labTitle.text == next.Month + "月签到奖励"));
+                Assert.Equal("本月已累计签到 [c][f50602]0[-][/c] 次", SignInDialog.instance.labListTitle.text);
+                Assert.True(SignInDialog.instance.butTodySigin.IsEnable);
+                Assert.Equal(1, Client.SignIn.TodaySignInData.Day);
             }
         }
 
