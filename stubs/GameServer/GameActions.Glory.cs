@@ -63,6 +63,7 @@ namespace GameServer
                     var today = Obj(Me(s), "Today");
                     int played = ((int?)today["Glory_Played"] ?? 0) + 1;
                     today["Glory_Played"] = played;
+                    today["Glory_Fights"] = ((int?)today["Glory_Fights"] ?? 0) + 1;
                     return new JsonArray(played);
                 };
                 // P = [season, chest index]; Msg = [[[itemID, amount], ...], [[itemID, amount now], ...]]
@@ -109,12 +110,13 @@ namespace GameServer
             }
         }
 
-        // 0 locked, 1 to claim, 2 claimed (GloryChestState)
+        // 0 locked, 1 to claim, 2 claimed (GloryChestState); by today's "Glory_Fights", the fights Start counts apart from the
+        // tries used ("Glory_Played", which a ticket sets back to 0)
         private static int GloryChestState(JsonObject today, JsonNode cfg, int i)
         {
             if ((bool?)today["GloryChest_" + (i + 1)] == true)
                 return 2;
-            return ((int?)today["Glory_Played"] ?? 0) >= (int)cfg["ChestPlays"][i] ? 1 : 0;
+            return ((int?)today["Glory_Fights"] ?? 0) >= (int)cfg["ChestPlays"][i] ? 1 : 0;
         }
 
         // [my ranking or 0, the players who took part (have a score) by score, as cards with Ranking, Score, WinCount and ZoneID]

@@ -628,6 +628,7 @@ namespace BronzeKnight.Tests
                 {
                     Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 2000, \"HistoryScore\": 2000}");
                     Player(game)["Today"]["Glory_Played"] = 3;
+                    Player(game)["Today"]["Glory_Fights"] = 3;
                 }
                 game.EnterGame();
                 Game.Tap("Glory");
@@ -662,13 +663,17 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Glory_buy_a_ticket_when_the_tries_are_used_up()
+        public void Glory_buy_a_ticket_when_the_tries_are_used_up_and_the_chests_earned_stay_open()
         {
             const string Board = "UI/Menu/GloryBoard";
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
+                {
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 2000, \"HistoryScore\": 2000}");
                     Player(game)["Today"]["Glory_Played"] = 5;
+                    Player(game)["Today"]["Glory_Fights"] = 5;
+                }
                 game.EnterGame();
                 Game.Tap("Glory");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Board) && game.Text(Board + "/Integral/Times") != "" && Client.Glory.Team != null));
@@ -691,6 +696,14 @@ namespace BronzeKnight.Tests
                     Assert.Equal(0, (int)Player(game)["Today"]["Glory_Played"]);
                     Assert.Equal(450, (int)Player(game)["Bag"]["2"]);
                 }
+
+                // the day's five fights still open the 5-fight chest
+                Assert.Equal(GloryChestState.UnLocked, Client.Glory.GloryChests[2].State);
+                Launcher.Press(Board + "/Integral/Chests/Chest2/Show");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem, 10));
+                Assert.Equal("恭喜获得", GetItemDialog.instance.labTitle.text);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(500, (int)Player(game)["Bag"]["2"]);
             }
         }
 
