@@ -11,7 +11,7 @@ namespace GameServer
         // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]}, "MeleeCoinItemID"; robots are drawn from "ArenaEnemies".
         private static void AddMelee(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
-            // Msg = [yesterdayHighScore, yesterdayRanking, todayHighScore]
+            // Msg = [yesterdayHighScore, yesterdayRanking, todayHighScore]; yesterday's are the ones NewDay carried over at the day line
             map["Melee.GetMeleeState"] = (s, p) =>
             {
                 var player = Me(s);

@@ -493,6 +493,10 @@ namespace GameServer
                 line = line.AddDays(-1);
             if (time == 0 || time >= new DateTimeOffset(line).ToUnixTimeSeconds())
                 return;
+            // the day's melee high score and its live ranking become yesterday's, as the melee board shows them
+            var melee = Obj(player, "Melee");
+            melee["YesterdayHighScore"] = (int?)player["Today"]["Melee_HighScore"] ?? 0;
+            melee["YesterdayRanking"] = MeleeRanked(state).IndexOf(player["Player"]["ID"].ToString()) + 1;
             var today = state.Root["NewPlayer"]["Today"].DeepClone();
             today["LoginTime"] = ServerState.Now;
             player["Today"] = today;

@@ -313,6 +313,26 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Melee_board_shows_yesterday_s_high_score_and_ranking_after_the_day_line()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                    Player(game)["Today"]["Melee_HighScore"] = 30;
+                game.EnterGame();
+                // the stand-in's clock passes the next 5 o'clock (Misc DaytimeLine): today's brawl becomes yesterday's
+                GameServer.ServerState.ClockShift += (long)TimeSpan.FromHours(19).TotalSeconds;
+                Game.Tap("Melee");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Melee + "/Fields/List/0/Enter") && game.Text(Melee + "/Rank/YesterdayScore") == "30"));
+                Assert.Equal("1", game.Text(Melee + "/Rank/Ranking"));
+                Assert.False(Launcher.IsShown(Melee + "/Rank/NoRank"));
+                Assert.Equal("0", game.Text(Melee + "/Rank/TodayScore"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal(1, (int)Player(game)["Melee"]["YesterdayRanking"]);
+            }
+        }
+
+        [Fact]
         public void Level_info_shows_the_level_s_enemies_and_drops_and_their_tips()
         {
             const string EnemyTip = "UI/Dialog/Panel1/HeroInfoTipDialog";
