@@ -254,13 +254,13 @@ namespace GameServer
             };
 
             // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]: a use is a crit (its gold times
-            // Alchemy.CritTimes, else crit 0) at the rate of the client's Misc row Alchemy.CritRate
+            // Alchemy.CritTimes, else crit 0) at the rate Alchemy.CritRate (the stand-in's, which no client row holds)
             map["Alchemy.UseAlchemy"] = (s, p) =>
             {
-                double critRate = double.Parse(state.Misc("Alchemy.CritRate"), System.Globalization.CultureInfo.InvariantCulture);
-                int critTimes = int.Parse(state.Misc("Alchemy.CritTimes"));
                 var player = Me(s);
                 var cfg = state.Config["Alchemy"];
+                double critRate = (double)cfg["CritRate"];
+                int critTimes = (int)cfg["CritTimes"];
                 var today = Obj(player, "Today");
                 var bag = Obj(player, "Bag");
                 string gemID = state.Config["GemItemID"].ToString();

@@ -13,7 +13,7 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                EconomyTests.SetAlchemyCritRate(game, "0");
+                EconomyTests.SetAlchemyCritRate(game, 0);
                 game.EnterGame();
                 Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 GameObject gold = Shown(game, "GoldDialog");

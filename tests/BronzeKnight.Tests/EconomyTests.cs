@@ -48,12 +48,12 @@ namespace BronzeKnight.Tests
         }
 
         /// <summary>
-        /// The alchemy crit rate of the client's Misc row as the stand-in reads it.
+        /// The alchemy crit rate the stand-in rolls at (its seed's Alchemy.CritRate).
         /// </summary>
-        internal static void SetAlchemyCritRate(Game game, string rate)
+        internal static void SetAlchemyCritRate(Game game, double rate)
         {
             lock (game.Server.State.Sync)
-                game.Server.State.Table("Misc").First(r => (string)r["Key"] == "Alchemy.CritRate")["Value"] = rate;
+                game.Server.State.Config["Alchemy"]["CritRate"] = rate;
         }
 
         private static int Bag(Game game, string itemID)
@@ -324,8 +324,8 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                // the config's crit rate set to always: the use crits with the config's times (x2)
-                SetAlchemyCritRate(game, "1");
+                // the stand-in's crit rate set to always: the use crits with its times (x2)
+                SetAlchemyCritRate(game, 1);
                 game.EnterGame();
                 Launcher.Press("UI/Menu/TopBoard/Gold/Add");
                 Assert.True(game.RunUntil(() => GoldDialog.instance != null && GoldDialog.instance.labGemCount.text == "10"));

@@ -168,7 +168,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 game.EnterGame();
-                EconomyTests.SetAlchemyCritRate(game, "0");
+                EconomyTests.SetAlchemyCritRate(game, 0);
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gold") == "10,000"));
                 int stamina = Client.Me.Stamina.NowValue;
                 int gem = (int)Client.Me.Gem.Amount - Client.Alchemy.GetGemCost(1);

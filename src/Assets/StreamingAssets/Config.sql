@@ -322,8 +322,6 @@ INSERT INTO Misc VALUES ('Alchemy.GemCost_a', '10');
 INSERT INTO Misc VALUES ('Alchemy.GemCost_b', '5');
 INSERT INTO Misc VALUES ('Alchemy.GemCost_Max', '200');
 INSERT INTO Misc VALUES ('Alchemy.GoldReward', '10000');
-INSERT INTO Misc VALUES ('Alchemy.CritRate', '0.1');
-INSERT INTO Misc VALUES ('Alchemy.CritTimes', '2');
 INSERT INTO Icon VALUES (2121, 'UI Atlas', 'Icon_UI_FragmentMark');
 INSERT INTO Icon VALUES (2122, 'UI Atlas', 'Icon_UI_SoulStoneMark');
 INSERT INTO Icon VALUES (2131, 'UI Atlas', 'Icon_UI_Guild_1');
