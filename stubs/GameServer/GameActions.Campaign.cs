@@ -8,7 +8,7 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Campaign": {Team, Info: {mapID: {ClearRank}}}; "Stamina": {Value, Time};
-        // Config "Campaigns": {mapID: {EnterStamina, RewardPlayerExp, RewardHeroExp, PlayLimit, SweepReward: [[id, amount], ...]}}
+        // a level's stamina, exp and sweep rewards are its row of the client's Campaign table
         private static void AddCampaign(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // P = [[heroID, ...]]
@@ -22,7 +22,7 @@ namespace GameServer
             {
                 var player = Me(s);
                 var cfg = CampaignConfig(state, p[0]);
-                CheckPlayLimit(player, cfg, p[0], 1);
+                CheckPlayLimit(state, player, cfg, p[0], 1);
                 int enter = (int?)cfg["EnterStamina"] ?? 0;
                 if ((int)Stamina(state, player)["Value"] < enter)
                     throw new ActionError("体力不足");
@@ -82,7 +82,7 @@ namespace GameServer
             int count = (int)p[1];
             if (((int?)Obj(Obj(Obj(player, "Campaign"), "Info"), p[0].ToString())["ClearRank"] ?? 0) < 3)
                 throw new ActionError("三星通关后才能扫荡");
-            CheckPlayLimit(player, cfg, p[0], count);
+            CheckPlayLimit(state, player, cfg, p[0], count);
             var bag = Obj(player, "Bag");
             string ticketID = state.Config["SweepTicketItemID"].ToString();
             int paid;
@@ -103,12 +103,16 @@ namespace GameServer
             me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0) * count;
             var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
             int gold = (int)p[2];
-            foreach (var reward in cfg["SweepReward"]?.AsArray() ?? new JsonArray())
+            for (int i = 1; i <= 2; i++)
             {
-                if (reward[0].ToString() == state.Config["GoldItemID"].ToString())
-                    gold += (int)reward[1] * count;
+                var rewardID = cfg["SweepReward" + i + "_ID"];
+                if (rewardID == null)
+                    continue;
+                int amount = (int)cfg["SweepReward" + i + "_Amount"];
+                if (rewardID.ToString() == state.Config["GoldItemID"].ToString())
+                    gold += amount * count;
                 else
-                    items.Add(new JsonArray((int)reward[0], (int)reward[1] * count));
+                    items.Add(new JsonArray((int)rewardID, amount * count));
             }
             gold = AddGold(player, gold);
             var changed = AddItems(player, items);
@@ -118,15 +122,20 @@ namespace GameServer
 
         private static JsonNode CampaignConfig(ServerState state, JsonNode mapID)
         {
-            var cfg = state.Config["Campaigns"]?[mapID.ToString()];
+            var cfg = state.Row("Campaign", mapID);
             if (cfg == null)
                 throw new ActionError("关卡不存在");
             return cfg;
         }
 
-        private static void CheckPlayLimit(JsonObject player, JsonNode cfg, JsonNode mapID, int count)
+        /// <summary>
+        /// Refuses more plays today than the level's limit, as the client's CampaignData.PlayLimit takes it by its chapter's
+        /// type: elite (2) Misc Campaign.Elite.PlayLimit, guild (3) Campaign.Guild.PlayLimit, else none.
+        /// </summary>
+        private static void CheckPlayLimit(ServerState state, JsonObject player, JsonNode cfg, JsonNode mapID, int count)
         {
-            int limit = (int?)cfg["PlayLimit"] ?? 0;
+            int type = (int)state.Row("Chapter", cfg["ChapterID"])["ChapterType"];
+            int limit = type == 2 ? int.Parse(state.Misc("Campaign.Elite.PlayLimit")) : type == 3 ? int.Parse(state.Misc("Campaign.Guild.PlayLimit")) : 0;
             if (limit > 0 && ((int?)Obj(player, "Today")["Campaign_" + mapID + "_Played"] ?? 0) + count > limit)
                 throw new ActionError("今日挑战次数已用完");
         }

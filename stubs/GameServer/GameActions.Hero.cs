@@ -65,29 +65,29 @@ namespace GameServer
             };
 
             // P = [heroID, rating]; Msg = [soul stones, gold, rating]. Costs the hero's soul stones and gold by its
-            // initial rank (HeroUnlock) and gives back its soul-stone reward; a hero already had only rises to that rating.
+            // initial rank (the client's HeroRank row of the Hero row's InitRank) and gives back its soul-stone reward, which
+            // the reveal announces; a hero already had rises to that rating and gets the reward too.
             map["Hero.UnlockHero"] = (s, p) =>
             {
                 var player = Me(s);
                 string id = p[0].ToString();
-                var unlock = cfg["HeroUnlock"][id];
-                if (unlock == null)
+                var data = state.Row("Hero", p[0]);
+                if (data == null || data["SoulStoneID"] == null)
                     throw new ActionError("英雄不存在");
+                var rank = HeroRank(state, data["InitRank"]);
                 int rating = (int)p[1];
                 var heroes = Obj(player, "Hero");
                 var hero = heroes[id]?.AsObject();
                 if (hero != null && (int)hero["Rating"] >= rating)
                     throw new ActionError("已拥有此英雄");
                 string stoneID = SoulStoneID(state, id, rating);
-                int stones = TakeItem(player, stoneID, (int)unlock["SoulStone"]);
-                int gold = Pay(player, GoldID, (int)unlock["Gold"], "金币不足");
+                int stones = TakeItem(player, stoneID, (int)rank["UnlockSoulStone"]);
+                int gold = Pay(player, GoldID, (int)rank["UnlockGold"], "金币不足");
                 if (hero != null)
                     hero["Rating"] = rating;
                 else
-                {
-                    heroes[id] = NewHero(int.Parse(id), (int)unlock["Rank"], rating);
-                    Obj(player, "Bag")[stoneID] = stones += (int)unlock["Reward"];
-                }
+                    heroes[id] = NewHero(int.Parse(id), (int)data["InitRank"], rating);
+                Obj(player, "Bag")[stoneID] = stones += (int)rank["SoulStoneReward"];
                 return new JsonArray(stones, gold, rating);
             };
 
@@ -119,7 +119,7 @@ namespace GameServer
                     string stoneID = mat[0].ToString();
                     bool own = false;
                     foreach (var id in heroIDs)
-                        own |= cfg["HeroSoulStone"][id.ToString()]?.ToString() == stoneID;
+                        own |= state.Row("Hero", id)["SoulStoneID"]?.ToString() == stoneID;
                     left.Add(new JsonArray((int)mat[0], TakeItem(player, stoneID, (int)mat[1])));
                     exp += (int)mat[1] * (int)rule[own ? "Own" : "Other"];
                     cost += (int)mat[1] * (int)rule["Gold"];
@@ -312,7 +312,7 @@ namespace GameServer
             {
                 var player = Me(s);
                 var hero = MyHero(player, p[0]);
-                var rank = cfg["HeroRank"][hero["Rank"].ToString()];
+                var rank = HeroRank(state, hero["Rank"]);
                 if (rank == null || (int)rank["UpgradeSoulStone"] == 0)
                     throw new ActionError("已经进化至顶级");
                 var totals = cfg["TalentLevelTotal"].AsArray();
@@ -469,14 +469,26 @@ namespace GameServer
             return (rating == 7 ? hero["SoulStonePurpleID"] : rating == 11 ? hero["SoulStoneOrangeID"] : hero["SoulStoneID"]).ToString();
         }
 
+        /// <summary>The client's HeroRank row of a rank, or null.</summary>
+        private static JsonNode HeroRank(ServerState state, JsonNode rank)
+        {
+            foreach (var row in state.Table("HeroRank"))
+            {
+                if ((int)row["Rank"] == (int)rank)
+                    return row;
+            }
+            return null;
+        }
+
         /// <summary>
-        /// Adds drawn items as AddItems does, except hero cards (HeroCards): the first of a hero not had yet brings the
-        /// hero, each other one its soul stones of the card's rating (HeroUnlock.Convert); their entry, one a card,
-        /// is [cardID, cards drawn, soul stones].
+        /// Adds drawn items as AddItems does, except hero cards (the client's Item rows of type RewardHero, 33: the hero is
+        /// the ItemParam, the rating follows the ID as RewardHero reads it): the first of a hero not had yet brings the hero
+        /// and the soul-stone reward the reveal announces (HeroRank.SoulStoneReward), each other one the soul stones of the
+        /// card's rating (HeroRank.SoulStoneConvert), by the hero's initial rank; their entry, one a card, is
+        /// [cardID, cards drawn, soul stones].
         /// </summary>
         private static JsonArray AddItems(ServerState state, JsonObject player, JsonArray items)
         {
-            var cfg = state.Config;
             var rest = new JsonArray();
             var cards = new Dictionary<string, JsonArray>();
             foreach (var item in items)
@@ -487,26 +499,32 @@ namespace GameServer
                     cards[item[0].ToString()] = new JsonArray((int)item[0], (int)item[1], ExtendMonthCard(player, days * (int)item[1]));
                     continue;
                 }
-                var card = cfg["HeroCards"]?[item[0].ToString()];
-                if (card == null)
+                var card = state.Row("Item", item[0]);
+                if (card == null || (int)card["ItemType"] != 33)
                 {
                     rest.Add(item.DeepClone());
                     continue;
                 }
-                string heroID = card["Hero"].ToString();
-                var unlock = cfg["HeroUnlock"][heroID];
-                string stoneID = SoulStoneID(state, heroID, (int)card["Rating"]);
+                string heroID = ((int)card["ItemParam"]).ToString();
+                string cardID = item[0].ToString();
+                int rating = cardID.Length <= 4 ? 1 : int.Parse(cardID.Substring(4, 2));
+                var initRank = state.Row("Hero", JsonValue.Create(long.Parse(heroID)))["InitRank"];
+                var rank = HeroRank(state, initRank);
+                string stoneID = SoulStoneID(state, heroID, rating);
                 var heroes = Obj(player, "Hero");
                 var bag = Obj(player, "Bag");
                 for (int i = 0; i < (int)item[1]; i++)
                 {
                     var hero = heroes[heroID];
                     if (hero == null)
-                        heroes[heroID] = NewHero(int.Parse(heroID), (int)unlock["Rank"], (int)card["Rating"]);
+                    {
+                        heroes[heroID] = NewHero(int.Parse(heroID), (int)initRank, rating);
+                        bag[stoneID] = ((int?)bag[stoneID] ?? 0) + (int)rank["SoulStoneReward"];
+                    }
                     else
                     {
-                        hero["Rating"] = Math.Max((int)hero["Rating"], (int)card["Rating"]);
-                        bag[stoneID] = ((int?)bag[stoneID] ?? 0) + (int)unlock["Convert"];
+                        hero["Rating"] = Math.Max((int)hero["Rating"], rating);
+                        bag[stoneID] = ((int?)bag[stoneID] ?? 0) + (int)rank["SoulStoneConvert"];
                     }
                 }
                 int drawn = cards.TryGetValue(item[0].ToString(), out var entry) ? (int)entry[1] : 0;

@@ -29,7 +29,7 @@ namespace GameServer
                     talents[i] = 0;
                 hero["Rank"] = 1;
                 var bag = Obj(player, "Bag");
-                string stoneID = cfg["HeroSoulStone"][p[0].ToString()].ToString();
+                string stoneID = state.Row("Hero", p[0])["SoulStoneID"].ToString();
                 int stones = ((int?)bag[stoneID] ?? 0) + used;
                 bag[stoneID] = stones;
                 return new JsonArray(gem, stones);

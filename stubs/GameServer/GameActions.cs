@@ -311,7 +311,7 @@ namespace GameServer
                 if (newLevel >= totals.Count)
                     throw new ActionError("天赋已满级");
                 var bag = Obj(player, "Bag");
-                string stoneID = state.Config["HeroSoulStone"][p[0].ToString()].ToString();
+                string stoneID = state.Row("Hero", p[0])["SoulStoneID"].ToString();
                 int stones = (int?)bag[stoneID] ?? 0;
                 int cost = (int)totals[newLevel] - (int)totals[level];
                 if (stones < cost)

@@ -685,8 +685,10 @@ namespace BronzeKnight.Tests
                     Reveal(game, "火焰法师", "Mage(Clone)");
                     Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1003/Infos/Has")));
 
-                    // the purple knight card and the orange ranger card, each of its own soul stones
+                    // the purple knight card and the orange ranger card, each of its own soul stones, which the reward joins
                     Summon(game, "100107", "花费5000金币召唤英雄：青铜骑士？");
+                    Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
+                    Assert.StartsWith("恭喜召唤出英雄“青铜骑士”，并获得灵魂石10个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
                     Reveal(game, "青铜骑士", "Knight(Clone)");
                     Summon(game, "100211", "花费5000金币召唤英雄：游侠？");
                     Reveal(game, "游侠", "Ranger(Clone)");
@@ -702,8 +704,8 @@ namespace BronzeKnight.Tests
                     Assert.Equal(11, (int)MyHero(game, "1002")["Rating"]);
                     var bag = game.Server.State.Players["10001"]["Bag"];
                     Assert.Equal(30, (int)bag["11003"]);
-                    Assert.Equal(0, (int)bag["1100107"]);
-                    Assert.Equal(0, (int)bag["1100211"]);
+                    Assert.Equal(10, (int)bag["1100107"]);
+                    Assert.Equal(10, (int)bag["1100211"]);
                     Assert.Equal(5000, (int)bag["1"]);
                 }
             }
@@ -1044,8 +1046,14 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GetHeroBoard/Show")));
                 Assert.Equal("游侠", game.Text("UI/Menu/GetHeroBoard/Name"));
                 Assert.NotNull(Client.Me.GetMyHero(1002));
+                // the stones the reveal announces reach the bag
+                Assert.StartsWith("恭喜召唤出英雄“游侠”，并获得灵魂石10个", game.Text("UI/Menu/GetHeroBoard/Show/Tip"));
+                Assert.Equal(10, Client.Me.GetMyHero(1002).NowSoulStone);
                 lock (game.Server.State.Sync)
+                {
                     Assert.Equal(1, (int)MyHero(game, "1002")["Rating"]);
+                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["Bag"]["11002"]);
+                }
             }
         }
 
