@@ -68,14 +68,15 @@ namespace GameServer
                 return new JsonArray();
             };
 
-            // P = [version, year, month]; Msg = [] unchanged, [null] none, [list]
+            // P = [version, year, month]; Msg = [] unchanged, [null] none, [list]: the seed's rows, one a day of this month
             map["SignIn.GetData"] = (s, p) =>
             {
                 Me(s);
                 var list = state.Root["SignIn"]?.DeepClone().AsObject();
                 if (list == null)
                     return new JsonArray((JsonNode)null);
-                var now = ServerState.LocalNow;
+                var now = SignInDay(state);
+                list["List"] = SignInDays(state, now);
                 list["Year"] = now.Year;
                 list["Month"] = now.Month;
                 if ((int)p[0] == (int)list["Version"] && (int)p[1] == now.Year && (int)p[2] == now.Month)
@@ -87,7 +88,8 @@ namespace GameServer
             {
                 var player = Me(s);
                 var today = Obj(player, "Today");
-                return new JsonArray(ServerState.LocalNow.Month, (int?)Obj(player, "SignIn")["Count"] ?? 0,
+                var day = SignInDay(state);
+                return new JsonArray(day.Month, SignInCount(player, day),
                     (bool?)today["SignIn_Normal"] ?? false, (bool?)today["SignIn_VIP"] ?? false);
             };
 
@@ -252,13 +254,13 @@ namespace GameServer
             };
 
             // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]: a use is a crit (its gold times
-            // Alchemy.CritTimes, else crit 0) at the rate of the client's Misc row Alchemy.CritRate
+            // Alchemy.CritTimes, else crit 0) at the rate Alchemy.CritRate (the stand-in's, which no client row holds)
             map["Alchemy.UseAlchemy"] = (s, p) =>
             {
-                double critRate = double.Parse(state.Misc("Alchemy.CritRate"), System.Globalization.CultureInfo.InvariantCulture);
-                int critTimes = int.Parse(state.Misc("Alchemy.CritTimes"));
                 var player = Me(s);
                 var cfg = state.Config["Alchemy"];
+                double critRate = (double)cfg["CritRate"];
+                int critTimes = (int)cfg["CritTimes"];
                 var today = Obj(player, "Today");
                 var bag = Obj(player, "Bag");
                 string gemID = state.Config["GemItemID"].ToString();
@@ -309,7 +311,7 @@ namespace GameServer
                 if (newLevel >= totals.Count)
                     throw new ActionError("天赋已满级");
                 var bag = Obj(player, "Bag");
-                string stoneID = state.Config["HeroSoulStone"][p[0].ToString()].ToString();
+                string stoneID = state.Row("Hero", p[0])["SoulStoneID"].ToString();
                 int stones = (int?)bag[stoneID] ?? 0;
                 int cost = (int)totals[newLevel] - (int)totals[level];
                 if (stones < cost)
@@ -491,9 +493,40 @@ namespace GameServer
                 line = line.AddDays(-1);
             if (time == 0 || time >= new DateTimeOffset(line).ToUnixTimeSeconds())
                 return;
+            // the day's melee high score and its live ranking become yesterday's, as the melee board shows them
+            var melee = Obj(player, "Melee");
+            melee["YesterdayHighScore"] = (int?)player["Today"]["Melee_HighScore"] ?? 0;
+            melee["YesterdayRanking"] = MeleeRanked(state).IndexOf(player["Player"]["ID"].ToString()) + 1;
             var today = state.Root["NewPlayer"]["Today"].DeepClone();
             today["LoginTime"] = ServerState.Now;
             player["Today"] = today;
+        }
+
+        /// <summary>The day the player's Today counts: the date of the last day line (Misc DaytimeLine); its month is the sign-in month.</summary>
+        private static DateTime SignInDay(ServerState state)
+        {
+            return ServerState.LocalNow.AddHours(-int.Parse(state.Misc("DaytimeLine"))).Date;
+        }
+
+        /// <summary>The sign-in rows of the day's month: the seed's SignIn rows, one a day of that month.</summary>
+        private static JsonArray SignInDays(ServerState state, DateTime day)
+        {
+            var days = new JsonArray();
+            foreach (var d in state.Root["SignIn"]["List"].AsArray())
+            {
+                if ((int)d[0] <= DateTime.DaysInMonth(day.Year, day.Month))
+                    days.Add(d.DeepClone());
+            }
+            return days;
+        }
+
+        /// <summary>The player's sign-ins in the day's month: the count is kept with its month and starts again in a new one.</summary>
+        private static int SignInCount(JsonObject player, DateTime day)
+        {
+            var signIn = Obj(player, "SignIn");
+            if ((int?)signIn["Year"] != day.Year || (int?)signIn["Month"] != day.Month)
+                return 0;
+            return (int?)signIn["Count"] ?? 0;
         }
 
         private static JsonObject Me(Session s)
