@@ -104,11 +104,10 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 SetClock(12, 10);
                 OpenWorldBoss(game);
-                // a tap on the boss: it falls or stirs
+                // ten taps on the boss: each time it falls or stirs, and stands again
                 Animator boss = null;
                 Assert.True(game.RunUntil(() => (boss = game.Find(WorldBoss + "/Boss/Pos").GetComponentInChildren<Animator>()) != null));
-                Launcher.Press(WorldBoss + "/Boss");
-                Assert.True(game.RunUntil(() => boss.GetCurrentAnimatorStateInfo(0).IsName("death") || boss.GetCurrentAnimatorStateInfo(0).IsName("idle1"), 3));
+                Assert.Empty(HeroTests.Logged(LogType.Exception, () => TapBossTenTimes(game, WorldBoss, boss)));
 
                 Launcher.Press(WorldBoss + "/RuleButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Rule + "/Tip3")));
@@ -123,6 +122,18 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(game.Find(Rule + "/Tip3/Item1"), "OnPress", false);
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.WorldBossRule));
             }
+        }
+
+        /// <summary>Ten taps on the board's boss model, each once it stands (idle0) again: it falls (death) or stirs (idle1).</summary>
+        private static void TapBossTenTimes(Game game, string board, Animator boss)
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                Assert.True(game.RunUntil(() => boss.GetCurrentAnimatorStateInfo(0).IsName("idle0"), 5), "stands, tap " + i);
+                Launcher.Press(board + "/Boss");
+                Assert.True(game.RunUntil(() => boss.GetCurrentAnimatorStateInfo(0).IsName("death") || boss.GetCurrentAnimatorStateInfo(0).IsName("idle1"), 3), "tap " + i);
+            }
+            Assert.True(game.RunUntil(() => boss.GetCurrentAnimatorStateInfo(0).IsName("idle0"), 5), "stands after the last tap");
         }
 
         [Fact]
@@ -372,7 +383,9 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 OpenGuildBoss(game, GuildDuty.Member);
-                Launcher.Press(GuildBoss + "/Boss");
+                Animator boss = null;
+                Assert.True(game.RunUntil(() => (boss = game.Find(GuildBoss + "/Boss/Pos").GetComponentInChildren<Animator>()) != null));
+                Assert.Empty(HeroTests.Logged(LogType.Exception, () => TapBossTenTimes(game, GuildBoss, boss)));
                 Launcher.Press(GuildBoss + "/RuleButton");
                 Assert.True(game.RunUntil(() => Launcher.IsShown(Rule + "/Tip2")));
                 Assert.Equal("公会币", game.Text(Rule + "/Tip0/Item0/Name"));
