@@ -403,6 +403,13 @@ namespace BronzeKnight.Tests
                 Assert.Equal("600/小时", game.Text("UI/Dialog/Panel0/MineRuleDialog/Outputs/0"));
                 Assert.Equal("1-10 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/0"));
                 Assert.Equal("11-20 级", game.Text("UI/Dialog/Panel0/MineRuleDialog/Levels/1"));
+                Game.Back("MineRuleDialog");
+
+                // its store, the mine shop
+                Launcher.Press(Mine + "/StoreButton");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.NormalStore && StoreBoard.instance != null && StoreBoard.instance.scrollContent.getItemList().Length == 2));
+                Assert.Equal("矿场商店", game.Text(Store + "/Title"));
+                Assert.Equal(ShopType.Mine, UIInfo.ShowShopType);
             }
         }
 
