@@ -56,7 +56,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                 {
-                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 1020, \"WinCount\": 3}");
+                    Player(game)["Glory"] = JsonNode.Parse("{\"Score\": 1020, \"HistoryScore\": 1020, \"WinCount\": 3}");
                     game.Server.State.Players["10002"]["Glory"] = JsonNode.Parse("{\"Score\": 1500, \"WinCount\": 5}");
                     game.Server.State.Players["10003"]["Glory"] = JsonNode.Parse("{\"Score\": 200}");
                 }
@@ -76,6 +76,19 @@ namespace BronzeKnight.Tests
                 Assert.StartsWith("测试玩家", ((RankListItem)ranking.scrollContent.getItemList()[1]).playerIcon.labName.text);
                 Assert.Equal("2", ranking.labRankingText.text);
                 Assert.False(ranking.goNoRank.activeSelf);
+                Game.Back("GloryRankingDialog");
+
+                // the rules: the player's grade and what the ranking earns at the season's end, and the rewards of each ranking
+                const string Rule = "UI/Dialog/Panel0/GloryRuleDialog/Scroll/Table";
+                Launcher.Press("UI/Menu/GloryBoard/RuleButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Rule + "/Rewards/Tip3")));
+                Assert.Equal("你的荣耀战场段位是白银,保持当前段位,在赛季结束时可领取奖励为：", game.Text(Rule + "/Tip"));
+                Assert.Equal("钻石", game.Text(Rule + "/NowReward/Item0/Name"));
+                Assert.Equal("x300", game.Text(Rule + "/NowReward/Item0/Amount"));
+                Assert.Equal("x5", game.Text(Rule + "/NowReward/Item2/Amount"));
+                Assert.Equal("x500", game.Text(Rule + "/Rewards/Tip0/Item0/Amount"));
+                Assert.Equal("x20000", game.Text(Rule + "/Rewards/Tip3/Item1/Amount"));
+                Assert.False(Launcher.IsShown(Rule + "/Rewards/Tip3/Item2"));
             }
         }
 
