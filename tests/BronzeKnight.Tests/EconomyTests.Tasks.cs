@@ -174,6 +174,10 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // in a guild with its campaign open, at level 1 still (team level 5 to reach)
+                ModesTests.JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Player(10001)["Player"]["Level"] = 1;
                 game.EnterGame();
                 // 充值 of "VIP level 1": the top-up page on its VIP privileges
                 var vip = TaskRow(game, "2").Find("GoToButton");
@@ -193,6 +197,13 @@ namespace BronzeKnight.Tests
                 UICamera.Notify(TaskRow(game, "1").Find("GoToButton").gameObject, "OnClick", null);
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard")));
                 Assert.Equal(CampaignType.Normal, UIInfo.ShowChapterType);
+                Game.Back("AdventureBoard");
+
+                // 前往 of "1 guild campaign": the adventure map on the guild's campaign
+                UICamera.Notify(TaskRow(game, "9054").Find("GoToButton").gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/AdventureBoard/GuildRight")));
+                Assert.Equal(CampaignType.Team, UIInfo.ShowChapterType);
+                Assert.Equal("公会副本 巨魔巢穴", game.Text("UI/Menu/AdventureBoard/Right/SectionName"));
             }
         }
     }

@@ -951,7 +951,7 @@ namespace BronzeKnight.Tests
         private const string GuildAdventure = "UI/Menu/AdventureBoard";
 
         /// <summary>The player joins guild 1001 (a member) whose campaign stands open on chapter 201's first level.</summary>
-        private static void JoinGuildWithCampaign(Game game)
+        internal static void JoinGuildWithCampaign(Game game)
         {
             lock (game.Server.State.Sync)
             {

@@ -1085,7 +1085,7 @@ INSERT INTO Task VALUES (9050, '征战', '完成1次战役', 201, 0, 'PlayCampai
 INSERT INTO Task VALUES (9051, '林间小道', '完成1次1-1', 201, 0, 'FinishCampaign', '101', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
 INSERT INTO Task VALUES (9052, '废弃营地', '完成1次1-2', 201, 0, 'FinishCampaign', '102', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
 INSERT INTO Task VALUES (9053, '精英', '完成1次精英战役', 201, 0, 'PlayElite', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '2');
-INSERT INTO Task VALUES (9054, '团队战役', '完成1次团队战役', 201, 0, 'PlayGuildCampaign', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
+INSERT INTO Task VALUES (9054, '团队战役', '完成1次团队战役', 201, 0, 'PlayGuildCampaign', '', 1, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '3');
 INSERT INTO Task VALUES (9055, '第一章', '第一章获得6星', 201, 0, 'ChapterStarGet', '1', 6, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
 INSERT INTO Task VALUES (9056, '星数', '战役总星数达到6', 201, 0, 'TotalCampaignRank', '', 6, 0, '[[2,10]]', '前往', 'MenuType|Adventure', '1');
 INSERT INTO Task VALUES (9012, '佣兵', '雇佣1次佣兵', 201, 0, 'MercenaryTimes', '', 1, 0, '[[2,10]]', '前往', '', '');
