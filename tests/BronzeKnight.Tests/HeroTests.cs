@@ -1215,6 +1215,10 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Level"] == 2; }));
                 lock (game.Server.State.Sync)
                     Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["15"]);
+                // the bag under the closed dialog shows the potions left, in its details and in the potion's row
+                Assert.Equal("拥有 [c]" + UIData.StrColorOrange + 4 + UIData.StrColorEnd + "[/c] 件", game.Text("UI/Menu/PackageBoard/Info/Amount"));
+                Assert.Contains(game.Find("UI/Menu/PackageBoard/Scroll/List").GetComponentsInChildren<UILabel>(),
+                    label => label.name == "Amount" && label.transform.parent.Find("Name").GetComponent<UILabel>().text == "经验药水" && label.text == "[b]4");
             }
         }
 

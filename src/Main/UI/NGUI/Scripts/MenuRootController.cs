@@ -68,6 +68,12 @@ namespace UI
         /// </summary>
         public void BackMenu()
         {
+            // 打开着的对话框由对话框层关闭（其下的背包随之刷新）
+            if (MainNGUIController.Instance.CurrentDialogType != DialogType.None)
+            {
+                DialogRootController.instance.CloseDialog();
+                return;
+            }
             MainNGUIController.Instance.MainBackButton();
             MainNGUIController.Instance.OnControllerClosed();
         }
