@@ -435,6 +435,7 @@ namespace GameServer
             AddEconomy(state, map);
             AddBosses(state, map);
             AddMelee(state, map);
+            AddBroadcast(state, map);
             return map;
         }
 

@@ -889,6 +889,33 @@ namespace BronzeKnight.Tests
             }
         }
         [Fact]
+        public void A_seeded_system_broadcast_scrolls_over_the_main_menu_until_its_end_time()
+        {
+            const string Tip = "UI/Tip/BroadcastTip";
+            string msg = null;
+            long ends = 0;
+            // the seeded message runs one more hour from the session's clock
+            using (var game = new Game(null, state =>
+            {
+                msg = state.Root["Broadcast"][0]["Msg"].ToString();
+                state.Root["Broadcast"][0]["EndTime"] = ends = GameServer.ServerState.Now + 3600;
+            }))
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip) && game.Text(Tip + "/Row0") == msg, 5));
+                // it comes in from the right and goes out to the left, then the tip fades
+                float from = game.Find(Tip + "/Row0").transform.localPosition.x;
+                Assert.True(game.RunUntil(() => game.Find(Tip + "/Row0").transform.localPosition.x < from - 300, 5));
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(Tip), 10));
+
+                // past its end time (and its interval): it comes no more
+                Client.System.TimeOffset += ends - Client.System.NowTimeStamp + 1;
+                float until = Time.unscaledTime + 3;
+                game.RunUntil(() => Launcher.IsShown(Tip) || Time.unscaledTime > until, 5);
+                Assert.False(Launcher.IsShown(Tip));
+            }
+        }
+        [Fact]
         public void An_order_paid_while_away_is_delivered_when_the_main_menu_shows()
         {
             using (var game = new Game())
