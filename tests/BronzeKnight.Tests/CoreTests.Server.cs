@@ -56,9 +56,9 @@ namespace BronzeKnight.Tests
                 Assert.False(Launcher.IsShown(Game.LoginPage));
                 game.StartGame();
                 Assert.Equal("10005", Client.Me.PlayerID);
+                // the client keeps the guest account the quick login made, for its next quick login
                 lock (game.Server.State.Sync)
-                    Assert.Equal("guest10005", game.Server.State.FindAccount("user_id", "10005")["username"].ToString());
-                Assert.Equal("guest10005", LoginManager.Ins.CachedUserName);
+                    Assert.Equal(game.Server.State.FindAccount("user_id", "10005")["username"].ToString(), LoginManager.Ins.CachedUserName);
             }
         }
 

@@ -333,8 +333,13 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 int overDays = 0;
                 Client.EventMgr.AddListener(EventEnum.System_OverDay, (e, args) => overDays++);
-                Client.Me.Stamina.BuyStamina();
-                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                // the day's one buy of stamina, then the stamina dialog open again
+                Launcher.Press("UI/Menu/TopBoard/Stamina/Add");
+                Press(Shown(game, "StaminaDialog"), "BuyButton");
+                Assert.True(TipShows(game, "成功购买120体力"));
+                Launcher.Press("UI/Menu/TopBoard/Stamina/Add");
+                GameObject dialog = Shown(game, "StaminaDialog");
+                Assert.True(game.RunUntil(() => Text(dialog, "BuyCount") == "1/1", 5));
                 game.RunUntil(() => false, 3);
                 Assert.Equal(0, overDays);
 
@@ -345,15 +350,16 @@ namespace BronzeKnight.Tests
                     line = line.AddDays(1);
                 Client.System.TimeOffset += (long)(line - now).TotalSeconds + 60;
                 Assert.True(game.RunUntil(() => overDays == 1, 10));
-                Assert.Equal(0, Client.Me.Stamina.TodayBuyTimes);
+                Assert.True(game.RunUntil(() => Text(dialog, "BuyCount") == "0/1", 5));
+                Assert.Equal("购 买", Text(dialog, "BuyButton/Label"));
                 game.RunUntil(() => false, 3);
                 Assert.Equal(1, overDays);
 
                 // the server's day changes at the same line (its Today is of the day before now): the next buy is the new day's first
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 86400 - 3600;
-                Client.Me.Stamina.BuyStamina();
-                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                Press(dialog, "BuyButton");
+                Assert.True(game.RunUntil(() => !dialog.activeInHierarchy && game.Text("UI/Menu/TopBoard/Gem") == "400"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
             }

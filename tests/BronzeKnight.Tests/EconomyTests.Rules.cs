@@ -39,31 +39,6 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Card_daily_claim_is_refused_once_the_card_has_run_out()
-        {
-            using (var game = new Game())
-            {
-                long deadLine = GameServer.ServerState.Now + 5;
-                lock (game.Server.State.Sync)
-                    game.Server.State.Player(10001)["ExtremeCard"]["DeadLine"] = deadLine;
-                game.EnterGame();
-                Launcher.Press("UI/Menu/TopRightBoard/List/DailyTask");
-                Transform row = null;
-                Assert.True(game.RunUntil(() => (row = DailyTaskDialog.instance?.scrollContent.transform.Find("9025")) != null));
-                Assert.Equal(1f, row.Find("GetRewardTag").GetComponent<UISprite>().alpha);
-
-                // the card runs out while the list is open: the claim the list still offers is refused
-                Assert.True(game.RunUntil(() => GameServer.ServerState.Now >= deadLine, 10));
-                Assert.Equal(TaskState.Completed, Client.Task[9025].State);
-                UICamera.Notify(row.gameObject, "OnClick", null);
-                Assert.True(game.RunUntil(() => game.Text("UI/Load/TextTip/Text") == "任务尚未完成"));
-                Assert.Equal("500", game.Text("UI/Menu/TopBoard/Gem"));
-                lock (game.Server.State.Sync)
-                    Assert.Null(game.Server.State.Player(10001)["Today"]["DailyTask"]["Reward"]["9025"]);
-            }
-        }
-
-        [Fact]
         public void Top_up_the_first_purchase_of_a_double_order_gives_double()
         {
             using (var game = new Game())

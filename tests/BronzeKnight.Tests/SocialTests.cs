@@ -290,7 +290,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(4, (int)guild["Members"]["10001"]);
                     Assert.Equal(300, (int)game.Server.State.Players["10001"]["Bag"]["2"]);
                 }
-                Assert.Equal("测试玩家 创建了公会。", LastGuildLog(game, Client.Me.Guild.ID));
+                Assert.Equal("测试玩家 创建了公会。", LastGuildLog(game));
             }
         }
 
@@ -334,7 +334,12 @@ namespace BronzeKnight.Tests
                 Assert.Null(Client.Me.Guild);
                 lock (game.Server.State.Sync)
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"]);
-                Assert.Equal("测试玩家 离开了公会，太遗憾了！", LastGuildLog(game, "1001"));
+                // back in the open guild, its log tells the leaving before the joining
+                Game.Tap("Guild");
+                var enter = Shown<GuildEnterBoard>(game);
+                Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
+                Press(Rows<GuildInfoListItem>(enter.scrollContent)[0].joinButton);
+                Assert.Equal("测试玩家 离开了公会，太遗憾了！", LastGuildLog(game, 1));
             }
         }
         /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild by its building.</summary>
@@ -350,14 +355,22 @@ namespace BronzeKnight.Tests
             return Shown<GuildBoard>(game);
         }
 
-        /// <summary>The last event of the guild's log on the stand-in, as the log board words it (no colours).</summary>
-        private static string LastGuildLog(Game game, string guildID)
+        /// <summary>
+        /// The guild's last event (or the one that many before it) as the player reads it (no colours): the dialogs open
+        /// over the guild board closed, its log button pressed, the newest rows of the log.
+        /// </summary>
+        private static string LastGuildLog(Game game, int before = 0)
         {
-            lock (game.Server.State.Sync)
+            for (DialogType open; (open = MainNGUIController.Instance.CurrentDialogType) != DialogType.None; )
             {
-                string log = game.Server.State.Root["Guilds"][guildID]["Logs"].AsArray().Last().ToJsonString();
-                return System.Text.RegularExpressions.Regex.Replace(new GuildLog(XPlugin.Data.Json.JToken.Parse(log).AsObject()).GetDescription(""), @"\[[^\]]*\]", "");
+                Game.Back(open + "Dialog");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType != open), open + " closed");
             }
+            Press(Shown<GuildBoard>(game).GetComponentInChildren<ShowGuildLogButton>());
+            var dialog = Shown<GuildLogDialog>(game);
+            GuildLogItem[] rows = null;
+            Assert.True(game.RunUntil(() => (rows = Rows<GuildLogItem>(dialog.content).Where(r => r.goTip.activeSelf).ToArray()).Length > before));
+            return System.Text.RegularExpressions.Regex.Replace(rows[before].labLog.text, @"\[[^\]]*\]", "");
         }
 
         [Fact]
@@ -379,7 +392,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal("周末一起打Boss", Client.Me.Guild.Notice);
                 lock (game.Server.State.Sync)
                     Assert.Equal("周末一起打Boss", (string)game.Server.State.Root["Guilds"]["1001"]["Notice"]);
-                Assert.Equal("测试玩家 更改了公告。", LastGuildLog(game, "1001"));
+                Assert.Equal("测试玩家 更改了公告。", LastGuildLog(game));
             }
         }
 
@@ -610,7 +623,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(1, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10005"]);
                     Assert.Equal("1001", (string)game.Server.State.Players["10005"]["Player"]["Guild"]["ID"]);
                 }
-                Assert.Equal("测试玩家 同意了 骑士丁 的入会申请。", LastGuildLog(game, "1001"));
+                Assert.Equal("测试玩家 同意了 骑士丁 的入会申请。", LastGuildLog(game));
             }
         }
         [Fact]
@@ -639,7 +652,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(GuildDuty.Elder, Client.Me.Guild.GetMember("10004").Duty);
                 lock (game.Server.State.Sync)
                     Assert.Equal(2, (int)game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
-                Assert.Equal("骑士丙 的职位被 测试玩家 调整为：长老。", LastGuildLog(game, "1001"));
+                Assert.Equal("骑士丙 的职位被 测试玩家 调整为：长老。", LastGuildLog(game));
             }
         }
         [Fact]
@@ -895,7 +908,7 @@ namespace BronzeKnight.Tests
                     Assert.Null(game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"]);
                     Assert.Null(game.Server.State.Players["10004"]["Player"]["Guild"]);
                 }
-                Assert.Equal("测试玩家 将 骑士丙 踢出了公会。", LastGuildLog(game, "1001"));
+                Assert.Equal("测试玩家 将 骑士丙 踢出了公会。", LastGuildLog(game));
             }
         }
 
@@ -925,7 +938,7 @@ namespace BronzeKnight.Tests
                     Assert.Equal(4, (int)members["10004"]);
                     Assert.Equal(2, (int)members["10001"]);
                 }
-                Assert.Equal("测试玩家 将会长转交给了 骑士丙 。", LastGuildLog(game, "1001"));
+                Assert.Equal("测试玩家 将会长转交给了 骑士丙 。", LastGuildLog(game));
             }
         }
 
