@@ -437,6 +437,7 @@ namespace GameServer
             AddEconomy(state, map);
             AddBosses(state, map);
             AddMelee(state, map);
+            AddBroadcast(state, map);
             return map;
         }
 

@@ -333,8 +333,13 @@ namespace BronzeKnight.Tests
                 game.EnterGame();
                 int overDays = 0;
                 Client.EventMgr.AddListener(EventEnum.System_OverDay, (e, args) => overDays++);
-                Client.Me.Stamina.BuyStamina();
-                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                // the day's one buy of stamina, then the stamina dialog open again
+                Launcher.Press("UI/Menu/TopBoard/Stamina/Add");
+                Press(Shown(game, "StaminaDialog"), "BuyButton");
+                Assert.True(TipShows(game, "成功购买120体力"));
+                Launcher.Press("UI/Menu/TopBoard/Stamina/Add");
+                GameObject dialog = Shown(game, "StaminaDialog");
+                Assert.True(game.RunUntil(() => Text(dialog, "BuyCount") == "1/1", 5));
                 game.RunUntil(() => false, 3);
                 Assert.Equal(0, overDays);
 
@@ -345,15 +350,16 @@ namespace BronzeKnight.Tests
                     line = line.AddDays(1);
                 Client.System.TimeOffset += (long)(line - now).TotalSeconds + 60;
                 Assert.True(game.RunUntil(() => overDays == 1, 10));
-                Assert.Equal(0, Client.Me.Stamina.TodayBuyTimes);
+                Assert.True(game.RunUntil(() => Text(dialog, "BuyCount") == "0/1", 5));
+                Assert.Equal("购 买", Text(dialog, "BuyButton/Label"));
                 game.RunUntil(() => false, 3);
                 Assert.Equal(1, overDays);
 
                 // the server's day changes at the same line (its Today is of the day before now): the next buy is the new day's first
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Today"]["LoginTime"] = GameServer.ServerState.Now - 86400 - 3600;
-                Client.Me.Stamina.BuyStamina();
-                Assert.True(game.RunUntil(() => Client.Me.Stamina.TodayBuyTimes == 1, 10));
+                Press(dialog, "BuyButton");
+                Assert.True(game.RunUntil(() => !dialog.activeInHierarchy && game.Text("UI/Menu/TopBoard/Gem") == "400"));
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Today"]["BuyStamina"]);
             }
@@ -886,6 +892,33 @@ namespace BronzeKnight.Tests
                     ["Player"] = from.DeepClone(), ["Msg"] = "加个好友吧", ["Time"] = GameServer.ServerState.Now
                 }));
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Tip/MsgTip/Item1") && game.Text("UI/Tip/MsgTip/Item1/Text") == "[c][00FF00]骑士甲[-][/c]对您说：“加个好友吧”", 5));
+            }
+        }
+        [Fact]
+        public void A_seeded_system_broadcast_scrolls_over_the_main_menu_until_its_end_time()
+        {
+            const string Tip = "UI/Tip/BroadcastTip";
+            string msg = null;
+            long ends = 0;
+            // the seeded message runs one more hour from the session's clock
+            using (var game = new Game(null, state =>
+            {
+                msg = state.Root["Broadcast"][0]["Msg"].ToString();
+                state.Root["Broadcast"][0]["EndTime"] = ends = GameServer.ServerState.Now + 3600;
+            }))
+            {
+                game.EnterGame();
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip) && game.Text(Tip + "/Row0") == msg, 5));
+                // it comes in from the right and goes out to the left, then the tip fades
+                float from = game.Find(Tip + "/Row0").transform.localPosition.x;
+                Assert.True(game.RunUntil(() => game.Find(Tip + "/Row0").transform.localPosition.x < from - 300, 5));
+                Assert.True(game.RunUntil(() => !Launcher.IsShown(Tip), 10));
+
+                // past its end time (and its interval): it comes no more
+                Client.System.TimeOffset += ends - Client.System.NowTimeStamp + 1;
+                float until = Time.unscaledTime + 3;
+                game.RunUntil(() => Launcher.IsShown(Tip) || Time.unscaledTime > until, 5);
+                Assert.False(Launcher.IsShown(Tip));
             }
         }
         [Fact]
