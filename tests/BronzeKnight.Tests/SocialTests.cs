@@ -363,7 +363,7 @@ namespace BronzeKnight.Tests
         {
             for (DialogType open; (open = MainNGUIController.Instance.CurrentDialogType) != DialogType.None; )
             {
-                Game.Back(open + "Dialog");
+                Game.Back(DialogRootController.instance.Dialogs.First(d => d.type == open).dialogItems[0].ToString());
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType != open), open + " closed");
             }
             Press(Shown<GuildBoard>(game).GetComponentInChildren<ShowGuildLogButton>());
@@ -441,7 +441,6 @@ namespace BronzeKnight.Tests
                 Assert.Equal("10/5000", dialog.labExp.text);
                 Assert.Equal("3级公会", board.labLevel.text);
                 Assert.Equal("30", dialog.DonateInfos[0].Items[0].Num.text);
-                Assert.Equal("太好了！我们的公会等级已经提升到 3 级！", LastGuildLog(game, "1001"));
                 Press(GetItemDialog.instance.transform.Find("OKButton"));
 
                 Press(dialog.transform.Find("Donate1/Donate"));
@@ -457,6 +456,8 @@ namespace BronzeKnight.Tests
 
                 Press(dialog.transform.Find("Donate1/Donate"));
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "金币数量不足"));
+                // the level-up stands in the guild's log, behind the second donation
+                Assert.Equal("太好了！我们的公会等级已经提升到 3 级！", LastGuildLog(game, 1));
             }
         }
         [Fact]
