@@ -8,7 +8,8 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Arena": {Ranking, HistoryRanking, LastTime, BeLockedTime, Team, ComboSkill, Logs: [{opponent's Player fields, Win, RankingChange, Time}]};
-        // today: Arena_Played, Arena_ResetCD, Arena_BuyTicket; Config "Arena": {PlayLimit, PlayInterval, ResetCDGemCost, BuyTicketGemCost, BuyTicketLimit}
+        // today: Arena_Played, Arena_ResetCD, Arena_BuyTicket; Misc Arena.PlayLimit, Arena.PlayInterval, Arena.ResetCDGemCost, Arena.BuyTicketGemCost,
+        // the VIP row's LimitBuyArenaTicket; Config "Arena": {StartRanking}
         // and "ArenaEnemies": [{Player, Ranking, WinCount, Team}, ...]
         private static void AddArena(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
@@ -98,11 +99,10 @@ namespace GameServer
             map["Arena.ResetCD"] = (s, p) =>
             {
                 var player = Me(s);
-                var cfg = state.Config["Arena"];
                 var arena = Obj(player, "Arena");
-                if ((long?)arena["LastTime"] == null || ServerState.Now - (long)arena["LastTime"] >= (int)cfg["PlayInterval"])
+                if ((long?)arena["LastTime"] == null || ServerState.Now - (long)arena["LastTime"] >= int.Parse(state.Misc("Arena.PlayInterval")))
                     throw new ActionError("战斗CD已结束，无需重置");
-                int gem = PayGem(state, player, (int)cfg["ResetCDGemCost"]);
+                int gem = PayGem(state, player, int.Parse(state.Misc("Arena.ResetCDGemCost")));
                 arena["LastTime"] = 0L;
                 var today = Obj(player, "Today");
                 today["Arena_ResetCD"] = ((int?)today["Arena_ResetCD"] ?? 0) + 1;
@@ -112,14 +112,13 @@ namespace GameServer
             map["Arena.BuyTicket"] = (s, p) =>
             {
                 var player = Me(s);
-                var cfg = state.Config["Arena"];
                 var today = Obj(player, "Today");
-                if (((int?)today["Arena_Played"] ?? 0) < (int)cfg["PlayLimit"])
+                if (((int?)today["Arena_Played"] ?? 0) < int.Parse(state.Misc("Arena.PlayLimit")))
                     throw new ActionError("挑战次数有剩余，无需购买门票");
                 int bought = (int?)today["Arena_BuyTicket"] ?? 0;
-                if (bought >= (int)cfg["BuyTicketLimit"])
+                if (bought >= (int)VipRow(state, player)["LimitBuyArenaTicket"])
                     throw new ActionError("达到购买次数上限");
-                int gem = PayGem(state, player, (int)cfg["BuyTicketGemCost"]);
+                int gem = PayGem(state, player, int.Parse(state.Misc("Arena.BuyTicketGemCost")));
                 today["Arena_Played"] = 0;
                 today["Arena_BuyTicket"] = bought + 1;
                 Obj(player, "Arena")["LastTime"] = 0L;
@@ -129,13 +128,12 @@ namespace GameServer
             map["Arena.Start"] = (s, p) =>
             {
                 var player = Me(s);
-                var cfg = state.Config["Arena"];
                 var arena = Obj(player, "Arena");
                 var today = Obj(player, "Today");
                 int played = (int?)today["Arena_Played"] ?? 0;
-                if (played >= (int)cfg["PlayLimit"])
+                if (played >= int.Parse(state.Misc("Arena.PlayLimit")))
                     throw new ActionError("今日挑战次数已用完");
-                if (ServerState.Now - ((long?)arena["LastTime"] ?? 0L) < (int)cfg["PlayInterval"])
+                if (ServerState.Now - ((long?)arena["LastTime"] ?? 0L) < int.Parse(state.Misc("Arena.PlayInterval")))
                     throw new ActionError("战斗CD未结束");
                 if (ArenaEnemy(state, p[0]) == null)
                     throw new ActionError("对手不存在");

@@ -10,7 +10,7 @@ namespace GameServer
     {
         // Root "BossRooms": {"WorldBoss:<fieldID>" | "GuildBoss:<guildID>": {TotalDamage, Time (world: the last damage's), InRoom: [playerID],
         //   Players: {playerID: {TotalDamage, DeadTime, PlayedTimes, GemRevive}}}}
-        // Player "WorldBoss"/"GuildBoss": {Team}; Config "Boss": {TeamReviveGemCost_a, TeamReviveGemCost_b}
+        // Player "WorldBoss"/"GuildBoss": {Team}; Misc <mode>.TeamReviveGemCost_a, <mode>.TeamReviveGemCost_b
         private static void AddBosses(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             foreach (string mode in new[] { "WorldBoss", "GuildBoss" })
@@ -111,9 +111,8 @@ namespace GameServer
                 map[m + ".GemRevive"] = (s, p) =>
                 {
                     var me = BossMe(room(s, p), s);
-                    var cfg = state.Config["Boss"];
                     int times = (int)me["GemRevive"];
-                    int cost = (int)cfg["TeamReviveGemCost_a"] + times * (int)cfg["TeamReviveGemCost_b"];
+                    int cost = int.Parse(state.Misc(m + ".TeamReviveGemCost_a")) + times * int.Parse(state.Misc(m + ".TeamReviveGemCost_b"));
                     var bag = Obj(Me(s), "Bag");
                     string gemID = state.Config["GemItemID"].ToString();
                     int gem = (int?)bag[gemID] ?? 0;
@@ -188,7 +187,7 @@ namespace GameServer
                 return new JsonArray(Obj(boss, "History").DeepClone(), (long?)boss["NextCanOpen"] ?? 0L,
                     open ? boss["ID"].DeepClone() : null, (long?)boss["EndTime"] ?? 0L);
             };
-            // P = [bossID]; Msg = [openTime, closeTime, prestige]; Config "GuildBoss": {ResetCost, OpenTime (s), CD (s)}
+            // P = [bossID]; Msg = [openTime, closeTime, prestige]; Misc GuildBoss.ResetCost; Config "GuildBoss": {OpenTime (s), CD (s)}
             map["GuildBoss.BuyBossField"] = (s, p) =>
             {
                 var guild = Guild(state, s);
@@ -198,13 +197,14 @@ namespace GameServer
                 if (duty < 2) // GuildDuty.Elder
                     throw new ActionError("权限不足");
                 int prestige = (int?)guild["Prestige"] ?? 0;
-                if (prestige < (int)cfg["ResetCost"])
+                int cost = int.Parse(state.Misc("GuildBoss.ResetCost"));
+                if (prestige < cost)
                     throw new ActionError("公会声望不足");
                 long now = ServerState.Now;
                 var boss = Obj(guild, "Boss");
                 if (now < ((long?)boss["EndTime"] ?? 0L) || now < ((long?)boss["NextCanOpen"] ?? 0L))
                     throw new ActionError("公会BOSS尚不能开启");
-                guild["Prestige"] = prestige - (int)cfg["ResetCost"];
+                guild["Prestige"] = prestige - cost;
                 boss["ID"] = (int)p[0];
                 boss["StartTime"] = now;
                 boss["EndTime"] = now + (long)cfg["OpenTime"];

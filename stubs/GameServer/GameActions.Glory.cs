@@ -8,8 +8,9 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Glory": {Score, HistoryScore, WinCount, Team, BattlePoint, Logs: [{attacker's Player fields, Win, ScoreChange, Time}]}; today "Glory_Played";
-        // Config "Glory": {Season, SeasonDays, WinScore, FailScore, PlayLimit, BuyTicketGemCost, BuyTicketLimit, ChestPlays: [fights today to open chest i, ...],
-        // ChestRewards: [[[itemID, amount], ...] for chest i, ...]}; today "GloryChest_{i+1}" once claimed, "Glory_BuyTimes";
+        // Config "Glory": {Season, SeasonDays, WinScore, FailScore, ChestPlays: [fights today to open chest i, ...],
+        // ChestRewards: [[[itemID, amount], ...] for chest i, ...]}; Misc Glory.PlayLimit, Glory.BuyTicketGemCost, the VIP row's
+        // LimitBuyGloryTicket; today "GloryChest_{i+1}" once claimed, "Glory_BuyTimes";
         // opponents are drawn from "ArenaEnemies".
         // The client calls the module "GloryCross" once that function is open, else "Glory": both answer alike.
         private static void AddGlory(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
@@ -89,12 +90,12 @@ namespace GameServer
                 {
                     var player = Me(s);
                     var today = Obj(player, "Today");
-                    if (((int?)today["Glory_Played"] ?? 0) < (int)state.Config["Glory"]["PlayLimit"])
+                    if (((int?)today["Glory_Played"] ?? 0) < int.Parse(state.Misc("Glory.PlayLimit")))
                         throw new ActionError("挑战次数有剩余，无需购买门票");
                     int bought = (int?)today["Glory_BuyTimes"] ?? 0;
-                    if (bought >= (int)state.Config["Glory"]["BuyTicketLimit"])
+                    if (bought >= (int)VipRow(state, player)["LimitBuyGloryTicket"])
                         throw new ActionError("达到购买次数上限");
-                    int gem = PayGem(state, player, (int)state.Config["Glory"]["BuyTicketGemCost"]);
+                    int gem = PayGem(state, player, int.Parse(state.Misc("Glory.BuyTicketGemCost")));
                     today["Glory_Played"] = 0;
                     today["Glory_BuyTimes"] = bought + 1;
                     return new JsonArray(gem, bought + 1);

@@ -71,8 +71,7 @@ namespace GameServer
             {
                 if (MyGuild(state, s) != null)
                     throw new ActionError("你已经在公会中");
-                var cfg = state.Config["Guild"];
-                if ((int)Me(s)["Player"]["Level"] < (int)cfg["CreateRequireLevel"])
+                if ((int)Me(s)["Player"]["Level"] < int.Parse(state.Misc("Guild.CreateRequireLevel")))
                     throw new ActionError("团队等级不足");
                 string name = p[0]?.ToString();
                 if (string.IsNullOrEmpty(name))
@@ -85,7 +84,7 @@ namespace GameServer
                 }
                 var bag = Obj(Me(s), "Bag");
                 string gemID = state.Config["GemItemID"].ToString();
-                int gem = ((int?)bag[gemID] ?? 0) - (int)cfg["CreateGemCost"];
+                int gem = ((int?)bag[gemID] ?? 0) - int.Parse(state.Misc("Guild.CreateGemCost"));
                 if (gem < 0)
                     throw new ActionError("钻石不足");
                 bag[gemID] = gem;
@@ -143,7 +142,7 @@ namespace GameServer
                 var cfg = state.Config["Guild"];
                 var today = Obj(Me(s), "Today");
                 int times = (int?)today["GuildDonateTime"] ?? 0;
-                if (times >= (int)cfg["DonateTime"])
+                if (times >= int.Parse(state.Misc("Guild.DonateTime")))
                     throw new ActionError("公会捐赠已达上限");
                 var row = GuildLevelRow(state, (int)guild["Level"]);
                 string index = p[0].ToString();
@@ -335,12 +334,11 @@ namespace GameServer
                 AddGuildLog(guild, 3, s);
                 return new JsonArray();
             };
-            // Msg = [gem left]: a member takes the place of a master who has not logged in for Config.Guild.NotOnline days,
-            // for Config.Guild.ApplyMasterCost gems; the master becomes a member
+            // Msg = [gem left]: a member takes the place of a master who has not logged in for Misc Guild.NotOnline days,
+            // for Misc Guild.ApplyMasterCost gems; the master becomes a member
             map["Guild.GuildApplyMaster"] = (s, p) =>
             {
                 var guild = MyGuildOrError(state, s);
-                var cfg = state.Config["Guild"];
                 string master = null;
                 foreach (var kv in Obj(guild, "Members"))
                 {
@@ -349,11 +347,11 @@ namespace GameServer
                 }
                 if (master == s.UserID.ToString())
                     throw new ActionError("您已经是会长了");
-                if (master != null && ((long?)Other(state, master)["Today"]?["LoginTime"] ?? 0) > ServerState.Now - (int)cfg["NotOnline"] * 86400L)
+                if (master != null && ((long?)Other(state, master)["Today"]?["LoginTime"] ?? 0) > ServerState.Now - int.Parse(state.Misc("Guild.NotOnline")) * 86400L)
                     throw new ActionError("会长仍在活跃");
                 var bag = Obj(Me(s), "Bag");
                 string gemID = state.Config["GemItemID"].ToString();
-                int gem = ((int?)bag[gemID] ?? 0) - (int)cfg["ApplyMasterCost"];
+                int gem = ((int?)bag[gemID] ?? 0) - int.Parse(state.Misc("Guild.ApplyMasterCost"));
                 if (gem < 0)
                     throw new ActionError("钻石不足");
                 bag[gemID] = gem;

@@ -12,7 +12,8 @@ namespace GameServer
 
         // Guild "Campaign" = the GetProgress answer [chapterID, mapID, [[[enemyID, life], ...] per wave], [box taken, ...], 0, difficulty, openStamp, nextBoxStar];
         // Guild "CampaignPrepare": {Player, State, Time} (the member who holds the level); Guild "CampaignDamage": {playerID: damage};
-        // Player "Today" "GuildCampaign_Played"; Config "GuildCampaign": {PrepareTimeLimit, TimeLimit, PlayLimit}
+        // Player "Today" "GuildCampaign_Played"; Misc Campaign.Guild.PrepareTimeLimit, TimeLimit, PlayLimit, Cost; the guild chapters are the
+        // client's Chapter rows of ChapterType 3; Config "GuildCampaign": {OpenTime, Boxes: {chapterID: [{Star, Reward}, ...]}}
         private static void AddGuildCampaign(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // P = [chapterID (-1 when none is open), difficulty]; Msg = [chapterID, prestige]: an elder or the master opens the chapter again, for prestige
@@ -25,17 +26,19 @@ namespace GameServer
                 if (progress != null && (int)progress[0] != -1 && !GuildCampaignCleared(progress))
                     throw new ActionError("公会副本尚未通关");
                 var cfg = state.Config["GuildCampaign"];
-                int prestige = ((int?)guild["Prestige"] ?? 0) - (int)cfg["Cost"];
+                int prestige = ((int?)guild["Prestige"] ?? 0) - int.Parse(state.Misc("Campaign.Guild.Cost"));
                 if (prestige < 0)
                     throw new ActionError("公会声望不足");
-                var chapters = cfg["Chapters"].AsObject();
-                string chapter = chapters[p[0].ToString()] != null ? p[0].ToString() : chapters.First().Key;
+                var chapter = state.Row("Chapter", p[0]);
+                if (chapter == null || (int)chapter["ChapterType"] != 3)
+                    chapter = state.Table("Chapter").First(row => (int)row["ChapterType"] == 3);
+                int first = (int)state.Table("Campaign").First(row => (int)row["ChapterID"] == (int)chapter["ID"] && (int)row["IndexInChapter"] == 0)["ID"];
                 guild["Prestige"] = prestige;
-                guild["Campaign"] = new JsonArray(int.Parse(chapter), (int)chapters[chapter], new JsonArray(), new JsonArray(0, 0, 0), 0, (int)p[1],
+                guild["Campaign"] = new JsonArray((int)chapter["ID"], first, new JsonArray(), new JsonArray(0, 0, 0), 0, (int)p[1],
                     ServerState.Now + (long)cfg["OpenTime"], 3);
                 guild.Remove("CampaignPrepare");
                 guild.Remove("CampaignDamage");
-                return new JsonArray(int.Parse(chapter), prestige);
+                return new JsonArray((int)chapter["ID"], prestige);
             };
             // P = [mapID]; Msg = [enemy life, prepare state (0 = the level is now the player's), the holder's card, prepare start]
             map["GuildCampaign.EnterPrepare"] = (s, p) =>
@@ -57,7 +60,7 @@ namespace GameServer
                 if (holder == null || holder["Player"].ToString() != s.UserID.ToString())
                     throw new ActionError("准备时间已过，请重新进入");
                 var player = Me(s);
-                if (((int?)Obj(player, "Today")["GuildCampaign_Played"] ?? 0) >= (int)state.Config["GuildCampaign"]["PlayLimit"])
+                if (((int?)Obj(player, "Today")["GuildCampaign_Played"] ?? 0) >= int.Parse(state.Misc("Campaign.Guild.PlayLimit")))
                     throw new ActionError("剩余挑战次数不足");
                 var stamina = Stamina(state, player);
                 if ((int)stamina["Value"] < ((int?)CampaignConfig(state, p[0])["EnterStamina"] ?? 0))
@@ -121,7 +124,7 @@ namespace GameServer
                 int box = (int)p[0] - 1;
                 if (box < 0 || box >= boxes.Count || (int)taken[box] >= 1)
                     throw new ActionError("宝箱已领取");
-                int star = 3 * ((int)progress[1] - (int)cfg["Chapters"][progress[0].ToString()]) + (GuildCampaignCleared(progress) ? 3 : 0);
+                int star = 3 * (int)state.Row("Campaign", (long)(int)progress[1])["IndexInChapter"] + (GuildCampaignCleared(progress) ? 3 : 0);
                 if (star < (int)boxes[box]["Star"])
                     throw new ActionError("评分不足，无法领取");
                 taken[box] = 1;
@@ -180,8 +183,7 @@ namespace GameServer
             var holder = guild["CampaignPrepare"]?.AsObject();
             if (holder == null)
                 return null;
-            var cfg = state.Config["GuildCampaign"];
-            int limit = (int)holder["State"] == PrepareInPlay ? (int)cfg["TimeLimit"] : (int)cfg["PrepareTimeLimit"];
+            int limit = int.Parse(state.Misc((int)holder["State"] == PrepareInPlay ? "Campaign.Guild.TimeLimit" : "Campaign.Guild.PrepareTimeLimit"));
             if (ServerState.Now - (long)holder["Time"] > limit)
             {
                 guild.Remove("CampaignPrepare");

@@ -36,7 +36,7 @@ namespace GameServer
             };
 
             // Msg = [today's paid revives, gem]. The heroes dead in today's melee come back for gems; the cost
-            // doubles every MeleeReviveGemCost[1] paid revives.
+            // doubles every Misc Melee.ReviveGemCost_b paid revives (the client's ModMelee.ReviveGemCost).
             map["Melee.ReviveHeros"] = (s, p) =>
             {
                 var player = Me(s);
@@ -44,23 +44,21 @@ namespace GameServer
                 if (Arr(today, "Melee_DeadHeros").Count == 0)
                     throw new ActionError("没有阵亡的英雄");
                 int paid = (int?)today["Melee_PayRevive"] ?? 0;
-                var cost = cfg["MeleeReviveGemCost"];
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)cost[0] << (paid / (int)cost[1]), "钻石不足");
+                int gem = Pay(player, cfg["GemItemID"].ToString(), int.Parse(state.Misc("Melee.ReviveGemCost_a")) << (paid / int.Parse(state.Misc("Melee.ReviveGemCost_b"))), "钻石不足");
                 today["Melee_DeadHeros"] = new JsonArray();
                 today["Melee_PayRevive"] = paid + 1;
                 return new JsonArray(paid + 1, gem);
             };
             // Msg = [today's free revives]. The heroes dead in today's melee come back free as many times a day as the
-            // VIP level gives (MeleeFreeRevive by VIP level, the VIP table's FreeMeleeRevive).
+            // VIP level gives (the VIP row's FreeMeleeRevive).
             map["Melee.ReviveHerosFree"] = (s, p) =>
             {
                 var player = Me(s);
                 var today = Obj(player, "Today");
                 if (Arr(today, "Melee_DeadHeros").Count == 0)
                     throw new ActionError("没有阵亡的英雄");
-                var limits = cfg["MeleeFreeRevive"].AsArray();
                 int free = (int?)today["Melee_FreeRevive"] ?? 0;
-                if (free >= (int)limits[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, limits.Count - 1)])
+                if (free >= (int)VipRow(state, player)["FreeMeleeRevive"])
                     throw new ActionError("免费复活次数不足");
                 today["Melee_DeadHeros"] = new JsonArray();
                 today["Melee_FreeRevive"] = free + 1;

@@ -9,7 +9,7 @@ namespace GameServer
     {
         // Root "Mines": {mineID: {Level, Player? (the owner: {Player: {ID, AvatarID, Nickname, Level, Robot, GuildID, GuildName}, ZoneID, Team}),
         // StartTime, EndTime, LastRewardTime}}; player "Mine": {ID (own mine), Team, BattlePoint, Logs};
-        // Config "MineOutput": {level: output per minute}, "MineCoinItemID"
+        // the client's Mine row of a mine's level (Output per minute, Attack, OwnTime) and MineMap row (its Level); Config "MineCoinItemID"
         private static void AddMine(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // P = [[mineID, ...]]; Msg = [{mineID: mine}, own mine or {}, battlePoint]
@@ -165,7 +165,7 @@ namespace GameServer
                 ["Team"] = Obj(player, "Mine")["Team"]?.DeepClone(),
             };
             mine["StartTime"] = now;
-            mine["EndTime"] = now + (int)state.Config["MineOwnTime"][MineJson(state, id.ToString())["Level"].ToString()];
+            mine["EndTime"] = now + (int)MineRow(state, (int)MineJson(state, id.ToString())["Level"])["OwnTime"];
             mine["RobCount"] = 0;
             mine.Remove("LastRewardTime");
             Obj(player, "Mine")["ID"] = (int)id;
@@ -186,7 +186,7 @@ namespace GameServer
             long from = (long?)mine["LastRewardTime"] ?? 0L;
             if (from == 0)
                 from = (long?)mine["StartTime"] ?? ServerState.Now;
-            return (MineEnd(mine) - from) / 60 * (int)state.Config["MineOutput"][level.ToString()];
+            return (MineEnd(mine) - from) / 60 * (int)MineRow(state, level)["Output"];
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace GameServer
         /// </summary>
         private static int MineRobAmount(ServerState state, long income, int level, int robbed)
         {
-            double rate = (double)state.Config["MineAttack"][level.ToString()];
+            double rate = double.Parse(MineRow(state, level)["Attack"].ToString());
             return (int)(income * Math.Pow(1 - rate, robbed) * rate);
         }
 
@@ -218,8 +218,19 @@ namespace GameServer
             var mine = Obj(state.Root, "Mines")[id]?.DeepClone().AsObject() ?? new JsonObject();
             mine["ID"] = int.Parse(id);
             if (mine["Level"] == null)
-                mine["Level"] = (int)state.Config["MineLevels"][id];
+                mine["Level"] = (int)state.Row("MineMap", long.Parse(id))["Level"];
             return mine;
+        }
+
+        /// <summary>The client's Mine row of a mine level (the client keys its MineDatas by the Level column).</summary>
+        private static JsonNode MineRow(ServerState state, int level)
+        {
+            foreach (var row in state.Table("Mine"))
+            {
+                if ((int)row["Level"] == level)
+                    return row;
+            }
+            return null;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace GameServer
             AddGlory(state, map);
             AddGuildCampaign(state, map);
             // Player "Conquest": {Current, States: {id: 0 unpassed / 1 passed / 2 rewarded}, Damage: {heroID: lost}, Team, Enemies: {id: [lost, ...]}};
-            // Config "Conquest": {id: the chest's [[itemID, amount], ...]}; Root "ConquestEnemyTeam": the guards' heroes
+            // the chest: the client's Conquest row's Gold and ConquestCoin; Root "ConquestEnemyTeam": the guards' heroes
             // Msg = [current floor or null, [[heroID, lost], ...], team]
             map["Conquest.GetState"] = (s, p) =>
             {
@@ -34,7 +34,7 @@ namespace GameServer
             };
             // P = [id]; Msg = [floor]
             map["Conquest.GetInfo"] = (s, p) => new JsonArray(ConquestFloor(state, Obj(Me(s), "Conquest"), (int)p[0]));
-            // P = [id]; Msg = [[[itemID, amount], ...], [[itemID, amount now], ...]]: a passed floor's chest (Config "Conquest": {id: items})
+            // P = [id]; Msg = [[[itemID, amount], ...], [[itemID, amount now], ...]]: a passed floor's chest (the Conquest row's Gold and ConquestCoin)
             map["Conquest.GetReward"] = (s, p) =>
             {
                 var player = Me(s);
@@ -42,7 +42,8 @@ namespace GameServer
                 if (((int?)states[p[0].ToString()] ?? 0) != 1)
                     throw new ActionError("该关卡奖励不可领取");
                 states[p[0].ToString()] = 2;
-                var items = state.Config["Conquest"][p[0].ToString()].AsArray();
+                var row = state.Row("Conquest", p[0]);
+                var items = new JsonArray(new JsonArray(ItemOfType(state, 1), (int)row["Gold"]), new JsonArray(ItemOfType(state, 5), (int)row["ConquestCoin"]));
                 return new JsonArray(items.DeepClone(), AddItems(player, items));
             };
             // Msg = [todayResetTimes, first floor]
@@ -244,6 +245,17 @@ namespace GameServer
             return c;
         }
 
+        /// <summary>The ID of the client's Item row of an item type (as the client's FindItemByType: 1 gold, 5 conquest coin).</summary>
+        private static int ItemOfType(ServerState state, int type)
+        {
+            foreach (var row in state.Table("Item"))
+            {
+                if ((int)row["ItemType"] == type)
+                    return (int)row["ID"];
+            }
+            return 0;
+        }
+
         // {ID, State, EnemyInfo: {Nickname, Team, Damage}}
         private static JsonObject ConquestFloor(ServerState state, JsonObject c, int id)
         {
@@ -271,7 +283,7 @@ namespace GameServer
             today["FightTimes"] = ((int?)today["FightTimes"] ?? 0) + 1;
             if (!win)
                 today["FailedTimes"] = ((int?)today["FailedTimes"] ?? 0) + 1;
-            int score = (int)state.Config["GuildAcross"][win ? "WinScore" : "FailScore"];
+            int score = int.Parse(state.Misc(win ? "GuildAcross.WinScore" : "GuildAcross.FailScore"));
             g["Score"] = ((int?)g["Score"] ?? 0) + score;
             var guild = WarGuild(state, player);
             int stage = WarStage(guild);

@@ -8,7 +8,8 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Trial": {Team: {chapterID: [heroID, ...]}, Info: {mapID: {ClearRank}}}; today "Trial_<chapterID>_Played";
-        // Config "Trials": {mapID: {Chapter, EnterStamina, RewardPlayerExp, RewardHeroExp, SweepReward}}, "TrialPlayLimit"
+        // the client's Trial row (ChapterID, RewardPlayerExp, RewardHeroExp, SweepReward1/2), its TrialChapter row (EnterStamina, TrialType)
+        // and the VIP row's Trial1_Enter / Trial2_Enter (the tries a day by the chapter's TrialType)
         private static void AddTrial(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // P = [chapterID, [heroID, ...]]
@@ -23,7 +24,7 @@ namespace GameServer
                 var player = Me(s);
                 var cfg = TrialConfig(state, p[0]);
                 TrialPlayed(state, player, cfg, 1, false);
-                int enter = (int)cfg["EnterStamina"];
+                int enter = (int)state.Row("TrialChapter", cfg["ChapterID"])["EnterStamina"];
                 if ((int)Stamina(state, player)["Value"] < enter)
                     throw new ActionError("体力不足");
                 var stamina = SpendStamina(state, player, enter - WinStamina(enter));
@@ -36,12 +37,12 @@ namespace GameServer
                 var player = Me(s);
                 var cfg = TrialConfig(state, p[0]);
                 int played = TrialPlayed(state, player, cfg, 1, true);
-                var stamina = SpendStamina(state, player, WinStamina((int)cfg["EnterStamina"]));
+                var stamina = SpendStamina(state, player, WinStamina((int)state.Row("TrialChapter", cfg["ChapterID"])["EnterStamina"]));
                 var info = Obj(Obj(Obj(player, "Trial"), "Info"), p[0].ToString());
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
                 var me = player["Player"];
                 me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"];
-                var heroLevels = RewardHeroExp(state, player, Obj(Obj(player, "Trial"), "Team")[cfg["Chapter"].ToString()]?.AsArray() ?? new JsonArray(), (int)cfg["RewardHeroExp"]);
+                var heroLevels = RewardHeroExp(state, player, Obj(Obj(player, "Trial"), "Team")[cfg["ChapterID"].ToString()]?.AsArray() ?? new JsonArray(), (int)cfg["RewardHeroExp"]);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], heroLevels, gold, items, played);
@@ -64,15 +65,18 @@ namespace GameServer
             int paid = useGem ? PayGem(state, player, (int)state.Config["GemSweepCost"] * count) : ((int?)bag[ticketID] ?? 0) - count;
             if (paid < 0)
                 throw new ActionError("扫荡券不足");
-            var stamina = SpendStamina(state, player, (int)cfg["EnterStamina"] * count);
+            var stamina = SpendStamina(state, player, (int)state.Row("TrialChapter", cfg["ChapterID"])["EnterStamina"] * count);
             if (!useGem)
                 bag[ticketID] = paid;
             var me = player["Player"];
             me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"] * count;
             var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
             int gold = (int)p[2];
-            foreach (var reward in cfg["SweepReward"]?.AsArray() ?? new JsonArray())
+            for (int i = 1; i <= 2; i++)
             {
+                if (cfg["SweepReward" + i + "_ID"] == null)
+                    continue;
+                var reward = new JsonArray((int)cfg["SweepReward" + i + "_ID"], (int)cfg["SweepReward" + i + "_Amount"]);
                 if (reward[0].ToString() == state.Config["GoldItemID"].ToString())
                     gold += (int)reward[1] * count;
                 else
@@ -86,7 +90,7 @@ namespace GameServer
 
         private static JsonNode TrialConfig(ServerState state, JsonNode mapID)
         {
-            var cfg = state.Config["Trials"]?[mapID.ToString()];
+            var cfg = state.Row("Trial", mapID);
             if (cfg == null)
                 throw new ActionError("关卡不存在");
             return cfg;
@@ -96,13 +100,21 @@ namespace GameServer
         private static int TrialPlayed(ServerState state, JsonObject player, JsonNode cfg, int count, bool add)
         {
             var today = Obj(player, "Today");
-            string key = "Trial_" + cfg["Chapter"] + "_Played";
+            string key = "Trial_" + cfg["ChapterID"] + "_Played";
             int played = ((int?)today[key] ?? 0) + count;
-            if (played > (int)state.Config["TrialPlayLimit"])
+            int limit = (int)VipRow(state, player)["Trial" + state.Row("TrialChapter", cfg["ChapterID"])["TrialType"] + "_Enter"];
+            if (limit > 0 && played > limit)
                 throw new ActionError("今日挑战次数已用完");
             if (add)
                 today[key] = played;
             return played;
+        }
+
+        /// <summary>The client's VIP row of the player's VIP level (the last row past the table's end).</summary>
+        private static JsonNode VipRow(ServerState state, JsonObject player)
+        {
+            var rows = state.Table("VIP");
+            return rows[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, rows.Count - 1)];
         }
     }
 }
