@@ -20,7 +20,7 @@ namespace GameServer
                 var player = Me(s);
                 var hero = MyHero(player, p[1]);
                 int left = TakeItem(player, p[0].ToString(), (int)p[2]);
-                var gained = AddHeroExp(state, player, hero, (int)p[2] * (int)cfg["ExpPotion"][p[0].ToString()]);
+                var gained = AddHeroExp(state, player, hero, (int)((int)p[2] * (double)state.Row("Item", p[0])["ItemParam"]));
                 return new JsonArray((int)gained[0], left, (int)gained[1]);
             };
 
@@ -42,12 +42,15 @@ namespace GameServer
             map["Bag.FuseItem"] = (s, p) =>
             {
                 var player = Me(s);
-                var fusion = cfg["Fusion"][p[0].ToString()];
+                var fusion = state.Row("ItemFusion", p[0]);
                 if (fusion == null)
                     throw new ActionError("该物品不可合成");
-                int gold = Pay(player, GoldID, (int)fusion["Gold"], "金币不足，无法合成");
-                foreach (var sub in fusion["Items"].AsArray())
-                    TakeItem(player, sub[0].ToString(), (int)sub[1]);
+                int gold = Pay(player, GoldID, (int)fusion["GoldCost"], "金币不足，无法合成");
+                for (int i = 1; i <= 3; i++)
+                {
+                    if (fusion["SubItem" + i + "_ID"] != null)
+                        TakeItem(player, fusion["SubItem" + i + "_ID"].ToString(), (int)fusion["SubItem" + i + "_Amount"]);
+                }
                 var bag = Obj(player, "Bag");
                 string id = p[0].ToString();
                 bag[id] = ((int?)bag[id] ?? 0) + 1;
@@ -96,13 +99,14 @@ namespace GameServer
             map["Hero.UpgradeComboSkill"] = (s, p) =>
             {
                 var player = Me(s);
-                var heroIDs = cfg["ComboSkill"][p[0].ToString()]?.AsArray();
-                if (heroIDs == null)
+                var row = state.Row("ComboSkill", p[0]);
+                if (row == null)
                     throw new ActionError("技能不存在");
+                var heroIDs = new JsonArray((int)row["Hero1_ID"], (int)row["Hero2_ID"], (int)row["Hero3_ID"]);
                 var heroes = new List<JsonObject>();
                 foreach (var id in heroIDs)
                     heroes.Add(MyHero(player, id));
-                var levels = cfg["ComboSkillLevel"].AsArray();
+                var levels = state.Table("ComboSkillLevel");
                 int maxLevel = 0;
                 while (maxLevel < levels.Count && heroes.TrueForAll(h => (int)h["Rating"] >= (int)levels[maxLevel]["Rating"] && (int)h["Rank"] >= (int)levels[maxLevel]["Rank"]))
                     maxLevel++;
@@ -111,7 +115,9 @@ namespace GameServer
                 int exp = (int?)combo["Exp"] ?? 0;
                 if (exp >= maxExp)
                     throw new ActionError("升级经验已满");
-                var rule = cfg["ComboSkillExp"];
+                int otherExp = int.Parse(state.Misc("Hero.AddComboSkillExp_a"));
+                int ownExp = otherExp * int.Parse(state.Misc("Hero.AddComboSkillExp_b"));
+                int matGold = int.Parse(state.Misc("Hero.UpgradeComboSkillCost"));
                 var left = new JsonArray();
                 int cost = 0;
                 foreach (var mat in p[1].AsArray())
@@ -121,8 +127,8 @@ namespace GameServer
                     foreach (var id in heroIDs)
                         own |= state.Row("Hero", id)["SoulStoneID"]?.ToString() == stoneID;
                     left.Add(new JsonArray((int)mat[0], TakeItem(player, stoneID, (int)mat[1])));
-                    exp += (int)mat[1] * (int)rule[own ? "Own" : "Other"];
-                    cost += (int)mat[1] * (int)rule["Gold"];
+                    exp += (int)mat[1] * (own ? ownExp : otherExp);
+                    cost += (int)mat[1] * matGold;
                 }
                 int gold = Pay(player, GoldID, cost, "金币不足");
                 exp = Math.Min(exp, maxExp);
@@ -141,7 +147,7 @@ namespace GameServer
                 var player = Me(s);
                 var target = MyArtifact(player, p[0], p[1]);
                 int level = (int)target["Level"];
-                int maxExp = (int)cfg["ArtifactLevel"][level]["Exp"];
+                int maxExp = (int)state.Row("ArtifactLevel", "Level", level)["Exp"];
                 int exp = (int)target["Exp"];
                 if (exp >= maxExp)
                     throw new ActionError("当前神器需要突破后才能继续铸造");
@@ -151,11 +157,11 @@ namespace GameServer
                     var artifact = MyArtifact(player, mat[0], mat[1]);
                     if (artifact == target)
                         throw new ActionError("不能用铸造目标作为材料");
-                    var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                    var rating = ArtifactRating(state, artifact["ID"]);
                     added += (int)rating["ExpBase"] + (int)((int)artifact["Exp"] * (double)rating["ExpConvert"]);
                     Arr(player, "Artifacts").Remove(artifact);
                 }
-                int gold = Pay(player, GoldID, added * (int)cfg["ArtifactGoldConvert"], "金币不足");
+                int gold = Pay(player, GoldID, added * int.Parse(state.Misc("Artifact.GoldConvert")), "金币不足");
                 target["Exp"] = Math.Min(exp + added, maxExp);
                 return new JsonArray(level, (int)target["Exp"], gold);
             };
@@ -171,19 +177,18 @@ namespace GameServer
                 foreach (var slot in p[2].AsArray())
                     locked.Add((int)slot);
                 var skills = Arr(artifact, "Skill");
-                var unlock = cfg["ArtifactSkillUnlock"].AsArray();
                 var open = new List<int>();
-                for (int i = 0; i < unlock.Count; i++)
+                for (int i = 0; i < 3; i++) // the client's ArtifactInfo.SKILL_COUNT
                 {
-                    if ((int)artifact["Level"] >= (int)unlock[i] && !locked.Contains(i))
+                    if ((int)artifact["Level"] >= int.Parse(state.Misc("Artifact.SkillUnlock_" + i)) && !locked.Contains(i))
                         open.Add(i);
                 }
                 if (open.Count == 0)
                     throw new ActionError("天赋已加锁无法洗炼");
-                var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                var rating = ArtifactRating(state, artifact["ID"]);
                 int gem = Pay(player, cfg["GemItemID"].ToString(), open.Count * (int)rating["ResetCostGem"], "钻石不足");
-                int locks = Pay(player, cfg["TalentLockItemID"].ToString(), locked.Count, "天赋锁不足");
-                var pool = cfg["ArtifactSkills"].AsArray();
+                int locks = Pay(player, state.Row("Item", "ItemType", 27)["ID"].ToString(), locked.Count, "天赋锁不足");
+                var pool = state.Table("ArtifactSkill");
                 int draws = (int?)player["ArtifactSkillDraws"] ?? 0;
                 var discarded = Arr(artifact, "Discarded");
                 foreach (int slot in open)
@@ -192,7 +197,7 @@ namespace GameServer
                         skills.Add(null);
                     if (skills[slot] != null)
                         discarded.Add((int)skills[slot]);
-                    skills[slot] = (int)pool[draws++ % pool.Count];
+                    skills[slot] = (int)pool[draws++ % pool.Count]["ID"];
                 }
                 player["ArtifactSkillDraws"] = draws;
                 return new JsonArray(skills.DeepClone(), gem, locks);
@@ -205,14 +210,14 @@ namespace GameServer
             {
                 var player = Me(s);
                 var artifact = MyArtifact(player, p[0], p[1]);
-                var levels = cfg["ArtifactLevel"].AsArray();
                 int level = (int)artifact["Level"];
-                if (level + 1 >= levels.Count)
+                var levelRow = state.Row("ArtifactLevel", "Level", level);
+                if (state.Row("ArtifactLevel", "Level", level + 1) == null)
                     throw new ActionError("神器已突破至最高等级");
-                if ((int)artifact["Exp"] < (int)levels[level]["Exp"])
+                if ((int)artifact["Exp"] < (int)levelRow["Exp"])
                     throw new ActionError("经验未满，无法突破");
-                int stones = TakeItem(player, cfg["ArtifactBreachMatItemID"].ToString(), (int)levels[level]["MatAmount"]);
-                int rate = (int)levels[level]["UpRate"];
+                int stones = TakeItem(player, state.Row("Item", "ItemType", 28)["ID"].ToString(), (int)levelRow["MatAmount"]);
+                int rate = (int)levelRow["UpRate"];
                 var left = new JsonArray();
                 foreach (var ticket in p[2].AsArray())
                 {
@@ -299,7 +304,7 @@ namespace GameServer
                 int slot = (int)p[2], index = (int)p[3];
                 if (slot < 0 || slot >= skills.Count || skills[slot] == null || index < 0 || index >= discarded.Count)
                     throw new ActionError("请选择正确的组合置换");
-                var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
+                var rating = ArtifactRating(state, artifact["ID"]);
                 int gem = Pay(player, cfg["GemItemID"].ToString(), (int)rating["ExchangeCostGem"], "钻石不足");
                 int now = (int)skills[slot];
                 skills[slot] = (int)discarded[index];
@@ -315,10 +320,9 @@ namespace GameServer
                 var rank = HeroRank(state, hero["Rank"]);
                 if (rank == null || (int)rank["UpgradeSoulStone"] == 0)
                     throw new ActionError("已经进化至顶级");
-                var totals = cfg["TalentLevelTotal"].AsArray();
                 int used = 0;
                 foreach (var talent in Arr(hero, "Talent"))
-                    used += (int)totals[(int)talent];
+                    used += (int)state.Row("TalentLevel", "Level", talent)["Total"];
                 if (used < (int)rank["UpgradeSoulStone"])
                     throw new ActionError("灵魂能量不足");
                 int gold = Pay(player, GoldID, (int)rank["UpgradeGold"], "金币不足");
@@ -332,8 +336,8 @@ namespace GameServer
             {
                 var player = Me(s);
                 var hero = MyHero(player, p[0]);
-                var rating = cfg["HeroRating"][hero["Rating"].ToString()];
-                if (cfg["HeroRating"][((int)hero["Rating"] + 1).ToString()] == null)
+                var rating = state.Row("HeroRating", "Rating", hero["Rating"]);
+                if (state.Row("HeroRating", "Rating", (int)hero["Rating"] + 1) == null)
                     throw new ActionError("已进阶至最高品质");
                 var equip = Arr(hero, "Equip");
                 foreach (var slot in equip)
@@ -357,7 +361,7 @@ namespace GameServer
                 var equip = Arr(hero, "Equip");
                 if (equip[slot] != null)
                     throw new ActionError("已装备");
-                string stoneID = cfg["HeroRating"][hero["Rating"].ToString()]["Suit"][slot].ToString();
+                string stoneID = RuneStoneID(state, p[0], hero, slot);
                 int left = TakeItem(player, stoneID, 1);
                 equip[slot] = 0;
                 return new JsonArray(left);
@@ -369,13 +373,12 @@ namespace GameServer
                 var player = Me(s);
                 var hero = MyHero(player, p[0]);
                 var equip = Arr(hero, "Equip");
-                var suit = cfg["HeroRating"][hero["Rating"].ToString()]["Suit"];
                 var left = new JsonArray();
                 foreach (var slot in p[1].AsArray())
                 {
                     if (equip[(int)slot] != null)
                         throw new ActionError("已装备");
-                    left.Add(TakeItem(player, suit[(int)slot].ToString(), 1));
+                    left.Add(TakeItem(player, RuneStoneID(state, p[0], hero, (int)slot), 1));
                     equip[(int)slot] = 0;
                 }
                 return new JsonArray(left);
@@ -394,12 +397,12 @@ namespace GameServer
                 var left = new JsonArray();
                 foreach (var mat in p[2].AsArray())
                 {
-                    var item = cfg["Intensify"][mat[0].ToString()];
-                    if (item == null)
+                    var item = state.Row("Item", mat[0]);
+                    if (item == null || (int)item["IntensifyExp"] <= 0)
                         throw new ActionError("不能用作强化材料");
                     left.Add(new JsonArray((int)mat[0], TakeItem(player, mat[0].ToString(), (int)mat[1])));
-                    exp += (int)item["Exp"] * (int)mat[1];
-                    cost += (int)item["Gold"] * (int)mat[1];
+                    exp += (int)item["IntensifyExp"] * (int)mat[1];
+                    cost += (int)item["IntensifyGold"] * (int)mat[1];
                 }
                 int gold = Pay(player, GoldID, cost, "金币不足");
                 equip[slot] = (int)equip[slot] + exp;
@@ -410,15 +413,16 @@ namespace GameServer
             map["Hero.BuySkillPoint"] = (s, p) =>
             {
                 var player = Me(s);
-                var buy = cfg["SkillPointBuy"];
+                int amount = int.Parse(state.Misc("Hero.SpRechargeAmount"));
                 var today = Obj(player, "Today");
                 int times = (int?)today["BuySkillPoint"] ?? 0;
                 var sp = SkillPoint(state, player);
-                if ((int)sp["Value"] + (int)buy["Amount"] > (int)Vip(state, player, "SkillPointMax"))
+                if ((int)sp["Value"] + amount > (int)Vip(state, player, "SkillPointMax"))
                     throw new ActionError("剩余技能点过多，请多消耗一些技能点");
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)buy["Cost_a"] << (times / (int)buy["Cost_b"]), "钻石不足");
+                int price = int.Parse(state.Misc("Hero.SpRechargeGemCost_a")) << (times / int.Parse(state.Misc("Hero.SpRechargeGemCost_b")));
+                int gem = Pay(player, cfg["GemItemID"].ToString(), price, "钻石不足");
                 today["BuySkillPoint"] = ++times;
-                sp["Value"] = (int)sp["Value"] + (int)buy["Amount"];
+                sp["Value"] = (int)sp["Value"] + amount;
                 return new JsonArray(times, gem, (int)sp["Value"], (long)sp["Time"]);
             };
 
@@ -440,10 +444,11 @@ namespace GameServer
                     throw new ActionError("技能点数不足");
                 var skills = Arr(hero, "Skill");
                 int level = (int)skills[index];
-                var costs = cfg["SkillGoldCost"].AsArray();
+                var skillID = state.Row("Hero", p[0])["Skill" + (index + 1) + "_ID"];
+                var costs = state.Row("HeroSkill", skillID)["UpgradeGoldCost"].ToString().Split('|');
                 int cost = 0;
                 for (int i = 0; i < times; i++)
-                    cost += (int)costs[0] + (level + i - 1) * (int)costs[1];
+                    cost += int.Parse(costs[0]) + (level + i - 1) * int.Parse(costs[1]);
                 int gold = Pay(player, GoldID, cost, "金币不足");
                 sp["Value"] = (int)sp["Value"] - times;
                 skills[index] = level + times;
@@ -478,6 +483,24 @@ namespace GameServer
                     return row;
             }
             return null;
+        }
+
+        /// <summary>The client's ArtifactRating row of an artifact's rating (its Artifact row).</summary>
+        private static JsonNode ArtifactRating(ServerState state, JsonNode artifactID)
+        {
+            return state.Row("ArtifactRating", "Rating", state.Row("Artifact", artifactID)["Rating"]);
+        }
+
+        /// <summary>The rune stone of a slot at a hero's rating: the client's HeroRatingSuit row of the Hero row's RatingsID.</summary>
+        private static string RuneStoneID(ServerState state, JsonNode heroID, JsonNode hero, int slot)
+        {
+            var suits = state.Row("Hero", heroID)["RatingsID"];
+            foreach (var row in state.Table("HeroRatingSuit"))
+            {
+                if ((int)row["ID"] == (int)suits && (int)row["Rating"] == (int)hero["Rating"])
+                    return row["RuneStone" + (slot + 1) + "_ID"].ToString();
+            }
+            throw new ActionError("符石不存在");
         }
 
         /// <summary>
@@ -600,25 +623,24 @@ namespace GameServer
 
         /// <summary>
         /// The player's skill points {Value, Time} as the client reckons them (ModHero.SkillPoint): up to the VIP level's
-        /// SkillPointMax, a point back every SpRestoreTime seconds (times the VIP rate); full when never used.
+        /// SkillPointMax, a point back every Hero.SpRestoreTime seconds (times the VIP rate); full when never used.
         /// </summary>
         private static JsonObject SkillPoint(ServerState state, JsonObject player)
         {
             return Restored(player, "SkillPoint", (int)Vip(state, player, "SkillPointMax"),
-                (int)((int)state.Config["SpRestoreTime"] * Vip(state, player, "SpRestoreRate")));
+                (int)(int.Parse(state.Misc("Hero.SpRestoreTime")) * Vip(state, player, "SpRestoreRate")));
         }
 
         /// <summary>
         /// Exp to a hero, as the client's HeroLevel takes it: up to the hero level cap (the team level, at least 10), his level
-        /// raised as his exp passes each level's total (Config HeroLevelExp = table HeroLevel.Exp); [level, exp]
+        /// raised as his exp passes each level's total (the client's HeroLevel rows); [level, exp]
         /// </summary>
         private static JsonArray AddHeroExp(ServerState state, JsonObject player, JsonNode hero, int exp)
         {
-            var levels = state.Config["HeroLevelExp"].AsArray();
             int maxLevel = Math.Max((int)player["Player"]["Level"], 10);
-            int total = Math.Min(((int?)hero["Exp"] ?? 0) + exp, (int)levels[maxLevel - 1]);
+            int total = Math.Min(((int?)hero["Exp"] ?? 0) + exp, (int)state.Row("HeroLevel", "Level", maxLevel)["Exp"]);
             int level = (int)hero["Level"];
-            while (level < maxLevel && total >= (int)levels[level - 1])
+            while (level < maxLevel && total >= (int)state.Row("HeroLevel", "Level", level)["Exp"])
                 level++;
             hero["Exp"] = total;
             hero["Level"] = level;

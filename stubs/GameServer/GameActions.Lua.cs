@@ -17,14 +17,13 @@ namespace GameServer
             {
                 var player = Me(s);
                 var hero = MyHero(player, p[0]);
-                var totals = cfg["TalentLevelTotal"].AsArray();
                 var talents = Arr(hero, "Talent");
                 int used = 0;
                 foreach (var talent in talents)
-                    used += (int)totals[(int)talent];
+                    used += (int)state.Row("TalentLevel", "Level", talent)["Total"];
                 if (used == 0)
                     throw new ActionError("天赋未升级，不用重置");
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)cfg["ResetTalentGemCost"], "钻石不足");
+                int gem = Pay(player, cfg["GemItemID"].ToString(), int.Parse(state.Misc("Hero.ResetTalentGemCost")), "钻石不足");
                 for (int i = 0; i < talents.Count; i++)
                     talents[i] = 0;
                 hero["Rank"] = 1;

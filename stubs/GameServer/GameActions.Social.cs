@@ -233,11 +233,15 @@ namespace GameServer
             map["Friend.GetItem"] = (s, p) => TakeGift(state, s, p, 0, item =>
                 new JsonArray(null, AddItems(Me(s), new JsonArray(new JsonArray((int)item["ID"], (int)item["Amount"])))));
             // P = [friendID, giftID]; Msg = [cost currency left or null, its index among mine]: a gifted artifact joins the
-            // player's Artifacts for its give cost (Config Artifact.<id>.GiveCost [itemID, amount]); the giver is told (Friend.OnGiftGet)
+            // player's Artifacts for its give cost (GiveCostID, GiveCostAmount of the client's Item row of type RewardArtifact, 41,
+            // whose ItemParam is the artifact); the giver is told (Friend.OnGiftGet)
             map["Friend.GetArtifact"] = (s, p) => TakeGift(state, s, p, 1, item =>
             {
-                var cost = state.Config["Artifact"][item["ID"].ToString()]?["GiveCost"];
-                int? left = cost == null ? null : Pay(Me(s), cost[0].ToString(), (int)cost[1], "领取所需货币不足");
+                JsonNode cost = null;
+                foreach (var row in state.Table("Item"))
+                    if ((int)row["ItemType"] == 41 && (int)row["ItemParam"] == (int)item["ID"])
+                        cost = row;
+                int? left = cost?["GiveCostID"] == null ? null : Pay(Me(s), cost["GiveCostID"].ToString(), (int)cost["GiveCostAmount"], "领取所需货币不足");
                 var artifacts = Arr(Me(s), "Artifacts");
                 int index = 0;
                 foreach (var a in artifacts)

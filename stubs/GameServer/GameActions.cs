@@ -301,19 +301,19 @@ namespace GameServer
                 var hero = Obj(player, "Hero")[p[0].ToString()]?.AsObject();
                 if (hero == null)
                     throw new ActionError("英雄不存在");
-                var totals = state.Config["TalentLevelTotal"].AsArray();
                 var talents = Arr(hero, "Talent");
                 int index = (int)p[1];
                 while (talents.Count <= index)
                     talents.Add(0);
                 int level = (int)talents[index];
                 int newLevel = level + (int)p[2];
-                if (newLevel >= totals.Count)
+                var total = state.Row("TalentLevel", "Level", newLevel);
+                if (total == null)
                     throw new ActionError("天赋已满级");
                 var bag = Obj(player, "Bag");
                 string stoneID = state.Row("Hero", p[0])["SoulStoneID"].ToString();
                 int stones = (int?)bag[stoneID] ?? 0;
-                int cost = (int)totals[newLevel] - (int)totals[level];
+                int cost = (int)total["Total"] - (int)state.Row("TalentLevel", "Level", level)["Total"];
                 if (stones < cost)
                     throw new ActionError("灵魂石数量不足");
                 bag[stoneID] = stones - cost;
@@ -371,9 +371,9 @@ namespace GameServer
                 var bag = Obj(Me(s), "Bag");
                 int amount = (int)p[0];
                 string gemID = state.Config["GemItemID"].ToString();
-                string lockID = state.Config["TalentLockItemID"].ToString();
+                string lockID = state.Row("Item", "ItemType", 27)["ID"].ToString();
                 int gem = (int?)bag[gemID] ?? 0;
-                int cost = amount * (int)state.Config["TalentLockPrice"];
+                int cost = amount * int.Parse(state.Misc("Artifact.TalentLockPrice"));
                 if (amount <= 0 || gem < cost)
                     throw new ActionError("钻石不足");
                 bag[gemID] = gem - cost;

@@ -90,5 +90,16 @@ namespace GameServer
             }
             return JsonNode.Parse(json.ToArray()).AsObject();
         }
+
+        /// <summary>The first row of a client config table whose column holds the value, or null.</summary>
+        public JsonNode Row(string name, string column, JsonNode value)
+        {
+            foreach (var row in Table(name))
+            {
+                if (row[column] != null && (long)row[column] == (long)value)
+                    return row;
+            }
+            return null;
+        }
     }
 }
