@@ -102,7 +102,7 @@ namespace GameServer
                 var row = state.Row("ComboSkill", p[0]);
                 if (row == null)
                     throw new ActionError("技能不存在");
-                var heroIDs = new JsonArray((int)row["Hero1_ID"], (int)row["Hero2_ID"], (int)row["Hero3_ID"]);
+                var heroIDs = new JsonArray(row["Hero1_ID"].DeepClone(), row["Hero2_ID"].DeepClone(), row["Hero3_ID"].DeepClone());
                 var heroes = new List<JsonObject>();
                 foreach (var id in heroIDs)
                     heroes.Add(MyHero(player, id));
@@ -444,7 +444,7 @@ namespace GameServer
                     throw new ActionError("技能点数不足");
                 var skills = Arr(hero, "Skill");
                 int level = (int)skills[index];
-                var skillID = state.Row("Hero", p[0])["Skill" + (index + 1) + "_ID"];
+                var skillID = state.Row("Hero", "ID", p[0])["Skill" + (index + 1) + "_ID"];
                 var costs = state.Row("HeroSkill", skillID)["UpgradeGoldCost"].ToString().Split('|');
                 int cost = 0;
                 for (int i = 0; i < times; i++)
@@ -488,13 +488,13 @@ namespace GameServer
         /// <summary>The client's ArtifactRating row of an artifact's rating (its Artifact row).</summary>
         private static JsonNode ArtifactRating(ServerState state, JsonNode artifactID)
         {
-            return state.Row("ArtifactRating", "Rating", state.Row("Artifact", artifactID)["Rating"]);
+            return state.Row("ArtifactRating", "Rating", state.Row("Artifact", "ID", artifactID)["Rating"]);
         }
 
         /// <summary>The rune stone of a slot at a hero's rating: the client's HeroRatingSuit row of the Hero row's RatingsID.</summary>
         private static string RuneStoneID(ServerState state, JsonNode heroID, JsonNode hero, int slot)
         {
-            var suits = state.Row("Hero", heroID)["RatingsID"];
+            var suits = state.Row("Hero", "ID", heroID)["RatingsID"];
             foreach (var row in state.Table("HeroRatingSuit"))
             {
                 if ((int)row["ID"] == (int)suits && (int)row["Rating"] == (int)hero["Rating"])

@@ -96,7 +96,7 @@ namespace GameServer
         {
             foreach (var row in Table(name))
             {
-                if (row[column] != null && (long)row[column] == (long)value)
+                if (row[column] != null && (long)row[column] == long.Parse(value.ToString()))
                     return row;
             }
             return null;
