@@ -169,7 +169,7 @@ namespace GameServer
                     arena["HistoryRanking"] = ranking;
                 }
                 var bag = Obj(player, "Bag");
-                string gemID = state.Config["GemItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
                 bag[gemID] = ((int?)bag[gemID] ?? 0) + gemGot;
                 var levels = new JsonArray();
                 foreach (var id in p[1]?.AsArray() ?? new JsonArray())

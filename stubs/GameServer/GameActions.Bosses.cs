@@ -115,7 +115,7 @@ namespace GameServer
                     int times = (int)me["GemRevive"];
                     int cost = (int)cfg["TeamReviveGemCost_a"] + times * (int)cfg["TeamReviveGemCost_b"];
                     var bag = Obj(Me(s), "Bag");
-                    string gemID = state.Config["GemItemID"].ToString();
+                    string gemID = FindItemByType(state, ItemTypeGem);
                     int gem = (int?)bag[gemID] ?? 0;
                     if (gem < cost)
                         throw new ActionError("钻石不足");

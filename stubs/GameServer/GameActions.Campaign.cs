@@ -40,9 +40,9 @@ namespace GameServer
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
                 var me = player["Player"];
                 me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
-                // the team levels up as its exp passes each level's total (Config PlayerLevelExp = table Player.Exp)
-                var teamLevels = state.Config["PlayerLevelExp"].AsArray();
-                while ((int)me["Level"] < teamLevels.Count && (int)me["Exp"] >= (int)teamLevels[(int)me["Level"] - 1])
+                // the team levels up as its exp passes each level's total (the client's Player rows' Exp)
+                var teamLevels = state.Table("Player");
+                while ((int)me["Level"] < teamLevels.Count && (int)me["Exp"] >= (int)teamLevels[(int)me["Level"] - 1]["Exp"])
                     me["Level"] = (int)me["Level"] + 1;
                 var heroLevels = RewardHeroExp(state, player, Arr(Obj(player, "Campaign"), "Team"), (int?)cfg["RewardHeroExp"] ?? 0);
                 int gold = AddGold(player, (int)p[2]);
@@ -60,7 +60,7 @@ namespace GameServer
                 var today = Obj(player, "Today");
                 string key = "Campaign_ResetElite_" + p[0];
                 int times = (int?)today[key] ?? 0;
-                int gem = PayGem(state, player, (int)state.Config["EliteResetGemCost_a"] * (1 << (times / (int)state.Config["EliteResetGemCost_b"])));
+                int gem = PayGem(state, player, int.Parse(state.Misc("Campaign.Elite.ResetGemCost_a")) * (1 << (times / int.Parse(state.Misc("Campaign.Elite.ResetGemCost_b")))));
                 today[key] = times + 1;
                 today["Campaign_" + p[0] + "_Played"] = 0;
                 return new JsonArray(gem, times + 1);
@@ -84,11 +84,11 @@ namespace GameServer
                 throw new ActionError("三星通关后才能扫荡");
             CheckPlayLimit(state, player, cfg, p[0], count);
             var bag = Obj(player, "Bag");
-            string ticketID = state.Config["SweepTicketItemID"].ToString();
+            string ticketID = FindItemByType(state, ItemTypeSweepTicket);
             int paid;
             if (useGem)
             {
-                paid = PayGem(state, player, (int)state.Config["GemSweepCost"] * count);
+                paid = PayGem(state, player, int.Parse(state.Misc("Campaign.GemSweepCost")) * count);
             }
             else
             {
@@ -109,7 +109,7 @@ namespace GameServer
                 if (rewardID == null)
                     continue;
                 int amount = (int)cfg["SweepReward" + i + "_Amount"];
-                if (rewardID.ToString() == state.Config["GoldItemID"].ToString())
+                if (rewardID.ToString() == FindItemByType(state, ItemTypeGold))
                     gold += amount * count;
                 else
                     items.Add(new JsonArray((int)rewardID, amount * count));
@@ -155,10 +155,10 @@ namespace GameServer
         /// </summary>
         private static JsonObject Stamina(ServerState state, JsonObject player)
         {
-            var levels = state.Config["MaxStamina"].AsArray();
+            var levels = state.Table("Player");
             int level = Math.Min((int)player["Player"]["Level"], levels.Count);
-            return Restored(player, "Stamina", (int)((int)levels[level - 1] * Vip(state, player, "MaxStamina")),
-                (int)((int)state.Config["Stamina"]["RestoreTime"] * Vip(state, player, "StaRestoreRate")));
+            return Restored(player, "Stamina", (int)((int)levels[level - 1]["MaxStamina"] * Vip(state, player, "MaxStamina")),
+                (int)(int.Parse(state.Misc("Stamina.RestoreTime")) * Vip(state, player, "StaRestoreRate")));
         }
 
         private static JsonObject SpendStamina(ServerState state, JsonObject player, int cost)
@@ -194,11 +194,11 @@ namespace GameServer
             return node;
         }
 
-        /// <summary>The player's VIP level's value in a column of the VIP table (Config Vip).</summary>
+        /// <summary>The player's VIP level's value in a column of the client's VIP table.</summary>
         private static double Vip(ServerState state, JsonObject player, string column)
         {
-            var values = state.Config["Vip"][column].AsArray();
-            return (double)values[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, values.Count - 1)];
+            var rows = state.Table("VIP");
+            return (double)rows[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, rows.Count - 1)][column];
         }
 
         /// <summary>
@@ -234,7 +234,7 @@ namespace GameServer
         private static int PayGem(ServerState state, JsonObject player, int cost)
         {
             var bag = Obj(player, "Bag");
-            string gemID = state.Config["GemItemID"].ToString();
+            string gemID = FindItemByType(state, ItemTypeGem);
             int gem = ((int?)bag[gemID] ?? 0) - cost;
             if (gem < 0)
                 throw new ActionError("钻石不足");

@@ -56,28 +56,26 @@ namespace GameServer
                 return new JsonArray(CodeSuccess, items, AddItems(player, items.DeepClone().AsArray()));
             };
 
-            // Msg = [today's buy times, gem, stamina value, stamina time]. Config Stamina = {GemCost_a, GemCost_b,
-            // GemCost_Max, Amount, BuyLimit (by VIP level)}
+            // Msg = [today's buy times, gem, stamina value, stamina time]: the client's Misc Stamina.Recharge* rows, the buys
+            // a day its VIP row's LimitBuyStamina
             map["Stamina.BuyStamina"] = (s, p) =>
             {
                 var player = Me(s);
-                var cfg = state.Config["Stamina"];
                 var today = Obj(player, "Today");
                 int times = (int?)today["BuyStamina"] ?? 0;
-                var limits = cfg["BuyLimit"].AsArray();
-                int vip = Math.Min((int?)player["Player"]["VipLevel"] ?? 0, limits.Count - 1);
-                if (times >= (int)limits[vip])
+                if (times >= (int)Vip(state, player, "LimitBuyStamina"))
                     throw new ActionError("今日购买次数不足");
-                int cost = (int)Math.Min((double)cfg["GemCost_Max"], (int)cfg["GemCost_a"] * Math.Pow(2, times / (int)cfg["GemCost_b"]));
+                int cost = (int)Math.Min(int.Parse(state.Misc("Stamina.RechargeGemCost_Max")),
+                    int.Parse(state.Misc("Stamina.RechargeGemCost_a")) * Math.Pow(2, times / int.Parse(state.Misc("Stamina.RechargeGemCost_b"))));
                 var bag = Obj(player, "Bag");
-                string gemID = state.Config["GemItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
                 int gem = (int?)bag[gemID] ?? 0;
                 if (gem < cost)
                     throw new ActionError("钻石不足");
                 bag[gemID] = gem - cost;
                 today["BuyStamina"] = times + 1;
                 var stamina = Stamina(state, player);
-                stamina["Value"] = (int)stamina["Value"] + (int)cfg["Amount"];
+                stamina["Value"] = (int)stamina["Value"] + int.Parse(state.Misc("Stamina.RechargeAmount"));
                 return new JsonArray(times + 1, gem - cost, (int)stamina["Value"], (long)stamina["Time"]);
             };
         }

@@ -35,13 +35,13 @@ namespace GameServer
                 int times = TurnTimes(Me(s), turn);
                 if (times >= costs.Count)
                     throw new ActionError("次数已用完");
-                foreach (var kv in state.Config["IAP"].AsObject())
+                foreach (var row in state.Table("IAP"))
                 {
-                    if (!((bool?)kv.Value["Turntable"] ?? false) || (int)kv.Value["Price"] != (int)costs[times][1])
+                    if ((int)row["OrderType"] != OrderTypes["Turntable"] || (int)row["Price"] != (int)costs[times][1])
                         continue;
                     string cpOrderID = Guid.NewGuid().ToString("N");
-                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Turntable"] = (int)p[0] };
-                    return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = (int)row["ID"], ["Paid"] = false, ["Turntable"] = (int)p[0] };
+                    return new JsonArray((int)row["ID"], cpOrderID, (int)row["Price"], new JsonObject());
                 }
                 throw new ActionError("该价格无可用的订单");
             };
@@ -307,12 +307,13 @@ namespace GameServer
             };
             // P = [boxID]; as Bag.UseRewardBox for one box
             map["Bag.UseGiftBox"] = (s, p) => map["Bag.UseRewardBox"](s, new JsonArray((int)p[0], 1));
-            // P = [ticketID]; Msg = [month card deadline, tickets left]: a ticket adds its days (Config.MonthCardTickets) to the
-            // month card
+            // P = [ticketID]; Msg = [month card deadline, tickets left]: a ticket (ItemType MonthCardTicket in the client's Item
+            // table) adds its days (its ItemParam) to the month card
             map["Bag.UseMonthCardTicket"] = (s, p) =>
             {
                 var player = Me(s);
-                var days = state.Config["MonthCardTickets"]?[p[0].ToString()];
+                var ticket = state.Row("Item", p[0]);
+                var days = ticket != null && (int)ticket["ItemType"] == 21 ? ticket["ItemParam"] : null;
                 var bag = Obj(player, "Bag");
                 int left = ((int?)bag[p[0].ToString()] ?? 0) - 1;
                 if (days == null || left < 0)
@@ -338,7 +339,7 @@ namespace GameServer
                 int index = (int)p[1];
                 if (index < 0 || index >= items.Count || (bool)items[index][1])
                     throw new ActionError("该物品已售罄");
-                var row = state.Config["ShopItems"][items[index][0].ToString()];
+                var row = state.Row("ShopItem", (long)(int)items[index][0]);
                 var bag = Obj(player, "Bag");
                 string currency = row["CurrencyID"].ToString();
                 int left = ((int?)bag[currency] ?? 0) - (int)row["CurrencyAmount"];
@@ -352,7 +353,7 @@ namespace GameServer
             map["Shop.RefreshShopItem"] = (s, p) =>
             {
                 var player = Me(s);
-                var cfg = state.Config["Shops"][p[0].ToString()];
+                var cfg = state.Row("Shop", p[0]);
                 int times = ManualRefreshes(player, p[0]);
                 int cost = (int)cfg["RefreshCost_a"] * (int)Math.Pow(2, times / (int)cfg["RefreshCost_b"]);
                 var bag = Obj(player, "Bag");
@@ -362,13 +363,13 @@ namespace GameServer
                     throw new ActionError("货币不足");
                 bag[currency] = left;
                 var shop = PlayerShop(state, player, p[0]);
-                shop["Items"] = DrawShopItems(cfg, times + 1);
+                shop["Items"] = DrawShopItems(state, cfg, times + 1);
                 Obj(Obj(player, "Today"), "ShopRefresh")[p[0].ToString()] = times + 1;
                 return new JsonArray(left, shop["Items"].DeepClone(), times + 1);
             };
         }
 
-        // Each paid order of an activity not yet counted whose IAP row is marked by kind (GrowthFund, GiftPackage) is counted
+        // Each paid order of an activity not yet counted whose IAP row is of the kind's OrderType (GrowthFund, GiftPackage) is counted
         // once in its task's Stat "<task>_<kind>"; counted gets the order, its task and the times bought. (Pay.GetReward
         // gives the order's own amount apart.)
         private static void CountActivityOrders(ServerState state, JsonObject player, string kind, Action<JsonNode, JsonNode, int> counted)
@@ -377,7 +378,7 @@ namespace GameServer
             {
                 var order = kv.Value;
                 if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Counted"] ?? false)
-                    || !((bool?)state.Config["IAP"][order["ID"].ToString()][kind] ?? false))
+                    || (int)state.Row("IAP", (long)(int)order["ID"])["OrderType"] != OrderTypes[kind])
                     continue;
                 order["Counted"] = true;
                 var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");
@@ -387,18 +388,18 @@ namespace GameServer
             }
         }
 
-        // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the order (of the IAP rows marked by kind) at the
+        // P = [activityID, taskID]; Msg = [orderID, cpOrderID, price, ext]: the order (of the IAP rows of the kind's OrderType) at the
         // task's price, paid only when the pay channel says so (Pay.VerifyOrder)
         private static JsonArray ActivityOrder(ServerState state, Session s, JsonArray p, string kind)
         {
             var task = FindActivityTask(state, p[0], p[1]);
-            foreach (var kv in state.Config["IAP"].AsObject())
+            foreach (var row in state.Table("IAP"))
             {
-                if (!((bool?)kv.Value[kind] ?? false) || kv.Value["Price"].ToString() != task["TaskParam"]?.ToString())
+                if ((int)row["OrderType"] != OrderTypes[kind] || row["Price"].ToString() != task["TaskParam"]?.ToString())
                     continue;
                 string cpOrderID = Guid.NewGuid().ToString("N");
-                Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Activity"] = (int)p[0], ["Task"] = (int)p[1] };
-                return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+                Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = (int)row["ID"], ["Paid"] = false, ["Activity"] = (int)p[0], ["Task"] = (int)p[1] };
+                return new JsonArray((int)row["ID"], cpOrderID, (int)row["Price"], new JsonObject());
             }
             throw new ActionError("该价格无可用的订单");
         }
@@ -421,6 +422,26 @@ namespace GameServer
             var row = state.Row("Item", itemID);
             return row != null && (int)row["ItemType"] == 35 ? (int)row["ItemParam"] : 0;
         }
+
+        // the client's ItemType of the items it finds by type (ModItem.FindItemByType)
+        private const int ItemTypeGold = 1, ItemTypeGem = 2, ItemTypeMeleeCoin = 4, ItemTypeMineCoin = 7, ItemTypeCashTicket = 11, ItemTypeSweepTicket = 13;
+
+        /// <summary>The ID of the first item of a type in the client's Item table, as the client's ModItem.FindItemByType finds it.</summary>
+        private static string FindItemByType(ServerState state, int itemType)
+        {
+            foreach (var row in state.Table("Item"))
+            {
+                if ((int)row["ItemType"] == itemType)
+                    return row["ID"].ToString();
+            }
+            return null;
+        }
+
+        // the client's OrderType of the IAP rows of each kind of order (the turntable's turns are the rows of type 7)
+        private static readonly Dictionary<string, int> OrderTypes = new Dictionary<string, int>
+        {
+            ["GrowthFund"] = 4, ["GiftPackage"] = 5, ["MallPackage"] = 6, ["Turntable"] = 7,
+        };
 
         /// <summary>
         /// Adds days to the player's month card, from now if it has run out; the new deadline.
@@ -506,37 +527,42 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The player's goods of a shop, drawn anew when the last auto refresh hour ("AutoRefresh") has passed
-        /// since they were drawn.
+        /// The player's goods of a shop (its row of the client's Shop table), drawn anew when the last auto refresh hour
+        /// ("AutoRefresh" "h|h|...") has passed since they were drawn.
         /// </summary>
         private static JsonObject PlayerShop(ServerState state, JsonObject player, JsonNode shopID)
         {
-            var cfg = state.Config["Shops"]?[shopID.ToString()];
+            var cfg = state.Row("Shop", shopID);
             if (cfg == null)
                 throw new ActionError("商店不存在");
             var shops = Obj(player, "Shops");
             var shop = shops[shopID.ToString()]?.AsObject();
             long last = ServerState.Now;
             var now = DateTimeOffset.FromUnixTimeSeconds(last).ToLocalTime();
-            foreach (var hour in cfg["AutoRefresh"].AsArray())
+            foreach (var hour in cfg["AutoRefresh"].ToString().Split('|'))
             {
-                var at = new DateTimeOffset(now.Year, now.Month, now.Day, (int)hour, 0, 0, now.Offset);
+                var at = new DateTimeOffset(now.Year, now.Month, now.Day, int.Parse(hour), 0, 0, now.Offset);
                 if (at > now)
                     at = at.AddDays(-1);
                 if (shop != null && (long)shop["LastTime"] < at.ToUnixTimeSeconds())
                     shop = null;
             }
             if (shop == null)
-                shops[shopID.ToString()] = shop = new JsonObject { ["Items"] = DrawShopItems(cfg, 0), ["LastTime"] = last };
+                shops[shopID.ToString()] = shop = new JsonObject { ["Items"] = DrawShopItems(state, cfg, 0), ["LastTime"] = last };
             return shop;
         }
 
         /// <summary>
-        /// Slot goods from the shop's pool, starting at a place that moves with each draw.
+        /// Slot goods from the shop's pool (its rows of the client's ShopItem table), starting at a place that moves with each draw.
         /// </summary>
-        private static JsonArray DrawShopItems(JsonNode cfg, int draw)
+        private static JsonArray DrawShopItems(ServerState state, JsonNode cfg, int draw)
         {
-            var pool = cfg["Items"].AsArray();
+            var pool = new JsonArray();
+            foreach (var row in state.Table("ShopItem"))
+            {
+                if ((int)row["ShopID"] == (int)cfg["ID"])
+                    pool.Add((int)row["ID"]);
+            }
             var items = new JsonArray();
             for (int i = 0; i < (int)cfg["Slot"] && i < pool.Count; i++)
                 items.Add(new JsonArray((int)pool[(draw + i) % pool.Count], false));

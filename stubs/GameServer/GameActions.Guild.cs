@@ -84,7 +84,7 @@ namespace GameServer
                         throw new ActionError("公会名称已存在");
                 }
                 var bag = Obj(Me(s), "Bag");
-                string gemID = state.Config["GemItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
                 int gem = ((int?)bag[gemID] ?? 0) - (int)cfg["CreateGemCost"];
                 if (gem < 0)
                     throw new ActionError("钻石不足");
@@ -352,7 +352,7 @@ namespace GameServer
                 if (master != null && ((long?)Other(state, master)["Today"]?["LoginTime"] ?? 0) > ServerState.Now - (int)cfg["NotOnline"] * 86400L)
                     throw new ActionError("会长仍在活跃");
                 var bag = Obj(Me(s), "Bag");
-                string gemID = state.Config["GemItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
                 int gem = ((int?)bag[gemID] ?? 0) - (int)cfg["ApplyMasterCost"];
                 if (gem < 0)
                     throw new ActionError("钻石不足");

@@ -60,7 +60,7 @@ namespace GameServer
                 var player = Me(s);
                 int left = TakeItem(player, p[0].ToString(), 1);
                 var stamina = Stamina(state, player);
-                stamina["Value"] = (int)stamina["Value"] + (int)cfg["StaminaPotion"][p[0].ToString()];
+                stamina["Value"] = (int)stamina["Value"] + (int)state.Row("Item", p[0])["ItemParam"];
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], left);
             };
 
@@ -181,7 +181,7 @@ namespace GameServer
                 if (open.Count == 0)
                     throw new ActionError("天赋已加锁无法洗炼");
                 var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
-                int gem = Pay(player, cfg["GemItemID"].ToString(), open.Count * (int)rating["ResetCostGem"], "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), open.Count * (int)rating["ResetCostGem"], "钻石不足");
                 int locks = Pay(player, cfg["TalentLockItemID"].ToString(), locked.Count, "天赋锁不足");
                 var pool = cfg["ArtifactSkills"].AsArray();
                 int draws = (int?)player["ArtifactSkillDraws"] ?? 0;
@@ -300,7 +300,7 @@ namespace GameServer
                 if (slot < 0 || slot >= skills.Count || skills[slot] == null || index < 0 || index >= discarded.Count)
                     throw new ActionError("请选择正确的组合置换");
                 var rating = cfg["ArtifactRating"][cfg["Artifact"][artifact["ID"].ToString()]["Rating"].ToString()];
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)rating["ExchangeCostGem"], "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), (int)rating["ExchangeCostGem"], "钻石不足");
                 int now = (int)skills[slot];
                 skills[slot] = (int)discarded[index];
                 discarded[index] = now;
@@ -416,7 +416,7 @@ namespace GameServer
                 var sp = SkillPoint(state, player);
                 if ((int)sp["Value"] + (int)buy["Amount"] > (int)Vip(state, player, "SkillPointMax"))
                     throw new ActionError("剩余技能点过多，请多消耗一些技能点");
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)buy["Cost_a"] << (times / (int)buy["Cost_b"]), "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), (int)buy["Cost_a"] << (times / (int)buy["Cost_b"]), "钻石不足");
                 today["BuySkillPoint"] = ++times;
                 sp["Value"] = (int)sp["Value"] + (int)buy["Amount"];
                 return new JsonArray(times, gem, (int)sp["Value"], (long)sp["Time"]);
@@ -560,7 +560,7 @@ namespace GameServer
             long now = ServerState.Now;
             if (now < (long)info["StartTime"] || ((long)info["EndTime"] != 0 && now >= (long)info["EndTime"]))
                 throw new ActionError("活动未开启");
-            int gem = Pay(player, state.Config["GemItemID"].ToString(), (int)info[costKey], "钻石不足");
+            int gem = Pay(player, FindItemByType(state, ItemTypeGem), (int)info[costKey], "钻石不足");
             var pool = info["Pool"].AsArray();
             var mine = Obj(player, "LimitHero");
             int n = (int?)mine["Draws"] ?? 0;

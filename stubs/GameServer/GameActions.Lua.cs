@@ -24,7 +24,7 @@ namespace GameServer
                     used += (int)totals[(int)talent];
                 if (used == 0)
                     throw new ActionError("天赋未升级，不用重置");
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)cfg["ResetTalentGemCost"], "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), (int)cfg["ResetTalentGemCost"], "钻石不足");
                 for (int i = 0; i < talents.Count; i++)
                     talents[i] = 0;
                 hero["Rank"] = 1;
@@ -45,7 +45,7 @@ namespace GameServer
                     throw new ActionError("没有阵亡的英雄");
                 int paid = (int?)today["Melee_PayRevive"] ?? 0;
                 var cost = cfg["MeleeReviveGemCost"];
-                int gem = Pay(player, cfg["GemItemID"].ToString(), (int)cost[0] << (paid / (int)cost[1]), "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), (int)cost[0] << (paid / (int)cost[1]), "钻石不足");
                 today["Melee_DeadHeros"] = new JsonArray();
                 today["Melee_PayRevive"] = paid + 1;
                 return new JsonArray(paid + 1, gem);

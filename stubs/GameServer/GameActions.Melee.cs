@@ -99,7 +99,7 @@ namespace GameServer
                 int coin = (int)cfg["RankMeleeCoin"][ranking - 1];
                 int gold = (int)cfg["RankGold"][ranking - 1];
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MeleeCoinItemID"].ToString(), goldID = state.Config["GoldItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMeleeCoin), goldID = FindItemByType(state, ItemTypeGold);
                 bag[coinID] = ((int?)bag[coinID] ?? 0) + coin;
                 bag[goldID] = ((int?)bag[goldID] ?? 0) + gold;
                 return new JsonArray((int)today["Melee_HighScore"], coin, (int)bag[coinID], gold, (int)bag[goldID], (int)today["Melee_TotalScore"]);

@@ -105,7 +105,7 @@ namespace GameServer
         private static JsonArray MercenaryPay(ServerState state, JsonNode m, long until)
         {
             int minutes = (int)((until - (long)m["StartTime"]) / 60);
-            return new JsonArray(new JsonArray((int)state.Config["GoldItemID"], minutes * (int)state.Config["Mercenary"]["GoldPerMinute"]));
+            return new JsonArray(new JsonArray(int.Parse(FindItemByType(state, ItemTypeGold)), minutes * (int)state.Config["Mercenary"]["GoldPerMinute"]));
         }
     }
 }

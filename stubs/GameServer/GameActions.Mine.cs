@@ -62,7 +62,7 @@ namespace GameServer
                 int lost = MineLost(state, mine, income, level);
                 int got = (int)income - lost;
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MineCoinItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMineCoin);
                 int coin = ((int?)bag[coinID] ?? 0) + got;
                 bag[coinID] = coin;
                 mine["LastRewardTime"] = end;
@@ -115,7 +115,7 @@ namespace GameServer
                 string owner = mine["Player"]?["Player"]?["Nickname"]?.ToString();
                 mine.Remove("LockTime");
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MineCoinItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMineCoin);
                 int got = 0;
                 if ((int)p[1] == 2)
                 {
@@ -141,7 +141,7 @@ namespace GameServer
                 long income = MineIncome(state, mine, level);
                 int got = (int)income - MineLost(state, mine, income, level);
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MineCoinItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMineCoin);
                 bag[coinID] = ((int?)bag[coinID] ?? 0) + Math.Max(0, got);
                 mines.Remove(p[0].ToString());
                 Obj(player, "Mine").Remove("ID");

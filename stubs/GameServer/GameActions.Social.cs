@@ -195,7 +195,7 @@ namespace GameServer
                     throw new ActionError("今日体力已经送过啦");
                 today["SendSta_" + id] = true;
                 var link = Obj(Obj(Other(state, id), "Friends"), me);
-                int received = ((int?)link["ReceivedSta"] ?? 0) + (int)state.Config["FriendSendSta"];
+                int received = ((int?)link["ReceivedSta"] ?? 0) + int.Parse(state.Misc("Friend.SendSta"));
                 link["ReceivedSta"] = received;
                 state.Push(int.Parse(id), "Friend.OnReceiveSta", new JsonArray(me, received));
                 return new JsonArray();
@@ -375,7 +375,10 @@ namespace GameServer
                 if ((bool?)social["IsLike"] == true)
                     return new JsonArray();
                 social["IsLike"] = true;
-                SendMail(state, s.UserID, "点赞奖励", "感谢您点赞我们的粉丝主页！", state.Config["LikeReward"].AsArray());
+                var reward = new JsonArray();
+                foreach (var row in state.Table("SocialReward"))
+                    reward.Add(new JsonArray((int)row["ItemID"], (int)row["Amount"]));
+                SendMail(state, s.UserID, "点赞奖励", "感谢您点赞我们的粉丝主页！", reward);
                 return new JsonArray();
             };
         }
@@ -473,13 +476,13 @@ namespace GameServer
             map["GiftPackage.RequestOrder"] = (s, p) =>
             {
                 var package = FindGiftPackage(state, Me(s), p[0]);
-                foreach (var kv in state.Config["IAP"].AsObject())
+                foreach (var row in state.Table("IAP"))
                 {
-                    if (!((bool?)kv.Value["MallPackage"] ?? false) || (int)kv.Value["Price"] != (int)package["CurrencyAmount"])
+                    if ((int)row["OrderType"] != OrderTypes["MallPackage"] || (int)row["Price"] != (int)package["CurrencyAmount"])
                         continue;
                     string cpOrderID = Guid.NewGuid().ToString("N");
-                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = int.Parse(kv.Key), ["Paid"] = false, ["Package"] = (int)p[0] };
-                    return new JsonArray(int.Parse(kv.Key), cpOrderID, (int)kv.Value["Price"], new JsonObject());
+                    Obj(Me(s), "Orders")[cpOrderID] = new JsonObject { ["ID"] = (int)row["ID"], ["Paid"] = false, ["Package"] = (int)p[0] };
+                    return new JsonArray((int)row["ID"], cpOrderID, (int)row["Price"], new JsonObject());
                 }
                 throw new ActionError("该价格无可用的订单");
             };

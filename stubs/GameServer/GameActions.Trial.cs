@@ -60,8 +60,8 @@ namespace GameServer
                 throw new ActionError("三星通关后才能扫荡");
             TrialPlayed(state, player, cfg, count, false);
             var bag = Obj(player, "Bag");
-            string ticketID = state.Config["SweepTicketItemID"].ToString();
-            int paid = useGem ? PayGem(state, player, (int)state.Config["GemSweepCost"] * count) : ((int?)bag[ticketID] ?? 0) - count;
+            string ticketID = FindItemByType(state, ItemTypeSweepTicket);
+            int paid = useGem ? PayGem(state, player, int.Parse(state.Misc("Campaign.GemSweepCost")) * count) : ((int?)bag[ticketID] ?? 0) - count;
             if (paid < 0)
                 throw new ActionError("扫荡券不足");
             var stamina = SpendStamina(state, player, (int)cfg["EnterStamina"] * count);
@@ -73,7 +73,7 @@ namespace GameServer
             int gold = (int)p[2];
             foreach (var reward in cfg["SweepReward"]?.AsArray() ?? new JsonArray())
             {
-                if (reward[0].ToString() == state.Config["GoldItemID"].ToString())
+                if (reward[0].ToString() == FindItemByType(state, ItemTypeGold))
                     gold += (int)reward[1] * count;
                 else
                     items.Add(new JsonArray((int)reward[0], (int)reward[1] * count));

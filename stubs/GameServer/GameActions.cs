@@ -48,11 +48,11 @@ namespace GameServer
                 if (string.IsNullOrEmpty(name))
                     throw new ActionError("名字不能为空");
                 var bag = Obj(s.Player, "Bag");
-                string gemID = state.Config["GemItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
                 int gem = (int?)bag[gemID] ?? 0;
                 if (!string.IsNullOrEmpty(info["Nickname"]?.ToString()))
                 {
-                    int cost = (int)state.Config["RenameGemCost"];
+                    int cost = int.Parse(state.Misc("Player.RenameGemCost"));
                     if (gem < cost)
                         throw new ActionError("钻石不足");
                     gem -= cost;
@@ -194,7 +194,7 @@ namespace GameServer
             // (a test marks Orders.<cpOrderID>.Paid) or when cash tickets pay it.
             map["Pay.RequestOrder"] = (s, p) =>
             {
-                var order = state.Config["IAP"][p[0].ToString()];
+                var order = state.Row("IAP", p[0]);
                 if (order == null)
                     throw new ActionError("订单不存在");
                 string cpOrderID = Guid.NewGuid().ToString("N");
@@ -209,8 +209,8 @@ namespace GameServer
                 if (order == null || (bool)order["Paid"])
                     throw new ActionError("订单不存在");
                 var bag = Obj(player, "Bag");
-                string ticketID = state.Config["CashTicketItemID"].ToString();
-                int tickets = ((int?)bag[ticketID] ?? 0) - (int)state.Config["IAP"][order["ID"].ToString()]["Price"];
+                string ticketID = FindItemByType(state, ItemTypeCashTicket);
+                int tickets = ((int?)bag[ticketID] ?? 0) - (int)state.Row("IAP", (long)(int)order["ID"])["Price"];
                 if (tickets < 0)
                     throw new ActionError("点券不足");
                 bag[ticketID] = tickets;
@@ -233,7 +233,7 @@ namespace GameServer
                         continue;
                     kv.Value["Rewarded"] = true;
                     string id = kv.Value["ID"].ToString();
-                    var order = state.Config["IAP"][id];
+                    var order = state.Row("IAP", (long)(int)kv.Value["ID"]);
                     string itemID = order["Item"].ToString();
                     int times = ((int?)Obj(iapList, id)["Ticket"] ?? 0) + 1;
                     bool first = times == 1 && ((bool?)order["IsDouble"] ?? false);
@@ -241,12 +241,14 @@ namespace GameServer
                     amounts.Add(new JsonArray(int.Parse(itemID), (int)bag[itemID]));
                     iapList[id]["Ticket"] = times;
                     paid.Add(new JsonArray(int.Parse(id), times));
-                    if (itemID == state.Config["GemItemID"].ToString())
+                    if (itemID == FindItemByType(state, ItemTypeGem))
                         info["VipPaidGem"] = ((int?)info["VipPaidGem"] ?? 0) + (int)order["Amount"];
-                    foreach (var need in state.Config["VipPaidGem"]?.AsArray() ?? new JsonArray())
+                    // a VIP level's PaidGem (the client's VIP row) is the paid gems that leave it, up to the last level
+                    var vips = state.Table("VIP");
+                    for (int level = 0; level < vips.Count - 1; level++)
                     {
-                        if ((int)info["VipPaidGem"] >= (int)need)
-                            info["VipLevel"] = Math.Max((int?)info["VipLevel"] ?? 0, state.Config["VipPaidGem"].AsArray().IndexOf(need));
+                        if ((int)info["VipPaidGem"] >= (int)vips[level]["PaidGem"])
+                            info["VipLevel"] = Math.Max((int?)info["VipLevel"] ?? 0, level + 1);
                     }
                     player["CashConsume"] = ((int?)player["CashConsume"] ?? 0) + (int)order["Price"];
                 }
@@ -254,29 +256,32 @@ namespace GameServer
             };
 
             // P = [n]; Msg = [today used times, gem, gold, [[gemCost, goldReward, crit], ...]]: a use is a crit (its gold times
-            // Alchemy.CritTimes, else crit 0) at the rate Alchemy.CritRate (the stand-in's, which no client row holds)
+            // Alchemy.CritTimes, else crit 0) at the rate Alchemy.CritRate (the stand-in's, which no client row holds); its costs
+            // and gold are the client's Misc Alchemy.* rows
             map["Alchemy.UseAlchemy"] = (s, p) =>
             {
                 var player = Me(s);
                 var cfg = state.Config["Alchemy"];
                 double critRate = (double)cfg["CritRate"];
                 int critTimes = (int)cfg["CritTimes"];
+                int costA = int.Parse(state.Misc("Alchemy.GemCost_a")), costB = int.Parse(state.Misc("Alchemy.GemCost_b"));
+                int costMax = int.Parse(state.Misc("Alchemy.GemCost_Max")), goldReward = int.Parse(state.Misc("Alchemy.GoldReward"));
                 var today = Obj(player, "Today");
                 var bag = Obj(player, "Bag");
-                string gemID = state.Config["GemItemID"].ToString();
-                string goldID = cfg["GoldItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
+                string goldID = FindItemByType(state, ItemTypeGold);
                 int used = (int?)today["Alchemy"] ?? 0;
                 int gem = (int?)bag[gemID] ?? 0;
                 int gold = (int?)bag[goldID] ?? 0;
                 var logs = new JsonArray();
                 for (int i = 0; i < (int)p[0]; i++, used++)
                 {
-                    int cost = (int)Math.Min((double)cfg["GemCost_Max"], (int)cfg["GemCost_a"] * Math.Pow(2, used / (int)cfg["GemCost_b"]));
+                    int cost = (int)Math.Min(costMax, costA * Math.Pow(2, used / costB));
                     if (gem < cost)
                         throw new ActionError("钻石不足");
                     gem -= cost;
                     int crit = Random.Shared.NextDouble() < critRate ? critTimes : 0;
-                    int got = (int)cfg["GoldReward"] * Math.Max(crit, 1);
+                    int got = goldReward * Math.Max(crit, 1);
                     gold += got;
                     logs.Add(new JsonArray(cost, got, crit));
                 }
@@ -338,12 +343,12 @@ namespace GameServer
                     throw new ActionError("免费次数不足");
                 Obj(Obj(player, "Today"), "AltarFree")[altar["ID"].ToString()] = times + 1;
                 Obj(player, "AltarNextFree")[altar["ID"].ToString()] = ServerState.Now + (int)altar["FreeCD"];
-                var items = AltarDraw(player, altar, 1);
+                var items = AltarDraw(state, player, altar, 1);
                 return new JsonArray(items, AddItems(state, player, items), times + 1, AltarNextFree(player, altar));
             };
             // P = [altarID]; Msg = [currency left, [[itemID, amount], ...], [[itemID, bagAmount], ...]]
-            map["Altar.Call_1"] = (s, p) => AltarCall(state, Me(s), p[0], 1, "Call1Cost");
-            map["Altar.Call_10"] = (s, p) => AltarCall(state, Me(s), p[0], 10, "Call10Cost");
+            map["Altar.Call_1"] = (s, p) => AltarCall(state, Me(s), p[0], 1, "Call1");
+            map["Altar.Call_10"] = (s, p) => AltarCall(state, Me(s), p[0], 10, "Call10");
 
             // P = [artifactID, index]: the main artifact (Player.Artifact) becomes that one of Artifacts, named by its ID
             // and Index (its one record stays in Artifacts, which forge, breach and talents change; see PlayerInfo)
@@ -370,7 +375,7 @@ namespace GameServer
             {
                 var bag = Obj(Me(s), "Bag");
                 int amount = (int)p[0];
-                string gemID = state.Config["GemItemID"].ToString();
+                string gemID = FindItemByType(state, ItemTypeGem);
                 string lockID = state.Config["TalentLockItemID"].ToString();
                 int gem = (int?)bag[gemID] ?? 0;
                 int cost = amount * (int)state.Config["TalentLockPrice"];
@@ -568,14 +573,13 @@ namespace GameServer
             return info;
         }
 
+        /// <summary>The altar's row of the client's Altar table.</summary>
         private static JsonObject FindAltar(ServerState state, JsonNode id)
         {
-            foreach (var altar in state.Root["Altars"]?.AsArray() ?? new JsonArray())
-            {
-                if ((int)altar["ID"] == (int)id)
-                    return altar.AsObject();
-            }
-            throw new ActionError("祭坛不存在");
+            var altar = state.Row("Altar", id);
+            if (altar == null)
+                throw new ActionError("祭坛不存在");
+            return altar.AsObject();
         }
 
         private static int AltarFreeTimes(JsonObject player, JsonObject altar)
@@ -589,11 +593,17 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Draws count items from the altar's pool in turn (a running count per player keeps it predictable).
+        /// Draws count items from the altar's pool (its rows of the client's AltarItem table) in turn (a running count per
+        /// player keeps it predictable).
         /// </summary>
-        private static JsonArray AltarDraw(JsonObject player, JsonObject altar, int count)
+        private static JsonArray AltarDraw(ServerState state, JsonObject player, JsonObject altar, int count)
         {
-            var pool = altar["Pool"].AsArray();
+            var pool = new JsonArray();
+            foreach (var row in state.Table("AltarItem"))
+            {
+                if ((int)row["AltarID"] == (int)altar["ID"])
+                    pool.Add(new JsonArray((int)row["ItemID"], (int)row["Amount"]));
+            }
             var draws = Obj(player, "AltarDraws");
             string key = altar["ID"].ToString();
             int n = (int?)draws[key] ?? 0;
@@ -620,17 +630,23 @@ namespace GameServer
             return changed;
         }
 
-        private static JsonArray AltarCall(ServerState state, JsonObject player, JsonNode altarID, int count, string costKey)
+        /// <summary>
+        /// A call of the altar at the price its row gives the call ("Call1"/"Call10": CallCost, at Discount tenths when not 0,
+        /// as the client's AltarCallData.GetDiscountCost).
+        /// </summary>
+        private static JsonArray AltarCall(ServerState state, JsonObject player, JsonNode altarID, int count, string call)
         {
             var altar = FindAltar(state, altarID);
             var bag = Obj(player, "Bag");
-            string currency = altar["Currency"].ToString();
+            string currency = altar["CurrencyID"].ToString();
             int have = (int?)bag[currency] ?? 0;
-            int cost = (int)altar[costKey];
+            int cost = (int)altar[call + "Cost"], discount = (int?)altar[call + "Discount"] ?? 0;
+            if (discount > 0)
+                cost = cost * discount / 10;
             if (have < cost)
                 throw new ActionError("货币不足");
             bag[currency] = have - cost;
-            var items = AltarDraw(player, altar, count);
+            var items = AltarDraw(state, player, altar, count);
             return new JsonArray(have - cost, items, AddItems(state, player, items));
         }
 

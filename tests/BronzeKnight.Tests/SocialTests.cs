@@ -494,6 +494,8 @@ namespace BronzeKnight.Tests
                     var player = game.Server.State.Players["10001"];
                     Assert.True((bool)player["Social"]["IsLike"]);
                     Assert.Equal("点赞奖励", (string)player["Mail"].AsArray().Last()["Title"]);
+                    // the client's SocialReward rows: 1000 gold and 10 gems
+                    Assert.Equal("[[1,1000],[2,10]]", player["Mail"].AsArray().Last()["Attachment"].ToJsonString());
                 }
             }
         }
