@@ -8,7 +8,7 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Melee": {YesterdayHighScore, YesterdayRanking, Logs: [{Time, Score, Ranking}]}; today "Melee_HighScore", "Melee_TotalScore", "Melee_Played",
-        // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]}, "MeleeCoinItemID"; robots are drawn from "ArenaEnemies".
+        // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]} (the coin is the client's Item row of ItemType MeleeCoin); robots are drawn from "ArenaEnemies".
         private static void AddMelee(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // Msg = [yesterdayHighScore, yesterdayRanking, todayHighScore]; yesterday's are the ones NewDay carried over at the day line

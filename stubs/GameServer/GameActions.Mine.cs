@@ -9,7 +9,7 @@ namespace GameServer
     {
         // Root "Mines": {mineID: {Level, Player? (the owner: {Player: {ID, AvatarID, Nickname, Level, Robot, GuildID, GuildName}, ZoneID, Team}),
         // StartTime, EndTime, LastRewardTime}}; player "Mine": {ID (own mine), Team, BattlePoint, Logs};
-        // Config "MineOutput": {level: output per minute}, "MineCoinItemID"
+        // Config "MineOutput": {level: output per minute}; the coin is the client's Item row of ItemType MineCoin
         private static void AddMine(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // P = [[mineID, ...]]; Msg = [{mineID: mine}, own mine or {}, battlePoint]

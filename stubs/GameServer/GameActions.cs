@@ -602,7 +602,7 @@ namespace GameServer
             foreach (var row in state.Table("AltarItem"))
             {
                 if ((int)row["AltarID"] == (int)altar["ID"])
-                    pool.Add(new JsonArray((int)row["ItemID"], (int)row["Amount"]));
+                    pool.Add(new JsonArray(row["ItemID"].DeepClone(), row["Amount"].DeepClone()));
             }
             var draws = Obj(player, "AltarDraws");
             string key = altar["ID"].ToString();
