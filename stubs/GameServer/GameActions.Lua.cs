@@ -23,7 +23,7 @@ namespace GameServer
                     used += (int)state.Row("TalentLevel", "Level", talent)["Total"];
                 if (used == 0)
                     throw new ActionError("天赋未升级，不用重置");
-                int gem = Pay(player, cfg["GemItemID"].ToString(), int.Parse(state.Misc("Hero.ResetTalentGemCost")), "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), int.Parse(state.Misc("Hero.ResetTalentGemCost")), "钻石不足");
                 for (int i = 0; i < talents.Count; i++)
                     talents[i] = 0;
                 hero["Rank"] = 1;
@@ -43,7 +43,7 @@ namespace GameServer
                 if (Arr(today, "Melee_DeadHeros").Count == 0)
                     throw new ActionError("没有阵亡的英雄");
                 int paid = (int?)today["Melee_PayRevive"] ?? 0;
-                int gem = Pay(player, cfg["GemItemID"].ToString(), int.Parse(state.Misc("Melee.ReviveGemCost_a")) << (paid / int.Parse(state.Misc("Melee.ReviveGemCost_b"))), "钻石不足");
+                int gem = Pay(player, FindItemByType(state, ItemTypeGem), int.Parse(state.Misc("Melee.ReviveGemCost_a")) << (paid / int.Parse(state.Misc("Melee.ReviveGemCost_b"))), "钻石不足");
                 today["Melee_DeadHeros"] = new JsonArray();
                 today["Melee_PayRevive"] = paid + 1;
                 return new JsonArray(paid + 1, gem);

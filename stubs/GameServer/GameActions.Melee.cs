@@ -8,7 +8,7 @@ namespace GameServer
     public static partial class GameActions
     {
         // Player "Melee": {YesterdayHighScore, YesterdayRanking, Logs: [{Time, Score, Ranking}]}; today "Melee_HighScore", "Melee_TotalScore", "Melee_Played",
-        // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]}, "MeleeCoinItemID"; robots are drawn from "ArenaEnemies".
+        // "Melee_DeadHeros"; Config "Melee": {RankMeleeCoin: [by ranking], RankGold: [by ranking]} (the coin is the client's Item row of ItemType MeleeCoin); robots are drawn from "ArenaEnemies".
         private static void AddMelee(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // Msg = [yesterdayHighScore, yesterdayRanking, todayHighScore]; yesterday's are the ones NewDay carried over at the day line
@@ -99,7 +99,7 @@ namespace GameServer
                 int coin = (int)cfg["RankMeleeCoin"][ranking - 1];
                 int gold = (int)cfg["RankGold"][ranking - 1];
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MeleeCoinItemID"].ToString(), goldID = state.Config["GoldItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMeleeCoin), goldID = FindItemByType(state, ItemTypeGold);
                 bag[coinID] = ((int?)bag[coinID] ?? 0) + coin;
                 bag[goldID] = ((int?)bag[goldID] ?? 0) + gold;
                 return new JsonArray((int)today["Melee_HighScore"], coin, (int)bag[coinID], gold, (int)bag[goldID], (int)today["Melee_TotalScore"]);

@@ -9,7 +9,7 @@ namespace GameServer
     {
         // Root "Mines": {mineID: {Level, Player? (the owner: {Player: {ID, AvatarID, Nickname, Level, Robot, GuildID, GuildName}, ZoneID, Team}),
         // StartTime, EndTime, LastRewardTime}}; player "Mine": {ID (own mine), Team, BattlePoint, Logs};
-        // the client's Mine row of a mine's level (Output per minute, Attack, OwnTime) and MineMap row (its Level); Config "MineCoinItemID"
+        // the client's Mine row of a mine's level (Output per minute, Attack, OwnTime) and MineMap row (its Level); the coin is the client's Item row of ItemType MineCoin
         private static void AddMine(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
             // P = [[mineID, ...]]; Msg = [{mineID: mine}, own mine or {}, battlePoint]
@@ -62,7 +62,7 @@ namespace GameServer
                 int lost = MineLost(state, mine, income, level);
                 int got = (int)income - lost;
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MineCoinItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMineCoin);
                 int coin = ((int?)bag[coinID] ?? 0) + got;
                 bag[coinID] = coin;
                 mine["LastRewardTime"] = end;
@@ -115,7 +115,7 @@ namespace GameServer
                 string owner = mine["Player"]?["Player"]?["Nickname"]?.ToString();
                 mine.Remove("LockTime");
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MineCoinItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMineCoin);
                 int got = 0;
                 if ((int)p[1] == 2)
                 {
@@ -141,7 +141,7 @@ namespace GameServer
                 long income = MineIncome(state, mine, level);
                 int got = (int)income - MineLost(state, mine, income, level);
                 var bag = Obj(player, "Bag");
-                string coinID = state.Config["MineCoinItemID"].ToString();
+                string coinID = FindItemByType(state, ItemTypeMineCoin);
                 bag[coinID] = ((int?)bag[coinID] ?? 0) + Math.Max(0, got);
                 mines.Remove(p[0].ToString());
                 Obj(player, "Mine").Remove("ID");
