@@ -116,7 +116,7 @@ namespace GameServer
                 if (((int?)today["Arena_Played"] ?? 0) < int.Parse(state.Misc("Arena.PlayLimit")))
                     throw new ActionError("挑战次数有剩余，无需购买门票");
                 int bought = (int?)today["Arena_BuyTicket"] ?? 0;
-                if (bought >= (int)VipRow(state, player)["LimitBuyArenaTicket"])
+                if (bought >= (int)Vip(state, player, "LimitBuyArenaTicket"))
                     throw new ActionError("达到购买次数上限");
                 int gem = PayGem(state, player, int.Parse(state.Misc("Arena.BuyTicketGemCost")));
                 today["Arena_Played"] = 0;

@@ -339,7 +339,7 @@ namespace GameServer
                 int index = (int)p[1];
                 if (index < 0 || index >= items.Count || (bool)items[index][1])
                     throw new ActionError("该物品已售罄");
-                var row = state.Row("ShopItem", (long)(int)items[index][0]);
+                var row = state.Row("ShopItem", items[index][0]);
                 var bag = Obj(player, "Bag");
                 string currency = row["CurrencyID"].ToString();
                 int left = ((int?)bag[currency] ?? 0) - (int)row["CurrencyAmount"];
@@ -378,7 +378,7 @@ namespace GameServer
             {
                 var order = kv.Value;
                 if (order["Activity"] == null || !(bool)order["Paid"] || ((bool?)order["Counted"] ?? false)
-                    || (int)state.Row("IAP", (long)(int)order["ID"])["OrderType"] != OrderTypes[kind])
+                    || (int)state.Row("IAP", order["ID"])["OrderType"] != OrderTypes[kind])
                     continue;
                 order["Counted"] = true;
                 var stat = Obj(Obj(Obj(player, "ActivityTasks"), order["Activity"].ToString()), "Stat");

@@ -93,7 +93,7 @@ namespace GameServer
                     if (((int?)today["Glory_Played"] ?? 0) < int.Parse(state.Misc("Glory.PlayLimit")))
                         throw new ActionError("挑战次数有剩余，无需购买门票");
                     int bought = (int?)today["Glory_BuyTimes"] ?? 0;
-                    if (bought >= (int)VipRow(state, player)["LimitBuyGloryTicket"])
+                    if (bought >= (int)Vip(state, player, "LimitBuyGloryTicket"))
                         throw new ActionError("达到购买次数上限");
                     int gem = PayGem(state, player, int.Parse(state.Misc("Glory.BuyTicketGemCost")));
                     today["Glory_Played"] = 0;

@@ -144,7 +144,7 @@ namespace GameServer
                 int times = (int?)today["GuildDonateTime"] ?? 0;
                 if (times >= int.Parse(state.Misc("Guild.DonateTime")))
                     throw new ActionError("公会捐赠已达上限");
-                var row = GuildLevelRow(state, (int)guild["Level"]);
+                var row = state.Row("GuildLevel", "Level", guild["Level"]);
                 string index = p[0].ToString();
                 if (row?["Currency" + index + "_ID"] == null)
                     throw new ActionError("捐赠不存在");
@@ -167,7 +167,7 @@ namespace GameServer
                         guild["Prestige"] = ((int?)guild["Prestige"] ?? 0) + (int)item[1];
                         AddGuildLog(guild, 11, s)["Exp"] = (int)item[1];
                         int level = (int)guild["Level"];
-                        while (GuildLevelRow(state, level + 1) != null && exp >= (int)GuildLevelRow(state, level)["Exp"])
+                        while (state.Row("GuildLevel", "Level", level + 1) != null && exp >= (int)state.Row("GuildLevel", "Level", level)["Exp"])
                         {
                             guild["Level"] = ++level;
                             AddGuildLog(guild, 12, s)["Level"] = level;
@@ -305,7 +305,7 @@ namespace GameServer
                     throw new ActionError("今日已领取俸禄");
                 today["GetGuildReward"] = true;
                 AddGuildLog(guild, 10, s);
-                var row = GuildLevelRow(state, (int)guild["Level"]);
+                var row = state.Row("GuildLevel", "Level", guild["Level"]);
                 var salary = new JsonArray();
                 for (int i = 1; i <= 3; i++)
                 {
@@ -366,12 +366,6 @@ namespace GameServer
             // Msg = [chapter or -1 when the guild campaign is not open, ...]
             map["GuildCampaign.GetProgress"] = (s, p) =>
                 MyGuildOrError(state, s)["Campaign"]?.DeepClone().AsArray() ?? new JsonArray(-1);
-        }
-
-        /// <summary>The client's GuildLevel row of a guild level, or null past the last level.</summary>
-        private static JsonNode GuildLevelRow(ServerState state, int level)
-        {
-            return state.Table("GuildLevel").FirstOrDefault(row => (int)row["Level"] == level);
         }
 
         private static JsonObject MyGuild(ServerState state, Session s)

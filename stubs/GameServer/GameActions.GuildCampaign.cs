@@ -124,7 +124,7 @@ namespace GameServer
                 int box = (int)p[0] - 1;
                 if (box < 0 || box >= boxes.Count || (int)taken[box] >= 1)
                     throw new ActionError("宝箱已领取");
-                int star = 3 * (int)state.Row("Campaign", (long)(int)progress[1])["IndexInChapter"] + (GuildCampaignCleared(progress) ? 3 : 0);
+                int star = 3 * (int)state.Row("Campaign", progress[1])["IndexInChapter"] + (GuildCampaignCleared(progress) ? 3 : 0);
                 if (star < (int)boxes[box]["Star"])
                     throw new ActionError("评分不足，无法领取");
                 taken[box] = 1;

@@ -57,7 +57,7 @@ namespace GameServer
                 if (Arr(today, "Melee_DeadHeros").Count == 0)
                     throw new ActionError("没有阵亡的英雄");
                 int free = (int?)today["Melee_FreeRevive"] ?? 0;
-                if (free >= (int)VipRow(state, player)["FreeMeleeRevive"])
+                if (free >= (int)Vip(state, player, "FreeMeleeRevive"))
                     throw new ActionError("免费复活次数不足");
                 today["Melee_DeadHeros"] = new JsonArray();
                 today["Melee_FreeRevive"] = free + 1;

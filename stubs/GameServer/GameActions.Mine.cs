@@ -165,7 +165,7 @@ namespace GameServer
                 ["Team"] = Obj(player, "Mine")["Team"]?.DeepClone(),
             };
             mine["StartTime"] = now;
-            mine["EndTime"] = now + (int)MineRow(state, (int)MineJson(state, id.ToString())["Level"])["OwnTime"];
+            mine["EndTime"] = now + (int)state.Row("Mine", "Level", MineJson(state, id.ToString())["Level"])["OwnTime"];
             mine["RobCount"] = 0;
             mine.Remove("LastRewardTime");
             Obj(player, "Mine")["ID"] = (int)id;
@@ -186,7 +186,7 @@ namespace GameServer
             long from = (long?)mine["LastRewardTime"] ?? 0L;
             if (from == 0)
                 from = (long?)mine["StartTime"] ?? ServerState.Now;
-            return (MineEnd(mine) - from) / 60 * (int)MineRow(state, level)["Output"];
+            return (MineEnd(mine) - from) / 60 * (int)state.Row("Mine", "Level", level)["Output"];
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace GameServer
         /// </summary>
         private static int MineRobAmount(ServerState state, long income, int level, int robbed)
         {
-            double rate = double.Parse(MineRow(state, level)["Attack"].ToString());
+            double rate = double.Parse(state.Row("Mine", "Level", level)["Attack"].ToString());
             return (int)(income * Math.Pow(1 - rate, robbed) * rate);
         }
 
@@ -220,17 +220,6 @@ namespace GameServer
             if (mine["Level"] == null)
                 mine["Level"] = (int)state.Row("MineMap", long.Parse(id))["Level"];
             return mine;
-        }
-
-        /// <summary>The client's Mine row of a mine level (the client keys its MineDatas by the Level column).</summary>
-        private static JsonNode MineRow(ServerState state, int level)
-        {
-            foreach (var row in state.Table("Mine"))
-            {
-                if ((int)row["Level"] == level)
-                    return row;
-            }
-            return null;
         }
     }
 }

@@ -43,7 +43,7 @@ namespace GameServer
                     throw new ActionError("该关卡奖励不可领取");
                 states[p[0].ToString()] = 2;
                 var row = state.Row("Conquest", p[0]);
-                var items = new JsonArray(new JsonArray(ItemOfType(state, 1), (int)row["Gold"]), new JsonArray(ItemOfType(state, 5), (int)row["ConquestCoin"]));
+                var items = new JsonArray(new JsonArray(int.Parse(FindItemByType(state, ItemTypeGold)), (int)row["Gold"]), new JsonArray(int.Parse(FindItemByType(state, 5)), (int)row["ConquestCoin"]));
                 return new JsonArray(items.DeepClone(), AddItems(player, items));
             };
             // Msg = [todayResetTimes, first floor]
@@ -243,17 +243,6 @@ namespace GameServer
             foreach (var el in p[1]?.AsArray() ?? new JsonArray())
                 Obj(c, "Damage")[el[0].ToString()] = (float)el[1];
             return c;
-        }
-
-        /// <summary>The ID of the client's Item row of an item type (as the client's FindItemByType: 1 gold, 5 conquest coin).</summary>
-        private static int ItemOfType(ServerState state, int type)
-        {
-            foreach (var row in state.Table("Item"))
-            {
-                if ((int)row["ItemType"] == type)
-                    return (int)row["ID"];
-            }
-            return 0;
         }
 
         // {ID, State, EnemyInfo: {Nickname, Team, Damage}}

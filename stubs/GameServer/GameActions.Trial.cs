@@ -102,19 +102,12 @@ namespace GameServer
             var today = Obj(player, "Today");
             string key = "Trial_" + cfg["ChapterID"] + "_Played";
             int played = ((int?)today[key] ?? 0) + count;
-            int limit = (int)VipRow(state, player)["Trial" + state.Row("TrialChapter", cfg["ChapterID"])["TrialType"] + "_Enter"];
+            int limit = (int)Vip(state, player, "Trial" + state.Row("TrialChapter", cfg["ChapterID"])["TrialType"] + "_Enter");
             if (limit > 0 && played > limit)
                 throw new ActionError("今日挑战次数已用完");
             if (add)
                 today[key] = played;
             return played;
-        }
-
-        /// <summary>The client's VIP row of the player's VIP level (the last row past the table's end).</summary>
-        private static JsonNode VipRow(ServerState state, JsonObject player)
-        {
-            var rows = state.Table("VIP");
-            return rows[Math.Min((int?)player["Player"]["VipLevel"] ?? 0, rows.Count - 1)];
         }
     }
 }

@@ -210,7 +210,7 @@ namespace GameServer
                     throw new ActionError("订单不存在");
                 var bag = Obj(player, "Bag");
                 string ticketID = FindItemByType(state, ItemTypeCashTicket);
-                int tickets = ((int?)bag[ticketID] ?? 0) - (int)state.Row("IAP", (long)(int)order["ID"])["Price"];
+                int tickets = ((int?)bag[ticketID] ?? 0) - (int)state.Row("IAP", order["ID"])["Price"];
                 if (tickets < 0)
                     throw new ActionError("点券不足");
                 bag[ticketID] = tickets;
@@ -233,7 +233,7 @@ namespace GameServer
                         continue;
                     kv.Value["Rewarded"] = true;
                     string id = kv.Value["ID"].ToString();
-                    var order = state.Row("IAP", (long)(int)kv.Value["ID"]);
+                    var order = state.Row("IAP", kv.Value["ID"]);
                     string itemID = order["Item"].ToString();
                     int times = ((int?)Obj(iapList, id)["Ticket"] ?? 0) + 1;
                     bool first = times == 1 && ((bool?)order["IsDouble"] ?? false);

@@ -24,12 +24,7 @@ namespace GameServer
         /// <summary>The row of a client config table with the given ID, or null.</summary>
         public JsonNode Row(string name, JsonNode id)
         {
-            foreach (var row in Table(name))
-            {
-                if ((long)row["ID"] == (long)id)
-                    return row;
-            }
-            return null;
+            return Row(name, "ID", id);
         }
 
         /// <summary>The value of a key of the client's Misc table.</summary>
