@@ -118,6 +118,13 @@ namespace BronzeKnight.Tests
                 {
                     Assert.True(game.RunUntil(() => game.Text(Play + "Wave") == wave && Enemy.enemies.Count > 0, 10), "wave " + wave);
                     Enemy skeleton = Enemy.enemies[0];
+                    // one at the screen's edge (the camera stands where the heroes stood): the heroes walked towards him first
+                    Camera cam = LTHCamera.instance.Cam;
+                    if (cam.WorldToScreenPoint(skeleton.transform.position).x > Screen.width - 100)
+                    {
+                        Tap(game, Vector3.Lerp(Hero.heros[0].transform.position, skeleton.transform.position, 0.3f));
+                        Assert.True(game.RunUntil(() => cam.WorldToScreenPoint(skeleton.transform.position).x < Screen.width - 100, 10), "the skeleton in view in wave " + wave);
+                    }
                     Tap(game, skeleton.transform.position + Vector3.up);
                     Assert.True(game.RunUntil(() => !skeleton.characterHealth.isAlive, 30), "the skeleton falls in wave " + wave);
                 }
