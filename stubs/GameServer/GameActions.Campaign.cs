@@ -102,19 +102,7 @@ namespace GameServer
             var me = player["Player"];
             me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0) * count;
             var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
-            int gold = (int)p[2];
-            for (int i = 1; i <= 2; i++)
-            {
-                var rewardID = cfg["SweepReward" + i + "_ID"];
-                if (rewardID == null)
-                    continue;
-                int amount = (int)cfg["SweepReward" + i + "_Amount"];
-                if (rewardID.ToString() == FindItemByType(state, ItemTypeGold))
-                    gold += amount * count;
-                else
-                    items.Add(new JsonArray((int)rewardID, amount * count));
-            }
-            gold = AddGold(player, gold);
+            int gold = AddGold(player, SweepRewards(state, cfg, count, (int)p[2], items));
             var changed = AddItems(player, items);
             int played = AddPlayed(player, p[0], count);
             return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], gold, changed, paid, played);
@@ -126,6 +114,26 @@ namespace GameServer
             if (cfg == null)
                 throw new ActionError("关卡不存在");
             return cfg;
+        }
+
+        /// <summary>
+        /// A sweep's rewards, count times the level row's SweepReward1/2 (Campaign or Trial): the gold added to the gold
+        /// given, which it returns, the other items to items.
+        /// </summary>
+        private static int SweepRewards(ServerState state, JsonNode cfg, int count, int gold, JsonArray items)
+        {
+            for (int i = 1; i <= 2; i++)
+            {
+                var rewardID = cfg["SweepReward" + i + "_ID"];
+                if (rewardID == null)
+                    continue;
+                int amount = (int)cfg["SweepReward" + i + "_Amount"];
+                if (rewardID.ToString() == FindItemByType(state, ItemTypeGold))
+                    gold += amount * count;
+                else
+                    items.Add(new JsonArray((int)rewardID, amount * count));
+            }
+            return gold;
         }
 
         /// <summary>

@@ -424,17 +424,13 @@ namespace GameServer
         }
 
         // the client's ItemType of the items it finds by type (ModItem.FindItemByType)
-        private const int ItemTypeGold = 1, ItemTypeGem = 2, ItemTypeMeleeCoin = 4, ItemTypeMineCoin = 7, ItemTypeCashTicket = 11, ItemTypeSweepTicket = 13;
+        private const int ItemTypeGold = 1, ItemTypeGem = 2, ItemTypeMeleeCoin = 4, ItemTypeConquestCoin = 5, ItemTypeMineCoin = 7, ItemTypeCashTicket = 11,
+            ItemTypeSweepTicket = 13, ItemTypeTalentLock = 27, ItemTypeArtifactBreachMat = 28;
 
         /// <summary>The ID of the first item of a type in the client's Item table, as the client's ModItem.FindItemByType finds it.</summary>
         private static string FindItemByType(ServerState state, int itemType)
         {
-            foreach (var row in state.Table("Item"))
-            {
-                if ((int)row["ItemType"] == itemType)
-                    return row["ID"].ToString();
-            }
-            return null;
+            return state.Row("Item", "ItemType", itemType)?["ID"].ToString();
         }
 
         // the client's OrderType of the IAP rows of each kind of order (the turntable's turns are the rows of type 7)

@@ -83,7 +83,7 @@ namespace GameServer
                 {
                     // the level is cleared: on to the next level, or the last one stays with nobody alive
                     string next = ((int)p[0] + 1).ToString();
-                    if (state.Row("Campaign", JsonValue.Create(long.Parse(next))) != null)
+                    if (state.Row("Campaign", next) != null)
                     {
                         progress[1] = int.Parse(next);
                         progress[2] = new JsonArray();

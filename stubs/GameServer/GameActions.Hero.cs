@@ -77,7 +77,7 @@ namespace GameServer
                 var data = state.Row("Hero", p[0]);
                 if (data == null || data["SoulStoneID"] == null)
                     throw new ActionError("英雄不存在");
-                var rank = HeroRank(state, data["InitRank"]);
+                var rank = state.Row("HeroRank", "Rank", data["InitRank"]);
                 int rating = (int)p[1];
                 var heroes = Obj(player, "Hero");
                 var hero = heroes[id]?.AsObject();
@@ -187,7 +187,7 @@ namespace GameServer
                     throw new ActionError("天赋已加锁无法洗炼");
                 var rating = ArtifactRating(state, artifact["ID"]);
                 int gem = Pay(player, FindItemByType(state, ItemTypeGem), open.Count * (int)rating["ResetCostGem"], "钻石不足");
-                int locks = Pay(player, state.Row("Item", "ItemType", 27)["ID"].ToString(), locked.Count, "天赋锁不足");
+                int locks = Pay(player, FindItemByType(state, ItemTypeTalentLock), locked.Count, "天赋锁不足");
                 var pool = state.Table("ArtifactSkill");
                 int draws = (int?)player["ArtifactSkillDraws"] ?? 0;
                 var discarded = Arr(artifact, "Discarded");
@@ -216,7 +216,7 @@ namespace GameServer
                     throw new ActionError("神器已突破至最高等级");
                 if ((int)artifact["Exp"] < (int)levelRow["Exp"])
                     throw new ActionError("经验未满，无法突破");
-                int stones = TakeItem(player, state.Row("Item", "ItemType", 28)["ID"].ToString(), (int)levelRow["MatAmount"]);
+                int stones = TakeItem(player, FindItemByType(state, ItemTypeArtifactBreachMat), (int)levelRow["MatAmount"]);
                 int rate = (int)levelRow["UpRate"];
                 var left = new JsonArray();
                 foreach (var ticket in p[2].AsArray())
@@ -317,7 +317,7 @@ namespace GameServer
             {
                 var player = Me(s);
                 var hero = MyHero(player, p[0]);
-                var rank = HeroRank(state, hero["Rank"]);
+                var rank = state.Row("HeroRank", "Rank", hero["Rank"]);
                 if (rank == null || (int)rank["UpgradeSoulStone"] == 0)
                     throw new ActionError("已经进化至顶级");
                 int used = 0;
@@ -470,19 +470,8 @@ namespace GameServer
         /// </summary>
         private static string SoulStoneID(ServerState state, string heroID, int rating)
         {
-            var hero = state.Row("Hero", JsonValue.Create(long.Parse(heroID)));
+            var hero = state.Row("Hero", heroID);
             return (rating == 7 ? hero["SoulStonePurpleID"] : rating == 11 ? hero["SoulStoneOrangeID"] : hero["SoulStoneID"]).ToString();
-        }
-
-        /// <summary>The client's HeroRank row of a rank, or null.</summary>
-        private static JsonNode HeroRank(ServerState state, JsonNode rank)
-        {
-            foreach (var row in state.Table("HeroRank"))
-            {
-                if ((int)row["Rank"] == (int)rank)
-                    return row;
-            }
-            return null;
         }
 
         /// <summary>The client's ArtifactRating row of an artifact's rating (its Artifact row).</summary>
@@ -531,8 +520,8 @@ namespace GameServer
                 string heroID = ((int)card["ItemParam"]).ToString();
                 string cardID = item[0].ToString();
                 int rating = cardID.Length <= 4 ? 1 : int.Parse(cardID.Substring(4, 2));
-                var initRank = state.Row("Hero", JsonValue.Create(long.Parse(heroID)))["InitRank"];
-                var rank = HeroRank(state, initRank);
+                var initRank = state.Row("Hero", heroID)["InitRank"];
+                var rank = state.Row("HeroRank", "Rank", initRank);
                 string stoneID = SoulStoneID(state, heroID, rating);
                 var heroes = Obj(player, "Hero");
                 var bag = Obj(player, "Bag");

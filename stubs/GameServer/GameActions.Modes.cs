@@ -43,7 +43,7 @@ namespace GameServer
                     throw new ActionError("该关卡奖励不可领取");
                 states[p[0].ToString()] = 2;
                 var row = state.Row("Conquest", p[0]);
-                var items = new JsonArray(new JsonArray(int.Parse(FindItemByType(state, ItemTypeGold)), (int)row["Gold"]), new JsonArray(int.Parse(FindItemByType(state, 5)), (int)row["ConquestCoin"]));
+                var items = new JsonArray(new JsonArray(int.Parse(FindItemByType(state, ItemTypeGold)), (int)row["Gold"]), new JsonArray(int.Parse(FindItemByType(state, ItemTypeConquestCoin)), (int)row["ConquestCoin"]));
                 return new JsonArray(items.DeepClone(), AddItems(player, items));
             };
             // Msg = [todayResetTimes, first floor]

@@ -71,18 +71,7 @@ namespace GameServer
             var me = player["Player"];
             me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"] * count;
             var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
-            int gold = (int)p[2];
-            for (int i = 1; i <= 2; i++)
-            {
-                if (cfg["SweepReward" + i + "_ID"] == null)
-                    continue;
-                var reward = new JsonArray((int)cfg["SweepReward" + i + "_ID"], (int)cfg["SweepReward" + i + "_Amount"]);
-                if (reward[0].ToString() == FindItemByType(state, ItemTypeGold))
-                    gold += (int)reward[1] * count;
-                else
-                    items.Add(new JsonArray((int)reward[0], (int)reward[1] * count));
-            }
-            gold = AddGold(player, gold);
+            int gold = AddGold(player, SweepRewards(state, cfg, count, (int)p[2], items));
             var changed = AddItems(player, items);
             int played = TrialPlayed(state, player, cfg, count, true);
             return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)me["Level"], (int)me["Exp"], gold, changed, paid, played);

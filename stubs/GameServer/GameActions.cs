@@ -376,7 +376,7 @@ namespace GameServer
                 var bag = Obj(Me(s), "Bag");
                 int amount = (int)p[0];
                 string gemID = FindItemByType(state, ItemTypeGem);
-                string lockID = state.Row("Item", "ItemType", 27)["ID"].ToString();
+                string lockID = FindItemByType(state, ItemTypeTalentLock);
                 int gem = (int?)bag[gemID] ?? 0;
                 int cost = amount * int.Parse(state.Misc("Artifact.TalentLockPrice"));
                 if (amount <= 0 || gem < cost)

@@ -107,8 +107,7 @@ namespace GameClient
                 foreach (var module in all)
                     module.InitEnd();
                 // 系统广播：注册推送和计时，取正在播的广播
-                broadcast = new Broadcast();
-                broadcast.GetMsg();
+                new Broadcast().GetMsg();
                 Inited = true;
             }
             catch (Exception e)
