@@ -1035,6 +1035,11 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the guild campaign");
                 Assert.True(game.RunUntil(() => !Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked")), "the next level opens");
                 Assert.True(Launcher.IsShown(GuildAdventure + "/Right/Levels/Level0/Stars/3"));
+                // the chest of the tab the board opened on: the guild campaign's first box at 3 stars
+                Assert.Equal("3/3", game.Text(GuildAdventure + "/Right/StarBox/Progress"));
+                Launcher.Press(GuildAdventure + "/Right/StarBox");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem), "chest opened");
+                Assert.Equal(1000, (int)Assert.Single(UIInfo.ShowRewardItemInfoList).Amount);
                 lock (game.Server.State.Sync)
                 {
                     var guild = game.Server.State.Root["Guilds"]["1001"];

@@ -85,6 +85,10 @@ namespace UI
             if (UIInfo.ShowChapterType == type)
             {
                 IsSelected = true;
+                if (type == CampaignType.Team)
+                    AdventureBoard.instance.starCountTask.ShowGuildBattleBoxReward();
+                else
+                    AdventureBoard.instance.starCountTask.ShowBoxReward();
                 AdventureBoard.instance.SetAdventureData(Client.Campaign.GetAllChapters(type), type);
             }
             else
