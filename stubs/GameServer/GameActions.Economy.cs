@@ -313,7 +313,7 @@ namespace GameServer
             {
                 var player = Me(s);
                 var ticket = state.Row("Item", p[0]);
-                var days = ticket != null && (int)ticket["ItemType"] == 21 ? ticket["ItemParam"] : null;
+                var days = ticket != null && (int)ticket["ItemType"] == ItemTypeMonthCardTicket ? ticket["ItemParam"] : null;
                 var bag = Obj(player, "Bag");
                 int left = ((int?)bag[p[0].ToString()] ?? 0) - 1;
                 if (days == null || left < 0)
@@ -420,12 +420,13 @@ namespace GameServer
         private static int MonthCardDays(ServerState state, JsonNode itemID)
         {
             var row = state.Row("Item", itemID);
-            return row != null && (int)row["ItemType"] == 35 ? (int)row["ItemParam"] : 0;
+            return row != null && (int)row["ItemType"] == ItemTypeRewardMonthCard ? (int)row["ItemParam"] : 0;
         }
 
-        // the client's ItemType of the items it finds by type (ModItem.FindItemByType)
+        // the client's ItemType of the items it finds by type (ModItem.FindItemByType) or tells by type
         private const int ItemTypeGold = 1, ItemTypeGem = 2, ItemTypeMeleeCoin = 4, ItemTypeConquestCoin = 5, ItemTypeMineCoin = 7, ItemTypeCashTicket = 11,
-            ItemTypeSweepTicket = 13, ItemTypeTalentLock = 27, ItemTypeArtifactBreachMat = 28;
+            ItemTypeSweepTicket = 13, ItemTypeMonthCardTicket = 21, ItemTypeTalentLock = 27, ItemTypeArtifactBreachMat = 28, ItemTypeRewardHero = 33,
+            ItemTypeRewardMonthCard = 35, ItemTypeRewardGuildExp = 40, ItemTypeRewardArtifact = 41;
 
         /// <summary>The ID of the first item of a type in the client's Item table, as the client's ModItem.FindItemByType finds it.</summary>
         private static string FindItemByType(ServerState state, int itemType)

@@ -139,7 +139,6 @@ namespace GameServer
             map["Guild.GuildDonate"] = (s, p) =>
             {
                 var guild = MyGuildOrError(state, s);
-                var cfg = state.Config["Guild"];
                 var today = Obj(Me(s), "Today");
                 int times = (int?)today["GuildDonateTime"] ?? 0;
                 if (times >= int.Parse(state.Misc("Guild.DonateTime")))
@@ -160,7 +159,7 @@ namespace GameServer
                 foreach (var item in new[] { new JsonArray((int)row["PrayReward1_ID"], (int)row["PrayReward1" + index + "_Amount"]),
                     new JsonArray((int)row["PrayReward2_ID"], (int)row["PrayReward2" + index + "_Amount"]) })
                 {
-                    if ((int)item[0] == (int)cfg["ExpItemID"])
+                    if (item[0].ToString() == FindItemByType(state, ItemTypeRewardGuildExp))
                     {
                         int exp = (int)guild["Exp"] + (int)item[1];
                         guild["Exp"] = exp;

@@ -12,8 +12,6 @@ namespace GameServer
 
         private static void AddHero(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
-            var cfg = state.Config;
-
             // P = [itemID, heroID, amount]; Msg = [hero level, items left, hero exp]
             map["Bag.UseExpPotion"] = (s, p) =>
             {
@@ -125,7 +123,8 @@ namespace GameServer
                     string stoneID = mat[0].ToString();
                     bool own = false;
                     foreach (var id in heroIDs)
-                        own |= state.Row("Hero", id)["SoulStoneID"]?.ToString() == stoneID;
+                        foreach (var key in new[] { "SoulStoneID", "SoulStonePurpleID", "SoulStoneOrangeID" })
+                            own |= state.Row("Hero", id)[key]?.ToString() == stoneID;
                     left.Add(new JsonArray((int)mat[0], TakeItem(player, stoneID, (int)mat[1])));
                     exp += (int)mat[1] * (own ? ownExp : otherExp);
                     cost += (int)mat[1] * matGold;
@@ -205,7 +204,7 @@ namespace GameServer
 
             // P = [artifactID, index, [ticketItemID, ...]]; Msg = [success, level, exp, breach stones, [[itemID, amount left], ...]].
             // Needs the exp full; costs the level's breach stones and the tickets. Whether it succeeds follows the level's
-            // rate plus each ticket's (ArtifactBreachTicket) through a running count (predictable: the first try succeeds).
+            // rate plus each ticket's (its Item row's ItemParam) through a running count (predictable: the first try succeeds).
             map["Artifact.Breach"] = (s, p) =>
             {
                 var player = Me(s);
@@ -222,7 +221,7 @@ namespace GameServer
                 foreach (var ticket in p[2].AsArray())
                 {
                     left.Add(new JsonArray((int)ticket, TakeItem(player, ticket.ToString(), 1)));
-                    rate += (int?)cfg["ArtifactBreachTicket"]?[ticket.ToString()] ?? 0;
+                    rate += (int?)state.Row("Item", ticket)?["ItemParam"] ?? 0;
                 }
                 int tries = (int?)player["ArtifactBreachTries"] ?? 0;
                 player["ArtifactBreachTries"] = tries + 1;
@@ -444,7 +443,7 @@ namespace GameServer
                     throw new ActionError("技能点数不足");
                 var skills = Arr(hero, "Skill");
                 int level = (int)skills[index];
-                var skillID = state.Row("Hero", "ID", p[0])["Skill" + (index + 1) + "_ID"];
+                var skillID = state.Row("Hero", p[0])["Skill" + (index + 1) + "_ID"];
                 var costs = state.Row("HeroSkill", skillID)["UpgradeGoldCost"].ToString().Split('|');
                 int cost = 0;
                 for (int i = 0; i < times; i++)
@@ -477,13 +476,13 @@ namespace GameServer
         /// <summary>The client's ArtifactRating row of an artifact's rating (its Artifact row).</summary>
         private static JsonNode ArtifactRating(ServerState state, JsonNode artifactID)
         {
-            return state.Row("ArtifactRating", "Rating", state.Row("Artifact", "ID", artifactID)["Rating"]);
+            return state.Row("ArtifactRating", "Rating", state.Row("Artifact", artifactID)["Rating"]);
         }
 
         /// <summary>The rune stone of a slot at a hero's rating: the client's HeroRatingSuit row of the Hero row's RatingsID.</summary>
         private static string RuneStoneID(ServerState state, JsonNode heroID, JsonNode hero, int slot)
         {
-            var suits = state.Row("Hero", "ID", heroID)["RatingsID"];
+            var suits = state.Row("Hero", heroID)["RatingsID"];
             foreach (var row in state.Table("HeroRatingSuit"))
             {
                 if ((int)row["ID"] == (int)suits && (int)row["Rating"] == (int)hero["Rating"])
@@ -512,7 +511,7 @@ namespace GameServer
                     continue;
                 }
                 var card = state.Row("Item", item[0]);
-                if (card == null || (int)card["ItemType"] != 33)
+                if (card == null || (int)card["ItemType"] != ItemTypeRewardHero)
                 {
                     rest.Add(item.DeepClone());
                     continue;

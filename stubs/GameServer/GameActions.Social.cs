@@ -239,7 +239,7 @@ namespace GameServer
             {
                 JsonNode cost = null;
                 foreach (var row in state.Table("Item"))
-                    if ((int)row["ItemType"] == 41 && (int)row["ItemParam"] == (int)item["ID"])
+                    if ((int)row["ItemType"] == ItemTypeRewardArtifact && (int)row["ItemParam"] == (int)item["ID"])
                         cost = row;
                 int? left = cost?["GiveCostID"] == null ? null : Pay(Me(s), cost["GiveCostID"].ToString(), (int)cost["GiveCostAmount"], "领取所需货币不足");
                 var artifacts = Arr(Me(s), "Artifacts");

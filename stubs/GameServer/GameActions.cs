@@ -316,7 +316,7 @@ namespace GameServer
                 if (total == null)
                     throw new ActionError("天赋已满级");
                 var bag = Obj(player, "Bag");
-                string stoneID = state.Row("Hero", p[0])["SoulStoneID"].ToString();
+                string stoneID = SoulStoneID(state, p[0].ToString(), (int)hero["Rating"]);
                 int stones = (int?)bag[stoneID] ?? 0;
                 int cost = (int)total["Total"] - (int)state.Row("TalentLevel", "Level", level)["Total"];
                 if (stones < cost)

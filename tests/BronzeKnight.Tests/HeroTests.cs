@@ -247,7 +247,8 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                 {
                     MyHero(game, "1001")["Rank"] = 3;
-                    game.Server.State.Players["10001"]["Bag"]["11001"] = 30;
+                    MyHero(game, "1001")["Rating"] = 7; // a purple knight's talents take his purple soul stones
+                    game.Server.State.Players["10001"]["Bag"]["1100107"] = 30;
                 }
                 OpenHero(game, "1001");
                 PressTab(game, "Talent", "TalentPage");
@@ -269,7 +270,7 @@ namespace BronzeKnight.Tests
                 WsClient.Ins.AddAllWait();
                 Assert.True(game.RunUntil(() => { lock (game.Server.State.Sync) return (int)MyHero(game, "1001")["Talent"][0] == 3; }));
                 lock (game.Server.State.Sync)
-                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["1100107"]);
             }
         }
 
@@ -732,6 +733,11 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 GatherTheComboHeroes(game, 2);
+                lock (game.Server.State.Sync) // the knight's purple soul stones count as his own too
+                {
+                    game.Server.State.Players["10001"]["Bag"].AsObject().Remove("11001");
+                    game.Server.State.Players["10001"]["Bag"]["1100107"] = 5;
+                }
                 OpenHero(game, "1001");
                 Assert.Equal("Lv.1", game.Text(Board + "/Intro/Story/Combo0/Lv"));
 
@@ -750,7 +756,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal(2, (int)game.Server.State.Players["10001"]["ComboSkill"]["1"]["Level"]);
-                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                    Assert.Equal(4, (int)game.Server.State.Players["10001"]["Bag"]["1100107"]);
                     Assert.Equal(9000, (int)game.Server.State.Players["10001"]["Bag"]["1"]);
                 }
             }

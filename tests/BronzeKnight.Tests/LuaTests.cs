@@ -232,14 +232,14 @@ namespace BronzeKnight.Tests
             UICamera.Notify(Shown("NoticeDialog").transform.Find("OKButton").gameObject, "OnClick", null);
         }
 
-        private static void OpenTalents(Game game, JsonArray talents)
+        private static void OpenTalents(Game game, JsonArray talents, string id = "1001")
         {
             lock (game.Server.State.Sync)
-                game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"] = talents;
+                game.Server.State.Players["10001"]["Hero"][id]["Talent"] = talents;
             game.EnterGame();
             HeroTests.OpenHeroList(game);
-            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/1001")));
-            Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/1001");
+            Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/HeroListBoard/Scroll/List/" + id)));
+            Launcher.Press("UI/Menu/HeroListBoard/Scroll/List/" + id);
             Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/CharacterBoard")));
             HeroTests.PressTab(game, "Talent", "TalentPage");
         }
@@ -249,7 +249,14 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                OpenTalents(game, new JsonArray(1, 1, 0));
+                lock (game.Server.State.Sync) // a purple mage: his purple soul stones come back, his first rank is 2
+                {
+                    var mage = game.Server.State.Players["10001"]["Hero"]["1003"] = game.Server.State.Players["10001"]["Hero"]["1001"].DeepClone();
+                    mage["ID"] = 1003;
+                    mage["Rank"] = 2;
+                    mage["Rating"] = 7;
+                }
+                OpenTalents(game, new JsonArray(1, 1, 0), "1003");
 
                 Launcher.Press("UI/Menu/CharacterBoard/TalentPage/Reset");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
@@ -261,8 +268,9 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal("[0,0,0]", game.Server.State.Players["10001"]["Hero"]["1001"]["Talent"].ToJsonString());
-                    Assert.Equal(15, (int)game.Server.State.Players["10001"]["Bag"]["11001"]);
+                    Assert.Equal("[0,0,0]", game.Server.State.Players["10001"]["Hero"]["1003"]["Talent"].ToJsonString());
+                    Assert.Equal(2, (int)game.Server.State.Players["10001"]["Hero"]["1003"]["Rank"]);
+                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["Bag"]["1100307"]);
                 }
             }
         }
