@@ -402,8 +402,14 @@ namespace GameServer
             return (int?)Obj(guild, "Members")[s.UserID.ToString()] ?? 0;
         }
 
+        /// <summary>
+        /// A join (by the open policy, an accepted request or the creation), refused when the guild has the MemberLimit of its
+        /// GuildLevel row.
+        /// </summary>
         private static void JoinGuild(ServerState state, JsonObject guild, string playerID, int duty)
         {
+            if (Obj(guild, "Members").Count >= (int)state.Row("GuildLevel", "Level", guild["Level"])["MemberLimit"])
+                throw new ActionError("公会人数已满");
             Obj(guild, "Members")[playerID] = duty;
             Obj(guild, "Requests").Remove(playerID);
             Other(state, playerID)["Player"]["Guild"] = new JsonObject { ["ID"] = guild["ID"].ToString(), ["Name"] = guild["Name"].ToString() };

@@ -201,13 +201,14 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                FillSeededGuild(game, 23);
                 game.EnterGame();
                 Game.Tap("Guild");
                 var enter = Shown<GuildEnterBoard>(game);
                 Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
                 var rows = Rows<GuildInfoListItem>(enter.scrollContent);
                 Assert.Equal("铁血军团", rows[0].labName.text);
-                Assert.Equal("（人数：2/30）", rows[0].labAmount.text);
+                Assert.Equal("（人数：25/25）", rows[0].labAmount.text);
                 Assert.Equal("立即加入", rows[0].joinButton.labInfo.text);
                 Assert.Equal("申请加入", rows[1].joinButton.labInfo.text);
 
@@ -215,13 +216,22 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "已申请加入公会“星辰”"));
                 Assert.Equal("已申请", rows[1].joinButton.labInfo.text);
                 Press(rows[0].joinButton);
-
-                var board = Shown<GuildBoard>(game);
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公会人数已满"));
+                // at level 2 (MemberLimit 30) it takes me: every row of its members, most of equal duty and level, shows
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Level"] = 2;
+                GuildBoard board = null;
+                Assert.Empty(HeroTests.Logged(LogType.Exception, () =>
+                {
+                    Press(rows[0].joinButton);
+                    board = Shown<GuildBoard>(game);
+                    game.RunUntil(() => Rows<GuildMemberItem>(board.scrollContent).Length == 26, 2);
+                }));
                 Assert.Equal("成功加入公会“铁血军团”", game.Text(Tip));
                 Assert.Equal("铁血军团", board.labName.text);
-                Assert.Equal("3/30", board.labAmount.text);
+                Assert.Equal("26/30", board.labAmount.text);
                 Assert.Equal("每天记得捐献！", board.labNotice.text);
-                Assert.True(game.RunUntil(() => Rows<GuildMemberItem>(board.scrollContent).Length == 3));
+                Assert.Equal(26, Rows<GuildMemberItem>(board.scrollContent).Length);
                 Assert.Equal("会 长", Rows<GuildMemberItem>(board.scrollContent)[0].labDuty.text);
                 lock (game.Server.State.Sync)
                 {
@@ -340,6 +350,22 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Rows<GuildInfoListItem>(enter.scrollContent).Length == 2));
                 Press(Rows<GuildInfoListItem>(enter.scrollContent)[0].joinButton);
                 Assert.Equal("测试玩家 离开了公会，太遗憾了！", LastGuildLog(game, 1));
+            }
+        }
+        /// <summary>
+        /// Makes the seeded guild "铁血军团" level 1 (GuildLevel MemberLimit 25) and gives it that many more members, of Lv12
+        /// and Lv13 (IDs from 10010).
+        /// </summary>
+        private static void FillSeededGuild(Game game, int more)
+        {
+            lock (game.Server.State.Sync)
+            {
+                game.Server.State.Root["Guilds"]["1001"]["Level"] = 1;
+                for (int id = 10010; id < 10010 + more; id++)
+                {
+                    game.Server.State.Player(id)["Player"]["Level"] = 12 + id % 2;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"][id.ToString()] = 1;
+                }
             }
         }
         /// <summary>Makes the player a member of the seeded guild "铁血军团", then opens the guild by its building.</summary>
@@ -504,13 +530,18 @@ namespace BronzeKnight.Tests
                 Assert.True(Client.Social.LikeInfo.IsLike);
                 Assert.False(dialog.redLike.goRedPoint.activeSelf);
                 lock (game.Server.State.Sync)
-                {
-                    var player = game.Server.State.Players["10001"];
-                    Assert.True((bool)player["Social"]["IsLike"]);
-                    Assert.Equal("点赞奖励", (string)player["Mail"].AsArray().Last()["Title"]);
-                    // the client's SocialReward rows: 1000 gold and 10 gems
-                    Assert.Equal("[[1,1000],[2,10]]", player["Mail"].AsArray().Last()["Attachment"].ToJsonString());
-                }
+                    Assert.True((bool)game.Server.State.Players["10001"]["Social"]["IsLike"]);
+                // the dialog closed, then the main menu's once-a-session popups one by one; the mail, opened, holds the
+                // client's SocialReward rows: 1000 gold and 10 gems
+                while (game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType != DialogType.None, 0.5f))
+                    Game.Back(MainNGUIController.Instance.CurrentDialogType + "Dialog");
+                Game.Tap("Mail");
+                MailListItem mail = null;
+                Assert.True(game.RunUntil(() => MailListDialog.instance != null && (mail = Rows<MailListItem>(MailListDialog.instance.scrollContent)
+                    .FirstOrDefault(r => r.labMailName.text == "点赞奖励")) != null));
+                Press(mail);
+                Assert.True(game.RunUntil(() => MailDialog.instance != null && MailDialog.instance.labTitle.text == "点赞奖励"));
+                Assert.Equal(new[] { "[b]1000", "[b]10" }, MailDialog.instance.posItem.GetComponentsInChildren<CommonItemIcon>().Select(i => i.labAmount.text));
             }
         }
         [Fact]
@@ -630,17 +661,24 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
+                // full with me at level 1 (refused, the confirm stays open), taken at level 2 by its OK again
+                FillSeededGuild(game, 22);
                 var row = OpenJoinRequest(game);
                 Assert.Equal("骑士丁", row.icon.labName.text);
 
                 Press(row.transform.Find("Buttons/Agree"));
                 Assert.Equal("是否同意“骑士丁”的入会申请？", UIInfo.NoticeText);
                 Confirm(game);
+                Assert.True(game.RunUntil(() => game.Text(Tip) == "公会人数已满"));
+                Assert.True(row.goButtons.activeSelf);
+                lock (game.Server.State.Sync)
+                    game.Server.State.Root["Guilds"]["1001"]["Level"] = 2;
+                Confirm(game);
 
                 Assert.True(game.RunUntil(() => game.Text(Tip) == "已同意申请"));
                 Assert.Equal("已同意请求", row.labButtonText.text);
                 Assert.False(row.goButtons.activeSelf);
-                Assert.Equal(4, (int)Client.Me.Guild.CurrentMembers);
+                Assert.Equal(26, (int)Client.Me.Guild.CurrentMembers);
                 Assert.False(Client.Guild.NewRequestMark.IsNotify);
                 lock (game.Server.State.Sync)
                 {

@@ -228,7 +228,7 @@ namespace GameClient
 				if (lhs.Level.Level.Value != rhs.Level.Level.Value)
 					return lhs.Level.Level.Value < rhs.Level.Level.Value ? 1 : -1;
 
-				return -1;
+				return 0;
 			});
 			return result;
 		}
