@@ -38,12 +38,7 @@ namespace GameServer
                 var stamina = SpendStamina(state, player, WinStamina((int?)cfg["EnterStamina"] ?? 0));
                 var info = Obj(Obj(Obj(player, "Campaign"), "Info"), p[0].ToString());
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
-                var me = player["Player"];
-                me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
-                // the team levels up as its exp passes each level's total (the client's Player rows' Exp)
-                var teamLevels = state.Table("Player");
-                while ((int)me["Level"] < teamLevels.Count && (int)me["Exp"] >= (int)teamLevels[(int)me["Level"] - 1]["Exp"])
-                    me["Level"] = (int)me["Level"] + 1;
+                var me = AddPlayerExp(state, player, (int?)cfg["RewardPlayerExp"] ?? 0);
                 var heroLevels = RewardHeroExp(state, player, Arr(Obj(player, "Campaign"), "Team"), (int?)cfg["RewardHeroExp"] ?? 0);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
@@ -99,8 +94,7 @@ namespace GameServer
             var stamina = SpendStamina(state, player, ((int?)cfg["EnterStamina"] ?? 0) * count);
             if (!useGem)
                 bag[ticketID] = paid;
-            var me = player["Player"];
-            me["Exp"] = ((int?)me["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0) * count;
+            var me = AddPlayerExp(state, player, ((int?)cfg["RewardPlayerExp"] ?? 0) * count);
             var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
             int gold = AddGold(player, SweepRewards(state, cfg, count, (int)p[2], items));
             var changed = AddItems(player, items);
@@ -167,6 +161,24 @@ namespace GameServer
             int level = Math.Min((int)player["Player"]["Level"], levels.Count);
             return Restored(player, "Stamina", (int)((int)levels[level - 1]["MaxStamina"] * Vip(state, player, "MaxStamina")),
                 (int)(int.Parse(state.Misc("Stamina.RestoreTime")) * Vip(state, player, "StaRestoreRate")));
+        }
+
+        /// <summary>
+        /// Team exp to the player's "Player" {Level, Exp}, which it returns: the team levels up as its exp passes each level's
+        /// total (the client's Player rows' Exp) and takes the StaminaReward of each level it reaches, over the new maximum, into
+        /// its "Stamina" (the node that Stamina and SpendStamina gave the caller, so the answer's stamina carries it).
+        /// </summary>
+        private static JsonNode AddPlayerExp(ServerState state, JsonObject player, int exp)
+        {
+            var me = player["Player"];
+            me["Exp"] = ((int?)me["Exp"] ?? 0) + exp;
+            while (state.Row("Player", "Level", (int)me["Level"] + 1) != null && (int)me["Exp"] >= (int)state.Row("Player", "Level", me["Level"])["Exp"])
+            {
+                me["Level"] = (int)me["Level"] + 1;
+                var stamina = Stamina(state, player);
+                stamina["Value"] = (int)stamina["Value"] + (int)state.Row("Player", "Level", me["Level"])["StaminaReward"];
+            }
+            return me;
         }
 
         private static JsonObject SpendStamina(ServerState state, JsonObject player, int cost)

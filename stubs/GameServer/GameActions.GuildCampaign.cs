@@ -104,8 +104,7 @@ namespace GameServer
                 var today = Obj(player, "Today");
                 int played = ((int?)today["GuildCampaign_Played"] ?? 0) + 1;
                 today["GuildCampaign_Played"] = played;
-                var info = player["Player"];
-                info["Exp"] = ((int?)info["Exp"] ?? 0) + ((int?)cfg["RewardPlayerExp"] ?? 0);
+                var info = AddPlayerExp(state, player, (int?)cfg["RewardPlayerExp"] ?? 0);
                 var heroLevels = RewardHeroExp(state, player, Arr(Obj(player, "Campaign"), "Team"), (int?)cfg["RewardHeroExp"] ?? 0);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());

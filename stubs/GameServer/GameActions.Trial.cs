@@ -40,8 +40,7 @@ namespace GameServer
                 var stamina = SpendStamina(state, player, WinStamina((int)state.Row("TrialChapter", cfg["ChapterID"])["EnterStamina"]));
                 var info = Obj(Obj(Obj(player, "Trial"), "Info"), p[0].ToString());
                 info["ClearRank"] = Math.Max((int?)info["ClearRank"] ?? 0, (int)p[1]);
-                var me = player["Player"];
-                me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"];
+                var me = AddPlayerExp(state, player, (int)cfg["RewardPlayerExp"]);
                 var heroLevels = RewardHeroExp(state, player, Obj(Obj(player, "Trial"), "Team")[cfg["ChapterID"].ToString()]?.AsArray() ?? new JsonArray(), (int)cfg["RewardHeroExp"]);
                 int gold = AddGold(player, (int)p[2]);
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
@@ -68,8 +67,7 @@ namespace GameServer
             var stamina = SpendStamina(state, player, (int)state.Row("TrialChapter", cfg["ChapterID"])["EnterStamina"] * count);
             if (!useGem)
                 bag[ticketID] = paid;
-            var me = player["Player"];
-            me["Exp"] = ((int?)me["Exp"] ?? 0) + (int)cfg["RewardPlayerExp"] * count;
+            var me = AddPlayerExp(state, player, (int)cfg["RewardPlayerExp"] * count);
             var items = p[3]?.AsArray().DeepClone().AsArray() ?? new JsonArray();
             int gold = AddGold(player, SweepRewards(state, cfg, count, (int)p[2], items));
             var changed = AddItems(player, items);

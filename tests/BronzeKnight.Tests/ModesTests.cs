@@ -60,13 +60,25 @@ namespace BronzeKnight.Tests
             }
         }
 
+        /// <summary>The team level-up dialog once it shows: the level, stamina and maximum stamina it shows after.</summary>
+        private static string TeamUp(Game game)
+        {
+            UnityEngine.GameObject dialog = null;
+            Assert.True(game.RunUntil(() => (dialog = UnityEngine.GameObject.Find("TeamUpDialog")) != null), "team level-up");
+            return string.Join(" ", System.Array.ConvertAll(new[] { "TeamLevelAfter", "NowStaminaAfter", "MaxStaminaAfter" },
+                label => dialog.transform.Find(label).GetComponent<UILabel>().text));
+        }
+
         [Fact]
         public void Sweep_a_three_star_level_with_a_sweep_ticket()
         {
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
+                {
                     Player(game)["Campaign"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
+                    Player(game)["Player"]["Exp"] = 46;
+                }
                 game.EnterGame();
                 OpenAdventure(game);
 
@@ -75,16 +87,19 @@ namespace BronzeKnight.Tests
                 Assert.Equal("10", game.Text(LevelInfo + "/SweepTicket"));
                 Launcher.Press(LevelInfo + "/SweepButton");
 
-                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep && Launcher.IsShown(Sweep + "/Part2")));
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Sweep + "/Part2")));
                 Assert.Equal("第一战", game.Text(Sweep + "/Part0/List/SweepItem(Clone)/Title"));
                 Assert.True(game.RunUntil(() => game.Text(LevelInfo + "/SweepTicket") == "9"));
+                // 46 + 6 exp passes level 1's 50: level 2, its stamina reward 12 on the sweep's 62 - 6, level 2's maximum 64
+                Assert.Equal("2 68 64", TeamUp(game));
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal(9, (int)Player(game)["Bag"]["13"]);
                     Assert.Equal(1, (int)Player(game)["Today"]["Campaign_101_Played"]);
-                    Assert.Equal(56, (int)Player(game)["Stamina"]["Value"]);
+                    Assert.Equal(68, (int)Player(game)["Stamina"]["Value"]);
+                    Assert.Equal(2, (int)Player(game)["Player"]["Level"]);
                 }
-                Assert.Equal(56, Client.Me.Stamina.NowValue);
+                Assert.Equal(68, Client.Me.Stamina.NowValue);
             }
         }
 
@@ -480,6 +495,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                 {
                     Player(game)["Player"]["Level"] = 10;
+                    Player(game)["Player"]["Exp"] = 4995;
                     Player(game)["Trial"]["Info"] = JsonNode.Parse("{\"101\": {\"ClearRank\": 3}}");
                 }
                 game.EnterGame();
@@ -491,6 +507,8 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.Sweep));
                 Assert.True(game.RunUntil(() => game.Text(TrialLevelInfo + "/SweepTicket") == "9"));
                 Assert.Equal(1, Client.Trial.GetChapter(1).RemainPlayTimes);
+                // 4995 + 10 exp passes level 10's 5000: level 11, its stamina reward 21 on the sweep's 80 - 6, its maximum 82
+                Assert.Equal("11 95 82", TeamUp(game));
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal(9, (int)Player(game)["Bag"]["13"]);
@@ -1008,6 +1026,8 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 JoinGuildWithCampaign(game);
+                lock (game.Server.State.Sync)
+                    Player(game)["Player"]["Exp"] = 4995;
                 EnterBattleReady(game);
                 Game.Tap("Guild");
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/GuildBoard/GuildBattle")));
@@ -1031,6 +1051,8 @@ namespace BronzeKnight.Tests
 
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Victory, 30), "result screen");
                 Assert.True(game.RunUntil(() => Client.Campaign.CurrentGuildChapter.battleTime == 1));
+                // 4995 + 10 exp passes level 10's 5000: level 11, its stamina reward 21 on the full 80, its maximum 82
+                Assert.Equal("11 101 82", TeamUp(game));
                 Launcher.Press("UI/Menu/VictoryBoard/Back");
                 Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the guild campaign");
                 Assert.True(game.RunUntil(() => !Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked")), "the next level opens");
