@@ -46,10 +46,11 @@ namespace BronzeKnight.Tests
             if (install != null)
                 install(persistent);
             Engine.Reset();
-            // as a new process starts: no message or notice tips left from an earlier session, and the login manager is
-            // found anew (its static keeps the first session's object otherwise)
+            // as a new process starts: no message, notice or new-function tips left from an earlier session, and the login
+            // manager is found anew (its static keeps the first session's object otherwise)
             UIInfo.ShowMsgTipList.Clear();
             UIInfo.ShowNoticeTipData.Clear();
+            UIInfo.ShowNewFuncList.Clear();
             // nor the town's scroll position an earlier session left (a building tapped then may be off screen now)
             BackGroundMovement.cachedPosition = -1f;
             // nor the map's chapter kind and level an earlier session chose
