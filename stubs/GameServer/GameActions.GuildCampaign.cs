@@ -33,9 +33,10 @@ namespace GameServer
                 if (chapter == null || (int)chapter["ChapterType"] != 3)
                     chapter = state.Table("Chapter").First(row => (int)row["ChapterType"] == 3);
                 int first = (int)state.Table("Campaign").First(row => (int)row["ChapterID"] == (int)chapter["ID"] && (int)row["IndexInChapter"] == 0)["ID"];
+                var boxes = cfg["Boxes"][chapter["ID"].ToString()].AsArray();
                 guild["Prestige"] = prestige;
-                guild["Campaign"] = new JsonArray((int)chapter["ID"], first, new JsonArray(), new JsonArray(0, 0, 0), 0, (int)p[1],
-                    ServerState.Now + (long)cfg["OpenTime"], 3);
+                guild["Campaign"] = new JsonArray((int)chapter["ID"], first, new JsonArray(), new JsonArray(boxes.Select(box => (JsonNode)0).ToArray()), 0, (int)p[1],
+                    ServerState.Now + (long)cfg["OpenTime"], (int)boxes[0]["Star"]);
                 guild.Remove("CampaignPrepare");
                 guild.Remove("CampaignDamage");
                 return new JsonArray((int)chapter["ID"], prestige);
@@ -106,7 +107,8 @@ namespace GameServer
                 today["GuildCampaign_Played"] = played;
                 var info = AddPlayerExp(state, player, (int?)cfg["RewardPlayerExp"] ?? 0);
                 var heroLevels = RewardHeroExp(state, player, Arr(Obj(player, "Campaign"), "Team"), (int?)cfg["RewardHeroExp"] ?? 0);
-                int gold = AddGold(player, (int)p[2]);
+                // the battle's coins and the damage's gold (Misc Campaign.Guild.DamageGoldRatio), as the client's result board shows them
+                int gold = AddGold(player, (int)p[2] + (int)(float.Parse(state.Misc("Campaign.Guild.DamageGoldRatio")) * (long)p[5]));
                 var items = AddItems(player, p[3]?.AsArray() ?? new JsonArray());
                 return new JsonArray((int)stamina["Value"], (long)stamina["Time"], (int)info["Level"], (int)info["Exp"], heroLevels, gold, items, played);
             };
@@ -130,6 +132,7 @@ namespace GameServer
                 var reward = boxes[box]["Reward"].AsArray();
                 var items = AddItems(Me(s), reward);
                 int next = box + 1 < boxes.Count ? (int)boxes[box + 1]["Star"] : 0;
+                progress[7] = next;
                 return new JsonArray(reward.DeepClone(), items, next);
             };
             // Msg = [the player's rank (0 = none), [card + {ranking, Damage}, ...] by damage]

@@ -9,8 +9,8 @@ namespace GameServer
     {
         private static void AddLua(ServerState state, Dictionary<string, Func<Session, JsonArray, JsonArray>> map)
         {
-            // P = [heroID]; Msg = [gem, soul stones]. The talents' soul stones (those of the hero's rating) come back
-            // for gems; the hero goes back to its first rank (its Hero row's InitRank).
+            // P = [heroID]; Msg = [gem, soul stones]. The talents' soul stones come back for gems as the Hero row's
+            // SoulStoneID, the stone the client sets; the hero goes back to its first rank (its Hero row's InitRank).
             map["Hero.ResetTalent"] = (s, p) =>
             {
                 var player = Me(s);
@@ -24,9 +24,10 @@ namespace GameServer
                 int gem = Pay(player, FindItemByType(state, ItemTypeGem), int.Parse(state.Misc("Hero.ResetTalentGemCost")), "钻石不足");
                 for (int i = 0; i < talents.Count; i++)
                     talents[i] = 0;
-                hero["Rank"] = (int)state.Row("Hero", p[0])["InitRank"];
+                var row = state.Row("Hero", p[0]);
+                hero["Rank"] = (int)row["InitRank"];
                 var bag = Obj(player, "Bag");
-                string stoneID = SoulStoneID(state, p[0].ToString(), (int)hero["Rating"]);
+                string stoneID = row["SoulStoneID"].ToString();
                 int stones = ((int?)bag[stoneID] ?? 0) + used;
                 bag[stoneID] = stones;
                 return new JsonArray(gem, stones);

@@ -249,12 +249,13 @@ namespace BronzeKnight.Tests
         {
             using (var game = new Game())
             {
-                lock (game.Server.State.Sync) // a purple mage: his purple soul stones come back, his first rank is 2
+                lock (game.Server.State.Sync) // a purple mage at rank 3: his plain soul stones (12) come back, as the client counts them; his first rank is 2
                 {
                     var mage = game.Server.State.Players["10001"]["Hero"]["1003"] = game.Server.State.Players["10001"]["Hero"]["1001"].DeepClone();
                     mage["ID"] = 1003;
-                    mage["Rank"] = 2;
+                    mage["Rank"] = 3;
                     mage["Rating"] = 7;
+                    game.Server.State.Players["10001"]["Bag"]["1100307"] = 4;
                 }
                 OpenTalents(game, new JsonArray(1, 1, 0), "1003");
 
@@ -266,11 +267,16 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null && NoticeText().StartsWith("天赋重置成功")));
                 Assert.Equal("天赋重置成功，获得了 10 个灵魂石", NoticeText());
                 Assert.True(game.RunUntil(() => game.Text("UI/Menu/TopBoard/Gem") == "450"));
+                var hero = GameClient.Client.Hero[1003];
+                Assert.Equal("x4", game.Text("UI/Menu/CharacterBoard/TalentPage/NowAmount"));
+                Assert.Equal(2, (int)hero.MyInfo.Rank);
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal("[0,0,0]", game.Server.State.Players["10001"]["Hero"]["1003"]["Talent"].ToJsonString());
                     Assert.Equal(2, (int)game.Server.State.Players["10001"]["Hero"]["1003"]["Rank"]);
-                    Assert.Equal(10, (int)game.Server.State.Players["10001"]["Bag"]["1100307"]);
+                    Assert.Equal(hero.SoulStone.NowAmount, (int)game.Server.State.Players["10001"]["Bag"]["11003"]);
+                    Assert.Equal(22, hero.SoulStone.NowAmount);
+                    Assert.Equal(hero.SoulStonePurple.NowAmount, (int)game.Server.State.Players["10001"]["Bag"]["1100307"]);
                 }
             }
         }

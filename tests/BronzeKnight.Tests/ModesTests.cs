@@ -1015,7 +1015,7 @@ namespace BronzeKnight.Tests
                 var guild = game.Server.State.Root["Guilds"]["1001"];
                 guild["Members"]["10001"] = 1;
                 Player(game)["Player"]["Level"] = 10;
-                guild["Campaign"] = JsonNode.Parse("[201, 2101, [], [0, 0, 0], 0, 2, " + (GameServer.ServerState.Now + 3600) + ", 3]");
+                guild["Campaign"] = JsonNode.Parse("[201, 2101, [], [0, 0], 0, 2, " + (GameServer.ServerState.Now + 3600) + ", 3]");
                 Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
             }
         }
@@ -1045,6 +1045,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
                 lock (game.Server.State.Sync)
                     Assert.Equal("10001", game.Server.State.Root["Guilds"]["1001"]["CampaignPrepare"]["Player"].ToString());
+                int gold = (int)Client.Me.Gold.Amount;
                 Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
                 Assert.True(game.RunUntil(() => GameManager.ins != null && GameManager.ins.gameStarted && Enemy.enemies.Count > 0), "battle started");
                 KillEnemies();
@@ -1053,6 +1054,13 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => Client.Campaign.CurrentGuildChapter.battleTime == 1));
                 // 4995 + 10 exp passes level 10's 5000: level 11, its stamina reward 21 on the full 80, its maximum 82
                 Assert.Equal("11 101 82", TeamUp(game));
+                // the gold the board shows, the battle's coins and the damage's gold, is the gold paid
+                Game.Back("TeamUpDialog");
+                Assert.True(game.RunUntil(() => game.Text("UI/Menu/VictoryBoard/AddGold") == "+" + (int)Client.Game.GameInfo.Reward.GoldReward));
+                int shown = (int)Client.Game.GameInfo.Reward.GoldReward;
+                Assert.Equal(gold + shown, (int)Client.Me.Gold.Amount);
+                lock (game.Server.State.Sync)
+                    Assert.Equal(gold + shown, (int)Player(game)["Bag"]["1"]);
                 Launcher.Press("UI/Menu/VictoryBoard/Back");
                 Assert.True(game.RunUntil(() => GameManager.ins == null && MainNGUIController.Instance.CurrentMenuType == MenuType.Adventure), "back to the guild campaign");
                 Assert.True(game.RunUntil(() => !Launcher.IsShown(GuildAdventure + "/Right/Levels/Level1/Locked")), "the next level opens");
@@ -1062,6 +1070,13 @@ namespace BronzeKnight.Tests
                 Launcher.Press(GuildAdventure + "/Right/StarBox");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem), "chest opened");
                 Assert.Equal(1000, (int)Assert.Single(UIInfo.ShowRewardItemInfoList).Amount);
+                UICamera.Notify(GetItemDialog.instance.transform.Find("OKButton").gameObject, "OnClick", null);
+                // left and opened again, the chest aims at the next box
+                Launcher.Press(GuildAdventure + "/Back");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Guild));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/Right/StarBox")));
+                Assert.Equal("3/6", game.Text(GuildAdventure + "/Right/StarBox/Progress"));
                 lock (game.Server.State.Sync)
                 {
                     var guild = game.Server.State.Root["Guilds"]["1001"];
@@ -1103,7 +1118,7 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
-        public void Guild_campaign_an_elder_opens_it_for_prestige_on_a_chosen_difficulty()
+        public void Guild_campaign_an_elder_opens_it_for_prestige_on_a_chosen_difficulty_and_every_chest_is_reached()
         {
             using (var game = new Game())
             {
@@ -1139,6 +1154,27 @@ namespace BronzeKnight.Tests
                     Assert.Equal(2101, (int)guild["Campaign"][1]);
                     Assert.Equal(2, (int)guild["Campaign"][5]);
                 }
+                Assert.Equal("0/3", game.Text(GuildAdventure + "/Right/StarBox/Progress"));
+                lock (game.Server.State.Sync) // the guild beats both levels: 6 stars
+                {
+                    var campaign = game.Server.State.Root["Guilds"]["1001"]["Campaign"];
+                    campaign[1] = 2102;
+                    campaign[2] = JsonNode.Parse("[[]]");
+                }
+                Launcher.Press(GuildAdventure + "/Back");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentMenuType == MenuType.Guild));
+                Launcher.Press("UI/Menu/GuildBoard/GuildBattle");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(GuildAdventure + "/Right/StarBox")));
+                foreach (var (progress, amount) in new[] { ("6/3", 1000), ("6/6", 50) })
+                {
+                    Assert.Equal(progress, game.Text(GuildAdventure + "/Right/StarBox/Progress"));
+                    Launcher.Press(GuildAdventure + "/Right/StarBox");
+                    Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.GetItem), "chest opened");
+                    Assert.Equal(amount, (int)Assert.Single(UIInfo.ShowRewardItemInfoList).Amount);
+                    UICamera.Notify(GetItemDialog.instance.transform.Find("OKButton").gameObject, "OnClick", null);
+                }
+                // the last box is taken: no chest is left
+                Assert.False(Launcher.IsShown(GuildAdventure + "/Right/StarBox"));
             }
         }
 
