@@ -220,8 +220,17 @@ namespace BronzeKnight.Tests
                 var dialog = Shown("CharacterLvUpDialog");
                 Assert.Equal("5", Text(dialog, "Potions/Potion0/Amount"));
 
-                Press(dialog, "Potions/Potion0");
+                // every slot shown holds a potion, and a press on each uses it
+                var thrown = Logged(LogType.Exception, () =>
+                {
+                    foreach (Transform potion in dialog.transform.Find("Potions"))
+                    {
+                        Assert.StartsWith("+", Text(dialog, "Potions/" + potion.name + "/AddExp"));
+                        Press(dialog, "Potions/" + potion.name);
+                    }
+                });
 
+                Assert.Empty(thrown);
                 Assert.Equal("2", Text(dialog, "Lv"));
                 Assert.Equal("4", Text(dialog, "Potions/Potion0/Amount"));
                 Game.Back("CharacterLvUpDialog");
@@ -868,7 +877,10 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
+                {
                     game.Server.State.Players["10001"]["Bag"]["28"] = 1;
+                    game.Server.State.Players["10001"]["Bag"]["2901"] = 1;
+                }
                 OpenArtifacts(game, MyArtifacts.Replace("\"Exp\":0,\"MainSkill\":9101,\"Skill\":[1", "\"Exp\":200,\"MainSkill\":9101,\"Skill\":[1"));
                 Assert.Equal("200/200", game.Text(Artifact + "/txtNowExp"));
 
@@ -877,6 +889,19 @@ namespace BronzeKnight.Tests
                 var dialog = Shown("ArtifactBreachDialog");
                 Assert.Equal("80%", Text(dialog, "Probability"));
                 Assert.Equal("Lv.2", Text(dialog, "AfterLevel"));
+                // every ticket slot holds a ticket; a press on each takes one that the player has, up to what they have
+                var thrown = Logged(LogType.Exception, () =>
+                {
+                    foreach (Transform ticket in dialog.transform.Find("Tickets"))
+                    {
+                        Assert.EndsWith("神临丹", Text(dialog, "Tickets/" + ticket.name + "/Icon/Name"));
+                        Press(dialog, "Tickets/" + ticket.name);
+                        Press(dialog, "Tickets/" + ticket.name);
+                    }
+                    Assert.True(game.RunUntil(() => Text(dialog, "Probability") == "90%"));
+                });
+                Assert.Empty(thrown);
+                Assert.Equal("2/3", Text(dialog, "UseTicket"));
                 Press(dialog, "Breach");
 
                 Assert.True(game.RunUntil(() => Shown("ArtifactResultDialog") != null));
@@ -886,6 +911,7 @@ namespace BronzeKnight.Tests
                 {
                     Assert.Equal(2, (int)MyArtifact(game, 0)["Level"]);
                     Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["28"]);
+                    Assert.Equal(0, (int)game.Server.State.Players["10001"]["Bag"]["2901"]);
                 }
 
                 // the artifact ranking shows the main artifact at its new level

@@ -399,6 +399,20 @@ namespace BronzeKnight.Tests
                 Assert.False(Launcher.IsShown(Mine + "/Mines/Mine0/Owner"));
                 Assert.Equal("未占领任何矿场", game.Text(Mine + "/My/Name"));
 
+                // every mine slot on the page holds a mine, and a press on each opens its dialog
+                var thrown = HeroTests.Logged(UnityEngine.LogType.Exception, () =>
+                {
+                    foreach (UnityEngine.Transform mine in game.Find(Mine + "/Mines").transform)
+                    {
+                        Assert.NotEqual("", game.Text(Mine + "/Mines/" + mine.name + "/Name"));
+                        Launcher.Press(Mine + "/Mines/" + mine.name);
+                        Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Dialog/Panel0/MineInfoDialog") || Launcher.IsShown("UI/Dialog/Panel0/MineEmptyInfoDialog")));
+                        Game.Back(Launcher.IsShown("UI/Dialog/Panel0/MineInfoDialog") ? "MineInfoDialog" : "MineEmptyInfoDialog");
+                        Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.None));
+                    }
+                });
+                Assert.Empty(thrown);
+
                 // the page arrows turn the map's pages (the page's fade ends before the next turn)
                 Assert.True(game.RunUntil(() => !MinePageController.Ins.IsTweenAlphaActive));
                 Launcher.Press(Mine + "/Pages/NextButton");

@@ -17,6 +17,9 @@ INSERT INTO Icon VALUES (16, 'ItemAtlas', 'Item_StaminaPotion');
 INSERT INTO Icon VALUES (19, 'ItemAtlas', 'Item_Energy');
 INSERT INTO Icon VALUES (27, 'ItemAtlas', 'Item_TalentLock');
 INSERT INTO Icon VALUES (28, 'ItemAtlas', 'Item_ArtifactBreachMat');
+INSERT INTO Icon VALUES (2901, 'ItemAtlas', 'Item_ArtifactBreachTicket_1');
+INSERT INTO Icon VALUES (2902, 'ItemAtlas', 'Item_ArtifactBreachTicket_2');
+INSERT INTO Icon VALUES (2903, 'ItemAtlas', 'Item_ArtifactBreachTicket_3');
 INSERT INTO Icon VALUES (32, 'ItemAtlas', 'Item_PlayerExp');
 INSERT INTO Icon VALUES (41, 'ItemAtlas', 'Item_RewardBox');
 INSERT INTO Icon VALUES (43, 'ItemAtlas', 'Item_GiftBox');
@@ -60,6 +63,9 @@ INSERT INTO Item (ID, Name, Icon, Description, Story, ItemClass, ItemType, MaxAm
  (19, '精力', 19, '精力', '', 1, 19, 100000, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
  (27, '天赋锁', 27, '锁定神器天赋', '', 1, 27, 99, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
  (28, '神器突破石', 28, '神器突破材料', '', 1, 28, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
+ (2901, '初级神临丹', 2901, '神器突破成功率+10%', '', 1, 29, 0, 10, 1, 1, 0, '', 0, 0, 0, 0, 0),
+ (2902, '中级神临丹', 2902, '神器突破成功率+20%', '', 1, 29, 0, 20, 2, 1, 0, '', 0, 0, 0, 0, 0),
+ (2903, '高级神临丹', 2903, '神器突破成功率+30%', '', 1, 29, 0, 30, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (32, '团队经验', 32, '团队经验', '', 1, 32, 0, 0, 1, 0, 0, '', 0, 0, 0, 0, 0),
  (41, '黄金宝箱', 41, '打开可获得金币和钻石', '', 1, 31, 0, 0, 3, 1, 0, '', 0, 0, 0, 0, 0),
  (43, '新手礼盒', 43, '打开可获得体力药水和扫荡券', '', 1, 30, 0, 0, 2, 1, 0, '', 0, 0, 0, 0, 0),
