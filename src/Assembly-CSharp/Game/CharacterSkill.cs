@@ -35,6 +35,8 @@ namespace Game
         public MountPoint[] mountPointList = new MountPoint[11];
 
         public List<CharacterSkillSlot> skillSlots;
+
+        private List<int> skillSourceIndices = new List<int>();
         [System.NonSerialized]
         /// <summary>
         /// 挂载点字典
@@ -86,8 +88,10 @@ namespace Game
         {
             if (skillSlots.Count == 0)
             {
+                int sourceIndex = -1;
                 foreach (var item in heroInfo.Skills)
                 {
+                    sourceIndex++;
                     if (item.Data.IsNullSkill == false)
                     {
                         if (!item.Data.IsGameSkill)
@@ -105,6 +109,7 @@ namespace Game
                             newSkillSlot.skillObjectName = item.Data.Prefab;
                             newSkillSlot.useSkillBuildInMountPoint = true;
                             skillSlots.Add(newSkillSlot);
+                            skillSourceIndices.Add(sourceIndex);
                         }
                     }
 
@@ -113,7 +118,8 @@ namespace Game
 
             for (int i = 0; i < skillSlots.Count; i++)
             {
-                skillSlots[i].InitData(heroInfo.Skills[i], i, this);
+                int source = i < skillSourceIndices.Count ? skillSourceIndices[i] : i;
+                skillSlots[i].InitData(heroInfo.Skills[source], i, this);
             }
 
             characterAi.AI.UpdateUseableSkill();
