@@ -371,6 +371,11 @@ public class DelayDistanceParticle : UnityEngine.MonoBehaviour {
 		StartCoroutine(DelayEnable());
 	}
 
+	void OnDisable()
+	{
+		particle.emissionRate = originEmitRate;
+	}
+
 	IEnumerator DelayEnable()
 	{
 		yield return new UnityEngine.WaitForSeconds(0.5f);
