@@ -51,7 +51,7 @@ namespace GameClient
 					}
 					break;
 				case FriendGiftType.Artifact:
-					cost = new ItemInfo(ArtifactInfo.Data.FindRewardData().GiveCost);
+					cost = ArtifactInfo.Data.FindRewardData().GiveCost;
 					if(cost != null)
 					{
 						cost = new ItemInfo(cost);
