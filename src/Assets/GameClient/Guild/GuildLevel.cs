@@ -15,6 +15,6 @@ namespace GameClient
             return 0;
         }
 
-        public override int MaxLevel { get { return Client.Player.MaxLevel; } }
+        public override int MaxLevel { get { return Client.Guild.MaxLevel; } }
     }
 }
