@@ -477,9 +477,9 @@ namespace GameClient
             }
             if (DeadHeroIDs.Count == 0)
             {
-                return false;
+                return true;
             }
-            return DeadHeroIDs.Contains(id);
+            return !DeadHeroIDs.Contains(id);
         }
 
         public MeleeReward GetHigherMeleeReward()
