@@ -307,6 +307,7 @@ namespace GameClient
             {
                 if (null != onDone)
                     onDone(false, null, null);
+                return;
             }
             WsClient.Ins.AddPack(new PackItem()
             {
@@ -352,6 +353,8 @@ namespace GameClient
         public override void InitInfo(JObject json)
         {
             this.NotifyMark.SetParentNotify(Client.System.NotifyMarkRoot);
+            Client.EventMgr.AddListener(EventEnum.System_OverDay, OnEvent);
+            Client.EventMgr.AddListener(EventEnum.Player_VIPLevelUp, OnEvent);
             if (!CacheFile.IsFileExist("SignIn"))
                 return;
 
@@ -371,9 +374,6 @@ namespace GameClient
                     CacheFile.DeleteFile("SignIn");
                 }
             }
-
-            Client.EventMgr.AddListener(EventEnum.System_OverDay, OnEvent);
-            Client.EventMgr.AddListener(EventEnum.Player_VIPLevelUp, OnEvent);
         }
 
         public override void ResetInfo()
