@@ -47,6 +47,7 @@ namespace UI
             {
                 UIInfo.ShowRewardItemInfoList = null;
                 scrollContent.ClearData();
+                isShowOnGet = true;
             }
         }
 
