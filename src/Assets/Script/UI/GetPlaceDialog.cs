@@ -32,7 +32,7 @@ namespace UI
             if (data.ItemType == ItemType.SoulStone)
             {
                 HeroData h = ((SoulStone)data).Hero;
-                if (HeroListBoard.instance != null)
+                if (h != null && HeroListBoard.instance != null)
                 {
                     if (h.CanBeUnlocked)
                         HeroListBoard.instance.UpdateListData();
