@@ -198,8 +198,12 @@ namespace GameClient
 
         public void RefreshShopItem(Action<bool> onDone = null)
         {
-            if(!CanRefresh && onDone!=null)
-                onDone(false);
+            if(!CanRefresh)
+            {
+                if(onDone!=null)
+                    onDone(false);
+                return;
+            }
             var pack = new PackItem();
             pack.M = "ActivityShop";
             pack.A = "RefreshShopItem";
