@@ -145,6 +145,10 @@ namespace GameClient
                     }
                     Client.EventMgr.SendEvent(EventEnum.ActivityShop_BuyItem, Shop.ID, Item.Data.ID);
                 }
+                else if (onDone != null)
+                {
+                    onDone(false, null);
+                }
             };
             WsClient.Ins.AddPack(pack);
         }
