@@ -464,6 +464,10 @@ namespace GameClient
                                     }
                                 });
                             }
+                            else
+                            {
+                                UpdateUIManager.ShowRetryTip("登陆游戏服务器失败！", () => RequestEnterGame(onDone));
+                            }
                         }
                     }, false);
                 }
