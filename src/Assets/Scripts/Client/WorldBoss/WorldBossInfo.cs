@@ -101,7 +101,7 @@ namespace GameClient {
                             Client.EventMgr.RemoveListener(EventEnum.System_WsClientConnected, OnWsClientConnected);
                             Client.EventMgr.AddListener(EventEnum.System_WsClientConnected, OnWsClientConnected);
                             UpdateLeader(onDone);
-                        }
+                        } else if (onDone != null) onDone(false);
                     }
                 }, false);
             }
