@@ -100,6 +100,7 @@ namespace GameClient
                     if (pack.Success)
                     {
                         Client.Glory.Score = pack.Msg[0].AsInt();
+                        Client.Glory.GetGrade(Client.Glory.Score);  //有变动需要计算段位
                         Client.EventMgr.SendEvent(EventEnum.Game_Glory_End,false);
                     }
                 },
