@@ -310,6 +310,7 @@ namespace GameClient
         {
             if (
                 team != null
+                && this.Team != null
                 && this.Team.IsSame(team)
                 && this.Team.TotalBattlePoint == team.TotalBattlePoint
             )
@@ -332,7 +333,11 @@ namespace GameClient
                 CallBack = (pack) =>
                 {
                     if (pack.Success)
+                    {
+                        if (this.Team == null)
+                            this.Team = new TeamInfo();
                         team.ApplyTo(this.Team);
+                    }
                 }
             }, false);
         }
@@ -498,7 +503,7 @@ namespace GameClient
         {
             for (int i = 0; i < this.RewardList.Count; i++)
             {
-                if (this.Score <= this.RewardList[i].Ranking)
+                if (this.Ranking <= this.RewardList[i].Ranking)
                 {
                     if (i == 0)
                         return null;
