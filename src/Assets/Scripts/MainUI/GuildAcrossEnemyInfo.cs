@@ -21,7 +21,7 @@ namespace GameClient
 			}
 
 			var comboInfo = json["ComboSkill"].GetObject();
-			if (comboInfo != null)
+			if (comboInfo != null && Team != null)
 			{
 				Team.LoadComboSkill(comboInfo);
 			}
