@@ -39,6 +39,7 @@ namespace UI
             rightList = new List<HeroInfo>();
             teamInfo = new TeamInfo(UIInfo.ShowMeleeInfo.BattleTeam);
             teamInfo.Heros.RemoveAll((h) => { return h == null || h.IsWorking; });
+            rightList.AddRange(teamInfo.Heros);
 
             SetLeftList(leftList);
             foreach (var item in rightList)
