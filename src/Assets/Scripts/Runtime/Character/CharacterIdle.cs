@@ -63,6 +63,7 @@ namespace Game
                     //停止播放
                     lastSpecailIdleTime = Time.time;
                     this.characterState.animator.SetBool("idle" + nowIdleIndex, false);
+                    nowIdleIndex = 0;
                 }
                 else if (nowIdleIndex == 0)
                 {
