@@ -5,13 +5,17 @@ using UnityEngine;
 /// </summary>
 public class ShowLimitHrBtn : MonoBehaviour
 {
-    private void OnEnable()
+    private void Awake()
     {
         UI.MainNGUIController.Instance.OnBack += OnBack;
+    }
+
+    private void OnEnable()
+    {
         SetData();
     }
 
-    private void OnDisable()
+    private void OnDestroy()
     {
         UI.MainNGUIController.Instance.OnBack -= OnBack;
     }
