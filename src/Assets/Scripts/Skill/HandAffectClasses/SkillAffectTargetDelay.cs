@@ -44,7 +44,7 @@ namespace Game
 
             if (skillBase.hitEffect)
             {
-                if (hitEffectOnTarget)
+                if (hitEffectOnTarget && skillBase.skillInfo.target != null)
                 {
                     Pool.SpawnEffect(skillBase.hitEffect, skillBase.skillInfo.target.characterSkill.mountPointsDic[point].position);
                 }
