@@ -55,8 +55,6 @@ namespace Game
                 }
             }
 
-            skillBase.Despawn();
-
             Dictionary<CharacterUnion, List<CharacterCom>> charaDic = CharacterManager.OverlapSphere(transform.position, radius, skillBase.skillInfo.affectUnion);
 
             foreach (List<CharacterCom> charaList in charaDic.Values)
