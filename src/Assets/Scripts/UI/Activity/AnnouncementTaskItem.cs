@@ -97,6 +97,9 @@ namespace UI
 
                     goToButton.gameObject.SetActive(false);
 
+                    if (button != null)
+                        button.IsEnable = true;
+
                     break;
                 case GameClient.TaskState.Rewarded:
                     if (labProgress != null)
@@ -110,6 +113,9 @@ namespace UI
                         sprCompletedTag.alpha = 1;
 
                     goToButton.gameObject.SetActive(false);
+
+                    if (button != null)
+                        button.IsEnable = true;
 
                     break;
                 case GameClient.TaskState.Doing:
@@ -176,9 +182,14 @@ namespace UI
 
                     if (listReward.Count <= i)
                     {
-                        GameObject go = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.AnnounceIconItem.ToString());
-                        CommonItemIcon item = go.GetComponent<CommonItemIcon>();
-                        listReward.Add(item);
+                        while (listReward.Count <= i)
+                        {
+                            GameObject go = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.AnnounceIconItem.ToString());
+                            CommonItemIcon item = go.GetComponent<CommonItemIcon>();
+                            listReward.Add(item);
+                            if (listReward.Count <= i)
+                                item.gameObject.SetActive(false);
+                        }
                     }
                     else
                     {
