@@ -94,6 +94,11 @@ namespace UI
             if (last.menu == MenuType.Guild && now.menu == MenuType.Guild && now.dialog == DialogType.None)
             {
                 isIEnum = false;
+                if (Client.Me.Guild == null)
+                {
+                    Invoke("BackToMain", 0.01f);
+                    return;
+                }
                 UpdateGuildData();
                 bar.value = barValue;
             }
