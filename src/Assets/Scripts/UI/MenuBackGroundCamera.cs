@@ -24,12 +24,14 @@ namespace UI
         {
             if (!isBlur)
                 HUDRoot.instance.HideHUD();
+            isBlur = true;
         }
 
         public void HideBlur()
         {
             if (isBlur)
                 HUDRoot.instance.ShowHUD();
+            isBlur = false;
         }
     }
 }
