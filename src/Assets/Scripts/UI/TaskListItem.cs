@@ -85,12 +85,14 @@ namespace UI
                     sprGetRewardTag.alpha = 1;
                     sprCompletedTag.alpha = 0;
                     goToButton.gameObject.SetActive(false);
+                    button.IsEnable = true;
                     break;
                 case TaskState.Rewarded:
                     labProgress.text = string.Empty;
                     sprGetRewardTag.alpha = 0;
                     sprCompletedTag.alpha = 1;
                     goToButton.gameObject.SetActive(false);
+                    button.IsEnable = true;
                     break;
                 case TaskState.Doing:
                     labProgress.text = info.ProgressStr;
@@ -110,6 +112,10 @@ namespace UI
             }
 
             var list = info.Data.RewardList;
+            for (int j = 0; j < listReward.Count; j++)
+            {
+                listReward[j].gameObject.SetActive(false);
+            }
             if (list.Count > 0)
             {
                 for (int i = 0; i < list.Count; i++ )
@@ -118,9 +124,14 @@ namespace UI
                     {
                         if (listReward.Count <= i)
                         {
-                            GameObject obj = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.CommonRewardItem.ToString());
-                            var comp = obj.GetComponent<CommonRewardItem>();
-                            listReward.Add(comp);
+                            while (listReward.Count <= i)
+                            {
+                                GameObject obj = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.CommonRewardItem.ToString());
+                                var comp = obj.GetComponent<CommonRewardItem>();
+                                listReward.Add(comp);
+                                if (listReward.Count <= i)
+                                    comp.gameObject.SetActive(false);
+                            }
                         }
                         else
                         {
