@@ -121,16 +121,24 @@ namespace UI
         /// <summary> 红点 </summary>
         public UISprite sprRedPoint;
 
-        private void OnEnable()
+        private void Awake()
         {
             MainNGUIController.Instance.OnBack += OnBack;
+        }
+
+        private void OnDestroy()
+        {
+            MainNGUIController.Instance.OnBack -= OnBack;
+        }
+
+        private void OnEnable()
+        {
             Client.Carnival.NotifyMark.OnChange += SetRedPoint;
             SetActive();
         }
 
         private void OnDisable()
         {
-            MainNGUIController.Instance.OnBack -= OnBack;
             Client.Carnival.NotifyMark.OnChange -= SetRedPoint;
         }
 
