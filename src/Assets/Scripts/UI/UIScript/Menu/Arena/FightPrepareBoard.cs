@@ -75,6 +75,7 @@ namespace UI
             }
             else
             {
+                battleInfo = null;
                 if (labTimeTip.gameObject.activeSelf)
                     labTimeTip.gameObject.SetActive(false);
             }
