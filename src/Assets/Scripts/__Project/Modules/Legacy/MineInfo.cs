@@ -282,10 +282,13 @@ namespace GameClient
                         {
                             CurrentOwner = null;
                         }
-                        StartTime = jenemy["StartTime"].OptLong(0);
-                        EndTime = jenemy["EndTime"].OptLong(0);
-                        LastRewardTime = jenemy["LastRewardTime"].OptLong(0);
-                        RobCount = jenemy["RobCount"].OptInt(0);
+                        if (jenemy != null)
+                        {
+                            StartTime = jenemy["StartTime"].OptLong(0);
+                            EndTime = jenemy["EndTime"].OptLong(0);
+                            LastRewardTime = jenemy["LastRewardTime"].OptLong(0);
+                            RobCount = jenemy["RobCount"].OptInt(0);
+                        }
                         if (onDone != null)
                         {
                             onDone(result);
