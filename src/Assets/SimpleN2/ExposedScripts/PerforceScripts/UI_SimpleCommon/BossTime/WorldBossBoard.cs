@@ -42,6 +42,11 @@ namespace UI
 
         private void Update()
         {
+            if (info == null)
+            {
+                return;
+            }
+
             if (info.TimeBeforeOpen > 0)
             {
                 labTime.text = "距离活动开始：" + CommonUtil.GetDayOrTime(info.TimeBeforeOpen);
