@@ -11,6 +11,14 @@ namespace Game
         public Enemy enmeyCom;
         public static List<Boss> bossList = new List<Boss>();
 
+        void OnEnable()
+        {
+            if (!bossList.Contains(this))
+            {
+                bossList.Add(this);
+            }
+        }
+
         void OnDisable()
         {
 
