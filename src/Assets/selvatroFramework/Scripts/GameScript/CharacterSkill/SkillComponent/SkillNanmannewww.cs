@@ -16,7 +16,7 @@ namespace Game
 
             skillBase.doSkillDespawn += () =>
             {
-                skillBase.skillInfo.user.characterHealth.doBeforeHurt = null;
+                skillBase.skillInfo.user.characterHealth.doBeforeHurt -= DoBeforeHurt;
             };
         }
 
