@@ -53,7 +53,7 @@ namespace Game
             levelData = GameClient.Client.Game.MapInfo.LevelData;
             teamInfo = GameClient.Client.Game.GameInfo.Team;
 
-            TotalHero = teamInfo.Heros.Count;
+            TotalHero = teamInfo.Heros.Where(x => x != null).Count();
 
 
             List<string> preload = new List<string>();
@@ -156,6 +156,10 @@ namespace Game
 
             //spawn next hero
             CurrentHeroIndex++;
+            while (CurrentHeroIndex < teamInfo.Heros.Count && teamInfo.Heros[CurrentHeroIndex] == null)
+            {
+                CurrentHeroIndex++;
+            }
             Hero h = com as Hero;
             int index = h.index;
             bool hasMore = false;
