@@ -345,7 +345,7 @@ namespace Game
                                   attackRadius + attackTarget.characterHealth.skinRadius - 0.1f;
                 bool raycastIn = !Physics.Raycast(transform.position,
                     attackTarget.transform.position - transform.position,
-                    100, LayerManager.ins.wall | LayerManager.ins.door);
+                    Vector3.Distance(transform.position, attackTarget.transform.position), LayerManager.ins.wall | LayerManager.ins.door);
                  return distanceIn && raycastIn;
             }
 
