@@ -8,6 +8,14 @@ namespace UI
     {
         public GameObject redPoint;
         private HeroInfo info = null;
+        private void OnEnable()
+        {
+            if (info != null)
+            {
+                info.Rank.NotifyMark.OnChange -= IsRedPointShow;
+                info.Rank.NotifyMark.OnChange += IsRedPointShow;
+            }
+        }
         private void OnDisable()
         {
             if (info != null)
