@@ -124,6 +124,10 @@ namespace UI
                     }
 
                     goToButton.gameObject.SetActive(false);
+                    if (button != null)
+                    {
+                        button.IsEnable = true;
+                    }
                     break;
                 case TaskState.Rewarded: // 已领取奖励
                     if (labProgress != null)
@@ -143,6 +147,10 @@ namespace UI
                     }
 
                     goToButton.gameObject.SetActive(false);
+                    if (button != null)
+                    {
+                        button.IsEnable = true;
+                    }
                     break;
                 case TaskState.Doing: // 未完成
                     if (labProgress != null)
@@ -219,9 +227,14 @@ namespace UI
 
                     if (listReward.Count <= i)
                     {
-                        var go = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.SpecileSellIconItem.ToString()) as GameObject;
-                        CommonItemIcon item = go.GetComponent<CommonItemIcon>();
-                        listReward.Add(item);
+                        while (listReward.Count <= i)
+                        {
+                            var go = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.SpecileSellIconItem.ToString()) as GameObject;
+                            CommonItemIcon item = go.GetComponent<CommonItemIcon>();
+                            listReward.Add(item);
+                            if (listReward.Count <= i)
+                                item.gameObject.SetActive(false);
+                        }
                     }
                     else if (i == list.Count - 1)  // 删除多余
                     {
