@@ -273,11 +273,14 @@ namespace GameClient
 
 		public void LoadNoticePic(List<NoticeInfo> notices, Action onDone)
 		{
+			int lastPic = notices.FindLastIndex(n => n.Type == NoticeType.Pic);
+			if(lastPic < 0 && onDone != null)
+				onDone();
 			for(int index = 0; index < notices.Count; ++index)
 			{
 				if(notices[index].Type == NoticeType.Pic)
 				{
-					StartCoroutine(LoadImage(notices[index], index == notices.Count - 1, onDone));
+					StartCoroutine(LoadImage(notices[index], index == lastPic, onDone));
 				}
 			}
 		}
