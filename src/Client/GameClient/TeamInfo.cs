@@ -434,7 +434,7 @@ namespace GameClient
             var herosJson = new XPlugin.Data.Json.JArray();
             foreach (var hero in Heros)
             {
-                herosJson.Add(hero.ToJson());
+                herosJson.Add(hero != null ? hero.ToJson() : null);
             }
             json["Heros"] = herosJson;
             return json;
@@ -499,9 +499,9 @@ namespace GameClient
 			}
 
             Heros.Clear();
-            foreach (var id in idList.Where(id => id != null))
+            foreach (var id in idList)
             {
-                Heros.Add(Client.Me.GetMyHero(id.Value));
+                Heros.Add(id != null ? Client.Me.GetMyHero(id.Value) : null);
             }
             EnsureArrange();
             EnsureAmount();
