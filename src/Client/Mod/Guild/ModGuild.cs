@@ -120,6 +120,7 @@ namespace GameClient
             get
             {
                 return CheckOperationState(
+                    GuildOperationState.NotInGuild, null,
                     GuildOperationState.NotMyGuild, new object[] { Client.Me.Guild },
                     GuildOperationState.NeedGuildInfo, new object[] { Client.Me.Guild },
                     GuildOperationState.RequireHigherDuty, new object[] { Client.Me.Guild, GuildDuty.Elder },
