@@ -116,14 +116,14 @@ namespace GameClient
                             {
                                 if (EvilArenaInfo.BattleTeam.ComboSkill != null)
                                 {
-                                    SaveDefenceTeam(EvilArenaInfo.BattleTeam);
+                                    SendDefenceTeam(EvilArenaInfo.BattleTeam);
                                 }
                             }
                             else
                             {
                                 if (EvilArenaInfo.BattleTeam.ComboSkill == null || EvilArenaInfo.BattleTeam.ComboSkill.Data.ID != pack.Msg[1].AsInt())
                                 {
-                                    SaveDefenceTeam(EvilArenaInfo.BattleTeam);
+                                    SendDefenceTeam(EvilArenaInfo.BattleTeam);
                                 }
                             }
                         }
@@ -155,6 +155,16 @@ namespace GameClient
                         }
                     }
                 }
+            }, false);
+        }
+
+        private void SendDefenceTeam(TeamInfo team)
+        {
+            WsClient.Ins.AddPack(new PackItem()
+            {
+                M = "EvilArena",
+                A = "SetTeam",
+                P = new JArray { new JArray(team.GetIDList()), team.ComboSkill == null ? string.Empty : team.ComboSkill.Data.ID.ToString() }
             }, false);
         }
 
