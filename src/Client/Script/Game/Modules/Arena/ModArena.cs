@@ -172,12 +172,12 @@ namespace GameClient
                                 {
                                     if (this.DefenceTeam.ComboSkill != null)
                                     {
-                                        this.SaveDefenceTeam(this.DefenceTeam);
+                                        this.SendDefenceTeam(this.DefenceTeam);
                                     }
                                 }
                                 else if (this.DefenceTeam.ComboSkill == null || this.DefenceTeam.ComboSkill.Data.ID != pack.Msg[1].AsInt())
                                 {
-                                    this.SaveDefenceTeam(this.DefenceTeam);
+                                    this.SendDefenceTeam(this.DefenceTeam);
                                 }
                             }
                         }
@@ -362,6 +362,14 @@ namespace GameClient
                         team.ApplyTo(this.DefenceTeam);
                     }
                 } });
+        }
+
+        /// <summary>
+        /// 直接提交防守编队到服务器
+        /// </summary>
+        private void SendDefenceTeam(TeamInfo team)
+        {
+            WsClient.Ins.AddPack(new PackItem { M = "Arena", A = "SetTeam", P = new JArray { new JArray(team.GetIDList()), (JToken)(team.ComboSkill == null ? (int?)null : team.ComboSkill.Data.ID) } });
         }
 
         #endregion
