@@ -201,8 +201,10 @@ namespace GameClient
 				{
 					var mapID = int.Parse(pair.Name);
 					var info = this[mapID];
+					if (info == null)
+						continue;
 					info.Init(pair.AsObject());
-					if (info.Data.Chapter.CampaignType != CampaignType.Team)
+					if (info.Data.Chapter == null || info.Data.Chapter.CampaignType != CampaignType.Team)
 						TotalRank += info.ClearRank;
 				}
 			}
@@ -297,6 +299,10 @@ namespace GameClient
 						GetTeamCampaignProgress(onDone);
 						CurrentGuildChapter.isBattleOpen=true;
 
+					}
+					else if (onDone != null)
+					{
+						onDone(false);
 					}
 				}
 			}, false);
