@@ -154,6 +154,17 @@ namespace UI
                         TweenEnd(list);
                     }
                 }
+                else if (IsTweenAlphaActive)
+                {
+                    twnAlpha.SetOnFinished( () =>
+                    {
+                        twnAlpha.PlayReverse();
+                    });
+                }
+                else
+                {
+                    twnAlpha.PlayReverse();
+                }
             });
         }
     }
