@@ -33,15 +33,15 @@ namespace GameClient
             {
                 List<ItemInfo> reward = new List<ItemInfo>();
                 ItemInfo currencyReward = null;
-                int? currencyId = reader.GetValue<int>("Currency" + (i + 1) + "_ID");
+                int? currencyId = reader.GetNullable<int>("Currency" + (i + 1) + "_ID");
                 int? currencyAmount = reader.GetValue<int>("Currency" + (i + 1) + "_Amount");
                 if (currencyId != null)
                     currencyReward = new ItemInfo(currencyId.Value, currencyAmount.Value);
-                int? rewardId = reader.GetValue<int>("PrayReward1_ID");
+                int? rewardId = reader.GetNullable<int>("PrayReward1_ID");
                 int? rewardAmount = reader.GetValue<int>("PrayReward1" + (i + 1) + "_Amount");
                 if (rewardId != null)
                     reward.Add(new ItemInfo(rewardId.Value, rewardAmount.Value));
-                rewardId = reader.GetValue<int>("PrayReward2_ID");
+                rewardId = reader.GetNullable<int>("PrayReward2_ID");
                 rewardAmount = reader.GetValue<int>("PrayReward2" + (i + 1) + "_Amount");
                 if (rewardId != null)
                     reward.Add(new ItemInfo(rewardId.Value, rewardAmount.Value));
