@@ -69,6 +69,7 @@ namespace GameClient {
         public GuildOperationState BuyBossState {
             get {
                 return ModGuild.CheckOperationState(
+                    GuildOperationState.NotInGuild, null,
                     GuildOperationState.NotMyGuild, new object[] { Client.Me.Guild },
                     GuildOperationState.NeedGuildInfo, new object[] { Client.Me.Guild },
                     GuildOperationState.RequireHigherDuty, new object[] { Client.Me.Guild, GuildDuty.Elder },
@@ -77,7 +78,7 @@ namespace GameClient {
         }
         public bool CanBuyBoss {
             get {
-                if (currentField == null || currentField.IsOpening || TimeBeforeBuy > 0 || BuyBossState != GuildOperationState.OK) return false;
+                if ((currentField != null && currentField.IsOpening) || TimeBeforeBuy > 0 || BuyBossState != GuildOperationState.OK) return false;
                 return true;
             }
         }
