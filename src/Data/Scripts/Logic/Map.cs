@@ -217,7 +217,7 @@ namespace GameClient
                 Client.EventMgr.SendEvent(EventEnum.GameScene_Abort, Client.Game.Mode, _data.MapID, 0);
             }
 
-            if (LevelData.EnemyGroups[0].Team != null)
+            if (LevelData.EnemyGroups.Length > 0 && LevelData.EnemyGroups[0].Team != null)
             {
                 LevelData.EnemyGroups[0].Team.RemoveExtraEffect();
             }
