@@ -67,6 +67,11 @@ namespace UI
             }
         }
 
+        void OnDestroy()
+        {
+            shopTagList.Remove(this);
+        }
+
         public void IsRedPointShow(bool _isShow)
         {
             sprRedPoint.alpha = _isShow ? 1 : 0;
@@ -74,8 +79,19 @@ namespace UI
 
         public void SetTagData(ShopInfo _info)
         {
+            if (info != null && isActiveAndEnabled)
+            {
+                info.NotifyMark.OnChange -= IsRedPointShow;
+            }
             info = _info;
-            shopTagList.Add(this);
+            if (info != null && isActiveAndEnabled)
+            {
+                info.NotifyMark.OnChange += IsRedPointShow;
+            }
+            if (!shopTagList.Contains(this))
+            {
+                shopTagList.Add(this);
+            }
             for (int i = 0; i < labName.Length; i++)
             {
                 labName[i].text = _info.Data.Name_S;
