@@ -6,16 +6,25 @@ namespace Game
 	public class SkillAffectOverlapWhenUserDeath : SkillAffectOverlapAliveDelay 
 	{
 		bool _startTimer;
+		object _subscribedHealth;
 		void Awake () 
 		{
 			skillBase.doSkillSpawned += () => 
 			{
 				_startTimer = false;
 				timer = 0;
-				skillBase.skillInfo.user.characterHealth.doDeath += murderer => 
+				var health = skillBase.skillInfo.user.characterHealth;
+				if (!ReferenceEquals (health, _subscribedHealth))
 				{
-					_startTimer = true;
-				};
+					_subscribedHealth = health;
+					health.doDeath += murderer => 
+					{
+						if (ReferenceEquals (health, _subscribedHealth))
+						{
+							_startTimer = true;
+						}
+					};
+				}
 			};
 		}
 		
