@@ -143,7 +143,7 @@ namespace GameClient
 
         public EnemyGroup(JObject json)
         {
-            Camera = json["Camera"].AsInt();
+            Camera = json["Camera"].AsFloat();
             Enemys = json["Enemys"].AsArray().ToArray(token =>
             {
                 return new EnemyDef(token.AsObject());
