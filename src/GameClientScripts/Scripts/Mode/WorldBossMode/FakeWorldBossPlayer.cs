@@ -94,6 +94,7 @@ namespace Game
                             else
                             {
                                 Debug.LogError("汇报伤害失败"+item.ErrorMsg);
+                                DamageOnBuffer -= currentDamage;
                                 DamageOnClient +=currentDamage;
                             }
                         GameModeFakeWorldBoss.Ins.StartCoroutine(ReportDamage());
@@ -210,6 +211,7 @@ namespace Game
                         }
                         else
                         {
+                            DamageOnBuffer -= currentDamage;
                             DamageOnClient += currentDamage;
                         }
                     });
