@@ -13,6 +13,7 @@ namespace GameClient
     {
         protected JObject ScriptValue;
         protected Dictionary<string, Action<EventEnum, object[]>> EventListener = new Dictionary<string, Action<EventEnum, object[]>>();
+        private Dictionary<string, int> TriggerCount = new Dictionary<string, int>();
 
         public void RegisterTrigger(EventEnum eventType, LuaTable script)
         {
@@ -34,6 +35,9 @@ namespace GameClient
             }
 
             Client.EventMgr.AddListener(eventType, action);
+            int count;
+            this.TriggerCount.TryGetValue(key, out count);
+            this.TriggerCount[key] = count + 1;
         }
 
         public void RemoveTrigger(EventEnum eventType, LuaTable script)
@@ -44,7 +48,15 @@ namespace GameClient
             this.EventListener.TryGetValue(key, out action);
             if (action != null)
             {
-                this.EventListener.Remove(key);
+                int count;
+                this.TriggerCount.TryGetValue(key, out count);
+                if (count <= 1)
+                {
+                    this.EventListener.Remove(key);
+                    this.TriggerCount.Remove(key);
+                }
+                else
+                    this.TriggerCount[key] = count - 1;
                 Client.EventMgr.RemoveListener(eventType, action);
             }
         }
@@ -113,6 +125,7 @@ namespace GameClient
         {
             this.ScriptValue = new JObject();
             this.EventListener.Clear();
+            this.TriggerCount.Clear();
         }
     }
 }
