@@ -87,7 +87,7 @@ namespace UI
             }
             else
             {
-                if ((this.whoSkill == SkillType.Leader) && !this.skillInfo.unlocked)
+                if ((this.whoSkill == SkillType.Leader) && (this.skillInfo != null) && !this.skillInfo.unlocked)
                 {
                     DialogRootController.instance.ShowTipDialog("进阶到" + ((HeroRatingData)this.info.UnlockRating).Name + "后解锁");
                     return;
