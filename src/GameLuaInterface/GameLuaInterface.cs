@@ -401,7 +401,8 @@ namespace Game
         {
             foreach(var hero in Hero.heros)
             {
-
+                if (hero == null)
+                    continue;
                 SetArmor(hero, 0);
                 SetDodge(hero, 0);
 
