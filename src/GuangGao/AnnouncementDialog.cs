@@ -122,12 +122,15 @@ namespace UI
                     list.Add(noticeList[i]);
                 }
 
+                ActivityInfo last = info;
                 if (isEnum || info == null)
                 {
                     info = noticeList[0];
                 }
                 scrollContent.setData(list, isEnum);
-                ShowContent(info);
+                ActivityInfo show = info;
+                info = last;
+                ShowContent(show);
             }
             else
             {
