@@ -31,6 +31,10 @@ namespace UI
             else
             {
                 ArtifactIntensifier intensifier = this.CreateIntensifier();
+                if (intensifier == null)
+                {
+                    return;
+                }
                 if (intensifier.TotalGold > (int) Client.Me.Gold.Amount)
                 {
                     UIInfo.ShowNoGoldTip("金币不足，是否使用炼金术？");
@@ -123,7 +127,7 @@ namespace UI
                         break;
                 }
             }
-            return intensifier;
+            return (state == ArtifactIntensifyState.OK) ? intensifier : null;
         }
 
         private void DoIntensifier(ArtifactIntensifier intensifier)
