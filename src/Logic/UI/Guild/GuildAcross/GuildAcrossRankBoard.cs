@@ -64,10 +64,11 @@ namespace UI
         }
         private void SetGuildList(List<GuildAcrossLeaderInfo> guilds)
         {
-            if (guilds == null || guilds.Count == 0) return;
+            txtGuildRank.text = "无";
+            txtGuildScore.text = "无";
             List<object> list = new List<object>();
 
-            for (int i = 0; i < guilds.Count; i++)
+            for (int i = 0; guilds != null && i < guilds.Count; i++)
             {
                 list.Add(guilds[i]);
                 if (guilds[i].IsMyGuild)
@@ -80,10 +81,10 @@ namespace UI
         }
         private void SetPlayerList(List<IPlayerLeader> players)
         {
-            if (players == null || players.Count == 0) return;
+            txtMyRank.text = "无";
             List<object> list = new List<object>();
           
-            for (int i = 0; i < players.Count; i++)
+            for (int i = 0; players != null && i < players.Count; i++)
             {
                 list.Add(players[i]);
                 if (players[i].Player.IsMe)
