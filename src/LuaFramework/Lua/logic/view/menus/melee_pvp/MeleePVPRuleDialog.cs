@@ -45,7 +45,7 @@ namespace UI
                 }
                 else
                 {
-                    labTip.text += hihgerR.Ranking.ToString() + "至第" + nowR.Ranking.ToString();
+                    labTip.text += (hihgerR.Ranking + 1).ToString() + "至第" + nowR.Ranking.ToString();
                 }
                 labTip.text += "名），可领奖励为：";
 
