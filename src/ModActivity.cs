@@ -325,6 +325,14 @@ namespace GameClient
         {
             NormalNotifyMark = new NotifyMark();
             NoticeNotifyMark = new NotifyMark();
+            foreach (var actInfo in activityDict.Values)
+            {
+                var luaInst = actInfo.GetLuaComponent();
+                if (luaInst != null)
+                {
+                    GameObject.Destroy(luaInst);
+                }
+            }
             activityDict.Clear();
             needShow = false;
         }
