@@ -50,7 +50,14 @@ namespace GameClient
 
         public int TotalAmount
         {
-            get { return NowAmount + FusedAmount; }
+            get
+            {
+                if (FusedAmount < 0)
+                {
+                    GetQuickFuseState();
+                }
+                return NowAmount + FusedAmount;
+            }
         }
 
         /// <summary>
