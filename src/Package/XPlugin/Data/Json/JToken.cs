@@ -276,7 +276,7 @@ namespace XPlugin.Data.Json
             // 其他类型按其字符串表示（防作弊值等）
             IConvertible conv = value as IConvertible;
             if (conv != null)
-                return new JValue(value);
+                return new JValue(conv.ToString(CultureInfo.InvariantCulture));
             return new JValue(value.ToString());
         }
 
