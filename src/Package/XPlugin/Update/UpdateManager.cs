@@ -176,8 +176,11 @@ namespace XPlugin.Update
                 string error = null;
                 try
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(PatchDir + patch.Name));
-                    File.WriteAllBytes(PatchDir + patch.Name, task.Result);
+                    string path = Path.GetFullPath(PatchDir + patch.Name);
+                    if (!path.StartsWith(Path.GetFullPath(PatchDir), StringComparison.Ordinal))
+                        throw new IOException("Invalid patch name: " + patch.Name);
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    File.WriteAllBytes(path, task.Result);
                 }
                 catch (Exception e)
                 {
