@@ -146,7 +146,7 @@ namespace UI
                         this.tweAlpha.from = 0f;
                         this.tweAlpha.to = 1f;
                         this.tweAlpha.duration = 0.3f;
-                        if (closeClass == UIAnimationClass.Alpha)
+                        if (openClass == UIAnimationClass.Alpha || closeClass == UIAnimationClass.Alpha)
                         {
                             onAlphaFinish = new EventDelegate.Callback(OnFinished);
                         }
