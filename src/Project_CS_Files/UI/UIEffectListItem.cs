@@ -86,6 +86,13 @@ namespace UI
             {
                 this.butScale.enabled = false;
             }
+            if (this.isPlaying)
+            {
+                this.isDoneFinish = false;
+                this.isPlaying = false;
+                this.type = UIEffectListItem.UIAnimationType.None;
+                MainNGUIController.Instance.SetClick(true);
+            }
         }
 
         public bool IsPlaying
@@ -146,6 +153,7 @@ namespace UI
                         this.effTweAlpha.duration = 0.15f;
                         this.effTweAlpha.tweenGroup = 1;
 
+                        onAlphaFinish = new EventDelegate.Callback(OnFinished);
                         this.effTweAlpha.SetOnFinished(onAlphaFinish);
                     }
                 }
