@@ -88,7 +88,7 @@ namespace Game
             var maxLevelHero = teamInfo.GetHero(0);
             foreach (var hero in teamInfo.Heros)
             {
-                if (hero.Level.Level > maxLevelHero.Level.Level) maxLevelHero = hero;
+                if (hero != null && (maxLevelHero == null || hero.Level.Level > maxLevelHero.Level.Level)) maxLevelHero = hero;
             }
             jArray.Add(maxLevelHero.Data.ID);
             WsClient.Ins.AddPack(new PackItem()
@@ -271,7 +271,7 @@ namespace Game
         //游戏结束的时候
         public override void OnCloseGame()
         {
-            if (MinePlayer.state == FakeWorldBossPlayer.State.Playing || MinePlayer.state == FakeWorldBossPlayer.State.WaitHeroCD)
+            if (MinePlayer != null && (MinePlayer.state == FakeWorldBossPlayer.State.Playing || MinePlayer.state == FakeWorldBossPlayer.State.WaitHeroCD))
             {
                 if (!gameManager.gameIsOver)
                 {
@@ -298,15 +298,18 @@ namespace Game
             }
             WsClient.Ins.RemoveRPC(ModeName + ".OnPlayerEnter");
             WsClient.Ins.RemoveRPC(ModeName + ".OnPlayerLeave");
-            MinePlayer.OnGameOver();
+            if (MinePlayer != null) MinePlayer.OnGameOver();
         }
 
         //游戏结束的时候
         public override void GameTimeUp()
         {
-            long damage = MinePlayer.DamageOnClient;
-            MinePlayer.DamageOnClient -= damage;
-            MinePlayer.DamageOnBuffer += damage;
+            long damage = MinePlayer != null ? MinePlayer.DamageOnClient : 0;
+            if (MinePlayer != null)
+            {
+                MinePlayer.DamageOnClient -= damage;
+                MinePlayer.DamageOnBuffer += damage;
+            }
             UnityEngine.Debug.Log("current damage" + damage);
             worldBossInfo.BattleOver(damage, (b)=> { Debug.Log("battle over"); });
             var jArray = new JArray();
