@@ -600,10 +600,10 @@ namespace GameClient
 
 						// 派发帮贡之后操作
 						Client.EventMgr.SendEvent(EventEnum.Guild_Donate, new System.Object[1] { Index });
-
-						if (onDone != null)
-							onDone(state, result);
 					}
+
+					if (onDone != null)
+						onDone(pack.Success ? GuildOperationState.Success : GuildOperationState.NetError, result);
 				}
 			});
 		}
