@@ -6,13 +6,17 @@ namespace UI
     public class TurntableButton : MonoBehaviour
     {
         #region 界面表现
-        private void OnEnable()
+        private void Awake()
         {
             MainNGUIController.Instance.OnBack += OnBack;
+        }
+
+        private void OnEnable()
+        {
             this.SetActive();
         }
 
-        private void OnDisable()
+        private void OnDestroy()
         {
             MainNGUIController.Instance.OnBack -= OnBack;
         }
