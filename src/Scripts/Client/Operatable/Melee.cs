@@ -131,11 +131,11 @@ namespace GameClient
                         {
                             Client.Melee.DeadHeroIDs = pack.Msg[1].AsArray();
                         }
+                    }
 
-                        if (onDone != null)
-                        {
-                            onDone(pack.Success, isValid);
-                        }
+                    if (onDone != null)
+                    {
+                        onDone(pack.Success, isValid);
                     }
                 }
             }, false);
@@ -180,6 +180,7 @@ namespace GameClient
 
                         FakeMeleePlayer mine = new FakeMeleePlayer(null);
                         JArray ja = pack.Msg[0].AsArray();
+                        Robots.Clear();
                         foreach (JToken jt in ja)
                         {
                             FakeMeleePlayer fp = new FakeMeleePlayer(jt.AsObject());
