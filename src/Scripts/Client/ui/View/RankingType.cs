@@ -52,6 +52,10 @@ namespace UI
         {
             typeList.Add(this);
         }
+        void OnDestroy()
+        {
+            typeList.Remove(this);
+        }
         void OnEnable()
         {
             IsSelected = UIInfo.ShowUIRankingType == type;
