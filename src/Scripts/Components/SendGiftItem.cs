@@ -13,6 +13,7 @@ namespace UI
 
         public override void OnSetItemData(int index, object obj)
         {
+            SendGiftDialog.instance.Check -= new Action<SendGiftItem>(this.Check);
             SendGiftDialog.instance.Check += new Action<SendGiftItem>(this.Check);
             base.OnSetItemData(index, obj);
             if ((object)this.data != (GameClient.ItemData) obj)
