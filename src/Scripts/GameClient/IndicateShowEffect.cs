@@ -39,6 +39,7 @@ namespace Game
 				GameObjectUtility.LoadAndIns("IndicatorShowUp");
 			}
 			ins.transform.position = EnemyIndicator.Ins.transform.position;
+			ins.gameObject.SetActive(true);
 		}
 		
 		public static void Hide()
