@@ -65,6 +65,7 @@ namespace Game
                 var hits = Physics.RaycastAll(ray, 1000.0f, LayerManager.ins.t4m | LayerManager.ins.enemySelect);
                 if (hits != null && hits.Length > 0)
                 {
+                    System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
                     foreach (RaycastHit hit in hits)
                     {
                         if ((1 << hit.collider.gameObject.layer) == LayerManager.ins.enemySelect)
