@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace UI
@@ -16,6 +17,8 @@ namespace UI
 
         private UIWidget widParent;
 
+        private List<GameObject> effectList = new List<GameObject>();
+
         private bool isInit = false;
 
         public virtual void Start()
@@ -30,6 +33,7 @@ namespace UI
                 foreach (var one in effectPos)
                 {
                     goEffect = GameObject.Instantiate(prefab) as GameObject;
+                    effectList.Add(goEffect);
                     goEffect.transform.SetParent(parent);
                     goEffect.transform.localScale = Vector3.one;
                     goEffect.transform.localPosition = one.localPosition;
@@ -46,20 +50,20 @@ namespace UI
         {
             if (widParent != null)
             {
-                if (widParent.finalAlpha == 0)
+                bool show = widParent.finalAlpha != 0;
+                foreach (var one in effectList)
                 {
-                    if (goEffect.activeSelf == true)
-                    {
-                        goEffect.SetActive(false);
-                    }
+                    SetEffectActive(one, show);
                 }
-                else
-                {
-                    if (goEffect.activeSelf == false)
-                    {
-                        goEffect.SetActive(true);
-                    }
-                }
+                SetEffectActive(goEffect, show);
+            }
+        }
+
+        private void SetEffectActive(GameObject go, bool active)
+        {
+            if (go.activeSelf != active)
+            {
+                go.SetActive(active);
             }
         }
     }
