@@ -10,9 +10,13 @@ namespace UI
         public ParticleSystem par;
 
         float initSize = 1f;
-        void Start()
+        void Awake()
         {
             initSize = par.startSize;
+        }
+
+        void Start()
+        {
             OnEnable();
         }
 
