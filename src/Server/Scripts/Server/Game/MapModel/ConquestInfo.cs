@@ -142,6 +142,11 @@ namespace GameClient
                 M = "Conquest",
                 A = "GetReward",
                 P = new JArray { Data.MapID },
+                OnDone = success =>
+                {
+                    if (!success && onDone != null)
+                        onDone(false, null);
+                },
                 CallBack = pack =>
                 {
                     if (pack.Success)
