@@ -19,6 +19,12 @@ namespace Game
             };
         }
 
+        private void OnEnable()
+        {
+            _startTimer = false;
+            timer = 0;
+        }
+
         private void Update()
         {
             if (_startTimer)
