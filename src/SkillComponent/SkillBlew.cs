@@ -1,5 +1,6 @@
 using UnityEngine;
 using HeavyDutyInspector;
+using System.Collections.Generic;
 
 namespace Game
 {
@@ -7,14 +8,21 @@ namespace Game
     {
         public SkillBase subSkill;
 
+        private Dictionary<CharacterHealth, SkillInfo> users = new Dictionary<CharacterHealth, SkillInfo>();
+
         private void Awake()
         {
             skillBase.doSkillSpawned += () =>
             {
-                skillBase.skillInfo.user.characterHealth.doDeath += (murderer) =>
+                CharacterHealth health = skillBase.skillInfo.user.characterHealth;
+                if (!users.ContainsKey(health))
                 {
-                    SkillBase.SpawnSkill(subSkill, skillBase.skillInfo, true);
-                };
+                    health.doDeath += (murderer) =>
+                    {
+                        SkillBase.SpawnSkill(subSkill, users[health], true);
+                    };
+                }
+                users[health] = skillBase.skillInfo;
             };
         }
     }
