@@ -297,7 +297,7 @@ public class AudioController : MonoBehaviour
         }
         else
         {
-            if (IsAudioOn && !musicBG.isPlaying)
+            if (IsMusicOn && !musicBG.isPlaying)
             {
                 musicBG.Play();
             }
