@@ -195,6 +195,10 @@ namespace GameClient
 																											onDone(pack.Success, mineInfos);
 																										}
 																									}
+																									else if (onDone != null)
+																									{
+																										onDone(p.Success, mineInfos);
+																									}
 																								}
 																				}, false);
 													}
@@ -324,6 +328,10 @@ namespace GameClient
 													{
 														onDone(pack.Success, logs);
 													}
+												}
+												else if (onDone != null)
+												{
+													onDone(pack.Success, null);
 												}
 											}
 							};
