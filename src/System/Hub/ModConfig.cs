@@ -61,6 +61,7 @@ namespace GameClient
             IsThirdLogin = json["IsThirdLogin"].OptBool();
             IgnoreUpdate = json["IgnoreUpdate"].OptBool();
             IsTVMode = json["IsTVMode"].OptBool();
+            IsInReview = json["IsInReview"].OptBool();
             IsOrderEnable = json["IsOrderEnable"].OptBool();
             UpdateURL = Url(json, "UpdateURL");
             LoginURL = Url(json, "LoginURL");
