@@ -90,7 +90,7 @@ namespace UI
                 nowIntLv = (int) level.Level;
                 nowLvMaxExp = level.NowLevelMaxExp;
                 progress.value = (float) level.NowLevelExp/level.NowLevelMaxExp;
-                if (nowLv == targetIntLv)
+                if (nowLv == targetLv)
                 {
                     if (level.NextLevelData == null)
                     {
