@@ -182,6 +182,10 @@ namespace UI
             {
                 btnSetTeam.IsEnable = false;
             }
+            else
+            {
+                btnSetTeam.IsEnable = true;
+            }
         }
 
         private void UpdateRemain()
