@@ -92,12 +92,16 @@ namespace GameClient
                             if (b)
                             {
                                 CanSyncInfo = true;
-                                if (onDone != null)
-                                {
-                                    onDone.Invoke(b);
-                                }
+                            }
+                            if (onDone != null)
+                            {
+                                onDone.Invoke(b);
                             }
                         });
+                    }
+                    else if (onDone != null)
+                    {
+                        onDone.Invoke(false);
                     }
                 });
             }
@@ -164,7 +168,7 @@ namespace GameClient
         {
             if (CanSyncInfo)
             {
-                SendSyncInfoPack(null);
+                SendSyncInfoPack(onDone);
             }
         }
 
