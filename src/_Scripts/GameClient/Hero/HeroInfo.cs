@@ -245,7 +245,7 @@ namespace GameClient
         {
             get
             {
-                return Client.Melee.IsHeroAlive(Data.ID);
+                return !Client.Melee.IsHeroAlive(Data.ID);
             }
         }
 
