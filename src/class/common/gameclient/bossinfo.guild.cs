@@ -257,7 +257,7 @@ namespace GameClient
 			_data = Client.GuildBoss.GetBoss(json["BossID"].AsInt());
 			OpenTime = json["StartTime"].AsLong();
 			CloseTime = json["EndTime"].AsLong();
-			TotalDamage = json["TotalDamage"].AsInt();
+			TotalDamage = json["TotalDamage"].AsLong();
 		}
 		/// <summary>服务端发来伤血量</summary>
 		public override void OnDamageChange(JArray args)
