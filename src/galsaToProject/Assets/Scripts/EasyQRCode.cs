@@ -8,6 +8,11 @@ public class EasyQRCode : MonoBehaviour {
 	public Color darkColor=Color.black; // QRCode深色部分的顏色
 	public Color lightColor=Color.white; // QRCode淺色部分的顏色
 	
+	void Start()
+	{
+		StartCoroutine(ShowQRCode());
+	}
+	
 	private IEnumerator ShowQRCode()
 	{
 		// yield return 0會等待一桢
