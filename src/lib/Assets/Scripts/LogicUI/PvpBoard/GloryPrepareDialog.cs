@@ -55,6 +55,7 @@ namespace UI
         public void OnDisable()
         {
             time = 1f;
+            IsLoaded = false;
         }
 
         private static void StartGame2(bool ret)
