@@ -458,25 +458,28 @@ namespace UI
 
             if (!hasShowSignIn && Client.SignIn.CanSignIn)
             {
-                Client.SignIn.NotifyMark.OnChange += (sRet) =>
-                {
-                    if (sRet)
-                    {
-                        if (Client.SignIn.SignInList != null 
-                        && MainNGUIController.Instance.CurrentMenuType == MenuType.Main
-                        && MainNGUIController.Instance.CurrentDialogType == DialogType.None)
-						{
-							DialogRootController.instance.ShowDialog(DialogType.SignIn);
-						}
-						else
-						{
-							DialogRootController.instance.ShowTipDialog("本月签到正在生成中，请稍后再来签到。");
-						}
-                    }
-
-                    hasShowSignIn = sRet;
-                };
+                Client.SignIn.NotifyMark.OnChange -= OnSignInMarkChange;
+                Client.SignIn.NotifyMark.OnChange += OnSignInMarkChange;
             }
+        }
+
+        private void OnSignInMarkChange(bool sRet)
+        {
+            if (sRet)
+            {
+                if (Client.SignIn.SignInList != null 
+                && MainNGUIController.Instance.CurrentMenuType == MenuType.Main
+                && MainNGUIController.Instance.CurrentDialogType == DialogType.None)
+                {
+                    DialogRootController.instance.ShowDialog(DialogType.SignIn);
+                }
+                else
+                {
+                    DialogRootController.instance.ShowTipDialog("本月签到正在生成中，请稍后再来签到。");
+                }
+            }
+
+            hasShowSignIn = sRet;
         }
     }
 }
