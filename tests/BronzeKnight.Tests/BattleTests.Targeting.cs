@@ -280,5 +280,26 @@ namespace BronzeKnight.Tests
                 Assert.InRange(marks[0].time - death, 0.49f, 0.6f);
             }
         }
+
+        [Fact]
+        public void Death_skills_a_warlock_who_cast_his_death_mark_twice_blows_up_once_when_he_falls()
+        {
+            using (var game = new Game())
+            {
+                Enemy warlock = StartWarlockLevel(game, (1001, 1));
+                Hero knight = Hero.heros[0];
+                var blows = BlowsBy(warlock);
+                var casts = Spawns(warlock, "Skill_Warlock_8");
+
+                // Skill_Warlock_8 twice, the second once the first is gone: still one corpse, one blast of 50 power
+                Cast(game, warlock, 7, knight);
+                Cast(game, warlock, 7, knight);
+                Assert.True(casts.Count >= 2, "two death marks");
+                Assert.True(game.RunUntil(() => Vector3.Distance(knight.transform.position, warlock.transform.position) < 5f, 20), "the knight by the warlock");
+                warlock.characterHealth.Damage(warlock.characterHealth.HPMax, false, false, knight, true);
+                float death = Time.time;
+                Assert.Single(blows, b => b.time == death && Is(b.damage, warlock, 50f, knight));
+            }
+        }
     }
 }
