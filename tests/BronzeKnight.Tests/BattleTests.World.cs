@@ -189,8 +189,8 @@ namespace BronzeKnight.Tests
         /// A battle script as the game's update puts it in the save folder: the snowy pass turned into a lesson. The level
         /// starts in tutorial mode; when the heroes meet the first guard the enemies are held, the screen darkens, a frost
         /// guard joins the heroes, a marker flashes where to tap, the indicator points at the enemy and a guide ring waits
-        /// for a tap; the tap lights the screen again and puts a trigger at the hero: a hero in it frees the enemies, and the
-        /// ring comes back for the confirm key.
+        /// for a tap; the tap lights the screen again and puts a trigger at the hero: a hero in it frees the enemies, the
+        /// indicator shows up again and the ring comes back for the confirm key.
         /// </summary>
         private static void InstallSnowLesson(string save)
         {
@@ -228,6 +228,7 @@ namespace BronzeKnight.Tests
                 "            Game.TutorialTrigger.Hide()\n" +
                 "            Game.TutorialTrigger.ins.action = nil\n" +
                 "            Game.GameLuaInterface.UnHoldAllEnemies()\n" +
+                "            Game.IndicateShowEffect.Show()\n" +
                 "            Game.GuideRing.ShowGuideRing(V(h.x, 0, h.z), function()\n" +
                 "                self.Confirmed = true\n" +
                 "                Game.GuideRing.HideGuideRing()\n" +
@@ -272,7 +273,7 @@ namespace BronzeKnight.Tests
                 Assert.True(IndicateShowEffect.ins.transform.position.x > met.x, "toward the guard");
                 Assert.True(game.RunUntil(() => !IndicateShowEffect.ins.gameObject.activeSelf, 5), "the indicator fades");
 
-                // the tap on the ring: the screen lights up, a trigger stands where the knight is: he is in it, the enemies are free
+                // the tap on the ring: the screen lights up, a trigger stands where the knight is: he is in it, the enemies are free, the indicator shows up again
                 var hurts = HurtsBy(ally, guard);
                 Tap(game, ring);
                 Assert.True(lesson.Get<bool>("RingTapped"));
@@ -280,6 +281,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => lesson.Get<bool>("Reached"), 2), "the knight in the trigger");
                 Assert.False(TutorialTrigger.ins.gameObject.activeSelf);
                 Assert.False(guard.characterState.isHoldState);
+                Assert.True(IndicateShowEffect.ins.gameObject.activeSelf);
 
                 // the ring again, at the knight: the confirm key (a pad's, or the keyboard's) answers it too
                 Assert.True(GuideRing.ins.gameObject.activeSelf);
