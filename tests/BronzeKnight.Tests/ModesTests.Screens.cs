@@ -72,7 +72,7 @@ namespace BronzeKnight.Tests
 
                 Launcher.Press(Arena + "/RuleButton");
                 Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.ArenaRule));
-                Assert.Equal("你的竞技场排名是8名，保持当前的排名（第3至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
+                Assert.Equal("你的竞技场排名是8名，保持当前的排名（第4至第10名），可领奖励为：", game.Text(Rule + "/Tip"));
                 Assert.Equal("6", game.Text(Rule + "/Best/Ranking"));
                 Assert.True(Launcher.IsShown(Rule + "/NowReward/Item2"));
                 Assert.False(Launcher.IsShown(Rule + "/NowReward/Item3"));

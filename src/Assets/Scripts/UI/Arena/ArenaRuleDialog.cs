@@ -45,7 +45,7 @@ namespace UI
                 }
                 else
                 {
-                    labTip.text += _upReward.Ranking + "至第" + _nowReward.Ranking ;
+                    labTip.text += (_upReward.Ranking + 1) + "至第" + _nowReward.Ranking ;
                 }
 
                 labTip.text += "名），可领奖励为：";
