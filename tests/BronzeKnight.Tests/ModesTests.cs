@@ -989,6 +989,11 @@ namespace BronzeKnight.Tests
                     Assert.Equal(100, (int)Player(game)["Bag"]["4"]);
                     Assert.Equal(12000, (int)Player(game)["Bag"]["1"]);
                 }
+                // the team the brawl was fought with stands on the field's team board again
+                Game.Back("MeleePVPRewardDialog");
+                Launcher.Press(Melee + "/Fields/List/0/Enter");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/MeleePVPTeamBoard/Right/List/MeleePVPTeamListItem")), "saved team");
+                Assert.Equal(1001, PVPTeamBoard.instance.rightList[0].Data.ID);
             }
         }
     
