@@ -278,6 +278,27 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Arena_defence_team_of_the_combo_heroes_gets_their_combo_skill_saved()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    Player(game)["Hero"]["1003"] = Player(game)["Hero"]["1002"].DeepClone();
+                    Player(game)["Hero"]["1003"]["ID"] = 1003;
+                    Player(game)["Arena"] = JsonNode.Parse("{\"Team\": [1001, 1002, 1003]}");
+                }
+                game.EnterGame();
+                OpenArena(game);
+                Assert.True(game.RunUntil(() =>
+                {
+                    lock (game.Server.State.Sync)
+                        return (int?)Player(game)["Arena"]["ComboSkill"] == 1;
+                }, 5));
+            }
+        }
+
         private const string Conquest = "UI/Menu/ConquestBoard";
 
         [Fact]
