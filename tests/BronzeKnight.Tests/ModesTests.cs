@@ -494,6 +494,33 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Mine_defence_team_keeps_the_empty_place_between_its_heroes()
+        {
+            using (var game = new Game())
+            {
+                long start = GameServer.ServerState.Now - 3600;
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Mines"]["111"] = JsonNode.Parse("{\"Level\": 1, \"Player\": {\"ID\": \"10001\", \"AvatarID\": 1, \"Nickname\": \"测试玩家\", \"Level\": 1}, \"StartTime\": " + start + ", \"EndTime\": " + (start + 7200) + "}");
+                    Player(game)["Mine"] = JsonNode.Parse("{\"ID\": 111, \"Team\": [1001, null, 1002]}");
+                }
+                game.EnterGame();
+                Game.Tap("Mine");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Mine) && game.Text(Mine + "/My/Name") == "铁矿"));
+                Launcher.Press(Mine + "/My");
+                const string Info = "UI/Dialog/Panel0/MineInfoDialog";
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Info) && game.Text(Info + "/Owner/Name") != ""));
+                Launcher.Press(Info + "/RightButton");
+
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Menu/FightPrepareBoard/Heros/List/1001")));
+                Launcher.Press("UI/Menu/FightPrepareBoard/SaveButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Tip) && game.Text(Tip + "/Text") == "设置成功"));
+                lock (game.Server.State.Sync)
+                    Assert.Equal("[1001,null,1002]", Player(game)["Mine"]["Team"].ToJsonString());
+            }
+        }
+
         private const string Tip = "UI/Load/TextTip";
 
         private static void KillEnemies()
