@@ -79,7 +79,7 @@ namespace GameClient
             }
             //大招数据
             JObject combo = json["ComboSkill"].GetObject();
-            if (combo != null)
+            if (combo != null && Team != null)
             {
                 Team.LoadComboSkill(combo);
             }
