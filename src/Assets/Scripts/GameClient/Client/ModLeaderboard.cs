@@ -179,9 +179,9 @@ namespace GameClient
                         victoryDamage = pack.Msg[1].AsLong();
                         if (bossInfo != null)
                         {
-                            bossInfo.TotalDamage = pack.Msg[2].AsInt();
+                            bossInfo.TotalDamage = pack.Msg[2].AsLong();
                             //WS伤害值GetWorldBossLeaderBoard发生改变
-                            bossInfo.MyDamage = pack.Msg[3].AsInt();
+                            bossInfo.MyDamage = pack.Msg[3].AsLong();
                             Debug.LogError("WS伤害值GetWorldBossLeaderBoard发生改变：" + bossInfo.MyDamage);
                             bossInfo.Ranking = pack.Msg[4].AsInt();
                         }
