@@ -30,13 +30,13 @@ namespace GameClient {
     public class WorldBossLeaderInfo : PlayerInfo, IPlayerLeader
     {
 		public int Ranking;
-        public int TotalDamage;
+        public long TotalDamage;
 
         public override void InitInfo(JObject json)
         {
             base.InitInfo(json);
             Ranking = json["Ranking"].AsInt();
-            TotalDamage = json["TotalDamage"].AsInt();
+            TotalDamage = json["TotalDamage"].AsLong();
         }
 
 		public PlayerInfo Player
