@@ -20,6 +20,7 @@ namespace UI
         /// <param name="obj">传入的数据</param>
         public override void OnSetItemData(int index, object obj)
         {
+            SendGiftDialog.instance.CheckArtifact -= new Action<SendArtifactItem>(this.Check);
             SendGiftDialog.instance.CheckArtifact += new Action<SendArtifactItem>(this.Check);
             base.OnSetItemData(index, obj);                           //执行基类处理
             if ((object)this.info != obj)                            //如果存储数据不是传入数据
