@@ -74,6 +74,11 @@ namespace BronzeKnight.Tests
                 Transform players = game.Find(WarRank + "/Rank/Players/List").transform;
                 Assert.True(game.RunUntil(() => players.childCount == 2));
                 Assert.Equal("测试玩家", RowText(players.GetChild(1), "Name"));
+
+                // the first round, which the player did not fight: no rank of his there
+                Launcher.Press(WarRank + "/InitFight");
+                Assert.True(game.RunUntil(() => game.Find(WarRank + "/Rank/Guilds/List").transform.childCount == 3), "first round");
+                Assert.Equal("无", game.Text(WarRank + "/MyRank"));
                 lock (game.Server.State.Sync)
                 {
                     Assert.Equal("[20,15]", game.Server.State.Root["GuildAcrossGuilds"][1]["Scores"].ToJsonString());
