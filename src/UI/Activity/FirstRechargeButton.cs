@@ -10,9 +10,16 @@ namespace UI
 
         private GameClient.ActivityInfo info;
 
-        private void OnEnable()
+        private void Awake()
         {
             MainNGUIController.Instance.OnBack += OnBack;
+        }
+        private void OnDestroy()
+        {
+            MainNGUIController.Instance.OnBack -= OnBack;
+        }
+        private void OnEnable()
+        {
             SetData();
             if (info != null)
             {
@@ -21,7 +28,6 @@ namespace UI
         }
         private void OnDisable()
         {
-            MainNGUIController.Instance.OnBack -= OnBack;
             if (info != null)
             {
                 info.NotifyMark.OnChange -= SetRedPoint;
