@@ -10,13 +10,17 @@ namespace UI
 
 		#region In Out Function
 
-		void OnEnable()
+		void Awake()
 		{
 			MainNGUIController.Instance.OnBack += OnBack;
+		}
+
+		void OnEnable()
+		{
 			SetData();
 		}
 
-		void OnDisable()
+		void OnDestroy()
 		{
 			MainNGUIController.Instance.OnBack -= OnBack;	
 		}
