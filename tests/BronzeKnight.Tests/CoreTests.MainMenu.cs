@@ -100,6 +100,38 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Activity_icons_hidden_on_entering_show_on_the_way_back_once_their_activities_begin()
+        {
+            using (var game = new Game())
+            {
+                long later = GameServer.ServerState.Now + 3600;
+                lock (game.Server.State.Sync)
+                {
+                    game.Server.State.Root["Turntable"]["StartTime"] = later;
+                    game.Server.State.Root["Turntable"]["EndTime"] = later + 86400;
+                    game.Server.State.Root["Carnival"] = JsonNode.Parse("{\"ID\": 1, \"Version\": 1, \"ShowTimeBegin\": " + later + ", \"ShowTimeEnd\": 0, \"Title\": \"开服狂欢\", \"StartTime\": " + later
+                        + ", \"EndTime\": " + (later + 86400) + ", \"Detail\": \"\", \"Reward\": [2, 500], \"TaskGoal\": 1, \"Days\": [{\"Day\": 1, \"Name\": \"第一天\", \"StartTime\": " + later
+                        + ", \"Activities\": []}]}");
+                    game.Server.State.Root["LimitHero"] = JsonNode.Parse("{\"ID\": 1, \"Version\": 1, \"ShowTimeBegin\": " + later + ", \"ShowTimeEnd\": 0, \"StartTime\": " + later
+                        + ", \"EndTime\": 0, \"OnceCost\": 100, \"TenCost\": 900, \"RankReward\": [], \"Rewards\": [], \"Pool\": [[11003, 5]], \"CallScore\": 10, \"PictureURL\": \""
+                        + game.Server.Url + "/pic/notice.png\"}");
+                    game.Server.State.Root["Activities"].AsArray().Add(JsonNode.Parse(
+                        "{\"ID\": 105, \"Index\": 5, \"Type\": 5, \"Version\": 1, \"ShowTimeBegin\": " + later + ", \"ShowTimeEnd\": 0, \"Title\": \"扫码下载\", \"IconID\": 201, " +
+                        "\"StartTime\": 0, \"EndTime\": 0, \"Detail\": \"扫码下载完整版\", \"DownloadURL\": \"https://bk.example/apk\", \"Task\": {\"5001\": {\"ID\": 5001, " +
+                        "\"Name\": \"扫码下载\", \"Description\": \"\", \"Icon\": 201, \"TaskType\": \"NotOpen\", \"TaskParam\": \"\", \"TaskGoal\": 1, \"Reward\": [[2, 50]]}}}"));
+                }
+                game.EnterGame();
+                string[] icons = { "Turntable", "Carnival", "LimitHero", "ScanCode" };
+                Assert.DoesNotContain(icons, icon => Launcher.IsShown(Icons + icon));
+
+                // an hour and more later they have begun: back on the main menu, their icons show
+                Client.System.TimeOffset += 7200;
+                PressOpens(game, Icons + "Announcement", DialogType.Announcement);
+                Assert.All(icons, icon => Assert.True(Launcher.IsShown(Icons + icon), icon));
+            }
+        }
+
+        [Fact]
         public void Top_right_menu_opens_tasks_friends_chat_and_artifacts_and_folds_away()
         {
             using (var game = new Game())
