@@ -138,11 +138,16 @@ namespace UI
 
                     if (listReward.Count <= i)
                     {
-                        GameObject go = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.AnnounceIconItem.ToString());
-                        item = go.GetComponent<CommonItemIcon>();
-                        go.name = info.Data.ID.ToString();
+                        while (listReward.Count <= i)
+                        {
+                            GameObject go = MainNGUIController.Instance.LoadMenuAsGameObject(posReward, ListItemName.AnnounceIconItem.ToString());
+                            item = go.GetComponent<CommonItemIcon>();
+                            go.name = info.Data.ID.ToString();
 
-                        listReward.Add(item);
+                            listReward.Add(item);
+                            if (listReward.Count <= i)
+                                go.SetActive(false);
+                        }
                     }
                     else
                     {
