@@ -120,10 +120,14 @@ public class ScanCodeDialog : MonoBehaviour {
 				if (rewards [i] == null)
 					continue;
 				if (listReward.Count <= i) {
-					var itemObj = MainNGUIController.Instance.LoadMenuAsGameObject (posReward, "AnnounceIconItem", ListItemName.None);
-					itemIcon = itemObj.GetComponent<CommonItemIcon> ();
-					itemObj.name = info.Data.ID.ToString ();
-					listReward.Add (itemIcon);
+					while (listReward.Count <= i) {
+						var itemObj = MainNGUIController.Instance.LoadMenuAsGameObject (posReward, "AnnounceIconItem", ListItemName.None);
+						itemIcon = itemObj.GetComponent<CommonItemIcon> ();
+						itemObj.name = info.Data.ID.ToString ();
+						listReward.Add (itemIcon);
+						if (listReward.Count <= i)
+							itemObj.SetActive (false);
+					}
 					
 				} else if (i == (rewards.Count - 1)) {
 					for (int j = rewards.Count; j < listReward.Count; j++) {
