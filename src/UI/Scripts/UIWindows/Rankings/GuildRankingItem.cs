@@ -73,6 +73,10 @@ namespace UI
                     goHalo.SetActive(false);
                 }
                 labRanking[0].alpha = 1;
+                for (int i = 0; i < labTopThree.Length; i++)
+                {
+                    labTopThree[i].alpha = 0;
+                }
                 for (int i = 0; i < labRanking.Length; i++)
                 {
                     labRanking[i].text = data.Ranking.ToString();
