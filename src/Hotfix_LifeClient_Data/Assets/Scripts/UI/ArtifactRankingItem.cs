@@ -55,6 +55,10 @@ namespace UI
                     this.goHalo.SetActive(false);
                 }
                 this.labRanking[0].alpha = 1f;
+                for (int i = 0; i < this.labTopThree.Length; i++)
+                {
+                    this.labTopThree[i].alpha = 0f;
+                }
                 for (int i = 0; i < this.labRanking.Length; i++)
                 {
                     this.labRanking[i].text = this.data.Ranking.ToString();
