@@ -291,6 +291,12 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     MyHero(game, "1001")["Talent"] = new JsonArray(1, 1, 1);
                 OpenHero(game, "1001");
+                // the board left and the hero opened again: its red point still follows the evolving
+                Assert.True(Launcher.IsShown(Board + "/State/Conjure/RedPoint"));
+                Launcher.Press(Board + "/Back");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(HeroList + "/1001") && !Launcher.IsShown(Board)));
+                Launcher.Press(HeroList + "/1001");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Board)));
 
                 Launcher.Press(Board + "/State/Conjure");
                 Assert.True(game.RunUntil(() => Shown("NoticeDialog") != null));
@@ -298,6 +304,7 @@ namespace BronzeKnight.Tests
                 Press(Shown("NoticeDialog"), "OKButton");
 
                 Assert.True(game.RunUntil(() => Shown("RankUpDialog") != null));
+                Assert.False(Launcher.IsShown(Board + "/State/Conjure/RedPoint"));
                 Assert.True(Shown("RankUpDialog").transform.Find("After/Stars/Star1").gameObject.activeSelf);
                 Assert.Equal("2", Text(Shown("RankUpDialog"), "TalentLvAfter"));
                 lock (game.Server.State.Sync)
