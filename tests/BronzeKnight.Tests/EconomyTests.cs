@@ -990,5 +990,39 @@ namespace BronzeKnight.Tests
                 Assert.Equal(ActivityState.Started, activity.GetState());
             }
         }
+
+        [Fact]
+        public void Activity_task_row_that_showed_a_task_not_open_takes_the_claim_of_a_completed_one()
+        {
+            using (var game = new Game())
+            {
+                lock (game.Server.State.Sync)
+                {
+                    var activities = game.Server.State.Root["Activities"].AsArray();
+                    activities.Add(JsonNode.Parse(string.Format(@"{{ ""ID"": 105, ""Index"": 0, ""Type"": 0,
+                        ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""限时登录"", ""IconID"": 201, ""StartTime"": {0},
+                        ""EndTime"": 0, ""Detail"": """", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """", ""Task"": {{
+                        ""5001"": {{ ""ID"": 5001, ""Name"": ""准时上线"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""PlayerLevel"",
+                        ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[1, 100]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" }} }} }}",
+                        GameServer.ServerState.Now + 3600)));
+                    activities.Add(JsonNode.Parse(@"{ ""ID"": 108, ""Index"": 1, ""Type"": 0,
+                        ""Version"": 1, ""ShowTimeBegin"": 0, ""ShowTimeEnd"": 0, ""Title"": ""登录有礼"", ""IconID"": 201, ""StartTime"": 0,
+                        ""EndTime"": 0, ""Detail"": """", ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """", ""Task"": {
+                        ""8001"": { ""ID"": 8001, ""Name"": ""登录"", ""Description"": """", ""Icon"": 201, ""TaskType"": ""PlayerLevel"",
+                        ""TaskParam"": """", ""TaskGoal"": 1, ""Reward"": [[1, 100]], ""GotoBtnText"": """", ""GotoViewName"": """", ""GotoViewArgs"": """" } } }"));
+                }
+                game.EnterGame();
+                var dialog = OpenActivities(game, 3);
+                AnnouncementTaskItem row = null;
+                Assert.True(game.RunUntil(() => (row = dialog.GetComponentsInChildren<AnnouncementTaskItem>().FirstOrDefault(r => r.name == "5001")) != null));
+                Assert.Equal("未开启", row.labProgress.text);
+                Assert.False(row.button.IsEnable);
+
+                UICamera.Notify(dialog.scrollContent.getItemList()[1].gameObject, "OnClick", null);
+                Assert.True(game.RunUntil(() => (row = dialog.GetComponentsInChildren<AnnouncementTaskItem>().FirstOrDefault(r => r.name == "8001")) != null));
+                Assert.Equal(1f, row.sprGetRewardTag.alpha);
+                Assert.True(row.button.IsEnable);
+            }
+        }
     }
 }
