@@ -413,6 +413,10 @@ namespace BronzeKnight.Tests
                 Assert.Equal("音乐：关", Text(option, "Music/Label"));
                 Assert.False(AudioController.Instance.IsMusicOn);
                 Assert.Equal(0, PlayerPrefs.GetInt("IsMusicOn"));
+                // the app goes to the background and back with the sound on: the music stays off
+                Engine.ApplicationPause(true);
+                Engine.ApplicationPause(false);
+                Assert.False(AudioController.Instance.musicBG.isPlaying);
 
                 Press(option, "Sound");
                 Assert.Equal("音效：关", Text(option, "Sound/Label"));
