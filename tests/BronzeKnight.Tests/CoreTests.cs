@@ -1018,6 +1018,36 @@ namespace BronzeKnight.Tests
             }
         }
 
+        [Fact]
+        public void Game_server_refusing_the_login_shows_the_retry_page_and_its_OK_retries()
+        {
+            using (var game = new Game())
+            {
+                game.Login("test", "123456");
+                Assert.True(game.RunUntil(() => Launcher.IsShown(Game.StartPage) && Client.Network.NowServer != null));
+                // the game server has lost the account's session
+                System.Collections.Generic.Dictionary<string, int> tokens;
+                lock (game.Server.State.Sync)
+                {
+                    tokens = new System.Collections.Generic.Dictionary<string, int>(game.Server.State.Tokens);
+                    game.Server.State.Tokens.Clear();
+                }
+                Launcher.Press(Game.StartPage + "/StartButton");
+                Assert.True(game.RunUntil(() => Launcher.IsShown("UI/Load/RetryTip"), 20));
+                Assert.Equal("登陆游戏服务器失败！", game.Text("UI/Load/RetryTip/Text"));
+                Assert.False(Client.IsInited);
+
+                // the session is back: OK retries and enters the game
+                lock (game.Server.State.Sync)
+                {
+                    foreach (var token in tokens)
+                        game.Server.State.Tokens[token.Key] = token.Value;
+                }
+                Launcher.Press("UI/Load/RetryTip/OK");
+                Assert.True(game.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60));
+            }
+        }
+
         /// <summary>
         /// The address the press opens in the browser.
         /// </summary>
