@@ -82,6 +82,32 @@ namespace BronzeKnight.Tests
         }
 
         [Fact]
+        public void Lua_script_removing_its_triggers_of_two_events_gets_neither_again()
+        {
+            using (var game = new Game(save => InstallScript(save, "OnceEach",
+                "local Script = CS.GameClient.Client.Script\n" +
+                "local OnceEach = { Class = 'OnceEach', Count = 0 }\n" +
+                "function OnceEach:OnEvent(eventType, args)\n" +
+                "    self.Count = self.Count + 1\n" +
+                "    Script:RemoveTrigger(eventType, self)\n" +
+                "end\n" +
+                "Script:RegisterTrigger(CS.GameClient.EventEnum.UI_EnterMenu, OnceEach)\n" +
+                "Script:RegisterTrigger(CS.GameClient.EventEnum.UI_EnterDialog, OnceEach)\n" +
+                "return OnceEach\n")))
+            {
+                game.EnterGame();
+
+                Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
+                Game.Back("SignInDialog");
+                Launcher.Press("UI/Menu/MainMidTopBoard/SignIn");
+                Assert.True(game.RunUntil(() => MainNGUIController.Instance.CurrentDialogType == DialogType.SignIn));
+
+                Assert.Equal(2L, ((LuaTable)LuaApp.Ins.DoString("return require 'OnceEach'")).Get<long>("Count"));
+            }
+        }
+
+        [Fact]
         public void Script_values_are_kept_on_the_server()
         {
             using (var game = new Game(InstallMenuCounter))
