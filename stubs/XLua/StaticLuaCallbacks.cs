@@ -585,7 +585,7 @@ namespace XLua
         }
 
         // xlua.hotfix(cls, name, fn) / xlua.hotfix(cls, {name = fn, ...}): sets the class's static
-        // __HitfixN_name fields (_c__HitfixN_ctor for ".ctor") to fn as their delegate type, or clears them for nil.
+        // __HotfixN_name fields (_c__HotfixN_ctor for ".ctor") to fn as their delegate type, or clears them for nil.
         static int Hotfix(IntPtr L)
         {
             return Guard(L, (l, tr) =>
@@ -613,7 +613,7 @@ namespace XLua
         void HotfixOne(IntPtr L, Type type, string name, int fnIdx)
         {
             bool isCtor = name == ".ctor";
-            string prefix = isCtor ? "_c__Hitfix" : "__Hitfix";
+            string prefix = isCtor ? "_c__Hotfix" : "__Hotfix";
             string suffix = isCtor ? "_ctor" : "_" + name;
             bool clear = LuaAPI.lua_type(L, fnIdx) == LuaTypes.LUA_TNIL || LuaAPI.lua_type(L, fnIdx) == LuaTypes.LUA_TNONE;
             if (!clear && LuaAPI.lua_type(L, fnIdx) != LuaTypes.LUA_TFUNCTION)

@@ -13,32 +13,32 @@ namespace GameClient
         protected Dictionary<int, TrialInfo> trialList;
         protected Dictionary<int, TeamInfo> teamList;
 
-        private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        private static __Gen_Hotfix_Delegate357 __Hitfix0_GetFunc;
-        private static __Gen_Hotfix_Delegate358 __Hitfix0_GetChapter;
-        private static __Gen_Hotfix_Delegate359 __Hitfix0_GetAllChapters;
-        private static __Gen_Hotfix_Delegate360 __Hitfix0_get_Item;
-        private static __Gen_Hotfix_Delegate361 __Hitfix0_GetTeam;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_InitData;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_ResetData;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_InitInfo;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_ResetInfo;
+        private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        private static __Gen_Hotfix_Delegate357 __Hotfix0_GetFunc;
+        private static __Gen_Hotfix_Delegate358 __Hotfix0_GetChapter;
+        private static __Gen_Hotfix_Delegate359 __Hotfix0_GetAllChapters;
+        private static __Gen_Hotfix_Delegate360 __Hotfix0_get_Item;
+        private static __Gen_Hotfix_Delegate361 __Hotfix0_GetTeam;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_InitData;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_ResetData;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_InitInfo;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_ResetInfo;
 
         public ModTrial()
         {
             chapterList = new Dictionary<int, TrialChapter>();
             trialList = new Dictionary<int, TrialInfo>();
             teamList = new Dictionary<int, TeamInfo>();
-			if (_c__Hitfix0_ctor != null) {
-				_c__Hitfix0_ctor(this);
+			if (_c__Hotfix0_ctor != null) {
+				_c__Hotfix0_ctor(this);
 				return;
 			}
 		}
 
         public SystemFunc GetFunc(TrialType type)
         {
-			if (__Hitfix0_GetFunc != null) {
-				return __Hitfix0_GetFunc(this, type);
+			if (__Hotfix0_GetFunc != null) {
+				return __Hotfix0_GetFunc(this, type);
 			}
 
             return Client.FuncMgr.GetFunc("Trial." + type);
@@ -46,8 +46,8 @@ namespace GameClient
 
         public TrialChapter GetChapter(int chapterID)
         {
-			if (__Hitfix0_GetChapter != null) {
-				return __Hitfix0_GetChapter(this, chapterID);
+			if (__Hotfix0_GetChapter != null) {
+				return __Hotfix0_GetChapter(this, chapterID);
 			}
 
             TrialChapter chapter = null;
@@ -57,8 +57,8 @@ namespace GameClient
 
         public List<TrialChapter> GetAllChapters(TrialType type)
         {
-			if (__Hitfix0_GetAllChapters != null) {
-				return __Hitfix0_GetAllChapters(this, type);
+			if (__Hotfix0_GetAllChapters != null) {
+				return __Hotfix0_GetAllChapters(this, type);
 			}
 
 			var list = new List<TrialChapter>(chapterList.Values);
@@ -70,8 +70,8 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_Item != null) {
-					return __Hitfix0_get_Item(this, campaignId);
+				if (__Hotfix0_get_Item != null) {
+					return __Hotfix0_get_Item(this, campaignId);
 				}
 
                 TrialInfo info = null;
@@ -82,8 +82,8 @@ namespace GameClient
 
         public TeamInfo GetTeam(int chapterID)
         {
-			if (__Hitfix0_GetTeam != null) {
-				return __Hitfix0_GetTeam(this, chapterID);
+			if (__Hotfix0_GetTeam != null) {
+				return __Hotfix0_GetTeam(this, chapterID);
 			}
 
             TeamInfo team;
@@ -93,8 +93,8 @@ namespace GameClient
 
         public override void InitData(DbAccess db)
         {
-			if (__Hitfix0_InitData != null) {
-				__Hitfix0_InitData(this, db);
+			if (__Hotfix0_InitData != null) {
+				__Hotfix0_InitData(this, db);
 				return;
 			}
 
@@ -117,8 +117,8 @@ namespace GameClient
 
         public override void ResetData()
         {
-			if (__Hitfix0_ResetData != null) {
-				__Hitfix0_ResetData(this);
+			if (__Hotfix0_ResetData != null) {
+				__Hotfix0_ResetData(this);
 				return;
 			}
 
@@ -128,8 +128,8 @@ namespace GameClient
 
         public override void InitInfo(JObject json)
         {
-			if (__Hitfix0_InitInfo != null) {
-				__Hitfix0_InitInfo(this, json);
+			if (__Hotfix0_InitInfo != null) {
+				__Hotfix0_InitInfo(this, json);
 				return;
 			}
 
@@ -156,8 +156,8 @@ namespace GameClient
 
         public override void ResetInfo()
         {
-			if (__Hitfix0_ResetInfo != null) {
-				__Hitfix0_ResetInfo(this);
+			if (__Hotfix0_ResetInfo != null) {
+				__Hotfix0_ResetInfo(this);
 				return;
 			}
 

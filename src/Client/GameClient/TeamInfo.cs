@@ -15,46 +15,46 @@ namespace GameClient
         protected int herosLimit;
         protected bool autoArrange;
 
-        private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        private static __Gen_Hotfix_Delegate9 _c__Hitfix1_ctor;
-        private static __Gen_Hotfix_Delegate9 _c__Hitfix2_ctor;
-        private static __Gen_Hotfix_Delegate4 __Hitfix0_get_HerosLimit;
-        private static __Gen_Hotfix_Delegate5 __Hitfix0_set_HerosLimit;
-        private static __Gen_Hotfix_Delegate10 __Hitfix0_get_AutoArrange;
-        private static __Gen_Hotfix_Delegate66 __Hitfix0_set_AutoArrange;
-        private static __Gen_Hotfix_Delegate333 __Hitfix0_get_Leader;
-        private static __Gen_Hotfix_Delegate4 __Hitfix0_get_ActualCount;
-        private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TotalCount;
-        private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TotalBattlePoint;
-        private static __Gen_Hotfix_Delegate10 __Hitfix0_get_HasWorkingHero;
-        private static __Gen_Hotfix_Delegate352 __Hitfix0_GetHero;
-        private static __Gen_Hotfix_Delegate353 __Hitfix0_SetHero;
-        private static __Gen_Hotfix_Delegate354 __Hitfix1_SetHero;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_SetHeros;
-        private static __Gen_Hotfix_Delegate237 __Hitfix0_RemoveHero;
-        private static __Gen_Hotfix_Delegate355 __Hitfix0_GetIDList;
-        private static __Gen_Hotfix_Delegate312 __Hitfix0_GetHeros;
-        private static __Gen_Hotfix_Delegate237 __Hitfix0_IsInTeam;
-        private static __Gen_Hotfix_Delegate249 __Hitfix0_GetComboSkillEffectParam;
-        private static __Gen_Hotfix_Delegate11 __Hitfix0_IsSame;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_ApplyTo;
-        private static __Gen_Hotfix_Delegate31 __Hitfix0_ToJson;
-        private static __Gen_Hotfix_Delegate8 __Hitfix0_ToJsonStr;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_Reset;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_LoadHero;
-        private static __Gen_Hotfix_Delegate9 __Hitfix1_LoadHero;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_LoadComboSkill;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_FindComboSkill;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_LoadArtifact;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_MakeArtifactEffect;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_RemoveArtifactEffect;
-        private static __Gen_Hotfix_Delegate9 __Hitfix0_LoadBuff;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_MakeBuffEffect;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_RemoveBuffEffect;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_MakeExtraEffect;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_RemoveExtraEffect;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_EnsureAmount;
-        private static __Gen_Hotfix_Delegate0 __Hitfix0_EnsureArrange;
+        private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        private static __Gen_Hotfix_Delegate9 _c__Hotfix1_ctor;
+        private static __Gen_Hotfix_Delegate9 _c__Hotfix2_ctor;
+        private static __Gen_Hotfix_Delegate4 __Hotfix0_get_HerosLimit;
+        private static __Gen_Hotfix_Delegate5 __Hotfix0_set_HerosLimit;
+        private static __Gen_Hotfix_Delegate10 __Hotfix0_get_AutoArrange;
+        private static __Gen_Hotfix_Delegate66 __Hotfix0_set_AutoArrange;
+        private static __Gen_Hotfix_Delegate333 __Hotfix0_get_Leader;
+        private static __Gen_Hotfix_Delegate4 __Hotfix0_get_ActualCount;
+        private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TotalCount;
+        private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TotalBattlePoint;
+        private static __Gen_Hotfix_Delegate10 __Hotfix0_get_HasWorkingHero;
+        private static __Gen_Hotfix_Delegate352 __Hotfix0_GetHero;
+        private static __Gen_Hotfix_Delegate353 __Hotfix0_SetHero;
+        private static __Gen_Hotfix_Delegate354 __Hotfix1_SetHero;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_SetHeros;
+        private static __Gen_Hotfix_Delegate237 __Hotfix0_RemoveHero;
+        private static __Gen_Hotfix_Delegate355 __Hotfix0_GetIDList;
+        private static __Gen_Hotfix_Delegate312 __Hotfix0_GetHeros;
+        private static __Gen_Hotfix_Delegate237 __Hotfix0_IsInTeam;
+        private static __Gen_Hotfix_Delegate249 __Hotfix0_GetComboSkillEffectParam;
+        private static __Gen_Hotfix_Delegate11 __Hotfix0_IsSame;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_ApplyTo;
+        private static __Gen_Hotfix_Delegate31 __Hotfix0_ToJson;
+        private static __Gen_Hotfix_Delegate8 __Hotfix0_ToJsonStr;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_Reset;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_LoadHero;
+        private static __Gen_Hotfix_Delegate9 __Hotfix1_LoadHero;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_LoadComboSkill;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_FindComboSkill;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_LoadArtifact;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_MakeArtifactEffect;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_RemoveArtifactEffect;
+        private static __Gen_Hotfix_Delegate9 __Hotfix0_LoadBuff;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_MakeBuffEffect;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_RemoveBuffEffect;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_MakeExtraEffect;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_RemoveExtraEffect;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_EnsureAmount;
+        private static __Gen_Hotfix_Delegate0 __Hotfix0_EnsureArrange;
 
         public TeamInfo()
         {
@@ -63,8 +63,8 @@ namespace GameClient
             herosLimit = 3;
 
             Reset();
-			if (_c__Hitfix0_ctor != null) {
-				_c__Hitfix0_ctor(this);
+			if (_c__Hotfix0_ctor != null) {
+				_c__Hotfix0_ctor(this);
 				return;
 			}
 		}
@@ -80,8 +80,8 @@ namespace GameClient
             HerosLimit = json["HerosLimit"].AsInt();
             AutoArrange = json["AutoArrange"].AsBool();
             LoadHero(json["Heros"].AsArray());
-			if (_c__Hitfix1_ctor != null) {
-				_c__Hitfix1_ctor(this, json);
+			if (_c__Hotfix1_ctor != null) {
+				_c__Hotfix1_ctor(this, json);
 				return;
 			}
 		}
@@ -96,8 +96,8 @@ namespace GameClient
             ComboSkill = other.ComboSkill;
             herosLimit = other.herosLimit;
             autoArrange = other.autoArrange;
-			if (_c__Hitfix2_ctor != null) {
-				_c__Hitfix2_ctor(this, other);
+			if (_c__Hotfix2_ctor != null) {
+				_c__Hotfix2_ctor(this, other);
 				return;
 			}
 		}
@@ -110,16 +110,16 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_HerosLimit != null) {
-					return __Hitfix0_get_HerosLimit(this);
+				if (__Hotfix0_get_HerosLimit != null) {
+					return __Hotfix0_get_HerosLimit(this);
 				}
 
                 return herosLimit;
 			}
             set
             {
-				if (__Hitfix0_set_HerosLimit != null) {
-					__Hitfix0_set_HerosLimit(this, value);
+				if (__Hotfix0_set_HerosLimit != null) {
+					__Hotfix0_set_HerosLimit(this, value);
 					return;
 				}
 
@@ -135,16 +135,16 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_AutoArrange != null) {
-					return __Hitfix0_get_AutoArrange(this);
+				if (__Hotfix0_get_AutoArrange != null) {
+					return __Hotfix0_get_AutoArrange(this);
 				}
 
                 return autoArrange;
 			}
             set
             {
-				if (__Hitfix0_set_AutoArrange != null) {
-					__Hitfix0_set_AutoArrange(this, value);
+				if (__Hotfix0_set_AutoArrange != null) {
+					__Hotfix0_set_AutoArrange(this, value);
 					return;
 				}
 
@@ -160,8 +160,8 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_Leader != null) {
-					return __Hitfix0_get_Leader(this);
+				if (__Hotfix0_get_Leader != null) {
+					return __Hotfix0_get_Leader(this);
 				}
 
                 return Heros[0];
@@ -172,8 +172,8 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_ActualCount != null) {
-					return __Hitfix0_get_ActualCount(this);
+				if (__Hotfix0_get_ActualCount != null) {
+					return __Hotfix0_get_ActualCount(this);
 				}
 
                 int sum = 0;
@@ -186,8 +186,8 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_TotalCount != null) {
-					return __Hitfix0_get_TotalCount(this);
+				if (__Hotfix0_get_TotalCount != null) {
+					return __Hotfix0_get_TotalCount(this);
 				}
 
                 return Heros.Count;
@@ -198,8 +198,8 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_TotalBattlePoint != null) {
-					return __Hitfix0_get_TotalBattlePoint(this);
+				if (__Hotfix0_get_TotalBattlePoint != null) {
+					return __Hotfix0_get_TotalBattlePoint(this);
 				}
 
                 int sum = 0;
@@ -218,8 +218,8 @@ namespace GameClient
         {
             get
             {
-				if (__Hitfix0_get_HasWorkingHero != null) {
-					return __Hitfix0_get_HasWorkingHero(this);
+				if (__Hotfix0_get_HasWorkingHero != null) {
+					return __Hotfix0_get_HasWorkingHero(this);
 				}
 
                 foreach (var hero in Heros)
@@ -237,8 +237,8 @@ namespace GameClient
 
         public HeroInfo GetHero(int index)
         {
-			if (__Hitfix0_GetHero != null) {
-				return __Hitfix0_GetHero(this, index);
+			if (__Hotfix0_GetHero != null) {
+				return __Hotfix0_GetHero(this, index);
 			}
 
             if (index < Heros.Count)
@@ -248,8 +248,8 @@ namespace GameClient
 
         public int SetHero(int heroID, int index = -1)
         {
-			if (__Hitfix0_SetHero != null) {
-				return __Hitfix0_SetHero(this, heroID, index);
+			if (__Hotfix0_SetHero != null) {
+				return __Hotfix0_SetHero(this, heroID, index);
 			}
 
             return SetHero(Client.Me.GetMyHero(heroID), index);
@@ -257,8 +257,8 @@ namespace GameClient
 
         public int SetHero(HeroInfo heroInfo, int index = -1)
         {
-			if (__Hitfix1_SetHero != null) {
-				return __Hitfix1_SetHero(this, heroInfo, index);
+			if (__Hotfix1_SetHero != null) {
+				return __Hotfix1_SetHero(this, heroInfo, index);
 			}
 
 			if (heroInfo == null)
@@ -305,8 +305,8 @@ namespace GameClient
 
         public void SetHeros(List<HeroInfo> heros)
         {
-			if (__Hitfix0_SetHeros != null) {
-				__Hitfix0_SetHeros(this, heros);
+			if (__Hotfix0_SetHeros != null) {
+				__Hotfix0_SetHeros(this, heros);
 				return;
 			}
 
@@ -318,8 +318,8 @@ namespace GameClient
 
         public bool RemoveHero(int index)
         {
-			if (__Hitfix0_RemoveHero != null) {
-				return __Hitfix0_RemoveHero(this, index);
+			if (__Hotfix0_RemoveHero != null) {
+				return __Hotfix0_RemoveHero(this, index);
 			}
 
             if (index < Heros.Count && Heros[index] != null)
@@ -335,8 +335,8 @@ namespace GameClient
 
         public List<int?> GetIDList()
         {
-			if (__Hitfix0_GetIDList != null) {
-				return __Hitfix0_GetIDList(this);
+			if (__Hotfix0_GetIDList != null) {
+				return __Hotfix0_GetIDList(this);
 			}
 
             List<int?> idList = new List<int?>();
@@ -351,8 +351,8 @@ namespace GameClient
 
         public List<HeroInfo> GetHeros()
         {
-			if (__Hitfix0_GetHeros != null) {
-				return __Hitfix0_GetHeros(this);
+			if (__Hotfix0_GetHeros != null) {
+				return __Hotfix0_GetHeros(this);
 			}
 
             var heroList = new List<HeroInfo>(Heros);
@@ -364,8 +364,8 @@ namespace GameClient
 
         public bool IsInTeam(int heroId)
         {
-			if (__Hitfix0_IsInTeam != null) {
-				return __Hitfix0_IsInTeam(this, heroId);
+			if (__Hotfix0_IsInTeam != null) {
+				return __Hotfix0_IsInTeam(this, heroId);
 			}
 
             foreach (var el in Heros)
@@ -378,8 +378,8 @@ namespace GameClient
 
         public float? GetComboSkillEffectParam(int index)
         {
-			if (__Hitfix0_GetComboSkillEffectParam != null) {
-				return __Hitfix0_GetComboSkillEffectParam(this, index);
+			if (__Hotfix0_GetComboSkillEffectParam != null) {
+				return __Hotfix0_GetComboSkillEffectParam(this, index);
 			}
 
             if (ComboSkill == null)
@@ -389,8 +389,8 @@ namespace GameClient
 
         public bool IsSame(TeamInfo other)
         {
-			if (__Hitfix0_IsSame != null) {
-				return __Hitfix0_IsSame(this, other);
+			if (__Hotfix0_IsSame != null) {
+				return __Hotfix0_IsSame(this, other);
 			}
 
             if (Heros.Count != other.Heros.Count)
@@ -408,8 +408,8 @@ namespace GameClient
 
         public void ApplyTo(TeamInfo other)
         {
-			if (__Hitfix0_ApplyTo != null) {
-				__Hitfix0_ApplyTo(this, other);
+			if (__Hotfix0_ApplyTo != null) {
+				__Hotfix0_ApplyTo(this, other);
 				return;
 			}
 
@@ -424,8 +424,8 @@ namespace GameClient
 
         public XPlugin.Data.Json.JObject ToJson()
         {
-			if (__Hitfix0_ToJson != null) {
-				return __Hitfix0_ToJson(this);
+			if (__Hotfix0_ToJson != null) {
+				return __Hotfix0_ToJson(this);
 			}
 
             var json = new XPlugin.Data.Json.JObject();
@@ -442,8 +442,8 @@ namespace GameClient
 
         public string ToJsonStr()
         {
-			if (__Hitfix0_ToJsonStr != null) {
-				return __Hitfix0_ToJsonStr(this);
+			if (__Hotfix0_ToJsonStr != null) {
+				return __Hotfix0_ToJsonStr(this);
 			}
 
             return ToJson().ToString();
@@ -451,8 +451,8 @@ namespace GameClient
 
         public void Reset()
         {
-			if (__Hitfix0_Reset != null) {
-				__Hitfix0_Reset(this);
+			if (__Hotfix0_Reset != null) {
+				__Hotfix0_Reset(this);
 				return;
 			}
 
@@ -463,8 +463,8 @@ namespace GameClient
 
         public void LoadHero(XPlugin.Data.Json.JArray json)
         {
-			if (__Hitfix0_LoadHero != null) {
-				__Hitfix0_LoadHero(this, json);
+			if (__Hotfix0_LoadHero != null) {
+				__Hotfix0_LoadHero(this, json);
 				return;
 			}
 
@@ -493,8 +493,8 @@ namespace GameClient
 
         public void LoadHero(List<int?> idList)
         {
-			if (__Hitfix1_LoadHero != null) {
-				__Hitfix1_LoadHero(this, idList);
+			if (__Hotfix1_LoadHero != null) {
+				__Hotfix1_LoadHero(this, idList);
 				return;
 			}
 
@@ -510,8 +510,8 @@ namespace GameClient
 
         public void LoadComboSkill(XPlugin.Data.Json.JObject json)
         {
-			if (__Hitfix0_LoadComboSkill != null) {
-				__Hitfix0_LoadComboSkill(this, json);
+			if (__Hotfix0_LoadComboSkill != null) {
+				__Hotfix0_LoadComboSkill(this, json);
 				return;
 			}
 
@@ -520,8 +520,8 @@ namespace GameClient
 
         protected void FindComboSkill()
         {
-			if (__Hitfix0_FindComboSkill != null) {
-				__Hitfix0_FindComboSkill(this);
+			if (__Hotfix0_FindComboSkill != null) {
+				__Hotfix0_FindComboSkill(this);
 				return;
 			}
 
@@ -531,8 +531,8 @@ namespace GameClient
 
         public void LoadArtifact(ArtifactInfo artifact)
         {
-			if (__Hitfix0_LoadArtifact != null) {
-				__Hitfix0_LoadArtifact(this, artifact);
+			if (__Hotfix0_LoadArtifact != null) {
+				__Hotfix0_LoadArtifact(this, artifact);
 				return;
 			}
 
@@ -541,8 +541,8 @@ namespace GameClient
 
         protected void MakeArtifactEffect()
         {
-			if (__Hitfix0_MakeArtifactEffect != null) {
-				__Hitfix0_MakeArtifactEffect(this);
+			if (__Hotfix0_MakeArtifactEffect != null) {
+				__Hotfix0_MakeArtifactEffect(this);
 				return;
 			}
 
@@ -563,8 +563,8 @@ namespace GameClient
 
         protected void RemoveArtifactEffect()
         {
-			if (__Hitfix0_RemoveArtifactEffect != null) {
-				__Hitfix0_RemoveArtifactEffect(this);
+			if (__Hotfix0_RemoveArtifactEffect != null) {
+				__Hotfix0_RemoveArtifactEffect(this);
 				return;
 			}
 
@@ -586,8 +586,8 @@ namespace GameClient
 
         public void LoadBuff(List<BuffInfo> buffInfos)
         {
-			if (__Hitfix0_LoadBuff != null) {
-				__Hitfix0_LoadBuff(this, buffInfos);
+			if (__Hotfix0_LoadBuff != null) {
+				__Hotfix0_LoadBuff(this, buffInfos);
 				return;
 			}
 
@@ -596,8 +596,8 @@ namespace GameClient
 
         protected void MakeBuffEffect()
         {
-			if (__Hitfix0_MakeBuffEffect != null) {
-				__Hitfix0_MakeBuffEffect(this);
+			if (__Hotfix0_MakeBuffEffect != null) {
+				__Hotfix0_MakeBuffEffect(this);
 				return;
 			}
 
@@ -609,8 +609,8 @@ namespace GameClient
 
         protected void RemoveBuffEffect()
         {
-			if (__Hitfix0_RemoveBuffEffect != null) {
-				__Hitfix0_RemoveBuffEffect(this);
+			if (__Hotfix0_RemoveBuffEffect != null) {
+				__Hotfix0_RemoveBuffEffect(this);
 				return;
 			}
 
@@ -622,8 +622,8 @@ namespace GameClient
 
         public void MakeExtraEffect()
         {
-			if (__Hitfix0_MakeExtraEffect != null) {
-				__Hitfix0_MakeExtraEffect(this);
+			if (__Hotfix0_MakeExtraEffect != null) {
+				__Hotfix0_MakeExtraEffect(this);
 				return;
 			}
 
@@ -633,8 +633,8 @@ namespace GameClient
 
         public void RemoveExtraEffect()
         {
-			if (__Hitfix0_RemoveExtraEffect != null) {
-				__Hitfix0_RemoveExtraEffect(this);
+			if (__Hotfix0_RemoveExtraEffect != null) {
+				__Hotfix0_RemoveExtraEffect(this);
 				return;
 			}
 
@@ -646,8 +646,8 @@ namespace GameClient
 
         protected void EnsureAmount()
         {
-			if (__Hitfix0_EnsureAmount != null) {
-				__Hitfix0_EnsureAmount(this);
+			if (__Hotfix0_EnsureAmount != null) {
+				__Hotfix0_EnsureAmount(this);
 				return;
 			}
 
@@ -666,8 +666,8 @@ namespace GameClient
 
         protected void EnsureArrange()
         {
-			if (__Hitfix0_EnsureArrange != null) {
-				__Hitfix0_EnsureArrange(this);
+			if (__Hotfix0_EnsureArrange != null) {
+				__Hotfix0_EnsureArrange(this);
 				return;
 			}
 

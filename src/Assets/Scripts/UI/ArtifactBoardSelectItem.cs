@@ -24,9 +24,9 @@ namespace UI
 
         public ArtifactBoardSelectItem()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
@@ -37,9 +37,9 @@ namespace UI
         /// <param name="obj"></param>
         public override void OnSetItemData(int index, object obj)
         {
-            if (__Hitfix0_OnSetItemData != null)
+            if (__Hotfix0_OnSetItemData != null)
             {
-                __Hitfix0_OnSetItemData(this, index, obj);
+                __Hotfix0_OnSetItemData(this, index, obj);
                 return;
             }
             
@@ -62,9 +62,9 @@ namespace UI
         /// </summary>
         public override void RefreshData()
         {
-            if (__Hitfix0_RefreshData != null)
+            if (__Hotfix0_RefreshData != null)
             {
-                __Hitfix0_RefreshData(this);
+                __Hotfix0_RefreshData(this);
                 return;
             }
             
@@ -84,9 +84,9 @@ namespace UI
         /// </summary>
         public void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick(this);
+                __Hotfix0_OnClick(this);
                 return;
             }
             
@@ -95,11 +95,11 @@ namespace UI
         
         #region Hotfix
 #pragma warning disable 1591
-		private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor = null;
+		private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor = null;
 		
-		private static XLua.__Gen_Hotfix_Delegate14 __Hitfix0_OnSetItemData = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_RefreshData = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick = null;
+		private static XLua.__Gen_Hotfix_Delegate14 __Hotfix0_OnSetItemData = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_RefreshData = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick = null;
 #pragma warning restore 1591
 		#endregion
     }

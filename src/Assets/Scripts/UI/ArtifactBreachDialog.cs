@@ -63,17 +63,17 @@ namespace UI
 
         public ArtifactBreachDialog()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
         
         void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
 
@@ -86,9 +86,9 @@ namespace UI
         /// <param name="info"></param>
         public void SetData(GameClient.ArtifactInfo info)
         {
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData(this, info);
+                __Hotfix0_SetData(this, info);
                 return;
             }
 
@@ -128,9 +128,9 @@ namespace UI
         /// </summary>
         public void Update()
         {
-            if (__Hitfix0_Update != null)
+            if (__Hotfix0_Update != null)
             {
-                __Hitfix0_Update(this);
+                __Hotfix0_Update(this);
                 return;
             }
 
@@ -155,9 +155,9 @@ namespace UI
         /// </summary>
         public List<GameClient.ItemData> getTicketsList()
         {
-            if (__Hitfix0_getTicketsList != null)
+            if (__Hotfix0_getTicketsList != null)
             {
-                return __Hitfix0_getTicketsList(this);
+                return __Hotfix0_getTicketsList(this);
             }
 
             var itemList = GameClient.Client.Item.GetItems(GameClient.ItemType.ArtifactBreachTicket);
@@ -184,9 +184,9 @@ namespace UI
         /// </summary>
         public void DoBreach()
         {
-            if (__Hitfix0_DoBreach != null)
+            if (__Hotfix0_DoBreach != null)
             {
-                __Hitfix0_DoBreach(this);
+                __Hotfix0_DoBreach(this);
                 return;
             }
 
@@ -231,13 +231,13 @@ namespace UI
 
         #region Hotfix
 #pragma warning disable 1591
-		private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor = null;
+		private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor = null;
 		
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable = null;
-		private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetData = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Update = null;
-		private static XLua.__Gen_Hotfix_Delegate330 __Hitfix0_getTicketsList = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_DoBreach = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable = null;
+		private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetData = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Update = null;
+		private static XLua.__Gen_Hotfix_Delegate330 __Hotfix0_getTicketsList = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_DoBreach = null;
 #pragma warning restore 1591
 		#endregion
     }

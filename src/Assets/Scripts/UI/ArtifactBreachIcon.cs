@@ -41,17 +41,17 @@ namespace UI
 
         public ArtifactBreachIcon()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public void Start()
         {
-            if (__Hitfix0_Start != null)
+            if (__Hotfix0_Start != null)
             {
-                __Hitfix0_Start(this);
+                __Hotfix0_Start(this);
                 return;
             }
             
@@ -60,9 +60,9 @@ namespace UI
 
         public void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             
@@ -76,9 +76,9 @@ namespace UI
         /// <param name="_subCountFunc">减少道具数量</param>
         public void SetCountFunc(ArtifactCountFunc _addCountFunc, ArtifactCountFunc _subCountFunc)
         {
-            if (__Hitfix0_SetCountFunc != null)
+            if (__Hotfix0_SetCountFunc != null)
             {
-                __Hitfix0_SetCountFunc(this, _addCountFunc, _subCountFunc);
+                __Hotfix0_SetCountFunc(this, _addCountFunc, _subCountFunc);
                 return;
             }
             
@@ -92,9 +92,9 @@ namespace UI
         /// <param name="_itemData"></param>
         public void SetIconData(GameClient.ItemData _itemData)
         {
-            if (__Hitfix0_SetIconData != null)
+            if (__Hotfix0_SetIconData != null)
             {
-                __Hitfix0_SetIconData(this, _itemData);
+                __Hotfix0_SetIconData(this, _itemData);
                 return;
             }
             
@@ -107,9 +107,9 @@ namespace UI
         /// </summary>
         public void UpdateData()
         {
-            if (__Hitfix0_UpdateData != null)
+            if (__Hotfix0_UpdateData != null)
             {
-                __Hitfix0_UpdateData(this);
+                __Hotfix0_UpdateData(this);
                 return;
             }
             
@@ -127,9 +127,9 @@ namespace UI
         /// </summary>
         private void AddAmount()
         {
-            if (__Hitfix0_AddAmount != null)
+            if (__Hotfix0_AddAmount != null)
             {
-                __Hitfix0_AddAmount(this);
+                __Hotfix0_AddAmount(this);
                 return;
             }
 
@@ -141,9 +141,9 @@ namespace UI
         /// </summary>
         private void SubAmount()
         {
-            if (__Hitfix0_SubAmount != null)
+            if (__Hotfix0_SubAmount != null)
             {
-                __Hitfix0_SubAmount(this);
+                __Hotfix0_SubAmount(this);
                 return;
             }
             
@@ -152,9 +152,9 @@ namespace UI
 
         private void AddPressButton()
         {
-            if (__Hitfix0_AddPressButton != null)
+            if (__Hotfix0_AddPressButton != null)
             {
-                __Hitfix0_AddPressButton(this);
+                __Hotfix0_AddPressButton(this);
                 return;
             }
             
@@ -163,9 +163,9 @@ namespace UI
 
         private void OnPress(bool isPressed)
         {
-            if (__Hitfix0_OnPress != null)
+            if (__Hotfix0_OnPress != null)
             {
-                __Hitfix0_OnPress(this, isPressed);
+                __Hotfix0_OnPress(this, isPressed);
                 return;
             }
             
@@ -181,9 +181,9 @@ namespace UI
 
         private void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick(this);
+                __Hotfix0_OnClick(this);
                 return;
             }
             
@@ -192,18 +192,18 @@ namespace UI
         
         #region Hotfix
 #pragma warning disable 1591
-		private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor = null;
+		private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor = null;
 		
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Start = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable = null;
-		private static XLua.__Gen_Hotfix_Delegate18 __Hitfix0_SetCountFunc = null;
-		private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetIconData = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpdateData = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_AddAmount = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SubAmount = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_AddPressButton = null;
-		private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnPress = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Start = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable = null;
+		private static XLua.__Gen_Hotfix_Delegate18 __Hotfix0_SetCountFunc = null;
+		private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetIconData = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpdateData = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_AddAmount = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SubAmount = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_AddPressButton = null;
+		private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnPress = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick = null;
 #pragma warning restore 1591
 		#endregion
     }

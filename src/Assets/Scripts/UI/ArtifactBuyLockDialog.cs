@@ -44,17 +44,17 @@ namespace UI
 
         public ArtifactBuyLockDialog()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         private void Awake()
         {
-            if (__Hitfix0_Awake != null)
+            if (__Hotfix0_Awake != null)
             {
-                __Hitfix0_Awake(this);
+                __Hotfix0_Awake(this);
                 return;
             }
             
@@ -63,9 +63,9 @@ namespace UI
 
         void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             
@@ -82,9 +82,9 @@ namespace UI
         /// <param name="_isMax">是否是最小\大值</param>
         public void ChangeBuyAmount(int _amount, bool _isMax = false)
         {
-            if (__Hitfix0_ChangeBuyAmount != null)
+            if (__Hotfix0_ChangeBuyAmount != null)
             {
-                __Hitfix0_ChangeBuyAmount(this, _amount, _isMax);
+                __Hotfix0_ChangeBuyAmount(this, _amount, _isMax);
                 return;
             }
             
@@ -106,9 +106,9 @@ namespace UI
         /// </summary>
         public void UseButton()
         {
-            if (__Hitfix0_UseButton != null)
+            if (__Hotfix0_UseButton != null)
             {
-                __Hitfix0_UseButton(this);
+                __Hotfix0_UseButton(this);
                 return;
             }
             
@@ -129,9 +129,9 @@ namespace UI
 
         private void DoBuyTalentLock()
         {
-            if (__Hitfix0_DoBuyTalentLock != null)
+            if (__Hotfix0_DoBuyTalentLock != null)
             {
-                __Hitfix0_DoBuyTalentLock(this);
+                __Hotfix0_DoBuyTalentLock(this);
                 return;
             }
             
@@ -148,13 +148,13 @@ namespace UI
         
         #region Hotfix
 #pragma warning disable 1591
-		private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor = null;
+		private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor = null;
 		
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Awake = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable = null;
-		private static XLua.__Gen_Hotfix_Delegate708 __Hitfix0_ChangeBuyAmount = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UseButton = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_DoBuyTalentLock = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Awake = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable = null;
+		private static XLua.__Gen_Hotfix_Delegate708 __Hotfix0_ChangeBuyAmount = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UseButton = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_DoBuyTalentLock = null;
 #pragma warning restore 1591
 		#endregion
     }

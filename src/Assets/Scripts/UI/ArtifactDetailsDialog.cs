@@ -55,17 +55,17 @@ namespace UI
 
         public ArtifactDetailsDialog()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         private void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             
@@ -78,9 +78,9 @@ namespace UI
         /// <param name="info"></param>
         public void SetData(GameClient.ArtifactInfo info)
         {
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData(this, info);
+                __Hotfix0_SetData(this, info);
                 return;
             }
             
@@ -99,9 +99,9 @@ namespace UI
         /// </summary>
         private void SetBaseInfo()
         {
-            if (__Hitfix0_SetBaseInfo != null)
+            if (__Hotfix0_SetBaseInfo != null)
             {
-                __Hitfix0_SetBaseInfo(this);
+                __Hotfix0_SetBaseInfo(this);
                 return;
             }
             
@@ -120,9 +120,9 @@ namespace UI
         /// </summary>
         private void SetTalent()
         {
-            if (__Hitfix0_SetTalent != null)
+            if (__Hotfix0_SetTalent != null)
             {
-                __Hitfix0_SetTalent(this);
+                __Hotfix0_SetTalent(this);
                 return;
             }
             
@@ -134,12 +134,12 @@ namespace UI
         
         #region Hotfix
 #pragma warning disable 1591
-		private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor = null;
+		private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor = null;
 		
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable = null;
-		private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetData = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetBaseInfo = null;
-		private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetTalent = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable = null;
+		private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetData = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetBaseInfo = null;
+		private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetTalent = null;
 #pragma warning restore 1591
 		#endregion
     }

@@ -36,17 +36,17 @@ namespace UI
 
         public ArtifactTicketsCount()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public int AddLowCount()
         {
-            if (__Hitfix0_AddLowCount != null)
+            if (__Hotfix0_AddLowCount != null)
             {
-                return __Hitfix0_AddLowCount(this);
+                return __Hotfix0_AddLowCount(this);
             }
 
             if (allCount < allMax && lowCount < lowItem.NowAmount)
@@ -59,9 +59,9 @@ namespace UI
 
         public int SubLowCount()
         {
-            if (__Hitfix0_SubLowCount != null)
+            if (__Hotfix0_SubLowCount != null)
             {
-                return __Hitfix0_SubLowCount(this);
+                return __Hotfix0_SubLowCount(this);
             }
 
             if (lowCount > 0)
@@ -74,9 +74,9 @@ namespace UI
 
         public int AddMidCount()
         {
-            if (__Hitfix0_AddMidCount != null)
+            if (__Hotfix0_AddMidCount != null)
             {
-                return __Hitfix0_AddMidCount(this);
+                return __Hotfix0_AddMidCount(this);
             }
 
             if (allCount < allMax && midCount < midItem.NowAmount)
@@ -89,9 +89,9 @@ namespace UI
 
         public int SubMidCount()
         {
-            if (__Hitfix0_SubMidCount != null)
+            if (__Hotfix0_SubMidCount != null)
             {
-                return __Hitfix0_SubMidCount(this);
+                return __Hotfix0_SubMidCount(this);
             }
 
             if (midCount > 0)
@@ -104,9 +104,9 @@ namespace UI
 
         public int AddHighCount()
         {
-            if (__Hitfix0_AddHighCount != null)
+            if (__Hotfix0_AddHighCount != null)
             {
-                return __Hitfix0_AddHighCount(this);
+                return __Hotfix0_AddHighCount(this);
             }
 
             if (allCount < allMax && highCount < highItem.NowAmount)
@@ -119,9 +119,9 @@ namespace UI
 
         public int SubHighCount()
         {
-            if (__Hitfix0_SubHighCount != null)
+            if (__Hotfix0_SubHighCount != null)
             {
-                return __Hitfix0_SubHighCount(this);
+                return __Hotfix0_SubHighCount(this);
             }
 
             if (highCount > 0)
@@ -134,14 +134,14 @@ namespace UI
 
         #region Hotfix
 #pragma warning disable 1591
-		private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor = null;
+		private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor = null;
 		
-		private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_AddLowCount = null;
-		private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_SubLowCount = null;
-		private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_AddMidCount = null;
-		private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_SubMidCount = null;
-		private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_AddHighCount = null;
-		private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_SubHighCount = null;
+		private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_AddLowCount = null;
+		private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_SubLowCount = null;
+		private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_AddMidCount = null;
+		private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_SubMidCount = null;
+		private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_AddHighCount = null;
+		private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_SubHighCount = null;
 #pragma warning restore 1591
 		#endregion
     }

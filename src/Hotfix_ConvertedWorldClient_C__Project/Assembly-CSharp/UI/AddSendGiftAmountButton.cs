@@ -4,26 +4,26 @@ namespace UI
 {
     public class AddSendGiftAmountButton : MonoBehaviour
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public int changeAmount;
         public bool isMax;
         private float changeSpeed;
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnPress;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_ChangeBuyAmount;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnPress;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_ChangeBuyAmount;
         public AddSendGiftAmountButton()
         {
             this.changeSpeed = 10f;
-            if (AddSendGiftAmountButton._c__Hitfix0_ctor != null)
+            if (AddSendGiftAmountButton._c__Hotfix0_ctor != null)
             {
-                AddSendGiftAmountButton._c__Hitfix0_ctor.Invoke(this);
+                AddSendGiftAmountButton._c__Hotfix0_ctor.Invoke(this);
             }
         }
         private void OnPress(bool isPress)
         {
-            if (AddSendGiftAmountButton.__Hitfix0_OnPress != null)
+            if (AddSendGiftAmountButton.__Hotfix0_OnPress != null)
             {
-                AddSendGiftAmountButton.__Hitfix0_OnPress.Invoke(this, isPress);
+                AddSendGiftAmountButton.__Hotfix0_OnPress.Invoke(this, isPress);
                 return;
             }
             if (isPress)
@@ -40,18 +40,18 @@ namespace UI
         }
         private void OnClick()
         {
-            if (AddSendGiftAmountButton.__Hitfix0_OnClick != null)
+            if (AddSendGiftAmountButton.__Hotfix0_OnClick != null)
             {
-                AddSendGiftAmountButton.__Hitfix0_OnClick.Invoke(this);
+                AddSendGiftAmountButton.__Hotfix0_OnClick.Invoke(this);
                 return;
             }
             this.ChangeBuyAmount();
         }
         private void ChangeBuyAmount()
         {
-            if (AddSendGiftAmountButton.__Hitfix0_ChangeBuyAmount != null)
+            if (AddSendGiftAmountButton.__Hotfix0_ChangeBuyAmount != null)
             {
-                AddSendGiftAmountButton.__Hitfix0_ChangeBuyAmount.Invoke(this);
+                AddSendGiftAmountButton.__Hotfix0_ChangeBuyAmount.Invoke(this);
                 return;
             }
             SendGiftDialog.instance.ChangeBuyAmount(this.changeAmount, this.isMax);

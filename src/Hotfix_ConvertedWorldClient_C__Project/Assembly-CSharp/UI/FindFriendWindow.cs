@@ -7,30 +7,30 @@ namespace UI
 {
     public class FindFriendWindow : MonoBehaviour
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIInput input;
         public UILabel labInput;
         public UILabel labMyId;
         public AdvenceListContent playerList;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_FindRandomList;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_FindFriendList;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetListData;
-        private static XLua.__Gen_Hotfix_Delegate299 __Hitfix0_OnFindRandomResult;
-        private static XLua.__Gen_Hotfix_Delegate299 __Hitfix0_OnFindFriendResult;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_FindRandomList;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_FindFriendList;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetListData;
+        private static XLua.__Gen_Hotfix_Delegate299 __Hotfix0_OnFindRandomResult;
+        private static XLua.__Gen_Hotfix_Delegate299 __Hotfix0_OnFindFriendResult;
         public FindFriendWindow()
         {
-            if (FindFriendWindow._c__Hitfix0_ctor != null)
+            if (FindFriendWindow._c__Hotfix0_ctor != null)
             {
-                FindFriendWindow._c__Hitfix0_ctor.Invoke(this);
+                FindFriendWindow._c__Hotfix0_ctor.Invoke(this);
             }
         }
         private void OnEnable()
         {
-            if (FindFriendWindow.__Hitfix0_OnEnable != null)
+            if (FindFriendWindow.__Hotfix0_OnEnable != null)
             {
-                FindFriendWindow.__Hitfix0_OnEnable.Invoke(this);
+                FindFriendWindow.__Hotfix0_OnEnable.Invoke(this);
                 return;
             }
             if (string.IsNullOrEmpty(this.labInput.text))
@@ -41,27 +41,27 @@ namespace UI
         }
         private void OnDisable()
         {
-            if (FindFriendWindow.__Hitfix0_OnDisable != null)
+            if (FindFriendWindow.__Hotfix0_OnDisable != null)
             {
-                FindFriendWindow.__Hitfix0_OnDisable.Invoke(this);
+                FindFriendWindow.__Hotfix0_OnDisable.Invoke(this);
                 return;
             }
             this.playerList.ClearData();
         }
         public void FindRandomList()
         {
-            if (FindFriendWindow.__Hitfix0_FindRandomList != null)
+            if (FindFriendWindow.__Hotfix0_FindRandomList != null)
             {
-                FindFriendWindow.__Hitfix0_FindRandomList.Invoke(this);
+                FindFriendWindow.__Hotfix0_FindRandomList.Invoke(this);
                 return;
             }
             Client.Friend.FindRandom(new Action<bool, List<PlayerInfo>>(this.OnFindRandomResult));
         }
         public void FindFriendList()
         {
-            if (FindFriendWindow.__Hitfix0_FindFriendList != null)
+            if (FindFriendWindow.__Hotfix0_FindFriendList != null)
             {
-                FindFriendWindow.__Hitfix0_FindFriendList.Invoke(this);
+                FindFriendWindow.__Hotfix0_FindFriendList.Invoke(this);
                 return;
             }
             if (string.IsNullOrEmpty(this.labInput.text))
@@ -80,9 +80,9 @@ namespace UI
         }
         private void SetListData(List<PlayerInfo> pList)
         {
-            if (FindFriendWindow.__Hitfix0_SetListData != null)
+            if (FindFriendWindow.__Hotfix0_SetListData != null)
             {
-                FindFriendWindow.__Hitfix0_SetListData.Invoke(this, pList);
+                FindFriendWindow.__Hotfix0_SetListData.Invoke(this, pList);
                 return;
             }
             List<object> list = new List<object>();
@@ -94,9 +94,9 @@ namespace UI
         }
         private void OnFindRandomResult(bool ret, List<PlayerInfo> pList)
         {
-            if (FindFriendWindow.__Hitfix0_OnFindRandomResult != null)
+            if (FindFriendWindow.__Hotfix0_OnFindRandomResult != null)
             {
-                FindFriendWindow.__Hitfix0_OnFindRandomResult.Invoke(this, ret, pList);
+                FindFriendWindow.__Hotfix0_OnFindRandomResult.Invoke(this, ret, pList);
                 return;
             }
             if (ret)
@@ -108,9 +108,9 @@ namespace UI
         }
         private void OnFindFriendResult(bool ret, List<PlayerInfo> pList)
         {
-            if (FindFriendWindow.__Hitfix0_OnFindFriendResult != null)
+            if (FindFriendWindow.__Hotfix0_OnFindFriendResult != null)
             {
-                FindFriendWindow.__Hitfix0_OnFindFriendResult.Invoke(this, ret, pList);
+                FindFriendWindow.__Hotfix0_OnFindFriendResult.Invoke(this, ret, pList);
                 return;
             }
             if (ret)

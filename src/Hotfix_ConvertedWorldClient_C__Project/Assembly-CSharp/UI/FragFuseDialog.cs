@@ -6,7 +6,7 @@ namespace UI
 {
     public class FragFuseDialog : MonoBehaviour
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public static FragFuseDialog instance;
         public UILabel labTitle;
         public UILabel labAmount;
@@ -17,11 +17,11 @@ namespace UI
         public UISprite[] sprFrame;
         private ItemData data;
         private string[] strFuseTip;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Awake;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_FragFuseButton;
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnFuseResult;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Awake;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_FragFuseButton;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnFuseResult;
         public FragFuseDialog()
         {
             this.strFuseTip = new string[]
@@ -31,34 +31,34 @@ namespace UI
 				"金币不足，无法合成",
 				"合成失败"
 			};
-            if (FragFuseDialog._c__Hitfix0_ctor != null)
+            if (FragFuseDialog._c__Hotfix0_ctor != null)
             {
-                FragFuseDialog._c__Hitfix0_ctor.Invoke(this);
+                FragFuseDialog._c__Hotfix0_ctor.Invoke(this);
             }
         }
         private void Awake()
         {
-            if (FragFuseDialog.__Hitfix0_Awake != null)
+            if (FragFuseDialog.__Hotfix0_Awake != null)
             {
-                FragFuseDialog.__Hitfix0_Awake.Invoke(this);
+                FragFuseDialog.__Hotfix0_Awake.Invoke(this);
                 return;
             }
             FragFuseDialog.instance = this;
         }
         private void OnEnable()
         {
-            if (FragFuseDialog.__Hitfix0_OnEnable != null)
+            if (FragFuseDialog.__Hotfix0_OnEnable != null)
             {
-                FragFuseDialog.__Hitfix0_OnEnable.Invoke(this);
+                FragFuseDialog.__Hotfix0_OnEnable.Invoke(this);
                 return;
             }
             this.SetData(UIInfo.ShowItemInfo.Data);
         }
         public void SetData(ItemData _data)
         {
-            if (FragFuseDialog.__Hitfix0_SetData != null)
+            if (FragFuseDialog.__Hotfix0_SetData != null)
             {
-                FragFuseDialog.__Hitfix0_SetData.Invoke(this, _data);
+                FragFuseDialog.__Hotfix0_SetData.Invoke(this, _data);
                 return;
             }
             UnityEngine.Debug.Log("Data : " + _data.ItemType);
@@ -101,9 +101,9 @@ namespace UI
         }
         public void FragFuseButton()
         {
-            if (FragFuseDialog.__Hitfix0_FragFuseButton != null)
+            if (FragFuseDialog.__Hotfix0_FragFuseButton != null)
             {
-                FragFuseDialog.__Hitfix0_FragFuseButton.Invoke(this);
+                FragFuseDialog.__Hotfix0_FragFuseButton.Invoke(this);
                 return;
             }
             if (this.data != null)
@@ -130,9 +130,9 @@ namespace UI
         }
         private void OnFuseResult(bool ret)
         {
-            if (FragFuseDialog.__Hitfix0_OnFuseResult != null)
+            if (FragFuseDialog.__Hotfix0_OnFuseResult != null)
             {
-                FragFuseDialog.__Hitfix0_OnFuseResult.Invoke(this, ret);
+                FragFuseDialog.__Hotfix0_OnFuseResult.Invoke(this, ret);
                 return;
             }
             if (ret)

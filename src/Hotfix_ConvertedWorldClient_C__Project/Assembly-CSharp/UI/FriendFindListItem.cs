@@ -5,30 +5,30 @@ namespace UI
 {
     public class FriendFindListItem : BaseListItem
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public CommonPlayerIcon icon;
         public UILabel labLoginTime;
         public UILabel labState;
         public CommonButton butRequest;
         private PlayerInfo info;
-        private static XLua.__Gen_Hotfix_Delegate14 __Hitfix0_OnSetItemData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_RefreshData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetItemData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_RequestButton;
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnRequestFriendResult;
+        private static XLua.__Gen_Hotfix_Delegate14 __Hotfix0_OnSetItemData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_RefreshData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetItemData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_RequestButton;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnRequestFriendResult;
         public FriendFindListItem()
         {
-            if (FriendFindListItem._c__Hitfix0_ctor != null)
+            if (FriendFindListItem._c__Hotfix0_ctor != null)
             {
-                FriendFindListItem._c__Hitfix0_ctor.Invoke(this);
+                FriendFindListItem._c__Hotfix0_ctor.Invoke(this);
             }
         }
         public override void OnSetItemData(int index, object obj)
         {
-            if (FriendFindListItem.__Hitfix0_OnSetItemData != null)
+            if (FriendFindListItem.__Hotfix0_OnSetItemData != null)
             {
-                FriendFindListItem.__Hitfix0_OnSetItemData.Invoke(this, index, obj);
+                FriendFindListItem.__Hotfix0_OnSetItemData.Invoke(this, index, obj);
                 return;
             }
             base.OnSetItemData(index, obj);
@@ -44,9 +44,9 @@ namespace UI
         }
         public override void RefreshData()
         {
-            if (FriendFindListItem.__Hitfix0_RefreshData != null)
+            if (FriendFindListItem.__Hotfix0_RefreshData != null)
             {
-                FriendFindListItem.__Hitfix0_RefreshData.Invoke(this);
+                FriendFindListItem.__Hotfix0_RefreshData.Invoke(this);
                 return;
             }
             base.RefreshData();
@@ -54,9 +54,9 @@ namespace UI
         }
         public void SetItemData()
         {
-            if (FriendFindListItem.__Hitfix0_SetItemData != null)
+            if (FriendFindListItem.__Hotfix0_SetItemData != null)
             {
-                FriendFindListItem.__Hitfix0_SetItemData.Invoke(this);
+                FriendFindListItem.__Hotfix0_SetItemData.Invoke(this);
                 return;
             }
             this.icon.SetData(this.info);
@@ -64,18 +64,18 @@ namespace UI
         }
         private void OnClick()
         {
-            if (FriendFindListItem.__Hitfix0_OnClick != null)
+            if (FriendFindListItem.__Hotfix0_OnClick != null)
             {
-                FriendFindListItem.__Hitfix0_OnClick.Invoke(this);
+                FriendFindListItem.__Hotfix0_OnClick.Invoke(this);
                 return;
             }
             UIInfo.ShowChatPlayerInfoDialog(this.info);
         }
         public void RequestButton()
         {
-            if (FriendFindListItem.__Hitfix0_RequestButton != null)
+            if (FriendFindListItem.__Hotfix0_RequestButton != null)
             {
-                FriendFindListItem.__Hitfix0_RequestButton.Invoke(this);
+                FriendFindListItem.__Hotfix0_RequestButton.Invoke(this);
                 return;
             }
             if (this.info.IsMe)
@@ -94,9 +94,9 @@ namespace UI
         }
         private void OnRequestFriendResult(bool ret)
         {
-            if (FriendFindListItem.__Hitfix0_OnRequestFriendResult != null)
+            if (FriendFindListItem.__Hotfix0_OnRequestFriendResult != null)
             {
-                FriendFindListItem.__Hitfix0_OnRequestFriendResult.Invoke(this, ret);
+                FriendFindListItem.__Hotfix0_OnRequestFriendResult.Invoke(this, ret);
                 return;
             }
             if (ret)

@@ -10,20 +10,20 @@ namespace UI
         {
             internal int staCount;
             internal FriendListItem owner;
-            private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-            private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnGetStaminaResult;
+            private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+            private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnGetStaminaResult;
             public GetStaminaCallback()
             {
-                if (FriendListItem.GetStaminaCallback._c__Hitfix0_ctor != null)
+                if (FriendListItem.GetStaminaCallback._c__Hotfix0_ctor != null)
                 {
-                    FriendListItem.GetStaminaCallback._c__Hitfix0_ctor.Invoke(this);
+                    FriendListItem.GetStaminaCallback._c__Hotfix0_ctor.Invoke(this);
                 }
             }
             internal void OnGetStaminaResult(bool ret)
             {
-                if (FriendListItem.GetStaminaCallback.__Hitfix0_OnGetStaminaResult != null)
+                if (FriendListItem.GetStaminaCallback.__Hotfix0_OnGetStaminaResult != null)
                 {
-                    FriendListItem.GetStaminaCallback.__Hitfix0_OnGetStaminaResult.Invoke(this, ret);
+                    FriendListItem.GetStaminaCallback.__Hotfix0_OnGetStaminaResult.Invoke(this, ret);
                     return;
                 }
                 if (ret)
@@ -33,7 +33,7 @@ namespace UI
                 }
             }
         }
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public CommonPlayerIcon icon;
         public UILabel labLoginTime;
         public UILabel labState;
@@ -43,28 +43,28 @@ namespace UI
         public UISprite sprGetBut;
         public UISprite sprGetGiftBut;
         private FriendInfo info;
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnSendStaminaResult;
-        private static XLua.__Gen_Hotfix_Delegate14 __Hitfix0_OnSetItemData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_RefreshData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetItemData;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SendStaminaButton;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_GetStaminaButton;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SendGiftButton;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_GetGiftButton;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Update;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnSendStaminaResult;
+        private static XLua.__Gen_Hotfix_Delegate14 __Hotfix0_OnSetItemData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_RefreshData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetItemData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SendStaminaButton;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_GetStaminaButton;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SendGiftButton;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_GetGiftButton;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Update;
         public FriendListItem()
         {
-            if (FriendListItem._c__Hitfix0_ctor != null)
+            if (FriendListItem._c__Hotfix0_ctor != null)
             {
-                FriendListItem._c__Hitfix0_ctor.Invoke(this);
+                FriendListItem._c__Hotfix0_ctor.Invoke(this);
             }
         }
         public override void OnSetItemData(int index, object obj)
         {
-            if (FriendListItem.__Hitfix0_OnSetItemData != null)
+            if (FriendListItem.__Hotfix0_OnSetItemData != null)
             {
-                FriendListItem.__Hitfix0_OnSetItemData.Invoke(this, index, obj);
+                FriendListItem.__Hotfix0_OnSetItemData.Invoke(this, index, obj);
                 return;
             }
             base.OnSetItemData(index, obj);
@@ -80,18 +80,18 @@ namespace UI
         }
         public override void RefreshData()
         {
-            if (FriendListItem.__Hitfix0_RefreshData != null)
+            if (FriendListItem.__Hotfix0_RefreshData != null)
             {
-                FriendListItem.__Hitfix0_RefreshData.Invoke(this);
+                FriendListItem.__Hotfix0_RefreshData.Invoke(this);
                 return;
             }
             this.SetItemData();
         }
         public void SetItemData()
         {
-            if (FriendListItem.__Hitfix0_SetItemData != null)
+            if (FriendListItem.__Hotfix0_SetItemData != null)
             {
-                FriendListItem.__Hitfix0_SetItemData.Invoke(this);
+                FriendListItem.__Hotfix0_SetItemData.Invoke(this);
                 return;
             }
             if (this.info == null)
@@ -123,18 +123,18 @@ namespace UI
         }
         private void OnClick()
         {
-            if (FriendListItem.__Hitfix0_OnClick != null)
+            if (FriendListItem.__Hotfix0_OnClick != null)
             {
-                FriendListItem.__Hitfix0_OnClick.Invoke(this);
+                FriendListItem.__Hotfix0_OnClick.Invoke(this);
                 return;
             }
             UIInfo.ShowChatPlayerInfoDialog(this.info);
         }
         public void SendStaminaButton()
         {
-            if (FriendListItem.__Hitfix0_SendStaminaButton != null)
+            if (FriendListItem.__Hotfix0_SendStaminaButton != null)
             {
-                FriendListItem.__Hitfix0_SendStaminaButton.Invoke(this);
+                FriendListItem.__Hotfix0_SendStaminaButton.Invoke(this);
                 return;
             }
             if (this.info.CanSendSta)
@@ -146,9 +146,9 @@ namespace UI
         }
         public void GetStaminaButton()
         {
-            if (FriendListItem.__Hitfix0_GetStaminaButton != null)
+            if (FriendListItem.__Hotfix0_GetStaminaButton != null)
             {
-                FriendListItem.__Hitfix0_GetStaminaButton.Invoke(this);
+                FriendListItem.__Hotfix0_GetStaminaButton.Invoke(this);
                 return;
             }
             FriendListItem.GetStaminaCallback callback = new FriendListItem.GetStaminaCallback();
@@ -163,9 +163,9 @@ namespace UI
         }
         public void SendGiftButton()
         {
-            if (FriendListItem.__Hitfix0_SendGiftButton != null)
+            if (FriendListItem.__Hotfix0_SendGiftButton != null)
             {
-                FriendListItem.__Hitfix0_SendGiftButton.Invoke(this);
+                FriendListItem.__Hotfix0_SendGiftButton.Invoke(this);
                 return;
             }
             UIInfo.ShowFriendInfo = this.info;
@@ -173,9 +173,9 @@ namespace UI
         }
         public void GetGiftButton()
         {
-            if (FriendListItem.__Hitfix0_GetGiftButton != null)
+            if (FriendListItem.__Hotfix0_GetGiftButton != null)
             {
-                FriendListItem.__Hitfix0_GetGiftButton.Invoke(this);
+                FriendListItem.__Hotfix0_GetGiftButton.Invoke(this);
                 return;
             }
             UIInfo.ShowFriendInfo = this.info;
@@ -183,9 +183,9 @@ namespace UI
         }
         private void Update()
         {
-            if (FriendListItem.__Hitfix0_Update != null)
+            if (FriendListItem.__Hotfix0_Update != null)
             {
-                FriendListItem.__Hitfix0_Update.Invoke(this);
+                FriendListItem.__Hotfix0_Update.Invoke(this);
                 return;
             }
             if (this.info == null)
@@ -196,9 +196,9 @@ namespace UI
         }
         private void OnSendStaminaResult(bool ret)
         {
-            if (FriendListItem.__Hitfix0_OnSendStaminaResult != null)
+            if (FriendListItem.__Hotfix0_OnSendStaminaResult != null)
             {
-                FriendListItem.__Hitfix0_OnSendStaminaResult.Invoke(this, ret);
+                FriendListItem.__Hotfix0_OnSendStaminaResult.Invoke(this, ret);
                 return;
             }
             if (ret)

@@ -5,7 +5,7 @@ namespace UI
 {
     public class HeroIconFlyItem : MonoBehaviour
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public FightHeroData data;
         public int iconState;
         public int teamIndex;
@@ -17,38 +17,38 @@ namespace UI
         private bool isShowLight;
         public UIProgressBar barHP;
         public CommonHeroIcon icon;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Start;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Update;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_CheckIconData;
-        private static XLua.__Gen_Hotfix_Delegate708 __Hitfix0_SetIconParent;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_FollowMouse;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_FlyOut;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_FlyToMember;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_CheckParent;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Start;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Update;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_CheckIconData;
+        private static XLua.__Gen_Hotfix_Delegate708 __Hotfix0_SetIconParent;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_FollowMouse;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_FlyOut;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_FlyToMember;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_CheckParent;
         public HeroIconFlyItem()
         {
             this.teamIndex = -1;
             this.flyTime = 0.1f;
             this.vSpeed = Vector3.zero;
             this.isInMovePanel = true;
-            if (HeroIconFlyItem._c__Hitfix0_ctor != null)
+            if (HeroIconFlyItem._c__Hotfix0_ctor != null)
             {
-                HeroIconFlyItem._c__Hitfix0_ctor.Invoke(this);
+                HeroIconFlyItem._c__Hotfix0_ctor.Invoke(this);
             }
         }
         private void Start()
         {
-            if (HeroIconFlyItem.__Hitfix0_Start != null)
+            if (HeroIconFlyItem.__Hotfix0_Start != null)
             {
-                HeroIconFlyItem.__Hitfix0_Start.Invoke(this);
+                HeroIconFlyItem.__Hotfix0_Start.Invoke(this);
                 return;
             }
         }
         private void Update()
         {
-            if (HeroIconFlyItem.__Hitfix0_Update != null)
+            if (HeroIconFlyItem.__Hotfix0_Update != null)
             {
-                HeroIconFlyItem.__Hitfix0_Update.Invoke(this);
+                HeroIconFlyItem.__Hotfix0_Update.Invoke(this);
                 return;
             }
             this.FlyToMember();
@@ -56,9 +56,9 @@ namespace UI
         }
         public void CheckIconData(FightHeroData _data)
         {
-            if (HeroIconFlyItem.__Hitfix0_CheckIconData != null)
+            if (HeroIconFlyItem.__Hotfix0_CheckIconData != null)
             {
-                HeroIconFlyItem.__Hitfix0_CheckIconData.Invoke(this, _data);
+                HeroIconFlyItem.__Hotfix0_CheckIconData.Invoke(this, _data);
                 return;
             }
             this.data = _data;
@@ -76,9 +76,9 @@ namespace UI
         }
         public void SetIconParent(int _index, bool _isInMovePanel = true)
         {
-            if (HeroIconFlyItem.__Hitfix0_SetIconParent != null)
+            if (HeroIconFlyItem.__Hotfix0_SetIconParent != null)
             {
-                HeroIconFlyItem.__Hitfix0_SetIconParent.Invoke(this, _index, _isInMovePanel);
+                HeroIconFlyItem.__Hotfix0_SetIconParent.Invoke(this, _index, _isInMovePanel);
                 return;
             }
             this.teamIndex = _index;
@@ -88,9 +88,9 @@ namespace UI
         }
         public void FollowMouse()
         {
-            if (HeroIconFlyItem.__Hitfix0_FollowMouse != null)
+            if (HeroIconFlyItem.__Hotfix0_FollowMouse != null)
             {
-                HeroIconFlyItem.__Hitfix0_FollowMouse.Invoke(this);
+                HeroIconFlyItem.__Hotfix0_FollowMouse.Invoke(this);
                 return;
             }
             this.isInMovePanel = true;
@@ -98,9 +98,9 @@ namespace UI
         }
         public void FlyOut()
         {
-            if (HeroIconFlyItem.__Hitfix0_FlyOut != null)
+            if (HeroIconFlyItem.__Hotfix0_FlyOut != null)
             {
-                HeroIconFlyItem.__Hitfix0_FlyOut.Invoke(this);
+                HeroIconFlyItem.__Hotfix0_FlyOut.Invoke(this);
                 return;
             }
             this.iconState = 3;
@@ -112,9 +112,9 @@ namespace UI
         }
         private void FlyToMember()
         {
-            if (HeroIconFlyItem.__Hitfix0_FlyToMember != null)
+            if (HeroIconFlyItem.__Hotfix0_FlyToMember != null)
             {
-                HeroIconFlyItem.__Hitfix0_FlyToMember.Invoke(this);
+                HeroIconFlyItem.__Hotfix0_FlyToMember.Invoke(this);
                 return;
             }
             if (this.iconState == 1)
@@ -191,9 +191,9 @@ namespace UI
         }
         private void CheckParent()
         {
-            if (HeroIconFlyItem.__Hitfix0_CheckParent != null)
+            if (HeroIconFlyItem.__Hotfix0_CheckParent != null)
             {
-                HeroIconFlyItem.__Hitfix0_CheckParent.Invoke(this);
+                HeroIconFlyItem.__Hotfix0_CheckParent.Invoke(this);
                 return;
             }
             if (this.iconState == 2 || !this.isInMovePanel)

@@ -4,22 +4,22 @@ namespace UI
 {
     public class SaveTeamButton : MonoBehaviour
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UILabel labButton;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
         public SaveTeamButton()
         {
-            if (SaveTeamButton._c__Hitfix0_ctor != null)
+            if (SaveTeamButton._c__Hotfix0_ctor != null)
             {
-                SaveTeamButton._c__Hitfix0_ctor.Invoke(this);
+                SaveTeamButton._c__Hotfix0_ctor.Invoke(this);
             }
         }
         private void OnEnable()
         {
-            if (SaveTeamButton.__Hitfix0_OnEnable != null)
+            if (SaveTeamButton.__Hotfix0_OnEnable != null)
             {
-                SaveTeamButton.__Hitfix0_OnEnable.Invoke(this);
+                SaveTeamButton.__Hotfix0_OnEnable.Invoke(this);
                 return;
             }
             switch (UIInfo.FightClass)
@@ -38,9 +38,9 @@ namespace UI
         }
         private void OnClick()
         {
-            if (SaveTeamButton.__Hitfix0_OnClick != null)
+            if (SaveTeamButton.__Hotfix0_OnClick != null)
             {
-                SaveTeamButton.__Hitfix0_OnClick.Invoke(this);
+                SaveTeamButton.__Hotfix0_OnClick.Invoke(this);
                 return;
             }
             FightPrepareBoard.instance.SaveTeam();

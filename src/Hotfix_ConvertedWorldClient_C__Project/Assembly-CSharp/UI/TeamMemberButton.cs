@@ -4,23 +4,23 @@ namespace UI
 {
     public class TeamMemberButton : MonoBehaviour
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public int index;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnDrop;
-        private static XLua.__Gen_Hotfix_Delegate89 __Hitfix0_OnDrag;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnDrop;
+        private static XLua.__Gen_Hotfix_Delegate89 __Hotfix0_OnDrag;
         public TeamMemberButton()
         {
-            if (TeamMemberButton._c__Hitfix0_ctor != null)
+            if (TeamMemberButton._c__Hotfix0_ctor != null)
             {
-                TeamMemberButton._c__Hitfix0_ctor.Invoke(this);
+                TeamMemberButton._c__Hotfix0_ctor.Invoke(this);
             }
         }
         private void OnClick()
         {
-            if (TeamMemberButton.__Hitfix0_OnClick != null)
+            if (TeamMemberButton.__Hotfix0_OnClick != null)
             {
-                TeamMemberButton.__Hitfix0_OnClick.Invoke(this);
+                TeamMemberButton.__Hotfix0_OnClick.Invoke(this);
                 return;
             }
             if (this.index >= 0 && this.index < 3)
@@ -30,9 +30,9 @@ namespace UI
         }
         private void OnDrop(GameObject go)
         {
-            if (TeamMemberButton.__Hitfix0_OnDrop != null)
+            if (TeamMemberButton.__Hotfix0_OnDrop != null)
             {
-                TeamMemberButton.__Hitfix0_OnDrop.Invoke(this, go);
+                TeamMemberButton.__Hotfix0_OnDrop.Invoke(this, go);
                 return;
             }
             if (FightPrepareBoard.instance.movingIcon != null)
@@ -52,9 +52,9 @@ namespace UI
         }
         private void OnDrag(Vector2 delta)
         {
-            if (TeamMemberButton.__Hitfix0_OnDrag != null)
+            if (TeamMemberButton.__Hotfix0_OnDrag != null)
             {
-                TeamMemberButton.__Hitfix0_OnDrag.Invoke(this, delta);
+                TeamMemberButton.__Hotfix0_OnDrag.Invoke(this, delta);
                 return;
             }
             if (this.index >= 0 && this.index <= 2)

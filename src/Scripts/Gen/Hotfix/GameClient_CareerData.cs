@@ -12,13 +12,13 @@ namespace GameClient
         {
         this.ID = (int)XPlugin.Data.SQLite.SqlReaderExt.GetValue(reader, "ID");
         this.Name = (string)XPlugin.Data.SQLite.SqlReaderExt.GetValue(reader, "Name");
-        if (_c__Hitfix0_ctor != null)
+        if (_c__Hotfix0_ctor != null)
         {
-            _c__Hitfix0_ctor(this, reader);
+            _c__Hotfix0_ctor(this, reader);
         }
         }
         
         
-        private static XLua.__Gen_Hotfix_Delegate9 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate9 _c__Hotfix0_ctor;
     }
 }

@@ -20,19 +20,19 @@ namespace GameClient
         this.PVampirism = (XPlugin.Security.AntiCheatValue.cfloat)XPlugin.Data.SQLite.SqlReaderExt.OptValue<float>(reader, "PVampirism", 0f);
         this.MVampirism = (XPlugin.Security.AntiCheatValue.cfloat)XPlugin.Data.SQLite.SqlReaderExt.OptValue<float>(reader, "MVampirism", 0f);
         this.Dodge = (XPlugin.Security.AntiCheatValue.cfloat)XPlugin.Data.SQLite.SqlReaderExt.OptValue<float>(reader, "Dodge", 0f);
-        if (_c__Hitfix0_ctor != null)
+        if (_c__Hotfix0_ctor != null)
         {
-            _c__Hitfix0_ctor(this, reader);
+            _c__Hotfix0_ctor(this, reader);
         }
         }
         
         
-        private static XLua.__Gen_Hotfix_Delegate389 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate389 _c__Hotfix0_ctor;
         public static implicit operator ExtraBuff (float value)
         {
-            if (__Hitfix0_op_Implicit != null)
+            if (__Hotfix0_op_Implicit != null)
             {
-                return  __Hitfix0_op_Implicit(value);
+                return  __Hotfix0_op_Implicit(value);
             }
             else
             {
@@ -47,12 +47,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate387 __Hitfix0_op_Implicit;
+        private static XLua.__Gen_Hotfix_Delegate387 __Hotfix0_op_Implicit;
         public static ExtraBuff operator +(ExtraBuff lhs, ExtraBuff rhs)
         {
-            if (__Hitfix0_op_Addition != null)
+            if (__Hotfix0_op_Addition != null)
             {
-                return  __Hitfix0_op_Addition(lhs,rhs);
+                return  __Hotfix0_op_Addition(lhs,rhs);
             }
             else
             {
@@ -67,12 +67,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate388 __Hitfix0_op_Addition;
+        private static XLua.__Gen_Hotfix_Delegate388 __Hotfix0_op_Addition;
         public static ExtraBuff operator -(ExtraBuff lhs, ExtraBuff rhs)
         {
-            if (__Hitfix0_op_Subtraction != null)
+            if (__Hotfix0_op_Subtraction != null)
             {
-                return  __Hitfix0_op_Subtraction(lhs,rhs);
+                return  __Hotfix0_op_Subtraction(lhs,rhs);
             }
             else
             {
@@ -87,12 +87,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate388 __Hitfix0_op_Subtraction;
+        private static XLua.__Gen_Hotfix_Delegate388 __Hotfix0_op_Subtraction;
         public static ExtraBuff operator *(ExtraBuff lhs, ExtraBuff rhs)
         {
-            if (__Hitfix0_op_Multiply != null)
+            if (__Hotfix0_op_Multiply != null)
             {
-                return  __Hitfix0_op_Multiply(lhs,rhs);
+                return  __Hotfix0_op_Multiply(lhs,rhs);
             }
             else
             {
@@ -107,12 +107,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate388 __Hitfix0_op_Multiply;
+        private static XLua.__Gen_Hotfix_Delegate388 __Hotfix0_op_Multiply;
         public static ExtraBuff operator /(ExtraBuff lhs, ExtraBuff rhs)
         {
-            if (__Hitfix0_op_Division != null)
+            if (__Hotfix0_op_Division != null)
             {
-                return  __Hitfix0_op_Division(lhs,rhs);
+                return  __Hotfix0_op_Division(lhs,rhs);
             }
             else
             {
@@ -127,6 +127,6 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate388 __Hitfix0_op_Division;
+        private static XLua.__Gen_Hotfix_Delegate388 __Hotfix0_op_Division;
     }
 }

@@ -163,21 +163,21 @@ namespace GameClient
         this.AttackRange = (XPlugin.Security.AntiCheatValue.cfloat)((float)XPlugin.Data.SQLite.SqlReaderExt.GetValue(reader, "AttackRange"));
         this.MoveSpeed = (XPlugin.Security.AntiCheatValue.cfloat)((float)XPlugin.Data.SQLite.SqlReaderExt.GetValue(reader, "MoveSpeed"));
         this.AttackRate = (XPlugin.Security.AntiCheatValue.cfloat)((float)XPlugin.Data.SQLite.SqlReaderExt.GetValue(reader, "AttackRate"));
-        if (_c__Hitfix0_ctor != null)
+        if (_c__Hotfix0_ctor != null)
         {
-            _c__Hitfix0_ctor(this, reader);
+            _c__Hotfix0_ctor(this, reader);
         }
         }
         
         
-        private static XLua.__Gen_Hotfix_Delegate9 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate9 _c__Hotfix0_ctor;
         public HeroInfo MyInfo
         {
             get
             {
-                if (__Hitfix0_get_MyInfo != null)
+                if (__Hotfix0_get_MyInfo != null)
                 {
-                    return  __Hitfix0_get_MyInfo(this);
+                    return  __Hotfix0_get_MyInfo(this);
                 }
                 else
                 {
@@ -186,14 +186,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate333 __Hitfix0_get_MyInfo;
+        private static XLua.__Gen_Hotfix_Delegate333 __Hotfix0_get_MyInfo;
         public bool IsHero
         {
             get
             {
-                if (__Hitfix0_get_IsHero != null)
+                if (__Hotfix0_get_IsHero != null)
                 {
-                    return  __Hitfix0_get_IsHero(this);
+                    return  __Hotfix0_get_IsHero(this);
                 }
                 else
                 {
@@ -202,12 +202,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_get_IsHero;
+        private static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_get_IsHero;
         public HeroUnlockState GetUnlockState()
         {
-            if (__Hitfix0_GetUnlockState != null)
+            if (__Hotfix0_GetUnlockState != null)
             {
-                return  __Hitfix0_GetUnlockState(this);
+                return  __Hotfix0_GetUnlockState(this);
             }
             else
             {
@@ -226,14 +226,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate390 __Hitfix0_GetUnlockState;
+        private static XLua.__Gen_Hotfix_Delegate390 __Hotfix0_GetUnlockState;
         public bool CanBeUnlocked
         {
             get
             {
-                if (__Hitfix0_get_CanBeUnlocked != null)
+                if (__Hotfix0_get_CanBeUnlocked != null)
                 {
-                    return  __Hitfix0_get_CanBeUnlocked(this);
+                    return  __Hotfix0_get_CanBeUnlocked(this);
                 }
                 else
                 {
@@ -243,14 +243,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_get_CanBeUnlocked;
+        private static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_get_CanBeUnlocked;
         public int SoulStoneReward
         {
             get
             {
-                if (__Hitfix0_get_SoulStoneReward != null)
+                if (__Hotfix0_get_SoulStoneReward != null)
                 {
-                    return  __Hitfix0_get_SoulStoneReward(this);
+                    return  __Hotfix0_get_SoulStoneReward(this);
                 }
                 else
                 {
@@ -259,14 +259,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_SoulStoneReward;
+        private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_SoulStoneReward;
         public int SoulStoneConvert
         {
             get
             {
-                if (__Hitfix0_get_SoulStoneConvert != null)
+                if (__Hotfix0_get_SoulStoneConvert != null)
                 {
-                    return  __Hitfix0_get_SoulStoneConvert(this);
+                    return  __Hotfix0_get_SoulStoneConvert(this);
                 }
                 else
                 {
@@ -275,14 +275,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_SoulStoneConvert;
+        private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_SoulStoneConvert;
         public int NowSoulStone
         {
             get
             {
-                if (__Hitfix0_get_NowSoulStone != null)
+                if (__Hotfix0_get_NowSoulStone != null)
                 {
-                    return  __Hitfix0_get_NowSoulStone(this);
+                    return  __Hotfix0_get_NowSoulStone(this);
                 }
                 else
                 {
@@ -291,12 +291,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_NowSoulStone;
+        private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_NowSoulStone;
         public SoulStone GetSoulStone(int rating)
         {
-            if (__Hitfix0_GetSoulStone != null)
+            if (__Hotfix0_GetSoulStone != null)
             {
-                return  __Hitfix0_GetSoulStone(this,rating);
+                return  __Hotfix0_GetSoulStone(this,rating);
             }
             else
             {
@@ -310,14 +310,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate391 __Hitfix0_GetSoulStone;
+        private static XLua.__Gen_Hotfix_Delegate391 __Hotfix0_GetSoulStone;
         public int UnlockGoldCost
         {
             get
             {
-                if (__Hitfix0_get_UnlockGoldCost != null)
+                if (__Hotfix0_get_UnlockGoldCost != null)
                 {
-                    return  __Hitfix0_get_UnlockGoldCost(this);
+                    return  __Hotfix0_get_UnlockGoldCost(this);
                 }
                 else
                 {
@@ -326,14 +326,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_UnlockGoldCost;
+        private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_UnlockGoldCost;
         public int UnlockSoulStoneCost
         {
             get
             {
-                if (__Hitfix0_get_UnlockSoulStoneCost != null)
+                if (__Hotfix0_get_UnlockSoulStoneCost != null)
                 {
-                    return  __Hitfix0_get_UnlockSoulStoneCost(this);
+                    return  __Hotfix0_get_UnlockSoulStoneCost(this);
                 }
                 else
                 {
@@ -342,14 +342,14 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_UnlockSoulStoneCost;
+        private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_UnlockSoulStoneCost;
         public float UnlockProgress
         {
             get
             {
-                if (__Hitfix0_get_UnlockProgress != null)
+                if (__Hotfix0_get_UnlockProgress != null)
                 {
-                    return  __Hitfix0_get_UnlockProgress(this);
+                    return  __Hotfix0_get_UnlockProgress(this);
                 }
                 else
                 {
@@ -361,12 +361,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate39 __Hitfix0_get_UnlockProgress;
+        private static XLua.__Gen_Hotfix_Delegate39 __Hotfix0_get_UnlockProgress;
         public int GetRatingRequireLevel(int rating)
         {
-            if (__Hitfix0_GetRatingRequireLevel != null)
+            if (__Hotfix0_GetRatingRequireLevel != null)
             {
-                return  __Hitfix0_GetRatingRequireLevel(this,rating);
+                return  __Hotfix0_GetRatingRequireLevel(this,rating);
             }
             else
             {
@@ -384,12 +384,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate48 __Hitfix0_GetRatingRequireLevel;
+        private static XLua.__Gen_Hotfix_Delegate48 __Hotfix0_GetRatingRequireLevel;
         public HeroInfo CreateHeroInfo()
         {
-            if (__Hitfix0_CreateHeroInfo != null)
+            if (__Hotfix0_CreateHeroInfo != null)
             {
-                return  __Hitfix0_CreateHeroInfo(this);
+                return  __Hotfix0_CreateHeroInfo(this);
             }
             else
             {
@@ -398,12 +398,12 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate333 __Hitfix0_CreateHeroInfo;
+        private static XLua.__Gen_Hotfix_Delegate333 __Hotfix0_CreateHeroInfo;
         public List<ComboSkillData> GetComboSkillDatas()
         {
-            if (__Hitfix0_GetComboSkillDatas != null)
+            if (__Hotfix0_GetComboSkillDatas != null)
             {
-                return  __Hitfix0_GetComboSkillDatas(this);
+                return  __Hotfix0_GetComboSkillDatas(this);
             }
             else
             {
@@ -411,7 +411,7 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate392 __Hitfix0_GetComboSkillDatas;
+        private static XLua.__Gen_Hotfix_Delegate392 __Hotfix0_GetComboSkillDatas;
 
         private System.Action<int, int> onUpdate;
 
@@ -447,9 +447,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_NotifyEnabled != null)
+                if (__Hotfix0_get_NotifyEnabled != null)
                 {
-                    return  __Hitfix0_get_NotifyEnabled(this);
+                    return  __Hotfix0_get_NotifyEnabled(this);
                 }
                 else
                 {
@@ -458,9 +458,9 @@ namespace GameClient
             }
         set
         {
-            if (__Hitfix0_set_NotifyEnabled != null)
+            if (__Hotfix0_set_NotifyEnabled != null)
             {
-                __Hitfix0_set_NotifyEnabled(this,value);
+                __Hotfix0_set_NotifyEnabled(this,value);
             }
             else
             {
@@ -487,14 +487,14 @@ namespace GameClient
         }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_get_NotifyEnabled;
+        private static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_get_NotifyEnabled;
         
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_set_NotifyEnabled;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_set_NotifyEnabled;
         private void CheckNotify()
         {
-            if (__Hitfix0_CheckNotify != null)
+            if (__Hotfix0_CheckNotify != null)
             {
-                __Hitfix0_CheckNotify(this);
+                __Hotfix0_CheckNotify(this);
             }
             else
             {
@@ -505,6 +505,6 @@ namespace GameClient
             }
         }
         
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_CheckNotify;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_CheckNotify;
     }
 }

@@ -11,24 +11,24 @@ namespace GameClient
 
         public HeroIcon()
         {
-        if (_c__Hitfix0_ctor != null)
+        if (_c__Hotfix0_ctor != null)
         {
-            _c__Hitfix0_ctor(this);
+            _c__Hotfix0_ctor(this);
         }
         }
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public HeroIcon(HeroIcon other) : base(other)
         {
             this.RatingSuffix = other.RatingSuffix;
             this.Rank = other.Rank;
             this.Level = other.Level;
-        if (_c__Hitfix1_ctor != null)
+        if (_c__Hotfix1_ctor != null)
         {
-            _c__Hitfix1_ctor(this,other);
+            _c__Hotfix1_ctor(this,other);
         }
         }
         
         
-        private static XLua.__Gen_Hotfix_Delegate9 _c__Hitfix1_ctor;
+        private static XLua.__Gen_Hotfix_Delegate9 _c__Hotfix1_ctor;
     }
 }

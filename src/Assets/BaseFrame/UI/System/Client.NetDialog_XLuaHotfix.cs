@@ -10,30 +10,30 @@ namespace GameClient
         private bool showClose;
         public GUIWindow Window;
 
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        private static XLua.__Gen_Hotfix_Delegate64 __Hitfix0_ShowWaiting;
-        private static XLua.__Gen_Hotfix_Delegate64 __Hitfix0_CloseWaiting;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnError;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Close;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Awake;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Start;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_WinFunc;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate64 __Hotfix0_ShowWaiting;
+        private static XLua.__Gen_Hotfix_Delegate64 __Hotfix0_CloseWaiting;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnError;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Close;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Awake;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Start;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_WinFunc;
 
         public NetDialog()
         {
             Window = new GUIWindow("网络连接", 200, 100, false);
 
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public static void ShowWaiting()
         {
-            if (__Hitfix0_ShowWaiting != null)
+            if (__Hotfix0_ShowWaiting != null)
             {
-                __Hitfix0_ShowWaiting();
+                __Hotfix0_ShowWaiting();
                 return;
             }
 
@@ -51,9 +51,9 @@ namespace GameClient
 
         public static void CloseWaiting()
         {
-            if (__Hitfix0_CloseWaiting != null)
+            if (__Hotfix0_CloseWaiting != null)
             {
-                __Hitfix0_CloseWaiting();
+                __Hotfix0_CloseWaiting();
                 return;
             }
 
@@ -62,9 +62,9 @@ namespace GameClient
 
         public static void OnError(string errMsg)
         {
-            if (__Hitfix0_OnError != null)
+            if (__Hotfix0_OnError != null)
             {
-                __Hitfix0_OnError(errMsg);
+                __Hotfix0_OnError(errMsg);
                 return;
             }
 
@@ -82,9 +82,9 @@ namespace GameClient
 
         private void Close()
         {
-            if (__Hitfix0_Close != null)
+            if (__Hotfix0_Close != null)
             {
-                __Hitfix0_Close(this);
+                __Hotfix0_Close(this);
                 return;
             }
 
@@ -94,9 +94,9 @@ namespace GameClient
 
         private void Awake()
         {
-            if (__Hitfix0_Awake != null)
+            if (__Hotfix0_Awake != null)
             {
-                __Hitfix0_Awake(this);
+                __Hotfix0_Awake(this);
                 return;
             }
 
@@ -105,9 +105,9 @@ namespace GameClient
 
         private void Start()
         {
-            if (__Hitfix0_Start != null)
+            if (__Hotfix0_Start != null)
             {
-                __Hitfix0_Start(this);
+                __Hotfix0_Start(this);
                 return;
             }
 
@@ -117,9 +117,9 @@ namespace GameClient
 
         private void WinFunc()
         {
-            if (__Hitfix0_WinFunc != null)
+            if (__Hotfix0_WinFunc != null)
             {
-                __Hitfix0_WinFunc(this);
+                __Hotfix0_WinFunc(this);
                 return;
             }
 

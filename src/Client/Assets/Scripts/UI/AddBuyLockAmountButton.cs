@@ -8,20 +8,20 @@ namespace UI
         public bool isMax;
 
         private float changeSpeed = 10.0f;
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public AddBuyLockAmountButton()
         {
-            if (AddBuyLockAmountButton._c__Hitfix0_ctor != null)
+            if (AddBuyLockAmountButton._c__Hotfix0_ctor != null)
             {
-                AddBuyLockAmountButton._c__Hitfix0_ctor.Invoke(this);
+                AddBuyLockAmountButton._c__Hotfix0_ctor.Invoke(this);
             }
         }
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnPress;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnPress;
         void OnPress(bool isPress)
         {
-            if (__Hitfix0_OnPress != null)
+            if (__Hotfix0_OnPress != null)
             {
-                __Hitfix0_OnPress.Invoke(this, isPress);
+                __Hotfix0_OnPress.Invoke(this, isPress);
                 return;
             }
             if (isPress)
@@ -37,23 +37,23 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
         void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick.Invoke(this);
+                __Hotfix0_OnClick.Invoke(this);
                 return;
             }
             ChangeBuyAmount();
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_ChangeBuyAmount;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_ChangeBuyAmount;
         void ChangeBuyAmount()
         {
-            if (__Hitfix0_ChangeBuyAmount != null)
+            if (__Hotfix0_ChangeBuyAmount != null)
             {
-                __Hitfix0_ChangeBuyAmount.Invoke(this);
+                __Hotfix0_ChangeBuyAmount.Invoke(this);
                 return;
             }
             if (ArtifactBuyLockDialog.instance != null)

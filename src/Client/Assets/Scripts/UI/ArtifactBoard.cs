@@ -37,40 +37,40 @@ namespace UI
         public List<ArtifactTalentItem> talentItems;
 
         private ArtifactInfo currentArtifact;
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public ArtifactBoard()
         {
-            if (ArtifactBoard._c__Hitfix0_ctor != null)
+            if (ArtifactBoard._c__Hotfix0_ctor != null)
             {
-                ArtifactBoard._c__Hitfix0_ctor.Invoke(this);
+                ArtifactBoard._c__Hotfix0_ctor.Invoke(this);
             }
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Awake;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Awake;
         void Awake()
         {
-            if (__Hitfix0_Awake != null)
+            if (__Hotfix0_Awake != null)
             {
-                __Hitfix0_Awake.Invoke(this);
+                __Hotfix0_Awake.Invoke(this);
                 return;
             }
             instance = this;
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable.Invoke(this);
+                __Hotfix0_OnEnable.Invoke(this);
                 return;
             }
             SetData();
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         void OnDisable()
         {
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable.Invoke(this);
+                __Hotfix0_OnDisable.Invoke(this);
                 return;
             }
             if (Client.Me.Artifact != null)
@@ -78,35 +78,35 @@ namespace UI
                 Client.Me.Artifact.SyncBattlePower();
             }
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDestroy;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDestroy;
         void OnDestroy()
         {
-            if (__Hitfix0_OnDestroy != null)
+            if (__Hotfix0_OnDestroy != null)
             {
-                __Hitfix0_OnDestroy.Invoke(this);
+                __Hotfix0_OnDestroy.Invoke(this);
                 return;
             }
             instance = null;
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetData;
         public void SetData()
         {
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData.Invoke(this);
+                __Hotfix0_SetData.Invoke(this);
                 return;
             }
             SetArtifactList();
             UpdateInfo(currentArtifact);
         }
 
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_UpdateInfo;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_UpdateInfo;
         public void UpdateInfo(ArtifactInfo info)
         {
-            if (__Hitfix0_UpdateInfo != null)
+            if (__Hotfix0_UpdateInfo != null)
             {
-                __Hitfix0_UpdateInfo.Invoke(this, info);
+                __Hotfix0_UpdateInfo.Invoke(this, info);
                 return;
             }
             NowArtifact = currentArtifact = info;
@@ -139,12 +139,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpdateBaseInfo;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpdateBaseInfo;
         void UpdateBaseInfo()
         {
-            if (__Hitfix0_UpdateBaseInfo != null)
+            if (__Hotfix0_UpdateBaseInfo != null)
             {
-                __Hitfix0_UpdateBaseInfo.Invoke(this);
+                __Hotfix0_UpdateBaseInfo.Invoke(this);
                 return;
             }
             txtArtifactName.text = currentArtifact.Data.Name;
@@ -164,12 +164,12 @@ namespace UI
             goActiveTag.SetActive(currentArtifact == Client.Me.Artifact);
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpdateSkills;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpdateSkills;
         public void UpdateSkills()
         {
-            if (__Hitfix0_UpdateSkills != null)
+            if (__Hotfix0_UpdateSkills != null)
             {
-                __Hitfix0_UpdateSkills.Invoke(this);
+                __Hotfix0_UpdateSkills.Invoke(this);
                 return;
             }
             skillItem.SetInfo(currentArtifact);
@@ -179,12 +179,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetArtifactList;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetArtifactList;
         public void SetArtifactList()
         {
-            if (__Hitfix0_SetArtifactList != null)
+            if (__Hotfix0_SetArtifactList != null)
             {
-                __Hitfix0_SetArtifactList.Invoke(this);
+                __Hotfix0_SetArtifactList.Invoke(this);
                 return;
             }
             List<object> list = new List<object>();
@@ -196,12 +196,12 @@ namespace UI
             contentMyArtifacts.setData(list);
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_RefreshArtifactList;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_RefreshArtifactList;
         public void RefreshArtifactList()
         {
-            if (__Hitfix0_RefreshArtifactList != null)
+            if (__Hotfix0_RefreshArtifactList != null)
             {
-                __Hitfix0_RefreshArtifactList.Invoke(this);
+                __Hotfix0_RefreshArtifactList.Invoke(this);
                 return;
             }
             if (contentMyArtifacts.getItemList().Length > 0)
@@ -214,12 +214,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpdateLockInfo;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpdateLockInfo;
         public void UpdateLockInfo()
         {
-            if (__Hitfix0_UpdateLockInfo != null)
+            if (__Hotfix0_UpdateLockInfo != null)
             {
-                __Hitfix0_UpdateLockInfo.Invoke(this);
+                __Hotfix0_UpdateLockInfo.Invoke(this);
                 return;
             }
             if ((int)Client.Me.TalentLock.Amount < UseLockNum())
@@ -233,12 +233,12 @@ namespace UI
             txtTaltentLockNum.text = "x" + ((int)Client.Me.TalentLock.Amount - UseLockNum()).ToString();
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpdateButtons;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpdateButtons;
         public void UpdateButtons()
         {
-            if (__Hitfix0_UpdateButtons != null)
+            if (__Hotfix0_UpdateButtons != null)
             {
-                __Hitfix0_UpdateButtons.Invoke(this);
+                __Hotfix0_UpdateButtons.Invoke(this);
                 return;
             }
             if (currentArtifact == null)
@@ -255,21 +255,21 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_UseLockNum;
+        private static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_UseLockNum;
         public int UseLockNum()
         {
-            if (__Hitfix0_UseLockNum != null)
+            if (__Hotfix0_UseLockNum != null)
             {
-                return __Hitfix0_UseLockNum.Invoke(this);
+                return __Hotfix0_UseLockNum.Invoke(this);
             }
             return LockTalentIDs().Length;
         }
-        private static XLua.__Gen_Hotfix_Delegate733 __Hitfix0_LockTalentIDs;
+        private static XLua.__Gen_Hotfix_Delegate733 __Hotfix0_LockTalentIDs;
         private int[] LockTalentIDs()
         {
-            if (__Hitfix0_LockTalentIDs != null)
+            if (__Hotfix0_LockTalentIDs != null)
             {
-                return __Hitfix0_LockTalentIDs.Invoke(this);
+                return __Hotfix0_LockTalentIDs.Invoke(this);
             }
             List<int> idList = new List<int>();
             foreach (ArtifactTalentItem item in talentItems)
@@ -281,12 +281,12 @@ namespace UI
             }
             return idList.ToArray();
         }
-        private static XLua.__Gen_Hotfix_Delegate734 __Hitfix0_UnlockTalents;
+        private static XLua.__Gen_Hotfix_Delegate734 __Hotfix0_UnlockTalents;
         private List<ArtifactSkillData> UnlockTalents()
         {
-            if (__Hitfix0_UnlockTalents != null)
+            if (__Hotfix0_UnlockTalents != null)
             {
-                return __Hitfix0_UnlockTalents.Invoke(this);
+                return __Hotfix0_UnlockTalents.Invoke(this);
             }
             List<ArtifactSkillData> idList = new List<ArtifactSkillData>();
             foreach (ArtifactTalentItem item in talentItems)
@@ -299,12 +299,12 @@ namespace UI
             return idList;
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_BtnSetMain;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_BtnSetMain;
         public void BtnSetMain()
         {
-            if (__Hitfix0_BtnSetMain != null)
+            if (__Hotfix0_BtnSetMain != null)
             {
-                __Hitfix0_BtnSetMain.Invoke(this);
+                __Hotfix0_BtnSetMain.Invoke(this);
                 return;
             }
             if (currentArtifact != Client.Me.Artifact)
@@ -318,12 +318,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_BtnIntensify;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_BtnIntensify;
         public void BtnIntensify()
         {
-            if (__Hitfix0_BtnIntensify != null)
+            if (__Hotfix0_BtnIntensify != null)
             {
-                __Hitfix0_BtnIntensify.Invoke(this);
+                __Hotfix0_BtnIntensify.Invoke(this);
                 return;
             }
             if (currentArtifact == null)
@@ -340,12 +340,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_BtnResetSkill;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_BtnResetSkill;
         public void BtnResetSkill()
         {
-            if (__Hitfix0_BtnResetSkill != null)
+            if (__Hotfix0_BtnResetSkill != null)
             {
-                __Hitfix0_BtnResetSkill.Invoke(this);
+                __Hotfix0_BtnResetSkill.Invoke(this);
                 return;
             }
             switch (currentArtifact.GetResetSkillStatus(LockTalentIDs()))
@@ -382,34 +382,34 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_BtnShowRule;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_BtnShowRule;
         public void BtnShowRule()
         {
-            if (__Hitfix0_BtnShowRule != null)
+            if (__Hotfix0_BtnShowRule != null)
             {
-                __Hitfix0_BtnShowRule.Invoke(this);
+                __Hotfix0_BtnShowRule.Invoke(this);
                 return;
             }
             DialogRootController.instance.ShowDialog(DialogType.ArtifactRule, false);
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_BtnShowBuyTalentLock;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_BtnShowBuyTalentLock;
         public void BtnShowBuyTalentLock()
         {
-            if (__Hitfix0_BtnShowBuyTalentLock != null)
+            if (__Hotfix0_BtnShowBuyTalentLock != null)
             {
-                __Hitfix0_BtnShowBuyTalentLock.Invoke(this);
+                __Hotfix0_BtnShowBuyTalentLock.Invoke(this);
                 return;
             }
             DialogRootController.instance.ShowDialog(DialogType.BuyTalentLock, false);
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_BtnDiscardedTalents;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_BtnDiscardedTalents;
         public void BtnDiscardedTalents()
         {
-            if (__Hitfix0_BtnDiscardedTalents != null)
+            if (__Hotfix0_BtnDiscardedTalents != null)
             {
-                __Hitfix0_BtnDiscardedTalents.Invoke(this);
+                __Hotfix0_BtnDiscardedTalents.Invoke(this);
                 return;
             }
             currentArtifact.GetReuseSkill((sucess =>

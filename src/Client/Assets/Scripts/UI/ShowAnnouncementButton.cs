@@ -7,51 +7,51 @@ namespace UI
     {
         public UISprite sprRedPoint;
 
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public ShowAnnouncementButton()
         {
-            if (ShowAnnouncementButton._c__Hitfix0_ctor != null)
+            if (ShowAnnouncementButton._c__Hotfix0_ctor != null)
             {
-                ShowAnnouncementButton._c__Hitfix0_ctor.Invoke(this);
+                ShowAnnouncementButton._c__Hotfix0_ctor.Invoke(this);
             }
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable.Invoke(this);
+                __Hotfix0_OnEnable.Invoke(this);
                 return;
             }
             Client.Activity.NormalNotifyMark.OnChange += SetRedPoint;
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         void OnDisable()
         {
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable.Invoke(this);
+                __Hotfix0_OnDisable.Invoke(this);
                 return;
             }
             Client.Activity.NormalNotifyMark.OnChange -= SetRedPoint;
         }
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_SetRedPoint;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_SetRedPoint;
         void SetRedPoint(bool isShow)
         {
-            if (__Hitfix0_SetRedPoint != null)
+            if (__Hotfix0_SetRedPoint != null)
             {
-                __Hitfix0_SetRedPoint.Invoke(this, isShow);
+                __Hotfix0_SetRedPoint.Invoke(this, isShow);
                 return;
             }
             sprRedPoint.gameObject.SetActive(isShow);
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
         void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick.Invoke(this);
+                __Hotfix0_OnClick.Invoke(this);
                 return;
             }
             Client.Activity.QueryActivity((isSuccess) =>

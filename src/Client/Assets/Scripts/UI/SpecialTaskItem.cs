@@ -24,20 +24,20 @@ namespace UI
 
         private List<CommonItemIcon> listReward = new List<CommonItemIcon>();
         private TaskInfo info;
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public SpecialTaskItem()
         {
-            if (SpecialTaskItem._c__Hitfix0_ctor != null)
+            if (SpecialTaskItem._c__Hotfix0_ctor != null)
             {
-                SpecialTaskItem._c__Hitfix0_ctor.Invoke(this);
+                SpecialTaskItem._c__Hotfix0_ctor.Invoke(this);
             }
         }
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
         public void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick.Invoke(this);
+                __Hotfix0_OnClick.Invoke(this);
                 return;
             }
             if (info != null)
@@ -79,12 +79,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetItemData;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetItemData;
         public void SetItemData(TaskInfo _info)
         {
-            if (__Hitfix0_SetItemData != null)
+            if (__Hotfix0_SetItemData != null)
             {
-                __Hitfix0_SetItemData.Invoke(this, _info);
+                __Hotfix0_SetItemData.Invoke(this, _info);
                 return;
             }
             if (_info == null)
@@ -265,12 +265,12 @@ namespace UI
             }
         }
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_RefreshData;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_RefreshData;
         public void RefreshData()
         {
-            if (__Hitfix0_RefreshData != null)
+            if (__Hotfix0_RefreshData != null)
             {
-                __Hitfix0_RefreshData.Invoke(this);
+                __Hotfix0_RefreshData.Invoke(this);
                 return;
             }
             this.SetItemData(info);

@@ -8,27 +8,27 @@ namespace GameClient
 		private int showTime;
 		private int startTime;
 		private int endTime;
-		private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+		private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
 		public DailyTimeChecker()
 		{
-			if (_c__Hitfix0_ctor != null){ _c__Hitfix0_ctor(this);return; }
+			if (_c__Hotfix0_ctor != null){ _c__Hotfix0_ctor(this);return; }
 		}
 		
-		private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TaskProgress;
+		private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TaskProgress;
 		public override int TaskProgress
 		{
 			get{ 
-			if (__Hitfix0_get_TaskProgress != null){ return (int)__Hitfix0_get_TaskProgress.Invoke(this);}
+			if (__Hotfix0_get_TaskProgress != null){ return (int)__Hotfix0_get_TaskProgress.Invoke(this);}
 				int hour = Client.System.NowTime.Hour;
 				return hour >= startTime && hour < endTime ? 1 : 0;
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate8 __Hitfix0_get_ProgressStr;
+		private static __Gen_Hotfix_Delegate8 __Hotfix0_get_ProgressStr;
 		public override string ProgressStr
 		{
 			get{ 
-			if (__Hitfix0_get_ProgressStr != null){ return (string)__Hitfix0_get_ProgressStr.Invoke(this);}
+			if (__Hotfix0_get_ProgressStr != null){ return (string)__Hotfix0_get_ProgressStr.Invoke(this);}
 				if (TaskProgress >= TaskGoal)
 					return "可领取";
 				else
@@ -36,10 +36,10 @@ namespace GameClient
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate11 __Hitfix0_IsShow;
+		private static __Gen_Hotfix_Delegate11 __Hotfix0_IsShow;
 		public override bool IsShow (TaskInfo taskInfo)
 		{
-			if (__Hitfix0_IsShow != null){ return (bool)__Hitfix0_IsShow.Invoke(this,taskInfo);}
+			if (__Hotfix0_IsShow != null){ return (bool)__Hotfix0_IsShow.Invoke(this,taskInfo);}
 			if(base.IsShow(taskInfo))
 			{
 				int hour = Client.System.NowTime.Hour;
@@ -48,34 +48,34 @@ namespace GameClient
 			return false;
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_SetTaskParam;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_SetTaskParam;
 		public override void SetTaskParam (string paramStr)
 		{
-			if (__Hitfix0_SetTaskParam != null){ __Hitfix0_SetTaskParam(this,paramStr);return; }
+			if (__Hotfix0_SetTaskParam != null){ __Hotfix0_SetTaskParam(this,paramStr);return; }
 			var paramArr = paramStr.Split("|".ToCharArray());
 			showTime = int.Parse(paramArr[0]);
 			startTime = int.Parse(paramArr[1]);
 			endTime = int.Parse(paramArr[2]);
 		}
 		
-		private static __Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+		private static __Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
 		protected override void OnEnable ()
 		{
-			if (__Hitfix0_OnEnable != null){ __Hitfix0_OnEnable(this);return; }
+			if (__Hotfix0_OnEnable != null){ __Hotfix0_OnEnable(this);return; }
 			Client.Timer.AddUpdateTimer(2, Update);
 		}
 		
-		private static __Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+		private static __Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
 		protected override void OnDisable ()
 		{
-			if (__Hitfix0_OnDisable != null){ __Hitfix0_OnDisable(this);return; }
+			if (__Hotfix0_OnDisable != null){ __Hotfix0_OnDisable(this);return; }
 			Client.Timer.RemoveUpdateTimer(2, Update);
 		}
 		
-		private static __Gen_Hotfix_Delegate0 __Hitfix0_Update;
+		private static __Gen_Hotfix_Delegate0 __Hotfix0_Update;
 		private void Update()
 		{
-			if (__Hitfix0_Update != null){ __Hitfix0_Update(this);return; }
+			if (__Hotfix0_Update != null){ __Hotfix0_Update(this);return; }
 			Check ();
 		}
 	}

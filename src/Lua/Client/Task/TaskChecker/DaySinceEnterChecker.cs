@@ -8,31 +8,31 @@ namespace GameClient
 	{
 		private int day;
 		public TaskInfo Info;
-		private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+		private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
 		public DaySinceEnterChecker()
 		{
-			if (_c__Hitfix0_ctor != null){ _c__Hitfix0_ctor(this);return; }
+			if (_c__Hotfix0_ctor != null){ _c__Hotfix0_ctor(this);return; }
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_SetTaskParam;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_SetTaskParam;
 		public override void SetTaskParam (string paramStr)
 		{
-			if (__Hitfix0_SetTaskParam != null){ __Hitfix0_SetTaskParam(this,paramStr);return; }
+			if (__Hotfix0_SetTaskParam != null){ __Hotfix0_SetTaskParam(this,paramStr);return; }
 			day = int.Parse(paramStr);
 		}
 		
-		private static __Gen_Hotfix_Delegate18 __Hitfix0_OnInitTaskInfo;
+		private static __Gen_Hotfix_Delegate18 __Hotfix0_OnInitTaskInfo;
 		public override void OnInitTaskInfo (TaskInfo info, JObject json)
 		{
-			if (__Hitfix0_OnInitTaskInfo != null){ __Hitfix0_OnInitTaskInfo(this,info,json);return; }
+			if (__Hotfix0_OnInitTaskInfo != null){ __Hotfix0_OnInitTaskInfo(this,info,json);return; }
 			Info = info;
 		}
 			
-		private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TaskProgress;
+		private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TaskProgress;
 		public override int TaskProgress 
 		{
 			get {
-			if (__Hitfix0_get_TaskProgress != null){ return (int)__Hitfix0_get_TaskProgress.Invoke(this);}
+			if (__Hotfix0_get_TaskProgress != null){ return (int)__Hotfix0_get_TaskProgress.Invoke(this);}
 				int progress = GetStat<int>("DaySinceEnter_" + day);
 				if(progress == 0)
 				{
@@ -60,11 +60,11 @@ namespace GameClient
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate8 __Hitfix0_get_ProgressStr;
+		private static __Gen_Hotfix_Delegate8 __Hotfix0_get_ProgressStr;
 		public override string ProgressStr 
 		{
 			get {
-			if (__Hitfix0_get_ProgressStr != null){ return (string)__Hitfix0_get_ProgressStr.Invoke(this);}
+			if (__Hotfix0_get_ProgressStr != null){ return (string)__Hotfix0_get_ProgressStr.Invoke(this);}
 				if(TaskProgress < TaskGoal)
 					return "未签到";
 				else

@@ -10,26 +10,26 @@ namespace GameClient
 	{
 		public TaskInfo Info;
 		public List<ItemInfo> CostList;
-		private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+		private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
 		public ExchangeChecker()
 		{
 			CostList = new List<ItemInfo>();
-			if (_c__Hitfix0_ctor != null){ _c__Hitfix0_ctor(this);return; }
+			if (_c__Hotfix0_ctor != null){ _c__Hotfix0_ctor(this);return; }
 		}
 		
-		private static __Gen_Hotfix_Delegate565 __Hitfix0_get_GetList;
+		private static __Gen_Hotfix_Delegate565 __Hotfix0_get_GetList;
 		public List<ItemInfo> GetList
 		{
 			get{ 
-			if (__Hitfix0_get_GetList != null){ return (System.Collections.Generic.List<GameClient.ItemInfo>)__Hitfix0_get_GetList.Invoke(this);}
+			if (__Hotfix0_get_GetList != null){ return (System.Collections.Generic.List<GameClient.ItemInfo>)__Hotfix0_get_GetList.Invoke(this);}
 				return Info.Data.RewardList;
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_SetTaskParam;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_SetTaskParam;
 		public override void SetTaskParam (string paramStr)
 		{
-			if (__Hitfix0_SetTaskParam != null){ __Hitfix0_SetTaskParam(this,paramStr);return; }
+			if (__Hotfix0_SetTaskParam != null){ __Hotfix0_SetTaskParam(this,paramStr);return; }
 			var arr = JArray.Parse(paramStr);
 			foreach(JToken token in arr)
 			{
@@ -38,17 +38,17 @@ namespace GameClient
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate18 __Hitfix0_OnInitTaskInfo;
+		private static __Gen_Hotfix_Delegate18 __Hotfix0_OnInitTaskInfo;
 		public override void OnInitTaskInfo (TaskInfo info, JObject json)
 		{
-			if (__Hitfix0_OnInitTaskInfo != null){ __Hitfix0_OnInitTaskInfo(this,info,json);return; }
+			if (__Hotfix0_OnInitTaskInfo != null){ __Hotfix0_OnInitTaskInfo(this,info,json);return; }
 			Info = info;
 		}
 		
-		private static __Gen_Hotfix_Delegate566 __Hitfix0_GetExchangeState;
+		private static __Gen_Hotfix_Delegate566 __Hotfix0_GetExchangeState;
 		public ExchangeState GetExchangeState()
 		{
-			if (__Hitfix0_GetExchangeState != null){ return (global::GameClient.ExchangeState)__Hitfix0_GetExchangeState.Invoke(this);}
+			if (__Hotfix0_GetExchangeState != null){ return (global::GameClient.ExchangeState)__Hotfix0_GetExchangeState.Invoke(this);}
 			if(TaskProgress >= TaskGoal)
 				return ExchangeState.Limited;
 			foreach(ItemInfo item in CostList)
@@ -61,10 +61,10 @@ namespace GameClient
 			return ExchangeState.CanExchange;
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_Exchange;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_Exchange;
 		public void Exchange(Action<bool,List<RewardItemInfo>> onDone = null)
 		{
-			if (__Hitfix0_Exchange != null){ __Hitfix0_Exchange(this,onDone);return; }
+			if (__Hotfix0_Exchange != null){ __Hotfix0_Exchange(this,onDone);return; }
 			if(GetExchangeState() != ExchangeState.CanExchange)
 			{
 				if(onDone != null)
@@ -119,12 +119,12 @@ namespace GameClient
 			});
 		}
 		
-		private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TaskProgress;
+		private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TaskProgress;
 		public override int TaskProgress
 		{
 			get
 			{
-			if (__Hitfix0_get_TaskProgress != null){ return (int)__Hitfix0_get_TaskProgress.Invoke(this);}
+			if (__Hotfix0_get_TaskProgress != null){ return (int)__Hotfix0_get_TaskProgress.Invoke(this);}
 				return GetStat<int>(Info.Data.ID + "_Exchange");
 			}
 		}

@@ -6,41 +6,41 @@ namespace GameClient
 	public class FinishCampaignChecker:TaskChecker
 	{
 		private int campaignID;
-		private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+		private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
 		public FinishCampaignChecker()
 		{
-			if (_c__Hitfix0_ctor != null){ _c__Hitfix0_ctor(this);return; }
+			if (_c__Hotfix0_ctor != null){ _c__Hotfix0_ctor(this);return; }
 		}
 		
-		private static __Gen_Hotfix_Delegate547 __Hitfix0_get_EventEnums;
+		private static __Gen_Hotfix_Delegate547 __Hotfix0_get_EventEnums;
 		protected override global::GameClient.EventEnum[] EventEnums
 		{
 			get{ 
-				if (__Hitfix0_get_EventEnums != null){ return(global::GameClient.EventEnum[])__Hitfix0_get_EventEnums.Invoke(this);}
+				if (__Hotfix0_get_EventEnums != null){ return(global::GameClient.EventEnum[])__Hotfix0_get_EventEnums.Invoke(this);}
 				return new EventEnum[]{ EventEnum.Game_Campaign_Win };
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_SetTaskParam;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_SetTaskParam;
 		public override void SetTaskParam (string paramStr)
 		{
-			if (__Hitfix0_SetTaskParam != null){ __Hitfix0_SetTaskParam(this,paramStr);return; }
+			if (__Hotfix0_SetTaskParam != null){ __Hotfix0_SetTaskParam(this,paramStr);return; }
 			campaignID = int.Parse(paramStr);
 		}
 		
-		private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TaskProgress;
+		private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TaskProgress;
 		public override int TaskProgress
 		{
 			get{ 
-			if (__Hitfix0_get_TaskProgress != null){ return (int)__Hitfix0_get_TaskProgress.Invoke(this);}
+			if (__Hotfix0_get_TaskProgress != null){ return (int)__Hotfix0_get_TaskProgress.Invoke(this);}
 				return GetStat<int>("FinishCampaign_" + campaignID);
 			}
 		}
 		
-		private static __Gen_Hotfix_Delegate548 __Hitfix0_OnEvent;
+		private static __Gen_Hotfix_Delegate548 __Hotfix0_OnEvent;
 		protected override void OnEvent (EventEnum eventType, params object[] args)
 		{
-			if (__Hitfix0_OnEvent != null){ __Hitfix0_OnEvent(this,eventType,args);return; }
+			if (__Hotfix0_OnEvent != null){ __Hotfix0_OnEvent(this,eventType,args);return; }
 			if(args.Length >= 1 && campaignID == (int)args[0])
 			{
 				SetStat("FinishCampaign_" + campaignID, TaskProgress + 1);

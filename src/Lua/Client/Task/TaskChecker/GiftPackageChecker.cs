@@ -10,32 +10,32 @@ namespace GameClient
 	{
 		public TaskInfo Info;
 		public PayOrderData OrderData;
-		private static __Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+		private static __Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
 		public GiftPackageChecker()
 		{
-			if (_c__Hitfix0_ctor != null){ _c__Hitfix0_ctor(this);return; }
+			if (_c__Hotfix0_ctor != null){ _c__Hotfix0_ctor(this);return; }
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_SetTaskParam;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_SetTaskParam;
 		public override void SetTaskParam (string paramStr)
 		{
-			if (__Hitfix0_SetTaskParam != null){ __Hitfix0_SetTaskParam(this,paramStr);return; }
+			if (__Hotfix0_SetTaskParam != null){ __Hotfix0_SetTaskParam(this,paramStr);return; }
 			var orderInfo = Client.IAP.GetOrderByTypeAndPrice(OrderType.GiftPackage, int.Parse(paramStr));
 			if(orderInfo != null)
 				OrderData = orderInfo.Data;
 		}
 		
-		private static __Gen_Hotfix_Delegate18 __Hitfix0_OnInitTaskInfo;
+		private static __Gen_Hotfix_Delegate18 __Hotfix0_OnInitTaskInfo;
 		public override void OnInitTaskInfo (TaskInfo info, JObject json)
 		{
-			if (__Hitfix0_OnInitTaskInfo != null){ __Hitfix0_OnInitTaskInfo(this,info,json);return; }
+			if (__Hotfix0_OnInitTaskInfo != null){ __Hotfix0_OnInitTaskInfo(this,info,json);return; }
 			Info = info;
 		}
 		
-		private static __Gen_Hotfix_Delegate567 __Hitfix0_GetGiftPackageState;
+		private static __Gen_Hotfix_Delegate567 __Hotfix0_GetGiftPackageState;
 		public GiftPackageState GetGiftPackageState()
 		{
-			if (__Hitfix0_GetGiftPackageState != null){ return (global::GameClient.GiftPackageState)__Hitfix0_GetGiftPackageState.Invoke(this);}
+			if (__Hotfix0_GetGiftPackageState != null){ return (global::GameClient.GiftPackageState)__Hotfix0_GetGiftPackageState.Invoke(this);}
 			if(Info.State == TaskState.Locked)
 				return GiftPackageState.Locked;
 			if(TaskProgress >= TaskGoal)
@@ -49,10 +49,10 @@ namespace GameClient
 			return GiftPackageState.CanBuy;
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_BuyGiftPackage;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_BuyGiftPackage;
 		public void BuyGiftPackage(Action<bool,List<RewardItemInfo>> onDone = null)
 		{
-			if (__Hitfix0_BuyGiftPackage != null){ __Hitfix0_BuyGiftPackage(this,onDone);return; }
+			if (__Hotfix0_BuyGiftPackage != null){ __Hotfix0_BuyGiftPackage(this,onDone);return; }
 			if(GetGiftPackageState() != GiftPackageState.CanBuy)
 			{
 				if(onDone != null)
@@ -78,10 +78,10 @@ namespace GameClient
 			});
 		}
 		
-		private static __Gen_Hotfix_Delegate9 __Hitfix0_RequestOrder;
+		private static __Gen_Hotfix_Delegate9 __Hotfix0_RequestOrder;
 		private void RequestOrder(Action<bool,PayOrderReq> onDone)
 		{
-			if (__Hitfix0_RequestOrder != null){ __Hitfix0_RequestOrder(this,onDone);return; }
+			if (__Hotfix0_RequestOrder != null){ __Hotfix0_RequestOrder(this,onDone);return; }
 			string mName;
 			JArray arr;
 			switch(Info.Data.TaskMode)
@@ -131,12 +131,12 @@ namespace GameClient
 			});
 		}
 		
-		private static __Gen_Hotfix_Delegate4 __Hitfix0_get_TaskProgress;
+		private static __Gen_Hotfix_Delegate4 __Hotfix0_get_TaskProgress;
 		public override int TaskProgress
 		{
 			get
 			{
-			if (__Hitfix0_get_TaskProgress != null){ return (int)__Hitfix0_get_TaskProgress.Invoke(this);}
+			if (__Hotfix0_get_TaskProgress != null){ return (int)__Hotfix0_get_TaskProgress.Invoke(this);}
 				return GetStat<int>(Info.Data.ID + "_GiftPackage");
 			}
 		}

@@ -11,33 +11,33 @@ namespace UI
         private int renderQ;
 
         private static Dictionary<string, Dictionary<int, RenderInfo>> matDictionary = new Dictionary<string, Dictionary<int, RenderInfo>>();
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public CommonRenderQ()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             Invoke("SetMats", 0.01f);
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         void OnDisable()
         {
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable(this);
+                __Hotfix0_OnDisable(this);
                 return;
             }
             foreach (Material m in mats)
@@ -48,12 +48,12 @@ namespace UI
             panel = null;
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetMats;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetMats;
         void SetMats()
         {
-            if (__Hitfix0_SetMats != null)
+            if (__Hotfix0_SetMats != null)
             {
-                __Hitfix0_SetMats(this);
+                __Hotfix0_SetMats(this);
                 return;
             }
             //根据panel设置层级
@@ -78,12 +78,12 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate858 __Hitfix0_CheckMat;
+        static XLua.__Gen_Hotfix_Delegate858 __Hotfix0_CheckMat;
         private Material CheckMat(string mName, Material mat, int renQ)
         {
-            if (__Hitfix0_CheckMat != null)
+            if (__Hotfix0_CheckMat != null)
             {
-                return __Hitfix0_CheckMat(this,mName,mat,renQ);
+                return __Hotfix0_CheckMat(this,mName,mat,renQ);
             }
             mat.name = mName;
             if (!matDictionary.ContainsKey(mName))
@@ -109,12 +109,12 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_RemoveMat;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_RemoveMat;
         void RemoveMat(Material mat)
         {
-            if (__Hitfix0_RemoveMat != null)
+            if (__Hotfix0_RemoveMat != null)
             {
-                __Hitfix0_RemoveMat(this,mat);
+                __Hotfix0_RemoveMat(this,mat);
                 return;
             }
             if (!matDictionary.ContainsKey(mat.name))
@@ -149,13 +149,13 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_AddMats;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_AddMats;
         [ContextMenu("AddMats")]
         void AddMats()
         {
-            if (__Hitfix0_AddMats != null)
+            if (__Hotfix0_AddMats != null)
             {
-                __Hitfix0_AddMats(this);
+                __Hotfix0_AddMats(this);
                 return;
             }
             mats.Clear();
@@ -169,13 +169,13 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_SetRenderQ;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_SetRenderQ;
         [ContextMenu("SetRendererQ")]
         void SetRenderQ()
         {
-            if (__Hitfix0_SetRenderQ != null)
+            if (__Hotfix0_SetRenderQ != null)
             {
-                __Hitfix0_SetRenderQ(this);
+                __Hotfix0_SetRenderQ(this);
                 return;
             }
             if (panel != null)
@@ -192,15 +192,15 @@ namespace UI
             public Material mat;
             public int count;
             public int renderQ;
-            static XLua.__Gen_Hotfix_Delegate9 _c__Hitfix0_ctor;
+            static XLua.__Gen_Hotfix_Delegate9 _c__Hotfix0_ctor;
             public RenderInfo(Material m)
             {
                 mat = m;
                 count = 1;
                 renderQ = m.renderQueue;
-                if (_c__Hitfix0_ctor != null)
+                if (_c__Hotfix0_ctor != null)
                 {
-                    _c__Hitfix0_ctor(this,m);
+                    _c__Hotfix0_ctor(this,m);
                 }
             }
         }

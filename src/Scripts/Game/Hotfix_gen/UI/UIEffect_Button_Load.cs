@@ -7,21 +7,21 @@ namespace UI
         public UIWidget widButton;
         public UIEffectDialog uiEffect;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Button_Load()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Start;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Start;
         public override void Start(){
-            if (__Hitfix0_Start != null)
+            if (__Hotfix0_Start != null)
             {
-                __Hitfix0_Start(this);
+                __Hotfix0_Start(this);
                 return;
             }
             base.Start();
@@ -39,33 +39,33 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         private void OnEnable(){
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             if (uiEffect != null)
                 uiEffect.onPlay += OnUIEffectPlay;
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         private void OnDisable(){
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable(this);
+                __Hotfix0_OnDisable(this);
                 return;
             }
             if (uiEffect != null)
                 uiEffect.onPlay -= OnUIEffectPlay;
         }
     
-        static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnUIEffectPlay;
+        static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnUIEffectPlay;
         void OnUIEffectPlay(bool isPlay){
-            if (__Hitfix0_OnUIEffectPlay != null)
+            if (__Hotfix0_OnUIEffectPlay != null)
             {
-                __Hitfix0_OnUIEffectPlay(this,isPlay);
+                __Hotfix0_OnUIEffectPlay(this,isPlay);
                 return;
             }
             if (goEffect != null)

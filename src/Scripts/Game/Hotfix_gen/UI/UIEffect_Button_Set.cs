@@ -10,22 +10,22 @@ namespace UI
         public ParticleSystem[]		particles;
 
         private bool inited = false;
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Button_Set()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate857 __Hitfix0_SetPos;
+        static XLua.__Gen_Hotfix_Delegate857 __Hotfix0_SetPos;
         public void SetPos(Vector2 size, int renderDepth)
         {
-            if (__Hitfix0_SetPos != null)
+            if (__Hotfix0_SetPos != null)
             {
-                __Hitfix0_SetPos(this,size,renderDepth);
+                __Hotfix0_SetPos(this,size,renderDepth);
                 return;
             }
             foreach (MoveByPolygon mp in moves)
@@ -49,12 +49,12 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_CheckParent;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_CheckParent;
         void CheckParent()
         {
-            if (__Hitfix0_CheckParent != null)
+            if (__Hotfix0_CheckParent != null)
             {
-                __Hitfix0_CheckParent(this);
+                __Hotfix0_CheckParent(this);
                 return;
             }
             if (!inited && effect == null)
@@ -69,34 +69,34 @@ namespace UI
             }
         }
         
-        static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_SetEffect;
+        static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_SetEffect;
         private void SetEffect(bool isEffectPlaying)
         {
-            if (__Hitfix0_SetEffect != null)
+            if (__Hotfix0_SetEffect != null)
             {
-                __Hitfix0_SetEffect(this,isEffectPlaying);
+                __Hotfix0_SetEffect(this,isEffectPlaying);
                 return;
             }
             gameObject.SetActive(!isEffectPlaying);
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         private void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             Invoke("CheckParent", 0.01f);
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         private void OnDisable()
         {
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable(this);
+                __Hotfix0_OnDisable(this);
                 return;
             }
             foreach (PigeonCoopToolkit.Effects.Trails.Trail t in trails)

@@ -3,21 +3,21 @@ namespace UI
 {
     public class UIEffect_Celebrate: UnityEngine.MonoBehaviour
     {
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Celebrate()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         private void OnEnable(){
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable(this);
+                __Hotfix0_OnEnable(this);
                 return;
             }
             
@@ -25,11 +25,11 @@ namespace UI
                 BackgroundRoot.instance.ShowCelebrateEffect(true);
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         private void OnDisable(){
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable(this);
+                __Hotfix0_OnDisable(this);
                 return;
             }
             

@@ -17,32 +17,32 @@ namespace UI
         private List<UIEffect_EquipFly> flyList = new List<UIEffect_EquipFly>();
         private UnityEngine.GameObject goResult;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Equip()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Start;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Start;
         private void Start(){
-            if (__Hitfix0_Start != null)
+            if (__Hotfix0_Start != null)
             {
-                __Hitfix0_Start(this);
+                __Hotfix0_Start(this);
                 return;
             }
         
             InitEffect();
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_InitEffect;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_InitEffect;
         void InitEffect(){
-            if (__Hitfix0_InitEffect != null)
+            if (__Hotfix0_InitEffect != null)
             {
-                __Hitfix0_InitEffect(this);
+                __Hotfix0_InitEffect(this);
                 return;
             }
             goResult=GameObject.Instantiate(preResult);
@@ -72,11 +72,11 @@ namespace UI
     	/// 触发动画
     	/// </summary>
     	/// <param name="onDone">动画完成的回调</param>
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_Play;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_Play;
         public void Play(System.Action onDone=null){
-            if (__Hitfix0_Play != null)
+            if (__Hotfix0_Play != null)
             {
-                __Hitfix0_Play(this,onDone);
+                __Hotfix0_Play(this,onDone);
                 return;
             }
             onFinish = onDone;
@@ -89,11 +89,11 @@ namespace UI
             this.Invoke("OnFinish",2);
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_PlayLight;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_PlayLight;
         void PlayLight(){
-            if (__Hitfix0_PlayLight != null)
+            if (__Hotfix0_PlayLight != null)
             {
-                __Hitfix0_PlayLight(this);
+                __Hotfix0_PlayLight(this);
                 return;
             }
             foreach(GameObject obj in lightList)
@@ -103,11 +103,11 @@ namespace UI
             }
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_PlayFly;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_PlayFly;
         void PlayFly(){
-            if (__Hitfix0_PlayFly != null)
+            if (__Hotfix0_PlayFly != null)
             {
-                __Hitfix0_PlayFly(this);
+                __Hotfix0_PlayFly(this);
                 return;
             }
             foreach(UIEffect_EquipFly obj in flyList)
@@ -117,21 +117,21 @@ namespace UI
             }
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_PlayResult;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_PlayResult;
         void PlayResult(){
-            if (__Hitfix0_PlayResult != null)
+            if (__Hotfix0_PlayResult != null)
             {
-                __Hitfix0_PlayResult(this);
+                __Hotfix0_PlayResult(this);
                 return;
             }
             goResult.SetActive(true);
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnFinish;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnFinish;
         void OnFinish(){
-            if (__Hitfix0_OnFinish != null)
+            if (__Hotfix0_OnFinish != null)
             {
-                __Hitfix0_OnFinish(this);
+                __Hotfix0_OnFinish(this);
                 return;
             }
             if(isPlaying)

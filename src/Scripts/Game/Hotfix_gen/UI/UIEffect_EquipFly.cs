@@ -8,21 +8,21 @@ namespace UI
         public GameObject goEffect;
         public bool isPlaying;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_EquipFly()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         void OnDisable(){
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable(this);
+                __Hotfix0_OnDisable(this);
                 return;
             }
             OnFinish();
@@ -32,11 +32,11 @@ namespace UI
     /// </summary>
     /// <param name="posParent">起点</param>
     /// <param name="target">终点</param>
-        static XLua.__Gen_Hotfix_Delegate18 __Hitfix0_SetData;
+        static XLua.__Gen_Hotfix_Delegate18 __Hotfix0_SetData;
         public void SetData(Transform posParent,Transform target){
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData(this,posParent,target);
+                __Hotfix0_SetData(this,posParent,target);
                 return;
             }
             twePos.from=posParent;
@@ -46,11 +46,11 @@ namespace UI
         /// <summary>
     /// 播放
     /// </summary>
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Play;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Play;
         public void Play(){
-            if (__Hitfix0_Play != null)
+            if (__Hotfix0_Play != null)
             {
-                __Hitfix0_Play(this);
+                __Hotfix0_Play(this);
                 return;
             }
             isPlaying=true;
@@ -62,11 +62,11 @@ namespace UI
         /// <summary>
     /// 播放完成
     /// </summary>
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnFinish;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnFinish;
         public void OnFinish(){
-            if (__Hitfix0_OnFinish != null)
+            if (__Hotfix0_OnFinish != null)
             {
-                __Hitfix0_OnFinish(this);
+                __Hotfix0_OnFinish(this);
                 return;
             }
             

@@ -7,21 +7,21 @@ namespace UI
         [HideInInspector]
         public UIEffect_Particle_Set effectSet;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Particle_Load()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Start;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Start;
         public override void Start(){
-            if (__Hitfix0_Start != null)
+            if (__Hotfix0_Start != null)
             {
-                __Hitfix0_Start(this);
+                __Hotfix0_Start(this);
                 return;
             }
             base.Start();
@@ -35,11 +35,11 @@ namespace UI
         /// 设置特效
         /// </summary>
         /// <param name="isShow">显示</param>
-        static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_Set;
+        static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_Set;
         public void Set(bool isShow){
-            if (__Hitfix0_Set != null)
+            if (__Hotfix0_Set != null)
             {
-                __Hitfix0_Set(this,isShow);
+                __Hotfix0_Set(this,isShow);
                 return;
             }
             if (effectSet!=null)

@@ -6,22 +6,22 @@ namespace UI
     {
         public ParticleSystem[] particles;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Particle_Set()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_get_isPlaying;
+        static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_get_isPlaying;
         public bool isPlaying{
             get{
-                if (__Hitfix0_get_isPlaying != null)
+                if (__Hotfix0_get_isPlaying != null)
                 {
-                    return __Hitfix0_get_isPlaying(this);
+                    return __Hotfix0_get_isPlaying(this);
                 }
                 
                 foreach (ParticleSystem p in particles)
@@ -33,11 +33,11 @@ namespace UI
             }
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_PlayAll;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_PlayAll;
         public void PlayAll(){
-            if (__Hitfix0_PlayAll != null)
+            if (__Hotfix0_PlayAll != null)
             {
-                __Hitfix0_PlayAll(this);
+                __Hotfix0_PlayAll(this);
                 return;
             }
             
@@ -47,11 +47,11 @@ namespace UI
             }
         }
     
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_StopAll;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_StopAll;
         public void StopAll(){
-            if (__Hitfix0_StopAll != null)
+            if (__Hotfix0_StopAll != null)
             {
-                __Hitfix0_StopAll(this);
+                __Hotfix0_StopAll(this);
                 return;
             }
             foreach (ParticleSystem p in particles)

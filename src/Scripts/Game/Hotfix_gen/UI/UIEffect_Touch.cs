@@ -7,21 +7,21 @@ namespace UI
         public ParticleSystem		particle;
         public ParticleIgnoreTimeScale ignore;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         public UIEffect_Touch()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
             
         }
         
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Update;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Update;
         void Update(){
-            if (__Hitfix0_Update != null)
+            if (__Hotfix0_Update != null)
             {
-                __Hitfix0_Update(this);
+                __Hotfix0_Update(this);
                 return;
             }
             //时间缩放是0的情况下 粒子不受时间影响播放

@@ -17,14 +17,14 @@ namespace GameClient
     {
         public MeInfo Me;
         public SortedList<int, PlayerLevelData> Levels;
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public ModPlayer()
         {
             Me = new MeInfo();
             Levels = new SortedList<int, PlayerLevelData>();
         }
-        public int MaxLevel { [XLua.GenPath("Hitfix_path")] get { return Levels.Count; } }
-        [XLua.GenPath("Hitfix_path")]
+        public int MaxLevel { [XLua.GenPath("Hotfix_path")] get { return Levels.Count; } }
+        [XLua.GenPath("Hotfix_path")]
         public List<SpriteData> GetAvailableAvatars()
         {
             List<SpriteData> retList = new List<SpriteData>();
@@ -40,7 +40,7 @@ namespace GameClient
             retList = retList.Distinct().ToList();
             return retList;
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public override void InitData(DbAccess db)
         {
             var reader = db.ReadFullTable("Player");
@@ -51,20 +51,20 @@ namespace GameClient
             }
         }
 
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public override void ResetData()
         {
             Levels.Clear();
         }
 
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public override void InitInfo(JObject json)
         {
             Me.InitInfo(json["Player"].AsObject());
             Me.InitOther(json);
         }
 
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public override void ResetInfo()
         {
             Me = new MeInfo();
@@ -90,13 +90,13 @@ namespace GameClient
     public class ModVIP : ClientModule
     {
         public SortedList<int, VIPLevelData> VIPList;
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public ModVIP()
         {
             VIPList = new SortedList<int, VIPLevelData>();
         }
-        public int MaxLevel { [XLua.GenPath("Hitfix_path")] get { return VIPList.Count - 1; } }
-        [XLua.GenPath("Hitfix_path")]
+        public int MaxLevel { [XLua.GenPath("Hotfix_path")] get { return VIPList.Count - 1; } }
+        [XLua.GenPath("Hotfix_path")]
         public override void InitData(DbAccess db)
         {
             var reader = db.ReadFullTable("VIP");
@@ -108,7 +108,7 @@ namespace GameClient
             }
         }
 
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public override void ResetData()
         {
             VIPList.Clear();
@@ -145,14 +145,14 @@ namespace GameClient
         public cint CashConsume;
         //是否机器人
         public bool isRobot;
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public PlayerInfo() { }
-        public Int32 AvatarID { [XLua.GenPath("Hitfix_path")] get { if (Avatar.Content != null) return Avatar.Content.ID; return -1; } [XLua.GenPath("Hitfix_path")] set { Avatar.Content = Client.Icon[value]; } }
-        public Int32 FrameID { [XLua.GenPath("Hitfix_path")] get { if (Avatar.Frame != null) return Avatar.Frame.ID; return -1; } [XLua.GenPath("Hitfix_path")] set { Avatar.Frame = Client.Icon[value]; } }
-        public Int32 MaxHeroLevel { [XLua.GenPath("Hitfix_path")] get { return (int)Level > 10 ? (int)Level : 10; } }
-        public Boolean IsMe { [XLua.GenPath("Hitfix_path")] get { return PlayerID == Client.Me.PlayerID; } }
-        public Boolean IsMyFriend { [XLua.GenPath("Hitfix_path")] get { return Client.Friend[PlayerID] != null; } }
-        [XLua.GenPath("Hitfix_path")]
+        public Int32 AvatarID { [XLua.GenPath("Hotfix_path")] get { if (Avatar.Content != null) return Avatar.Content.ID; return -1; } [XLua.GenPath("Hotfix_path")] set { Avatar.Content = Client.Icon[value]; } }
+        public Int32 FrameID { [XLua.GenPath("Hotfix_path")] get { if (Avatar.Frame != null) return Avatar.Frame.ID; return -1; } [XLua.GenPath("Hotfix_path")] set { Avatar.Frame = Client.Icon[value]; } }
+        public Int32 MaxHeroLevel { [XLua.GenPath("Hotfix_path")] get { return (int)Level > 10 ? (int)Level : 10; } }
+        public Boolean IsMe { [XLua.GenPath("Hotfix_path")] get { return PlayerID == Client.Me.PlayerID; } }
+        public Boolean IsMyFriend { [XLua.GenPath("Hotfix_path")] get { return Client.Friend[PlayerID] != null; } }
+        [XLua.GenPath("Hotfix_path")]
         public virtual void InitInfo(JObject json)
         {
             PlayerID = json["ID"].GetString();
@@ -180,12 +180,12 @@ namespace GameClient
                 Artifact = new ArtifactInfo(art, art["Index"].OptInt(0));
             }
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public void InitInfo(String jsonStr)
         {
             InitInfo(JObject.Parse(jsonStr));
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public virtual String ToJsonString()
         {
             var json = new JObject();
@@ -212,7 +212,7 @@ namespace GameClient
             }
             return json.ToString();
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public PlayerInfo DumpInfo()
         {
             return new PlayerInfo()
@@ -227,7 +227,7 @@ namespace GameClient
                 CashConsume = this.CashConsume,
             };
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public void CopyInfo(PlayerInfo other)
         {
             this.PlayerID = other.PlayerID;
@@ -239,7 +239,7 @@ namespace GameClient
             this.Artifact = other.Artifact;
             this.CashConsume = other.CashConsume;
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public bool IsDiffInfo(PlayerInfo other)
         {
             bool guildFlag = false;
@@ -260,9 +260,9 @@ namespace GameClient
 
     public class PlayerLevel : LevelModel
     {
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public PlayerLevel(Int32 level, Int32 exp) : base(level, exp) { }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public override int GetExpByLevel(int level)
         {
             if (Client.Player.Levels.ContainsKey(level))
@@ -272,8 +272,8 @@ namespace GameClient
             UnityEngine.Debug.LogError("Player level " + level + " not exist!");
             return 0;
         }
-        public override int MaxLevel { [XLua.GenPath("Hitfix_path")] get { return Client.Player.MaxLevel; } }
-        public PlayerLevelData Data { [XLua.GenPath("Hitfix_path")] get { return Client.Player.Levels[(int)Level]; } }
+        public override int MaxLevel { [XLua.GenPath("Hotfix_path")] get { return Client.Player.MaxLevel; } }
+        public PlayerLevelData Data { [XLua.GenPath("Hotfix_path")] get { return Client.Player.Levels[(int)Level]; } }
     }
 
     public class PlayerLevelData
@@ -282,7 +282,7 @@ namespace GameClient
         public cint MaxStamina;
         public cint StaminaReward;
         public cint FriendLimit;
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public PlayerLevelData(SqliteDataReader reader)
         {
             Exp = (int)reader.GetValue("Exp");
@@ -297,24 +297,24 @@ namespace GameClient
         private Action<int, int> cbr;
         public event Action<int, int> OnChange
         {
-            [XLua.GenPath("Hitfix_path")]
+            [XLua.GenPath("Hotfix_path")]
             add { cbr += value; }
-            [XLua.GenPath("Hitfix_path")]
+            [XLua.GenPath("Hotfix_path")]
             remove { cbr -= value; }
         }
 
         protected long deadLine;
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public SpecialCard()
         {
             deadLine = 0;
         }
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public SpecialCard(JObject json)
         {
             deadLine = json["DeadLine"].OptLong(0);
         }
-        public Int32 RemainDays { [XLua.GenPath("Hitfix_path")] get {
+        public Int32 RemainDays { [XLua.GenPath("Hotfix_path")] get {
                 if (deadLine == 0)
                 {
                     return 0;
@@ -328,7 +328,7 @@ namespace GameClient
                 return Mathf.CeilToInt(remain / 86400f);
             }
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public void SetDeadLine(long deadLine)
         {
             if (this.deadLine != deadLine)
@@ -348,18 +348,18 @@ namespace GameClient
     {
         public float Bonus;
         public int LimitValue;
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public Stamina(int maxValue, int restoreTime, int limitValue) : base(true, maxValue, restoreTime)
         {
             Bonus = 1f;
             LimitValue = (limitValue == 0 || limitValue >= maxValue) ? limitValue : maxValue;
             OnChange += _OnChange;
         }
-        public Boolean IsReachLimit { [XLua.GenPath("Hitfix_path")] get { return LimitValue > 0 && NowValue >= LimitValue; } }
-        public Int32 TodayBuyTimes { [XLua.GenPath("Hitfix_path")] get { return Client.System.DailyValue["BuyStamina"].OptInt(0); } [XLua.GenPath("Hitfix_path")] set { Client.System.DailyValue["BuyStamina"] = value; } }
-        public Int32 RemainBuyTimes { [XLua.GenPath("Hitfix_path")] get { return BuyLimit - TodayBuyTimes; } }
-        public Int32 BuyLimit { [XLua.GenPath("Hitfix_path")] get { return Client.Me.VIPLevel.Data.LimitBuyStamina; } }
-        public Int32 BuyGemCost { [XLua.GenPath("Hitfix_path")] get {
+        public Boolean IsReachLimit { [XLua.GenPath("Hotfix_path")] get { return LimitValue > 0 && NowValue >= LimitValue; } }
+        public Int32 TodayBuyTimes { [XLua.GenPath("Hotfix_path")] get { return Client.System.DailyValue["BuyStamina"].OptInt(0); } [XLua.GenPath("Hotfix_path")] set { Client.System.DailyValue["BuyStamina"] = value; } }
+        public Int32 RemainBuyTimes { [XLua.GenPath("Hotfix_path")] get { return BuyLimit - TodayBuyTimes; } }
+        public Int32 BuyLimit { [XLua.GenPath("Hotfix_path")] get { return Client.Me.VIPLevel.Data.LimitBuyStamina; } }
+        public Int32 BuyGemCost { [XLua.GenPath("Hotfix_path")] get {
                 int a = Client.System.GetMiscValue<int>("Stamina.RechargeGemCost_a");
                 int b = Client.System.GetMiscValue<int>("Stamina.RechargeGemCost_b");
                 int c = Client.System.GetMiscValue<int>("Stamina.RechargeGemCost_Max");
@@ -368,7 +368,7 @@ namespace GameClient
                 return Convert.ToInt32(num);
             }
         }
-        public Int32 BuyStaAmount { [XLua.GenPath("Hitfix_path")] get {
+        public Int32 BuyStaAmount { [XLua.GenPath("Hotfix_path")] get {
                 var num = Client.System.GetMiscValue<int>("Stamina.RechargeAmount");
                 if (Bonus > 1)
                 {
@@ -377,7 +377,7 @@ namespace GameClient
                 return num;
             }
         }
-        [XLua.GenPath("Hitfix_path")]
+        [XLua.GenPath("Hotfix_path")]
         public StaminaBuyState GetBuyState()
         {
             if (IsReachLimit)
@@ -394,8 +394,8 @@ namespace GameClient
             }
             return StaminaBuyState.CanBuy;
         }
-        public Boolean CanBuy { [XLua.GenPath("Hitfix_path")] get { return GetBuyState() == StaminaBuyState.CanBuy; } }
-        [XLua.GenPath("Hitfix_path")]
+        public Boolean CanBuy { [XLua.GenPath("Hotfix_path")] get { return GetBuyState() == StaminaBuyState.CanBuy; } }
+        [XLua.GenPath("Hotfix_path")]
         public void BuyStamina(Action<bool> onDone = null)
         {
             if (!CanBuy)
@@ -412,12 +412,12 @@ namespace GameClient
             };
             WsClient.Ins.AddPack(packItem, false);
         }
-        [XLua.GenPath("_cb.Hitfix_path")]
+        [XLua.GenPath("_cb.Hotfix_path")]
         private void _OnChange(int oldValue, int newValue)
         {
             Client.EventMgr.SendEvent(EventEnum.Player_StaminaChange, oldValue, newValue);
         }
-        [XLua.GenPath("_cb.Hitfix_path")]
+        [XLua.GenPath("_cb.Hotfix_path")]
         private void __cbBuyStamina(PackItem pack)
         {
             if (pack.Success)
@@ -432,14 +432,14 @@ namespace GameClient
 
     public class VIPLevel : LevelModel
     {
-        [XLua.GenPath("_c.Hitfix_path")]
+        [XLua.GenPath("_c.Hotfix_path")]
         public VIPLevel(int level, int paidgem) : base(level, paidgem) { }
-        public override int MaxLevel { [XLua.GenPath("Hitfix_path")] get { return Client.VIP.MaxLevel; } }
-        public int PaidGem { [XLua.GenPath("Hitfix_path")] get { return (int)Exp; } }
-        public int NextLevelPaidGem { [XLua.GenPath("Hitfix_path")] get { return NextLevelExp; } }
-        public override int MinLevel { [XLua.GenPath("Hitfix_path")] get { return 0; } }
-        public VIPLevelData Data { [XLua.GenPath("Hitfix_path")] get { return Client.VIP.VIPList[(int)Level]; } }
-        [XLua.GenPath("Hitfix_path")]
+        public override int MaxLevel { [XLua.GenPath("Hotfix_path")] get { return Client.VIP.MaxLevel; } }
+        public int PaidGem { [XLua.GenPath("Hotfix_path")] get { return (int)Exp; } }
+        public int NextLevelPaidGem { [XLua.GenPath("Hotfix_path")] get { return NextLevelExp; } }
+        public override int MinLevel { [XLua.GenPath("Hotfix_path")] get { return 0; } }
+        public VIPLevelData Data { [XLua.GenPath("Hotfix_path")] get { return Client.VIP.VIPList[(int)Level]; } }
+        [XLua.GenPath("Hotfix_path")]
         public override int GetExpByLevel(int level)
         {
             if (level == MaxLevel) return 0;

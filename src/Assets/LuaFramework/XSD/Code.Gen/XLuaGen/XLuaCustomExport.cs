@@ -21,74 +21,74 @@ namespace GameClient
         public bool IsAutoFight;
         protected bool gotState;
 
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        static XLua.__Gen_Hotfix_Delegate233 __Hitfix0_GetFunc;
-        static XLua.__Gen_Hotfix_Delegate339 __Hitfix0_GetAllFields;
-        static XLua.__Gen_Hotfix_Delegate340 __Hitfix0_get_Item;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_FieldsCount;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_PlayHeroLimit;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_TodayTotalScore;
-        static XLua.__Gen_Hotfix_Delegate5 __Hitfix0_set_TodayTotalScore;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_RefreshBuffTime;
-        static XLua.__Gen_Hotfix_Delegate341 __Hitfix0_GetAllMeleeBuff;
-        static XLua.__Gen_Hotfix_Delegate312 __Hitfix0_GetAllMeleeHero;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_GetMeleeState;
-        static XLua.__Gen_Hotfix_Delegate342 __Hitfix0_GetNowBonus;
-        static XLua.__Gen_Hotfix_Delegate342 __Hitfix0_GetNextBonus;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_GetBattleLog;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_GetLeaderboard;
-        static XLua.__Gen_Hotfix_Delegate233 __Hitfix0_GetResetCDFunc;
-        static XLua.__Gen_Hotfix_Delegate20 __Hitfix0_get_DeadHeroIDs;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_set_DeadHeroIDs;
-        static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_get_IsAnyHeroDead;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_ReviveGemCost;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_TodayTotalReviveTimes;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_RemainFreeReviveTimes;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_TodayFreeReviveTimes;
-        static XLua.__Gen_Hotfix_Delegate5 __Hitfix0_set_TodayFreeReviveTimes;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_TodayPayReviveTime;
-        static XLua.__Gen_Hotfix_Delegate5 __Hitfix0_set_TodayPayReviveTime;
-        static XLua.__Gen_Hotfix_Delegate4 __Hitfix0_get_LimitReviveTimes;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_ReviveFree;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_Revive;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_UploadDiedHeros;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_CacheDeadHeros;
-        static XLua.__Gen_Hotfix_Delegate343 __Hitfix0_GetCacheDeadHeros;
-        static XLua.__Gen_Hotfix_Delegate237 __Hitfix0_IsHeroAlive;
-        static XLua.__Gen_Hotfix_Delegate344 __Hitfix0_GetHigherMeleeReward;
-        static XLua.__Gen_Hotfix_Delegate344 __Hitfix0_GetNowMeleeReward;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_InitData;
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_ResetData;
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_ResetInfo;
-        static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnStartGame;
-        static XLua.__Gen_Hotfix_Delegate275 __Hitfix0_OnEvent;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnMeleeState;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnNowRanking;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnReviveFree;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnRevive;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate233 __Hotfix0_GetFunc;
+        static XLua.__Gen_Hotfix_Delegate339 __Hotfix0_GetAllFields;
+        static XLua.__Gen_Hotfix_Delegate340 __Hotfix0_get_Item;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_FieldsCount;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_PlayHeroLimit;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_TodayTotalScore;
+        static XLua.__Gen_Hotfix_Delegate5 __Hotfix0_set_TodayTotalScore;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_RefreshBuffTime;
+        static XLua.__Gen_Hotfix_Delegate341 __Hotfix0_GetAllMeleeBuff;
+        static XLua.__Gen_Hotfix_Delegate312 __Hotfix0_GetAllMeleeHero;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_GetMeleeState;
+        static XLua.__Gen_Hotfix_Delegate342 __Hotfix0_GetNowBonus;
+        static XLua.__Gen_Hotfix_Delegate342 __Hotfix0_GetNextBonus;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_GetBattleLog;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_GetLeaderboard;
+        static XLua.__Gen_Hotfix_Delegate233 __Hotfix0_GetResetCDFunc;
+        static XLua.__Gen_Hotfix_Delegate20 __Hotfix0_get_DeadHeroIDs;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_set_DeadHeroIDs;
+        static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_get_IsAnyHeroDead;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_ReviveGemCost;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_TodayTotalReviveTimes;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_RemainFreeReviveTimes;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_TodayFreeReviveTimes;
+        static XLua.__Gen_Hotfix_Delegate5 __Hotfix0_set_TodayFreeReviveTimes;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_TodayPayReviveTime;
+        static XLua.__Gen_Hotfix_Delegate5 __Hotfix0_set_TodayPayReviveTime;
+        static XLua.__Gen_Hotfix_Delegate4 __Hotfix0_get_LimitReviveTimes;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_ReviveFree;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_Revive;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_UploadDiedHeros;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_CacheDeadHeros;
+        static XLua.__Gen_Hotfix_Delegate343 __Hotfix0_GetCacheDeadHeros;
+        static XLua.__Gen_Hotfix_Delegate237 __Hotfix0_IsHeroAlive;
+        static XLua.__Gen_Hotfix_Delegate344 __Hotfix0_GetHigherMeleeReward;
+        static XLua.__Gen_Hotfix_Delegate344 __Hotfix0_GetNowMeleeReward;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_InitData;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_ResetData;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_ResetInfo;
+        static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnStartGame;
+        static XLua.__Gen_Hotfix_Delegate275 __Hotfix0_OnEvent;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnMeleeState;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnNowRanking;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnReviveFree;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnRevive;
 
         public ModMelee()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public SystemFunc GetFunc()
         {
-            if (__Hitfix0_GetFunc != null)
+            if (__Hotfix0_GetFunc != null)
             {
-                return __Hitfix0_GetFunc(this);
+                return __Hotfix0_GetFunc(this);
             }
             return Client.FuncMgr.GetFunc("Melee");
         }
 
         public System.Collections.Generic.List<MeleeInfo> GetAllFields()
         {
-            if (__Hitfix0_GetAllFields != null)
+            if (__Hotfix0_GetAllFields != null)
             {
-                return __Hitfix0_GetAllFields(this);
+                return __Hotfix0_GetAllFields(this);
             }
             return new System.Collections.Generic.List<MeleeInfo>(fieldList.Values);
         }
@@ -97,9 +97,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_Item != null)
+                if (__Hotfix0_get_Item != null)
                 {
-                    return __Hitfix0_get_Item(this, fieldID);
+                    return __Hotfix0_get_Item(this, fieldID);
                 }
                 MeleeInfo info;
                 fieldList.TryGetValue(fieldID, out info);
@@ -111,9 +111,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_FieldsCount != null)
+                if (__Hotfix0_get_FieldsCount != null)
                 {
-                    return __Hitfix0_get_FieldsCount(this);
+                    return __Hotfix0_get_FieldsCount(this);
                 }
                 return fieldList.Count;
             }
@@ -123,9 +123,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_PlayHeroLimit != null)
+                if (__Hotfix0_get_PlayHeroLimit != null)
                 {
-                    return __Hitfix0_get_PlayHeroLimit(this);
+                    return __Hotfix0_get_PlayHeroLimit(this);
                 }
                 return Client.System.GetMiscValue<int>("Melee.PlayHeroCount");
             }
@@ -135,17 +135,17 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_TodayTotalScore != null)
+                if (__Hotfix0_get_TodayTotalScore != null)
                 {
-                    return __Hitfix0_get_TodayTotalScore(this);
+                    return __Hotfix0_get_TodayTotalScore(this);
                 }
                 return Client.System.DailyValue["Melee_TotalScore"].OptInt(0);
             }
             set
             {
-                if (__Hitfix0_set_TodayTotalScore != null)
+                if (__Hotfix0_set_TodayTotalScore != null)
                 {
-                    __Hitfix0_set_TodayTotalScore(this, value);
+                    __Hotfix0_set_TodayTotalScore(this, value);
                     return;
                 }
                 Client.System.DailyValue["Melee_TotalScore"] = value;
@@ -156,9 +156,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_RefreshBuffTime != null)
+                if (__Hotfix0_get_RefreshBuffTime != null)
                 {
-                    return __Hitfix0_get_RefreshBuffTime(this);
+                    return __Hotfix0_get_RefreshBuffTime(this);
                 }
                 return Client.System.GetMiscValue<int>("Melee.RefreshBuffTime");
             }
@@ -166,18 +166,18 @@ namespace GameClient
 
         public System.Collections.Generic.List<SkillInfo> GetAllMeleeBuff()
         {
-            if (__Hitfix0_GetAllMeleeBuff != null)
+            if (__Hotfix0_GetAllMeleeBuff != null)
             {
-                return __Hitfix0_GetAllMeleeBuff(this);
+                return __Hotfix0_GetAllMeleeBuff(this);
             }
             return new System.Collections.Generic.List<SkillInfo>(buffList);
         }
 
         public System.Collections.Generic.List<HeroInfo> GetAllMeleeHero()
         {
-            if (__Hitfix0_GetAllMeleeHero != null)
+            if (__Hotfix0_GetAllMeleeHero != null)
             {
-                return __Hitfix0_GetAllMeleeHero(this);
+                return __Hotfix0_GetAllMeleeHero(this);
             }
             MinLevelFilter filter = new MinLevelFilter();
             filter.minLevel = (int)fieldList.Values[0].Data.LevelMin;
@@ -188,9 +188,9 @@ namespace GameClient
 
         public void GetMeleeState(System.Action<bool> onDone = null)
         {
-            if (__Hitfix0_GetMeleeState != null)
+            if (__Hotfix0_GetMeleeState != null)
             {
-                __Hitfix0_GetMeleeState(this, onDone);
+                __Hotfix0_GetMeleeState(this, onDone);
                 return;
             }
             if (gotState)
@@ -210,9 +210,9 @@ namespace GameClient
 
         public MeleeBonus GetNowBonus()
         {
-            if (__Hitfix0_GetNowBonus != null)
+            if (__Hotfix0_GetNowBonus != null)
             {
-                return __Hitfix0_GetNowBonus(this);
+                return __Hotfix0_GetNowBonus(this);
             }
             int hour = Client.System.NowTime.Hour;
             foreach (MeleeBonus bonus in bonusList)
@@ -227,9 +227,9 @@ namespace GameClient
 
         public MeleeBonus GetNextBonus()
         {
-            if (__Hitfix0_GetNextBonus != null)
+            if (__Hotfix0_GetNextBonus != null)
             {
-                return __Hitfix0_GetNextBonus(this);
+                return __Hotfix0_GetNextBonus(this);
             }
             int hour = Client.System.NowTime.Hour;
             foreach (MeleeBonus bonus in bonusList)
@@ -244,9 +244,9 @@ namespace GameClient
 
         public void GetBattleLog(System.Action<bool, System.Collections.Generic.List<MeleeBattleLog>> onDone = null)
         {
-            if (__Hitfix0_GetBattleLog != null)
+            if (__Hotfix0_GetBattleLog != null)
             {
-                __Hitfix0_GetBattleLog(this, onDone);
+                __Hotfix0_GetBattleLog(this, onDone);
                 return;
             }
             BattleLogHandler handler = new BattleLogHandler();
@@ -256,9 +256,9 @@ namespace GameClient
 
         public void GetLeaderboard(System.Action<bool, System.Collections.Generic.List<MeleeLeaderPlayer>> onDone = null)
         {
-            if (__Hitfix0_GetLeaderboard != null)
+            if (__Hotfix0_GetLeaderboard != null)
             {
-                __Hitfix0_GetLeaderboard(this, onDone);
+                __Hotfix0_GetLeaderboard(this, onDone);
                 return;
             }
             LeaderboardHandler handler = new LeaderboardHandler();
@@ -269,9 +269,9 @@ namespace GameClient
 
         public SystemFunc GetResetCDFunc()
         {
-            if (__Hitfix0_GetResetCDFunc != null)
+            if (__Hotfix0_GetResetCDFunc != null)
             {
-                return __Hitfix0_GetResetCDFunc(this);
+                return __Hotfix0_GetResetCDFunc(this);
             }
             return Client.FuncMgr.GetFunc("Melee.ResetCD");
         }
@@ -280,9 +280,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_DeadHeroIDs != null)
+                if (__Hotfix0_get_DeadHeroIDs != null)
                 {
-                    return __Hitfix0_get_DeadHeroIDs(this);
+                    return __Hotfix0_get_DeadHeroIDs(this);
                 }
                 XPlugin.Data.Json.JArray ids = Client.System.DailyValue["Melee_DeadHeros"].GetArray();
                 if (ids == null)
@@ -294,9 +294,9 @@ namespace GameClient
             }
             set
             {
-                if (__Hitfix0_set_DeadHeroIDs != null)
+                if (__Hotfix0_set_DeadHeroIDs != null)
                 {
-                    __Hitfix0_set_DeadHeroIDs(this, value);
+                    __Hotfix0_set_DeadHeroIDs(this, value);
                     return;
                 }
                 Client.System.DailyValue["Melee_DeadHeros"] = value;
@@ -307,9 +307,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_IsAnyHeroDead != null)
+                if (__Hotfix0_get_IsAnyHeroDead != null)
                 {
-                    return __Hitfix0_get_IsAnyHeroDead(this);
+                    return __Hotfix0_get_IsAnyHeroDead(this);
                 }
                 return DeadHeroIDs.Count > 0;
             }
@@ -319,9 +319,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_ReviveGemCost != null)
+                if (__Hotfix0_get_ReviveGemCost != null)
                 {
-                    return __Hitfix0_get_ReviveGemCost(this);
+                    return __Hotfix0_get_ReviveGemCost(this);
                 }
                 int baseCost = Client.System.GetMiscValue<int>("Melee.ReviveGemCost_a");
                 int doubleEvery = Client.System.GetMiscValue<int>("Melee.ReviveGemCost_b");
@@ -333,9 +333,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_TodayTotalReviveTimes != null)
+                if (__Hotfix0_get_TodayTotalReviveTimes != null)
                 {
-                    return __Hitfix0_get_TodayTotalReviveTimes(this);
+                    return __Hotfix0_get_TodayTotalReviveTimes(this);
                 }
                 return TodayFreeReviveTimes + TodayPayReviveTime;
             }
@@ -345,9 +345,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_RemainFreeReviveTimes != null)
+                if (__Hotfix0_get_RemainFreeReviveTimes != null)
                 {
-                    return __Hitfix0_get_RemainFreeReviveTimes(this);
+                    return __Hotfix0_get_RemainFreeReviveTimes(this);
                 }
                 int remain = LimitReviveTimes - TodayFreeReviveTimes;
                 return remain > 0 ? remain : 0;
@@ -358,17 +358,17 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_TodayFreeReviveTimes != null)
+                if (__Hotfix0_get_TodayFreeReviveTimes != null)
                 {
-                    return __Hitfix0_get_TodayFreeReviveTimes(this);
+                    return __Hotfix0_get_TodayFreeReviveTimes(this);
                 }
                 return Client.System.DailyValue["Melee_FreeRevive"].OptInt(0);
             }
             set
             {
-                if (__Hitfix0_set_TodayFreeReviveTimes != null)
+                if (__Hotfix0_set_TodayFreeReviveTimes != null)
                 {
-                    __Hitfix0_set_TodayFreeReviveTimes(this, value);
+                    __Hotfix0_set_TodayFreeReviveTimes(this, value);
                     return;
                 }
                 Client.System.DailyValue["Melee_FreeRevive"] = value;
@@ -379,17 +379,17 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_TodayPayReviveTime != null)
+                if (__Hotfix0_get_TodayPayReviveTime != null)
                 {
-                    return __Hitfix0_get_TodayPayReviveTime(this);
+                    return __Hotfix0_get_TodayPayReviveTime(this);
                 }
                 return Client.System.DailyValue["Melee_PayRevive"].OptInt(0);
             }
             set
             {
-                if (__Hitfix0_set_TodayPayReviveTime != null)
+                if (__Hotfix0_set_TodayPayReviveTime != null)
                 {
-                    __Hitfix0_set_TodayPayReviveTime(this, value);
+                    __Hotfix0_set_TodayPayReviveTime(this, value);
                     return;
                 }
                 Client.System.DailyValue["Melee_PayRevive"] = value;
@@ -400,9 +400,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_LimitReviveTimes != null)
+                if (__Hotfix0_get_LimitReviveTimes != null)
                 {
-                    return __Hitfix0_get_LimitReviveTimes(this);
+                    return __Hotfix0_get_LimitReviveTimes(this);
                 }
                 return Client.Me.VIPLevel.Data.FreeMeleeRevive;
             }
@@ -410,9 +410,9 @@ namespace GameClient
 
         public void ReviveFree(System.Action<bool> onDone = null)
         {
-            if (__Hitfix0_ReviveFree != null)
+            if (__Hotfix0_ReviveFree != null)
             {
-                __Hitfix0_ReviveFree(this, onDone);
+                __Hotfix0_ReviveFree(this, onDone);
                 return;
             }
             if (!IsAnyHeroDead)
@@ -428,9 +428,9 @@ namespace GameClient
 
         public void Revive(System.Action<bool> onDone = null)
         {
-            if (__Hitfix0_Revive != null)
+            if (__Hotfix0_Revive != null)
             {
-                __Hitfix0_Revive(this, onDone);
+                __Hotfix0_Revive(this, onDone);
                 return;
             }
             if (!IsAnyHeroDead)
@@ -446,34 +446,34 @@ namespace GameClient
 
         public void UploadDiedHeros(System.Action<bool> onDone = null)
         {
-            if (__Hitfix0_UploadDiedHeros != null)
+            if (__Hotfix0_UploadDiedHeros != null)
             {
-                __Hitfix0_UploadDiedHeros(this, onDone);
+                __Hotfix0_UploadDiedHeros(this, onDone);
             }
         }
 
         public void CacheDeadHeros(System.Collections.Generic.List<int> heroIDs)
         {
-            if (__Hitfix0_CacheDeadHeros != null)
+            if (__Hotfix0_CacheDeadHeros != null)
             {
-                __Hitfix0_CacheDeadHeros(this, heroIDs);
+                __Hotfix0_CacheDeadHeros(this, heroIDs);
             }
         }
 
         public System.Collections.Generic.List<int> GetCacheDeadHeros()
         {
-            if (__Hitfix0_GetCacheDeadHeros != null)
+            if (__Hotfix0_GetCacheDeadHeros != null)
             {
-                return __Hitfix0_GetCacheDeadHeros(this);
+                return __Hotfix0_GetCacheDeadHeros(this);
             }
             return null;
         }
 
         public bool IsHeroAlive(int id)
         {
-            if (__Hitfix0_IsHeroAlive != null)
+            if (__Hotfix0_IsHeroAlive != null)
             {
-                return __Hitfix0_IsHeroAlive(this, id);
+                return __Hotfix0_IsHeroAlive(this, id);
             }
             if (DeadHeroIDs.Count == 0)
             {
@@ -484,9 +484,9 @@ namespace GameClient
 
         public MeleeReward GetHigherMeleeReward()
         {
-            if (__Hitfix0_GetHigherMeleeReward != null)
+            if (__Hotfix0_GetHigherMeleeReward != null)
             {
-                return __Hitfix0_GetHigherMeleeReward(this);
+                return __Hotfix0_GetHigherMeleeReward(this);
             }
             if (TodayRanking > 0)
             {
@@ -511,9 +511,9 @@ namespace GameClient
 
         public MeleeReward GetNowMeleeReward()
         {
-            if (__Hitfix0_GetNowMeleeReward != null)
+            if (__Hotfix0_GetNowMeleeReward != null)
             {
-                return __Hitfix0_GetNowMeleeReward(this);
+                return __Hotfix0_GetNowMeleeReward(this);
             }
             if (TodayRanking > 0)
             {
@@ -530,9 +530,9 @@ namespace GameClient
 
         public override void InitData(XPlugin.Data.SQLite.DbAccess db)
         {
-            if (__Hitfix0_InitData != null)
+            if (__Hotfix0_InitData != null)
             {
-                __Hitfix0_InitData(this, db);
+                __Hotfix0_InitData(this, db);
                 return;
             }
             Client.EventMgr.AddListener(EventEnum.System_OverDay, OnEvent);
@@ -568,9 +568,9 @@ namespace GameClient
 
         public override void ResetData()
         {
-            if (__Hitfix0_ResetData != null)
+            if (__Hotfix0_ResetData != null)
             {
-                __Hitfix0_ResetData(this);
+                __Hotfix0_ResetData(this);
                 return;
             }
             fieldList.Clear();
@@ -582,9 +582,9 @@ namespace GameClient
 
         public override void ResetInfo()
         {
-            if (__Hitfix0_ResetInfo != null)
+            if (__Hotfix0_ResetInfo != null)
             {
-                __Hitfix0_ResetInfo(this);
+                __Hotfix0_ResetInfo(this);
                 return;
             }
             gotState = false;
@@ -597,9 +597,9 @@ namespace GameClient
 
         public void OnStartGame()
         {
-            if (__Hitfix0_OnStartGame != null)
+            if (__Hotfix0_OnStartGame != null)
             {
-                __Hitfix0_OnStartGame(this);
+                __Hotfix0_OnStartGame(this);
                 return;
             }
             if (NowField != null)
@@ -610,9 +610,9 @@ namespace GameClient
 
         private void OnEvent(EventEnum eventEnum, object[] args)
         {
-            if (__Hitfix0_OnEvent != null)
+            if (__Hotfix0_OnEvent != null)
             {
-                __Hitfix0_OnEvent(this, eventEnum, args);
+                __Hotfix0_OnEvent(this, eventEnum, args);
                 return;
             }
             gotState = false;
@@ -621,9 +621,9 @@ namespace GameClient
 
         private void OnMeleeState(PackItem pack)
         {
-            if (__Hitfix0_OnMeleeState != null)
+            if (__Hotfix0_OnMeleeState != null)
             {
-                __Hitfix0_OnMeleeState(this, pack);
+                __Hotfix0_OnMeleeState(this, pack);
                 return;
             }
             if (pack.Success)
@@ -637,9 +637,9 @@ namespace GameClient
 
         private void OnNowRanking(PackItem pack)
         {
-            if (__Hitfix0_OnNowRanking != null)
+            if (__Hotfix0_OnNowRanking != null)
             {
-                __Hitfix0_OnNowRanking(this, pack);
+                __Hotfix0_OnNowRanking(this, pack);
                 return;
             }
             if (pack.Success)
@@ -650,9 +650,9 @@ namespace GameClient
 
         private void OnReviveFree(PackItem pack)
         {
-            if (__Hitfix0_OnReviveFree != null)
+            if (__Hotfix0_OnReviveFree != null)
             {
-                __Hitfix0_OnReviveFree(this, pack);
+                __Hotfix0_OnReviveFree(this, pack);
                 return;
             }
             if (pack.Success)
@@ -665,9 +665,9 @@ namespace GameClient
 
         private void OnRevive(PackItem pack)
         {
-            if (__Hitfix0_OnRevive != null)
+            if (__Hotfix0_OnRevive != null)
             {
-                __Hitfix0_OnRevive(this, pack);
+                __Hotfix0_OnRevive(this, pack);
                 return;
             }
             if (pack.Success)
@@ -682,22 +682,22 @@ namespace GameClient
         private sealed class MinLevelFilter
         {
             internal int minLevel;
-            static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-            static XLua.__Gen_Hotfix_Delegate11 __Hitfix0_IsBelowMinLevel;
+            static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+            static XLua.__Gen_Hotfix_Delegate11 __Hotfix0_IsBelowMinLevel;
 
             public MinLevelFilter()
             {
-                if (_c__Hitfix0_ctor != null)
+                if (_c__Hotfix0_ctor != null)
                 {
-                    _c__Hitfix0_ctor(this);
+                    _c__Hotfix0_ctor(this);
                 }
             }
 
             internal bool IsBelowMinLevel(HeroInfo el)
             {
-                if (__Hitfix0_IsBelowMinLevel != null)
+                if (__Hotfix0_IsBelowMinLevel != null)
                 {
-                    return __Hitfix0_IsBelowMinLevel(this, el);
+                    return __Hotfix0_IsBelowMinLevel(this, el);
                 }
                 return (int)(LevelModel)el.Level < minLevel;
             }
@@ -706,22 +706,22 @@ namespace GameClient
         private sealed class BattleLogHandler
         {
             internal System.Action<bool, System.Collections.Generic.List<MeleeBattleLog>> onDone;
-            static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-            static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnBattleLog;
+            static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+            static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnBattleLog;
 
             public BattleLogHandler()
             {
-                if (_c__Hitfix0_ctor != null)
+                if (_c__Hotfix0_ctor != null)
                 {
-                    _c__Hitfix0_ctor(this);
+                    _c__Hotfix0_ctor(this);
                 }
             }
 
             internal void OnBattleLog(PackItem pack)
             {
-                if (__Hitfix0_OnBattleLog != null)
+                if (__Hotfix0_OnBattleLog != null)
                 {
-                    __Hitfix0_OnBattleLog(this, pack);
+                    __Hotfix0_OnBattleLog(this, pack);
                     return;
                 }
                 System.Collections.Generic.List<MeleeBattleLog> logs = null;
@@ -744,22 +744,22 @@ namespace GameClient
         {
             internal System.Action<bool, System.Collections.Generic.List<MeleeLeaderPlayer>> onDone;
             internal ModMelee owner;
-            static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-            static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnLeaderboard;
+            static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+            static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnLeaderboard;
 
             public LeaderboardHandler()
             {
-                if (_c__Hitfix0_ctor != null)
+                if (_c__Hotfix0_ctor != null)
                 {
-                    _c__Hitfix0_ctor(this);
+                    _c__Hotfix0_ctor(this);
                 }
             }
 
             internal void OnLeaderboard(PackItem pack)
             {
-                if (__Hitfix0_OnLeaderboard != null)
+                if (__Hotfix0_OnLeaderboard != null)
                 {
-                    __Hitfix0_OnLeaderboard(this, pack);
+                    __Hotfix0_OnLeaderboard(this, pack);
                     return;
                 }
                 System.Collections.Generic.List<MeleeLeaderPlayer> players = null;
@@ -790,7 +790,7 @@ namespace GameClient
         public XPlugin.Security.AntiCheatValue.cint OutPut;
         public XPlugin.Security.AntiCheatValue.cint OwnTime;
         public XPlugin.Security.AntiCheatValue.cint SafeTime;
-        static XLua.__Gen_Hotfix_Delegate9 _c__Hitfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate9 _c__Hotfix0_ctor;
 
         public MineData(Mono.Data.Sqlite.SqliteDataReader reader)
         {
@@ -809,9 +809,9 @@ namespace GameClient
             this.LevelData.EnemyGroups = new EnemyGroup[1];
             this.LevelData.EnemyGroups[0] = new EnemyGroup();
             this.LevelData.EnemyGroups[0].Camera = (float)XPlugin.Data.SQLite.SqlReaderExt.GetValue(reader, "Camera");
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this, reader);
+                _c__Hotfix0_ctor(this, reader);
             }
         }
     }
@@ -820,23 +820,23 @@ namespace GameClient
         public int ServerID;
         public TeamInfo Team;
         public bool isRobot;
-        static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_InitInfo;
-        static XLua.__Gen_Hotfix_Delegate8 __Hitfix0_get_ServerName;
+        static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_InitInfo;
+        static XLua.__Gen_Hotfix_Delegate8 __Hotfix0_get_ServerName;
 
         public MineEnemy()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public override void InitInfo(XPlugin.Data.Json.JObject json)
         {
-            if (__Hitfix0_InitInfo != null)
+            if (__Hotfix0_InitInfo != null)
             {
-                __Hitfix0_InitInfo(this, json);
+                __Hotfix0_InitInfo(this, json);
                 return;
             }
             XPlugin.Data.Json.JObject player = json;
@@ -877,9 +877,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_ServerName != null)
+                if (__Hotfix0_get_ServerName != null)
                 {
-                    return __Hitfix0_get_ServerName(this);
+                    return __Hotfix0_get_ServerName(this);
                 }
                 if (isRobot)
                 {

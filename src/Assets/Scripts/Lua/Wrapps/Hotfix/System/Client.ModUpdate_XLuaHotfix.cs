@@ -8,37 +8,37 @@ namespace GameClient
         private global::System.Action<System.Boolean> OnEndUpdate;
         private bool isTryToMainUpdate;
 
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        private static XLua.__Gen_Hotfix_Delegate8 __Hitfix0_get_CurrentVersion;
-        private static XLua.__Gen_Hotfix_Delegate8 __Hitfix0_get_CacheRootPath;
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnApplicationPause;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_DoUpdate;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnPassUpdate;
-        private static XLua.__Gen_Hotfix_Delegate27 __Hitfix0_PassUpdate;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnFindMainUpdate;
-        private static XLua.__Gen_Hotfix_Delegate152 __Hitfix0_OnFindPatchUpdate;
-        private static XLua.__Gen_Hotfix_Delegate153 __Hitfix0_OnPatchDownloadProgress;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnPatchDownloadFail;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnPatchDownloadFinish;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnVerifyStart;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnVerifyFail;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnVerifySuccess;
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_OnError;
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnMainUpdateConfirm;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate8 __Hotfix0_get_CurrentVersion;
+        private static XLua.__Gen_Hotfix_Delegate8 __Hotfix0_get_CacheRootPath;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnApplicationPause;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_DoUpdate;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnPassUpdate;
+        private static XLua.__Gen_Hotfix_Delegate27 __Hotfix0_PassUpdate;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnFindMainUpdate;
+        private static XLua.__Gen_Hotfix_Delegate152 __Hotfix0_OnFindPatchUpdate;
+        private static XLua.__Gen_Hotfix_Delegate153 __Hotfix0_OnPatchDownloadProgress;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnPatchDownloadFail;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnPatchDownloadFinish;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnVerifyStart;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnVerifyFail;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnVerifySuccess;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_OnError;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnMainUpdateConfirm;
 
-        private static XLua.__Gen_Hotfix_Delegate64 __Hitfix0_OnPatchUpdateConfirm;
+        private static XLua.__Gen_Hotfix_Delegate64 __Hotfix0_OnPatchUpdateConfirm;
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnPatchDownloadRetry;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnPatchDownloadRetry;
 
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnErrorRetry;
-        private static XLua.__Gen_Hotfix_Delegate64 __Hitfix0_OnErrorQuit;
-        private static XLua.__Gen_Hotfix_Delegate64 __Hitfix0_OnLogoutQuit;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnErrorRetry;
+        private static XLua.__Gen_Hotfix_Delegate64 __Hotfix0_OnErrorQuit;
+        private static XLua.__Gen_Hotfix_Delegate64 __Hotfix0_OnLogoutQuit;
 
         public ModUpdate()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
@@ -46,9 +46,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_CurrentVersion != null)
+                if (__Hotfix0_get_CurrentVersion != null)
                 {
-                    return __Hitfix0_get_CurrentVersion(this);
+                    return __Hotfix0_get_CurrentVersion(this);
                 }
 
                 return Client.Config.Version + "." + XPlugin.Update.UpdateManager.Ins.PatchVersionCode.ToString();
@@ -59,9 +59,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_CacheRootPath != null)
+                if (__Hotfix0_get_CacheRootPath != null)
                 {
-                    return __Hitfix0_get_CacheRootPath(this);
+                    return __Hotfix0_get_CacheRootPath(this);
                 }
 
                 switch (UnityEngine.Application.platform)
@@ -98,9 +98,9 @@ namespace GameClient
 
         private void OnApplicationPause(System.Boolean pauseStatus)
         {
-            if (__Hitfix0_OnApplicationPause != null)
+            if (__Hotfix0_OnApplicationPause != null)
             {
-                __Hitfix0_OnApplicationPause(this, pauseStatus);
+                __Hotfix0_OnApplicationPause(this, pauseStatus);
                 return;
             }
 
@@ -112,9 +112,9 @@ namespace GameClient
 
         public void DoUpdate(global::System.Action<System.Boolean> OnDone = null)
         {
-            if (__Hitfix0_DoUpdate != null)
+            if (__Hotfix0_DoUpdate != null)
             {
-                __Hitfix0_DoUpdate(this, OnDone);
+                __Hotfix0_DoUpdate(this, OnDone);
                 return;
             }
 
@@ -153,9 +153,9 @@ namespace GameClient
 
         public void OnPassUpdate(global::XPlugin.Data.Json.JObject info)
         {
-            if (__Hitfix0_OnPassUpdate != null)
+            if (__Hotfix0_OnPassUpdate != null)
             {
-                __Hitfix0_OnPassUpdate(this, info);
+                __Hotfix0_OnPassUpdate(this, info);
                 return;
             }
 
@@ -170,9 +170,9 @@ namespace GameClient
         [global::System.Diagnostics.DebuggerHidden]
         private System.Collections.IEnumerator PassUpdate()
         {
-            if (__Hitfix0_PassUpdate != null)
+            if (__Hotfix0_PassUpdate != null)
             {
-                return __Hitfix0_PassUpdate(this);
+                return __Hotfix0_PassUpdate(this);
             }
 
             var enumerator = new PassUpdateEnumerator();
@@ -182,9 +182,9 @@ namespace GameClient
 
         public void OnFindMainUpdate(string info)
         {
-            if (__Hitfix0_OnFindMainUpdate != null)
+            if (__Hotfix0_OnFindMainUpdate != null)
             {
-                __Hitfix0_OnFindMainUpdate(this, info);
+                __Hotfix0_OnFindMainUpdate(this, info);
                 return;
             }
 
@@ -197,9 +197,9 @@ namespace GameClient
 
         public void OnFindPatchUpdate(string info, float size)
         {
-            if (__Hitfix0_OnFindPatchUpdate != null)
+            if (__Hotfix0_OnFindPatchUpdate != null)
             {
-                __Hitfix0_OnFindPatchUpdate(this, info, size);
+                __Hotfix0_OnFindPatchUpdate(this, info, size);
                 return;
             }
 
@@ -217,9 +217,9 @@ namespace GameClient
 
         public void OnPatchDownloadProgress(string patchName, float currentProgress, int currentPatch, int totalPatch)
         {
-            if (__Hitfix0_OnPatchDownloadProgress != null)
+            if (__Hotfix0_OnPatchDownloadProgress != null)
             {
-                __Hitfix0_OnPatchDownloadProgress(this, patchName, currentProgress, currentPatch, totalPatch);
+                __Hotfix0_OnPatchDownloadProgress(this, patchName, currentProgress, currentPatch, totalPatch);
                 return;
             }
 
@@ -231,9 +231,9 @@ namespace GameClient
 
         public void OnPatchDownloadFail(string error)
         {
-            if (__Hitfix0_OnPatchDownloadFail != null)
+            if (__Hotfix0_OnPatchDownloadFail != null)
             {
-                __Hitfix0_OnPatchDownloadFail(this, error);
+                __Hotfix0_OnPatchDownloadFail(this, error);
                 return;
             }
 
@@ -245,9 +245,9 @@ namespace GameClient
 
         public void OnPatchDownloadFinish()
         {
-            if (__Hitfix0_OnPatchDownloadFinish != null)
+            if (__Hotfix0_OnPatchDownloadFinish != null)
             {
-                __Hitfix0_OnPatchDownloadFinish(this);
+                __Hotfix0_OnPatchDownloadFinish(this);
                 return;
             }
 
@@ -256,9 +256,9 @@ namespace GameClient
 
         public void OnVerifyStart()
         {
-            if (__Hitfix0_OnVerifyStart != null)
+            if (__Hotfix0_OnVerifyStart != null)
             {
-                __Hitfix0_OnVerifyStart(this);
+                __Hotfix0_OnVerifyStart(this);
                 return;
             }
 
@@ -267,9 +267,9 @@ namespace GameClient
 
         public void OnVerifyFail()
         {
-            if (__Hitfix0_OnVerifyFail != null)
+            if (__Hotfix0_OnVerifyFail != null)
             {
-                __Hitfix0_OnVerifyFail(this);
+                __Hotfix0_OnVerifyFail(this);
                 return;
             }
 
@@ -279,9 +279,9 @@ namespace GameClient
 
         public void OnVerifySuccess()
         {
-            if (__Hitfix0_OnVerifySuccess != null)
+            if (__Hotfix0_OnVerifySuccess != null)
             {
-                __Hitfix0_OnVerifySuccess(this);
+                __Hotfix0_OnVerifySuccess(this);
                 return;
             }
 
@@ -290,9 +290,9 @@ namespace GameClient
 
         public void OnError(global::XPlugin.Common.ErrorCode code)
         {
-            if (__Hitfix0_OnError != null)
+            if (__Hotfix0_OnError != null)
             {
-                __Hitfix0_OnError(this, code);
+                __Hotfix0_OnError(this, code);
                 return;
             }
 
@@ -314,9 +314,9 @@ namespace GameClient
 
         private void OnMainUpdateConfirm()
         {
-            if (__Hitfix0_OnMainUpdateConfirm != null)
+            if (__Hotfix0_OnMainUpdateConfirm != null)
             {
-                __Hitfix0_OnMainUpdateConfirm(this);
+                __Hotfix0_OnMainUpdateConfirm(this);
                 return;
             }
 
@@ -326,9 +326,9 @@ namespace GameClient
 
         private static void OnPatchUpdateConfirm()
         {
-            if (__Hitfix0_OnPatchUpdateConfirm != null)
+            if (__Hotfix0_OnPatchUpdateConfirm != null)
             {
-                __Hitfix0_OnPatchUpdateConfirm();
+                __Hotfix0_OnPatchUpdateConfirm();
                 return;
             }
 
@@ -337,9 +337,9 @@ namespace GameClient
 
         private void OnPatchDownloadRetry()
         {
-            if (__Hitfix0_OnPatchDownloadRetry != null)
+            if (__Hotfix0_OnPatchDownloadRetry != null)
             {
-                __Hitfix0_OnPatchDownloadRetry(this);
+                __Hotfix0_OnPatchDownloadRetry(this);
                 return;
             }
 
@@ -348,9 +348,9 @@ namespace GameClient
 
         private void OnErrorRetry()
         {
-            if (__Hitfix0_OnErrorRetry != null)
+            if (__Hotfix0_OnErrorRetry != null)
             {
-                __Hitfix0_OnErrorRetry(this);
+                __Hotfix0_OnErrorRetry(this);
                 return;
             }
 
@@ -359,9 +359,9 @@ namespace GameClient
 
         private static void OnErrorQuit()
         {
-            if (__Hitfix0_OnErrorQuit != null)
+            if (__Hotfix0_OnErrorQuit != null)
             {
-                __Hitfix0_OnErrorQuit();
+                __Hotfix0_OnErrorQuit();
                 return;
             }
 
@@ -370,9 +370,9 @@ namespace GameClient
 
         private static void OnLogoutQuit()
         {
-            if (__Hitfix0_OnLogoutQuit != null)
+            if (__Hotfix0_OnLogoutQuit != null)
             {
-                __Hitfix0_OnLogoutQuit();
+                __Hotfix0_OnLogoutQuit();
                 return;
             }
 
@@ -381,12 +381,12 @@ namespace GameClient
 
         private sealed class PassUpdateEnumerator : System.Collections.IEnumerator, System.IDisposable, System.Collections.Generic.IEnumerator<object>
         {
-            private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-            private static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_MoveNext;
-            private static XLua.__Gen_Hotfix_Delegate37 __Hitfix0_get_GenericCurrent;
-            private static XLua.__Gen_Hotfix_Delegate37 __Hitfix0_get_Current;
-            private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Dispose;
-            private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Reset;
+            private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+            private static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_MoveNext;
+            private static XLua.__Gen_Hotfix_Delegate37 __Hotfix0_get_GenericCurrent;
+            private static XLua.__Gen_Hotfix_Delegate37 __Hotfix0_get_Current;
+            private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Dispose;
+            private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Reset;
             internal ModUpdate owner;
 
             internal object current;
@@ -397,17 +397,17 @@ namespace GameClient
             [global::System.Diagnostics.DebuggerHidden]
             public PassUpdateEnumerator()
             {
-                if (_c__Hitfix0_ctor != null)
+                if (_c__Hotfix0_ctor != null)
                 {
-                    _c__Hitfix0_ctor(this);
+                    _c__Hotfix0_ctor(this);
                 }
             }
 
             public bool MoveNext()
             {
-                if (__Hitfix0_MoveNext != null)
+                if (__Hotfix0_MoveNext != null)
                 {
-                    return __Hitfix0_MoveNext(this);
+                    return __Hotfix0_MoveNext(this);
                 }
 
                 uint pc = (uint)this.state; this.state = -1;
@@ -461,9 +461,9 @@ namespace GameClient
                 [global::System.Diagnostics.DebuggerHidden]
                 get
                 {
-                    if (__Hitfix0_get_GenericCurrent != null)
+                    if (__Hotfix0_get_GenericCurrent != null)
                     {
-                        return __Hitfix0_get_GenericCurrent(this);
+                        return __Hotfix0_get_GenericCurrent(this);
                     }
 
                     return current;
@@ -475,9 +475,9 @@ namespace GameClient
                 [global::System.Diagnostics.DebuggerHidden]
                 get
                 {
-                    if (__Hitfix0_get_Current != null)
+                    if (__Hotfix0_get_Current != null)
                     {
-                        return __Hitfix0_get_Current(this);
+                        return __Hotfix0_get_Current(this);
                     }
 
                     return current;
@@ -487,9 +487,9 @@ namespace GameClient
             [global::System.Diagnostics.DebuggerHidden]
             public void Dispose()
             {
-                if (__Hitfix0_Dispose != null)
+                if (__Hotfix0_Dispose != null)
                 {
-                    __Hitfix0_Dispose(this);
+                    __Hotfix0_Dispose(this);
                     return;
                 }
 
@@ -500,9 +500,9 @@ namespace GameClient
             [global::System.Diagnostics.DebuggerHidden]
             public void Reset()
             {
-                if (__Hitfix0_Reset != null)
+                if (__Hotfix0_Reset != null)
                 {
-                    __Hitfix0_Reset(this);
+                    __Hotfix0_Reset(this);
                     return;
                 }
 

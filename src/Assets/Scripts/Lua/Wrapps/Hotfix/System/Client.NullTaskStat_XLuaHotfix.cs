@@ -5,16 +5,16 @@ namespace GameClient
 {
     public class NullTaskStat : ITaskStat
     {
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
-        private static XLua.__Gen_Hotfix_Delegate471 __Hitfix0_get_Root;
-        private static XLua.__Gen_Hotfix_Delegate18 __Hitfix0_SetStat;
-        private static XLua.__Gen_Hotfix_Delegate46 __Hitfix0_GetStat;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate471 __Hotfix0_get_Root;
+        private static XLua.__Gen_Hotfix_Delegate18 __Hotfix0_SetStat;
+        private static XLua.__Gen_Hotfix_Delegate46 __Hotfix0_GetStat;
 
         public NullTaskStat()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
@@ -22,9 +22,9 @@ namespace GameClient
         {
             get
             {
-                if (__Hitfix0_get_Root != null)
+                if (__Hotfix0_get_Root != null)
                 {
-                    return __Hitfix0_get_Root(this);
+                    return __Hotfix0_get_Root(this);
                 }
 
                 return new global::System.Collections.Generic.Dictionary<global::System.String, global::XPlugin.Security.AntiCheatValue.clong>();
@@ -33,18 +33,18 @@ namespace GameClient
 
         public void SetStat(global::System.String key, global::System.Object value)
         {
-            if (__Hitfix0_SetStat != null)
+            if (__Hotfix0_SetStat != null)
             {
-                __Hitfix0_SetStat(this, key, value);
+                __Hotfix0_SetStat(this, key, value);
                 return;
             }
         }
 
         public global::System.Object GetStat(global::System.String key)
         {
-            if (__Hitfix0_GetStat != null)
+            if (__Hotfix0_GetStat != null)
             {
-                return __Hitfix0_GetStat(this, key);
+                return __Hotfix0_GetStat(this, key);
             }
 
             return null;

@@ -10,25 +10,25 @@ namespace UI
     public class ResetTalentButton : MonoBehaviour
     {
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
         [CompilerGenerated]
-        private static __Gen_Hotfix_Delegate64 __Hitfix0_OnResetConfirm;
+        private static __Gen_Hotfix_Delegate64 __Hotfix0_OnResetConfirm;
 
         public ResetTalentButton()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         private void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick.Invoke(this);
+                __Hotfix0_OnClick.Invoke(this);
             }
             else
             {
@@ -38,9 +38,9 @@ namespace UI
 
         private static void OnResetConfirm()
         {
-            if (__Hitfix0_OnResetConfirm != null)
+            if (__Hotfix0_OnResetConfirm != null)
             {
-                __Hitfix0_OnResetConfirm();
+                __Hotfix0_OnResetConfirm();
             }
             else
             {
@@ -69,25 +69,25 @@ namespace UI
         {
             internal int soulCount;
             [CompilerGenerated]
-            private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+            private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
             [CompilerGenerated]
-            private static __Gen_Hotfix_Delegate66 __Hitfix0_OnResetResult;
+            private static __Gen_Hotfix_Delegate66 __Hotfix0_OnResetResult;
             [CompilerGenerated]
-            private static __Gen_Hotfix_Delegate64 __Hitfix0_OnRewardConfirm;
+            private static __Gen_Hotfix_Delegate64 __Hotfix0_OnRewardConfirm;
 
             public ResetResultHandler()
             {
-                if (_c__Hitfix0_ctor != null)
+                if (_c__Hotfix0_ctor != null)
                 {
-                    _c__Hitfix0_ctor(this);
+                    _c__Hotfix0_ctor(this);
                 }
             }
 
             internal void OnResetResult(bool ret)
             {
-                if (__Hitfix0_OnResetResult != null)
+                if (__Hotfix0_OnResetResult != null)
                 {
-                    __Hitfix0_OnResetResult(this, ret);
+                    __Hotfix0_OnResetResult(this, ret);
                 }
                 else if (ret)
                 {
@@ -98,9 +98,9 @@ namespace UI
 
             private static void OnRewardConfirm()
             {
-                if (__Hitfix0_OnRewardConfirm != null)
+                if (__Hotfix0_OnRewardConfirm != null)
                 {
-                    __Hitfix0_OnRewardConfirm();
+                    __Hotfix0_OnRewardConfirm();
                 }
                 else
                 {

@@ -11,25 +11,25 @@ namespace UI
         public CommonRedPoint redPoint;
         public CommonRedPoint talentRedPoint;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetData;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetData;
 
         public TalentButton()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         private void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable.Invoke(this);
+                __Hotfix0_OnEnable.Invoke(this);
             }
             else
             {
@@ -39,9 +39,9 @@ namespace UI
 
         public void SetData(HeroInfo info)
         {
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData.Invoke(this, info);
+                __Hotfix0_SetData.Invoke(this, info);
             }
             else if (info != null)
             {

@@ -23,32 +23,32 @@ namespace UI
         private TalentInfo info;
         private float AddPerSec;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetData;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetData;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_StartMulUpgrade;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_StartMulUpgrade;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_CancelMulUpgrade;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_CancelMulUpgrade;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpgradeButton;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpgradeButton;
 
         public TalentListItem()
         {
             this.normalColor = Color.white;
             this.notEnoughColor = Color.red;
             this.AddPerSec = 8f;
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public void SetData(TalentInfo _info)
         {
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData.Invoke(this, _info);
+                __Hotfix0_SetData.Invoke(this, _info);
             }
             else
             {
@@ -92,9 +92,9 @@ namespace UI
 
         public void StartMulUpgrade()
         {
-            if (__Hitfix0_StartMulUpgrade != null)
+            if (__Hotfix0_StartMulUpgrade != null)
             {
-                __Hitfix0_StartMulUpgrade.Invoke(this);
+                __Hotfix0_StartMulUpgrade.Invoke(this);
             }
             else
             {
@@ -104,9 +104,9 @@ namespace UI
 
         public void CancelMulUpgrade()
         {
-            if (__Hitfix0_CancelMulUpgrade != null)
+            if (__Hotfix0_CancelMulUpgrade != null)
             {
-                __Hitfix0_CancelMulUpgrade.Invoke(this);
+                __Hotfix0_CancelMulUpgrade.Invoke(this);
             }
             else
             {
@@ -116,9 +116,9 @@ namespace UI
 
         public void UpgradeButton()
         {
-            if (__Hitfix0_UpgradeButton != null)
+            if (__Hotfix0_UpgradeButton != null)
             {
-                __Hitfix0_UpgradeButton.Invoke(this);
+                __Hotfix0_UpgradeButton.Invoke(this);
             }
             else
             {

@@ -16,23 +16,23 @@ namespace UI
         public CommonButton butUpgrade;
         private HeroInfo info;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetData;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetData;
 
         public TalentPage()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public void SetData(HeroInfo _info)
         {
-            if (__Hitfix0_SetData != null)
+            if (__Hotfix0_SetData != null)
             {
-                __Hitfix0_SetData.Invoke(this, _info);
+                __Hotfix0_SetData.Invoke(this, _info);
             }
             else
             {

@@ -18,41 +18,41 @@ namespace UI
         private List<RuneStoneInfo> preparedStones;
         private string[] tipText = new string[] { "英雄装备穿戴齐全才可进阶", "英雄已满阶" };
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SetRedPiont;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SetRedPiont;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_UpdateButtonShow;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_UpdateButtonShow;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_IsRedPointShow;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_IsRedPointShow;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnClick;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnClick;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate10 __Hitfix0_CanEquipStone;
+        private static XLua.__Gen_Hotfix_Delegate10 __Hotfix0_CanEquipStone;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEquipConfirm;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEquipConfirm;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate64 __Hitfix0_OnUpgradeConfirm;
+        private static XLua.__Gen_Hotfix_Delegate64 __Hotfix0_OnUpgradeConfirm;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_OnEquipResult;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_OnEquipResult;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate747 __Hitfix0_OnUpgradeResult;
+        private static XLua.__Gen_Hotfix_Delegate747 __Hotfix0_OnUpgradeResult;
 
         public UpgradRatingButton()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public void SetRedPiont(HeroInfo _info)
         {
-            if (__Hitfix0_SetRedPiont != null)
+            if (__Hotfix0_SetRedPiont != null)
             {
-                __Hitfix0_SetRedPiont.Invoke(this, _info);
+                __Hotfix0_SetRedPiont.Invoke(this, _info);
             }
             else
             {
@@ -74,9 +74,9 @@ namespace UI
 
         private void OnDisable()
         {
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable.Invoke(this);
+                __Hotfix0_OnDisable.Invoke(this);
             }
             else if (this.info != null)
             {
@@ -87,9 +87,9 @@ namespace UI
 
         private void UpdateButtonShow()
         {
-            if (__Hitfix0_UpdateButtonShow != null)
+            if (__Hotfix0_UpdateButtonShow != null)
             {
-                __Hitfix0_UpdateButtonShow.Invoke(this);
+                __Hotfix0_UpdateButtonShow.Invoke(this);
             }
             else
             {
@@ -111,9 +111,9 @@ namespace UI
 
         public void IsRedPointShow(bool _isShow)
         {
-            if (__Hitfix0_IsRedPointShow != null)
+            if (__Hotfix0_IsRedPointShow != null)
             {
-                __Hitfix0_IsRedPointShow.Invoke(this, _isShow);
+                __Hotfix0_IsRedPointShow.Invoke(this, _isShow);
             }
             else
             {
@@ -123,9 +123,9 @@ namespace UI
 
         private void OnClick()
         {
-            if (__Hitfix0_OnClick != null)
+            if (__Hotfix0_OnClick != null)
             {
-                __Hitfix0_OnClick.Invoke(this);
+                __Hotfix0_OnClick.Invoke(this);
             }
             else
             {
@@ -171,18 +171,18 @@ namespace UI
 
         private static bool CanEquipStone(RuneStoneInfo stone)
         {
-            if (__Hitfix0_CanEquipStone != null)
+            if (__Hotfix0_CanEquipStone != null)
             {
-                return __Hitfix0_CanEquipStone.Invoke(stone);
+                return __Hotfix0_CanEquipStone.Invoke(stone);
             }
             return stone.CanEquip;
         }
 
         private void OnEquipConfirm()
         {
-            if (__Hitfix0_OnEquipConfirm != null)
+            if (__Hotfix0_OnEquipConfirm != null)
             {
-                __Hitfix0_OnEquipConfirm.Invoke(this);
+                __Hotfix0_OnEquipConfirm.Invoke(this);
             }
             else
             {
@@ -193,9 +193,9 @@ namespace UI
 
         private static void OnUpgradeConfirm()
         {
-            if (__Hitfix0_OnUpgradeConfirm != null)
+            if (__Hotfix0_OnUpgradeConfirm != null)
             {
-                __Hitfix0_OnUpgradeConfirm.Invoke();
+                __Hotfix0_OnUpgradeConfirm.Invoke();
             }
             else
             {
@@ -206,9 +206,9 @@ namespace UI
 
         private void OnEquipResult(bool ret)
         {
-            if (__Hitfix0_OnEquipResult != null)
+            if (__Hotfix0_OnEquipResult != null)
             {
-                __Hitfix0_OnEquipResult.Invoke(this, ret);
+                __Hotfix0_OnEquipResult.Invoke(this, ret);
             }
             else if (ret)
             {
@@ -221,9 +221,9 @@ namespace UI
 
         private static void OnUpgradeResult(bool ret, HeroRatingState oldState, HeroRatingState newState, ItemInfo retMat)
         {
-            if (__Hitfix0_OnUpgradeResult != null)
+            if (__Hotfix0_OnUpgradeResult != null)
             {
-                __Hitfix0_OnUpgradeResult.Invoke(ret, oldState, newState, retMat);
+                __Hotfix0_OnUpgradeResult.Invoke(ret, oldState, newState, retMat);
             }
             else if (ret)
             {

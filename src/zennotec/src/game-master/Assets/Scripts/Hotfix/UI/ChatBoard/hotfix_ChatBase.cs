@@ -9,33 +9,33 @@ namespace UI
     public abstract class ChatBase : MonoBehaviour
     {
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate9 __Hitfix0_SendMsg;
+        private static XLua.__Gen_Hotfix_Delegate9 __Hotfix0_SendMsg;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate233 __Hitfix0_GetSystemFunc;
+        private static XLua.__Gen_Hotfix_Delegate233 __Hotfix0_GetSystemFunc;
 
         protected ChatBase()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         public virtual void SendMsg(string msg)
         {
-            if (__Hitfix0_SendMsg != null)
+            if (__Hotfix0_SendMsg != null)
             {
-                __Hitfix0_SendMsg.Invoke(this, msg);
+                __Hotfix0_SendMsg.Invoke(this, msg);
             }
         }
 
         public virtual SystemFunc GetSystemFunc()
         {
-            if (__Hitfix0_GetSystemFunc != null)
+            if (__Hotfix0_GetSystemFunc != null)
             {
-                return __Hitfix0_GetSystemFunc.Invoke(this);
+                return __Hotfix0_GetSystemFunc.Invoke(this);
             }
             return Client.Chat.GetFunc();
         }

@@ -12,27 +12,27 @@ namespace UI
         public UIToggle[] toggles;
         public PersonalChat personal;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_Awake;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_Awake;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate5 __Hitfix0_ShowChat;
+        private static XLua.__Gen_Hotfix_Delegate5 __Hotfix0_ShowChat;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
 
         public ChatBoard()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         private void Awake()
         {
-            if (__Hitfix0_Awake != null)
+            if (__Hotfix0_Awake != null)
             {
-                __Hitfix0_Awake.Invoke(this);
+                __Hotfix0_Awake.Invoke(this);
             }
             else
             {
@@ -42,9 +42,9 @@ namespace UI
 
         public void ShowChat(int index)
         {
-            if (__Hitfix0_ShowChat != null)
+            if (__Hotfix0_ShowChat != null)
             {
-                __Hitfix0_ShowChat.Invoke(this, index);
+                __Hotfix0_ShowChat.Invoke(this, index);
             }
             else
             {
@@ -58,9 +58,9 @@ namespace UI
 
         private void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable.Invoke(this);
+                __Hotfix0_OnEnable.Invoke(this);
             }
             else
             {

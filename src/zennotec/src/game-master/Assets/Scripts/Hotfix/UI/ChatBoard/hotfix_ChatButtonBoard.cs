@@ -15,31 +15,31 @@ namespace UI
         public UITweener tweAlpha;
         public GameObject redPoint;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 _c__Hitfix0_ctor;
+        private static XLua.__Gen_Hotfix_Delegate0 _c__Hotfix0_ctor;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnEnable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnEnable;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_OnDisable;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_OnDisable;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate66 __Hitfix0_SetRedPoint;
+        private static XLua.__Gen_Hotfix_Delegate66 __Hotfix0_SetRedPoint;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate275 __Hitfix0_ShowNewMsg;
+        private static XLua.__Gen_Hotfix_Delegate275 __Hotfix0_ShowNewMsg;
         [CompilerGenerated]
-        private static XLua.__Gen_Hotfix_Delegate0 __Hitfix0_ShowChatButton;
+        private static XLua.__Gen_Hotfix_Delegate0 __Hotfix0_ShowChatButton;
 
         public ChatButtonBoard()
         {
-            if (_c__Hitfix0_ctor != null)
+            if (_c__Hotfix0_ctor != null)
             {
-                _c__Hitfix0_ctor(this);
+                _c__Hotfix0_ctor(this);
             }
         }
 
         private void OnEnable()
         {
-            if (__Hitfix0_OnEnable != null)
+            if (__Hotfix0_OnEnable != null)
             {
-                __Hitfix0_OnEnable.Invoke(this);
+                __Hotfix0_OnEnable.Invoke(this);
             }
             else
             {
@@ -50,9 +50,9 @@ namespace UI
 
         private void OnDisable()
         {
-            if (__Hitfix0_OnDisable != null)
+            if (__Hotfix0_OnDisable != null)
             {
-                __Hitfix0_OnDisable.Invoke(this);
+                __Hotfix0_OnDisable.Invoke(this);
             }
             else
             {
@@ -63,9 +63,9 @@ namespace UI
 
         private void SetRedPoint(bool isShow)
         {
-            if (__Hitfix0_SetRedPoint != null)
+            if (__Hotfix0_SetRedPoint != null)
             {
-                __Hitfix0_SetRedPoint.Invoke(this, isShow);
+                __Hotfix0_SetRedPoint.Invoke(this, isShow);
             }
             else
             {
@@ -75,9 +75,9 @@ namespace UI
 
         private void ShowNewMsg(EventEnum e = EventEnum.Chat_OnPublicMsg, object[] obj = null)
         {
-            if (__Hitfix0_ShowNewMsg != null)
+            if (__Hotfix0_ShowNewMsg != null)
             {
-                __Hitfix0_ShowNewMsg.Invoke(this, e, obj);
+                __Hotfix0_ShowNewMsg.Invoke(this, e, obj);
             }
             else if (e == EventEnum.Chat_OnPublicMsg)
             {
@@ -108,9 +108,9 @@ namespace UI
 
         public void ShowChatButton()
         {
-            if (__Hitfix0_ShowChatButton != null)
+            if (__Hotfix0_ShowChatButton != null)
             {
-                __Hitfix0_ShowChatButton.Invoke(this);
+                __Hotfix0_ShowChatButton.Invoke(this);
             }
             else
             {
