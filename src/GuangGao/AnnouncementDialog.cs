@@ -255,10 +255,10 @@ namespace UI
 
                     //显示任务数据
                     item.SetItemData(list[i]);
-                    UIPanel tmepPanel = item.transform.GetComponentInChildren<UIPanel>();
-                    if (tmepPanel != null)
+                    UIPanel tempPanel = item.transform.GetComponentInChildren<UIPanel>();
+                    if (tempPanel != null)
                     {
-                        tmepPanel.depth = depth + tmepPanel.depth % 10;
+                        tempPanel.depth = depth + tempPanel.depth % 10;
                     }
                     exItemList.Add(item);
 

@@ -47,9 +47,9 @@ namespace UI
         private Vector3 GetWorldToNGUI(Vector3 pos)
         {
             Vector3 temp = Camera.main.WorldToViewportPoint(pos);
-            Vector3 aaa = MainNGUICamera.instance.GetComponent<Camera>().ViewportToWorldPoint(temp);
-            aaa.z = 0;
-            return aaa;
+            Vector3 worldPos = MainNGUICamera.instance.GetComponent<Camera>().ViewportToWorldPoint(temp);
+            worldPos.z = 0;
+            return worldPos;
         }
     }
 }

@@ -405,10 +405,10 @@ namespace GameClient
 
             if (json != null)
             {
-                var foo = json["Stat"].OptObject();
-                if (foo != null)
+                var stats = json["Stat"].OptObject();
+                if (stats != null)
                 {
-                    foreach (JToken stat in foo)
+                    foreach (JToken stat in stats)
                         StatValue[stat.Name] = AntiCheatValue.clong.Encode(stat.AsLong());
                 }
             }

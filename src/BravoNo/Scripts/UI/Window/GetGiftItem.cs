@@ -109,16 +109,16 @@ namespace UI
                             if (ret)
                             {
                                 UIInfo.GetItemDialogTitle = "领取礼物";
-                                List<RewardItemInfo> Olist = new List<RewardItemInfo>();
+                                List<RewardItemInfo> rewards = new List<RewardItemInfo>();
                                 if (info.Type == FriendGiftType.Artifact)
                                 {
-                                    Olist.Add(new RewardItemInfo(info.ArtifactInfo.Data.FindRewardData(), 1));
+                                    rewards.Add(new RewardItemInfo(info.ArtifactInfo.Data.FindRewardData(), 1));
                                 }
                                 else
                                 {
-                                    Olist.Add(new RewardItemInfo(info.ItemInfo));
+                                    rewards.Add(new RewardItemInfo(info.ItemInfo));
                                 }
-                                UIInfo.ShowRewardItemInfoList = Olist;
+                                UIInfo.ShowRewardItemInfoList = rewards;
                                 DialogRootController.instance.ShowDialog(DialogType.GetItem, false);
                                 if (GetGiftDialog.instance != null)
                                 {

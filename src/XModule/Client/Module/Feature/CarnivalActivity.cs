@@ -92,11 +92,11 @@ namespace GameClient
                         if (da != null)
                         {
          
-                            foreach (var mm in da)
+                            foreach (var pair in da)
                             {
-                                RewardItemInfo rew = new RewardItemInfo(mm[0].AsInt(), mm[1].AsInt());
-                                BagItemInfo itty = Client.Bag[rew.Data.ID];
-                                rew.Amount = (cint)((int)rew.Amount - (itty != null ? itty.Amount.Value : 0));
+                                RewardItemInfo rew = new RewardItemInfo(pair[0].AsInt(), pair[1].AsInt());
+                                BagItemInfo bagItem = Client.Bag[rew.Data.ID];
+                                rew.Amount = (cint)((int)rew.Amount - (bagItem != null ? bagItem.Amount.Value : 0));
                                 reList.Add(rew);
                             }
                         }

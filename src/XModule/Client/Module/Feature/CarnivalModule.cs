@@ -58,8 +58,8 @@ namespace GameClient
                         {
                             JObject noticeList = pack.Msg[0].AsObject();
                             UpdateActivityList(noticeList);
-                            JObject ttt = pack.Msg[1].AsObject();
-                            UpdateActivityTask(ttt);
+                            JObject taskJson = pack.Msg[1].AsObject();
+                            UpdateActivityTask(taskJson);
 
                             foreach(var day in Activity.DayActivites)
                             {
@@ -202,8 +202,7 @@ namespace GameClient
             JObject reJson = json["Reward"].OptObject();
             if (reJson.Count >0)
             {
-                JObject jj = reJson;
-                foreach (var item in jj)
+                foreach (var item in reJson)
                 {
                     if (item.GetBool()==true)
                     {
@@ -217,7 +216,7 @@ namespace GameClient
 
                     }
                 }
-                Activity.HasGetReward = jj["Main"].OptBool(false);
+                Activity.HasGetReward = reJson["Main"].OptBool(false);
             }
            
          

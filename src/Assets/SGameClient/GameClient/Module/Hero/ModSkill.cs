@@ -150,16 +150,16 @@ namespace GameClient
         /// <returns></returns>
         public List<ComboSkillData> GetComboSkillDatas(int heroId)
         {
-            List<ComboSkillData> comboSkillds = new List<ComboSkillData>();
+            List<ComboSkillData> comboSkills = new List<ComboSkillData>();
             foreach (var kv in comboSkillDatas)
             {
                 if (kv.Value.CheckHero(heroId))
                 {
-                    comboSkillds.Add(kv.Value);
+                    comboSkills.Add(kv.Value);
                 }
             }
 
-            return comboSkillds;
+            return comboSkills;
         }
 
         /// <summary>

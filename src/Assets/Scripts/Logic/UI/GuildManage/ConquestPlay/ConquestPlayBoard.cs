@@ -130,11 +130,11 @@ namespace UI
                 for (int i = 0; i < sprSuite0.Length; i++)
                 {
                     sprSuite0[i].gameObject.SetActive(true);
-                    HeroIcon ico2 = heroList[1].GetIcon();
-                    sprSuite0[i].atlas = UIData.GetUIAtlas(ico2.Content.AtlasName);
-                    sprSuite0[i].spriteName = ico2.Content.SpriteName;
-                    sprSuite0Frame[i].atlas = UIData.GetUIAtlas(ico2.Frame.AtlasName);
-                    sprSuite0Frame[i].spriteName = ico2.Frame.SpriteName;
+                    HeroIcon suite0Icon = heroList[1].GetIcon();
+                    sprSuite0[i].atlas = UIData.GetUIAtlas(suite0Icon.Content.AtlasName);
+                    sprSuite0[i].spriteName = suite0Icon.Content.SpriteName;
+                    sprSuite0Frame[i].atlas = UIData.GetUIAtlas(suite0Icon.Frame.AtlasName);
+                    sprSuite0Frame[i].spriteName = suite0Icon.Frame.SpriteName;
                 }
                 sprSuiteSkill0.enabled = true;
                 sprSuiteSkill0.atlas = UIData.GetUIAtlas(heroList[1].Data.Skills[heroList[1].MainSkill].Icon.AtlasName);
@@ -156,11 +156,11 @@ namespace UI
                 for (int i = 0; i < sprSuite1.Length; i++)
                 {
                     sprSuite1[i].gameObject.SetActive(true);
-                    HeroIcon ico1 = heroList[2].GetIcon();
-                    sprSuite1[i].atlas = UIData.GetUIAtlas(ico1.Content.AtlasName);
-                    sprSuite1[i].spriteName = ico1.Content.SpriteName;
-                    sprSuite1Frame[i].atlas = UIData.GetUIAtlas(ico1.Frame.AtlasName);
-                    sprSuite1Frame[i].spriteName = ico1.Frame.SpriteName;
+                    HeroIcon suite1Icon = heroList[2].GetIcon();
+                    sprSuite1[i].atlas = UIData.GetUIAtlas(suite1Icon.Content.AtlasName);
+                    sprSuite1[i].spriteName = suite1Icon.Content.SpriteName;
+                    sprSuite1Frame[i].atlas = UIData.GetUIAtlas(suite1Icon.Frame.AtlasName);
+                    sprSuite1Frame[i].spriteName = suite1Icon.Frame.SpriteName;
                 }
                 sprSuiteSkill1.enabled = true;
                 sprSuiteSkill1.atlas = UIData.GetUIAtlas(heroList[2].Data.Skills[heroList[2].MainSkill].Icon.AtlasName);

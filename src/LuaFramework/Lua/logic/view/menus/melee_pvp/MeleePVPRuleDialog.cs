@@ -36,16 +36,16 @@ namespace UI
                 nowReward.gameObject.SetActive(true);
 
                 MeleeReward nowR = Client.Melee.GetNowMeleeReward();
-                MeleeReward hihgerR = Client.Melee.GetHigherMeleeReward();
+                MeleeReward higherR = Client.Melee.GetHigherMeleeReward();
                 labTip.text = "你的实时角斗场排名是" + Client.Melee.TodayRanking + "名，保持当前的排名（第";
 
-                if (hihgerR == null || hihgerR.Ranking == nowR.Ranking - 1)
+                if (higherR == null || higherR.Ranking == nowR.Ranking - 1)
                 {
                     labTip.text += nowR.Ranking.ToString();
                 }
                 else
                 {
-                    labTip.text += (hihgerR.Ranking + 1).ToString() + "至第" + nowR.Ranking.ToString();
+                    labTip.text += (higherR.Ranking + 1).ToString() + "至第" + nowR.Ranking.ToString();
                 }
                 labTip.text += "名），可领奖励为：";
 
