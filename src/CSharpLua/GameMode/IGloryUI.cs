@@ -8,6 +8,6 @@ namespace Game
         /// <summary>
         /// 改变某一方的积分
         /// </summary>
-        void ChangeIntergral(int id, int intergal);
+        void ChangeIntergral(int id, int integral);
     }
 }

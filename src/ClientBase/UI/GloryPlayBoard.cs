@@ -450,16 +450,16 @@ namespace UI
             goThis.SetActive(show);
         }
 
-        public void ChangeIntergral(int id, int intergal)
+        public void ChangeIntergral(int id, int integral)
         {
             if(id == 0)
             {
-                PlayerIntegral.text = intergal.ToString();
-                EnemyDeath.text = intergal + "/" + Client.Glory.EnemyPlayers.Team.Heros.Count;
+                PlayerIntegral.text = integral.ToString();
+                EnemyDeath.text = integral + "/" + Client.Glory.EnemyPlayers.Team.Heros.Count;
             }else
             {
-                EnemyIntegral.text = intergal.ToString();
-                PlayerDeath.text = intergal + "/" + Client.Glory.Team.Heros.Count;
+                EnemyIntegral.text = integral.ToString();
+                PlayerDeath.text = integral + "/" + Client.Glory.Team.Heros.Count;
             }
         }
 

@@ -25,7 +25,7 @@ namespace Game
             skillBase.skillInfo.user.characterHealth.doHurt += OnCharacterHurt;
         }
 
-        void OnCharacterHurt(CharacterCom ssuffer, float damage, CharacterCom murderer, bool magic,bool critical, Dictionary<string, object> args)
+        void OnCharacterHurt(CharacterCom sufferer, float damage, CharacterCom murderer, bool magic,bool critical, Dictionary<string, object> args)
         {
             if (args != null && args.ContainsKey("ReBound"))    //受到反弹之后就不会继续反弹了，不然就死循环了。。
             {

@@ -7,7 +7,7 @@ namespace UI
     {
         private Transform targetTra;
         private DarkHole darkHole;
-        private Vector2 ve2 = new Vector2();
+        private Vector2 holeSize = new Vector2();
 
         void Awake()
         {
@@ -24,18 +24,18 @@ namespace UI
         {
             if (darkHole != null && targetTra != null)
             {
-                darkHole.SetByWorld(targetTra.position, ve2);
+                darkHole.SetByWorld(targetTra.position, holeSize);
             }
         }
 
-        public void UpdatePosition(Transform tra, Vector2 ve2)
+        public void UpdatePosition(Transform tra, Vector2 holeSize)
         {
             targetTra = tra;
-            this.ve2 = ve2;
+            this.holeSize = holeSize;
             Awake();
             if (darkHole != null && targetTra != null)
             {
-                darkHole.SetByWorld(targetTra.position, this.ve2);
+                darkHole.SetByWorld(targetTra.position, this.holeSize);
             }
         }
     }

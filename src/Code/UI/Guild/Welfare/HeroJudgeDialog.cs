@@ -90,12 +90,12 @@ namespace UI
 			}
 		}
 
-		private void RefreshCallBack(bool succesed, List<GameClient.HeroJudgeItem> hotJudgeList, List<GameClient.HeroJudgeItem> newjudgelsit)
+		private void RefreshCallBack(bool succesed, List<GameClient.HeroJudgeItem> hotJudgeList, List<GameClient.HeroJudgeItem> newJudgeList)
 		{
 			if (succesed)
 			{
 				HeroJudgeDialog.hotJudgeList = hotJudgeList;
-				HeroJudgeDialog.newJudgeList = newjudgelsit;
+				HeroJudgeDialog.newJudgeList = newJudgeList;
 				this.listContent.ClearData();
 				this.SetDataOnEnable();
 				this.listContent.RefreshItemData();
