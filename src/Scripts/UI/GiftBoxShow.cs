@@ -22,7 +22,7 @@ namespace UI
         private float height = 250f;
         private List<VictoryGoodsItem> itemList = new List<VictoryGoodsItem>();
         private float runTime;
-        private bool isShwoItem;
+        private bool isShowItem;
         private bool isCloseDialog;
 
         void OnEnable()
@@ -63,7 +63,7 @@ namespace UI
             alphaTween.PlayForward();
             
             runTime = 0f;
-            isShwoItem = false;
+            isShowItem = false;
             isCloseDialog = false;
             itemList.Clear();
 
@@ -75,14 +75,14 @@ namespace UI
         {
             runTime += RealTime.deltaTime;
 
-            if (runTime > 1 && !isShwoItem)
+            if (runTime > 1 && !isShowItem)
             {
                 boxAnimator.Play("forward");
                 boxAnimator.Update(0);
-                isShwoItem = true;
+                isShowItem = true;
                 Invoke("PlayOpen", 0.33f);
             }
-            else if (runTime > 4f && isShwoItem && !isCloseDialog && !HelpRootController.instance.IsShowing())
+            else if (runTime > 4f && isShowItem && !isCloseDialog && !HelpRootController.instance.IsShowing())
             {
                 MoveToFinal();
                 isCloseDialog = true;
@@ -92,14 +92,14 @@ namespace UI
 
         void OnClick()
         {
-            if (runTime > 0 && !isShwoItem)
+            if (runTime > 0 && !isShowItem)
             {
                 boxAnimator.Play("forward");
                 boxAnimator.Update(0);
-                isShwoItem = true;
+                isShowItem = true;
                 Invoke("PlayOpen", 0.33f);
             }
-            else if (runTime > 2f && isShwoItem && !isCloseDialog && !HelpRootController.instance.IsShowing())
+            else if (runTime > 2f && isShowItem && !isCloseDialog && !HelpRootController.instance.IsShowing())
             {
                 MoveToFinal();
                 isCloseDialog = true;

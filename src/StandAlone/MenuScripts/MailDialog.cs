@@ -20,12 +20,12 @@ namespace UI
         public UIProgressBar bar;
         private float floCoinHeight = 54f;
         private float floItemWidth = 200f;
-        private float floItemHeigeht = 200f;
+        private float floItemHeight = 200f;
         private float itemRowCount = 4f;
         private List<CommonCoinItem> coinList = new List<CommonCoinItem>();
         private List<UI.CommonItemIcon> itemList = new List<UI.CommonItemIcon>();
         public UILabel hyperlink;
-        private System.Text.StringBuilder strbuider = new System.Text.StringBuilder();
+        private System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
         public Regex _regex;
 
         public MailDialog()
@@ -107,22 +107,22 @@ namespace UI
 
         public string GetOutPutText(string text)
         {
-            this.strbuider.Length = 0;
+            this.strBuilder.Length = 0;
             int startInex = 0;
             if (this._regex.IsMatch(text))
             {
                 this.hyperlink.gameObject.SetActive(true);
                 foreach (Match match in this._regex.Matches(text))
                 {
-                    this.strbuider.Append(text.Substring(startInex, match.Index - startInex));
-                    this.strbuider.Append("[99ff00]");
-                    this.strbuider.Append("点击下面链接");
+                    this.strBuilder.Append(text.Substring(startInex, match.Index - startInex));
+                    this.strBuilder.Append("[99ff00]");
+                    this.strBuilder.Append("点击下面链接");
                     this.hyperlink.text = "[url=" + match.Groups[0].Value + "][u]>>>点击跳转<<< [/u][/url]";
-                    this.strbuider.Append("[-]");
+                    this.strBuilder.Append("[-]");
                     startInex = match.Index + match.Length;
                 }
-                this.strbuider.Append(text.Substring(startInex, text.Length - startInex));
-                return this.strbuider.ToString();
+                this.strBuilder.Append(text.Substring(startInex, text.Length - startInex));
+                return this.strBuilder.ToString();
             }
             this.hyperlink.gameObject.SetActive(false);
             return text;
@@ -167,7 +167,7 @@ namespace UI
                     {
                         for (int j = 0; j < this.itemList.Count; j++)
                         {
-                            this.itemList[j].transform.localPosition = new Vector3((j % this.itemRowCount) * this.floItemWidth, -Mathf.FloorToInt((float) (((float) j) / this.itemRowCount)) * this.floItemHeigeht, 0f);
+                            this.itemList[j].transform.localPosition = new Vector3((j % this.itemRowCount) * this.floItemWidth, -Mathf.FloorToInt((float) (((float) j) / this.itemRowCount)) * this.floItemHeight, 0f);
                         }
                     }
                     if (!this.attachement.gameObject.activeSelf)

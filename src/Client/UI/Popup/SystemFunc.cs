@@ -150,7 +150,7 @@ namespace GameClient
         {
             if (RequireFunc != null)
             {
-                RequireFunc.Checker.OnTaskComplete -= _OnReqiureFuncCompleted;
+                RequireFunc.Checker.OnTaskComplete -= _OnRequireFuncCompleted;
                 RequireFunc = null;
             }
 
@@ -161,11 +161,11 @@ namespace GameClient
 
             if (RequireFunc != null)
             {
-                RequireFunc.Checker.OnTaskComplete += _OnReqiureFuncCompleted;
+                RequireFunc.Checker.OnTaskComplete += _OnRequireFuncCompleted;
             }
         }
 
-        private void _OnReqiureFuncCompleted()
+        private void _OnRequireFuncCompleted()
         {
             if(RequireFunc != null && RequireFunc.Unlocked)
                 Checker.Enabled = true;

@@ -218,7 +218,7 @@ namespace UI
             if (info.IsMyMine)
             {
                 // 调整阵容
-                this.BtnChagneTeam();
+                this.BtnChangeTeam();
             }
             // 不是自己的矿
             else
@@ -298,7 +298,7 @@ namespace UI
         /// <summary>
         /// 调整阵容（右按钮）
         /// </summary>
-        private void BtnChagneTeam()
+        private void BtnChangeTeam()
         {
             if (info.IsMyMine)
             {

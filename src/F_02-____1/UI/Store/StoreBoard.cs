@@ -47,7 +47,7 @@ namespace UI
 
             if (info != null)
             {
-                info.OnAutoRefresh -= AutionRefresh;
+                info.OnAutoRefresh -= AutoRefresh;
             }
 
             MainNGUIController.Instance.OnBack -= OnBack;
@@ -62,7 +62,7 @@ namespace UI
         {
             if (info != null)
             {
-                info.OnAutoRefresh -= AutionRefresh;
+                info.OnAutoRefresh -= AutoRefresh;
             }
 
             info = _info;
@@ -83,7 +83,7 @@ namespace UI
 
             labTitle.text = _info.Data.Name;
 
-            _info.OnAutoRefresh += AutionRefresh;
+            _info.OnAutoRefresh += AutoRefresh;
 
             _info.GetShopItem((ret, isNew) => {
                 if (ret)
@@ -146,7 +146,7 @@ namespace UI
             return index;
         }
 
-        void AutionRefresh()
+        void AutoRefresh()
         {
             MenuType menu = MainNGUIController.Instance.CurrentMenuType;
 
