@@ -8,6 +8,5 @@ namespace GameClient
         Locked = 0,          // 未解锁
         UnLocked = 1,        // 可领取
         Rewarded = 2,        // 已领取
-        Locaked = Locked,    // 同 Locked
     }
 }

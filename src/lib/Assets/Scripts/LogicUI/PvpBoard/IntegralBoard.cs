@@ -75,7 +75,7 @@ namespace UI
         {
             if (info != null)
             {
-                if (info.State == GameClient.GloryChestState.Locaked)
+                if (info.State == GameClient.GloryChestState.Locked)
                 {
                     DialogRootController.instance.ShowTipDialog("当前宝箱未解锁");
                 }
