@@ -193,8 +193,7 @@ namespace GameServer
                 var guild = Guild(state, s);
                 var cfg = state.Config["GuildBoss"];
                 string me = s.UserID.ToString();
-                int duty = (int?)guild["Members"]?[me] ?? 0;
-                if (duty < 2) // GuildDuty.Elder
+                if (GuildDuty(guild, s) < GuildElder)
                     throw new ActionError("权限不足");
                 int prestige = (int?)guild["Prestige"] ?? 0;
                 int cost = int.Parse(state.Misc("GuildBoss.ResetCost"));

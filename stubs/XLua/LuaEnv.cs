@@ -95,7 +95,7 @@ return obj_mt, cls_mt, errfunc, setmetatable({}, {__mode = 'v'}), {}, {}, gettab
                 errorFuncRef = LuaAPI.luaL_ref(L);
                 translator.clsMetaRef = LuaAPI.luaL_ref(L);
                 translator.objMetaRef = LuaAPI.luaL_ref(L);
-                LuaAPI.xlua_rawgeti(L, LuaAPI.LUA_REGISTRYINDEX, 2); // LUA_RIDX_GLOBALS
+                LuaAPI.xlua_rawgeti(L, LuaAPI.LUA_REGISTRYINDEX, (long)KeraLua.LuaRegistryIndex.Globals);
                 _G = new LuaTable(LuaAPI.luaL_ref(L), this);
             }
         }
