@@ -252,7 +252,7 @@ namespace BronzeKnight.Tests
 
                 EndsOn(game, MenuType.ArenaVictory);
                 lock (game.Server.State.Sync)
-                    Assert.Equal(1, (int)game.Server.State.Players["10001"]["Conquest"]["States"]["1"]);
+                    Assert.Equal((int)ConquestState.Passed, (int)game.Server.State.Players["10001"]["Conquest"]["States"]["1"]);
                 Back(game, "UI/Menu/ArenaVictoryBoard", MenuType.Conquest);
                 Assert.Equal(ConquestState.Passed, Client.Conquest.GetConquest().State);
             }

@@ -51,7 +51,7 @@ namespace BronzeKnight.Tests
                     for (int id = 901; id <= 903; id++)
                         game.Server.State.Root["Activities"].AsArray().Add(new JsonObject
                         {
-                            ["ID"] = id, ["Version"] = 1, ["Type"] = 1, ["Index"] = id, ["Title"] = "公告" + id, ["IconID"] = 1,
+                            ["ID"] = id, ["Version"] = 1, ["Type"] = (int)ActivityType.Notice, ["Index"] = id, ["Title"] = "公告" + id, ["IconID"] = 1,
                             ["ShowTimeBegin"] = 0, ["ShowTimeEnd"] = 0, ["StartTime"] = 0, ["EndTime"] = 0,
                             ["PicURL"] = game.Server.Url + "/pic/notice" + id + ".png"
                         });

@@ -27,7 +27,7 @@ namespace BronzeKnight.Tests
                 Assert.Equal(10, (int)Client.Me.ConquestCoin.Amount);
                 lock (game.Server.State.Sync)
                 {
-                    Assert.Equal(2, (int)Player(game)["Conquest"]["States"]["1"]);
+                    Assert.Equal((int)ConquestState.Rewarded, (int)Player(game)["Conquest"]["States"]["1"]);
                     Assert.Equal(11000, (int)Player(game)["Bag"]["1"]);
                 }
             }

@@ -1080,7 +1080,7 @@ namespace BronzeKnight.Tests
             lock (game.Server.State.Sync)
             {
                 var guild = game.Server.State.Root["Guilds"]["1001"];
-                guild["Members"]["10001"] = 1;
+                guild["Members"]["10001"] = (int)GuildDuty.Member;
                 Player(game)["Player"]["Level"] = 10;
                 guild["Campaign"] = JsonNode.Parse("[201, 2101, [], [0, 0], 0, 2, " + (GameServer.ServerState.Now + 3600) + ", 3]");
                 Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
@@ -1191,7 +1191,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                 {
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = 2;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)GuildDuty.Elder;
                     Player(game)["Player"]["Level"] = 10;
                     Player(game)["Player"]["Guild"] = JsonNode.Parse("{\"ID\": \"1001\", \"Name\": \"铁血军团\"}");
                 }

@@ -18,7 +18,7 @@ namespace BronzeKnight.Tests
                     player["Artifacts"] = JsonNode.Parse("[{\"ID\": 1, \"Index\": 0, \"Level\": 1, \"Exp\": 0, \"MainSkill\": 9101, \"Skill\": [1, 2, 3]}]");
                     player["Friends"]["10002"]["Gift"]["1"] = new JsonObject
                     {
-                        ["Type"] = 1, ["Time"] = GameServer.ServerState.Now,
+                        ["Type"] = (int)FriendGiftType.Artifact, ["Time"] = GameServer.ServerState.Now,
                         ["Item"] = JsonNode.Parse("{\"ID\": 1, \"Index\": 0, \"Level\": 3, \"Exp\": 0, \"MainSkill\": 9101, \"Skill\": [1, 2, 3]}")
                     };
                 }

@@ -27,7 +27,7 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                 {
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = 1;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10001"] = (int)GameClient.GuildDuty.Member;
                     game.Server.State.Players["10001"]["Player"]["Guild"] = new JsonObject { ["ID"] = "1001", ["Name"] = "铁血军团" };
                 }
                 game.EnterGame();

@@ -139,7 +139,7 @@ namespace BronzeKnight.Tests
                     var players = game.Server.State.Players;
                     Assert.Equal(2, (int)players["10001"]["Artifacts"].AsArray().Single()["ID"]);
                     var gift = players["10002"]["Friends"]["10001"]["Gift"]["1"];
-                    Assert.Equal(1, (int)gift["Type"]);
+                    Assert.Equal((int)FriendGiftType.Artifact, (int)gift["Type"]);
                     Assert.Equal(2, (int)gift["Item"]["Level"]);
                 }
             }
@@ -153,7 +153,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Friends"]["10002"]["Gift"]["1"] = new JsonObject
                     {
-                        ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                        ["Type"] = (int)FriendGiftType.Item, ["Time"] = GameServer.ServerState.Now,
                         ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 2 }
                     };
                 game.EnterGame();
@@ -264,7 +264,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Root["Activities"].AsArray().Add(new JsonObject
                     {
-                        ["ID"] = 901, ["Version"] = 1, ["Type"] = 1, ["Index"] = 901, ["Title"] = "公告", ["IconID"] = 1,
+                        ["ID"] = 901, ["Version"] = 1, ["Type"] = (int)ActivityType.Notice, ["Index"] = 901, ["Title"] = "公告", ["IconID"] = 1,
                         ["ShowTimeBegin"] = 0, ["ShowTimeEnd"] = 0, ["StartTime"] = 0, ["EndTime"] = 0,
                         ["PicURL"] = game.Server.Url + "/notice901.png", ["GotoViewName"] = "url", ["GotoViewArgs"] = "https://bk.example/news"
                     });

@@ -364,7 +364,7 @@ namespace BronzeKnight.Tests
                 for (int id = 10010; id < 10010 + more; id++)
                 {
                     game.Server.State.Player(id)["Player"]["Level"] = 12 + id % 2;
-                    game.Server.State.Root["Guilds"]["1001"]["Members"][id.ToString()] = 1;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"][id.ToString()] = (int)GuildDuty.Member;
                 }
             }
         }
@@ -616,7 +616,7 @@ namespace BronzeKnight.Tests
 
                 game.Server.Push(10001, "Friend.OnReceiveGift", new JsonArray("10002", 1, new JsonObject
                 {
-                    ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                    ["Type"] = (int)FriendGiftType.Item, ["Time"] = GameServer.ServerState.Now,
                     ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 1 }
                 }));
 
@@ -636,7 +636,7 @@ namespace BronzeKnight.Tests
                     for (int id = 901; id <= 902; id++)
                         activities.Add(new JsonObject
                         {
-                            ["ID"] = id, ["Version"] = 1, ["Type"] = 1, ["Index"] = id, ["Title"] = "公告" + id, ["IconID"] = 1,
+                            ["ID"] = id, ["Version"] = 1, ["Type"] = (int)ActivityType.Notice, ["Index"] = id, ["Title"] = "公告" + id, ["IconID"] = 1,
                             ["ShowTimeBegin"] = 0, ["ShowTimeEnd"] = 0, ["StartTime"] = 0, ["EndTime"] = 0,
                             ["PicURL"] = game.Server.Url + "/notice" + id + ".png", ["GotoBtnText"] = "前往"
                         });
@@ -694,7 +694,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = (int)GuildDuty.Member;
                 var board = EnterSeededGuild(game, GuildDuty.Master);
                 Press(board.GetComponentInChildren<GuildMemberButton>());
                 var dialog = Shown<GuildMemberManageDialog>(game);
@@ -725,7 +725,7 @@ namespace BronzeKnight.Tests
                 lock (game.Server.State.Sync)
                     game.Server.State.Players["10001"]["Friends"]["10002"]["Gift"]["1"] = new JsonObject
                     {
-                        ["Type"] = 0, ["Time"] = GameServer.ServerState.Now,
+                        ["Type"] = (int)FriendGiftType.Item, ["Time"] = GameServer.ServerState.Now,
                         ["Item"] = new JsonObject { ["ID"] = 12, ["Amount"] = 2 }
                     };
                 game.EnterGame();
@@ -870,8 +870,8 @@ namespace BronzeKnight.Tests
                 long now = GameServer.ServerState.Now;
                 lock (game.Server.State.Sync)
                     game.Server.State.Root["Guilds"]["1001"]["Logs"] = new JsonArray(
-                        new JsonObject { ["Type"] = 1, ["Time"] = now - 2 * 86400, ["Executor"] = "骑士甲" },
-                        new JsonObject { ["Type"] = 8, ["Time"] = now - 2 * 86400 + 60, ["Executor"] = "骑士甲", ["Player"] = "骑士乙" });
+                        new JsonObject { ["Type"] = (int)GuildLogType.Create, ["Time"] = now - 2 * 86400, ["Executor"] = "骑士甲" },
+                        new JsonObject { ["Type"] = (int)GuildLogType.KickoutMember, ["Time"] = now - 2 * 86400 + 60, ["Executor"] = "骑士甲", ["Player"] = "骑士乙" });
                 // today the player joins the open guild, takes the salary and donates
                 game.EnterGame();
                 Game.Tap("Guild");
@@ -936,7 +936,7 @@ namespace BronzeKnight.Tests
                 {
                     var guild = game.Server.State.Root["Guilds"]["1001"];
                     Assert.Equal(12, (int)guild["IconID"]);
-                    Assert.Equal(1, (int)guild["JoinPolicy"]);
+                    Assert.Equal((int)GuildJoinPolicy.NeedAccept, (int)guild["JoinPolicy"]);
                     Assert.Equal(5, (int)guild["RequireLevel"]);
                 }
             }
@@ -956,7 +956,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = (int)GuildDuty.Member;
                 var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
 
                 Press(post.transform.Find("Kickout"));
@@ -981,8 +981,8 @@ namespace BronzeKnight.Tests
             {
                 lock (game.Server.State.Sync)
                 {
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = 1;
-                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"] = 2;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10002"] = (int)GuildDuty.Member;
+                    game.Server.State.Root["Guilds"]["1001"]["Members"]["10004"] = (int)GuildDuty.Elder;
                 }
                 var post = OpenMember(game, EnterSeededGuild(game, GuildDuty.Master), "骑士丙");
                 Assert.Equal("转让会长", post.labUpButton.text);
@@ -1010,7 +1010,7 @@ namespace BronzeKnight.Tests
             using (var game = new Game())
             {
                 lock (game.Server.State.Sync)
-                    game.Server.State.Root["Guilds"]["1001"]["Members"] = new JsonObject { ["10002"] = 1 };
+                    game.Server.State.Root["Guilds"]["1001"]["Members"] = new JsonObject { ["10002"] = (int)GuildDuty.Member };
                 var board = EnterSeededGuild(game, GuildDuty.Master);
                 Press(board.GetComponentInChildren<GuildManageButton>());
                 var manage = Shown<GuildManageDialog>(game);
