@@ -20,7 +20,7 @@ namespace BronzeKnight.Host
         public static GameObject Boot()
         {
             GameObject prefab = Resources.Load<GameObject>(RootView);
-            Root = (GameObject)UnityEngine.Object.Instantiate(prefab);
+            Root = UnityEngine.Object.Instantiate(prefab);
             Root.name = prefab.name;
             UnityEngine.Object.DontDestroyOnLoad(Root);
             return Root;

@@ -31,7 +31,7 @@ namespace BronzeKnight.Host
             Launcher.Press(StartPage + "/StartButton");
             if (!Launcher.RunUntil(() => Client.IsInited && MainNGUIController.Instance.CurrentMenuType == MenuType.Main, 60))
                 return Fail("no main menu");
-            Debug.Log("[Host] main menu shown: " + Client.Me.Nickname + " Lv" + (int)Client.Me.Level + ", gold " + (int)Client.Me.Gold.Amount + ", gems " + (int)Client.Me.Gem.Amount);
+            Debug.Log("[Host] main menu shown: " + Client.Me.Nickname + " Lv" + (int)Client.Me.Level + ", gold " + Client.Me.Gold.Amount + ", gems " + Client.Me.Gem.Amount);
             return 0;
         }
 

@@ -49,7 +49,7 @@ namespace UI
                 labName.gameObject.SetActive(isShowName);
                 labName.text = info.Data.Name;
             }
-            labAmount.text = "x" + (int)info.Amount;
+            labAmount.text = "x" + info.Amount;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace UI
                 {
                     sb.Append('\n');
                 }
-                sb.Append("邀请" + reward.Count + "人：" + reward.Item.Data.Name + "x" + (int)reward.Item.Amount);
+                sb.Append("邀请" + reward.Count + "人：" + reward.Item.Data.Name + "x" + reward.Item.Amount);
                 if (info.InviteCount >= reward.Count)
                 {
                     sb.Append(UIData.ColorText("（已达成）", "[00ff00]"));

@@ -14,7 +14,7 @@ namespace GameClient
         {
             get
             {
-                return (int)Client.Me.VIPLevel;
+                return Client.Me.VIPLevel;
             }
         }
     }

@@ -25,8 +25,7 @@ namespace XPlugin.Security.AntiCheatValue
                     AntiCheat.ReportCheat();
                     this = new clong(default(long));
                 }
-                long bits = enc ^ key;
-                return bits;
+                return enc ^ key;
             }
             set
             {
