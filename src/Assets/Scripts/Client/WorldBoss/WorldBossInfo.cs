@@ -233,7 +233,7 @@ namespace GameClient {
                         foreach (XPlugin.Data.Json.JArray jv in pack.Msg[0].AsArray()) {
                             foreach (var lp in Leader) {
                                 if (lp.PlayerID == jv[0].AsString()) {
-                                    lp.TotalDamage = jv[1].AsInt();
+                                    lp.TotalDamage = jv[1].AsLong();
                                     break;
                                 }
                             }
