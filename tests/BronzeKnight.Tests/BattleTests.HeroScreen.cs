@@ -94,6 +94,7 @@ namespace BronzeKnight.Tests
                 Assert.True(game.RunUntil(() => GameObject.Find("SetMainSkillDialog") == null), "closed when set");
                 Assert.Equal(1, UIInfo.ShowHeroInfo.MainSkill);
                 Assert.True(UIInfo.ShowHeroInfo.Skills[1].IsMainSkill);
+                Assert.Equal(1, new HeroInfo(UIInfo.ShowHeroInfo.ToJsonString()).MainSkill);
                 lock (game.Server.State.Sync)
                     Assert.Equal(1, (int)game.Server.State.Players["10001"]["Hero"]["1002"]["MainSkill"]);
             }

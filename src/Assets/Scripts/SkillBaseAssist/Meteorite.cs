@@ -33,8 +33,8 @@ namespace Game
 				transform.position += new Vector3(Random.Range(RandomBirthX.min * 10000, RandomBirthX.max * 10000) / 10000,
 					Random.Range(RandomBirthY.min * 10000, RandomBirthY.max * 10000) / 10000,
 					Random.Range(RandomBirthZ.min * 10000, RandomBirthZ.max * 10000) / 10000);
-				newDis = startPos - transform.position;
 			}
+			newDis = startPos - transform.position;
 		}
 
 		// Update is called once per frame

@@ -530,7 +530,7 @@ namespace GameClient
             json["Level"] = (int)Level;
             json["Exp"] = Level.Exp.Value;
             //生成主动技能等级
-            json["MailSkill"] = MainSkill;
+            json["MainSkill"] = MainSkill;
             //生成被动技能信息
             var skillArr = new JArray();
             foreach (var skill in Skills)

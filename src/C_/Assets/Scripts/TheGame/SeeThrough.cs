@@ -75,6 +75,7 @@ namespace Game
             {
                 if (_nowThroughMaterial)
                 {
+                    _nowThroughMaterial = false;
                     foreach (var v in RendererMatPairs)
                     {
                         if (v.Renderer.material.color.a < 0.95f)
@@ -85,7 +86,6 @@ namespace Game
                         else
                         {
                             v.Renderer.sharedMaterial = v._originMat;
-                            _nowThroughMaterial = false;
                         }
                     }
                 }

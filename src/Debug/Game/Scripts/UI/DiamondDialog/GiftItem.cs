@@ -3,7 +3,7 @@ using GameClient;
 
 namespace UI
 {
-    public class GoodItem : MonoBehaviour
+    public class GiftItem : MonoBehaviour
     {
         #region GiftItem Members
 
